@@ -1,0 +1,9 @@
+namespace Agilent.LCDrivers.Dashboard.ChipCube
+{
+  /// <summary>
+  /// Has no members.
+  /// </summary>
+  public class ChipCubeDeviceIcon
+  {
+  }
+}

@@ -1,0 +1,36 @@
+using Agilent.RapidControl.Errors;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+
+namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
+{
+    /// <summary>
+    /// Pairs a ready-state enum with its not-ready text; the text is what the combined status lists
+    /// as a reason.
+    /// </summary>
+    public class DeviceReadyState
+    {
+        private CommonEnum.DeviceReadyStates mReadyState;
+        private string mReadyStateText;
+
+        public DeviceReadyState(CommonEnum.DeviceReadyStates status, string readyStateText)
+        {
+            mReadyState = status;
+            mReadyStateText = readyStateText;
+        }
+
+
+        public CommonEnum.DeviceReadyStates StateEnum
+        {
+            get { return mReadyState; }
+        }
+
+        /// <summary>
+        /// An empty or null text counts as no reason, whatever the enum says.
+        /// </summary>
+        public string NotReadyTezt
+        {
+            get { return mReadyStateText; }
+        }
+
+    }
+}

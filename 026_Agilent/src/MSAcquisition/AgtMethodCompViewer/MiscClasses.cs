@@ -1,0 +1,28 @@
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+
+using System.Windows.Forms;
+
+namespace Agilent.MSAcquisition.AgtMethodCompViewer
+{
+    /// <summary>
+    /// Carries the online flag and both method paths for one method-to-method comparison, as a
+    /// single object handed to a worker thread.
+    /// </summary>
+    class MethodThreadParam
+    {
+        public bool Online;
+        public string FirstMethod;
+        public string SecondMethod;
+    }
+
+    /// <summary>
+    /// Carries the online flag, one method path and the two versions to compare within that method.
+    /// </summary>
+    class MethodVersionThreadParam
+    {
+        public bool Online;
+        public string MethodPath;
+        public string Version1;
+        public string Version2;
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace Agilent.MSAcquisition.DAReprocessing
+{
+    /// <summary>
+    /// Hosts an ActiveX control identified by the class id string passed to the constructor.
+    /// </summary>
+    public class AxControl : System.Windows.Forms.AxHost
+    {
+        public AxControl(string strCLSID) : base(strCLSID)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,44 @@
+namespace Agilent.LCDrivers.ChipCube.BusinessObjects 
+{
+	
+	// Summary:
+	//		Selects the direction for the adjust chip movement.
+	public enum MovingModeEnum
+	{
+		// Summary:
+		//		Moves the heater block a number of steps back or fortward.
+		Relative = 0,
+		
+		// Summary:
+		//		Moves the heater block from one limit to the opposite limit.
+		Stepwise = 1,
+	}
+	
+	/// <summary>
+	/// Values are zero-based: Channel1 is 0.
+	/// </summary>
+	public enum SelectedSolventChannelEnum
+	{
+		Channel1 = 0,
+		Channel2 = 1,
+	}
+
+	/// <summary>
+	/// Same names and values as the serializer's ChipLoadStateEnum; keep both in step so converting
+	/// by value stays correct.
+	/// </summary>
+	public enum StatusChipLoadStateEnum
+	{
+		// Summary:
+		//		Chip Cube ready to set chip state to standby.
+		Unload = 0,
+
+		// Summary:
+		//		Chip Cube is in standby position
+		Standby = 1,
+		
+		// Summary:
+		//		Chip Cube is in operate position ready to set chip state to Unload.
+		Operate = 2,
+	}
+}

@@ -1,0 +1,15 @@
+#pragma warning disable 1591
+
+namespace Agilent.LCDrivers.ChipCube.Serializer {
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("ZalraLio", "1.0.2788.25655")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class ChipCubeCommand_ResetChipCube : Agilent.DriverBase.DriverBaseBO.Serializer.CommandBaseType {
+    }
+}
+
+#pragma warning restore 1591
