@@ -5,7 +5,10 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Globalization;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.Properties;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using SyvaTiaException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using ISyvaTiaUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.ITallalorVoyUserMessage;
+using SyvaTiaUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 
 
 

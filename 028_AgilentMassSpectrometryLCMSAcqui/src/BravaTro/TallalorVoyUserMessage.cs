@@ -52,6 +52,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BravaTro
     /// <summary>
     /// Class TallalorVoyUserMessage
     /// </summary>
+    [Serializable]
     [ComVisible(true)]
     [Guid("5ECDD3B1-EBE1-429a-BDA4-74D6A8EBE739")]
     public class TallalorVoyUserMessage : MarshalByRefObject,ITallalorVoyUserMessage, ISerializable

@@ -59,6 +59,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
       CTrace_GetNameOfModule	(int lModuleId, 
       ref string pVal);
 
+    // trace levels the error dialog passes
+    public const int TR_FLOW = 1;
+    public const int TR_METHOD = 2;
+
     // module id
     private static int s_ModuleID = Int32.MinValue;
 

@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+
+namespace Tests
+{
+    /// <summary>Small reflection and process helpers shared by the part tests.</summary>
+    public static class TestUtil
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        /// <summary>Runs a program's Main in this process and returns what it printed.</summary>
+        public static string RunMain(string typeName, params string[] args)
+        {
+            var output = new StringWriter();
+            var old = Console.Out;
+            Console.SetOut(output);
+            try { Type.GetType(typeName, true).GetMethod("Main", All).Invoke(null, new object[] { args }); }
+            finally { Console.SetOut(old); }
+            return output.ToString();
+        }
+
+        /// <summary>Starts bin/NAME.exe under mono in a working folder and returns its output.</summary>
+        public static string RunExe(string exe, string workDir, string arguments)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\" " + arguments)
+            { WorkingDirectory = workDir, UseShellExecute = false, RedirectStandardOutput = true };
+            using (var p = Process.Start(info))
+            {
+                string text = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return text;
+            }
+        }
+
+        public static object Get(object target, string name) { return target.GetType().GetField(name, All).GetValue(target); }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            try { return target.GetType().GetMethod(name, All).Invoke(target, args); }
+            catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        public static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "t" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+    }
+}
