@@ -8,6 +8,8 @@ using System.Xml;
 using System.Globalization;
 using Agilent.MSAcquisition.ScriptManager.Properties;
 using Agilent.MSAcquisition.ScriptUtility;
+using IAgtScriptUtility = Agilent.MSAcquisition.ScriptUtility.ITallalorScriptUtility;
+using CAgtScriptUtility = Agilent.MSAcquisition.ScriptUtility.CTallalorScriptUtility;
 namespace Agilent.MSAcquisition.ScriptManager
 {
     /// <summary>

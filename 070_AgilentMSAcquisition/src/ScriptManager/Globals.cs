@@ -21,9 +21,9 @@ namespace Agilent.MSAcquisition.ScriptManager
         /// </summary>
         public const string STR_BCK_SLASH = @"\";
         /// <summary>
-        /// Defines the double forward slash.
+        /// Defines the forward slash (doubled by its callers into the XPath "//").
         /// </summary>
-        public const string STR_FRWD_SLASH = @"//";
+        public const string STR_FRWD_SLASH = @"/";
         /// <summary>
         /// Defines the Scripts folder.
         /// </summary>

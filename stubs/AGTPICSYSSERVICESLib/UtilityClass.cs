@@ -1,0 +1,30 @@
+// Stand-in for the system services COM type library's utility object (outside code): reads the workstation homes from the registry.
+using System.IO;
+using System.Text.RegularExpressions;
+using Microsoft.Win32;
+
+namespace AGTPICSYSSERVICESLib
+{
+    public class UtilityClass : IUtility
+    {
+        /// <summary>A string constant of the embedded constants file (key paths and value names as the parts name them).</summary>
+        static string Constant(string name)
+        {
+            using (var reader = new StreamReader(typeof(UtilityClass).Assembly.GetManifestResourceStream("GlobalConstants.cs")))
+                return Regex.Match(reader.ReadToEnd(), @"\b" + name + @"\s*=\s*@?""([^""]*)""").Groups[1].Value;
+        }
+
+        /// <summary>A home folder value under HKLM, with a directory separator appended; null when unset.</summary>
+        static string Home(string keyConstant, string valueConstant)
+        {
+            string home = Registry.GetValue(@"HKEY_LOCAL_MACHINE\" + Constant(keyConstant), Constant(valueConstant), null) as string;
+            if (string.IsNullOrEmpty(home)) return null;
+            return home.EndsWith("\\") || home.EndsWith("/") ? home : home + Path.DirectorySeparatorChar;
+        }
+
+        public string GetPicardCustomerHome()
+        {
+            return Home("AGTPIC_AGILENT_MASSHUNTER", "AGTPIC_CUSTOMER_HOME");
+        }
+    }
+}
