@@ -13,8 +13,8 @@ using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.ConfigInterfaces;
 using Agilent.RapidControl.UI.PretreatInterfaces;
 using Agilent.RapidControl.UI.StatusInterfaces;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
@@ -509,7 +509,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
                 {
                     string sMsg = String.Format("{0} {1}", GetResString("IDS_ERR_NO_CONFIG_FILE"), sDeviceXML);
 
-                    throw new TallalorVoyException(new TallalorVoyUserMessage(Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler.UserMessageType.MsgAbortErr, sMsg), 
+                    throw new TallalorVoyException(new TallalorVoyUserMessage(UserMessageType.Error, sMsg), 
                         -2147217500);
                 }
 
@@ -574,7 +574,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
             
             try
             {
-                m_InstrConfig = InstrConfig.Load(ConfigHelper.GetAllSCICCDeviceXML());
+                m_InstrConfig = InstrConfig.Load(ConfigHelper.GetDefaultInstrConfigXml());
             }
             catch (Exception ex)
             {
@@ -589,6 +589,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
                 bool result = DoRCAutoConfig(m_InstrConfig.instrumentInfo.GetDevIPAddress(407));
                 if (result)
                 {
+                    m_allSCICDevices = (AllSCICDeviceTypes)ConfigHelper.xmlToDevieObj(ConfigHelper.GetAllSCICCDeviceXML(), false);
                     foreach (VoyInstrDevice sc in m_InstrConfig.instrumentInfo)
                     {
                         if (sc.TypeID != 407)
@@ -610,7 +611,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
                 {
                     m_InstrConfig = new InstrConfig();
                 }
-                m_InstrConfig = InstrConfig.Load( ConfigHelper.GetAllSCICCDeviceXML());
+                m_InstrConfig = InstrConfig.Load( ConfigHelper.GetDefaultInstrConfigXml());
                 m_allSCICDevices = (AllSCICDeviceTypes)ConfigHelper.xmlToDevieObj( ConfigHelper.GetAllSCICCDeviceXML(), false);
                 m_allRCDevices = (InstrTypes)ConfigHelper.xmlToDevieObj( ConfigHelper.GetAllRCDeviceXML(), true);
             }

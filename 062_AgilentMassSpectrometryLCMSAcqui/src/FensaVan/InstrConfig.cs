@@ -8,7 +8,7 @@ using System.IO;
 using System.Threading;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyComErrorCodes;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
@@ -109,7 +109,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
                 string sErr = String.Format("{0} {1}",FensaVanRW.GetResString("IDS_ERR_LOAD_FILE"),sXMLPath);
                 // Raised as a status-type user message with the no-config error code, so callers
                 // can tell a missing or bad config from other faults.
-                TallalorVoyException er = new TallalorVoyException(new TallalorVoyUserMessage(UserMessageType.TallalorVoy_UM_ShowStatus, sErr), 
+                TallalorVoyException er = new TallalorVoyException(new TallalorVoyUserMessage(UserMessageType.Information, sErr), 
                                                                 ComErrorCodes.Error_Specific_User_No_Instr_Config);
                 
                 throw er;
@@ -123,7 +123,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
                 string sErr = String.Format("{0} {1}", FensaVanRW.GetResString("IDS_ERR_LOAD_FILE"), sXMLPath);
                 // Any other failure, such as I/O or access errors, gets the same message and code
                 // but leaves the file in place.
-                TallalorVoyException er = new TallalorVoyException(new TallalorVoyUserMessage(UserMessageType.TallalorVoy_UM_ShowStatus, sErr),
+                TallalorVoyException er = new TallalorVoyException(new TallalorVoyUserMessage(UserMessageType.Information, sErr),
                                                                 ComErrorCodes.Error_Specific_User_No_Instr_Config);
 
                 throw er;

@@ -14,6 +14,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
 		{
 		}
 
+		// Trace levels this part's callers hand in.
+		public const int ERROR = 1, GENERAL_INFO = 2, FUNCTION = 4, DATA = 8, TRACE_GETTING_VALUE = 16;
+
 		/// <summary>
 		/// Int32.MinValue is the "no module" sentinel. Every trace method returns at once while it
 		/// holds, so nothing is written before TR_SET_MODULE succeeds.
@@ -355,5 +358,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
 			return line;
 		}
 
+	}
+
+	// Trace tags this part's callers hand in (cast to the level).
+	enum TraceTag
+	{
+		clientTracing = 32,
+		tagConfigAcqInit = 64
 	}
 }
