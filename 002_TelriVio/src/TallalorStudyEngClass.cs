@@ -188,7 +188,12 @@ namespace TelriVio
 		QUEUESTART_CURRSTUDY_BEG = 1,
 		QUEUESTART_RESUME_NXTSMP_IN_STUDY = (QUEUESTART_CURRSTUDY_BEG + 1),
 		QUEUESTART_RESUME_PREVSMP_IN_STUDY = (QUEUESTART_RESUME_NXTSMP_IN_STUDY + 1),
-		QUEUESTART_SKIP_CURRSTUDY = (QUEUESTART_RESUME_PREVSMP_IN_STUDY + 1)
+		QUEUESTART_SKIP_CURRSTUDY = (QUEUESTART_RESUME_PREVSMP_IN_STUDY + 1),
+		// Names the callers (parts 081, 088) use for the same start types.
+		agtstudyStartRestart = QUEUESTART_CURRSTUDY_BEG,
+		agtstudyStartResume = QUEUESTART_RESUME_NXTSMP_IN_STUDY,
+		QueueStartType_Manual = QUEUESTART_RESUME_NXTSMP_IN_STUDY,
+		agtstudyStartNextStudy = QUEUESTART_SKIP_CURRSTUDY
 	}
 
 	[Guid("D08EB1A2-1A85-44EE-A50A-D5AE4E8723CC")]
@@ -199,7 +204,31 @@ namespace TelriVio
 		QUEUESTATUS_STOPPED = 3,
 		QUEUESTATUS_STOPPING = 4,
 		QUEUESTATUS_STOP_CURRENT_STUDY = 5,
-		QUEUESTATUS_ERROR_STOPPED = 6
+		QUEUESTATUS_ERROR_STOPPED = 6,
+		// Names the callers (parts 081, 088) use for the same states; within each caller's
+		// switch every name has its own value.
+		agtstudyStatusIdle = QUEUESTATUS_IDLE,
+		QUEUE_IDLE = QUEUESTATUS_IDLE,
+		eQMS_WaitingForSample = QUEUESTATUS_IDLE,
+		agtstudyStatusRunning = QUEUESTATUS_RUNNING,
+		QUEUE_RUNNING = QUEUESTATUS_RUNNING,
+		queueStarted = QUEUESTATUS_RUNNING,
+		eQMS_Running = QUEUESTATUS_RUNNING,
+		STUDY_ENG_STATUS_RUNNING = QUEUESTATUS_RUNNING,
+		QueueStatus_Running = QUEUESTATUS_RUNNING,
+		QueueStatus_StartNextSampleRun = QUEUESTATUS_RUNNING,
+		agtstudyStatusStopped = QUEUESTATUS_STOPPED,
+		QUEUE_STOPPED = QUEUESTATUS_STOPPED,
+		eQMS_Stopped = QUEUESTATUS_STOPPED,
+		agtstudyStatusStopping = QUEUESTATUS_STOPPING,
+		QUEUE_STOPPING = QUEUESTATUS_STOPPING,
+		eQMS_Executing = QUEUESTATUS_STOPPING,
+		agtstudyStatusStopPending = QUEUESTATUS_STOP_CURRENT_STUDY,
+		QUEUE_PENDING_STOP = QUEUESTATUS_STOP_CURRENT_STUDY,
+		eQMS_WaitingForEquilibration = QUEUESTATUS_STOP_CURRENT_STUDY,
+		agtstudyStatusCompleted = QUEUESTATUS_ERROR_STOPPED,
+		QUEUE_STARTDELAY = QUEUESTATUS_ERROR_STOPPED,
+		eQMS_Aborted = QUEUESTATUS_ERROR_STOPPED
 	}
 
 	[Guid("F30ECC66-D15F-4401-8432-D8E7E6BD2604")]
@@ -210,14 +239,23 @@ namespace TelriVio
 		/// </summary>
 		QUEUESTOP_IMMEDIATE = 1,
 		QUEUESTOP_CURRENT_SAMPLE = (QUEUESTOP_IMMEDIATE + 1),
-		QUEUESTOP_CURRENT_STUDY = (QUEUESTOP_CURRENT_SAMPLE + 1)
+		QUEUESTOP_CURRENT_STUDY = (QUEUESTOP_CURRENT_SAMPLE + 1),
+		// Names part 088 uses for the same stop types.
+		agtstudyStopImmediately = QUEUESTOP_IMMEDIATE,
+		agtstudyStopAfterRun = QUEUESTOP_CURRENT_SAMPLE,
+		agtstudyStopAfterStudy = QUEUESTOP_CURRENT_STUDY
 	}
 
 	[Guid("D2B2BEE6-02D1-466D-8B2E-F55367B5D1A1")]
 	public enum EnumStudyStartType
 	{
 		STUDYSTART_RESTART = 1,
-		STUDYSTART_RESUME = (STUDYSTART_RESTART + 1)
+		STUDYSTART_RESUME = (STUDYSTART_RESTART + 1),
+		// Names part 088 uses for the same start types.
+		ENUM_NEW_START = STUDYSTART_RESTART,
+		eStartTypeRestart = STUDYSTART_RESTART,
+		ENUM_RESUME = STUDYSTART_RESUME,
+		eStartTypeResume = STUDYSTART_RESUME
 	}
 
 	[ComImport, Guid("285184CE-E3A7-4BC0-A80A-3111AC2B3477"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDual)]
@@ -272,9 +310,14 @@ namespace TelriVio
 		[DispId(15)]
 		void StopStudyQueue([System.Runtime.InteropServices.In] EnumQueueStopType EnumQueueStopType);
 
+		[DispId(16)]
+		EnumQueueStatus QueueStatus { [DispId(16)] get; }
+
+		[DispId(17)]
+		bool Lock { [DispId(17)] get; [DispId(17)] set; }
+
 		/// <summary>
-		/// DispIds 16, 17 and 23 are skipped, so the numbers are not contiguous and must not be
-		/// renumbered.
+		/// DispId 23 is skipped, so the numbers are not contiguous and must not be renumbered.
 		/// </summary>
 		[DispId(18)]
 		void DeleteCompletedStudy([System.Runtime.InteropServices.In][MarshalAs(UnmanagedType.BStr)] string lStudyID);
@@ -321,7 +364,7 @@ namespace TelriVio
 	/// string is a list that ends in a double null.
 	/// </summary>
 	[ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None), Guid("6B2FD79F-6915-42E3-89FE-C4ABBDAC1970"), ComSourceInterfaces("TelriVio.ITallalorStudyEngEvents\0\0")]
-	public class TallalorStudyEngClass : ITallalorStudyEng, TallalorStudyEng, ITallalorStudyEngEvents_Event, ITallalorStudyEngWorklistSink, ITallalorStudyEngStudyProcessorSink, TallalorVoyCoreCOMDefinitionsLib.ITallalorVoyEngine
+	public class TallalorStudyEngClass : ITallalorStudyEng, TallalorStudyEng, ITallalorStudyEngEvents_Event, ITallalorStudyEngWorklistSink, ITallalorStudyEngStudyProcessorSink, AgtVoyCoreCOMDefinitionsLib.IAgtVoyEngine
 	{
 		[DispId(1)]
 		public extern virtual void Initialize();
@@ -368,6 +411,12 @@ namespace TelriVio
 		[DispId(15)]
 		public extern virtual void StopStudyQueue([System.Runtime.InteropServices.In] EnumQueueStopType EnumQueueStopType);
         
+		[DispId(16)]
+		public extern virtual EnumQueueStatus QueueStatus { [DispId(16)] get; }
+
+		[DispId(17)]
+		public extern virtual bool Lock { [DispId(17)] get; [DispId(17)] set; }
+
 		[DispId(18)]
 		public extern virtual void DeleteCompletedStudy([System.Runtime.InteropServices.In][MarshalAs(UnmanagedType.BStr)] string lStudyID);
         
@@ -411,17 +460,19 @@ namespace TelriVio
         
 		public extern virtual void OnJobRunStartWithData([System.Runtime.InteropServices.In][MarshalAs(UnmanagedType.Struct)] object lWklBatchID, [System.Runtime.InteropServices.In][MarshalAs(UnmanagedType.Struct)] object varSWklCurrentJobData);
         
-		public extern virtual void NotifyChanged([System.Runtime.InteropServices.In][MarshalAs(UnmanagedType.BStr)] string bstrStatusXML);
+		extern void ITallalorStudyEngStudyProcessorSink.NotifyChanged([System.Runtime.InteropServices.In][MarshalAs(UnmanagedType.BStr)] string bstrStatusXML);
+
+		public extern virtual event ITallalorStudyEngEvents_NotifyChangedEventHandler NotifyChanged;
 
 		/// <summary>
-		/// Explicit implementations keep ITallalorVoyEngine.Initialize and Shutdown apart from the
+		/// Explicit implementations keep IAgtVoyEngine.Initialize and Shutdown apart from the
 		/// public ITallalorStudyEng methods of the same name.
 		/// </summary>
-		extern void TallalorVoyCoreCOMDefinitionsLib.ITallalorVoyEngine.Initialize();
+		extern void AgtVoyCoreCOMDefinitionsLib.IAgtVoyEngine.Initialize();
 
 		public extern virtual bool IsReadyToShutdown([MarshalAs(UnmanagedType.BStr)] out string message);
 
-		extern void TallalorVoyCoreCOMDefinitionsLib.ITallalorVoyEngine.Shutdown();
+		extern void AgtVoyCoreCOMDefinitionsLib.IAgtVoyEngine.Shutdown();
 
 		public extern virtual void GetPId(out int processId);
 	}

@@ -184,6 +184,7 @@ namespace Tests.P062
             Setup();
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../Agilent.LCDrivers.RapidControl.AutoConfiguration.dll"), Path.Combine(dir, "Agilent.LCDrivers.RapidControl.AutoConfiguration.dll"));
             File.WriteAllText(Path.Combine(dir, "AutoConfigModules.txt"), "PUMP\n");
+            Directory.CreateDirectory(Path.Combine(dir, "c:", "temp")); // the code's debug copy goes to c:\temp
             Environment.CurrentDirectory = dir;
 
             var rw = FensaVanRW.GetFensaVan();
