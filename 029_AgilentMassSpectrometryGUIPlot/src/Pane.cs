@@ -482,7 +482,7 @@ namespace Agilent.MassSpectrometry.GUI.Plot
 
 				// This is the part that draws the pertinent pane's full axis for X and Y
 				if (!ignoreLinkedAxisY && linkedAxisY != null && linkedAxisY.Visible) { linkedAxisY.GetLinkedAxis(this.Row).Draw(g, new Rectangle(left, top, linkedAxisY.OuterExtent, paneHeight)); }
-				if (!ignoreLinkedAxisY2 && linkedAxisY2 != null && linkedAxisY2.Visible) { linkedAxisY2.GetLinkedAxis(this.Row).Draw(g, new Rectangle(left + paneWidth, top, linkedAxisY2.OuterExtent, paneHeight)); }
+				if (!ignoreLinkedAxisY2 && linkedAxisY2 != null && linkedAxisY2.Visible) { linkedAxisY2.GetLinkedAxis(this.Row).Draw(g, new Rectangle(paneLeft + paneWidth, top, linkedAxisY2.OuterExtent, paneHeight)); }
 				if (!ignoreLinkedAxisX && linkedAxisX != null && linkedAxisX.Visible) { linkedAxisX.GetLinkedAxis(this.Column).Draw(g, new Rectangle(paneLeft, top + paneHeight, paneWidth, linkedAxisX.OuterExtent)); }
 				
 				Draw(g, paneLeft, top, paneWidth, paneHeight, paintBackground);

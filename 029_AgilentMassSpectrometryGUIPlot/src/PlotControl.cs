@@ -301,7 +301,7 @@ namespace Agilent.MassSpectrometry.GUI.Plot
             get { return m_numRowsPerPage; }
             set
             {
-                if (0 >= m_numRowsPerPage)
+                if (0 >= value)
                 {
                     throw new ArgumentException(Agilent.MassSpectrometry.GUI.Plot.Properties.Resources.Exp_ArgumentMustBeGreaterThanZero);
                 }
@@ -326,7 +326,7 @@ namespace Agilent.MassSpectrometry.GUI.Plot
             get { return m_numColsPerPage; }
             set
             {
-                if (0 >= m_numColsPerPage)
+                if (0 >= value)
                 {
                     throw new ArgumentException(Agilent.MassSpectrometry.GUI.Plot.Properties.Resources.Exp_ArgumentMustBeGreaterThanZero);
                 }
