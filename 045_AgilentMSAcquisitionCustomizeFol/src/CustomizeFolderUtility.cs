@@ -305,8 +305,8 @@ namespace Agilent.MSAcquisition.CustomizeFolderUtility
             string strSoftwareHome = "";
             try
             {
-                // An empty machine name opens the local HKLM hive.
-                RegistryKey key = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, "");
+                // The local HKLM hive (Mono has no OpenRemoteBaseKey, which gave it for an empty machine name).
+                RegistryKey key = Registry.LocalMachine;
                 RegistryKey subkey = key.OpenSubKey(Globals.AGTPIC_CUST_HOME_REGISTRY_SUBKEY);
                 // A missing key or value makes subkey or the cast fail and lands in the catch,
                 // which leaves the result empty. Example: a value of "C:\MassHunter\" gives
