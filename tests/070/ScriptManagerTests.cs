@@ -73,7 +73,7 @@ namespace Tests.P070
             var e = Assert.Throws<COMException>(() => Manager().ExecuteScript("slow.sh", "SCP_Standby", null, new string[0, 2]));
             Assert.Equal(unchecked((int)0x800403F9), e.ErrorCode);
             string stat = "/proc/" + File.ReadAllText(Path.Combine(home, "pid")).Trim() + "/stat";
-            Assert.True(SpinWait.SpinUntil(() => !File.Exists(stat) || File.ReadAllText(stat).Contains(") Z "), 2000));
+            Assert.True(SpinWait.SpinUntil(() => { try { return File.ReadAllText(stat).Contains(") Z "); } catch (IOException) { return true; } }, 2000));
 
             File.WriteAllText(config, "<ScriptList><Script><Name>SCP_Standby</Name><Timeout>1</Timeout><ErrorOnTimeOut>true</ErrorOnTimeOut></Script></ScriptList>");
             e = Assert.Throws<COMException>(() => Manager().ExecuteScript("slow.sh", "SCP_Standby", null, new string[0, 2]));
