@@ -23,7 +23,7 @@ namespace Agilent.MSAcquisition.Compliance
         [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
         private extern static bool CloseHandle(IntPtr handle);
 
-        internal static int LogonUser(string userName, string password, string domain, ref WindowsPrincipal principal)
+        internal static int LogonUser(string userName, string password, string domain, out WindowsPrincipal principal)
         {
             int        LastError = 0;
             IntPtr     logonToken= new IntPtr(0);
@@ -39,9 +39,9 @@ namespace Agilent.MSAcquisition.Compliance
                 }
 
                 //
-                // Call windows API to authenticate user
+                // Call windows API to authenticate user (here: its stand-in, stubs/Advapi32)
                 //
-                bool returnValue = LogonUser (userName, 
+                bool returnValue = Advapi32.NativeMethods.LogonUser (userName, 
                                               domain, 
                                               password, 
                                               LOGON32_LOGON_INTERACTIVE, 
@@ -71,7 +71,7 @@ namespace Agilent.MSAcquisition.Compliance
             }
             finally
             {
-                CloseHandle(logonToken);
+                Advapi32.NativeMethods.CloseHandle(logonToken);
             }
         }
 

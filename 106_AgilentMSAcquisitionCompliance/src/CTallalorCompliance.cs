@@ -176,7 +176,7 @@ namespace Agilent.MSAcquisition.Compliance
                 {
                     throw new System.UnauthorizedAccessException(Agilent.MSAcquisition.Compliance.Properties.Resources.IDS_ERR_USER_NOT_LOGGED_IN);
                 }
-                return m_sDomain + Path.DirectorySeparatorChar + m_sUserName;
+                return m_sDomain + Globals.DOMAINNAME_SEPARATOR_CHAR + m_sUserName;
             }
             catch (Exception )
             {
@@ -277,7 +277,7 @@ namespace Agilent.MSAcquisition.Compliance
                 if (!bAppFound)
                 {
                     if(null != AssignedPrivileges)
-                        AssignedPrivileges.Initialize();
+                        Array.Clear(AssignedPrivileges, 0, AssignedPrivileges.Length);
                     return;
                 }
 
@@ -301,7 +301,7 @@ namespace Agilent.MSAcquisition.Compliance
                 {
                     if(null == AssignedPrivileges)
                         AssignedPrivileges = new bool[Privileges.Length];
-                    AssignedPrivileges.Initialize();
+                    Array.Clear(AssignedPrivileges, 0, AssignedPrivileges.Length);
                 }
 
                    
