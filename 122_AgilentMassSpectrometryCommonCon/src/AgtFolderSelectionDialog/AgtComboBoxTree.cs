@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections;
-using Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog.Properties;
+using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.Properties;
 
 namespace Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog.Properties;
+using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.Properties;
 
 namespace Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog
 {

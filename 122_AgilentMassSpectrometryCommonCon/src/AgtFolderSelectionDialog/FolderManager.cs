@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Shell32;
+using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog;
 
 namespace Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog
 {

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Collections;
+using System.IO;
 
 namespace Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog
 {
@@ -84,11 +85,13 @@ namespace Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog
 
                 volname = new System.Text.StringBuilder(256);
                 fsname = new System.Text.StringBuilder(256);
-                // The return value is ignored; on failure volname stays empty and a fixed drive
-                // falls back to "Local Disk".
-                Win32.GetVolumeInformation(drive, volname,(uint) volname.Capacity - 1, out serial, out maxcomplen, out flags, fsname, (uint)fsname.Capacity - 1);
+                // A drive that is not ready leaves volname empty, so a fixed drive falls back to
+                // "Local Disk". DriveInfo reads the same volume label and drive type codes.
+                DriveInfo driveInfo = new DriveInfo(drive);
+                if (driveInfo.IsReady)
+                    volname.Append(driveInfo.VolumeLabel);
 
-                DriveType = Win32.GetDriveType(drive);
+                DriveType = (long)driveInfo.DriveType;
                 // Test order matters: 5 & 3 is 1 but 5 & 4 is 4, so a CD drive tested later would
                 // be labelled Network; likewise 3 & 2 is 2, so the local test must come before the
                 // removable one.

@@ -203,7 +203,7 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
 
     protected internal FolderListViewItem(FolderItem folderItem)
       : base(folderItem)
-    { }
+    { m_DataSize = folderItem.Size; }
 
     public DirectoryInfo DirectoryInfo
     {

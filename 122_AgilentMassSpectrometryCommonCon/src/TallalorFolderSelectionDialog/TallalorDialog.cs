@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Media;
 using System.Drawing;
 using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.Properties;
+using Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog;
 
 namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using Shell32;
 using Microsoft.Win32;
+using Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog;
 using System.Collections.Generic;
 using System.Drawing;
 

@@ -1,3 +1,5 @@
+using TallalorComboBoxTree = Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog.AgtComboBoxTree;
+
 namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
 {
     partial class TallalorFileDlgUC

@@ -8,6 +8,10 @@ using System.Windows.Forms;
 using System.Drawing;
 using Shell32;
 using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.Properties;
+using Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog;
+using TallalorComboBoxTree = Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog.AgtComboBoxTree;
+using TallalorTreeNode = Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog.AgtTreeNode;
+using TallalorInputBox = Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog.AgtInputBox;
 
 namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
 {
@@ -1091,11 +1095,11 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 // the later buttons without text or tag.
                 btnCollection[0].Name = folder.Title;
                 btnCollection[0].Tag = atn;
-                btnCollection[0].Image = icoSmall.ToBitmap();
+                btnCollection[0].Image = icoSmall?.ToBitmap();
                 folder = null;
                 atn = null;
                 // ToBitmap takes its own copy, so the icon handle can be destroyed straight after.
-                Win32API.DestroyIcon(icoSmall.Handle);
+                if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
 
                 //My Documents
                 folder = shell.NameSpace((Win32API.ShellFolder.MyDocuments));
@@ -1105,10 +1109,10 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 btnCollection[1].Text = FolderManager.GetSpecialFolderTitle(Win32API.ShellFolder.MyDocuments);
                 btnCollection[1].Name = folder.Title;
                 btnCollection[1].Tag = atn;
-                btnCollection[1].Image = icoSmall.ToBitmap();
+                btnCollection[1].Image = icoSmall?.ToBitmap();
                 folder = null;
                 atn = null;
-                Win32API.DestroyIcon(icoSmall.Handle);
+                if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
 
                 //Desktop
                 folder = shell.NameSpace((Win32API.ShellFolder.Desktop));
@@ -1118,10 +1122,10 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 btnCollection[2].Text = FolderManager.GetSpecialFolderTitle(Win32API.ShellFolder.Desktop);
                 btnCollection[2].Name = folder.Title;
                 btnCollection[2].Tag = atn;
-                btnCollection[2].Image = icoSmall.ToBitmap();
+                btnCollection[2].Image = icoSmall?.ToBitmap();
                 folder = null;
                 atn = null;
-                Win32API.DestroyIcon(icoSmall.Handle);
+                if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
 
                 //My computer
                 folder = shell.NameSpace((Win32API.ShellFolder.MyComputer));
@@ -1131,10 +1135,10 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 btnCollection[3].Text = FolderManager.GetSpecialFolderTitle(Win32API.ShellFolder.MyComputer);
                 btnCollection[3].Name = folder.Title;
                 btnCollection[3].Tag = atn;
-                btnCollection[3].Image = icoSmall.ToBitmap();
+                btnCollection[3].Image = icoSmall?.ToBitmap();
                 folder = null;
                 atn = null;
-                Win32API.DestroyIcon(icoSmall.Handle);
+                if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
 
                 //Network Neighbourhood
                 folder = shell.NameSpace(Win32API.ShellFolder.MyNetworkPlaces);
@@ -1144,10 +1148,10 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 btnCollection[4].Text = FolderManager.GetSpecialFolderTitle(Win32API.ShellFolder.NetworkNeighborhood);
                 btnCollection[4].Name = folder.Title;
                 btnCollection[4].Tag = atn;
-                btnCollection[4].Image = icoSmall.ToBitmap();
+                btnCollection[4].Image = icoSmall?.ToBitmap();
                 folder = null;
                 atn = null;
-                Win32API.DestroyIcon(icoSmall.Handle);
+                if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
             }
             catch
             {
@@ -1307,7 +1311,7 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 atn.SelectedImageIndex = img.Images.Count - 1;
                 AddComboTreeNode(atn);
                 folder = null;
-                Win32API.DestroyIcon(icoSmall.Handle);
+                if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
 
                 folder = shell.NameSpace((Win32API.ShellFolder.Desktop));
                 TallalorTreeNode atn1 = new TallalorTreeNode(FolderManager.GetSpecialFolderTitle(Win32API.ShellFolder.Desktop), (int)Win32API.ShellFolder.Desktop, folder, true);
@@ -1319,7 +1323,7 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 atn1.ImageIndex = img.Images.Count - 1;
                 atn1.SelectedImageIndex = img.Images.Count - 1;
                 AddComboTreeNode(atn1);
-                Win32API.DestroyIcon(icoSmall.Handle);
+                if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
 
                 folder = shell.NameSpace((Win32API.ShellFolder.MyDocuments));
                 atn = new TallalorTreeNode(FolderManager.GetSpecialFolderTitle(Win32API.ShellFolder.MyDocuments), (int)Win32API.ShellFolder.MyDocuments, folder, true);
@@ -1331,7 +1335,7 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 atn.ImageIndex = img.Images.Count - 1;
                 atn.SelectedImageIndex = img.Images.Count - 1;
                 atn1.Nodes.Add(atn);
-                Win32API.DestroyIcon(icoSmall.Handle);
+                if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
 
 
                 folder = shell.NameSpace((Win32API.ShellFolder.MyComputer));
@@ -1345,7 +1349,7 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 atn.SelectedImageIndex = img.Images.Count - 1;
                 atn1.Nodes.Add(atn);
                 folder = null;
-                Win32API.DestroyIcon(icoSmall.Handle);
+                if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
 
                 // atn is the My Computer node at this point, so drives are added as its children.
                 AddAllDrives(ref atn);
@@ -1363,12 +1367,12 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 atn.SelectedImageIndex = img.Images.Count - 1;
                 atn1.Nodes.Add(atn);
                 folder = null;
-                Win32API.DestroyIcon(icoSmall.Handle);
+                if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
 
 
                 atn = null;
 
-                Win32API.DestroyIcon(icoSmall.Handle);
+                if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
             }
             catch
             {
@@ -1408,7 +1412,7 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                     atnChildFolder.SelectedImageIndex = img.Images.Count - 1;
                     AddNode.Nodes.Add(atnChildFolder);
                     cmbTreePath.TotalNodes += 1;
-                    Win32API.DestroyIcon(icoSmall.Handle);
+                    if (icoSmall != null) Win32API.DestroyIcon(icoSmall.Handle);
                 }
                 AddNode.Expand();
                 arrLstVolInfo = null;

@@ -9,6 +9,7 @@ using System.Text;
 using System.Resources;
 using System.Reflection;
 using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.Properties;
+using Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog;
 
 #pragma warning disable 1591
 
@@ -424,6 +425,7 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
             Cookies = 0x21,
             ApplicationData = 0x1a,
             SendTo = 0x09,
+            NetworkComputers = 0x3d,
             StartUp = 0x07,
         }
 
