@@ -4,6 +4,10 @@ using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using System.Runtime.InteropServices;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyContextInfo.Properties;
+using IAgtSecurity = Agilent.MSAcquisition.Compliance.ITallalorSecurity;
+using IAgtCompliance = Agilent.MSAcquisition.Compliance.ITallalorCompliance;
+using CAgtSecurity = Agilent.MSAcquisition.Compliance.CTallalorSecurity;
+using IAgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyContextInfo
 {
@@ -67,7 +71,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyContextInfo
                 //The reason to have a helper dll for compliance instancing is,
                 //to obtain the exact info whether a compliance assembly is registered on system.
                 //Because there is no other way to query the assembly information without instancing an object
-                m_systemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_systemHelper = new PelriBex.PelriBex();
                 // A security object is created only when compliance is on; every later wrapper
                 // treats a null security object as "no compliance" and returns false instead of
                 // throwing.
@@ -165,10 +169,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyContextInfo
                 bool retStatus = true;
                 if (m_agtSecurity != null)
                 {
-                    // As in Login, appName is ignored and "Acquisition" is sent. errorMessage goes
-                    // by ref, so the security object may overwrite the empty default.
+                    // As in Login, appName is ignored and "Acquisition" is sent. The security object
+                    // sets errorMessage.
                     retStatus = m_agtSecurity.LoginEx("Acquisition", userName,
-                              encryptedPassword, domainName, ref m_agtCompliance, ref errorMessage);
+                              encryptedPassword, domainName, ref m_agtCompliance, out errorMessage);
                     pCompliance = m_agtCompliance;
                 }
                 else

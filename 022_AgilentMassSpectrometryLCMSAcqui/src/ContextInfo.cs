@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
 using System.Runtime.InteropServices;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 

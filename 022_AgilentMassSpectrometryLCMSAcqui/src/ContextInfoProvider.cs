@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using System.Linq;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyContextInfo.Properties;
 using Agilent.MSAcquisition.Compliance;
 using System.Data;

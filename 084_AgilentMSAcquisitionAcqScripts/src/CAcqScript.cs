@@ -10,6 +10,10 @@ using Agilent.MSAcquisition.AcqScripts.Properties;
 using Agilent.MSAcquisition.ScriptUtility;
 using Agilent.MSAcquisition.SharedScripts;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using IAgtScriptUtility = Agilent.MSAcquisition.ScriptUtility.ITallalorScriptUtility;
+using CAgtScriptUtility = Agilent.MSAcquisition.ScriptUtility.CTallalorScriptUtility;
+using IAgtVoyAppConfigMgr = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.ITallalorVoyAppConfigMgr;
+using AgtVoyAppConfigMgr = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaAppConfigMgr;
 using AGTPICAPPPLUGINIFCLib;
 
 namespace Agilent.MSAcquisition.AcqScripts

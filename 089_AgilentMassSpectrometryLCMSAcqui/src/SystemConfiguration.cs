@@ -8,7 +8,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SystemConfiguration
     using System.Security.Principal;     // For 'WindowsIdentity'
     using SyvaTiaTrace;
     using System.Globalization;
-    using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaSystemHelper;
+    using ISyvaTiaSystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+    using SyvaTiaSystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 
     public partial class SystemConfiguration : Form
     {
@@ -387,7 +388,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SystemConfiguration
 
                 // CreateSubKey opens the key for writing and creates any missing part of the path.
                 // This needs write access to HKLM.
-                setupKey = setupKey.CreateSubKey(_baseSoftwareRegKey);
+                setupKey = setupKey.CreateSubKey("SOFTWARE\\Agilent\\MassHunter\\Workstation\\Acq");
                 setupKey.SetValue("TDAConversion", 0, RegistryValueKind.DWord);
                 result = true;
             }
@@ -606,8 +607,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SystemConfiguration
             RegistryKey setupKey = null;
             try
             {
-                // The value goes under the product-specific key built in the load handler.
-                setupKey = Registry.LocalMachine.CreateSubKey(_baseSoftwareRegKey);
+                // The value goes under the key IsTDAEnabled reads it from.
+                setupKey = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Agilent\\MassHunter\\Workstation\\Acq");
                 setupKey.SetValue("TDAConversion", 1, RegistryValueKind.DWord);
                 result = true;
             }

@@ -5,5 +5,8 @@ namespace AGTPICSYSSERVICESLib
     {
         /// <summary>The customer home folder, ending in a directory separator; null when it is not set.</summary>
         string GetPicardCustomerHome();
+
+        /// <summary>The installation (acquisition) home folder, ending in a directory separator; null when it is not set.</summary>
+        string GetPicardHome();
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the system services COM type library's utility object (outside code): reads the workstation homes from the registry.
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Microsoft.Win32;
 
@@ -25,6 +26,21 @@ namespace AGTPICSYSSERVICESLib
         public string GetPicardCustomerHome()
         {
             return Home("AGTPIC_AGILENT_MASSHUNTER", "AGTPIC_CUSTOMER_HOME");
+        }
+
+        public string GetPicardHome()
+        {
+            return Home("AGTPIC_MASSHUNTER_WORKSTATION_ACQ", "AGTPIC_HOME");
+        }
+
+        /// <summary>The configured MS technique (ConfiguredMSDevice key of the default instrument's info file); empty when none is configured.</summary>
+        public string GetMSTechnique()
+        {
+            string home = GetPicardCustomerHome();
+            string file = home == null ? null : Path.Combine(Path.Combine(Path.Combine(home, "Instr"), "default"), "InstrumentInfo.xml");
+            if (file == null || !File.Exists(file)) return string.Empty;
+            var value = System.Xml.Linq.XElement.Load(file).Elements("Key").FirstOrDefault(k => (string)k.Element("Name") == "ConfiguredMSDevice");
+            return value == null ? string.Empty : (string)value.Element("Value") ?? string.Empty;
         }
     }
 }

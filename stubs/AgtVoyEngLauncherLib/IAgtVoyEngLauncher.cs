@@ -6,5 +6,11 @@ namespace AgtVoyEngLauncherLib
         void StartupEngines();
 
         void GetEngine(string bstrEngineName, ref object ppEngine);
+
+        void ShutdownEngines(short bForce);
+
+        void GetEngineStates(out System.Array engineNames, out System.Array engineStates);
+
+        bool IsReadyToShutdown(ref string message);
     }
 }

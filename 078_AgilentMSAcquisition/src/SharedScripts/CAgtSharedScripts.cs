@@ -10,7 +10,7 @@ namespace Agilent.MSAcquisition.SharedScripts
 	using AgtVoyAcgEngLib;
     using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 
-    using Agilent.MassSpectrometry.LCMSAcquisition.SCICDeviceImageConfig;
+    using DeviceImageConfigXMLParser = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.DeviceCommandXMLParser;
     using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
     using System.Runtime.InteropServices;
 
@@ -31,10 +31,6 @@ namespace Agilent.MSAcquisition.SharedScripts
     public class CAgtSharedScripts : AGTPICAPPPLUGINIFCLib.IAgtScript
     {
         #region Private Attributes
-        /// <summary>
-        /// None of these four fields is assigned anywhere in this class, so every script that uses
-        /// one relies on it having been set before RunScript is called.
-        /// </summary>
         AgtVoyWklsEng m_WklsEng = null;
 		IAgtVoyAcqEng picEngine = null;
 		DeviceImageConfigXMLParser MyControlXMLBuilder;
@@ -43,6 +39,24 @@ namespace Agilent.MSAcquisition.SharedScripts
         string m_CustomerHome = String.Empty;
         string m_PicardHome = String.Empty;
 
+        #endregion
+
+        #region Constructor
+        /// <summary>
+        /// Takes the acquisition engine from the engine launcher, the homes from the system services
+        /// and the configured modules from the default instrument configuration.
+        /// </summary>
+        public CAgtSharedScripts()
+        {
+            object engine = null;
+            new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().GetEngine("AcqEng", ref engine);
+            picEngine = (IAgtVoyAcqEng)engine;
+            MyControlXMLBuilder = new DeviceImageConfigXMLParser();
+            AGTPICSYSSERVICESLib.UtilityClass utility = new AGTPICSYSSERVICESLib.UtilityClass();
+            m_CustomerHome = utility.GetPicardCustomerHome();
+            m_PicardHome = utility.GetPicardHome();
+            m_InstrConfigRW = new FensaVanRW(ConfigHelper.GetDefaultInstrConfigXml());
+        }
         #endregion
 
         #region Public Methods
@@ -398,7 +412,7 @@ namespace Agilent.MSAcquisition.SharedScripts
         private void SCP_ClearTrace(string traceFilePath)
         {
             const string TracePrefix = "CAgtSharedScripts::SCP_ClearTrace";
-            const TraceLevel traceLevel = TraceLevel.Info;
+            const int traceLevel = TraceLevel.Info;
 
             TraceMe.Entry(traceLevel, TracePrefix);
 
@@ -458,7 +472,7 @@ namespace Agilent.MSAcquisition.SharedScripts
         private void SCP_ProcessQuantReport(string[] commandLineArgs, string[,] sampleInfo)
         {
             const string TracePrefix = "CAgtSharedScripts.SCP_ProcessQuantReport";
-            const TraceLevel traceLevel = TraceLevel.Info;
+            const int traceLevel = TraceLevel.Info;
 
             TraceMe.Entry(traceLevel, TracePrefix);
 

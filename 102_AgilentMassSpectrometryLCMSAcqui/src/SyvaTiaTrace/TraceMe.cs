@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaSystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using System.Diagnostics;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace
@@ -38,6 +38,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace
         /// it holds.
         /// </summary>
         static int s_ModuleID = int.MinValue;
+
+        // trace levels part 089 passes
+        public const int TR_IMPORTANT = 1, TR_INTERMEDIATE = 2;
 
 		/// <summary>
 		/// Must run before any other trace call, or all of them do nothing.
@@ -420,4 +423,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace
             return traceMessage;
         }
 	}
+
+    /// <summary>Trace levels the part's callers name as TraceLevel.X.</summary>
+    internal static class TraceLevel
+    {
+        public const int ERROR = 1, Warning = 2, INTERNAL = 2, Info = 3;
+    }
 }

@@ -24,7 +24,7 @@ namespace Agilent.MassSpectrometry.Configuration
 		/// It fetches the key name enclosed in "%" symbols. 
 		/// </summary>
 		const string KeyIdentificationPattern = "(?<=%)[\\p{L}|\\p{N}|\\p{Z}|\\p{S}]*(?=%)";
-		const string KeyPattern = "(?<=%){0}(?=%)";
+		const string KeyPattern = "%{0}%";
 
 		/// <summary>
 		/// Path to Key resolver config XML. 
@@ -288,7 +288,7 @@ namespace Agilent.MassSpectrometry.Configuration
 						ThrowHelper.ThrowException<KeyResolutionException>(resConfig.KeyResolver_KeyNotDefined, keyName, keyName);
 					}
 					string keyValue = GetKeyValue(configRow);
-					retVal = keyFetchingRegex.Replace(retVal, keyValue);
+					retVal = new Regex(string.Format(KeyPattern, Regex.Escape(keyName)), RegexOptions.IgnoreCase).Replace(retVal, keyValue);
 					// The result is scanned again after each replacement, and the loop ends only
 					// when no key pattern remains.
 					currentMatch = keyFetchingRegex.Match(retVal);

@@ -13,7 +13,7 @@ using Microsoft.Win32;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.DataAnalysis.TallalorVoyHelpProvider;
+using TallalorVoyHelpProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaHelpProvider;
 using Agilent.MassSpectrometry.Properties;
 using System.Drawing;
 using System.Threading;
@@ -92,18 +92,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
 
         #region dll Imports
 
-        [DllImport("Advapi32.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
-        static extern int RegOpenKeyEx(IntPtr hKey, [In] string lpSubKey, Int32 ulOptions, Int32 samDesired, out IntPtr phkResult);
+        // advapi32's registry calls go to its stand-in (stubs/Advapi32), which answers from Mono's registry.
+        static int RegOpenKeyEx(IntPtr hKey, [In] string lpSubKey, Int32 ulOptions, Int32 samDesired, out IntPtr phkResult)
+        { return Advapi32.RegistryMethods.RegOpenKeyEx(hKey, lpSubKey, ulOptions, samDesired, out phkResult); }
 
-        [DllImport("Advapi32.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
-        static extern int RegQueryValueEx(IntPtr hKey, [In] string lpValueName, IntPtr lpReserved,
-            out int lpType, [Out] Byte[] lpData, ref int lpcbData);
+        static int RegQueryValueEx(IntPtr hKey, [In] string lpValueName, IntPtr lpReserved,
+            out int lpType, [Out] Byte[] lpData, ref int lpcbData)
+        { return Advapi32.RegistryMethods.RegQueryValueEx(hKey, lpValueName, lpReserved, out lpType, lpData, ref lpcbData); }
 
-        [DllImport("advapi32.dll")]
-        static extern int RegCloseKey(IntPtr hKey);
+        static int RegCloseKey(IntPtr hKey) { return Advapi32.RegistryMethods.RegCloseKey(hKey); }
 
-        [DllImport("advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-        static extern int RegEnumValue(IntPtr hKey, Int32 dwIndex, StringBuilder lpValueName, ref Int32 lpcValueName, IntPtr lpReserved, IntPtr lpType, IntPtr lpData, IntPtr lpcbData);
+        static int RegEnumValue(IntPtr hKey, Int32 dwIndex, StringBuilder lpValueName, ref Int32 lpcValueName, IntPtr lpReserved, IntPtr lpType, IntPtr lpData, IntPtr lpcbData)
+        { return Advapi32.RegistryMethods.RegEnumValue(hKey, dwIndex, lpValueName, ref lpcValueName, lpReserved, lpType, lpData, lpcbData); }
 
         #endregion
 

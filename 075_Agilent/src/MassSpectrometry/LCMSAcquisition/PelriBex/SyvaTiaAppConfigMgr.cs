@@ -4,7 +4,9 @@ using System.Xml;
 using System.Linq;
 using System.Windows.Forms;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using SyvaTiaTrace = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using ISyvaTiaAppConfigMgr = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.ITallalorVoyAppConfigMgr;
 using Agilent.MassSpectrometry.LCMSAcquisition;
 using Agilent.MassSpectrometry.Properties;
 using System.Security;
@@ -321,7 +323,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
                         }
 
                         // Validate if either ProgID or AssemblyName is available
-                        if( string.IsNullOrEmpty( plugInID ) && string.IsNullOrEmpty( assemblyName ) )
+                        if( string.IsNullOrEmpty( progID ) && string.IsNullOrEmpty( assemblyName ) )
                         {
                             TraceMe.TraceError( TraceMe.Level1, strFunctionName, "Plugin ID '{0}', App config file '{1}' does not have both 'AssemblyName' node and 'ProgID' node. It must contain one of these node.", plugInID, configurationFile );
 

@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Infragistics.Win.UltraWinToolTip;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
+using SyvaTiaException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using SyvaTiaUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using ISyvaTiaErrorProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.ITallalorVoyErrorProvider;
 using Agilent.MassSpectrometry.Properties;
 using System.Windows.Forms;
 using System.Drawing;
@@ -47,7 +50,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
             catch
             {
                 TraceMe.TracePrint(TraceMe.Level1, "", Resources.IDS_ERR_ERRORPROVIDER_INIT_FAILED);
-                throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.ERROR, Resources.IDS_ERR_ERRORPROVIDER_INIT_FAILED));
+                throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, Resources.IDS_ERR_ERRORPROVIDER_INIT_FAILED));
             }
             finally
             {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
 {
@@ -283,17 +283,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
                     if (currentControl.Parent != null)
                     {
                         //sync up the data by checking current control in parent's collection
-                        System.Collections.IEnumerator enumParentControl = currentControl.Parent.Controls.GetEnumerator();
-                        // The search starts from Current before the first MoveNext, which relies
-                        // on how the collection's enumerator behaves in that state.
-                        while (currentControl != (enumParentControl.Current as Control))
-                        {
-                            enumParentControl.MoveNext();
-                        }
-                        // After the last sibling, Current is not a valid control, so the loop ends
-                        // when no next control is found.
-                        enumParentControl.MoveNext();
-                        currentControl = enumParentControl.Current as Control;
+                        // (by index: Mono's enumerator throws on Current before the first and after the last control)
+                        Control.ControlCollection siblings = currentControl.Parent.Controls;
+                        int next = siblings.IndexOf(currentControl) + 1;
+                        // After the last sibling there is no next control, so the loop ends.
+                        currentControl = next < siblings.Count ? siblings[next] : null;
                     }
                     else
                     {

@@ -17,7 +17,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
     /// </summary>
     public enum ErrorSchemeType
     {        
-        ColorScheme,
+        UpdateScheme,
         IconScheme
     }       
 }

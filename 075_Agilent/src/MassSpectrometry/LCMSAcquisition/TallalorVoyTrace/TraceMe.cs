@@ -10,6 +10,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
     /// </summary>
     class TraceMe
     {
+        public const int Level1 = 1, Level2 = 2, Level3 = 3;
+
         #region Constructors
 
         public TraceMe()

@@ -1,0 +1,229 @@
+// Stand-in for the acquisition engine (a COM server that commands the instrument): a connected, idle engine with no
+// instrument attached. It keeps what it is told (loaded method, method info, settings, device configuration and
+// resource properties, commands) and raises NotifyMsgChanges when a method is loaded. The modules of the instrument
+// configuration report idle readings as their actuals (or the status values the engine was told).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+
+namespace AgtVoyAcgEngLib
+{
+    public class AgtVoyAcqEngClass : AgtVoyAcqEng
+    {
+        string methodPath = string.Empty;
+        string methodInfo = string.Empty;
+        readonly Dictionary<string, string> metaData = new Dictionary<string, string>();
+        readonly Dictionary<string, string> methodSettings = new Dictionary<string, string>();
+        readonly Dictionary<string, string> configSettings = new Dictionary<string, string>();
+        readonly Dictionary<string, object> resourceProperties = new Dictionary<string, object>();
+
+        /// <summary>What the engine was told to send to the devices: "deviceId: command XML".</summary>
+        public readonly List<string> Commands = new List<string>();
+
+        public event IAgtVoyAcqEngEvents_NotifyMsgChangesEventHandler NotifyMsgChanges;
+
+        /// <summary>Loads the method folder (or file) and tells the listeners that the loaded method changed.</summary>
+        public void LoadMethod(string bstrMethodPath, bool bResolveRCMethods, ref bool pbRCMethodMigrated, ref bool pbPretreatMigrated)
+        {
+            if (!Directory.Exists(bstrMethodPath) && !File.Exists(bstrMethodPath))
+                throw new FileNotFoundException("The method does not exist.", bstrMethodPath);
+            methodPath = bstrMethodPath;
+            pbRCMethodMigrated = false;
+            pbPretreatMigrated = false;
+            Notify("Method", (int)eventTypes.eMethodUpdated, methodPath);
+        }
+
+        public void GetMethodNameLoaded(ref string pbstrMethodPath) { pbstrMethodPath = methodPath; }
+
+        public void GetMethodScriptInfo(ref string pbstrMethodInfo) { pbstrMethodInfo = methodInfo; }
+
+        public void SetMethodScriptInfo(string bstrMethodInfo)
+        {
+            methodInfo = bstrMethodInfo;
+            Notify("Method", (int)eventTypes.eMethodInfoUpdated, methodPath);
+        }
+
+        public void GetMethodMetaDataSettings(Array deviceIds, ref Array metaDataSettings)
+        {
+            metaDataSettings = deviceIds.Cast<object>().Select(id => Get(metaData, id.ToString())).ToArray();
+        }
+
+        public void SetMethodMetaDataSettings(Array deviceIds, Array metaDataSettings)
+        {
+            for (int i = 0; i < deviceIds.Length; i++)
+                metaData[deviceIds.GetValue(i).ToString()] = Convert.ToString(metaDataSettings.GetValue(i));
+        }
+
+        public void DownloadMethodSettings(Array deviceIds, Array settingsTypes, Array methodSettings)
+        {
+            for (int i = 0; i < deviceIds.Length; i++)
+                this.methodSettings[Key(deviceIds.GetValue(i), settingsTypes.GetValue(i))] = Convert.ToString(methodSettings.GetValue(i));
+        }
+
+        /// <summary>The settings last downloaded for each device and settings type (empty where none were).</summary>
+        public void UploadMethodSettings(Array deviceIds, Array settingsTypes, out Array methodSettings)
+        {
+            string[] settings = new string[deviceIds.Length];
+            for (int i = 0; i < settings.Length; i++)
+                settings[i] = Get(this.methodSettings, Key(deviceIds.GetValue(i), settingsTypes.GetValue(i)));
+            methodSettings = settings;
+        }
+
+        /// <summary>Every device takes the settings it is sent, so none is out of step with a method.</summary>
+        public void GetDevicesInconsistent(string bstrMethodPath, out Array deviceIds, out Array settingsTypes, out Array inconsistencyResults, out Array methodSettings, out Array displayInfo)
+        {
+            deviceIds = new string[0];
+            settingsTypes = new int[0];
+            inconsistencyResults = new int[0];
+            methodSettings = new string[0];
+            displayInfo = new string[0];
+        }
+
+        /// <summary>The configured devices that have been sent no method settings yet.</summary>
+        public void GetDevicesWithNoMethodSetPoint(string bstrMethodPath, out Array deviceIds, out Array settingsTypes)
+        {
+            string[] ids = configSettings.Keys.Where(id => !methodSettings.Keys.Any(k => k.StartsWith(id + "|", StringComparison.Ordinal))).ToArray();
+            deviceIds = ids;
+            settingsTypes = ids.Select(id => CommonEnum.MethodType.eMethod).ToArray();
+        }
+
+        public void SetConfigSettings(Array deviceIds, Array configSettings)
+        {
+            for (int i = 0; i < deviceIds.Length; i++)
+            {
+                string id = deviceIds.GetValue(i).ToString();
+                this.configSettings[id] = Convert.ToString(configSettings.GetValue(i));
+                Notify("Config", (int)eventTypes.eDeviceConfigUpdated, this.configSettings[id], id);
+            }
+        }
+
+        public void DoDirectCommand(string bstrDeviceId, string bstrCommandXml)
+        {
+            lock (Commands)
+                Commands.Add(bstrDeviceId + ": " + bstrCommandXml);
+        }
+
+        /// <summary>Records the request; with no instrument attached no device answers, so the response is empty.</summary>
+        public void DoRequestResponse(string bstrDeviceId, string bstrRequestXml, ref string pbstrResponseXml)
+        {
+            DoDirectCommand(bstrDeviceId, bstrRequestXml);
+            pbstrResponseXml = string.Empty;
+        }
+
+        /// <summary>No instrument is attached, so no device reports a status.</summary>
+        public void GetDeviceStatus(string bstrDeviceId, ref string pbstrStatusXml) { pbstrStatusXml = string.Empty; }
+
+        /// <summary>What a connected, idle module reports in its "status" resource, by module name (DevName): ID, unit,
+        /// reading. Other modules report their state only.</summary>
+        static readonly Dictionary<string, string[][]> idleStatus = new Dictionary<string, string[][]>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "Pump", new[] { new[] { "Flow", "mL/min", "0.000" }, new[] { "Pressure", "bar", "0.0" }, new[] { "SolventB", "%", "0.0" } } },
+            { "QTOF", new[] { new[] { "GasTemp", "\u00B0C", "325" }, new[] { "GasFlow", "l/min", "8.0" }, new[] { "Nebulizer", "psig", "35" },
+                new[] { "VCap", "V", "0" }, new[] { "TofVacuum", "Torr", "8.1E-07" } } },
+            { "", new[] { new[] { "State", "", "Idle" } } }
+        };
+
+        /// <summary>The modules of the instrument configuration (module ID to the readings of its status resource).</summary>
+        static Dictionary<string, string[][]> ConfiguredModules()
+        {
+            var modules = new Dictionary<string, string[][]>();
+            string path = Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml();
+            if (File.Exists(path))
+                foreach (XElement module in XDocument.Load(path).Descendants("VoyModule"))
+                {
+                    string[][] status;
+                    modules[(string)module.Element("DevID")] = idleStatus.TryGetValue((string)module.Element("DevName") ?? "", out status) ? status : idleStatus[""];
+                }
+            return modules;
+        }
+
+        /// <summary>A reading of a module's status resource: the value the engine was told for it, else the idle one.</summary>
+        string Reading(string deviceId, string[] status)
+        {
+            object value;
+            return resourceProperties.TryGetValue(deviceId + "|status|" + status[0], out value) ? Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) : status[2];
+        }
+
+        /// <summary>The actuals of the configured modules (of one module, or of all for an empty ID) as an ActualInfoList:
+        /// a group per module ID holding a Field (Name, DisplayName, Value, ValueType = unit) per status reading.</summary>
+        public void GetActualItems(string bstrDeviceId, out string pbstrActualInfoXml)
+        {
+            XElement list = new XElement("ActualInfoList");
+            foreach (var module in ConfiguredModules().Where(m => string.IsNullOrEmpty(bstrDeviceId) || m.Key == bstrDeviceId))
+                list.Add(new XElement(module.Key, module.Value.Select(s => new XElement("Field", new XElement("Name", s[0]),
+                    new XElement("DisplayName", s[0]), new XElement("Value", Reading(module.Key, s)), new XElement("ValueType", s[1])))));
+            pbstrActualInfoXml = list.ToString(SaveOptions.DisableFormatting);
+        }
+
+        /// <summary>The current readings of a configured module's status resource, one a requested ID (null for an ID it lacks).</summary>
+        public Array GetActualValues(string bstrDeviceId, Array actualIds)
+        {
+            string[][] status;
+            if (!ConfiguredModules().TryGetValue(bstrDeviceId, out status))
+                status = new string[0][];
+            return actualIds.Cast<object>().Select(id => status.Where(s => s[0] == Convert.ToString(id)).Select(s => Reading(bstrDeviceId, s)).FirstOrDefault()).ToArray();
+        }
+
+        public Array GetDeviceResourceProperty(string bstrDeviceId, string bstrResourceName, ref Array propertyNames)
+        {
+            object[] values = new object[propertyNames.Length];
+            for (int i = 0; i < values.Length; i++)
+                resourceProperties.TryGetValue(bstrDeviceId + "|" + bstrResourceName + "|" + propertyNames.GetValue(i), out values[i]);
+            return values;
+        }
+
+        public void SetDeviceResourceProperty(string bstrDeviceId, string bstrResourceName, ref Array propertyNames, ref Array propertyValues)
+        {
+            for (int i = 0; i < propertyNames.Length; i++)
+                resourceProperties[bstrDeviceId + "|" + bstrResourceName + "|" + propertyNames.GetValue(i)] = propertyValues.GetValue(i);
+        }
+
+        /// <summary>No sampler device is attached, so there is no device driver object.</summary>
+        public object GetSCICDDIMO(string bstrDeviceId) { return null; }
+
+        SIGNALBUFFERSERVICELib.SignalBufferClass signalBuffer;
+
+        /// <summary>The engine's signal buffer: the idle MS (device 1) has left one profile spectrum (signal 1), a few
+        /// reference-mass peaks between m/z 100 and 1000.</summary>
+        public void GetSignalBufferService(ref object ppSignalBufferService)
+        {
+            if (signalBuffer == null)
+            {
+                signalBuffer = new SIGNALBUFFERSERVICELib.SignalBufferClass();
+                signalBuffer.AddDevice("MS", 1, 1);
+                double[] peaks = { 121.0509, 322.0481, 622.0290, 922.0098 }, heights = { 4e5, 2.5e5, 6e5, 1.5e5 };
+                double[] mz = Enumerable.Range(0, 18001).Select(i => 100 + i * 0.05).ToArray();
+                signalBuffer.AddSignalXYData(1, 1, mz, mz.Select(m => peaks.Select((p, k) => heights[k] * Math.Exp(-Math.Pow((m - p) / 0.1, 2))).Sum()).ToArray());
+            }
+            ppSignalBufferService = signalBuffer;
+        }
+
+        /// <summary>No instrument is attached, so there is no combined instrument status.</summary>
+        public object GetInstrumentStatus() { return null; }
+
+        public void GetPId(ref int plProcessId) { plProcessId = Process.GetCurrentProcess().Id; }
+
+        static string Key(object deviceId, object settingsType) { return deviceId + "|" + settingsType; }
+
+        static string Get(Dictionary<string, string> map, string key)
+        {
+            string value;
+            return map.TryGetValue(key, out value) ? value : string.Empty;
+        }
+
+        /// <summary>Event XML as the callers read it: //EventSourceID, //EventType (a number) and //EventMsg.</summary>
+        void Notify(string sourceId, int eventType, string message, string deviceId = "")
+        {
+            IAgtVoyAcqEngEvents_NotifyMsgChangesEventHandler handler = NotifyMsgChanges;
+            if (handler == null)
+                return;
+            XElement xml = new XElement("EventMessage", new XElement("EventSourceID", deviceId),
+                new XElement("EventType", eventType), new XElement("EventMsg", message));
+            handler(sourceId, xml.ToString(SaveOptions.DisableFormatting));
+        }
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for the worklist engine's interface (a COM server that runs worklists of samples on the instrument).
+namespace AgtVoyWklsEngLib
+{
+    public interface IAgtVoyWklsEng
+    {
+        void RunWorklist(object pWorklistDataManager);
+
+        void RunWorklistEx2(object pWorklistDataManager, bool bLockedMode, object pCompliance, object pSecurity);
+
+        void AbortExecution();
+
+        void AbortExecutionEx2(object pCompliance, object pSecurity);
+
+        void PauseExecutionEx2(object pCompliance, object pSecurity);
+
+        EnumPauseStatus GetPauseStatus();
+
+        bool IsRunning();
+
+        bool IsThisWorklistRunning(object pWorklistDataManager);
+
+        object GetWorklistDataManager();
+
+        string GetWorklistNameLoaded();
+
+        void GetCurrentAcquisitionSampleInfo2(out object pvSampleIdentifier, out string pbstrSampleInfo);
+    }
+}

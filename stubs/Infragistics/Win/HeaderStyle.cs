@@ -1,0 +1,11 @@
+// Stand-in for the third-party UI suite's header drawing styles.
+namespace Infragistics.Win
+{
+    public enum HeaderStyle
+    {
+        Default,
+        Standard,
+        WindowsXPCommand,
+        WindowsVista
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the third-party UI suite's text trimming of an appearance.
+namespace Infragistics.Win
+{
+    public enum TextTrimming
+    {
+        Default,
+        None,
+        EllipsisCharacter
+    }
+}

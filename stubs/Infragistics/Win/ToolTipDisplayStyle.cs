@@ -1,0 +1,11 @@
+// Stand-in for the third-party UI suite's tooltip display style enumeration.
+namespace Infragistics.Win
+{
+    public enum ToolTipDisplayStyle
+    {
+        Default,
+        Standard,
+        BalloonTip,
+        Office2007
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the third-party docking library's pane event delegate.
+namespace Infragistics.Win.UltraWinDock
+{
+    public delegate void PaneButtonEventHandler(object sender, PaneButtonEventArgs e);
+}

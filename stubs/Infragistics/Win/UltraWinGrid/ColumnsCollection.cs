@@ -1,0 +1,19 @@
+// Stand-in for the third-party UI suite's grid band columns, by key (case-insensitive) or position.
+using System;
+using System.Collections.ObjectModel;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+    public class ColumnsCollection : KeyedCollection<string, UltraGridColumn>
+    {
+        public ColumnsCollection() : base(StringComparer.OrdinalIgnoreCase) { }
+
+        public void AddRange(object[] columns)
+        {
+            foreach (UltraGridColumn column in columns)
+                Add(column);
+        }
+
+        protected override string GetKeyForItem(UltraGridColumn item) { return item.Key; }
+    }
+}

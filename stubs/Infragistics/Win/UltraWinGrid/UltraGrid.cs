@@ -1,0 +1,214 @@
+// Stand-in for the third-party UI suite's data grid: a WinForms control bound to a list (DataSource + DataBind) that
+// keeps one row a list item in step with the list, shows the band's visible columns with a header, selects rows with
+// the mouse (Ctrl adds), raises the selection, activation and double-click events and deletes the selected rows.
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+    public class UltraGrid : ScrollableControl, ISupportInitialize
+    {
+        IList list;
+        UltraGridRow activeRow;
+
+        public UltraGrid()
+        {
+            DisplayLayout = new UltraGridLayout();
+            Rows = new RowsCollection(this);
+            Selected = new Selected(this);
+            ActiveRowScrollRegion = new RowScrollRegion(this);
+            AutoScroll = true;
+            DoubleBuffered = true;
+            BackColor = SystemColors.Window;
+        }
+
+        public event AfterSelectChangeEventHandler AfterSelectChange;
+        public event DoubleClickRowEventHandler DoubleClickRow;
+        public event EventHandler AfterRowActivate;
+
+        public UltraGridLayout DisplayLayout { get; private set; }
+        public RowsCollection Rows { get; private set; }
+        public Selected Selected { get; private set; }
+        public RowScrollRegion ActiveRowScrollRegion { get; private set; }
+        public UltraGridCell ActiveCell { get; set; }
+        public object DataSource { get; set; }
+
+        public UltraGridRow ActiveRow
+        {
+            get { return activeRow; }
+            set
+            {
+                activeRow = value;
+                if (value != null && AfterRowActivate != null)
+                    AfterRowActivate(this, EventArgs.Empty);
+                UpdateView();
+            }
+        }
+
+        /// <summary>Binds to DataSource: the band gets a column for each field it lacks, and one row a list item, sorted
+        /// by the columns with a sort indicator.</summary>
+        public void DataBind()
+        {
+            var bindingList = list as IBindingList;
+            if (bindingList != null)
+                bindingList.ListChanged -= OnListChanged;
+            list = (IList)ListBindingHelper.GetList(DataSource);
+            if (DisplayLayout.Bands.Count == 0)
+                DisplayLayout.Bands.Add(new UltraGridBand("Band 0", -1));
+            foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(list))
+            {
+                if (!Rows.Band.Columns.Contains(property.Name))
+                    Rows.Band.Columns.Add(new UltraGridColumn(property.Name));
+                Rows.Band.Columns[property.Name].Property = property;
+            }
+            Rows.Items.Clear();
+            var rows = list.Cast<object>().Select(o => new UltraGridRow(this, o)).ToList();
+            foreach (UltraGridColumn column in Rows.Band.Columns.Where(c => c.SortIndicator != SortIndicator.None && c.Property != null).Reverse())
+                rows = (column.SortIndicator == SortIndicator.Ascending ? rows.OrderBy(r => r.Cells[column.Key].Value) : rows.OrderByDescending(r => r.Cells[column.Key].Value)).ToList();
+            Rows.Items.AddRange(rows);
+            Selected.Rows.Keep(Rows.Items);
+            bindingList = list as IBindingList;
+            if (bindingList != null)
+                bindingList.ListChanged += OnListChanged;
+            UpdateView();
+        }
+
+        /// <summary>Removes the selected rows' items from the bound list.</summary>
+        public void DeleteSelectedRows(bool displayPrompt)
+        {
+            foreach (UltraGridRow row in Selected.Rows.ToArray())
+                list.Remove(row.ListObject);
+            Selected.Rows.Clear();
+        }
+
+        public void BeginInit() { }
+
+        public void EndInit() { }
+
+        /// <summary>Keeps the rows in step with the list: rows of items gone are dropped, new items get a row at their
+        /// place in the list; the others keep their (possibly moved) order.</summary>
+        void OnListChanged(object sender, ListChangedEventArgs e)
+        {
+            var items = list.Cast<object>().ToList();
+            Rows.Items.RemoveAll(r => !items.Any(o => Same(o, r.ListObject)));
+            for (int i = 0; i < items.Count; i++)
+                if (!Rows.Items.Any(r => Same(r.ListObject, items[i])))
+                    Rows.Items.Insert(Math.Min(i, Rows.Items.Count), new UltraGridRow(this, items[i]));
+            Selected.Rows.Keep(Rows.Items);
+            if (activeRow != null && !Rows.Items.Contains(activeRow))
+                activeRow = null;
+            UpdateView();
+        }
+
+        static bool Same(object a, object b)
+        {
+            var viewA = a as System.Data.DataRowView;
+            var viewB = b as System.Data.DataRowView;
+            return viewA != null && viewB != null ? viewA.Row == viewB.Row : Equals(a, b);
+        }
+
+        internal void OnSelectionChanged()
+        {
+            if (AfterSelectChange != null)
+                AfterSelectChange(this, new AfterSelectChangeEventArgs());
+            UpdateView();
+        }
+
+        int RowHeight { get { return Font.Height + 6; } }
+
+        UltraGridColumn[] VisibleColumns()
+        {
+            return Rows.Band == null ? new UltraGridColumn[0] : Rows.Band.Columns.Where(c => !c.Hidden).OrderBy(c => c.Header.VisiblePosition).ToArray();
+        }
+
+        internal void ScrollToRow(int index)
+        {
+            if (IsHandleCreated && index >= 0)
+                AutoScrollPosition = new Point(0, (index + 1) * RowHeight);
+        }
+
+        /// <summary>Sizes the scroll area and repaints, on the control's thread.</summary>
+        internal void UpdateView()
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(UpdateView));
+                return;
+            }
+            AutoScrollMinSize = new Size(VisibleColumns().Sum(c => c.Width), (Rows.Count + 1) * RowHeight);
+            Invalidate();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Graphics g = e.Graphics;
+            g.TranslateTransform(AutoScrollPosition.X, AutoScrollPosition.Y);
+            UltraGridOverride band = Rows.Band == null ? new UltraGridOverride() : Rows.Band.Override, layout = DisplayLayout.Override;
+            int x = 0;
+            foreach (UltraGridColumn column in VisibleColumns())
+            {
+                var header = new Rectangle(x, 0, column.Width, RowHeight);
+                g.FillRectangle(SystemBrushes.Control, header);
+                g.DrawRectangle(SystemPens.ControlDark, header);
+                TextRenderer.DrawText(g, column.Header.Caption ?? column.Key, Font, header, SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                for (int i = 0; i < Rows.Count; i++)
+                {
+                    UltraGridRow row = Rows[i];
+                    UltraGridCell cell = row.Cells[column.Key];
+                    bool selected = row.Selected;
+                    Color back = selected ? First(SystemColors.Highlight, band.SelectedRowAppearance.BackColor, layout.SelectedRowAppearance.BackColor)
+                        : First(SystemColors.Window, cell.Appearance.BackColor, row.Appearance.BackColor, band.RowAppearance.BackColor, layout.RowAppearance.BackColor);
+                    Color fore = selected ? First(SystemColors.HighlightText, band.SelectedRowAppearance.ForeColor, layout.SelectedRowAppearance.ForeColor)
+                        : First(SystemColors.WindowText, cell.Appearance.ForeColor, row.Appearance.ForeColor, band.RowAppearance.ForeColor, layout.RowAppearance.ForeColor);
+                    var bounds = new Rectangle(x, (i + 1) * RowHeight, column.Width, RowHeight);
+                    using (var brush = new SolidBrush(back))
+                        g.FillRectangle(brush, bounds);
+                    using (var pen = new Pen(selected ? First(SystemColors.Highlight, band.SelectedRowAppearance.BorderColor, layout.SelectedRowAppearance.BorderColor) : SystemColors.ControlLight))
+                        g.DrawRectangle(pen, bounds);
+                    TextRenderer.DrawText(g, Convert.ToString(cell.Value), Font, bounds, fore, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                }
+                x += column.Width;
+            }
+        }
+
+        static Color First(Color fallback, params Color[] colors)
+        {
+            return colors.Where(c => !c.IsEmpty).DefaultIfEmpty(fallback).First();
+        }
+
+        UltraGridRow RowAt(Point location)
+        {
+            int index = (location.Y - AutoScrollPosition.Y) / RowHeight - 1;
+            return index >= 0 && index < Rows.Count ? Rows[index] : null;
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            Focus();
+            UltraGridRow row = RowAt(e.Location);
+            if (row == null || e.Button != MouseButtons.Left)
+                return;
+            if (DisplayLayout.Override.SelectTypeRow != SelectType.None)
+            {
+                if ((ModifierKeys & Keys.Control) == 0)
+                    Selected.Rows.Clear();
+                row.Selected = (ModifierKeys & Keys.Control) == 0 || !row.Selected;
+            }
+            ActiveRow = row;
+        }
+
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            UltraGridRow row = RowAt(e.Location);
+            if (row != null && DoubleClickRow != null)
+                DoubleClickRow(this, new DoubleClickRowEventArgs(row));
+        }
+    }
+}

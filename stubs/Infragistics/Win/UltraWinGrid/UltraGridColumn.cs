@@ -1,0 +1,37 @@
+// Stand-in for the third-party UI suite's grid column: a field of the bound rows (by key), shown unless hidden, with its
+// header, width and sort setting.
+using System;
+using System.ComponentModel;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+    public class UltraGridColumn
+    {
+        public UltraGridColumn(string key) { Key = key; Width = 100; Header = new ColumnHeader { Caption = key }; }
+
+        public UltraGridColumn(string key, int index) : this(key) { }
+
+        public UltraGridColumn(string key, int index, object valueList, int sortIndex, SortIndicator sortIndicator, bool hidden) : this(key)
+        {
+            SortIndicator = sortIndicator;
+            Hidden = hidden;
+        }
+
+        public string Key { get; private set; }
+        public ColumnHeader Header { get; private set; }
+        public int Width { get; set; }
+        public bool Hidden { get; set; }
+        public Type DataType { get; set; }
+        public SortIndicator SortIndicator { get; set; }
+        public SortComparisonType SortComparisonType { get; set; }
+        public DefaultableBoolean AllowGroupBy { get; set; }
+        public AllowRowSummaries AllowRowSummaries { get; set; }
+        public bool AutoEdit { get; set; }
+        public Activation CellActivation { get; set; }
+        public CellClickAction CellClickAction { get; set; }
+        public Nullable Nullable { get; set; }
+
+        /// <summary>The field of the bound rows the column shows (set on binding).</summary>
+        internal PropertyDescriptor Property { get; set; }
+    }
+}

@@ -1,0 +1,36 @@
+// Stand-in for the third-party UI suite's grid display settings of a layout or band: row, cell and header appearances,
+// borders, selection and click behaviour.
+namespace Infragistics.Win.UltraWinGrid
+{
+    public class UltraGridOverride
+    {
+        public Appearance ActiveCellAppearance { get; set; } = new Appearance();
+        public Appearance ActiveRowAppearance { get; set; } = new Appearance();
+        public Appearance CardAreaAppearance { get; set; } = new Appearance();
+        public Appearance CellAppearance { get; set; } = new Appearance();
+        public Appearance GroupByRowAppearance { get; set; } = new Appearance();
+        public Appearance HeaderAppearance { get; set; } = new Appearance();
+        public Appearance MergedCellAppearance { get; set; } = new Appearance();
+        public Appearance RowAppearance { get; set; } = new Appearance();
+        public Appearance RowSelectorHeaderAppearance { get; set; } = new Appearance();
+        public Appearance SelectedCellAppearance { get; set; } = new Appearance();
+        public Appearance SelectedRowAppearance { get; set; } = new Appearance();
+        public Appearance TemplateAddRowAppearance { get; set; } = new Appearance();
+        public AllowRowSummaries AllowRowSummaries { get; set; }
+        public UIElementBorderStyle BorderStyleCell { get; set; }
+        public UIElementBorderStyle BorderStyleFilterCell { get; set; }
+        public UIElementBorderStyle BorderStyleRow { get; set; }
+        public CellClickAction CellClickAction { get; set; }
+        public int CellPadding { get; set; }
+        public HeaderClickAction HeaderClickAction { get; set; }
+        public HeaderStyle HeaderStyle { get; set; }
+        public DefaultableBoolean RowSelectors { get; set; }
+        public HeaderStyle RowSelectorStyle { get; set; }
+        public int RowSpacingBefore { get; set; }
+        public SelectType SelectTypeCol { get; set; }
+        public SelectType SelectTypeRow { get; set; }
+        public ShowInkButton ShowInkButton { get; set; }
+        public int SummaryFooterSpacingAfter { get; set; }
+        public int SummaryFooterSpacingBefore { get; set; }
+    }
+}

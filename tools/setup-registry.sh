@@ -1,0 +1,90 @@
+#!/usr/bin/env bash
+# Writes the machine registry values that the programs and parts read at start, into Mono's registry
+# (HKLM lives in /etc/mono/registry/LocalMachine, or $MONO_REGISTRY_PATH/LocalMachine when that is set).
+# Values point at folders inside this checkout (run/...), which are created here.
+# Key paths are taken from the code's own constants, not spelled here.
+# Usage: tools/setup-registry.sh        (root needed for /etc/mono/registry unless MONO_REGISTRY_PATH is set)
+set -euo pipefail
+ROOT="$(cd "$(dirname "$0")/.." && pwd)"
+RUN="$ROOT/run"
+
+# const NAME = "..." from a part's file, with C# escapes (\\) turned into single backslashes.
+const() { sed -n "s/.*const string $2 = @\?\"\(.*\)\";.*/\1/p" "$ROOT"/$1 | head -1 | sed 's/\\\\/\\/g'; }
+
+P075='075_*/src/MassSpectrometry/LCMSAcquisition/PelriBex/Globals.cs'
+ACQ_KEY="$(const "$P075" '[A-Z]*_WORKSTATION_ACQ')"
+BASE_KEY="$(const "$P075" '[A-Z]*BASEREGKEY')"
+QUANT_KEY="$(const "$P075" QuantRegPath)"
+VERSION_KEY="$(const 050_AgilentMassSpectrometry/src/CommonControls/LansaLio/Globals.cs VersionFullPathKey)"
+# Part 089: the product key its configuration dialog opens by default (the Acq key's sibling named by its resource IDS_DEFAULT_SOFTWARE).
+P089_KEY="${ACQ_KEY%\\*}\\$(sed -n '/"IDS_DEFAULT_SOFTWARE"/{n;s/.*<value>\(.*\)<\/value>.*/\1/p}' "$ROOT/089_AgilentMassSpectrometryLCMSAcqui/src/Properties/Resources.resx")"
+
+mkdir -p "$RUN/InstallHome" "$RUN/CustomerHome/Instr/default" "$RUN/QuantHome" "$RUN/CustomerHome/Data"
+
+# Instrument configuration read beside the customer home (MS technique and model), kept if present.
+# The code names it with backslashes, which Mono 6 (no MONO_IOMAP) takes literally in File.Exists,
+# so it is written under that literal name as well as under the real folders.
+for INSTR in "$RUN/CustomerHome/Instr/default/InstrumentInfo.xml" "$RUN/CustomerHome/Instr\\default\\InstrumentInfo.xml"; do
+[ -f "$INSTR" ] || cat > "$INSTR" <<XML
+<Application_Keys>
+  <Key><Name>ConfiguredMSDevice</Name><Value>${MS_DEVICE:-QTOF}</Value></Key>
+  <Key><Name>ConfiguredMSModel</Name><Value>${MS_MODEL:-0000}</Value></Key>
+</Application_Keys>
+XML
+done
+
+# Part 062: instrument configuration (an LC and an MS module) and the device-type catalogs it loads, kept if present.
+P062="$ROOT/062_AgilentMassSpectrometryLCMSAcqui/config"
+mkdir -p "$RUN/CustomerHome/instr/default" "$RUN/InstallHome/Configuration/System"
+cp -n "$P062/instr/default/InstrConfig.xml" "$RUN/CustomerHome/instr/default/"
+cp -n "$P062"/Configuration/System/*.xml "$RUN/InstallHome/Configuration/System/"
+
+# Part 106: the role map its sign-in reads from <Home>/configuration/system/default, kept if present.
+mkdir -p "$RUN/InstallHome/configuration/system/default"
+cp -n "$ROOT/106_AgilentMSAcquisitionCompliance/config/CommandRoleMap.xml" "$RUN/InstallHome/configuration/system/default/"
+
+# Part 022: the console's context file, read from <Home>/Configuration/System/Core, kept if present.
+mkdir -p "$RUN/InstallHome/Configuration/System/Core"
+cp -n "$ROOT/022_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/Core/contexts.xml" "$RUN/InstallHome/Configuration/System/Core/"
+
+# Part 076: the console's pane catalogs, read from <Home>/Configuration/System/Core and /<MS technique> (replaced: they follow the build).
+cp -r "$ROOT/076_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/." "$RUN/InstallHome/Configuration/System/"
+# and the schema of its custom menu files, read from <CustomerHome>/Configuration/System/Console/CustomMenus.
+mkdir -p "$RUN/CustomerHome/Configuration/System/Console/CustomMenus"
+cp "$ROOT/076_AgilentMassSpectrometryLCMSAcqui/config/CustomerHome/Configuration/System/Console/CustomMenus/CustomMenu.xsd" "$RUN/CustomerHome/Configuration/System/Console/CustomMenus/"
+
+# Part 039: the spectrum pane's plot lists, read from <Home>/Config/<MS technique or Core> (replaced: they follow the build).
+cp -r "$ROOT/039_AgilentMassSpectrometryLCMSAcqui/config/Config" "$RUN/InstallHome/"
+
+# Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
+SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
+[ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }
+
+# One line a value: key path <TAB> value name <TAB> s (string) | d (dword) <TAB> data
+VALUES="$ACQ_KEY	Home	s	$RUN/InstallHome
+$ACQ_KEY	ComplianceOn	d	${COMPLIANCE_ON:-0}
+$ACQ_KEY	ComplianceSupported	d	${COMPLIANCE_SUPPORTED:-0}
+$ACQ_KEY	OpenLabActive	d	${OPENLAB_ACTIVE:-0}
+$BASE_KEY	CustomerHome	s	$RUN/CustomerHome/
+$QUANT_KEY	Home	s	$RUN/QuantHome
+$VERSION_KEY	Version	s	1.0
+$VERSION_KEY	HardwareSeries	s	${HW_SERIES:-QTOF}
+$VERSION_KEY	VersionNumber	s	1.0
+$VERSION_KEY	BuildNumber	s	B100
+$P089_KEY	Setup	d	1
+$P089_KEY	ComplianceSupported	d	${P089_COMPLIANCE_SUPPORTED:-1}"
+
+# Written and read back through Mono's own registry classes, so they land where Mono looks.
+TMP="$(mktemp -d)"; trap 'rm -rf "$TMP"' EXIT
+cat > "$TMP/setreg.cs" <<'CS'
+using System; using Microsoft.Win32;
+class SetReg { static void Main() { string line;
+  while ((line = Console.ReadLine()) != null) { if (line.Trim().Length == 0) continue;
+    string[] f = line.Split('\t');
+    using (RegistryKey k = Registry.LocalMachine.CreateSubKey(f[0]))
+      if (f[2] == "d") k.SetValue(f[1], int.Parse(f[3]), RegistryValueKind.DWord); else k.SetValue(f[1], f[3]);
+    using (RegistryKey k = Registry.LocalMachine.OpenSubKey(f[0]))
+      Console.WriteLine("HKLM\\" + f[0] + " " + f[1] + " = " + k.GetValue(f[1])); } } }
+CS
+mcs -nologo -out:"$TMP/setreg.exe" "$TMP/setreg.cs"
+printf '%s\n' "$VALUES" | mono "$TMP/setreg.exe"
