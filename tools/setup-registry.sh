@@ -15,9 +15,12 @@ P075='075_*/src/MassSpectrometry/LCMSAcquisition/PelriBex/Globals.cs'
 ACQ_KEY="$(const "$P075" '[A-Z]*_WORKSTATION_ACQ')"
 BASE_KEY="$(const "$P075" '[A-Z]*BASEREGKEY')"
 QUANT_KEY="$(const "$P075" QuantRegPath)"
-VERSION_KEY="$(const 050_AgilentMassSpectrometry/src/CommonControls/LansaLio/Globals.cs VersionFullPathKey)"
+VERSION_KEY="$(const '050_*/src/CommonControls/LansaLio/Globals.cs' VersionFullPathKey)"
 # Part 089: the product key its configuration dialog opens by default (the Acq key's sibling named by its resource IDS_DEFAULT_SOFTWARE).
-P089_KEY="${ACQ_KEY%\\*}\\$(sed -n '/"IDS_DEFAULT_SOFTWARE"/{n;s/.*<value>\(.*\)<\/value>.*/\1/p}' "$ROOT/089_AgilentMassSpectrometryLCMSAcqui/src/Properties/Resources.resx")"
+P089_KEY="${ACQ_KEY%\\*}\\$(sed -n '/"IDS_DEFAULT_SOFTWARE"/{n;s/.*<value>\(.*\)<\/value>.*/\1/p}' "$ROOT"/089_*/src/Properties/Resources.resx)"
+
+# ship PART SOURCE DEST [cp options]: copies a part's shipped file or folder into run/ when the part has it.
+ship() { local src; src=$(ls -d "$ROOT"/$1_*/config/$2 2>/dev/null | head -1); [ -n "$src" ] || return 0; mkdir -p "$3"; cp -r ${4:-} "$src" "$3"; }
 
 mkdir -p "$RUN/InstallHome" "$RUN/CustomerHome/Instr/default" "$RUN/QuantHome" "$RUN/CustomerHome/Data"
 
@@ -34,27 +37,22 @@ XML
 done
 
 # Part 062: instrument configuration (an LC and an MS module) and the device-type catalogs it loads, kept if present.
-P062="$ROOT/062_AgilentMassSpectrometryLCMSAcqui/config"
-mkdir -p "$RUN/CustomerHome/instr/default" "$RUN/InstallHome/Configuration/System"
-cp -n "$P062/instr/default/InstrConfig.xml" "$RUN/CustomerHome/instr/default/"
-cp -n "$P062"/Configuration/System/*.xml "$RUN/InstallHome/Configuration/System/"
+ship 062 instr/default/InstrConfig.xml "$RUN/CustomerHome/instr/default/" -n
+for f in "$ROOT"/062_*/config/Configuration/System/*.xml; do ship 062 "Configuration/System/$(basename "$f")" "$RUN/InstallHome/Configuration/System/" -n; done
 
 # Part 106: the role map its sign-in reads from <Home>/configuration/system/default, kept if present.
-mkdir -p "$RUN/InstallHome/configuration/system/default"
-cp -n "$ROOT/106_AgilentMSAcquisitionCompliance/config/CommandRoleMap.xml" "$RUN/InstallHome/configuration/system/default/"
+ship 106 CommandRoleMap.xml "$RUN/InstallHome/configuration/system/default/" -n
 
 # Part 022: the console's context file, read from <Home>/Configuration/System/Core, kept if present.
-mkdir -p "$RUN/InstallHome/Configuration/System/Core"
-cp -n "$ROOT/022_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/Core/contexts.xml" "$RUN/InstallHome/Configuration/System/Core/"
+ship 022 Configuration/System/Core/contexts.xml "$RUN/InstallHome/Configuration/System/Core/" -n
 
 # Part 076: the console's pane catalogs, read from <Home>/Configuration/System/Core and /<MS technique> (replaced: they follow the build).
-cp -r "$ROOT/076_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/." "$RUN/InstallHome/Configuration/System/"
+ship 076 Configuration/System/. "$RUN/InstallHome/Configuration/System/"
 # and the schema of its custom menu files, read from <CustomerHome>/Configuration/System/Console/CustomMenus.
-mkdir -p "$RUN/CustomerHome/Configuration/System/Console/CustomMenus"
-cp "$ROOT/076_AgilentMassSpectrometryLCMSAcqui/config/CustomerHome/Configuration/System/Console/CustomMenus/CustomMenu.xsd" "$RUN/CustomerHome/Configuration/System/Console/CustomMenus/"
+ship 076 CustomerHome/Configuration/System/Console/CustomMenus/CustomMenu.xsd "$RUN/CustomerHome/Configuration/System/Console/CustomMenus/"
 
 # Part 039: the spectrum pane's plot lists, read from <Home>/Config/<MS technique or Core> (replaced: they follow the build).
-cp -r "$ROOT/039_AgilentMassSpectrometryLCMSAcqui/config/Config" "$RUN/InstallHome/"
+ship 039 Config "$RUN/InstallHome/"
 
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
