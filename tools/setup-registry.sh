@@ -20,7 +20,7 @@ VERSION_KEY="$(const '050_*/src/CommonControls/LansaLio/Globals.cs' VersionFullP
 P089_KEY="${ACQ_KEY%\\*}\\$(sed -n '/"IDS_DEFAULT_SOFTWARE"/{n;s/.*<value>\(.*\)<\/value>.*/\1/p}' "$ROOT"/089_*/src/Properties/Resources.resx)"
 
 # ship PART SOURCE DEST [cp options]: copies a part's shipped file or folder into run/ when the part has it.
-ship() { local src; src=$(ls -d "$ROOT"/$1_*/config/$2 2>/dev/null | head -1); [ -n "$src" ] || return 0; mkdir -p "$3"; cp -r ${4:-} "$src" "$3"; }
+ship() { local src; src=$(ls -d "$ROOT"/$1_*/config/$2 2>/dev/null | head -1 || true); [ -n "$src" ] || return 0; mkdir -p "$3"; cp -r ${4:-} "$src" "$3"; }
 
 mkdir -p "$RUN/InstallHome" "$RUN/CustomerHome/Instr/default" "$RUN/QuantHome" "$RUN/CustomerHome/Data"
 

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Data;
 using System.Text.RegularExpressions;
-using Agilent.MassSpectrometry.LCMSAcquisition;
+using AgtVoyTrace = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 
 namespace Agilent.MassSpectrometry.Reporting
 {

@@ -3,7 +3,7 @@ using System.Threading;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Xsl;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Agilent.MassSpectrometry.Reporting.Properties;
@@ -42,7 +42,7 @@ namespace Agilent.MassSpectrometry.Reporting
             TraceMe.Entry(TraceMe.TraceLevel.Minimal, "RdlReportManager..ctor");
             try
             {
-                TaskExecutor.TraceExecute(ThreadPool.QueueUserWorkItem, DeleteOldTempFiles);
+                TaskExecutor.TraceExecute<WaitCallback, bool>(ThreadPool.QueueUserWorkItem, DeleteOldTempFiles);
             }
             catch (Exception ex)
             {
@@ -158,7 +158,7 @@ namespace Agilent.MassSpectrometry.Reporting
                 if (useAsycMode)
                 {
                     reportArguments = new object[] { reportOptions, false, true };
-                    Thread reportThread = TaskExecutor.TraceExecute(CreateThread, GenerateReport);
+                    Thread reportThread = TaskExecutor.TraceExecute<ParameterizedThreadStart, Thread>(CreateThread, GenerateReport);
                     reportThread.Start(reportArguments);
                 }
                 else
@@ -649,7 +649,7 @@ namespace Agilent.MassSpectrometry.Reporting
                 // The second argument is true, so the source XML is built from the selected
                 // report's provider before the transform.
                 reportArguments = new object[] { reportOptions, true, true };
-                Thread reportThread = TaskExecutor.TraceExecute(CreateThread, GenerateReport);
+                Thread reportThread = TaskExecutor.TraceExecute<ParameterizedThreadStart, Thread>(CreateThread, GenerateReport);
                 reportThread.Start(reportArguments);
                 return;
             }

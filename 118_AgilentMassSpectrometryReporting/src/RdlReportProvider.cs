@@ -13,6 +13,8 @@ using System.Windows.Forms;
 using System.Xml;
 using Agilent.MassSpectrometry.Reporting.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition;
+using SyvaTiaTrace = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using SyvaTiaSystemHelper = Agilent.MassSpectrometry.Reporting;
 
 #endregion
 

@@ -813,7 +813,7 @@ namespace Agilent.MassSpectrometry.Reporting
             {
                 Utility.CheckFileAccess(folder, true);
             }
-            catch (DirectoryNotFoundException)
+            catch (Exception missing) when (missing is DirectoryNotFoundException || missing is FileNotFoundException)
             {
                 // A missing folder is created; any other access failure aborts the save.
                 Directory.CreateDirectory(folder);

@@ -6,7 +6,7 @@ namespace Agilent.MassSpectrometry.Reporting
     using System.Linq;
     using System.Windows.Forms;
 
-    using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
+    using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
     using Agilent.MassSpectrometry.Reporting.Properties;
     using System.Runtime.InteropServices;
 

@@ -7,10 +7,10 @@ using System.Drawing.Printing;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.IO;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 using Agilent.MassSpectrometry.Reporting.Properties;
-using Agilent.MassSpectrometry.Reporting.Lc;
 namespace Agilent.MassSpectrometry.Reporting
 {
     /// <summary>

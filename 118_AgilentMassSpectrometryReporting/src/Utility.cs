@@ -206,7 +206,7 @@ namespace Agilent.MassSpectrometry.Reporting
         /// This exception is thrown in the following condition:
         /// Path length extends fixed system-wide maximum length.
         /// </exception>         
-        public static bool CheckFileAccess(string filePath, bool throwOnError)
+        public static bool CheckFileAccess(string filePath, bool throwOnError = false)
         {
             try
             {

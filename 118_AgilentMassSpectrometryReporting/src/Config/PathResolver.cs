@@ -164,8 +164,9 @@ namespace Agilent.MassSpectrometry.Reporting.Config
             // Separators and spaces at the joins are trimmed, and exactly one backslash is put
             // between the parts. For example, take "D:\{Data}\Method.m" with the match at index 3,
             // length 6, and the replacement "Results\Run1\". The result is
-            // "D:\Results\Run1\Method.m".
-            string newPath = ( string.IsNullOrEmpty( prefix ) ? string.Empty : prefix.Trim( toTrim ) + "\\" )
+            // "D:\Results\Run1\Method.m". A replacement that starts the path keeps its leading '/'
+            // (a rooted path on Unix).
+            string newPath = ( string.IsNullOrEmpty( prefix ) ? ( replacement.StartsWith( "/" ) ? "/" : string.Empty ) : prefix.Trim( toTrim ) + "\\" )
                 + replacement.Trim( toTrim ) + ( string.IsNullOrEmpty( rest ) ? string.Empty : "\\" + rest.Trim( toTrim ) );
             return newPath;
         }

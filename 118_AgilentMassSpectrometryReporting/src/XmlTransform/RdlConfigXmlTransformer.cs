@@ -254,10 +254,9 @@ namespace Agilent.MassSpectrometry.Reporting.XmlTransform
             else
             {
                 paramValue = node != null ? node.InnerText : String.Empty;
-                // Tokens in the text are resolved against the node, using the parent's NodeInfo.
-                // This assumes every parameter reaching this point has a parent, and root
-                // parameters are created without one.
-                paramValue = parentInfo.ResolveNodeText(paramValue, node);
+                // Tokens in the text are resolved against the node, using the parent's NodeInfo,
+                // or the parameter's own for a root parameter, which has no parent.
+                paramValue = (parentInfo ?? nodeDetail).ResolveNodeText(paramValue, node);
             }
 
             if (!row.IsHasValueKeyStringNull() && row.HasValueKeyString)

@@ -14,6 +14,19 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         /// </summary>
         private static int s_ModuleID = int.MinValue;  // the module ID for this DLL
 
+        /// <summary>Trace levels the part's callers name as TraceMe.TraceLevel.X.</summary>
+        internal static class TraceLevel
+        {
+            public const int Minimal = 1, Normal = 3, Verbose = 5;
+        }
+
+        // The path resolver passes System.Diagnostics.TraceLevel values as the level.
+        public static void Entry(System.Diagnostics.TraceLevel level, string functionName) { Entry((int)level, functionName); }
+
+        public static void Exit(System.Diagnostics.TraceLevel level, string functionName) { Exit((int)level, functionName); }
+
+        public static void TracePrint(System.Diagnostics.TraceLevel level, string functionName, string message) { TracePrint((int)level, functionName, message); }
+
         #region NativeMethods
 
         #region PInvoke_Calls_To_CTRACE_DLL
@@ -374,5 +387,17 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
 
             return traceMessage;
         }
+    }
+
+    /// <summary>Trace levels named after message categories (VcTraceCategory.X).</summary>
+    internal static class VcTraceCategory
+    {
+        public const int Error = 1, Warning = 2, Information = 3;
+    }
+
+    /// <summary>Trace level of the XML transformation helpers.</summary>
+    internal static class TraceLevelAliases
+    {
+        public const int RdlUtl = 4;
     }
 }
