@@ -27,6 +27,13 @@ using AgtVoyWklsEngLib;
 using SIGNALBUFFERSERVICELib;
 using SpectrumControl;
 using RTCSpecificationsLib;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+using IAgtVoyConsolePaneEvents = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePaneEvents;
+using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
+using IAgtVoyInitOptions = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyInitOptions;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
 {
@@ -42,7 +49,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
 
         private SignalBuffer m_SignalBuffer;
         private IAgtVoyContextInfo m_contextInfo;
-        private AgtVoySystemHelper.AgtVoySystemHelper m_SystemHelper;
+        private PelriBex.PelriBex m_SystemHelper;
         private IChemSpectrumPlotContainer m_SpectrumPlot;
         private LayoutManager m_PaneLayout;
         private XmlDocument xmlConfigDoc;
@@ -100,7 +107,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
                 this.Load += new EventHandler(SpectrumPaneControl_Load);
                 this.VisibleChanged += new EventHandler(this.SpectrumPaneControl_VisibleChanged);
 
-                m_SystemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_SystemHelper = new PelriBex.PelriBex();
 
                 //For Help functionality
                 HelpEventHandler _helpHandler = new HelpEventHandler(this.HelpRequestedEventHandler);
@@ -411,8 +418,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
                 object objAcqEngState = engineStates.GetValue(indexId);
                 if (objAcqEngState is EngineState)
                 {
-                    // Only Closed stops the connection. Running, Ready and unknown states are
-                    // traced as warnings but still proceed to GetEngine.
+                    // Only Closed stops the connection. Other states than Loaded (which Running
+                    // and Ready share) are traced as warnings but still proceed to GetEngine.
                     switch ((EngineState)objAcqEngState)
                     {
                         case EngineState.Loaded:
@@ -421,8 +428,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
                         case EngineState.Closed:
                             return;
 
-                        case EngineState.Running:
-                        case EngineState.Ready:
                         default:
                             TraceMe.TracePrint((int)EAgtVoyTrace.TR_LVL_CLIENT_USER, "SpectrumPaneControl.InitSignalBuffer",
                                 "#Warning: Invalid AcqEngState: " + objAcqEngState.ToString());
@@ -440,7 +445,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
 
                 // The launcher is released as soon as the engine is obtained. Setting it to null
                 // keeps the finally block from releasing it a second time.
-                Marshal.ReleaseComObject(launcher);
+                ReleaseComObject(launcher);
                 launcher = null;
 
                 IAgtVoyAcqEng iAcqEng = AcqEngObj as IAgtVoyAcqEng;
@@ -694,7 +699,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
                     {
                         // Copied per plot because ZoomPeak takes the mode by ref and may change
                         // it. Each plot starts from the event's mode.
-                        ERTC_XAXIS_MODE _eXAxisMode = e.eAxisMode;
+                        ERTC_XAXIS_MODE _eXAxisMode = (ERTC_XAXIS_MODE)e.eAxisMode;
                         spectrumControl.ZoomPeak(e.lDeviceId, e.sStreamId, e.dblXVal, ref _eXAxisMode, -1, -1);
                     }
                 }
@@ -1156,7 +1161,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
                 string errMsg = string.Empty;
                 // Uses m_contextInfo, so SetContext must have run before a report is requested.
                 // Otherwise the null reference is caught and shown as a message.
-                if (m_contextInfo.CanExecuteAction("SpectrumPane.GenerateReport", ref errMsg))
+                if (m_contextInfo.CanExecuteAction("SpectrumPane.GenerateReport", out errMsg))
                 {
                     RdlReportManager reportManager = new RdlReportManager();
                     IReportOptions reportOptions;
@@ -1240,7 +1245,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
                     }
 
                     addRecord.ImagePath = sImageFilePath;
-                    addRecord.PaneType = RtpReportType.RealtimePlot;
+                    addRecord.PaneType = RtpReportType.Spectrum;
 
                     string[] aTitle = param1 as string[];
                     // Title, technique and details are taken only when at least three strings are
@@ -1298,8 +1303,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
                 launcher = new AgtVoyEngLauncherClass();
 
                 //To obtain method name
-                object outObj;
-                launcher.GetEngine("AcqEng", out outObj);
+                object outObj = null;
+                launcher.GetEngine("AcqEng", ref outObj);
                 acqEng = outObj as AgtVoyAcqEng;
                 if (acqEng != null)
                 {
@@ -1323,7 +1328,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
                 }
 
                 //To obtain data file name
-                launcher.GetEngine("WklsEng", out outObj);
+                launcher.GetEngine("WklsEng", ref outObj);
                 ReleaseComObject(launcher);
                 launcher = null;
                 wklsEng = outObj as AgtVoyWklsEng;
@@ -1337,7 +1342,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane
                         {
                             // The string returned through the second argument is what
                             // GetDataFileName parses as sample info XML below.
-                            wklsEng.GetCurrentAcquisitionSampleInfo2(ref sampleInfoXml, ref dataFileName);
+                            wklsEng.GetCurrentAcquisitionSampleInfo2(out sampleInfoXml, out dataFileName);
                         }
                         catch (COMException ex)
                         {

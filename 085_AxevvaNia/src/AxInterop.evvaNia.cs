@@ -13,7 +13,7 @@ namespace AxevvaNia {
     [System.ComponentModel.DefaultEventAttribute("OnSpectrumStreamSelected")]
     [System.ComponentModel.DesignTimeVisibleAttribute(true)]
     [System.Windows.Forms.AxHost.ClsidAttribute("{2b80321d-40b3-4c7a-8cfe-5e2771a57141}")]
-    public class AxSpectrumPlot : System.Windows.Forms.AxHost {
+    public class AxSpectrumPlot : evvaNiaOcx.AxHost {
         
         /// <summary>
         /// Set only by AttachInterfaces. It stays null until the ActiveX control has been created,
@@ -31,7 +31,7 @@ namespace AxevvaNia {
         /// Kept so DetachSink can disconnect the event sink. It is null if CreateSink threw before
         /// the connection was made.
         /// </summary>
-        private System.Windows.Forms.AxHost.ConnectionPointCookie cookie;
+        private evvaNiaOcx.AxHost.ConnectionPointCookie cookie;
         
         /// <summary>
         /// The CLSID passed to the base class must match the ClsidAttribute above, or AxHost will
@@ -179,7 +179,7 @@ namespace AxevvaNia {
         protected override void CreateSink() {
             try {
                 this.eventMulticaster = new AxSpectrumPlotEventMulticaster(this);
-                this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(evvaNia.__SpectrumPlot));
+                this.cookie = new evvaNiaOcx.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(evvaNia.__SpectrumPlot));
             }
             catch (System.Exception) {
             }

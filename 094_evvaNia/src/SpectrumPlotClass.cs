@@ -182,13 +182,13 @@ namespace evvaNia {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void SetFilterSelection([In] int lDeviceId, [In, MarshalAs(UnmanagedType.Struct)] object varFilterSelection);
         
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        [SpecialName]
-        public virtual extern bool get_EnablePlot();
-        
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        [SpecialName]
-        public virtual extern void set_EnablePlot([In] bool pboolValue);
+        public virtual extern bool EnablePlot
+        {
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            set;
+        }
         
         /// <summary>
         /// Either bound the caller omits is sent as -1.
@@ -196,14 +196,14 @@ namespace evvaNia {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void SetWindowSelection([In] double dblXLow = -1d, [In] double dblXHigh = -1d);
         
-        [return: ComAliasName("RTCSpecificationsLib.ERTC_XAXIS_MODE")]
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        [SpecialName]
-        public virtual extern ERTC_XAXIS_MODE get_DefaultXAxisMode();
-        
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        [SpecialName]
-        public virtual extern void set_DefaultXAxisMode([In, ComAliasName("RTCSpecificationsLib.ERTC_XAXIS_MODE")] ERTC_XAXIS_MODE peValue);
+        [ComAliasName("RTCSpecificationsLib.ERTC_XAXIS_MODE")]
+        public virtual extern ERTC_XAXIS_MODE DefaultXAxisMode
+        {
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            set;
+        }
         
         /// <summary>
         /// The lDeviceId registered here is the key that the stream, data, filter and axis calls
@@ -300,13 +300,13 @@ namespace evvaNia {
         [SpecialName]
         public virtual extern void set_Font([In, MarshalAs(UnmanagedType.BStr)] string pbstrFont);
         
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        [SpecialName]
-        public virtual extern int get_DecimalPrecision();
-        
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        [SpecialName]
-        public virtual extern void set_DecimalPrecision([In] int plPrecisionValue);
+        public virtual extern int DecimalPrecision
+        {
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            get;
+            [MethodImpl(MethodImplOptions.InternalCall)]
+            set;
+        }
         
         /// <summary>
         /// All four values are in/out. Initialize them before the call, because their contents are

@@ -1,0 +1,24 @@
+// Stand-in for the signal buffer service's interface (a COM server the acquisition engine owns: devices write their
+// signals and spectra into it, live plots read them).
+using System;
+
+namespace SIGNALBUFFERSERVICELib
+{
+    public interface SignalBuffer
+    {
+        void AddDevice(string bstrDeviceName, short sModuleNumber, int lDeviceId);
+
+        /// <summary>Appends points (two double arrays of one length) to the device's signal.</summary>
+        void AddSignalXYData(int lDeviceId, short sSignalId, object varXData, object varYData);
+
+        /// <summary>The device and signal IDs of the signals held, index by index.</summary>
+        void GetSignalIds(out Array deviceIds, out Array signalIds);
+
+        string GetDeviceName(int lDeviceId);
+
+        void GetSignalXYData(int lDeviceId, short sSignalId, out double[] xData, out double[] yData);
+
+        /// <summary>Raised after points were added to a signal.</summary>
+        event SignalBuffer_OnSignalDataEventHandler OnSignalData;
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the spectrum plot control's type library (COM): view and annotation choices; no caller names a member.
+namespace SpectrumControl
+{
+    public enum EExtPeakAnn
+    {
+    }
+}
