@@ -101,6 +101,7 @@ namespace Tests.P039
         /// <summary>Configures the technique and the folder's plot list, then creates the pane as the console's pane line names it and shows it.</summary>
         SpectrumPaneControl Show(string technique, string folder, params string[] plots)
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(customer, InstrFile.Replace('\\', '/'))));
             File.WriteAllText(Path.Combine(customer, InstrFile), "<Application_Keys><Key><Name>ConfiguredMSDevice</Name><Value>" + technique + "</Value></Key></Application_Keys>");
             string dir = Path.Combine(install, "Config", folder);
             Directory.CreateDirectory(dir);
