@@ -62,7 +62,10 @@ namespace Tests.P039
         static readonly Type G = typeof(PelriBex).Assembly.GetType("Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.Globals");
         static readonly string InstrFile = (string)typeof(PelriBex).GetField("DefaultInstrumentConfigFilePath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         readonly string acqKey = (string)G.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null), baseKey = (string)G.GetField("MASSHUNTERBASEREGKEY").GetValue(null);
-        readonly object oldHome, oldCustomer;
+        // The key as part 062 spells it: Mono keeps one value cache per spelling of a key in a process.
+        static readonly string configKey = (string)typeof(Agilent.MassSpectrometry.Optimator.DataAccessManager.TallalorDataAccessManager).Assembly
+            .GetType("Agilent.MassSpectrometry.Optimator.DataAccessManager.Globals").GetField("AGTOPT_AGILENT_MASSHUNTER").GetValue(null);
+        readonly object oldHome, oldCustomer, oldConfigCustomer;
         readonly string install = TestUtil.TempDir(), customer = TestUtil.TempDir();
         readonly List<Form> forms = new List<Form>();
 
@@ -70,6 +73,7 @@ namespace Tests.P039
         {
             oldHome = Set(acqKey, "Home", install);
             oldCustomer = Set(baseKey, "CustomerHome", customer);
+            oldConfigCustomer = Set(configKey, "CustomerHome", customer);
             Engine(true);
         }
 
@@ -78,6 +82,7 @@ namespace Tests.P039
             forms.ForEach(f => f.Dispose());
             if (oldHome != null) Set(acqKey, "Home", oldHome);
             if (oldCustomer != null) Set(baseKey, "CustomerHome", oldCustomer);
+            if (oldConfigCustomer != null) Set(configKey, "CustomerHome", oldConfigCustomer);
         }
 
         static object Set(string key, string name, object value)
@@ -169,12 +174,12 @@ namespace Tests.P039
             foreach (string p in new[] { instr, instr.Replace('\\', '/') })
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(p));
-                File.WriteAllText(p, "<InstrConfig><instrumentInfo><InstrName>Bench</InstrName></instrumentInfo></InstrConfig>");
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instr", "default", "InstrConfig.xml"), p, true);
             }
             var options = new Options();
             object result;
             string error;
-            Assert.True(((ITallalorVoyConsolePane)Show("LC", "Core", Typed4)).ExecuteCommand("GetReportXmlPath", new object[] { new RdlReportManager(), options }, out result, out error));
+            Assert.True(((ITallalorVoyConsolePane)Show("LC", "Core", Typed4)).ExecuteCommand("GetReportXmlPath", new object[] { new RdlReportManager(), options }, out result, out error), error);
 
             XDocument xml = XDocument.Load(options.XmlSourceFilePath);
             XElement row = xml.Descendants("RtpPane").Single();
