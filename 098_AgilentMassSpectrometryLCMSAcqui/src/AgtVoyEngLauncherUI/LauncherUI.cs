@@ -10,6 +10,10 @@ using AgtVoyEngLauncherLib;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using IAgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.ITallalorVoyUserMessage;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using AgtVoyDisplayErrorMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaDisplayErrorMessage;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyEngLauncherUI.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyComErrorCodes;
@@ -34,6 +38,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyEngLauncherUI
             InitializeComponent();
         }
 
+        private void LauncherUI_Load(object sender, EventArgs e)
+        {
+            m_pEngineLauncher = new AgtVoyEngLauncherClass();
+            m_pEngineLauncherEvents = (IAgtVoyEngLauncherEvents_Event)m_pEngineLauncher;
+            m_pEngineLauncherEvents.OnEngineStateChanged += m_pEngineLauncherEvents_OnEngineStateChanged;
+            InitializeLauncherUI();
+        }
+
+        private void CleanUp()
+        {
+            m_pEngineLauncherEvents.OnEngineStateChanged -= m_pEngineLauncherEvents_OnEngineStateChanged;
+            m_pEngineLauncher = null;
+        }
+
         private void InitializeLauncherUI()
         {
             TraceMe.Entry(TraceMaskConstants.TM_GEN, "LauncherUI::InitializeLauncherUI");
@@ -42,7 +60,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyEngLauncherUI
             {
                 System.Array engineNames = null, engineStates = null;
 
-                m_pEngineLauncher.GetEngineStates(ref engineNames, ref engineStates);
+                m_pEngineLauncher.GetEngineStates(out engineNames, out engineStates);
 
                 EngineStateChanged(engineNames, engineStates);
             }
@@ -223,7 +241,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyEngLauncherUI
             {
                 TraceMe.TracePrint(TraceMaskConstants.TM_GEN, "LauncherUI::mnuStartEngines_Click", "Error: " + ex.Message);
 
-                IAgtVoyUserMessage pAgtVoyUserMessage = new AgtVoyUserMessage(UserMessageType.AgtVoyMessageError, Resources.IDS_ERR_FAILED_TO_START_ENGINES);
+                IAgtVoyUserMessage pAgtVoyUserMessage = new AgtVoyUserMessage(UserMessageType.Error, Resources.IDS_ERR_FAILED_TO_START_ENGINES);
                 pAgtVoyUserMessage.Details = AgtVoyDisplayErrorMessage.GetDetails(ex);
 
                 AgtVoyDisplayErrorMessage.Show(pAgtVoyUserMessage);
@@ -270,7 +288,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyEngLauncherUI
             {
                 TraceMe.TracePrint(TraceMaskConstants.TM_GEN, "LauncherUI::mnuShutdownEngines_Click", "Error: " + ex.Message);
 
-                IAgtVoyUserMessage pAgtVoyUserMessage = new AgtVoyUserMessage(UserMessageType.AgtVoyMessageError, Resources.IDS_ERR_FAILED_TO_STOP_ENGINES);
+                IAgtVoyUserMessage pAgtVoyUserMessage = new AgtVoyUserMessage(UserMessageType.Error, Resources.IDS_ERR_FAILED_TO_STOP_ENGINES);
                 pAgtVoyUserMessage.Details = AgtVoyDisplayErrorMessage.GetDetails(ex);
 
                 AgtVoyDisplayErrorMessage.Show(pAgtVoyUserMessage);
