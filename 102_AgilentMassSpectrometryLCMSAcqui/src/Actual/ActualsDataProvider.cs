@@ -3,7 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
+using TallalorVoyEngLauncherLib = AgtVoyEngLauncherLib;
+using ITallalorVoyEngLauncher = AgtVoyEngLauncherLib.IAgtVoyEngLauncher;
+using TallalorVoyEngLauncherClass = AgtVoyEngLauncherLib.AgtVoyEngLauncherClass;
+using ITallalorVoyAcqEng = AgtVoyAcgEngLib.IAgtVoyAcqEng;
+using TallalorVoyResourceIdConfigMgr = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyResourceIdConfigMgr;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.Actual
 {
@@ -198,7 +204,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Actual
         const string filename = "Configuration\\System\\ResourceIDConfig.xml";
         const string resourceName = "status";
 
-        TallalorVoySylariaEngLib.ITallalorVoyAcqEng _acqEngine;
+        ITallalorVoyAcqEng _acqEngine;
         DalvoZo.IDalvoZo _actualInfoRW; //_nameValueHelper
         TallalorVoyResourceIdConfigMgr.ResourceIDConfigRW _resourceIdRW;
 
@@ -240,7 +246,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Actual
                 // survive the intersection below.
                 List<string> toLoadIds = new List<string>(deviceIDs);
 
-                TallalorVoySystemHelper.TallalorVoySystemHelper sysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                TallalorVoySystemHelper sysHelper = new TallalorVoySystemHelper();
                 _resourceIdRW.LoadResourceIDConfigXml();
 
                 // Need to do filter with instrument configuration. only configured modules be added.
@@ -283,14 +289,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Actual
 
                     string[] actualItems = null;
                     // A device with no named actuals adds no rows.
-                    _actualInfoRW.NameEnumerator(module.DevID, ref actualItems);
+                    _actualInfoRW.NameEnumerator(module.DevID, out actualItems);
                     if (actualItems == null || actualItems.Length < 1)
                     {
                         continue;
                     }
 
                     DalvoZo.ITallalorVoyNameValueItem[] actualValueItems = null;
-                    _actualInfoRW.GetNameValueItems(module.DevID, actualItems, ref actualValueItems);
+                    _actualInfoRW.GetNameValueItems(module.DevID, actualItems, out actualValueItems);
 
                     foreach (DalvoZo.ITallalorVoyNameValueItem actualValueItem in actualValueItems)
                     {
@@ -453,11 +459,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Actual
             }
         }
 
-        TallalorVoySylariaEngLib.ITallalorVoyAcqEng AcqEngine
+        ITallalorVoyAcqEng AcqEngine
         {
             get
             {
-                TallalorVoyEngLauncherLib.ITallalorVoyEngLauncher voyLauncher = null;
+                ITallalorVoyEngLauncher voyLauncher = null;
                 try
                 {
                     // The engine is fetched once and then cached. The launcher is only created
@@ -467,8 +473,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Actual
                         return _acqEngine;
                     }
 
-                    voyLauncher = new TallalorVoyEngLauncherLib.TallalorVoyEngLauncherClass();
-                    object acqEngine;
+                    voyLauncher = new TallalorVoyEngLauncherClass();
+                    object acqEngine = null;
 
                     Array engineNames, states;
                     voyLauncher.GetEngineStates(out engineNames, out states);
@@ -515,8 +521,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Actual
                         TraceMe.TraceWarning(5, "ActualsDataProvider.AcqEngine", "Failed to obtain engine states from launcher. Attemting to continue...");
                     }
 
-                    voyLauncher.GetEngine("AcqEng", out acqEngine);
-                    _acqEngine = acqEngine as TallalorVoySylariaEngLib.ITallalorVoyAcqEng;
+                    voyLauncher.GetEngine("AcqEng", ref acqEngine);
+                    _acqEngine = acqEngine as ITallalorVoyAcqEng;
 
                     if (_acqEngine == null)
                     {
@@ -539,7 +545,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Actual
                 {
                     // The launcher is released on every path, whether it succeeded or threw. Only
                     // the engine reference is kept.
-                    if (voyLauncher != null)
+                    if (voyLauncher != null && System.Runtime.InteropServices.Marshal.IsComObject(voyLauncher))
                     {
                         System.Runtime.InteropServices.Marshal.ReleaseComObject(voyLauncher);
                     }
@@ -559,7 +565,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Actual
         {
             if (_acqEngine != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(_acqEngine);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(_acqEngine))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_acqEngine);
                 _acqEngine = null;
             }
         }

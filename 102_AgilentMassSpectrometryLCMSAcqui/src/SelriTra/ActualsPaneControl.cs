@@ -10,10 +10,10 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Agilent.MassSpectrometry.LCMSAcquisition.Actual;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 using Infragistics.Win.UltraWinGrid;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
 using Timer = System.Threading.Timer;
@@ -49,7 +49,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelriTra
         private Dictionary<Control, string> _helpIDMappings = new Dictionary<Control, string>();
         private ITallalorVoyContextInfo _context;
 
-        private TallalorVoySystemHelper.TallalorVoySystemHelper _systemHelper;
+        private TallalorVoySystemHelper _systemHelper;
         private readonly object _syncObject;
 
         private ITallalorVoyInitOptions m_initOptions;
@@ -75,7 +75,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelriTra
                 InitializeComponent();
 
                 _syncObject = new object();
-                _systemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                _systemHelper = new TallalorVoySystemHelper();
 
                 HelpEventHandler evHndlr = HelpRequestedEventHandler;
                 // Help IDs are assigned only when the pane's resource XML contains a Pane/Control
@@ -272,7 +272,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelriTra
                         return;
                     }
 
-                    TallalorVoySystemHelper.TallalorVoySystemHelper helper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                    TallalorVoySystemHelper helper = new TallalorVoySystemHelper();
                     string appStorePath = helper.GetCustomerHome();
                     // The customer home path is joined by plain concatenation, so the folder name
                     // depends on GetCustomerHome ending with a separator.
@@ -509,7 +509,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelriTra
                 _dtActuals.VersionInfo.AddVersionInfoRow(versionInfo);
                 
                 // Make sure the DataSource is written to the appstore/account dir
-                TallalorVoySystemHelper.TallalorVoySystemHelper helper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                TallalorVoySystemHelper helper = new TallalorVoySystemHelper();
                 string appStorePath = helper.GetCustomerHome();
                 string customersAppStorePath = appStorePath + @"appstore";
                 if (!Directory.Exists(customersAppStorePath))

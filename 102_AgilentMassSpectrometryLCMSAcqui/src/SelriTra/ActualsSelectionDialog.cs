@@ -10,10 +10,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelriTra
     using System.Text;
     using System.Windows.Forms;
     using System.Xml;
-    using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+    using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
     using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
-    using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
-    using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+    using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
+    using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+    using TraceLevel = Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace.TraceLevel;
     // This class provides the functionalities for users to customize the columns being displayed in Actuals Pane.
     #region This Class provides the Customization for Actuals Pane
 

@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.SelriTra.Actual
 {

@@ -6,6 +6,7 @@ using System.Xml;
 using AgtVoyResourceIdConfig.MassSpectrometry.LCMSAcquisition.AgtVoyResourceIdConfigMgr;
 using System.ComponentModel;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyResourceIdConfigMgr
 {
@@ -344,7 +345,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyResourceIdConfigMgr
 
           // Reached only on the first read; later reads return the cached array without asking the
           // system helper again.
-          AgtVoySystemHelper.AgtVoySystemHelper system = new AgtVoySystemHelper.AgtVoySystemHelper();
+          AgtVoySystemHelper system = new AgtVoySystemHelper();
           string instalHome = system.GetAcqHome();
           string configFilePath = Path.Combine(instalHome, Globals.InstallHomeConfigSystemPath);
           string coreConfigFilePath =  Path.Combine(configFilePath, Globals.ResourceConfigCoreFilePath);
