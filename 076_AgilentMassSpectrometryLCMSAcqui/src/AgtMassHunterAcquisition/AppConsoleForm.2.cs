@@ -18,6 +18,9 @@ using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Infragistics.Win.UltraWinDock;
 using System.Configuration;
 using System.Windows.Interop;
+using AgtVoyDisplayErrorMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaDisplayErrorMessage;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 {
@@ -334,7 +337,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                             // The first pane that refuses ends the poll, and its reason becomes
                             // the message. A pane that throws also ends the poll, but adds no text
                             // to the message.
-                            pane.ReadyToSwitch(currentContextInfo, ref status, ref reason);
+                            pane.ReadyToSwitch(currentContextInfo, out status, out reason);
                             if (!status)
 
                             {
@@ -580,7 +583,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                             // paneReason is shared across panes and is not reset between calls, so
                             // a pane that refuses without setting it repeats the previous pane's
                             // text.
-                            canExecute = outerPane.CanExecute(commnadInfo, ref paneReason);
+                            canExecute = outerPane.CanExecute(commnadInfo, out paneReason);
                         }
                         catch (Exception exception)
                         {

@@ -10,20 +10,23 @@ using System.Resources;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.DataAcquisition;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using AGTPICSYSSERVICESLib;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyHelper;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyContextInfo;
 using Agilent.MSAcquisition.Compliance;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Infragistics.Win.UltraWinDock;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyConstants;
 using Agilent.MassSpectrometry.Reporting;
+using Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using AgtVoyDisplayErrorMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaDisplayErrorMessage;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
+using IAgtCompliance = Agilent.MSAcquisition.Compliance.ITallalorCompliance;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 {
@@ -193,7 +196,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 
                 if (m_complianceHandler.IsComplianceOn())
                 {
-                    m_shouldProceed = m_complianceHandler.Login("Acquisition", out compliance);
+                    m_shouldProceed = m_complianceHandler.Login("Acquisition", ref compliance);
                     if (!m_shouldProceed)
                     {
                         bRetVal = false;
@@ -1038,7 +1041,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                 // Update the MRU method list to set if method file load/unload is allowed.
                 if (ddlMethod.Enabled)
                 {
-                    UpdateMRUMethodsComboboxState(false, false);
+                    UpdateMRUMethodsComboboxState(false, false, null);
                 }
             }
             catch (Exception ex)

@@ -10,6 +10,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 {
@@ -122,13 +126,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                 // and rethrows it to the caller.
                 if (!string.Equals("OfflineMethodEditor", m_applicationId, StringComparison.OrdinalIgnoreCase))
                 {
-                    var mess = new AgtVoyUserMessage(UserMessageType.ShowMessageBox, Resources.IDS_METHOD_LOAD_NOT_SUPPORTED);
+                    var mess = new AgtVoyUserMessage(UserMessageType.Warning, Resources.IDS_METHOD_LOAD_NOT_SUPPORTED);
                     var ex = new AgtVoyException(mess);
                     throw ex;
                 }
                 else if (string.IsNullOrEmpty(methodPath))
                 {
-                    var mess = new AgtVoyUserMessage(UserMessageType.ShowMessageBox, Resources.IDS_NO_METHOD_PATH);
+                    var mess = new AgtVoyUserMessage(UserMessageType.Warning, Resources.IDS_NO_METHOD_PATH);
                     var ex = new AgtVoyException(mess);
                     throw ex;
                 }
@@ -138,7 +142,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                 KeyValuePair<string, IAgtVoyConsolePane> prevMethodPane = m_paneMgr.PaneControlList.FirstOrDefault(s => s.Key == "MethodPane");
                 if (prevMethodPane.Value == null)
                 {
-                    var mess = new AgtVoyUserMessage(UserMessageType.ShowMessageBox, Resources.IDS_METHOD_PANE_IS_NOT_CREATED);
+                    var mess = new AgtVoyUserMessage(UserMessageType.Warning, Resources.IDS_METHOD_PANE_IS_NOT_CREATED);
                     var ex = new AgtVoyException(mess);
                     throw ex;
                 }
@@ -152,7 +156,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                     // supplied one.
                     resultMessage = !string.IsNullOrEmpty(resultMessage) ? resultMessage : Resources.IDS_ERROR_WHILE_LAUNCHING_OME;
 
-                    var mess = new AgtVoyUserMessage(UserMessageType.ShowMessageBox, resultMessage);
+                    var mess = new AgtVoyUserMessage(UserMessageType.Warning, resultMessage);
                     var ex = new AgtVoyException(mess);
                     throw ex;
                 }
@@ -266,7 +270,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                         // explicit false return aborts it.
                         try
                         {
-                            paneAccepts = voyPane.CanExecute(commandInfo, ref abortReason);
+                            paneAccepts = voyPane.CanExecute(commandInfo, out abortReason);
                         }
                         catch (Exception ex)
                         {
@@ -573,7 +577,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                                                     // string in InvokeExecuteOnPane. Both cases end up
                                                     // in the same IsNullOrEmpty check before the message
                                                     // box.
-                                                    paneAccepts = voyPane.CanExecute(commandInfo, ref abortReason);
+                                                    paneAccepts = voyPane.CanExecute(commandInfo, out abortReason);
                                                 }
                                                 catch (Exception ex)
                                                 {

@@ -20,7 +20,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AppConsoleForm));
             this.msConsoleApplication = new System.Windows.Forms.MenuStrip();
-            this.ConsoleToolStrip = new Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.CustomToolStrip();
+            this.ConsoleToolStrip = new Agilent.MassSpectrometry.LCMSAcquisition.TallalorMassHunterAcquisition.CustomToolStrip();
             this.lblContext = new System.Windows.Forms.ToolStripLabel();
             this.comboContext = new System.Windows.Forms.ToolStripComboBox();
             this.lblLayout = new System.Windows.Forms.ToolStripLabel();

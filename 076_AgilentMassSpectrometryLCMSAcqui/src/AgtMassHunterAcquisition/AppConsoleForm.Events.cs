@@ -9,18 +9,19 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
     using System.Threading;
     using System.Windows.Forms;
     using System.Windows.Media;
-    using RDLReportInfrastructure;
     using TelriVio;
     using AgtVoyAcgEngLib;
-    using AgtVoyCoreDefinitions;
+    using FenroMex;
     using AgtVoyEngLauncherLib;
-    using AgtVoyExceptionHandler;
-    using AgtVoySystemHelper;
+    using BravaTro;
+    using PelriBex;
     using AgtVoyTrace;
     using AgtVoyWklsEngLib;
     using AgtMassHunterAcquisition.Classes;
     using AgtMassHunterAcquisition.Properties;
     using AgtVoyContextInfo;
+    using AgtVoyDisplayErrorMessage = BravaTro.SyvaTiaDisplayErrorMessage;
+    using IAgtVoyConsolePane = FenroMex.ITallalorVoyConsolePane;
 
     public partial class AppConsoleForm : Form
     {
@@ -36,7 +37,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                 {
                     // This render mode applies to all WPF content in the process. It is set before
                     // the panes load.
-                    RenderOptions.ProcessRenderMode = System.Windows.Interop.RenderMode.SoftwareOnly;
+                    UseSoftwareRenderingForWpf();
                 }
 
                 m_statusBarMgr.InitializeStatusBar();
@@ -124,6 +125,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
             }
         }
 
+        /// <summary>
+        /// Kept apart from the Load handler: the WPF assembly it needs is loaded only when this runs
+        /// (runtimes without WPF then still load the console).
+        /// </summary>
+        private static void UseSoftwareRenderingForWpf()
+        {
+            RenderOptions.ProcessRenderMode = System.Windows.Interop.RenderMode.SoftwareOnly;
+        }
+
         private void UpdateMethodCombo()
         {
             const string CallerName = "AppConsoleForm.UpdateMethodCombo";
@@ -147,11 +157,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 
                     if (this.m_AcqEng != null)
                     {
-                        string methodPath;
+                        string methodPath = null;
 
                         try
                         {
-                            this.m_AcqEng.GetMethodNameLoaded(out methodPath);
+                            this.m_AcqEng.GetMethodNameLoaded(ref methodPath);
                         }
                         catch (COMException e)
                         {

@@ -28,6 +28,12 @@ using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using System.Threading;
 
+using Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio;
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyDisplayErrorMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaDisplayErrorMessage;
+using AgtStudyEng = TelriVio.TallalorStudyEng;
+using IAgtVoyConsolePaneEvents = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePaneEvents;
 #endregion
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
@@ -558,7 +564,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                         eventTypes eventType = (eventTypes)nEventType;
 
                         //looking for method being changed
-                        if (eventTypes.evChangingMethod == eventType)
+                        if (eventTypes.eMethodUpdated == eventType)
                         {
                             if (String.IsNullOrEmpty(eventMessageNode.InnerText))
                             {
@@ -632,14 +638,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                     string eventMessage = String.Empty;
                     string eventParameter = String.Empty;
 
-                    m_systemHelper.GetValueFromXmlString(bstrMsgXML, "EventType", ref eventType);
-                    m_systemHelper.GetValueFromXmlString(bstrMsgXML, "EventMessage", ref eventMessage);
+                    m_systemHelper.GetValueFromXmlString(bstrMsgXML, "EventType", out eventType);
+                    m_systemHelper.GetValueFromXmlString(bstrMsgXML, "EventMessage", out eventMessage);
 
                     // Only a loaded-worklist change with an empty EventMessage is handled. An
                     // empty EventParam1 means no worklist is loaded, so the MRU combo is blanked.
                     if (eventType == "OnLoadedWorklistChange" && eventMessage == String.Empty)
                     {
-                        m_systemHelper.GetValueFromXmlString(bstrMsgXML, "EventParam1", ref eventParameter);
+                        m_systemHelper.GetValueFromXmlString(bstrMsgXML, "EventParam1", out eventParameter);
 
                         m_statusBarMgr.UpdateWorklistNameField(eventParameter);
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinDock;
-using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -12,8 +11,7 @@ using Microsoft.Win32;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyContextInfo;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using System.Security.AccessControl;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtSplashScreen;
-using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.ClientContextInfo;
+using Agilent.MassSpectrometry.CommonControls.LansaLio;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
@@ -25,6 +23,11 @@ using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Classes;
 using System.Threading;
 using AGTPICSYSSERVICESLib;
 using AgtVoyEngLauncherLib;
+using Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+using AgtStudyEng = TelriVio.TallalorStudyEng;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 {
@@ -85,7 +88,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 				if ((commandInfo.CommandID.Equals("WorklistPane.RunWorklist", StringComparison.OrdinalIgnoreCase)) ||
 					(commandInfo.CommandID.Equals("SampleRunPane.RunSample", StringComparison.OrdinalIgnoreCase)))
 				{
-					if (commnadState.ExecutionState == ExecutionState.User)
+					if (commnadState.ExecutionState == ExecutionState.Started)
 					{
 						m_appMenuMgr.IsWklsEngRunning = true;
 						EnableDisableConsoleControls(true);
@@ -93,7 +96,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 					else
 					{
 						if (m_studyEng != null && !m_studyEng.Lock &&
-							commnadState.ExecutionState == ExecutionState.System)
+							commnadState.ExecutionState == ExecutionState.Completed)
 						{
 							m_appMenuMgr.IsWklsEngRunning = false;
 							EnableDisableConsoleControls(false);
@@ -103,7 +106,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 				else if ((commandInfo.CommandID.Equals("Console.Stop", StringComparison.OrdinalIgnoreCase)) ||
 					(commandInfo.CommandID.Equals("SampleRunPane.Stop", StringComparison.OrdinalIgnoreCase)))
 				{
-					if (commnadState.ExecutionState == ExecutionState.System)
+					if (commnadState.ExecutionState == ExecutionState.Completed)
 					{
 						// On stop, the running flag is kept while the study engine holds its lock.
 						// Unlike the branch above, m_studyEng is not checked for null here.
@@ -120,7 +123,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 					string.Equals(commandInfo.CommandID, "Console.Stop", StringComparison.OrdinalIgnoreCase) ||
 					string.Equals(commandInfo.CommandID, "SampleRunPane.Stop", StringComparison.OrdinalIgnoreCase))
 				{
-					if (commnadState.ExecutionState == ExecutionState.System)
+					if (commnadState.ExecutionState == ExecutionState.Completed)
 					{
 						// When the run finishes (System state), the method picker is unlocked and
 						// blanked. The worklist picker is blanked only when no worklist was loaded
@@ -135,7 +138,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 							ShowBlankWorklistInMRU();
 						}
 					}
-					else if (commnadState.ExecutionState == ExecutionState.User)
+					else if (commnadState.ExecutionState == ExecutionState.Started)
 					{
 						// Console.Stop in User state does not mark a run as started; only
 						// RunWorklist does.
@@ -191,7 +194,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 					if (commnadInfo != null && consolePane is IVoyCommand &&
 						!(commnadInfo.CommandOwner.Equals(consolePane.PaneID)))
 					{
-						canExecue = (consolePane as IVoyCommand).CanExecute(commnadInfo, ref localReason);
+						canExecue = (consolePane as IVoyCommand).CanExecute(commnadInfo, out localReason);
 						if (!canExecue)
 						{
 							// A refusal with an empty reason still returns false, but only writes
@@ -479,7 +482,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 					{
 						throw;
 					}
-					ThrowVoyException(ex, UserMessageType.MessageBox, Resources.Error_Launcher_StatupEngineCallFailed, ex.Message, Resources.Msg_CheckLogbook);
+					ThrowVoyException(ex, UserMessageType.Error, Resources.Error_Launcher_StatupEngineCallFailed, ex.Message, Resources.Msg_CheckLogbook);
 				}
 
 				try
@@ -490,7 +493,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 				{
 					TraceMe.TraceError(TraceEventType.Error, "AppConsoleForm.StartEngines", "Launcher.GetEngine call failed for AcqEngine.");
 					// ThrowVoyException always throws, so the rethrow after it is never reached.
-					ThrowVoyException(ex, UserMessageType.MessageBox, Resources.Error_Engine_NotReturnedByLauncher, Resources.AcqEngine, Environment.NewLine + Resources.ExceptionString + ex.Message);
+					ThrowVoyException(ex, UserMessageType.Error, Resources.Error_Engine_NotReturnedByLauncher, Resources.AcqEngine, Environment.NewLine + Resources.ExceptionString + ex.Message);
 					throw;
 				}
 				// A null engine and an engine of the wrong interface produce the same user
@@ -499,13 +502,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 				if (rawAcqEng == null)
 				{
 					TraceMe.TraceError(TraceEventType.Error, "AppConsoleForm.StartEngines", "Launcher.GetEngine call returned null AcqEngine object.");
-					ThrowVoyException(UserMessageType.MessageBox, Resources.Error_Engine_NotReturnedByLauncher, Resources.AcqEngine, String.Empty);
+					ThrowVoyException(UserMessageType.Error, Resources.Error_Engine_NotReturnedByLauncher, Resources.AcqEngine, String.Empty);
 				}
 				IAgtVoyAcqEng voyAcqEng = rawAcqEng as IAgtVoyAcqEng;
 				if (voyAcqEng == null)
 				{
 					TraceMe.TraceError(TraceEventType.Error, "AppConsoleForm.StartEngines", "Launcher.GetEngine call failed to return AgtVoyAcgEngLib.IAgtVoyAcqEng object (Typecast failed).");
-					ThrowVoyException(UserMessageType.MessageBox, Resources.Error_Engine_NotReturnedByLauncher, Resources.AcqEngine, String.Empty);
+					ThrowVoyException(UserMessageType.Error, Resources.Error_Engine_NotReturnedByLauncher, Resources.AcqEngine, String.Empty);
 				}
 
 				try
@@ -514,21 +517,27 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 				}
 				catch (Exception ex)
 				{
-					ThrowVoyException(ex, UserMessageType.MessageBox, Resources.Error_Engine_NotReturnedByLauncher, Resources.WorklistEngine, Environment.NewLine + Resources.ExceptionString + ex.Message);
+					ThrowVoyException(ex, UserMessageType.Error, Resources.Error_Engine_NotReturnedByLauncher, Resources.WorklistEngine, Environment.NewLine + Resources.ExceptionString + ex.Message);
 					throw;
 				}
 				if (rawWklsEng == null)
 				{
 					TraceMe.TraceError(TraceEventType.Error, "AppConsoleForm.StartEngines", "Launcher.GetEngine call returned null WorklistEngine object.");
-					ThrowVoyException(UserMessageType.MessageBox, Resources.Error_Engine_NotReturnedByLauncher, Resources.WorklistEngine, String.Empty);
+					ThrowVoyException(UserMessageType.Error, Resources.Error_Engine_NotReturnedByLauncher, Resources.WorklistEngine, String.Empty);
 				}
 
 				IAgtVoyWklsEng voyWklsEng = rawWklsEng as IAgtVoyWklsEng;
 				if (voyWklsEng == null)
 				{
 					TraceMe.TraceError(TraceEventType.Error, "AppConsoleForm.StartEngines", "Launcher.GetEngine call failed to return AgtVoyWklsEngLib.IAgtVoyWklsEng object (Typecast failed).");
-					ThrowVoyException(UserMessageType.MessageBox, Resources.Error_Engine_NotReturnedByLauncher, Resources.WorklistEngine, String.Empty);
+					ThrowVoyException(UserMessageType.Error, Resources.Error_Engine_NotReturnedByLauncher, Resources.WorklistEngine, String.Empty);
 				}
+
+				// The console keeps both engines (InitializeEngines listens to them, CleanUp releases them).
+				m_AcqEng = (AgtVoyAcqEng)voyAcqEng;
+				m_WklsEng = (AgtVoyWklsEng)voyWklsEng;
+				rawAcqEng = null;
+				rawWklsEng = null;
 			}
 			catch (Exception ex)
 			{
@@ -537,11 +546,89 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 			}
 			finally
 			{
-				// The raw engine references are released on both success and failure. Only the
-				// local casts existed, so nothing obtained here outlives the method.
+				// On failure the raw engine references are released here; on success the console
+				// holds them.
 				ReleaseComObject(rawAcqEng);
 				ReleaseComObject(rawWklsEng);
 				TraceMe.Exit(TraceEventType.Information, "AppConsoleForm.StartEngines");
+			}
+		}
+
+		/// <summary>
+		/// Listens to the notifications of the acquisition and worklist engines.
+		/// </summary>
+		private void InitializeEngines()
+		{
+			TraceMe.Entry(TraceEventType.Information, "AppConsoleForm.InitializeEngines");
+			try
+			{
+				m_AcqEng.NotifyMsgChanges += m_AcqEng_NotifyMsgChanges;
+				m_WklsEng.NotifyChange += m_WklsEng_NotifyChange;
+				m_WklsEng.OnAcquisitionSampleRunEnd += m_WklsEng_OnAcquisitionSampleRunEnd;
+			}
+			finally
+			{
+				TraceMe.Exit(TraceEventType.Information, "AppConsoleForm.InitializeEngines");
+			}
+		}
+
+		/// <summary>
+		/// Gets the study engine from the launcher and follows its lock: a locked study engine puts
+		/// the console in read-only mode.
+		/// </summary>
+		private void InitializeStudyEng()
+		{
+			TraceMe.Entry(TraceEventType.Information, "AppConsoleForm.InitializeStudyEng");
+			try
+			{
+				object rawStudyEng = null;
+				m_pLauncher.GetEngine("StudyEng", ref rawStudyEng);
+				m_studyEng = (AgtStudyEng)rawStudyEng;
+				m_studyEng.NotifyChanged += studyEng_NotifyChanged;
+				if (m_studyEng.Lock)
+				{
+					SetReadonlyMode(true);
+				}
+			}
+			finally
+			{
+				TraceMe.Exit(TraceEventType.Information, "AppConsoleForm.InitializeStudyEng");
+			}
+		}
+
+		/// <summary>
+		/// Stops listening to the engines and releases them and the launcher.
+		/// </summary>
+		private void CleanUp()
+		{
+			TraceMe.Entry(TraceEventType.Information, "AppConsoleForm.CleanUp");
+			try
+			{
+				if (m_studyEng != null)
+				{
+					m_studyEng.NotifyChanged -= studyEng_NotifyChanged;
+					ReleaseComObject(m_studyEng);
+					m_studyEng = null;
+				}
+				if (m_AcqEng != null)
+				{
+					m_AcqEng.NotifyMsgChanges -= m_AcqEng_NotifyMsgChanges;
+					ReleaseComObject(m_AcqEng);
+					m_AcqEng = null;
+				}
+				if (m_WklsEng != null)
+				{
+					m_WklsEng.NotifyChange -= m_WklsEng_NotifyChange;
+					m_WklsEng.OnAcquisitionSampleRunEnd -= m_WklsEng_OnAcquisitionSampleRunEnd;
+					ReleaseComObject(m_WklsEng);
+					m_WklsEng = null;
+				}
+				ReleaseComObject(m_pLauncher);
+				m_pLauncher = null;
+			}
+			finally
+			{
+				TraceMe.Exit(TraceEventType.Information, "AppConsoleForm.CleanUp");
 			}
 		}
 

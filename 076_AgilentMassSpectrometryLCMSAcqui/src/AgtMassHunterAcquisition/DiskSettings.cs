@@ -7,6 +7,8 @@ using System.Xml;
 using System.IO;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Properties;
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using AgtVoyErrorProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaErrorProvider;
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 {
     /// <summary>
@@ -22,7 +24,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
         private int m_selectedThreshold;
         private string m_selectedDriveInfo = string.Empty;
         private AgtVoyErrorProvider m_ErrorProvider;
-        private AgtVoySystemHelper.AgtVoySystemHelper m_SystemHelper;
+        private AgtVoySystemHelper m_SystemHelper;
         /// <summary>
         /// This dictionary is static, so it is shared by every instance and replaced each time a
         /// dialog is constructed.
@@ -71,7 +73,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
             {
                 InitializeComponent();
                 m_ErrorProvider = new AgtVoyErrorProvider();
-                m_SystemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_SystemHelper = new AgtVoySystemHelper();
                 HelpEventHandler m_HelpHandler = new HelpEventHandler(HelpRequestedEventHandler);
                 // Resources.Console holds XML text, not a file path. When the node is missing, no
                 // help IDs are assigned and F1 shows the "help unavailable" message.

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio.DataSets;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.DataSets;
 using Infragistics.Win.UltraWinDock;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio

@@ -3,9 +3,11 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio.Properties;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
+using TallalorVoyErrorDialog = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaErrorDialog;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
 {

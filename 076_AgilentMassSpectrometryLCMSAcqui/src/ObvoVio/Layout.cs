@@ -4,7 +4,8 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Xml;
 using System.Collections.Generic;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
 {
@@ -15,9 +16,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
         /// the help XML node is found.
         /// </summary>
         static Dictionary<Control, string> helpIDMappings = new Dictionary<Control, string>();
-        private TallalorVoySystemHelper.TallalorVoySystemHelper m_systemHelper;
-        private ObvoVio.Classes.ConsoleSettingsManager m_consoleSettingsMgr;
-        private ObvoVio.Classes.ContextManager m_contextManager;
+        private TallalorVoySystemHelper m_systemHelper;
+        private AgtMassHunterAcquisition.Classes.ConsoleSettingsManager m_consoleSettingsMgr;
+        private AgtMassHunterAcquisition.Classes.ContextManager m_contextManager;
         private LayoutDlgMode   m_lytDlgMode;
         private string          m_contextName;
         private LayoutManager   m_appLayout;
@@ -32,10 +33,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
             get { return m_SelectedLayout; }
         }
 
-        internal Layout(string contextName, string layoutName, ObvoVio.Classes.ContextManager contextMgr, ObvoVio.Classes.ConsoleSettingsManager settingsMgr, LayoutDlgMode lytDlgMode, LayoutManager layoutManager)
+        internal Layout(string contextName, string layoutName, AgtMassHunterAcquisition.Classes.ContextManager contextMgr, AgtMassHunterAcquisition.Classes.ConsoleSettingsManager settingsMgr, LayoutDlgMode lytDlgMode, LayoutManager layoutManager)
         {
             InitializeComponent();
-            m_systemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+            m_systemHelper = new TallalorVoySystemHelper();
             m_consoleSettingsMgr = settingsMgr;
             m_contextManager = contextMgr;
             m_lytDlgMode = lytDlgMode;

@@ -6,14 +6,13 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyContextInfo;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
 using System.IO;
 using System.Text.RegularExpressions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
 {
@@ -39,7 +38,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
         private DockAreaPane m_DockAreaPaneTop;
         private DockAreaPane m_DockAreaPaneFloating;
 
-        private TallalorVoySystemHelper.TallalorVoySystemHelper m_systemHelper;
+        private TallalorVoySystemHelper m_systemHelper;
         private bool m_IsLayoutLocked = true;
 
         public LayoutManager(Form ParentForm)
@@ -48,7 +47,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
             {
                 TraceMe.Entry(TraceCategories.GUI, "LayoutManager :: LayoutManager()");
 
-                m_systemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                m_systemHelper = new TallalorVoySystemHelper();
                 m_Parent = ParentForm;
 
                 // Create dock manager and pane objects

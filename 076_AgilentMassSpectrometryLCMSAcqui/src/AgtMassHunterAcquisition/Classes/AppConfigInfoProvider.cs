@@ -10,6 +10,10 @@ using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Properti
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using System.Text.RegularExpressions;
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using IAgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Classes
 {
@@ -389,7 +393,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
 
             try
             {
-                m_sysHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_sysHelper = new AgtVoySystemHelper();
                 DataSet ds = new DataSet();
                 XmlReaderSettings readerSettings = new XmlReaderSettings();
                 // DTD processing is prohibited and no resolver is set, so the config file cannot

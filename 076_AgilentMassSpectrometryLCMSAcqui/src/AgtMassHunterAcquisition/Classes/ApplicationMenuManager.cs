@@ -13,8 +13,15 @@ using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using System.Xml;
 using System.IO;
 using System.Xml.Schema;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.DataSets.ApplicationConfig;
+using static Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.DataSets.ApplicationConfig;
 using Infragistics.Win.UltraWinDock;
+using Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio;
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using IAgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using AgtVoyDisplayErrorMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaDisplayErrorMessage;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Classes
 {
@@ -72,7 +79,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
 
                 m_appConfigInfoProvider = appConfigInfoProvider;
                 m_layoutManager = layoutManager;
-                m_sysHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_sysHelper = new AgtVoySystemHelper();
 
                 //Hide menubar and toolbar if it is not supported.
                 if (!appConfigInfoProvider.MenuBarSupported)
@@ -481,7 +488,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                         toolBtn.Tag = paneId;
                         // Unlike the menu item, the tool image is not null-checked, so SupportTool
                         // requires ImagePane to be set.
-                        toolBtn.Image = System.Drawing.Image.FromStream(menuInfo.ImagePane);
+                        toolBtn.Image = System.Drawing.Image.FromStream((Stream)menuInfo.ImagePane);
                         toolBtn.ImageScaling = ToolStripItemImageScaling.None;
                         toolBtn.Name = menuInfo.Name;
                         if (menuInfo.Name == "Console.Stop") {
@@ -1082,7 +1089,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                     //Add image, if available.
                     if (menuInfo.ImagePane != null)
                     {
-                        toolMenuItem.Image = System.Drawing.Image.FromStream(menuInfo.ImagePane);
+                        toolMenuItem.Image = System.Drawing.Image.FromStream((Stream)menuInfo.ImagePane);
                     }
 
 
@@ -1147,7 +1154,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                     //Add image, if available.
                     if (menuInfo.ImagePane != null)
                     {
-                        toolMenuItem.Image = System.Drawing.Image.FromStream(menuInfo.ImagePane);
+                        toolMenuItem.Image = System.Drawing.Image.FromStream((Stream)menuInfo.ImagePane);
                     }
 
 

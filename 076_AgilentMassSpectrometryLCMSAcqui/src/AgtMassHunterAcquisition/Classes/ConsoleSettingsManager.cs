@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Classes
 {
@@ -17,7 +19,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
         #region Member Variables
         private string m_applicationID = string.Empty;
         private string m_consoleSettingsFile = string.Empty;
-        private AgtVoySystemHelper.AgtVoySystemHelper m_systemHelper;
+        private AgtVoySystemHelper m_systemHelper;
         private ContextManager m_contextManager;
         private bool m_lockedMode;
         private bool m_lockPanes;
@@ -78,7 +80,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                 m_applicationID = applicationId;
                 m_contextManager = contextManager;
 
-                m_systemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_systemHelper = new AgtVoySystemHelper();
                 m_lockedMode = false;
                 m_lockPanes = false;
                 m_statusBar = false;

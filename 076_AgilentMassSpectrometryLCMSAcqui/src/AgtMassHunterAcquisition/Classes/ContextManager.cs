@@ -6,6 +6,8 @@ using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyContextInfo;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Classes
 {
@@ -20,7 +22,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
         #region Member Vars Set in AgtAcqNG Registry
 
         private string m_applicationId;
-        private AgtVoySystemHelper.AgtVoySystemHelper m_systemHelper;
+        private AgtVoySystemHelper m_systemHelper;
         private ContextInfoProvider m_contextInfoProvider;
         private ComplianceHandler m_complianceHandler;
         private IAgtVoyContextInfo[] m_contextInfo;
@@ -92,7 +94,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
             {
                 m_applicationId = applicationId;
                 m_complianceHandler = complianceHandler;
-                m_systemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_systemHelper = new AgtVoySystemHelper();
                 m_contextInfoProvider = new ContextInfoProvider();
             }
             catch (Exception e)

@@ -17,6 +17,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
     using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
     using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
     using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+    using Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio;
+    using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+    using IAgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+    using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+    using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+    using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+    using IAgtVoyInitOptions = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyInitOptions;
 
     /// <summary>
     /// PaneManager class is responsible for creating and instantiating all UI pane controls in the system 
@@ -92,7 +99,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
 
             try 
             {
-                m_sysHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_sysHelper = new AgtVoySystemHelper();
                 // PaneIds are matched case-insensitively everywhere, so "Tune" and "tune" name the
                 // same pane and cannot both be keys.
                 m_paneList = new Dictionary<string, PaneInfo>(StringComparer.OrdinalIgnoreCase);
@@ -277,7 +284,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                         "PaneID '" + paneId + "', Class '" + paneInfo.ClassName + 
                         "' from assembly '" + paneInfo.Assembly + " do not implement IAgtVoyConsolePane interface. This is not a valid Console pane.");
 
-                    Exception ex = new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Critical,
+                    Exception ex = new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                             string.Format(CultureInfo.CurrentCulture,
                             Resources.PaneMgr_PaneInterfaceInvalid,
                             paneId,
@@ -292,7 +299,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                     TraceMe.TraceError(TraceLevel.Off,
                         methodName,
                          "PaneID '" + paneId + "', Class '" + paneInfo.ClassName + "' from assembly '" + paneInfo.Assembly + " do not inherit from Control class. This is not a valid windows forms UI Control.");
-                    Exception ex = new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Critical,
+                    Exception ex = new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                                                                 string.Format(CultureInfo.CurrentCulture,
                                                                 Resources.PaneMgr_PaneControlBaseClassInvalid,
                                                                 paneId,
@@ -352,11 +359,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                 // including an unknown one, initializes panes as disconnected.
                 if (string.Equals("Console", this.m_appId, StringComparison.OrdinalIgnoreCase))
                 {
-                    initOptions.InstrumentMode = InstrumentMode.Connected;
+                    initOptions.InstrumentMode = InstrumentMode.Online;
                 }
                 else
                 {
-                    initOptions.InstrumentMode = InstrumentMode.Disconnected;
+                    initOptions.InstrumentMode = InstrumentMode.Offline;
                 }
                 initOptions.ApplicationId = m_appId;
                 // The read-only flag from Init is passed through unchanged to every pane.
@@ -422,7 +429,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                 try
                 {
                     // A null or empty name returned here means the pane has no menu.
-                    paneInstance.GetDynamicMenuName(ref topLevelMenuName);
+                    paneInstance.GetDynamicMenuName(out topLevelMenuName);
                 }
                 catch (Exception ex)
                 {

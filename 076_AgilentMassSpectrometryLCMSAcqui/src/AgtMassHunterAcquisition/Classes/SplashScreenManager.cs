@@ -3,7 +3,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
     using System;
     using System.IO;
     using System.Reflection;
-    using Agilent.MassSpectrometry.CommonControls.LansaLio;
+    using SplashScreen = Agilent.MassSpectrometry.CommonControls.LansaLio.SplashScreen;
+    using IAgtSplashScreen = Agilent.MassSpectrometry.CommonControls.LansaLio.ILansaLio;
     using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 
     /// <summary>

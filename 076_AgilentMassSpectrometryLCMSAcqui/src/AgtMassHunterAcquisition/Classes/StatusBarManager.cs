@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Properties;
 
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Classes
 {
@@ -67,7 +68,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
         private string m_method = string.Empty;
         private string m_worklist = string.Empty;
 
-        private AgtVoySystemHelper.AgtVoySystemHelper m_systemHelper;
+        private AgtVoySystemHelper m_systemHelper;
         private AgtVoyAcqEng m_AcqEng = null;
         private AgtVoyWklsEng m_WklsEng = null;
         private ToolStrip m_statusToolStrip;
@@ -98,7 +99,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                 m_WklsEng = wklsEng;
 
                 // Create AgtVoySystemHelper object
-                m_systemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_systemHelper = new AgtVoySystemHelper();
             }
             catch (Exception ex)
             {
@@ -129,7 +130,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
             try
             {
 
-                (m_statusToolStrip.Items["lblDiskInfo"] as ToolStripStatusLabel).DoubleClick += new EventHandler(lblDiskInfo_DoubleClick);
+                (m_statusToolStrip.Items["lblDiskInfo"] as ToolStripLabel).DoubleClick += new EventHandler(lblDiskInfo_DoubleClick);
                 // Loading the disk settings sets m_diskInfo and m_diskThreshold before any
                 // timer-driven UpdateFreeDiskSpace call reads them.
                 LoadDiskSettings();
@@ -141,7 +142,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                     {
                         // If this call throws, m_method keeps its previous value, so the label may
                         // show an earlier method rather than the "no method" text.
-                        m_AcqEng.GetMethodNameLoaded(out m_method);
+                        m_AcqEng.GetMethodNameLoaded(ref m_method);
                     }
                     catch (Exception ex)
                     {
@@ -297,7 +298,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                     // A null result (failure) sets the label text to null.
                     string diskInfo = GetFreeDiskSpaceInfo(m_diskInfo);
 
-                    (m_statusToolStrip.Items["lblDiskInfo"] as ToolStripStatusLabel).Text = diskInfo;
+                    (m_statusToolStrip.Items["lblDiskInfo"] as ToolStripLabel).Text = diskInfo;
                 }
             }
             catch (Exception ex)
@@ -472,8 +473,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
 
                 // Update the drive info to status bar.
                 string diskInfo = GetFreeDiskSpaceInfo(driveName);
-                (m_statusToolStrip.Items["lblDiskInfo"] as ToolStripStatusLabel).Text = diskInfo;
-                (m_statusToolStrip.Items["lblDiskInfo"] as ToolStripStatusLabel).ToolTipText = diskInfo;
+                (m_statusToolStrip.Items["lblDiskInfo"] as ToolStripLabel).Text = diskInfo;
+                (m_statusToolStrip.Items["lblDiskInfo"] as ToolStripLabel).ToolTipText = diskInfo;
 
             }
             catch (Exception ex)
