@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using Microsoft.Win32;
 
 // Tests share the console, the registry and static singletons of the parts: run them one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -43,6 +44,36 @@ namespace Tests
         {
             try { return target.GetType().GetMethod(name, All).Invoke(target, args); }
             catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        /// <summary>Sets a value under an HKLM key, making the key; returns the value it replaced.</summary>
+        public static object SetRegistry(string key, string name, object value)
+        {
+            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
+            {
+                object old = k.GetValue(name);
+                k.SetValue(name, value);
+                return old;
+            }
+        }
+
+        /// <summary>Writes a file, making its folder; backslashes in the path are taken as separators.</summary>
+        public static void Write(string path, string text)
+        {
+            path = path.Replace('\\', '/');
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+        }
+
+        /// <summary>Writes a file at a path the code builds with backslashes: Mono takes them literally in File calls
+        /// but as separators where XML is loaded by name, so both forms are written.</summary>
+        public static void WriteBoth(string path, string text)
+        {
+            foreach (string p in new[] { path, path.Replace('\\', '/') })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(p));
+                File.WriteAllText(p, text);
+            }
         }
 
         public static string TempDir()

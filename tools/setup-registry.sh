@@ -62,7 +62,6 @@ SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 VALUES="$ACQ_KEY	Home	s	$RUN/InstallHome
 $ACQ_KEY	ComplianceOn	d	${COMPLIANCE_ON:-0}
 $ACQ_KEY	ComplianceSupported	d	${COMPLIANCE_SUPPORTED:-0}
-$ACQ_KEY	OpenLabActive	d	${OPENLAB_ACTIVE:-0}
 $BASE_KEY	CustomerHome	s	$RUN/CustomerHome/
 $QUANT_KEY	Home	s	$RUN/QuantHome
 $VERSION_KEY	Version	s	1.0

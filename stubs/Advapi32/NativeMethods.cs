@@ -16,9 +16,6 @@ namespace Advapi32
     /// </summary>
     public static class NativeMethods
     {
-        /// <summary>Every sign-in asked for, as "domain\user: signed in|refused".</summary>
-        public static readonly List<string> Logons = new List<string>();
-
         static readonly List<IntPtr> openTokens = new List<IntPtr>();
 
         public static bool LogonUser(string userName, string domain, string password, int logonType, int logonProvider, ref IntPtr token)
@@ -40,7 +37,6 @@ namespace Advapi32
             }
             lock (openTokens)
             {
-                Logons.Add(domain + "\\" + userName + (uid >= 0 ? ": signed in" : ": refused"));
                 if (uid < 0)
                 {
                     // As the native call does (SetLastError): ERROR_LOGON_FAILURE for Marshal.GetLastWin32Error.

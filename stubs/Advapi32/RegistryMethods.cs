@@ -16,14 +16,7 @@ namespace Advapi32
 
         static RegistryKey Key(IntPtr hKey)
         {
-            switch ((uint)hKey.ToInt64())
-            {
-                case 0x80000000: return Registry.ClassesRoot;
-                case 0x80000001: return Registry.CurrentUser;
-                case 0x80000002: return Registry.LocalMachine;
-                case 0x80000003: return Registry.Users;
-                case 0x80000005: return Registry.CurrentConfig;
-            }
+            if ((uint)hKey.ToInt64() == 0x80000002) return Registry.LocalMachine;
             RegistryKey key;
             lock (openKeys) return openKeys.TryGetValue(hKey, out key) ? key : null;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the event-manipulation framework's rubber band: remembers where it was drawn and erases itself by repainting the control.
+// Stand-in for the event-manipulation framework's rubber band: remembers the control it was drawn on and erases itself by repainting that control.
 namespace Agilent.MassSpectrometry.EventManipulating
 {
     using System.Drawing;
@@ -8,19 +8,11 @@ namespace Agilent.MassSpectrometry.EventManipulating
     public abstract class RubberBand : IRubberBand
     {
         private Control m_control;
-        private Point m_position;
-
-        /// <summary>Where the free corner was last drawn.</summary>
-        public Point Position
-        {
-            get { return m_position; }
-        }
 
         public virtual void MoveTo(Control ctrl, Point position)
         {
             Hide();
             m_control = ctrl;
-            m_position = position;
             Draw(ctrl, position);
         }
 

@@ -1,8 +1,6 @@
 // Stand-in for the worklist engine (a COM server that runs worklists on the instrument): a connected, idle engine with
 // no instrument attached. A worklist it is told to run stays running (no sample is acquired) until it is aborted or
-// paused, which ends the execution with that result; it records the worklists it was given and raises its events.
-using System.Collections.Generic;
-using System.Xml.Linq;
+// paused, which ends the execution with that result; it tells the end of each execution.
 
 namespace AgtVoyWklsEngLib
 {
@@ -10,28 +8,6 @@ namespace AgtVoyWklsEngLib
     {
         object running;
         EnumPauseStatus pauseStatus = EnumPauseStatus.NotPaused;
-
-        /// <summary>The worklists the engine was told to run, in order.</summary>
-        public readonly List<object> RunWorklists = new List<object>();
-
-        /// <summary>The console's worklist data manager the engine holds (none until one is handed to it).</summary>
-        public object WorklistDataManager { get; set; }
-
-        string worklistName = string.Empty;
-
-        /// <summary>The path of the worklist loaded in the engine; a change is told to the listeners.</summary>
-        public string WorklistName
-        {
-            get { return worklistName; }
-            set
-            {
-                worklistName = value ?? string.Empty;
-                IAgtVoyWklsEngEvents_NotifyChangeEventHandler handler = NotifyChange;
-                if (handler != null)
-                    handler(string.Empty, new XElement("Event", Item("EventType", "OnLoadedWorklistChange"), Item("EventMessage", string.Empty),
-                        Item("EventParam1", worklistName)).ToString(SaveOptions.DisableFormatting));
-            }
-        }
 
         public event IAgtVoyWklsEngEvents_NotifyChangeEventHandler NotifyChange;
         public event IAgtVoyWklsEngEvents_OnJobRunStartEventHandler OnJobRunStart;
@@ -42,7 +18,6 @@ namespace AgtVoyWklsEngLib
         {
             if (running != null)
                 throw new System.InvalidOperationException("A worklist is already running.");
-            RunWorklists.Add(pWorklistDataManager);
             running = pWorklistDataManager;
             pauseStatus = EnumPauseStatus.NotPaused;
         }
@@ -68,9 +43,10 @@ namespace AgtVoyWklsEngLib
 
         public bool IsThisWorklistRunning(object pWorklistDataManager) { return running != null && ReferenceEquals(running, pWorklistDataManager); }
 
-        public object GetWorklistDataManager() { return WorklistDataManager; }
+        /// <summary>No worklist is loaded in the engine: no worklist data manager and no worklist name.</summary>
+        public object GetWorklistDataManager() { return null; }
 
-        public string GetWorklistNameLoaded() { return worklistName; }
+        public string GetWorklistNameLoaded() { return string.Empty; }
 
         /// <summary>No sample is being acquired: no sample identifier and no information.</summary>
         public void GetCurrentAcquisitionSampleInfo2(out object pvSampleIdentifier, out string pbstrSampleInfo)
@@ -78,9 +54,6 @@ namespace AgtVoyWklsEngLib
             pvSampleIdentifier = null;
             pbstrSampleInfo = string.Empty;
         }
-
-        /// <summary>Event XML items as the callers read them: a Name and its Value.</summary>
-        static XElement Item(string name, string value) { return new XElement("Item", new XElement("Name", name), new XElement("Value", value)); }
 
         void End(EnumWklRunResultState result)
         {

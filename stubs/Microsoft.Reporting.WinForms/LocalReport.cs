@@ -70,11 +70,10 @@ namespace Microsoft.Reporting.WinForms
 
         public byte[] Render(string format, string deviceInfo, out string mimeType, out string encoding, out string fileNameExtension, out string[] streams, out Warning[] warnings)
         {
-            var found = new List<Warning>();
-            List<string> lines = Process(found);
+            List<string> lines = Process();
             encoding = null;
             streams = new string[0];
-            warnings = found.ToArray();
+            warnings = new Warning[0];
             switch (format.ToUpperInvariant())
             {
                 case "PDF":
@@ -98,9 +97,8 @@ namespace Microsoft.Reporting.WinForms
                 throw new ArgumentOutOfRangeException("format", format, "Rendering extension not supported.");
             }
 
-            var found = new List<Warning>();
-            List<string> lines = Process(found);
-            warnings = found.ToArray();
+            List<string> lines = Process();
+            warnings = new Warning[0];
             for (int page = 0; page == 0 || page * LinesPerPage < lines.Count; page++)
             {
                 byte[] emf = Emf(lines.Skip(page * LinesPerPage).Take(LinesPerPage).ToList());
@@ -109,7 +107,7 @@ namespace Microsoft.Reporting.WinForms
         }
 
         /// <summary>The report as text lines: text boxes (literals and parameter values), each data set's rows, then subreports.</summary>
-        internal List<string> Process(List<Warning> warnings)
+        internal List<string> Process()
         {
             string definition = _definition;
             if (definition == null && _embedded != null)
@@ -126,11 +124,11 @@ namespace Microsoft.Reporting.WinForms
             }
 
             var lines = new List<string>();
-            Write(XDocument.Parse(definition), DataSources, string.Empty, lines, warnings ?? new List<Warning>());
+            Write(XDocument.Parse(definition), DataSources, string.Empty, lines);
             return lines;
         }
 
-        private void Write(XDocument report, IList<ReportDataSource> sources, string indent, List<string> lines, List<Warning> warnings)
+        private void Write(XDocument report, IList<ReportDataSource> sources, string indent, List<string> lines)
         {
             foreach (XElement box in Named(report.Root, "Textbox").Where(b => !b.Ancestors().Any(a => a.Name.LocalName == "Tablix" || a.Name.LocalName == "Table")))
             {
@@ -171,15 +169,14 @@ namespace Microsoft.Reporting.WinForms
                 string definition;
                 if (name == null || !_subreports.TryGetValue(name, out definition))
                 {
-                    warnings.Add(new Warning("The definition of subreport '" + name + "' has not been loaded."));
                     lines.Add(indent + "Error: Subreport could not be shown.");
                     continue;
                 }
 
                 XDocument sub = XDocument.Parse(definition);
-                var args = new SubreportProcessingEventArgs(name, Named(sub.Root, "DataSet").Select(d => (string)d.Attribute("Name")).ToList());
+                var args = new SubreportProcessingEventArgs(Named(sub.Root, "DataSet").Select(d => (string)d.Attribute("Name")).ToList());
                 SubreportProcessing?.Invoke(this, args);
-                Write(sub, args.DataSources, indent + "  ", lines, warnings);
+                Write(sub, args.DataSources, indent + "  ", lines);
             }
         }
 

@@ -9,13 +9,10 @@ namespace Microsoft.Reporting.WinForms
         {
             Name = name;
             Values = values;
-            Visible = visible;
         }
 
         public string Name { get; set; }
 
         public string[] Values { get; set; }
-
-        public bool Visible { get; set; }
     }
 }

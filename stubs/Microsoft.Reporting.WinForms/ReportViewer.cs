@@ -23,7 +23,7 @@ namespace Microsoft.Reporting.WinForms
         {
             try
             {
-                _page.Text = string.Join(Environment.NewLine, LocalReport.Process(null));
+                _page.Text = string.Join(Environment.NewLine, LocalReport.Process());
             }
             catch (Exception ex)
             {

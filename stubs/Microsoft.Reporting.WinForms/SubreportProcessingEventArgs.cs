@@ -1,4 +1,4 @@
-// Stand-in for the report viewer's subreport event data: the subreport's name and data set names; the handler adds their data sources.
+// Stand-in for the report viewer's subreport event data: the subreport's data set names; the handler adds their data sources.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -7,14 +7,11 @@ namespace Microsoft.Reporting.WinForms
 {
     public class SubreportProcessingEventArgs : EventArgs
     {
-        public SubreportProcessingEventArgs(string reportPath, IList<string> dataSourceNames)
+        public SubreportProcessingEventArgs(IList<string> dataSourceNames)
         {
-            ReportPath = reportPath;
             DataSourceNames = dataSourceNames;
             DataSources = new Collection<ReportDataSource>();
         }
-
-        public string ReportPath { get; private set; }
 
         public IList<string> DataSourceNames { get; private set; }
 

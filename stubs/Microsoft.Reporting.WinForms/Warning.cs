@@ -1,13 +1,7 @@
-// Stand-in for the report viewer's rendering warning: a message about a part of the report that could not be processed.
+// Stand-in for the report viewer's rendering warning; the stand-in processor reports a missing subreport in the output instead.
 namespace Microsoft.Reporting.WinForms
 {
     public class Warning
     {
-        public Warning(string message)
-        {
-            Message = message;
-        }
-
-        public string Message { get; private set; }
     }
 }

@@ -21,24 +21,18 @@ namespace StudyEng
 
         public event ITallalorStudyEngEvents_NotifyChangedEventHandler NotifyChanged;
 
-        /// <summary>What the engine was told: Initialize/Shutdown, the launcher and the worklist engine.</summary>
-        public bool Initialized { get; private set; }
-        public object Launcher { get; private set; }
-        public object WorklistEngine { get; private set; }
-
-        public void Initialize() { Initialized = true; }
+        public void Initialize() { }
 
         public void Shutdown()
         {
             StopStudyQueue(EnumQueueStopType.QUEUESTOP_IMMEDIATE);
-            Initialized = false;
         }
 
         public void GetProcessID(out int lProcessID) { lProcessID = Process.GetCurrentProcess().Id; }
 
-        public void SetLauncherDetails(object pUnknown) { Launcher = pUnknown; }
+        public void SetLauncherDetails(object pUnknown) { }
 
-        public void SetWklsEngDetails(object pUnknown) { WorklistEngine = pUnknown; }
+        public void SetWklsEngDetails(object pUnknown) { }
 
         public void SetStudyEngSettings(string bstrStudyEngSettingsXML) { settings = bstrStudyEngSettingsXML; }
 

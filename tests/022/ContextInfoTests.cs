@@ -1,12 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyContextInfo;
 using Agilent.MSAcquisition.Compliance;
-using Microsoft.Win32;
 using Xunit;
+using C = Tests.P106.ComplianceTests;
 
 namespace Tests.P022
 {
@@ -15,24 +13,11 @@ namespace Tests.P022
         static readonly Type G = typeof(CTallalorSecurity).Assembly.GetType("Agilent.MSAcquisition.Compliance.Globals");
         static readonly string Me = Environment.MachineName + "\\";
 
-        /// <summary>Install home in a temp folder with the compliance switch, a role map whose roles are Unix groups
-        /// (privileges Run: reason asked, daemon; Delete: root) and the accounts the sign-in stand-in accepts.</summary>
+        /// <summary>Part 106's home (privileges Run: reason asked, daemon; Delete: root) with the compliance switch.</summary>
         static string Home(bool complianceOn)
         {
-            string home = TestUtil.TempDir();
-            using (var k = Registry.LocalMachine.CreateSubKey((string)G.GetField("AGTPIC_AGILENT_ACQ").GetValue(null)))
-            {
-                k.SetValue("Home", home);
-                k.SetValue("ComplianceOn", complianceOn ? 1 : 0);
-            }
-            Directory.CreateDirectory(Path.Combine(home, "configuration/system/default"));
-            File.WriteAllText(Path.Combine(home, "configuration/system/default/CommandRoleMap.xml"),
-                "<CommandRoleMap><Version>1</Version><Roles><Role>root</Role><Role>daemon</Role></Roles><Applications><Application Name='Acquisition'><Privileges>" +
-                "<Privilege Name='Run' RequireUserValidation='false' RequireReason='true'><Roles><Role>daemon</Role></Roles></Privilege>" +
-                "<Privilege Name='Delete' RequireUserValidation='false' RequireReason='false'><Roles><Role>root</Role></Roles></Privilege>" +
-                "</Privileges></Application></Applications></CommandRoleMap>");
-            File.WriteAllText(Path.Combine(home, "accounts"), "root:rootpw\ndaemon:daemonpw\n");
-            Environment.SetEnvironmentVariable("LOGON_ACCOUNTS_FILE", Path.Combine(home, "accounts"));
+            string home = C.MakeHome(C.Privilege("Run", "ft", "daemon") + C.Privilege("Delete", "ff", "root"));
+            TestUtil.SetRegistry((string)G.GetField("AGTPIC_AGILENT_ACQ").GetValue(null), "ComplianceOn", complianceOn ? 1 : 0);
             return home;
         }
 
@@ -61,38 +46,7 @@ namespace Tests.P022
             return handler;
         }
 
-        static string Encrypt(ComplianceHandler handler, string password)
-        {
-            Func<string, object> c = n => G.GetField(n).GetValue(null);
-            return (string)TestUtil.Call(TestUtil.Get(handler, "m_agtSecurity"), "EncryptPassword", password, c("PASSWORD1"), c("PASSWORD2"), c("AES_ALGORITHM_NAME"), c("PASSWORDITERATIONS"), c("INITIALVECTOR"), c("KEYSIZE"));
-        }
-
-        /// <summary>Answers the dialogs the code opens, one step a dialog.</summary>
-        static void Answer(params Func<Form, bool>[] steps)
-        {
-            var left = new Queue<Func<Form, bool>>(steps);
-            var timer = new Timer { Interval = 150 };
-            timer.Tick += (s, e) =>
-            {
-                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                if (top != null && left.Count > 0 && left.Peek()(top)) left.Dequeue();
-                if (left.Count == 0) timer.Dispose();
-            };
-            timer.Start();
-        }
-
-        static Func<Form, bool> Press(string form, string button, string user = null, string password = null, string reason = null)
-        {
-            return f =>
-            {
-                if (f.GetType().Name != form) return false;
-                if (user != null) ((ComboBox)TestUtil.Get(f, "comboUserName")).Text = user;
-                if (password != null) ((TextBox)TestUtil.Get(f, "txtPassword")).Text = password;
-                if (reason != null) ((TextBox)TestUtil.Get(f, "txtReason")).Text = reason;
-                f.BeginInvoke((Action)((Button)TestUtil.Get(f, button)).PerformClick);
-                return true;
-            };
-        }
+        static string Encrypt(ComplianceHandler handler, string password) { return C.Encrypt(TestUtil.Get(handler, "m_agtSecurity"), password); }
 
         [Fact]
         public void ContextFilesGiveContextsWithTheirPanesActionsAndDenials()
@@ -149,10 +103,10 @@ namespace Tests.P022
             Assert.False(context.IsAllowedAction("Delete"));
             string reason;
             Assert.True(context.CanExecuteAction("View", out reason));
-            Answer(Press("ReasonDialog", "btnOK", reason: "new batch"));
+            C.Answer(C.Press("ReasonDialog", "btnOK", "new batch"));
             Assert.True(context.CanExecuteAction("Run", out reason));
             Assert.Equal("new batch", reason);
-            Answer(Press("ReasonDialog", "btnCancel"));
+            C.Answer(C.Press("ReasonDialog", "btnCancel"));
             Assert.False(context.CanExecuteAction("Run", out reason));
         }
 
@@ -174,10 +128,10 @@ namespace Tests.P022
             Assert.True(on.IsComplianceOn());
             Assert.False(on.LoginEx("Acquisition", "root", Encrypt(on, "wrong"), "", ref compliance, out error));
             Assert.Null(compliance);
-            Answer(Press("LoginDialog", "btnOK", "root", "rootpw"));
+            C.Answer(C.SignIn("root", "rootpw"));
             Assert.True(on.Login("ignored", ref compliance));
             Assert.Equal(Me + "root", compliance.GetUserName());
-            Answer(Press("LockDialog", "btnUnlock"), Press("LoginDialog", "btnOK", "root", "rootpw"));
+            C.Answer(C.Press("LockDialog", "btnUnlock"), C.SignIn("root", "rootpw"));
             Assert.True(on.LockApplication());
             Assert.True(on.Logout());
         }

@@ -14,7 +14,6 @@ using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.Reporting;
 using AgtVoyEngLauncherLib;
 using evvaNiaOcx;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.P039
@@ -71,28 +70,18 @@ namespace Tests.P039
 
         public SpectrumPaneTests()
         {
-            oldHome = Set(acqKey, "Home", install);
-            oldCustomer = Set(baseKey, "CustomerHome", customer);
-            oldConfigCustomer = Set(configKey, "CustomerHome", customer);
+            oldHome = TestUtil.SetRegistry(acqKey, "Home", install);
+            oldCustomer = TestUtil.SetRegistry(baseKey, "CustomerHome", customer);
+            oldConfigCustomer = TestUtil.SetRegistry(configKey, "CustomerHome", customer);
             Engine(true);
         }
 
         public void Dispose()
         {
             forms.ForEach(f => f.Dispose());
-            if (oldHome != null) Set(acqKey, "Home", oldHome);
-            if (oldCustomer != null) Set(baseKey, "CustomerHome", oldCustomer);
-            if (oldConfigCustomer != null) Set(configKey, "CustomerHome", oldConfigCustomer);
-        }
-
-        static object Set(string key, string name, object value)
-        {
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
-            {
-                object old = k.GetValue(name);
-                k.SetValue(name, value);
-                return old;
-            }
+            if (oldHome != null) TestUtil.SetRegistry(acqKey, "Home", oldHome);
+            if (oldCustomer != null) TestUtil.SetRegistry(baseKey, "CustomerHome", oldCustomer);
+            if (oldConfigCustomer != null) TestUtil.SetRegistry(configKey, "CustomerHome", oldConfigCustomer);
         }
 
         /// <summary>Starts the acquisition engine (the launcher then reports it running) or shuts the engines down.</summary>
@@ -170,12 +159,7 @@ namespace Tests.P039
         [Fact]
         public void ReportXmlHoldsThePlotPicturesAndTitles()
         {
-            string instr = Path.Combine(customer, @"instr\default\", "InstrConfig.xml");
-            foreach (string p in new[] { instr, instr.Replace('\\', '/') })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(p));
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instr", "default", "InstrConfig.xml"), p, true);
-            }
+            TestUtil.WriteBoth(Path.Combine(customer, @"instr\default\", "InstrConfig.xml"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instr", "default", "InstrConfig.xml")));
             var options = new Options();
             object result;
             string error;

@@ -47,16 +47,6 @@ namespace Tests.P062
             if (oldHome != null) Registry.SetValue(AcqKey, "Home", oldHome);
         }
 
-        // The code's paths hold backslashes: without path mapping File calls take them literally, XmlReader maps them.
-        static void Put(string path, string text)
-        {
-            foreach (string p in new[] { path, path.Replace('\\', '/') })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(p));
-                File.WriteAllText(p, text);
-            }
-        }
-
         static string Module(string name, string prio, bool sampler, string asm)
         {
             var parts = new[] { "StatusUI", "MethodUI", "ConfigUI", "PretreatmentUI", "UnifiedStatusUI", "ConfigIF", "ProcessIF", "UnifiedControlIF" };
@@ -70,9 +60,9 @@ namespace Tests.P062
         FensaVanRW Setup()
         {
             string asm = typeof(FakeDriver).Assembly.Location;
-            Put(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" + Module("Pump", "2", false, asm) + Module("ALS", "1", true, asm) + "</DeviceModuleTypes></instrType></InstrTypes>");
-            Put(ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes><DeviceType><Name>QTOF</Name><Technique>MS</Technique><Priority>10</Priority><isSampler>false</isSampler><NoInjectionSupported>false</NoInjectionSupported></DeviceType></DeviceTypes></AllSCICDeviceTypes>");
-            Put(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
+            TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" + Module("Pump", "2", false, asm) + Module("ALS", "1", true, asm) + "</DeviceModuleTypes></instrType></InstrTypes>");
+            TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes><DeviceType><Name>QTOF</Name><Technique>MS</Technique><Priority>10</Priority><isSampler>false</isSampler><NoInjectionSupported>false</NoInjectionSupported></DeviceType></DeviceTypes></AllSCICDeviceTypes>");
+            TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
                 "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><ConfigXML>&lt;p/&gt;</ConfigXML></VoyModule>" +
                 "<VoyModule><DevID>ALS_1</DevID><DevName>ALS</DevName><ConfigXML>&lt;a/&gt;</ConfigXML></VoyModule>" +
                 "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><isRCDevice>false</isRCDevice></VoyModule></VoyModuleList></instrDevice>" +
@@ -87,9 +77,9 @@ namespace Tests.P062
         public void ShippedConfigurationLoadsFromTheRegistryHomes()
         {
             string shipped = AppDomain.CurrentDomain.BaseDirectory;
-            Put(ConfigHelper.GetDefaultInstrConfigXml(), File.ReadAllText(Path.Combine(shipped, "instr/default/InstrConfig.xml")));
-            Put(ConfigHelper.GetAllRCDeviceXML(), File.ReadAllText(Path.Combine(shipped, "Configuration/System/AllRCDeviceModuleTypes.xml")));
-            Put(ConfigHelper.GetAllSCICCDeviceXML(), File.ReadAllText(Path.Combine(shipped, "Configuration/System/AllSCICDeviceTypes.xml")));
+            TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), File.ReadAllText(Path.Combine(shipped, "instr/default/InstrConfig.xml")));
+            TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), File.ReadAllText(Path.Combine(shipped, "Configuration/System/AllRCDeviceModuleTypes.xml")));
+            TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), File.ReadAllText(Path.Combine(shipped, "Configuration/System/AllSCICDeviceTypes.xml")));
             Assert.StartsWith(dir, ConfigHelper.GetDefaultInstrConfigXml());
 
             var rw = new FensaVanRW(ConfigHelper.GetDefaultInstrConfigXml());

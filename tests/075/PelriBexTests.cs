@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Agilent.MassSpectrometry.Configuration;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.P075
@@ -31,18 +30,7 @@ namespace Tests.P075
         /// <summary>Sets a value under the key the code names by its Globals constant.</summary>
         static void Set(string keyConst, string name, object value)
         {
-            using (var k = Registry.LocalMachine.CreateSubKey((string)G.GetField(keyConst).GetValue(null))) k.SetValue(name, value);
-        }
-
-        /// <summary>Writes a file at a path the code builds with backslashes: Mono takes them literally in File.Exists
-        /// but as separators when XmlDocument loads by name, so both forms are written.</summary>
-        static void Write(string path, string text)
-        {
-            foreach (string p in new[] { path, path.Replace('\\', '/') })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(p));
-                File.WriteAllText(p, text);
-            }
+            TestUtil.SetRegistry((string)G.GetField(keyConst).GetValue(null), name, value);
         }
 
         static string Keys(params string[] nameValues)
@@ -56,7 +44,7 @@ namespace Tests.P075
         static IPelriBex Helper(out string install, out string customer, string technique = "qtof")
         {
             install = TestUtil.TempDir(); customer = TestUtil.TempDir();
-            Write(Path.Combine(customer, InstrFile), Keys("ConfiguredMSDevice", technique, "ConfiguredMSModel", "M1"));
+            TestUtil.WriteBoth(Path.Combine(customer, InstrFile), Keys("ConfiguredMSDevice", technique, "ConfiguredMSModel", "M1"));
             Set("MASSHUNTER_WORKSTATION_ACQ", "Home", install);
             Set("MASSHUNTERBASEREGKEY", "CustomerHome", customer);
             return new PelriBex();
@@ -219,9 +207,9 @@ namespace Tests.P075
             string install, customer;
             Helper(out install, out customer, "QTOF");
             Func<string, string> dir = t => Path.Combine(Path.Combine(customer, @"Configuration\system\"), t);
-            Write(Path.Combine(dir("QTOF"), "app_config.xml"), "<Cfg><AppPlugIns><P><PlugInName>Tof</PlugInName><ProgID>T.P</ProgID></P>" +
+            TestUtil.WriteBoth(Path.Combine(dir("QTOF"), "app_config.xml"), "<Cfg><AppPlugIns><P><PlugInName>Tof</PlugInName><ProgID>T.P</ProgID></P>" +
                 "<P><PlugInName>Bare</PlugInName><LicenseKey>L</LicenseKey></P></AppPlugIns></Cfg>");
-            Write(Path.Combine(dir("Default"), "core_config.xml"), "<Cfg><AppPlugIns><P><PlugInName>Core</PlugInName><ProgID>C.P</ProgID>" +
+            TestUtil.WriteBoth(Path.Combine(dir("Default"), "core_config.xml"), "<Cfg><AppPlugIns><P><PlugInName>Core</PlugInName><ProgID>C.P</ProgID>" +
                 "<LicenseKey>K</LicenseKey><AssemblyName>C.dll</AssemblyName></P></AppPlugIns></Cfg>");
             ITallalorVoyAppConfigMgr m = new SyvaTiaAppConfigMgr();
             string prog = "", key = "", asm = "";

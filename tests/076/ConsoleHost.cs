@@ -40,12 +40,6 @@ namespace Tests.P076
                 ln.WaitForExit();
         }
 
-        public static void Write(string path, string text)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, text);
-        }
-
         public ConsoleHost(string panes, bool complianceOn = false, Action<ConsoleHost> prepare = null, params string[] args)
         {
             using (var k = Registry.LocalMachine.CreateSubKey((string)G.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null)))
@@ -59,12 +53,12 @@ namespace Tests.P076
             Link(Customer, "appstore\\_default\\");
             Link(Customer, "appstore\\_default\\Console\\");
             Link(Customer, "Configuration\\System\\Console\\CustomMenus");
-            Write(Install + "/Configuration/System/Core/Core_Panelist.xml", "<PaneList>" + panes + "</PaneList>");
-            Write(Install + "/Configuration/System/Core/contexts.xml", "<DSContextInfo><Context><ContextID>Acquisition</ContextID><DisplayName>Acquisition</DisplayName>" +
+            TestUtil.Write(Install + "/Configuration/System/Core/Core_Panelist.xml", "<PaneList>" + panes + "</PaneList>");
+            TestUtil.Write(Install + "/Configuration/System/Core/contexts.xml", "<DSContextInfo><Context><ContextID>Acquisition</ContextID><DisplayName>Acquisition</DisplayName>" +
                 "<IsDefault>true</IsDefault></Context><SupportedPane><ContextID>Acquisition</ContextID><PaneID>MethodPane</PaneID></SupportedPane>" +
                 "<SupportedPane><ContextID>Acquisition</ContextID><PaneID>SpectrumPane</PaneID></SupportedPane><Action><ContextID>Acquisition</ContextID>" +
                 "<ActionID>MethodPane.LaunchAuditTrail</ActionID><OwnerID>MethodPane</OwnerID></Action></DSContextInfo>");
-            Write(Customer + "/Configuration/System/Console/CustomMenus/CustomMenu.xsd",
+            TestUtil.Write(Customer + "/Configuration/System/Console/CustomMenus/CustomMenu.xsd",
                 File.ReadAllText(Path.Combine(Bin, "../076_AgilentMassSpectrometryLCMSAcqui/config/CustomerHome/Configuration/System/Console/CustomMenus/CustomMenu.xsd")));
             if (prepare != null)
                 prepare(this);
@@ -136,9 +130,7 @@ namespace Tests.P076
         }
 
         /// <summary>A private field of the object, by name.</summary>
-        public static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o); }
-
-        public static object Invoke(object o, string name, params object[] args) { return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args); }
+        public static T Field<T>(object o, string name) { return (T)TestUtil.Get(o, name); }
 
         /// <summary>
         /// In the console's domain, on its UI thread: the single-console mutex is released, the console's error dialog for

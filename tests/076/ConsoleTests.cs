@@ -18,7 +18,7 @@ namespace Tests.P076
     {
         static object Form(string name) { return H.Field<object>(H.Console, name); }
         static ToolStripItem Status(Form f, string name) { return H.Field<ToolStrip>(f, "statusToolStrip").Items[name]; }
-        static void Menu(Form f, string id) { H.Invoke(H.Field<object>(f, "m_appMenuMgr"), "InvokeMenuAction", id, "Console"); }
+        static void Menu(Form f, string id) { TestUtil.Call(H.Field<object>(f, "m_appMenuMgr"), "InvokeMenuAction", id, "Console"); }
 
         static void Shown() { H.OnUi(f => f.Text); }
 
@@ -98,7 +98,7 @@ namespace Tests.P076
                 chmod.WaitForExit();
             using (var k = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ConsoleTestTools"))
                 k.SetValue("ToolDir", tools);
-            using (var host = new H("", false, h => H.Write(h.Customer + "/Configuration/System/Console/CustomMenus/Tools.xml",
+            using (var host = new H("", false, h => TestUtil.Write(h.Customer + "/Configuration/System/Console/CustomMenus/Tools.xml",
                 "<CustomMenu><MainMenu>External Tools</MainMenu><MenuItem><ID>1</ID><DisplayName>Run it</DisplayName>" +
                 @"<ProgramRegistryKey>HKEY_LOCAL_MACHINE\SOFTWARE\ConsoleTestTools\ToolDir</ProgramRegistryKey><ProgramPath>tool.sh</ProgramPath>" +
                 "<ProgramParameters>a b</ProgramParameters><Asynchronous>true</Asynchronous><TimeOut>5000</TimeOut></MenuItem></CustomMenu>")))
@@ -116,7 +116,7 @@ namespace Tests.P076
             {
                 Menu(f, "LockPane");
                 Menu(f, "SaveLayout");
-                H.Invoke(H.Field<object>(f, "m_settingsManager"), "SaveConsoleSettings");
+                TestUtil.Call(H.Field<object>(f, "m_settingsManager"), "SaveConsoleSettings");
                 return "saved";
             });
         }
@@ -187,9 +187,8 @@ namespace Tests.P076
             using (var host = new H("", true, h =>
             {
                 // The sign-in reads the role map at <Home>\configuration\system\default (checked by that name, loaded as a URL).
-                foreach (string map in new[] { h.Install + "/configuration/system/default/CommandRoleMap.xml", h.Install + @"\configuration\system\default\CommandRoleMap.xml" })
-                    H.Write(map, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../106_AgilentMSAcquisitionCompliance/config/CommandRoleMap.xml")));
-                H.Write(h.Install + "/accounts", "root:rootpw\n");
+                TestUtil.WriteBoth(h.Install + @"\configuration\system\default\CommandRoleMap.xml", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../106_AgilentMSAcquisitionCompliance/config/CommandRoleMap.xml")));
+                TestUtil.Write(h.Install + "/accounts", "root:rootpw\n");
                 Environment.SetEnvironmentVariable("LOGON_ACCOUNTS_FILE", h.Install + "/accounts");
             }))
             {
@@ -229,7 +228,7 @@ namespace Tests.P076
             }
         }
 
-        static void OpenDiskSettings() { H.OnUi(f => f.BeginInvoke(new Action(() => H.Invoke(H.Field<object>(f, "m_statusBarMgr"), "lblDiskInfo_DoubleClick", null, EventArgs.Empty))) != null); }
+        static void OpenDiskSettings() { H.OnUi(f => f.BeginInvoke(new Action(() => TestUtil.Call(H.Field<object>(f, "m_statusBarMgr"), "lblDiskInfo_DoubleClick", null, EventArgs.Empty))) != null); }
         static void ChooseDisk()
         {
             // After the dialog has loaded the current settings: drive "/", 1 GB, then OK.
@@ -241,7 +240,7 @@ namespace Tests.P076
             })));
         }
         static void DiskClosed() { H.Result(Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "DiskSettings") ? null : "closed"); }
-        static void SaveDisk() { H.OnUi(f => { H.Invoke(H.Field<object>(f, "m_statusBarMgr"), "SaveDiskSettings"); return Status(f, "lblDiskInfo").Text; }); }
+        static void SaveDisk() { H.OnUi(f => { TestUtil.Call(H.Field<object>(f, "m_statusBarMgr"), "SaveDiskSettings"); return Status(f, "lblDiskInfo").Text; }); }
 
         [Fact]
         public void DiskSettingsChooseTheDriveTheStatusBarShows()

@@ -27,8 +27,8 @@ namespace Tests.P078
             install = Path.Combine(home, "install");
             Registry.SetValue(BaseKey, Const("AGTPIC_CUSTOMER_HOME"), home);
             Registry.SetValue(AcqKey, Const("AGTPIC_HOME"), install);
-            Put(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" + Type("Pump", true) + Type("HiP-ALS", false) + "</DeviceModuleTypes></instrType></InstrTypes>");
-            Put(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" + Module("Pump_1", "Pump") + Module("HiP-ALS_1", "HiP-ALS") +
+            TestUtil.Write(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" + Type("Pump", true) + Type("HiP-ALS", false) + "</DeviceModuleTypes></instrType></InstrTypes>");
+            TestUtil.Write(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" + Module("Pump_1", "Pump") + Module("HiP-ALS_1", "HiP-ALS") +
                 "</VoyModuleList></instrDevice></InstrConfig>");
             object o = null;
             new AgtVoyEngLauncherClass().GetEngine("AcqEng", ref o);
@@ -45,17 +45,10 @@ namespace Tests.P078
         static string Type(string name, bool pump) { return $"<DeviceModuleType><Name>{name}</Name><ModuleType><Name>{name}</Name><isPump>{pump.ToString().ToLower()}</isPump></ModuleType></DeviceModuleType>"; }
         static string Module(string id, string name) { return $"<VoyModule><DevID>{id}</DevID><DevName>{name}</DevName><isRCDevice>true</isRCDevice></VoyModule>"; }
 
-        static void Put(string path, string text)
-        {
-            path = path.Replace('\\', '/');
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, text);
-        }
-
         /// <summary>An executable shell script that writes its arguments, one a line, to OUT.</summary>
         static void Script(string path, string output)
         {
-            Put(path, "#!/bin/sh\nprintf '%s\\n' \"$@\" > \"" + output + "\"\n");
+            TestUtil.Write(path, "#!/bin/sh\nprintf '%s\\n' \"$@\" > \"" + output + "\"\n");
             Process.Start("chmod", "+x \"" + path + "\"").WaitForExit();
         }
 

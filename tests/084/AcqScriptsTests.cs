@@ -38,7 +38,7 @@ namespace Tests.P084
             folder = Path.Combine(home, "scp");
             Registry.SetValue(BaseKey, Const("AGTPIC_CUSTOMER_HOME"), home + "/");
             Registry.SetValue(AcqKey, Const("AGTPIC_HOME"), home);
-            Put(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig />");
+            TestUtil.Write(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig />");
             object o = null;
             new AgtVoyEngLauncherClass().GetEngine("AcqEng", ref o);
             engine = (AgtVoyAcqEngClass)o;
@@ -46,7 +46,7 @@ namespace Tests.P084
             // The runner reads the shipped shared list beside its exe, which the test host runs from a shadow copy.
             string list = Path.Combine("config", CultureInfo.InstalledUICulture.ThreeLetterWindowsLanguageName, "MH_Acq_Scripts", "shared.xml");
             string copy = Path.Combine(Path.GetDirectoryName(Type.GetType(Main).Assembly.Location), list);
-            if (!File.Exists(copy)) Put(copy, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, list)));
+            if (!File.Exists(copy)) TestUtil.Write(copy, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, list)));
         }
 
         public void Dispose()
@@ -55,18 +55,11 @@ namespace Tests.P084
             if (oldHome != null) Registry.SetValue(AcqKey, Const("AGTPIC_HOME"), oldHome);
         }
 
-        static void Put(string path, string text)
-        {
-            path = path.Replace('\\', '/');
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, text);
-        }
-
         /// <summary>Writes the run information (when a script is given), runs Main on the folder and returns "Status: ErrorMessage".</summary>
         string Run(string script, string parameters)
         {
             if (script != null)
-                Put(Path.Combine(folder, "SCP_RunInfo.xml"), "<RunInfo><ScriptInfo><ScriptToRun>" + script + "</ScriptToRun><Parameters>" + parameters +
+                TestUtil.Write(Path.Combine(folder, "SCP_RunInfo.xml"), "<RunInfo><ScriptInfo><ScriptToRun>" + script + "</ScriptToRun><Parameters>" + parameters +
                     "</Parameters></ScriptInfo><SampleInfo><Name>S1</Name><DataFileName>run1.d</DataFileName></SampleInfo></RunInfo>");
             TestUtil.RunMain(Main, folder);
             var doc = new XmlDocument();
@@ -96,11 +89,11 @@ namespace Tests.P084
         public void OtherScriptsGoToTheConfiguredPlugIn()
         {
             string config = Path.Combine(home, "Configuration", "system", "Default", "core_config.xml");
-            Put(config, "<Cfg><AppPlugIns><P><PlugInName>MSAcqScript</PlugInName><ProgID>Tests.P084.RecordingScript</ProgID><AssemblyName>Tests</AssemblyName></P></AppPlugIns></Cfg>");
+            TestUtil.Write(config, "<Cfg><AppPlugIns><P><PlugInName>MSAcqScript</PlugInName><ProgID>Tests.P084.RecordingScript</ProgID><AssemblyName>Tests</AssemblyName></P></AppPlugIns></Cfg>");
             Assert.Equal("Success: ", Run("SCP_Opt_Wait", "5,x"));
             Assert.Equal("SCP_Opt_Wait|5|x|S1", RecordingScript.Last);
 
-            Put(config, File.ReadAllText(config).Replace(">Tests<", ">NoSuchAssembly<"));
+            TestUtil.Write(config, File.ReadAllText(config).Replace(">Tests<", ">NoSuchAssembly<"));
             Assert.Equal("Error: Failed to create the MS acquisition script plug-in.", Run("SCP_Opt_Wait", "5"));
         }
 

@@ -29,16 +29,15 @@ namespace Tests.P089
             }
         }
 
-        static void Set(string key, string name, object value) { using (var k = Registry.LocalMachine.CreateSubKey(key)) k.SetValue(name, value); }
         static object Read(string key, string name) { using (var k = Registry.LocalMachine.OpenSubKey(key)) return k.GetValue(name); }
 
         /// <summary>Install home in a temp folder, setup done, compliance support and both switches as given.</summary>
         static string Machine(int supported, int complianceOn, int tda)
         {
             string home = TestUtil.TempDir();
-            Set(AcqKey, "Home", home);
-            Set(ProductKey, "Setup", 1); Set(ProductKey, "ComplianceSupported", supported);
-            Set(ProductKey, R("IDS_COMPLIANCE_ON"), complianceOn); Set(AcqKey, "TDAConversion", tda);
+            TestUtil.SetRegistry(AcqKey, "Home", home);
+            TestUtil.SetRegistry(ProductKey, "Setup", 1); TestUtil.SetRegistry(ProductKey, "ComplianceSupported", supported);
+            TestUtil.SetRegistry(ProductKey, R("IDS_COMPLIANCE_ON"), complianceOn); TestUtil.SetRegistry(AcqKey, "TDAConversion", tda);
             return home;
         }
 

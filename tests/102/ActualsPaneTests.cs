@@ -12,7 +12,6 @@ using AgtVoyAcgEngLib;
 using AgtVoyEngLauncherLib;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTree;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.P102
@@ -44,10 +43,10 @@ namespace Tests.P102
 
         public ActualsPaneTests()
         {
-            oldHome = Set(acqKey, "Home", install);
-            oldCustomer = Set(baseKey, "CustomerHome", customer);
+            oldHome = TestUtil.SetRegistry(acqKey, "Home", install);
+            oldCustomer = TestUtil.SetRegistry(baseKey, "CustomerHome", customer);
             // The configured instrument: an LC pump and a Q-TOF; the acquisition engine runs.
-            Put(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
+            TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
                 "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><DisplayName>LC Pump</DisplayName></VoyModule>" +
                 "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><DisplayName>Q-TOF MS</DisplayName><isRCDevice>false</isRCDevice></VoyModule>" +
                 "</VoyModuleList></instrDevice></InstrConfig>");
@@ -60,28 +59,8 @@ namespace Tests.P102
         public void Dispose()
         {
             forms.ForEach(f => f.Dispose());
-            if (oldHome != null) Set(acqKey, "Home", oldHome);
-            if (oldCustomer != null) Set(baseKey, "CustomerHome", oldCustomer);
-        }
-
-        static object Set(string key, string name, object value)
-        {
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
-            {
-                object old = k.GetValue(name);
-                k.SetValue(name, value);
-                return old;
-            }
-        }
-
-        // The code's paths hold backslashes, taken literally by File calls without path mapping: both forms are written.
-        static void Put(string path, string text)
-        {
-            foreach (string p in new[] { path, path.Replace('\\', '/') })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(p));
-                File.WriteAllText(p, text);
-            }
+            if (oldHome != null) TestUtil.SetRegistry(acqKey, "Home", oldHome);
+            if (oldCustomer != null) TestUtil.SetRegistry(baseKey, "CustomerHome", oldCustomer);
         }
 
         string SavedFile { get { return Path.Combine(customer, "appstore", "ActualPaneData.xml"); } }
@@ -244,7 +223,7 @@ namespace Tests.P102
         [Fact]
         public void ResourceIdConfigurationHidesAndRenamesActuals()
         {
-            Put(Path.Combine(install, "Configuration\\System\\", "Core\\ResourceIDConfig.xml"), "<ResourceIDConfig>" +
+            TestUtil.WriteBoth(Path.Combine(install, "Configuration\\System\\", "Core\\ResourceIDConfig.xml"), "<ResourceIDConfig>" +
                 "<Parameter><DeviceName>Pump</DeviceName><ResourceID>Pressure</ResourceID><ResourceName>status</ResourceName><ActualsHidden>true</ActualsHidden></Parameter>" +
                 "<Parameter><DeviceName>Pump</DeviceName><ResourceID>Flow</ResourceID><ResourceName>status</ResourceName><DisplayName>Flow rate</DisplayName><ActualsAllowLimit>false</ActualsAllowLimit></Parameter>" +
                 "</ResourceIDConfig>");

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Agilent.MSAcquisition.Compliance;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.P106
@@ -13,26 +12,35 @@ namespace Tests.P106
     {
         static readonly string Me = Environment.MachineName + "\\";
 
-        /// <summary>Install and customer home in a temp folder (registry values as the code reads them), a role map whose
-        /// roles are Unix groups (root, daemon), and the accounts the sign-in stand-in accepts.</summary>
         static string MakeHome()
+        {
+            return MakeHome(Privilege("Unlock_and_Close_Application", "ff", "root") + Privilege("Run", "tt", "daemon") + Privilege("Note", "ft", "daemon") + Privilege("View", "ff", "root"));
+        }
+
+        /// <summary>A role map privilege: its flags ("t"/"f") say whether user validation and a reason are asked.</summary>
+        internal static string Privilege(string n, string val, string role)
+        {
+            return "<Privilege Name='" + n + "' RequireUserValidation='" + (val[0] == 't') + "' RequireReason='" + (val[1] == 't') + "'><Roles><Role>" + role + "</Role></Roles></Privilege>";
+        }
+
+        /// <summary>Install and customer home in a temp folder (registry values as the code reads them), a role map of the
+        /// privileges whose roles are Unix groups (root, daemon), and the accounts the sign-in stand-in accepts.</summary>
+        internal static string MakeHome(string privileges)
         {
             string home = TestUtil.TempDir();
             Type g = typeof(CTallalorSecurity).Assembly.GetType("Agilent.MSAcquisition.Compliance.Globals");
-            using (var k = Registry.LocalMachine.CreateSubKey((string)g.GetField("AGTPIC_AGILENT_ACQ").GetValue(null))) k.SetValue("Home", home);
-            using (var k = Registry.LocalMachine.CreateSubKey((string)g.GetField("AGTPIC_AGILENT_MASSHUNTER").GetValue(null))) k.SetValue("CustomerHome", home);
+            TestUtil.SetRegistry((string)g.GetField("AGTPIC_AGILENT_ACQ").GetValue(null), "Home", home);
+            TestUtil.SetRegistry((string)g.GetField("AGTPIC_AGILENT_MASSHUNTER").GetValue(null), "CustomerHome", home);
             Directory.CreateDirectory(Path.Combine(home, "configuration/system/default"));
-            Func<string, string, string, string> priv = (n, val, role) => "<Privilege Name='" + n + "' RequireUserValidation='" + (val[0] == 't') + "' RequireReason='" + (val[1] == 't') + "'><Roles><Role>" + role + "</Role></Roles></Privilege>";
             File.WriteAllText(Path.Combine(home, "configuration/system/default/CommandRoleMap.xml"),
                 "<CommandRoleMap><Version>1</Version><Roles><Role>root</Role><Role>daemon</Role></Roles><Applications><Application Name='Acquisition'><Privileges>" +
-                priv("Unlock_and_Close_Application", "ff", "root") + priv("Run", "tt", "daemon") + priv("Note", "ft", "daemon") + priv("View", "ff", "root") +
-                "</Privileges></Application></Applications></CommandRoleMap>");
+                privileges + "</Privileges></Application></Applications></CommandRoleMap>");
             File.WriteAllText(Path.Combine(home, "accounts"), "root:rootpw\ndaemon:daemonpw\nnobody:nobodypw\n");
             Environment.SetEnvironmentVariable("LOGON_ACCOUNTS_FILE", Path.Combine(home, "accounts"));
             return home;
         }
 
-        static string Encrypt(object security, string password)
+        internal static string Encrypt(object security, string password)
         {
             Type g = security.GetType().Assembly.GetType("Agilent.MSAcquisition.Compliance.Globals");
             Func<string, object> c = n => g.GetField(n).GetValue(null);
@@ -48,7 +56,7 @@ namespace Tests.P106
         }
 
         /// <summary>Answers the dialogs the code opens, one step a dialog, newest dialog first.</summary>
-        static void Answer(params Func<Form, bool>[] steps)
+        internal static void Answer(params Func<Form, bool>[] steps)
         {
             var left = new Queue<Func<Form, bool>>(steps);
             var timer = new Timer { Interval = 150 };
@@ -61,7 +69,7 @@ namespace Tests.P106
             timer.Start();
         }
 
-        static Func<Form, bool> SignIn(string user, string password, string reason = null, Action<Form> look = null)
+        internal static Func<Form, bool> SignIn(string user, string password, string reason = null, Action<Form> look = null)
         {
             return f =>
             {
@@ -75,7 +83,7 @@ namespace Tests.P106
             };
         }
 
-        static Func<Form, bool> Press(string form, string button, string reason = null)
+        internal static Func<Form, bool> Press(string form, string button, string reason = null)
         {
             return f =>
             {

@@ -287,11 +287,7 @@ namespace Tests.P118
             {
                 string shipped = AppDomain.CurrentDomain.BaseDirectory;
                 foreach (var f in new[] { ConfigHelper.GetDefaultInstrConfigXml(), ConfigHelper.GetAllRCDeviceXML(), ConfigHelper.GetAllSCICCDeviceXML() })
-                    foreach (string p in new[] { f, f.Replace('\\', '/') })
-                    {
-                        Directory.CreateDirectory(Path.GetDirectoryName(p));
-                        File.Copy(Path.Combine(shipped, f.Substring(dir.Length).Replace('\\', '/').TrimStart('/')), p, true);
-                    }
+                    TestUtil.WriteBoth(f, File.ReadAllText(Path.Combine(shipped, f.Substring(dir.Length).Replace('\\', '/').TrimStart('/'))));
 
                 IReportOptions options = new ReportOptionsProvider().CreateOptionsFromConfig("Chromatogram", Setup(), null, ReportOutput.Pdf, Path.Combine(dir, "plot.pdf"));
                 var images = new IRtpImageInfo[] { new RtpImageInfo { ImagePath = @"c:\a.png", PaneType = RtpReportType.Spectrum, Title = "MS", Technique = "ESI" },

@@ -21,11 +21,6 @@ namespace Agilent.MassSpectrometry.EventManipulating.Model
             m_context = context;
         }
 
-        public IEventContext Context
-        {
-            get { return m_context; }
-        }
-
         /// <summary>True between the start and the end of a drag.</summary>
         public bool Dragging { get; protected set; }
 

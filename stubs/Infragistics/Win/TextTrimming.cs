@@ -4,7 +4,6 @@ namespace Infragistics.Win
     public enum TextTrimming
     {
         Default,
-        None,
         EllipsisCharacter
     }
 }

@@ -4,8 +4,6 @@ namespace Infragistics.Win
     public enum ToolTipDisplayStyle
     {
         Default,
-        Standard,
-        BalloonTip,
-        Office2007
+        Standard
     }
 }

@@ -15,7 +15,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Data
             DataSetName = "ApplicationConfig";
             Tables.Add(new ApplicationDataTable());
             Tables.Add(new Table<SupportedPaneRow>("SupportedPane", "ApplicationId", "PaneId"));
-            Tables.Add(new Table<SupportedContextRow>("SupportedContext", "ApplicationId", "ContextId"));
+            Tables.Add(new Table<SupportedContextRow>("SupportedContext", "ApplicationId"));
             Tables.Add(new Table<SupportedMenuRow>("SupportedMenu", "ApplicationId", "MenuId", "ParentMenuId", "PaneID", "CommandID", "Parameters"));
             Tables["SupportedMenu"].Columns.Add("MenuOrder", typeof(int));
             Tables.Add(new MenuDataTable());
@@ -102,16 +102,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Data
         public class SupportedContextRow : DataRow
         {
             public SupportedContextRow(DataRowBuilder builder) : base(builder) { }
-
-            public string ApplicationId { get { return (string)this["ApplicationId"]; } }
-            public string ContextId { get { return (string)this["ContextId"]; } }
         }
 
         public class SupportedMenuRow : DataRow
         {
             public SupportedMenuRow(DataRowBuilder builder) : base(builder) { }
 
-            public string ApplicationId { get { return (string)this["ApplicationId"]; } }
             public string MenuId { get { return (string)this["MenuId"]; } }
             public string ParentMenuId { get { return (string)this["ParentMenuId"]; } }
             public int MenuOrder { get { return (int)this["MenuOrder"]; } }

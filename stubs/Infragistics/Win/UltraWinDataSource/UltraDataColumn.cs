@@ -3,8 +3,6 @@ namespace Infragistics.Win.UltraWinDataSource
 {
     public class UltraDataColumn
     {
-        public UltraDataColumn(string key) { Key = key; }
-
-        public string Key { get; private set; }
+        public UltraDataColumn(string key) { }
     }
 }

@@ -11,8 +11,6 @@ namespace Infragistics.Win.UltraWinDock
 
         internal DockAreasCollection(UltraDockManager manager) { this.manager = manager; }
 
-        public int Count { get { return areas.Count; } }
-
         public void AddRange(DockAreaPane[] dockAreas)
         {
             foreach (DockAreaPane area in dockAreas)

@@ -42,7 +42,7 @@ namespace Infragistics.Win.UltraWinDock
         public string ToolTipTab { get; set; }
 
         /// <summary>The screen bounds the pane has while it floats.</summary>
-        public Rectangle FloatingBounds { get; set; }
+        internal Rectangle FloatingBounds { get; set; }
 
         public void Show()
         {

@@ -9,8 +9,6 @@ namespace Infragistics.Win.UltraWinDock
     {
         readonly List<DockableControlPane> panes = new List<DockableControlPane>();
 
-        public int Count { get { return panes.Count; } }
-
         /// <summary>The pane with exactly this key (null if none).</summary>
         public DockableControlPane this[string key] { get { return panes.Find(p => p.Key == key); } }
 

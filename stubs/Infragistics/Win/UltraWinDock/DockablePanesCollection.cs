@@ -13,8 +13,6 @@ namespace Infragistics.Win.UltraWinDock
 
         public int Count { get { return panes.Count; } }
 
-        public DockablePaneBase this[int index] { get { return panes[index]; } }
-
         /// <summary>Every pane of the group, those of nested groups included.</summary>
         public IEnumerable All
         {

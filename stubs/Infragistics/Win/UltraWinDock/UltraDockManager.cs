@@ -20,8 +20,6 @@ namespace Infragistics.Win.UltraWinDock
         int layoutSuspended;
         bool initializing;
 
-        public UltraDockManager() : this(null) { }
-
         public UltraDockManager(IContainer container)
         {
             if (container != null)

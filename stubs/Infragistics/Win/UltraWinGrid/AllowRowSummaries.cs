@@ -4,7 +4,6 @@ namespace Infragistics.Win.UltraWinGrid
     public enum AllowRowSummaries
     {
         Default,
-        False,
-        True
+        False
     }
 }

@@ -4,7 +4,6 @@ namespace Infragistics.Win.UltraWinGrid
     public enum Nullable
     {
         Automatic,
-        Null,
         EmptyString
     }
 }

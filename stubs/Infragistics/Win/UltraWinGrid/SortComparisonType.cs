@@ -4,7 +4,6 @@ namespace Infragistics.Win.UltraWinGrid
     public enum SortComparisonType
     {
         Default,
-        CaseSensitive,
         CaseInsensitive
     }
 }

@@ -10,11 +10,7 @@ namespace Infragistics.Win.UltraWinToolTip
         private readonly Dictionary<Control, UltraToolTipInfo> m_infos = new Dictionary<Control, UltraToolTipInfo>();
         private readonly ToolTip m_toolTip = new ToolTip();
 
-        public ToolTipDisplayStyle DisplayStyle
-        {
-            get { return m_toolTip.IsBalloon ? ToolTipDisplayStyle.BalloonTip : ToolTipDisplayStyle.Standard; }
-            set { m_toolTip.IsBalloon = value == ToolTipDisplayStyle.BalloonTip; }
-        }
+        public ToolTipDisplayStyle DisplayStyle { get; set; }
 
         public UltraToolTipInfo GetUltraToolTip(Control control)
         {

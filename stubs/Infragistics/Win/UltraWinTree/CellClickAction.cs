@@ -4,7 +4,6 @@ namespace Infragistics.Win.UltraWinTree
     public enum CellClickAction
     {
         Default,
-        ActivateCell,
         Editable
     }
 }

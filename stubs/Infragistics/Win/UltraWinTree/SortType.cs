@@ -4,8 +4,6 @@ namespace Infragistics.Win.UltraWinTree
     public enum SortType
     {
         Default,
-        None,
-        Ascending,
-        Descending
+        Ascending
     }
 }

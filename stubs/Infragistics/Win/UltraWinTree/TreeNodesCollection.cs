@@ -37,11 +37,9 @@ namespace Infragistics.Win.UltraWinTree
 
         void Sort()
         {
-            if (Override.Sort != SortType.Ascending && Override.Sort != SortType.Descending)
+            if (Override.Sort != SortType.Ascending)
                 return;
             var sorted = nodes.Cast<TreeNode>().OrderBy(n => n.Text, StringComparer.CurrentCultureIgnoreCase).ToList();
-            if (Override.Sort == SortType.Descending)
-                sorted.Reverse();
             nodes.Clear();
             nodes.AddRange(sorted.ToArray());
         }

@@ -39,8 +39,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyResourceIdConfigMgr
     {
       internal ParameterRow(DataRowBuilder builder) : base(builder) { }
 
-      public string DeviceName { get { return this.Field<string>("DeviceName"); } set { this["DeviceName"] = value; } }
-      public string ResourceID { get { return this.Field<string>("ResourceID"); } set { this["ResourceID"] = value; } }
+      public string DeviceName { get { return this.Field<string>("DeviceName"); } }
+      public string ResourceID { get { return this.Field<string>("ResourceID"); } }
       public string ResourceName { get { return this.Field<string>("ResourceName"); } set { this["ResourceName"] = value; } }
       public string DisplayName { get { return this.Field<string>("DisplayName"); } set { this["DisplayName"] = value; } }
       public bool ActualsHidden { get { return this.Field<bool>("ActualsHidden"); } set { this["ActualsHidden"] = value; } }
