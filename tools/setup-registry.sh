@@ -54,6 +54,9 @@ ship 076 CustomerHome/Configuration/System/Console/CustomMenus/CustomMenu.xsd "$
 # Part 039: the spectrum pane's plot lists, read from <Home>/Config/<MS technique or Core> (replaced: they follow the build).
 ship 039 Config "$RUN/InstallHome/"
 
+# Part 090: the study wizard's study creator entry, read from <CustomerHome>/Configuration/study_creators by 059 and 105, kept if present.
+ship 090 Configuration/study_creators "$RUN/CustomerHome/Configuration/" -n
+
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }

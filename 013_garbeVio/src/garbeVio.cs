@@ -144,7 +144,8 @@ namespace garbeVio {
         /// garbage collection.
         /// </summary>
         public void Dispose() {
-            this.Finalize();
+            // C# can't call Finalize directly: invoked through reflection, it runs the finalizer in the other half.
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

@@ -14,7 +14,7 @@ namespace EvriTra {
     [ComSourceInterfaces("EvriTra.__TuneSetpoints\0\0")]
     [Guid("420DE459-AED4-4D55-8BF0-E1A0B235C55C")]
     [TypeLibType(TypeLibTypeFlags.FLicensed | TypeLibTypeFlags.FControl)]
-    public class TuneSetpointsClass : _TuneSetpoints, TuneSetpoints, __TuneSetpoints_Event, AGTPICAPPPLUGINIFCLib.ITallalorPicContext {
+    public class TuneSetpointsClass : _TuneSetpoints, TuneSetpoints, __TuneSetpoints_Event, AGTPICAPPPLUGINIFCLib.IAgtPicContext {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(0x60030044)]
         public virtual extern void Init();
@@ -94,7 +94,8 @@ namespace EvriTra {
         /// rather than again on garbage collection.
         /// </summary>
         public void Dispose() {
-            Finalize();
+            // C# can't call Finalize directly: it is invoked through reflection.
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

@@ -14,6 +14,10 @@ namespace INSTIFACETYPELIBLib
 	/// </summary>
 	[ComVisible(false)]
 	public delegate void IChemNotifyDevice_OnEventEventHandler( [In, MarshalAs(UnmanagedType.IDispatch)] object pChemEvent );
+	[ComVisible(false)]
+	public delegate void IChemNotifyDevice_OnOpcodeDoneEventHandler( [In, MarshalAs(UnmanagedType.BStr)] string resource, [In] ACQ_OpCodes opcode );
+	[ComVisible(false)]
+	public delegate void IChemNotifyDevice_OnDataReadyEventHandler( [In, MarshalAs(UnmanagedType.BStr)] string resource, [In, MarshalAs(UnmanagedType.BStr)] string ioItemName );
 
 
 	/// <summary>

@@ -223,7 +223,7 @@ namespace INSTIFACETYPELIBLib
 		}
 		public void Dispose()
 		{
-			Finalize(); 
+			Cleanup();
 			GC.SuppressFinalize(this);
 		}
 	}

@@ -135,5 +135,16 @@ namespace INSTIFACETYPELIBLib {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void GetSignalBufferService([System.Runtime.InteropServices.OutAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] out object pvarSignalBuffer);
+        
+        /// <summary>
+        /// The device notifications (IChemNotifyDevice_Event), joined through the event provider.
+        /// </summary>
+        public virtual extern event INSTIFACETYPELIBLib.IChemNotifyDevice_OnErrorEventHandler OnError;
+        
+        public virtual extern event INSTIFACETYPELIBLib.IChemNotifyDevice_OnEventEventHandler OnEvent;
+        
+        public virtual extern event INSTIFACETYPELIBLib.IChemNotifyDevice_OnOpcodeDoneEventHandler OnOpcodeDone;
+        
+        public virtual extern event INSTIFACETYPELIBLib.IChemNotifyDevice_OnDataReadyEventHandler OnDataReady;
     }
 }

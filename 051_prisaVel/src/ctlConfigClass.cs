@@ -14,6 +14,13 @@ namespace prisaVel
     [global::System.Runtime.InteropServices.GuidAttribute("BC9BA022-545E-449F-9FAE-4D33B7EAD730")]
     public class ctlConfigClass : _ctlConfig, ctlConfig, __ctlConfig_Event
     {
+        // The control's other properties, as its versioned interfaces (ctlConfig___v0/v1) declare them, in their order.
+        [global::System.Runtime.InteropServices.DispId(1745027074)]
+        public virtual extern bool ConfigChanged
+        {
+            [global::System.Runtime.InteropServices.DispId(1745027074)] [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get;
+        }
+
         /// <summary>
         /// Extern with runtime-provided body: the call goes straight to the COM object's vtable, so
         /// signature and marshaling must match _ctlConfig exactly.
@@ -34,5 +41,25 @@ namespace prisaVel
         [global::System.Runtime.CompilerServices.SpecialName]
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
         public virtual extern global::MSXML2.IXMLDOMDocument2 get_Config();
+
+        [global::System.Runtime.InteropServices.DispId(1745027072)]
+        public virtual extern string DestPathName
+        {
+            [global::System.Runtime.InteropServices.DispId(1745027072)] [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] get;
+            [global::System.Runtime.InteropServices.DispId(1745027072)] [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] [param: global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispId(1745027075)]
+        public virtual extern bool ReadOnly
+        {
+            [global::System.Runtime.InteropServices.DispId(1745027075)] [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] [param: global::System.Runtime.InteropServices.In] set;
+        }
+
+        [global::System.Runtime.InteropServices.DispId(1745027076)]
+        public virtual extern int ComPort
+        {
+            [global::System.Runtime.InteropServices.DispId(1745027076)] [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] get;
+            [global::System.Runtime.InteropServices.DispId(1745027076)] [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = global::System.Runtime.CompilerServices.MethodCodeType.Runtime)] [param: global::System.Runtime.InteropServices.In] set;
+        }
     }
 }

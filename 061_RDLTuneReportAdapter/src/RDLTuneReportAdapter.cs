@@ -130,13 +130,13 @@ namespace RDLTuneReportAdapter
                    provider = new ReportOptionsProvider();
                    if (_reportType == REPORT_TYPES.FAST_SCAN_AUTOTUNE)
                    {
-                       reportOptionsPDF = provider.CreateOptionsFromConfig("QQQMS2AutoTune", foundReportConfigFile, TuneData, ReportOutput.PDF, Path.Combine(reportFolder, "AutotuneReport_FastScan.pdf"));
-                       reportOptionsSCREEN = provider.CreateOptionsFromConfig("QQQMS2AutoTune", foundReportConfigFile, TuneData, ReportOutput.WinForm, null);
+                       reportOptionsPDF = provider.CreateOptionsFromConfig("QQQMS2AutoTune", foundReportConfigFile, TuneData, ReportOutput.Pdf, Path.Combine(reportFolder, "AutotuneReport_FastScan.pdf"));
+                       reportOptionsSCREEN = provider.CreateOptionsFromConfig("QQQMS2AutoTune", foundReportConfigFile, TuneData, ReportOutput.Screen, null);
                    }
                    else
                    {
-                       reportOptionsPDF = provider.CreateOptionsFromConfig("QQQAutoTune", foundReportConfigFile, TuneData, ReportOutput.PDF, Path.Combine(reportFolder, "AutotuneReport.pdf"));
-                       reportOptionsSCREEN = provider.CreateOptionsFromConfig("QQQAutoTune", foundReportConfigFile, TuneData, ReportOutput.WinForm, null);
+                       reportOptionsPDF = provider.CreateOptionsFromConfig("QQQAutoTune", foundReportConfigFile, TuneData, ReportOutput.Pdf, Path.Combine(reportFolder, "AutotuneReport.pdf"));
+                       reportOptionsSCREEN = provider.CreateOptionsFromConfig("QQQAutoTune", foundReportConfigFile, TuneData, ReportOutput.Screen, null);
                    }
 
                    // The mapping files come from the config folder of the report chosen above, so
@@ -184,13 +184,13 @@ namespace RDLTuneReportAdapter
                     provider = new ReportOptionsProvider();
                     if (_reportType == REPORT_TYPES.FAST_SCAN_CHECKTUNE)
                     {
-                        reportOptionsPDF = provider.CreateOptionsFromConfig("QQQMS2CheckTune", foundReportConfigFile, TuneData, ReportOutput.PDF, Path.Combine(reportFolder, "CheckTuneReport_FastScan.pdf"));
-                        reportOptionsSCREEN = provider.CreateOptionsFromConfig("QQQMS2CheckTune", foundReportConfigFile, TuneData, ReportOutput.WinForm, null);
+                        reportOptionsPDF = provider.CreateOptionsFromConfig("QQQMS2CheckTune", foundReportConfigFile, TuneData, ReportOutput.Pdf, Path.Combine(reportFolder, "CheckTuneReport_FastScan.pdf"));
+                        reportOptionsSCREEN = provider.CreateOptionsFromConfig("QQQMS2CheckTune", foundReportConfigFile, TuneData, ReportOutput.Screen, null);
                     }
                     else
                     {
-                        reportOptionsPDF = provider.CreateOptionsFromConfig("QQQCheckTune", foundReportConfigFile, TuneData, ReportOutput.PDF, Path.Combine(reportFolder, "CheckTuneReport.pdf"));
-                        reportOptionsSCREEN = provider.CreateOptionsFromConfig("QQQCheckTune", foundReportConfigFile, TuneData, ReportOutput.WinForm, null);
+                        reportOptionsPDF = provider.CreateOptionsFromConfig("QQQCheckTune", foundReportConfigFile, TuneData, ReportOutput.Pdf, Path.Combine(reportFolder, "CheckTuneReport.pdf"));
+                        reportOptionsSCREEN = provider.CreateOptionsFromConfig("QQQCheckTune", foundReportConfigFile, TuneData, ReportOutput.Screen, null);
                     }
 
                    string reportIdFolder = reportOptionsSCREEN.AssociatedReport.ConfigFolderPath;

@@ -265,13 +265,29 @@ namespace DalneRix {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void _ITallalorQqQDriverEvents_OnDataRecordAvailable2EventHandler(double time, double tic, [In] ref System.Array psaMzArray, [In] ref System.Array psaAbundanceArray, int isPeakDetected, float basePeakMz, int basePeakAbundance, float Fragmentor, float CollisionEnergy);
 
-    /// <summary>
-    /// Not every interface method has a delegate here: OnErrorStateChanged, OnFaultState,
-    /// OnMSActualsChanged, OnFirmwareVersionAvailable, OnWarningIssued, OnErrorIssued and
-    /// OnScheduleMRMInfoAvailable are declared only on the interface.
-    /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void _ITallalorQqQDriverEvents_OnDataAtomAvailableEventHandler([In] ref System.Array psaScan, [In] ref System.Array psaMzArray, [In] ref System.Array psaAbundanceArray);
+
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public delegate void _ITallalorQqQDriverEvents_OnErrorStateChangedEventHandler(bool bErrorState, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrDescription);
+
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public delegate void _ITallalorQqQDriverEvents_OnFaultStateEventHandler(FaultState FaultState, bool bInFaultState, bool bInSevereFaultState, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrDescription);
+
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public delegate void _ITallalorQqQDriverEvents_OnMSActualsChangedEventHandler([MarshalAs(UnmanagedType.Struct)][In] ref object pvToStrings, [MarshalAs(UnmanagedType.Struct)][In] ref object pvIds, [MarshalAs(UnmanagedType.Struct)][In] ref object pvValues);
+
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public delegate void _ITallalorQqQDriverEvents_OnFirmwareVersionAvailableEventHandler([MarshalAs(UnmanagedType.BStr)][In] string bstrVersionID);
+
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public delegate void _ITallalorQqQDriverEvents_OnWarningIssuedEventHandler([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrDescription);
+
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public delegate void _ITallalorQqQDriverEvents_OnErrorIssuedEventHandler([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrDescription);
+
+    [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public delegate void _ITallalorQqQDriverEvents_OnScheduleMRMInfoAvailableEventHandler([In][MarshalAs(UnmanagedType.BStr)] string bstrSMRMInfo);
 }
 
 #pragma warning restore 1591

@@ -2267,7 +2267,7 @@ namespace DalneRix {
         #region IDisposable Members
         public void Dispose()
         {
-            Finalize();
+            Cleanup();
             // Stops the garbage collector from finalizing this object after Dispose has run.
             System.GC.SuppressFinalize(this);
         }

@@ -125,7 +125,7 @@ namespace AxprisaVel
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("get_Config", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            MSXML2.IXMLDOMDocument2 ret = this.ocx.Config;
+            MSXML2.IXMLDOMDocument2 ret = this.ocx.get_Config();
             return ret;
         }
 

@@ -127,5 +127,12 @@ namespace CalveRa {
 
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         public virtual extern void SetSupplementalInterface([In] SuppIfcID id, [In] [MarshalAs(UnmanagedType.IDispatch)] object pNewValue);
+
+        /// <summary>
+        /// The device notifications (IChemNotifyDevice_Event).
+        /// </summary>
+        public virtual extern event IChemNotifyDevice_OnEventEventHandler OnEvent;
+
+        public virtual extern event IChemNotifyDevice_OnErrorEventHandler OnError;
     }
 }

@@ -178,7 +178,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW
                 }
 
                 // Save the XmlDOM to XML
-                studyFilePath = Path.Combine(studyPathStorage, Globals.STUDY_XML_FILE_NAME);
+                studyFilePath = Path.Combine(studyFilePath, Globals.STUDY_XML_FILE_NAME);
                 // The document must have been created or loaded first.
                 m_StudyInfoXmlDoc.Save(studyFilePath);
             }

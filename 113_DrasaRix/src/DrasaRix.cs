@@ -2,6 +2,12 @@ namespace DrasaRix
 {
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
+    // This file names the type library's interfaces by their other names (Interop.DrasaRix.cs defines them).
+    using IAgtQqQTune = ITallalorQqQTune;
+    using IAgtQqQTuneParamSet = ITallalorQqQTuneParamSet;
+    using AgtQuadSetup = TallalorQuadSetup;
+    using _IAgtQuadSetupEvents = _ITallalorQuadSetupEvents;
+    using _IAgtQuadSetupEvents_Event = _ITallalorQuadSetupEvents_Event;
 
     [ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FHidden)]
     public sealed class _IAgtQqQTuneParamSetEvents_SinkHelper : _IAgtQqQTuneParamSetEvents
@@ -149,7 +155,7 @@ namespace DrasaRix
         public virtual extern void DeleteTuneParamSet([In] AGTQQQSHAREDTYPESLib.MSPolarityFlags polarity);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(10)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern AgtQuadSetup get_IAgtQuadSetup(AGTQQQSHAREDTYPESLib.MassFilterStage n);
+        public virtual extern AgtQuadSetup get_ITallalorQuadSetup(AGTQQQSHAREDTYPESLib.MassFilterStage n);
         /// <summary>
         /// Getter and setter share DispId 11 because they are the get and put halves of one COM
         /// property; the same holds for each later get_/set_ pair.

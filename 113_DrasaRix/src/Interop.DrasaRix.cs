@@ -1,6 +1,8 @@
 namespace DrasaRix {
     using System;
     using System.Runtime.InteropServices;
+    // The tune parameter set's coclass interface, named by its class in Interop.DrasaRix.2.cs.
+    using TallalorQqQTuneParamSet = AgtQqQTuneParamSet;
     
     
     /// <summary>

@@ -8,5 +8,8 @@ namespace AGTPICSYSSERVICESLib
 
         /// <summary>The installation (acquisition) home folder, ending in a directory separator; null when it is not set.</summary>
         string GetPicardHome();
+
+        /// <summary>Whether the workstation runs with compliance on.</summary>
+        bool IsComplianceOn();
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySystemWizardDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 namespace Agilent.MSAcquisition.MelviVan
 {
@@ -22,7 +22,7 @@ namespace Agilent.MSAcquisition.MelviVan
                 string sStudyXML = string.Empty;
                 IAgtStudyInfoRW iro = new AgtStudyInfoRW();
                 iro.CreateStudy();
-                iro.GetStudyXML(ref sStudyXML);
+                iro.GetStudyXML(out sStudyXML);
                 // Only the XML text is kept from the reader, so the reference is dropped once the
                 // study has been created and read out.
                 iro = null;

@@ -15,6 +15,7 @@ using Agilent.MSAcquisition.MelviVan.Properties;
 using AgtPicComplianceSupportIfcLib;
 using AGTPICSYSSERVICESLib;
 using System.Runtime.InteropServices;
+using AgtVoyTrace = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 
 
@@ -97,7 +98,7 @@ namespace Agilent.MSAcquisition.MelviVan
 
                 m_HelpFilePath = System.IO.Path.Combine(m_HelpFilePath, "acq.chm");
 
-                if (m_Utility != null)
+                if (m_Utility != null && Marshal.IsComObject(m_Utility))
                 {
                     // Releases the COM utility object right away instead of waiting for
                     // finalization.
@@ -154,7 +155,7 @@ namespace Agilent.MSAcquisition.MelviVan
                 pStudyInfoRW.SetStudyInfoField("StudyType", m_StudyCreatroID);
                 pStudyInfoRW.SetStudyInfoField("StudyCreatorPath", m_StudyCreatorPath);
 
-                pStudyInfoRW.GetStudyXML(ref strXML);
+                pStudyInfoRW.GetStudyXML(out strXML);
 
                 m_pStudyDataAccessor.Set("StudyInfo", strXML);
                 pStudyInfoRW = null;
@@ -196,7 +197,7 @@ namespace Agilent.MSAcquisition.MelviVan
                     }
 
                     // Every page starts hidden; only the start page is shown below.
-                    retVal = m_pStudyWizardPage.Hide(ref strErrMessage);
+                    retVal = m_pStudyWizardPage.Hide(out strErrMessage);
 
                     if (!retVal)
                     {
@@ -207,7 +208,7 @@ namespace Agilent.MSAcquisition.MelviVan
                 }
 
                 m_pStudyWizardPage = m_WizardPages[m_StartWizardIndex] as IAgtStudyWizardPage;
-                retVal = m_pStudyWizardPage.Show(ref strErrMessage);
+                retVal = m_pStudyWizardPage.Show(out strErrMessage);
 
                 if (!retVal)
                 {
@@ -521,7 +522,7 @@ namespace Agilent.MSAcquisition.MelviVan
                     m_CurrentWizardIndex--;
                     m_pStudyWizardPage = m_WizardPages[m_CurrentWizardIndex] as IAgtStudyWizardPage;
 
-                    retVal = m_pStudyWizardPage.Show(ref strErrMessage);
+                    retVal = m_pStudyWizardPage.Show(out strErrMessage);
 
                     if (!retVal)
                     {
@@ -533,7 +534,7 @@ namespace Agilent.MSAcquisition.MelviVan
 
                     lblWizardTitle.Text = m_StudyWizardPages[m_CurrentWizardIndex].m_WizardPageTitle;
 
-                    retVal = pCurrStudyWizardPage.Hide(ref strErrMessage);
+                    retVal = pCurrStudyWizardPage.Hide(out strErrMessage);
 
                     if (!retVal)
                     {
@@ -607,14 +608,14 @@ namespace Agilent.MSAcquisition.MelviVan
                 m_pStudyWizardPage = m_WizardPages[m_CurrentWizardIndex] as IAgtStudyWizardPage;
                 IAgtStudyWizardPage pCurrStudyWizardPage = m_pStudyWizardPage;
 
-                retVal = m_pStudyWizardPage.Validate(ref strErrMessage);
+                retVal = m_pStudyWizardPage.Validate(out strErrMessage);
 
                 if (!retVal)
                 {
                     throw new Exception(strErrMessage);
                 }
 
-                retVal = m_pStudyWizardPage.WriteData(ref strErrMessage);
+                retVal = m_pStudyWizardPage.WriteData(out strErrMessage);
 
                 if (!retVal)
                 {
@@ -635,7 +636,7 @@ namespace Agilent.MSAcquisition.MelviVan
                 m_bDirtyStudy = true;
 
                 m_pStudyWizardPage = m_WizardPages[m_CurrentWizardIndex] as IAgtStudyWizardPage;
-                retVal = m_pStudyWizardPage.ReadData(ref strErrMessage);
+                retVal = m_pStudyWizardPage.ReadData(out strErrMessage);
 
                 if (!retVal)
                 {
@@ -649,7 +650,7 @@ namespace Agilent.MSAcquisition.MelviVan
                     throw new Exception(strErrMessage);
                 }
 
-                retVal = m_pStudyWizardPage.Show(ref strErrMessage);
+                retVal = m_pStudyWizardPage.Show(out strErrMessage);
 
                 if (!retVal)
                 {
@@ -661,7 +662,7 @@ namespace Agilent.MSAcquisition.MelviVan
 
                 // The old page is hidden only after the new one has shown, so the panel is never
                 // left without a page.
-                retVal = pCurrStudyWizardPage.Hide(ref strErrMessage);
+                retVal = pCurrStudyWizardPage.Hide(out strErrMessage);
 
                 if (!retVal)
                 {
@@ -733,14 +734,14 @@ namespace Agilent.MSAcquisition.MelviVan
             {
                 m_pStudyWizardPage = m_WizardPages[m_CurrentWizardIndex] as IAgtStudyWizardPage;
 
-                retVal = m_pStudyWizardPage.Validate(ref strErrMessage);
+                retVal = m_pStudyWizardPage.Validate(out strErrMessage);
 
                 if (!retVal)
                 {
                     throw new Exception(strErrMessage);
                 }
 
-                retVal = m_pStudyWizardPage.WriteData(ref strErrMessage);
+                retVal = m_pStudyWizardPage.WriteData(out strErrMessage);
 
                 if (!retVal)
                 {
@@ -752,17 +753,17 @@ namespace Agilent.MSAcquisition.MelviVan
                 for (int i = m_StartWizardIndex; i <= m_EndWizardIndex; i++)
                 {
                     m_pStudyWizardPage = m_WizardPages[i] as IAgtStudyWizardPage;
-                    retVal = m_pStudyWizardPage.Validate(ref strErrMessage);
+                    retVal = m_pStudyWizardPage.Validate(out strErrMessage);
                     if (!retVal)
                     {
                         IAgtStudyWizardPage pCurrStudyWizardPage = null;
                         string errMessage = string.Empty;
                         pCurrStudyWizardPage = m_WizardPages[m_CurrentWizardIndex] as IAgtStudyWizardPage;
-                        pCurrStudyWizardPage.Hide(ref errMessage);
+                        pCurrStudyWizardPage.Hide(out errMessage);
                         pCurrStudyWizardPage = null;
                         m_CurrentWizardIndex = i;
                         pCurrStudyWizardPage = m_WizardPages[m_CurrentWizardIndex] as IAgtStudyWizardPage;
-                        pCurrStudyWizardPage.Show(ref errMessage);
+                        pCurrStudyWizardPage.Show(out errMessage);
                         pCurrStudyWizardPage = null;
                         lblWizardTitle.Text = m_StudyWizardPages[m_CurrentWizardIndex].m_WizardPageTitle;
 
@@ -795,7 +796,7 @@ namespace Agilent.MSAcquisition.MelviVan
                 for (int i = m_StartWizardIndex; i <= m_EndWizardIndex; i++)
                 {
                     m_pStudyWizardPage = m_WizardPages[i] as IAgtStudyWizardPage;
-                    retVal = m_pStudyWizardPage.Output(ref strErrMessage);
+                    retVal = m_pStudyWizardPage.Output(out strErrMessage);
                     if (!retVal)
                     {
                         throw new Exception(strErrMessage);
@@ -894,8 +895,8 @@ namespace Agilent.MSAcquisition.MelviVan
 
                 IAgtStudyInfoRW pStudyInfoRW = new AgtStudyInfoRW();
                 pStudyInfoRW.LoadStudyXML(strStudyInfo);
-                pStudyInfoRW.GetStudyInfoField("StudyPath", ref studyPath);
-                pStudyInfoRW.GetStudyInfoField("StudyName", ref studyName);
+                pStudyInfoRW.GetStudyInfoField("StudyPath", out studyPath);
+                pStudyInfoRW.GetStudyInfoField("StudyName", out studyName);
 
                 studyPath = System.IO.Path.Combine(studyPath, studyName);
 
@@ -991,8 +992,8 @@ namespace Agilent.MSAcquisition.MelviVan
 
                 IAgtStudyInfoRW pStudyInfoRW = new AgtStudyInfoRW();
                 pStudyInfoRW.LoadStudyXML(strStudyInfo);
-                pStudyInfoRW.GetStudyInfoField("StudyPath", ref strStudyPath);
-                pStudyInfoRW.GetStudyInfoField("StudyName", ref strStudyName);
+                pStudyInfoRW.GetStudyInfoField("StudyPath", out strStudyPath);
+                pStudyInfoRW.GetStudyInfoField("StudyName", out strStudyName);
 
                 XmlDocument oDoc = new XmlDocument();
                 oDoc.XmlResolver = null;

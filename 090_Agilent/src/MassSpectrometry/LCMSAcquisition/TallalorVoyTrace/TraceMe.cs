@@ -92,6 +92,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         /// Please note that the call to following function will do nothing unless NTraceFlag is set(use ctrl + T in TraceWatcher to set Trace Flags)<br></br>
         /// </param>
         /// <param name="functionName"> Name of the Function to be traced</param>
+        // The study data accessor hands its trace section in as an unsigned number; it traces as the same level.
+        public static void Entry(uint level, string functionName) { Entry((int)level, functionName); }
+        public static void Exit(uint level, string functionName) { Exit((int)level, functionName); }
+        public static void TracePrint(uint level, string functionName, string message) { TracePrint((int)level, functionName, message); }
+
         public static void Entry(int level,string functionName)
         {
             // Returns at once if no module is registered, so tracing costs nothing when
