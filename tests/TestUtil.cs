@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using Microsoft.Win32;
 
-// Tests share the console, the registry and static singletons of the parts: run them one at a time.
+// Tests share the registry and static singletons of the parts: run them one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+// After each test, the registry values it set through TestUtil are put back.
+[assembly: Tests.RestoreRegistry]
 
 namespace Tests
 {
@@ -46,15 +49,75 @@ namespace Tests
             catch (TargetInvocationException e) { throw e.InnerException; }
         }
 
-        /// <summary>Sets a value under an HKLM key, making the key; returns the value it replaced.</summary>
+        /// <summary>An HKLM value as it was before the test changed it, with each spelling of its key the test used.</summary>
+        sealed class Kept
+        {
+            public string Key, Name;
+            public object Old;
+            public RegistryValueKind Kind;
+            public bool KeyExisted;
+            public readonly List<string> Spellings = new List<string>();
+        }
+
+        static readonly List<Kept> kept = new List<Kept>();
+
+        /// <summary>Sets a value under an HKLM key, making the key; returns the value it had before the test (put back after the test).</summary>
         public static object SetRegistry(string key, string name, object value)
+        {
+            object old = KeepRegistry(key, name);
+            WriteRegistry(key, name, value, RegistryValueKind.Unknown);
+            return old;
+        }
+
+        /// <summary>
+        /// Notes an HKLM value, which the test or the code it runs may change, to be put back after the test (removed, with
+        /// its key if the key was new and is left empty, when it was not there); returns it. Mono keeps one cache of a key's
+        /// values for each spelling of the key in a process and writes the whole cache out: a value is noted once a test
+        /// (before its first change), is written to disk at once, and is put back through every spelling that was used.
+        /// </summary>
+        public static object KeepRegistry(string key, string name)
+        {
+            string same = string.Join("\\", key.Split('\\', '/')).ToLowerInvariant();
+            same = string.Join("\\", same.Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries));
+            Kept e = kept.Find(x => x.Key == same && string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase));
+            if (e == null)
+                using (RegistryKey k = Registry.LocalMachine.OpenSubKey(key))
+                {
+                    e = new Kept { Key = same, Name = name, KeyExisted = k != null, Old = k == null ? null : k.GetValue(name) };
+                    e.Kind = e.Old == null ? RegistryValueKind.Unknown : k.GetValueKind(name);
+                    kept.Add(e);
+                }
+            if (!e.Spellings.Contains(key))
+                e.Spellings.Add(key);
+            return e.Old;
+        }
+
+        static void WriteRegistry(string key, string name, object value, RegistryValueKind kind)
         {
             using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
             {
-                object old = k.GetValue(name);
-                k.SetValue(name, value);
-                return old;
+                if (value == null) k.DeleteValue(name, false); else k.SetValue(name, value, kind);
+                k.Flush();
             }
+        }
+
+        /// <summary>Puts back the values noted since the last call, newest first.</summary>
+        public static void RestoreRegistry()
+        {
+            for (int i = kept.Count - 1; i >= 0; i--)
+            {
+                Kept e = kept[i];
+                foreach (string key in e.Spellings)
+                    WriteRegistry(key, e.Name, e.Old, e.Kind);
+                if (e.KeyExisted)
+                    continue;
+                bool empty;
+                using (RegistryKey k = Registry.LocalMachine.OpenSubKey(e.Spellings[0]))
+                    empty = k != null && k.ValueCount == 0 && k.SubKeyCount == 0;
+                if (empty)
+                    Registry.LocalMachine.DeleteSubKey(e.Spellings[0], false);
+            }
+            kept.Clear();
         }
 
         /// <summary>Writes a file, making its folder; backslashes in the path are taken as separators.</summary>
@@ -82,5 +145,12 @@ namespace Tests
             Directory.CreateDirectory(dir);
             return dir;
         }
+    }
+
+    /// <summary>Puts back the registry values that a test set through TestUtil, after it has run, failed or not.</summary>
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public sealed class RestoreRegistryAttribute : Xunit.Sdk.BeforeAfterTestAttribute
+    {
+        public override void After(MethodInfo methodUnderTest) { TestUtil.RestoreRegistry(); }
     }
 }

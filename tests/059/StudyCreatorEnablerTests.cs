@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests.P059
 {
-    public class StudyCreatorEnablerTests : IDisposable
+    public class StudyCreatorEnablerTests
     {
         const string Creator = "<StudyCreatorConfiguration><StudyCreators><StudyCreator Enabled=\"{0}\"><Name>{1}</Name><DisplayName>{1} Study</DisplayName>" +
             "<HelpText>Makes {1} studies</HelpText></StudyCreator></StudyCreators></StudyCreatorConfiguration>";
@@ -22,8 +22,6 @@ namespace Tests.P059
             foreach (var c in new[] { "Always:Quant", "No:Qual", "Yes:Wizard" })
                 TestUtil.Write(Path.Combine(home, "Configuration", "study_creators", c.Split(':')[1], "enu", "StudyCreator.xml"), string.Format(Creator, c.Split(':')));
         }
-
-        public void Dispose() { TestUtil.RestoreRegistry(); }
 
         static string[] Items(Form form, string list)
         {

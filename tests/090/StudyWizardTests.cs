@@ -52,7 +52,7 @@ namespace Tests.P090
     }
 
     /// <summary>Plays the study submitter: Initialize and Start the wizard on a creator folder holding its page configuration.</summary>
-    public class StudyWizardTests : IDisposable
+    public class StudyWizardTests
     {
         const string Key = @"SOFTWARE\Tests\P090";
         readonly string dir = TestUtil.TempDir();
@@ -70,8 +70,6 @@ namespace Tests.P090
                 "<StudyWizardConfiguration><StudyOperations><StudyOperation>Acquisition</StudyOperation><StudyOperation>Quant</StudyOperation></StudyOperations>" +
                 "<WizardConfiguration><WizardPages>" + string.Format(page, "NamePage") + string.Format(page, "CheckPage") + "</WizardPages></WizardConfiguration></StudyWizardConfiguration>");
         }
-
-        public void Dispose() { TestUtil.RestoreRegistry(); }
 
         /// <summary>Starts the wizard on a UI thread of its own and returns its window once shown.</summary>
         Thread ui;
