@@ -57,6 +57,11 @@ ship 039 Config "$RUN/InstallHome/"
 # Part 090: the study wizard's study creator entry, read from <CustomerHome>/Configuration/study_creators by 059 and 105, kept if present.
 ship 090 Configuration/study_creators "$RUN/CustomerHome/Configuration/" -n
 
+# Part 079: the QQQ technique's app configuration naming its script plug-in (MSAcqScript), kept if present.
+ship 079 Configuration/system/QQQ/app_config.xml "$RUN/CustomerHome/Configuration/system/QQQ/" -n
+# The quantitation console stand-in that 079's SCP_Opt_Quant starts from <Quant Home>/bin.
+if [ -f "$ROOT/bin/QuantConsole.exe" ]; then mkdir -p "$RUN/QuantHome/bin"; cp "$ROOT/bin/QuantConsole.exe" "$RUN/QuantHome/bin/"; fi
+
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Windows.Input;
-using Agilent.RapidControl.StatusDashboard.ViewModels;
-using Agilent.RapidControl.StatusDashboard.Windows;
 using Agilent.RapidControl.UI.DashboardPlugInInterfaces;
 using Agilent.RapidControl.UI.PlugInProviderInterfaces;
 using Agilent.Shared.CustomEnterpriseLogging;

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq.Expressions;
 
 namespace Agilent.RapidControl.StatusDashboard
 {
@@ -57,6 +58,12 @@ namespace Agilent.RapidControl.StatusDashboard
                 target = value;
                 OnPropertyChanged(propertyName);
             }
+        }
+
+        /// <summary>As above, the property named by an expression such as () => Name.</summary>
+        protected void SetProperty<T>(ref T target, T value, Expression<Func<T>> property) where T : IComparable<T>
+        {
+            SetProperty(ref target, value, ((MemberExpression)property.Body).Member.Name);
         }
 
         /// <summary>

@@ -263,6 +263,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BralaLix
     /// </summary>
     public class TallalorVoyEvents : ICloneable
     {
+        /// <summary>Event types of run execution, as their listeners compare EventType.</summary>
+        public enum EventTypes
+        {
+            evnType_StudyComplete
+        }
+
+        /// <summary>Event states of run execution, as their listeners compare EventState (the property holds the name).</summary>
+        public enum EventStates
+        {
+            evnStateCompleted
+        }
+
         private string sEventSourceID;
         /// <summary>
         /// Stored as an int rather than eventTypes, so the XML holds a number. Nothing stops a

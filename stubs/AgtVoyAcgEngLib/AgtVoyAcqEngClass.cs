@@ -1,7 +1,7 @@
 // Stand-in for the acquisition engine (a COM server that commands the instrument): a connected, idle engine with no
 // instrument attached. It keeps what it is told (loaded method, method info, settings, device configuration and
-// resource properties, commands) and raises NotifyMsgChanges when a method is loaded. The modules of the instrument
-// configuration report idle readings as their actuals (or the status values the engine was told).
+// resource properties, commands) and raises NotifyMsgChanges when a method is loaded or a single sample has run. The
+// modules of the instrument configuration report idle readings as their actuals (or the status values the engine was told).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -105,6 +105,10 @@ namespace AgtVoyAcgEngLib
         {
             lock (Commands)
                 Commands.Add(bstrDeviceId + ": " + bstrCommandXml);
+            // A single-sample run acquires nothing with no instrument attached: it completes at once.
+            if (bstrCommandXml != null && bstrCommandXml.Contains("<RunSingleSample>"))
+                NotifyMsgChanges?.Invoke("Study", new TallalorVoyEvents { EventSourceID = bstrDeviceId, EventMsg = "RunSingleSample",
+                    EventType = (int)TallalorVoyEvents.EventTypes.evnType_StudyComplete, EventState = (int)TallalorVoyEvents.EventStates.evnStateCompleted }.Serialize());
         }
 
         /// <summary>Records the request; with no instrument attached no device answers, so the response is empty.</summary>

@@ -12,11 +12,15 @@ using System.Runtime.InteropServices;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 using AGTPICAPPPLUGINIFCLib;
 using Agilent.MassSpectrometry.LCMSAcquisition.SCICDeviceImageConfig;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+using AgtVoyEvents = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.TallalorVoyEvents;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 using System.Timers;
 
 #endregion
@@ -74,7 +78,7 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
                 object objEngine = null;
                 engLauncher.GetEngine("AcqEng", ref objEngine);
 
-                if (engLauncher != null)
+                if (engLauncher != null && Marshal.IsComObject(engLauncher))
                     Marshal.FinalReleaseComObject(engLauncher);
 
                 m_AcqEngine = objEngine as AgtVoyAcgEngLib.AgtVoyAcqEng;
@@ -139,8 +143,8 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
 
                 // The flag is set only when a study-complete event arrives in the completed state.
                 // A malformed message is traced and ignored.
-                if (evtMessage.EventType.Equals(AgtVoyEvents.EventTypes.evnType_StudyComplete) &&
-                    (int)AgtVoyEvents.EventState.evnStateCompleted == evtMessage.EventState)
+                if (evtMessage.EventType == (int)AgtVoyEvents.EventTypes.evnType_StudyComplete &&
+                    (int)AgtVoyEvents.EventStates.evnStateCompleted == evtMessage.EventState)
                 {
                     m_IsExecutionComplete = true;
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using System.IO;
 using System.Xml;

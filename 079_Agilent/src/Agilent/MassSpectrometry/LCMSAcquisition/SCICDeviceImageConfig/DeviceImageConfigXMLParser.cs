@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Collections;
-using AgtVoyCommShare;
+using AgtVoyCommShare = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using DalraLor.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 

@@ -1,0 +1,8 @@
+// Stand-in for the device-control framework's pretreatment interface of a module driver (outside code): the module's default pretreatment settings.
+namespace Agilent.RapidControl.ProcessInterfaces
+{
+    public interface IRCProcessIFPretreat
+    {
+        void GetDefaultPretreatSettings(out string pretreatSettings);
+    }
+}

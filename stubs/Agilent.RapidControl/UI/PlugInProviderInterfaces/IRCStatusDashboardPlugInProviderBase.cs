@@ -1,0 +1,11 @@
+// Stand-in for the device-control framework's status dashboard plug-in provider (the driver side that hands its plug-ins to the dashboard) (outside code).
+using Agilent.RapidControl.ComponentProvider;
+
+namespace Agilent.RapidControl.UI.PlugInProviderInterfaces
+{
+    public interface IRCStatusDashboardPlugInProviderBase : IRCComponentProviderBase
+    {
+        /// <summary>Hands a device of the provider a status XML, as if the device had reported it.</summary>
+        void SetDeviceStatus(int deviceNumber, string statusXml);
+    }
+}
