@@ -62,6 +62,11 @@ ship 079 Configuration/system/QQQ/app_config.xml "$RUN/CustomerHome/Configuratio
 # The quantitation console stand-in that 079's SCP_Opt_Quant starts from <Quant Home>/bin.
 if [ -f "$ROOT/bin/QuantConsole.exe" ]; then mkdir -p "$RUN/QuantHome/bin"; cp "$ROOT/bin/QuantConsole.exe" "$RUN/QuantHome/bin/"; fi
 
+# Part 001: the method export's template for the MS device, read from <Home>ReportTemplates\acquisitionmethod\xml\<UI language>\ (a backslash name,
+# which Mono takes literally in File.Exists and as separators when loading: both forms), for the invariant and English UI languages.
+for LNG in IVL ENU; do for T in "$RUN/InstallHome/ReportTemplates\\acquisitionmethod\\xml\\$LNG\\QTOF_export.xsl" "$RUN/InstallHome/ReportTemplates/acquisitionmethod/xml/$LNG/QTOF_export.xsl"; do
+  mkdir -p "$(dirname "$T")"; cp "$ROOT"/001_*/config/ReportTemplates/acquisitionmethod/xml/QTOF_export.xsl "$T"; done; done
+
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }

@@ -1,4 +1,5 @@
-// Stand-in for the system services COM type library's utility interface (outside code): homes and settings of the workstation.
+// Stand-in for the system services COM type library's utility interface (outside code): homes and settings of the workstation,
+// the set-points (instrument method objects) of a method folder and the devices' catalog entries.
 namespace AGTPICSYSSERVICESLib
 {
     public interface IUtility
@@ -11,5 +12,13 @@ namespace AGTPICSYSSERVICESLib
 
         /// <summary>Whether the workstation runs with compliance on.</summary>
         bool IsComplianceOn();
+
+        void GetIMOsOfType(object typeId, string methodPath, IMO_ACCESS_MODE_ENUM accessMode, ref object imos);
+        bool DoesSPIMOExist(string methodPath, int setpointType, int ordinal);
+        void GetSetpointIMOfromDDIMO(string methodPath, object deviceIMO, IMO_ACCESS_MODE_ENUM accessMode, ref object setpointIMO);
+        void ReleaseIMO(object imo);
+        void GetAcqReportPlugInProgID(string resourceName, ref string progId);
+        void GetDeviceName(string resourceName, ref string deviceName);
+        void GetModelDispName(string resourceName, ref string displayName);
     }
 }

@@ -1,4 +1,7 @@
-// Stand-in for the system services COM type library's utility object (outside code): reads the workstation homes from the registry.
+// Stand-in for the system services COM type library's utility object (outside code): reads the workstation homes from the registry,
+// the devices' set-points (instrument method objects) of a method folder, and the SCIC device catalog of the install home.
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -6,7 +9,7 @@ using Microsoft.Win32;
 
 namespace AGTPICSYSSERVICESLib
 {
-    public class UtilityClass : IUtility
+    public class UtilityClass : Utility
     {
         /// <summary>A string constant of the embedded constants file (key paths and value names as the parts name them).</summary>
         static string Constant(string name)
@@ -47,6 +50,82 @@ namespace AGTPICSYSSERVICESLib
             if (file == null || !File.Exists(file)) return string.Empty;
             var value = System.Xml.Linq.XElement.Load(file).Elements("Key").FirstOrDefault(k => (string)k.Element("Name") == "ConfiguredMSDevice");
             return value == null ? string.Empty : (string)value.Element("Value") ?? string.Empty;
+        }
+            /// <summary>The set-points of a method folder (its *.stg files), in file name order.</summary>
+        static IEnumerable<SetpointIMO> Setpoints(string methodPath)
+        {
+            if (string.IsNullOrEmpty(methodPath) || !Directory.Exists(methodPath)) return Enumerable.Empty<SetpointIMO>();
+            return Directory.GetFiles(methodPath, "*.stg").OrderBy(f => f, StringComparer.Ordinal).Select(SetpointIMO.Load);
+        }
+
+        /// <summary>The set-points of the given type held by the method, as an array.</summary>
+        public void GetIMOsOfType(object typeId, string methodPath, IMO_ACCESS_MODE_ENUM accessMode, ref object imos)
+        {
+            string type = Convert.ToString(typeId);
+            imos = Setpoints(methodPath).Where(s => s.Value(SetpointIMO.ObjType) == type).ToArray();
+        }
+
+        /// <summary>Whether the method holds the set-point of that type for the device of that ordinal.</summary>
+        public bool DoesSPIMOExist(string methodPath, int setpointType, int ordinal)
+        {
+            return Setpoints(methodPath).Any(s => s.Value(SetpointIMO.ObjType) == setpointType.ToString() && s.Value(SetpointIMO.Ordinal) == ordinal.ToString());
+        }
+
+        /// <summary>The set-point of a device (its object names the set-point type at reg[setpoint].ObjType, and carries its
+        /// configuration register): from the method folder given, or a new one of the device's type when the path is empty.</summary>
+        public void GetSetpointIMOfromDDIMO(string methodPath, object deviceIMO, IMO_ACCESS_MODE_ENUM accessMode, ref object setpointIMO)
+        {
+            var device = (HpChemIfc.IChemDataAccess)deviceIMO;
+            string type = Convert.ToString(device.Get("reg[setpoint]." + SetpointIMO.ObjType, "VARIANT", 0));
+            string ordinal = Convert.ToString(device.Get(SetpointIMO.Ordinal, "VARIANT", 0));
+            if (string.IsNullOrEmpty(methodPath))
+            {
+                var imo = new SetpointIMO();
+                imo.Put(SetpointIMO.ObjType, type);
+                imo.Put(SetpointIMO.Model, Convert.ToString(device.Get(SetpointIMO.Model, "VARIANT", 0)));
+                imo.Put(SetpointIMO.Ordinal, ordinal);
+                setpointIMO = imo;
+                return;
+            }
+            setpointIMO = Setpoints(methodPath).FirstOrDefault(s => s.Value(SetpointIMO.ObjType) == type && s.Value(SetpointIMO.Ordinal) == ordinal);
+            if (setpointIMO == null)
+                throw new System.Runtime.InteropServices.COMException("No set-point of type " + type + " for device " + ordinal + " in " + methodPath, unchecked((int)0x80030002));
+        }
+
+        /// <summary>A set-point object needs no release here (no COM reference is held).</summary>
+        public void ReleaseIMO(object imo)
+        {
+        }
+
+        /// <summary>The SCIC device catalog entry of a resource (model_ordinal) in the install home, or null.</summary>
+        System.Xml.Linq.XElement DeviceType(string resourceName)
+        {
+            string home = GetPicardHome();
+            string file = home == null ? null : Path.Combine(Path.Combine(Path.Combine(home, "Configuration"), "System"), "AllSCICDeviceTypes.xml");
+            if (file == null || !File.Exists(file) || resourceName.LastIndexOf('_') < 0) return null;
+            string model = resourceName.Substring(0, resourceName.LastIndexOf('_'));
+            return System.Xml.Linq.XElement.Load(file).Descendants("DeviceType").FirstOrDefault(d => (string)d.Element("ModelNumber") == model);
+        }
+
+        /// <summary>The report plug-in of the device: the catalog's AcqReportPlugIn, else Default (its set-point is enumerated); null for an unknown device.</summary>
+        public void GetAcqReportPlugInProgID(string resourceName, ref string progId)
+        {
+            var type = DeviceType(resourceName);
+            progId = type == null ? null : ((string)type.Element("AcqReportPlugIn") ?? "Default");
+        }
+
+        /// <summary>The device's internal name (the catalog's Name); null for an unknown device.</summary>
+        public void GetDeviceName(string resourceName, ref string deviceName)
+        {
+            var type = DeviceType(resourceName);
+            deviceName = type == null ? null : (string)type.Element("Name");
+        }
+
+        /// <summary>The device's display name (the catalog's DisplayName); null for an unknown device.</summary>
+        public void GetModelDispName(string resourceName, ref string displayName)
+        {
+            var type = DeviceType(resourceName);
+            displayName = type == null ? null : (string)type.Element("DisplayName");
         }
     }
 }

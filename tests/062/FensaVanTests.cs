@@ -8,7 +8,6 @@ using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.RapidControl.ConfigInterfaces;
 using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.UI.MethodInterfaces;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.P062
@@ -21,30 +20,28 @@ namespace Tests.P062
         public void GetConfigOptions(out IRCConfigOptions o) { o = this; }
         public void SetAutoConfigSettings(string s) { Settings = "<cfg>" + s + "</cfg>"; }
         public void GetConfigSettings(out string s) { s = Settings; }
+        public string UniqueStorageName { get { return null; } }
     }
 
     [Collection("Registry")]
     public class FensaVanTests : IDisposable
     {
         // The home key path is read from a built part's constant (part 068).
-        static readonly string Key = @"HKEY_LOCAL_MACHINE\" + (string)typeof(Agilent.MassSpectrometry.Optimator.DataAccessManager.TallalorDataAccessManager).Assembly
+        static readonly string Key = (string)typeof(Agilent.MassSpectrometry.Optimator.DataAccessManager.TallalorDataAccessManager).Assembly
             .GetType("Agilent.MassSpectrometry.Optimator.DataAccessManager.Globals").GetField("AGTOPT_AGILENT_MASSHUNTER").GetValue(null);
         static readonly string AcqKey = Key + @"\Workstation\Acq";
-        readonly object oldCustomer = Registry.GetValue(Key, "CustomerHome", null), oldHome = Registry.GetValue(AcqKey, "Home", null);
         readonly string dir = TestUtil.TempDir();
         readonly string cwd = Environment.CurrentDirectory;
 
         public FensaVanTests()
         {
-            Registry.SetValue(Key, "CustomerHome", dir);
-            Registry.SetValue(AcqKey, "Home", dir);
+            TestUtil.SetRegistry(Key, "CustomerHome", dir);
+            TestUtil.SetRegistry(AcqKey, "Home", dir);
         }
 
         public void Dispose()
         {
             Environment.CurrentDirectory = cwd;
-            if (oldCustomer != null) Registry.SetValue(Key, "CustomerHome", oldCustomer);
-            if (oldHome != null) Registry.SetValue(AcqKey, "Home", oldHome);
         }
 
         static string Module(string name, string prio, bool sampler, string asm)

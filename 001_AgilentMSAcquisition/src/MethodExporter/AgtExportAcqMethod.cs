@@ -333,8 +333,8 @@ namespace Agilent.MSAcquisition.MethodExporter
                     }
 
                     // Each IMO's COM reference is released after it is processed, whether or not
-                    // its XML was generated.
-                    Marshal.ReleaseComObject(_objIMO);
+                    // its XML was generated; an IMO that is no COM object holds no reference.
+                    if (Marshal.IsComObject(_objIMO)) Marshal.ReleaseComObject(_objIMO);
                 }
 
                 //Create the output file
@@ -741,7 +741,7 @@ namespace Agilent.MSAcquisition.MethodExporter
                         EnumerateParamVals(icda, _objIChemLocKeyword, _objIChemLocKeyword.location + "[", 1, typeID);
                     }
 
-                    Marshal.ReleaseComObject(_objIChemLocKeyword);
+                    if (Marshal.IsComObject(_objIChemLocKeyword)) Marshal.ReleaseComObject(_objIChemLocKeyword);
                 }
             }
             catch(System.Exception ex)
@@ -755,7 +755,7 @@ namespace Agilent.MSAcquisition.MethodExporter
                     // The keywords object passed in is finally-released here. Every caller hands
                     // over a reference it no longer uses, such as the fresh one created at the
                     // recursive call.
-                    Marshal.FinalReleaseComObject(iLocKeywords);
+                    if (Marshal.IsComObject(iLocKeywords)) Marshal.FinalReleaseComObject(iLocKeywords);
                 }
                 Trace.Unindent();
                 Trace.WriteLine("Exit: EnumerateNode");
@@ -874,7 +874,7 @@ namespace Agilent.MSAcquisition.MethodExporter
                             // EnumerateNode.
                             EnumerateNode(icda, icda.LocKeywords(_strLoc), typeID);
                         }
-                        Marshal.ReleaseComObject(_objIChemLocKeyWord);
+                        if (Marshal.IsComObject(_objIChemLocKeyWord)) Marshal.ReleaseComObject(_objIChemLocKeyWord);
                     }
                 }
             }
@@ -1246,10 +1246,10 @@ namespace Agilent.MSAcquisition.MethodExporter
                 }
                 else
                 {
-                    _objMethodInfo.LoadMethodInfoFromVersion(pathToMethod, EnumMethodType.enumMethodType_Main);
+                    _objMethodInfo.LoadMethodInfoFromVersion(pathToMethod, EnumMethodType.MU_MTYPE_ACQ);
                 }
 
-                _objMethodDesc = _objMethodInfo.GetMethodParam(EnumMethodParam.enumMethodParam_Title);
+                _objMethodDesc = _objMethodInfo.GetMethodParam(EnumMethodParam.MU_DESCRIPTION);
 
                 // The description node is written only when the method has a title. Otherwise the
                 // method path node becomes the anchor.

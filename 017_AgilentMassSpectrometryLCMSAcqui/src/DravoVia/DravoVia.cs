@@ -3,7 +3,7 @@
 using System;           
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using System.Runtime.InteropServices;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 
 #endregion Using
 

@@ -5,12 +5,12 @@ using System.Windows.Forms;
 using System.Xml;
 using System.IO;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia.Properties;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyScriptBrowser;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 
@@ -31,7 +31,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
         private string[] m_arrayDAOper;
         private EnumMethodType m_methodType;
         private IDravoVia m_dravoVia;
-        private TallalorVoySystemHelper.TallalorVoySystemHelper m_systemHelper;
+        private TallalorVoySystemHelper m_systemHelper;
 
 		public DravoViaRW()
 		{
@@ -40,7 +40,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
 
             try
 			{
-                m_systemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                m_systemHelper = new TallalorVoySystemHelper();
                 // The script info objects are created here, so the getters return non-null objects
                 // before any load.
                 ResetScriptInfo();
@@ -91,12 +91,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                         AcqInfo = xNode.InnerText;
                     }
 
-                    // defDir is the text before "info.xml", lowercased, and is used as the base
+                    // defDir is the text before "info.xml" and is used as the base
                     // for the DaMethod folder.
                     int firstIndex = TXpath.IndexOf("info.xml", 0);
                     if (firstIndex != 0)
                     {
-                        defDir = TXpath.Substring(0, firstIndex).ToLower();
+                        defDir = TXpath.Substring(0, firstIndex);
                     }
 
                     TXpath = Path.Combine(defDir, "DaMethod");
@@ -144,7 +144,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                     int firstIndex = TXpath.IndexOf("DaMethod", 0);
                     if (firstIndex != 0)
                     {
-                        defDir = TXpath.Substring(0, firstIndex).ToLower();
+                        defDir = TXpath.Substring(0, firstIndex);
                     }
                     TXpath = Path.Combine(defDir, "info.xml");
 
@@ -384,7 +384,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                 {
                     TraceMe.TraceError(TR_LEG.LOW, methName, "Cannot open method information file from method {0}.", fullMethodPath);
 
-                    ITallalorVoyUserMessage usrMsg = new TallalorVoyUserMessage(UserMessageType.Text, Resource.CorruptPropertiesFile);
+                    ITallalorVoyUserMessage usrMsg = new TallalorVoyUserMessage(UserMessageType.Error, Resource.CorruptPropertiesFile);
                     // The XmlException is kept as the inner exception, and the same code is used
                     // in the null-reference handler below. Callers need to test only one code for
                     // "info.xml cannot be used".
@@ -556,7 +556,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
             catch (NullReferenceException nullEx)
             {
                 TraceMe.TraceException(TR_LEG.LOW, methName, nullEx);
-                ITallalorVoyUserMessage usrMsg = new TallalorVoyUserMessage(UserMessageType.Text, Resource.CorruptPropertiesFile);
+                ITallalorVoyUserMessage usrMsg = new TallalorVoyUserMessage(UserMessageType.Error, Resource.CorruptPropertiesFile);
                 throw new TallalorVoyException(usrMsg, nullEx, unchecked((int)0x80040FA6));
             }
             catch (Exception e)
@@ -1007,9 +1007,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                 }
 
                 methodPath = methodInfo.MethodPath;
-                // Trim removes separators at both ends, so ".m" is the final extension and a
-                // trailing backslash cannot hide it.
-                methodPath = methodPath.Trim(DIR_SEPARATION_CHAR);
+                // TrimEnd removes trailing separators, so ".m" is the final extension and a
+                // trailing separator cannot hide it; a leading one (the root) stays.
+                methodPath = methodPath.TrimEnd(DIR_SEPARATION_CHAR);
 
                 ext = Path.GetExtension(methodPath);
                 // Only folders ending in ".m" are accepted, in any case. The check runs before any
@@ -1042,10 +1042,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                         //
                         ///Check for the Method directory existance
                         ///
-                        fileName = directory.Substring(0, count).ToLower();
-                        // Prefixes are lowercased before the existence check. Folders created here
-                        // get lowercase names, while the info.xml path below uses the caller's
-                        // original casing.
+                        fileName = directory.Substring(0, count);
+                        // Prefixes keep the caller's casing, as the info.xml path below does, so the
+                        // file lands in the folder made here also where names are case-sensitive.
                         exists = Directory.Exists(fileName);
                         if (!exists)
                         {
@@ -1324,7 +1323,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                 if (m_isMethodLoaded)
                 {
                     methodPath2 = methodPath;
-                    methodPath2 = methodPath2.Trim(DIR_SEPARATION_CHAR);
+                    methodPath2 = methodPath2.TrimEnd(DIR_SEPARATION_CHAR);
 
                     ext = Path.GetExtension(methodPath2);
                     if (string.Equals(ext, ".m", StringComparison.OrdinalIgnoreCase) == false)
@@ -1356,7 +1355,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                         //
                         if (count > 0)
                         {
-                            fileName = directory.Substring(0, count).ToLower();
+                            fileName = directory.Substring(0, count);
                             exists = Directory.Exists(fileName);
                             if (!exists)
                             {
@@ -1462,7 +1461,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                         else
                         {
                             methodName = methodPath;
-                            methodName = methodName.Trim(DIR_SEPARATION_CHAR);
+                            methodName = methodName.TrimEnd(DIR_SEPARATION_CHAR);
                             ext = Path.GetExtension(methodName);
 
                             //
@@ -1562,7 +1561,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                         else
                         {
                             methodName = methodPath;
-                            methodName = methodName.Trim(DIR_SEPARATION_CHAR);
+                            methodName = methodName.TrimEnd(DIR_SEPARATION_CHAR);
                             ext = Path.GetExtension(methodName);
 
                             //
@@ -1770,7 +1769,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                     case EnumMethodType.MU_MTYPE_DA:
                     case EnumMethodType.MU_MTYPE_ACQ_DA:
                         methodName = methodPath;
-                        methodName = methodName.Trim(DIR_SEPARATION_CHAR);
+                        methodName = methodName.TrimEnd(DIR_SEPARATION_CHAR);
                         ext = Path.GetExtension(methodName);
                         if (string.Equals(ext, ".m", StringComparison.OrdinalIgnoreCase) == false)
                         {

@@ -6,11 +6,15 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Xml;
 using System.IO;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyScriptBrowser;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using TallalorVoyErrorProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaErrorProvider;
+using Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo;
+using ITallalorVoyScriptBrowser = Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo.IRalvoRo;
+using TallalorVoyScriptBrowser = Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo.RalvoRo;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia.Properties;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
@@ -58,9 +62,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
 
                 m_errorProvider = new TallalorVoyErrorProvider();
 
-                m_errorProvider.ErrorScheme = ErrorSchemeType.TEXTDISPLAY;
+                m_errorProvider.ErrorScheme = ErrorSchemeType.UpdateScheme;
 
-                m_SystemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                m_SystemHelper = new TallalorVoySystemHelper();
                 HelpEventHandler helpRequestedEventHandler = new HelpEventHandler(HelpRequestedEventHandler);
 
                 // Help ids are mapped only when the embedded help XML yields the control node.
@@ -128,7 +132,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
 
             try
             {
-                ITallalorVoyScriptBrowser iTallalorVoyScriptBrowser = new TallalorVoyScriptBrowser.TallalorVoyScriptBrowser();
+                ITallalorVoyScriptBrowser iTallalorVoyScriptBrowser = new TallalorVoyScriptBrowser();
 
                 ITallalorVoyScriptInfo preRunScriptInfo = m_dravoVia.PreRunScriptInfo;
                 // A blank info is supplied when none is set, so the browser always gets a non-null
@@ -177,7 +181,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
 
             try
             {
-                ITallalorVoyScriptBrowser iTallalorVoyScriptBrowser = new TallalorVoyScriptBrowser.TallalorVoyScriptBrowser();
+                ITallalorVoyScriptBrowser iTallalorVoyScriptBrowser = new TallalorVoyScriptBrowser();
 
                 ITallalorVoyScriptInfo postRunScriptInfo = m_dravoVia.PostRunScriptInfo;
                 // Same blank default as the pre-run case, so the browser never receives null.
@@ -620,7 +624,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
             {
                 if (methodInfo == null)
                 {
-                    ITallalorVoyUserMessage userMessage = new TallalorVoyUserMessage(UserMessageType.ERROR, Resource.IDS_NULL_METHOD_PROPERTIES);
+                    ITallalorVoyUserMessage userMessage = new TallalorVoyUserMessage(UserMessageType.Error, Resource.IDS_NULL_METHOD_PROPERTIES);
                     throw new TallalorVoyException(userMessage);
                 }
 
@@ -871,7 +875,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
 
                 if (contextInfo == null)
                 {
-                    ITallalorVoyUserMessage userMessage = new TallalorVoyUserMessage(UserMessageType.ERROR, Resource.IDS_NULL_CONTEXT_OBJECT);
+                    ITallalorVoyUserMessage userMessage = new TallalorVoyUserMessage(UserMessageType.Error, Resource.IDS_NULL_CONTEXT_OBJECT);
                     // The HRESULT-style code travels with the exception so the caller can
                     // recognise a missing context.
                     throw new TallalorVoyException(userMessage, unchecked((int)0x80040FA1));
@@ -1058,7 +1062,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
         private EnumMethodType m_methodType;
 
         private ITallalorVoyErrorProvider m_errorProvider;
-        private TallalorVoySystemHelper.TallalorVoySystemHelper m_SystemHelper;
+        private TallalorVoySystemHelper m_SystemHelper;
 
         private IContainer components;
         private GroupBox gpbMethod;

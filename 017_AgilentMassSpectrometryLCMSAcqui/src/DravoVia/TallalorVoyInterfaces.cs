@@ -1,6 +1,6 @@
 namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
 {
-    using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+    using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
     using System;
     using System.Runtime.InteropServices;
 

@@ -277,6 +277,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
             TraceException(level, functionName, ex.ToString());
         }
 
+        // The method pane tab hands its levels in as unsigned numbers; they trace as the same level.
+        public static void Entry(uint level, string functionName) { Entry((int)level, functionName); }
+        public static void Exit(uint level, string functionName) { Exit((int)level, functionName); }
+        public static void TracePrint(uint level, string functionName, string message) { TracePrint((int)level, functionName, message); }
+        public static void TraceInfo(uint level, string functionName, string message) { TraceInfo((int)level, functionName, message); }
+        public static void TraceException(uint level, string functionName, Exception ex) { TraceException((int)level, functionName, ex); }
+
         /// <summary>
         /// This never throws for bad input: an empty or null message becomes a placeholder, and a
         /// bad format such as "{1}" with one argument keeps the raw message with the error

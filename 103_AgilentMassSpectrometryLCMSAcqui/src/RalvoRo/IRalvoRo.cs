@@ -2,7 +2,7 @@
 
 using System;
 using System.Runtime.InteropServices;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 
 
 #endregion

@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo.Properties;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using TallalorVoyDisplayErrorMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaDisplayErrorMessage;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using System.Xml;
 
@@ -49,7 +51,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo
        /// <summary>
        /// Instance of SystemHelper class.
        /// </summary>
-       TallalorVoySystemHelper.TallalorVoySystemHelper m_SystemHelper = null;
+       TallalorVoySystemHelper m_SystemHelper = null;
         #region ControlMembers
         /// <summary>
         /// Help ID mappings
@@ -67,7 +69,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo
                 //This call is required by the Windows Form Designer.
                 InitializeComponent();
                 m_ScriptInfo = null;
-                m_SystemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                m_SystemHelper = new TallalorVoySystemHelper();
                 HelpEventHandler helpMappingRequest = new HelpEventHandler(HelpRequestedEventHandler);
                 // Help ids are assigned only when the control node is found; otherwise help
                 // requests fall through to the "help unavailable" message.
@@ -190,7 +192,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo
             try
             {
                 TraceMe.Entry(TraceLevels.Verbose, "TallalorVoyScriptDialog::InitializeScriptBrowser()");
-                m_SysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                m_SysHelper = new TallalorVoySystemHelper();
                 m_CustomerHome = m_SysHelper.GetCustomerHome();
                 ClearControls();
 
@@ -220,7 +222,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo
                         foreach (string file in files)
                         {
                             //Get only file not a complete path.
-                            string substring = file.Substring(file.LastIndexOf("\\") + 1);
+                            string substring = Path.GetFileName(file);
                             //Add shortname to Project combobox
                             cmbProject.Items.Add(substring);
                         }

@@ -1,7 +1,9 @@
-// Stand-in for the device-control framework's configuration options of a module (outside code); callers only hand it on.
+// Stand-in for the device-control framework's configuration options of a module (outside code): callers hand it on, the method loader reads the module's storage name.
 namespace Agilent.RapidControl.DataInterfaces
 {
     public interface IRCConfigOptions
     {
+        /// <summary>The name under which the module's settings are stored.</summary>
+        string UniqueStorageName { get; }
     }
 }

@@ -1,6 +1,6 @@
 namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
 {
-    using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum;
+    using MethodType = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.MethodType;
 
     /// <summary>
     /// class for inconsistency resolution

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml;
-using RapidControlIF;
 using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.ProcessInterfaces;
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
@@ -12,11 +11,17 @@ using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using AGTPICSYSSERVICESLib;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
-using Properties = global::QuareTra.Properties;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using IAgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
 {
+    // Inside the namespace, so that it is found before the Agilent.MassSpectrometry.Properties namespace of part 075.
+    using Properties = global::QuareTra.Properties;
+
     /// <summary>
     /// This class implements the IVoyMethodFile interface.
     /// It provides the methods to load method files.
@@ -58,12 +63,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
 
             if (m_sysUtil == null)
             {
-                // The utility is created once through COM by ProgID and kept for the life of this
-                // object; the setpoint and IMO calls depend on it.
-                string utilProgid = "agtpic.agtpicsysservices.utility";
-                Type utilType = Type.GetTypeFromProgID(utilProgid);
-                object obj = (object)Activator.CreateInstance(utilType);
-                m_sysUtil = obj as Utility;
+                // The utility is created once and kept for the life of this object; the setpoint and
+                // IMO calls depend on it. The ProgID "agtpic.agtpicsysservices.utility" names the
+                // Utility coclass; Mono has no activation by ProgID, so the coclass is created directly.
+                m_sysUtil = new Utility();
             }
         }
 
@@ -90,7 +93,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
             {
                 TraceMe.Entry(5, "VoyMethodFile::GetMethodFromFile");
                 
-                ExecuteLoadMethod(CommonEnum.APIType.LoadMethodAPI, path, deviceObjs, allowDefaultsSettings,
+                ExecuteLoadMethod(CommonEnum.APIType.eLoadMethod, path, deviceObjs, allowDefaultsSettings,
                     out missingMethodSettings, out inconsistent, out methodSets);
 
                 // Takes whatever DoLoadMethodInfo left; after an early return for missing settings
@@ -254,7 +257,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                     TraceMe.TracePrint(5, "VoyMethodFile::TestMethod", msg);
                     // NoMethodsAvailable is the only code that throws here; the other codes that
                     // are not consistent are returned for the caller to handle.
-                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.MethodServiceError, msg), -2147217499);
+                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error, msg), -2147217499);
                 }
             }
             catch (COMException COMError)
@@ -313,7 +316,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                         else if (returnCode == EConsistentPretreat.NoPretreatmentsAvailable)
                         {
                             string msg = string.Format(Properties.Resources.IDS_METHOD_NOT_RESOLVABLE, devName);
-                            throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.MethodServiceError, msg), -2147217499);
+                            throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error, msg), -2147217499);
                         }
                     }
                 }
@@ -357,11 +360,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
             {
                 TraceMe.Entry(TraceMe.EntryPoint.Interface, "VoyMethodFile::HandleLoadingRCMethodOrPretreatmentForLoadMethod");
                 string psueFilePreFix = null;
-                if (methodType == CommonEnum.MethodType.METHOD)
+                if (methodType == CommonEnum.MethodType.eMethod)
                 {
                     psueFilePreFix = ".XML";
                 }
-                else if (methodType == CommonEnum.MethodType.PRETREATMENT)
+                else if (methodType == CommonEnum.MethodType.ePretreatment)
                 {
                     psueFilePreFix = "_Pretreatment.XML";
                 }
@@ -377,7 +380,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                     {
                         // Modules without pretreatment support are skipped entirely in the
                         // pretreatment pass, so they are never counted as missing or inconsistent.
-                        if (methodType == CommonEnum.MethodType.PRETREATMENT)
+                        if (methodType == CommonEnum.MethodType.ePretreatment)
                         {
                             IRCProcessIFPretreat procIncPre = devList[index].ProcessIF as IRCProcessIFPretreat;
                             if (procIncPre == null)
@@ -395,7 +398,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                             //handle missing
                             if (bAllowDefaultsSettings)
                             {
-                                if (methodType == CommonEnum.MethodType.METHOD)
+                                if (methodType == CommonEnum.MethodType.eMethod)
                                 {
                                     IRCProcessIFMethod methIncPre = devList[index].ProcessIF as IRCProcessIFMethod;
                                     // A module that has no method interface cannot supply
@@ -412,7 +415,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                                         AddToMethodListPretreatList(devList[index], ref methodOrPretreatList, loadedXmlStr);
                                     }
                                 }
-                                else if (methodType == CommonEnum.MethodType.PRETREATMENT)
+                                else if (methodType == CommonEnum.MethodType.ePretreatment)
                                 {
                                     IRCProcessIFPretreat myProcessIFPreTreat = devList[index].ProcessIF as IRCProcessIFPretreat;
                                     if (myProcessIFPreTreat != null)
@@ -438,7 +441,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                             //handle inconsistent
                             String sInconString = string.Empty;
                             bool bFindLatestSetting = false;
-                            if (methodType == CommonEnum.MethodType.METHOD)
+                            if (methodType == CommonEnum.MethodType.eMethod)
                             {
                                 EConsistentMethod returnCode;
                                 TestMethod(devList[index].ProcessIF, devList[index].sResourceName, ref loadedXmlStr, out sInconString, out returnCode, true);
@@ -460,7 +463,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                                     retVal = false;
                                 }
                             }
-                            else if (methodType == CommonEnum.MethodType.PRETREATMENT)
+                            else if (methodType == CommonEnum.MethodType.ePretreatment)
                             {
                                 EConsistentPretreat returnCode;
                                 TestPretreatment(devList[index].ProcessIF, devList[index].sResourceName, ref loadedXmlStr, out sInconString, out returnCode, true);
@@ -493,11 +496,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
             catch (Exception e)
             {
                 string sMethodType = null;
-                if (methodType == CommonEnum.MethodType.PRETREATMENT)
+                if (methodType == CommonEnum.MethodType.ePretreatment)
                 {
                     sMethodType = "pretreatment";
                 }
-                else if (methodType == CommonEnum.MethodType.METHOD)
+                else if (methodType == CommonEnum.MethodType.eMethod)
                 {
                     sMethodType = "method";
                 }
@@ -576,11 +579,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
 
                 //add prefix
                 string psueFilePreFix = null;
-                if (methodType == CommonEnum.MethodType.METHOD)
+                if (methodType == CommonEnum.MethodType.eMethod)
                 {
                     psueFilePreFix = ".XML";
                 }
-                else if (methodType == CommonEnum.MethodType.PRETREATMENT)
+                else if (methodType == CommonEnum.MethodType.ePretreatment)
                 {
                     psueFilePreFix = "_Pretreatment.XML";
                 }
@@ -603,7 +606,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                         if (loadedXMLstring.Equals(""))
                         {
                             //handle missing
-                            if (methodType == CommonEnum.MethodType.METHOD)
+                            if (methodType == CommonEnum.MethodType.eMethod)
                             {
                                 IRCProcessIFMethod methIncPre = devList[index].ProcessIF as IRCProcessIFMethod;
                                 if (methIncPre == null)
@@ -619,7 +622,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                                     methIncPre.GetDefaultMethodSettings(out  loadedXMLstring);
                                 }
                             }
-                            else if (methodType == CommonEnum.MethodType.PRETREATMENT)
+                            else if (methodType == CommonEnum.MethodType.ePretreatment)
                             {
                                 IRCProcessIFPretreat myProcessIFPreTreat = devList[index].ProcessIF as IRCProcessIFPretreat;
                                 if (myProcessIFPreTreat == null)
@@ -637,18 +640,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                             }
 
                             //XML string from system set the consistent code->OK
-                            if (methodType == CommonEnum.MethodType.METHOD)
+                            if (methodType == CommonEnum.MethodType.eMethod)
                             {
                                 currConsistentCode = 0;
                             }
-                            else if (methodType == CommonEnum.MethodType.PRETREATMENT)
+                            else if (methodType == CommonEnum.MethodType.ePretreatment)
                             {
                                 currConsistentCode = 0;
                             }
                         }
                         else
                         {
-                            if (methodType == CommonEnum.MethodType.METHOD)
+                            if (methodType == CommonEnum.MethodType.eMethod)
                             {
                                 EConsistentMethod returnCode = EConsistentMethod.Consistent;
                                 TestMethod(devList[index].ProcessIF, devList[index].sResourceName, ref loadedXMLstring, out sInconString, out returnCode, false);
@@ -662,7 +665,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                                 TraceMe.TracePrint(TraceMe.Severity.Information, "VoyMethodFile::HandleLoadingRCMethodOrPretreatmentForGetInconsistency", msg);
 
                             }
-                            else if (methodType == CommonEnum.MethodType.PRETREATMENT)
+                            else if (methodType == CommonEnum.MethodType.ePretreatment)
                             {
                                 EConsistentPretreat returnCode;
                                 TestPretreatment(devList[index].ProcessIF, devList[index].sResourceName, ref loadedXMLstring,
@@ -682,11 +685,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
             catch (Exception e)
             {
                 string sMethodType = null;
-                if (methodType == CommonEnum.MethodType.PRETREATMENT)
+                if (methodType == CommonEnum.MethodType.ePretreatment)
                 {
                     sMethodType = "pretreatment";
                 }
-                else if (methodType == CommonEnum.MethodType.METHOD)
+                else if (methodType == CommonEnum.MethodType.eMethod)
                 {
                     sMethodType = "method";
                 }
@@ -873,7 +876,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
             {
                 TraceMe.Entry(TraceMe.EntryPoint.Interface, "VoyMethodFile::HandleLoadingMethodMetaData");
 
-                IAgtVoySystemHelper systemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                IAgtVoySystemHelper systemHelper = new AgtVoySystemHelper();
 
                 string metaDataFullPath = string.Empty;
 
@@ -924,13 +927,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                         // For the load API the metadata is kept for PutInMethodSet; for the
                         // inconsistency API it is reported with code -1, which marks it as
                         // metadata rather than a test result.
-                        if (callerAPI == CommonEnum.APIType.LoadMethodAPI)
+                        if (callerAPI == CommonEnum.APIType.eLoadMethod)
                         {
                             m_MethodMetaDataList.Add(resName, curMethodMetaData);
                         }
-                        else if (callerAPI == CommonEnum.APIType.GetInconsistentAPI)
+                        else if (callerAPI == CommonEnum.APIType.eGetDeviceInconsistent)
                         {
-                            AddToInconsistencyList(CommonEnum.MethodType.MethodMetaData,
+                            AddToInconsistencyList(CommonEnum.MethodType.eMethodMetaData,
                                 resName, -1, methodMetaDataString, "");
 
                         }
@@ -1099,7 +1102,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                         string errorMessage = string.Format(Properties.Resources.IDS_METHOD_NOT_EXIST, sPath);
                         TraceMe.TracePrint(TraceMe.Severity.Error, "VoyMethodFile::ExecuteLoadMethod", errorMessage);
 
-                        AgtVoyUserMessage userMessage = new AgtVoyUserMessage(UserMessageType.MethodServiceError, errorMessage);
+                        AgtVoyUserMessage userMessage = new AgtVoyUserMessage(UserMessageType.Error, errorMessage);
                         AgtVoyException aldqError = new AgtVoyException(userMessage);
                         throw aldqError;
                     }
@@ -1109,7 +1112,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                 }
                 else
                 {
-                    AgtVoySystemHelper.IAgtVoySystemHelper pSysHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                    IAgtVoySystemHelper pSysHelper = new AgtVoySystemHelper();
                     // With no folder given, only the default method path is used from here on;
                     // psaFiles stays without real entries, so RC method and pretreatment files are
                     // not read from that path.
@@ -1122,14 +1125,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                 SortedList<string, ModuleMethod> methodsList = instruMethod.ModuleMethods;
                 SortedList<string, ModuleMethod> pretreatList = prectreatMethod.ModuleMethods;
 
-                if (callerAPI == CommonEnum.APIType.LoadMethodAPI)
+                if (callerAPI == CommonEnum.APIType.eLoadMethod)
                 {
-                    HandleLoadingRCMethodOrPretreatmentForLoadMethod(CommonEnum.MethodType.METHOD, sPath, deviceObjs, psaFiles, ref methodsList,
+                    HandleLoadingRCMethodOrPretreatmentForLoadMethod(CommonEnum.MethodType.eMethod, sPath, deviceObjs, psaFiles, ref methodsList,
                         bAllowDefaultsSettings, out bMissingMethodSettings, out bInconsistent);
                 }
                 else
                 {
-                    HandleLoadingRCMethodOrPretreatmentForGetInconsistency(CommonEnum.MethodType.METHOD, sPath, deviceObjs, psaFiles, ref methodsList);
+                    HandleLoadingRCMethodOrPretreatmentForGetInconsistency(CommonEnum.MethodType.eMethod, sPath, deviceObjs, psaFiles, ref methodsList);
                 }
 
 
@@ -1140,20 +1143,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                 //end meta data
 
                 //===========================pretreatment==========================
-                if (callerAPI == CommonEnum.APIType.LoadMethodAPI)
+                if (callerAPI == CommonEnum.APIType.eLoadMethod)
                 {
-                    HandleLoadingRCMethodOrPretreatmentForLoadMethod(CommonEnum.MethodType.PRETREATMENT, sPath, deviceObjs, psaFiles,
+                    HandleLoadingRCMethodOrPretreatmentForLoadMethod(CommonEnum.MethodType.ePretreatment, sPath, deviceObjs, psaFiles,
                         ref pretreatList, bAllowDefaultsSettings, out bMissingPretreatSettings, out bInconsistentPretreat);
                 }
                 else
                 {
-                    HandleLoadingRCMethodOrPretreatmentForGetInconsistency(CommonEnum.MethodType.PRETREATMENT, sPath, deviceObjs, psaFiles, ref pretreatList);
+                    HandleLoadingRCMethodOrPretreatmentForGetInconsistency(CommonEnum.MethodType.ePretreatment, sPath, deviceObjs, psaFiles, ref pretreatList);
                 }
 
 
                 //end of inconsitency
 
-                if (callerAPI == CommonEnum.APIType.LoadMethodAPI)
+                if (callerAPI == CommonEnum.APIType.eLoadMethod)
                 {
                     //===========================scic method =========================
                     //Redmine bug 5110: need to load scic methods to the methods list for api session persistence
@@ -1241,7 +1244,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                 bool missSetting;
                 bool inconsistent;
                 IMethodSet[] methodSet = null;
-                ExecuteLoadMethod(CommonEnum.APIType.GetInconsistentAPI, sPath, deviceObjs, true, out missSetting, out inconsistent, out methodSet);
+                ExecuteLoadMethod(CommonEnum.APIType.eGetDeviceInconsistent, sPath, deviceObjs, true, out missSetting, out inconsistent, out methodSet);
                     
                 // Reads the list filled during the ExecuteLoadMethod call just above; all five
                 // arrays share its indices.
@@ -1307,7 +1310,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                 if (string.IsNullOrEmpty(sPath))
                 {
                     //use the default method path
-                    AgtVoySystemHelper.IAgtVoySystemHelper pSysHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                    IAgtVoySystemHelper pSysHelper = new AgtVoySystemHelper();
                     sPath = pSysHelper.GetDefaultMethodPath();
                 }
 
@@ -1317,7 +1320,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
 
                     TraceMe.TracePrint(TraceMe.Severity.Error, "VoyMethodFile::GetDevicesWithNoMethod", msg);
 
-                    AgtVoyUserMessage userMessage = new AgtVoyUserMessage(UserMessageType.MethodServiceError, msg);
+                    AgtVoyUserMessage userMessage = new AgtVoyUserMessage(UserMessageType.Error, msg);
                     AgtVoyException aldqError = new AgtVoyException(userMessage);
                     throw aldqError;
                 }
@@ -1331,10 +1334,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                     {
                         bMethodPreset = false;
                         currentResName = devList[i].sResourceName;
-                        // Built with a literal backslash and compared to the names GetFiles
-                        // returns, so a folder path that ends in a separator gives a doubled
-                        // separator and no match.
-                        String sDestFilePreFixMethod = string.Format("{0}\\{1}.XML", sPath, currentResName);
+                        // Built as GetFiles builds the names it returns (folder, separator, file),
+                        // so that the comparison below can match.
+                        String sDestFilePreFixMethod = System.IO.Path.Combine(sPath, currentResName + ".XML");
                         foreach (string s in psaMethodFiles)
                         {
                             if (string.Compare(s, sDestFilePreFixMethod, true) == 0)
@@ -1354,7 +1356,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                         IRCProcessIFPretreat IProcIFPre = devList[i].ProcessIF as IRCProcessIFPretreat;
                         if (IProcIFPre != null)
                         {
-                            String sDestFilePreFixPretreatment = string.Format("{0}\\{1}_Pretreatment.XML", sPath, currentResName);
+                            String sDestFilePreFixPretreatment = System.IO.Path.Combine(sPath, currentResName + "_Pretreatment.XML");
                             foreach (string s in psaMethodFiles)
                             {
                                 if (string.Compare(s, sDestFilePreFixPretreatment, true) == 0)
@@ -1408,13 +1410,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                 for (int i = 0; i < devWithNoMethodList.Count; i++)
                 {
                     psaDevList[j] = devWithNoMethodList[i];
-                    pslMethodType[j] = (Int32)CommonEnum.MethodType.METHOD;
+                    pslMethodType[j] = (Int32)CommonEnum.MethodType.eMethod;
                     j++;
                 }
                 for (int i = 0; i < devWithNoPretreatList.Count; i++)
                 {
                     psaDevList[j] = devWithNoPretreatList[i];
-                    pslMethodType[j] = (Int32)CommonEnum.MethodType.PRETREATMENT;
+                    pslMethodType[j] = (Int32)CommonEnum.MethodType.ePretreatment;
                     j++;
                 }
             }

@@ -21,17 +21,17 @@ METHOD   GetMethodFromFile
 
 Returns the method which lives in the given file
 ------------------------------------------------------------*/
-        void GetMethodFromFile(string path, TallalorVoyCommShare.IDeviceObj[] deviceObjs,
+        void GetMethodFromFile(string path, BralaLix.IDeviceObj[] deviceObjs,
             bool allowDefaultsSettings,
             out bool missingMethodSettings, out bool inconsistent, 
-            out IMethodSet[] methodSets, out TallalorVoyCoreDefinitions.IDravoVia methodInfo);
+            out IMethodSet[] methodSets, out FenroMex.IDravoVia methodInfo);
 
         /// <summary>
         /// The out arrays are parallel: entry i of each describes the same device.
         /// </summary>
-        void GetDevicesInconsistent(string sPath, TallalorVoyCommShare.IDeviceObj[] deviceObjs, out string[] psaDeviceIDs, out int[] plaMethodType, out int[] plaInconsistencyRes,
+        void GetDevicesInconsistent(string sPath, BralaLix.IDeviceObj[] deviceObjs, out string[] psaDeviceIDs, out int[] plaMethodType, out int[] plaInconsistencyRes,
                         out string[] psaMethodSettings, out string[] psaInconsistencies);
-        void GetDevicesWithNoMethod(string sPath, TallalorVoyCommShare.IDeviceObj[] devList, out string[] psaDevList, out int[] pslMethodType);
+        void GetDevicesWithNoMethod(string sPath, BralaLix.IDeviceObj[] devList, out string[] psaDevList, out int[] pslMethodType);
 
         /// <summary>
         /// Counterpart of GetMethodFromFile for the method sets it returned.

@@ -19,6 +19,24 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         /// </summary>
         static int s_ModuleID = Int32.MinValue;
 
+        /// <summary>Trace module name of the method loader.</summary>
+        public static class Module
+        {
+            public const string MethodFile = "MethodFile";
+        }
+
+        /// <summary>Trace level of the loader's public entry points.</summary>
+        public static class EntryPoint
+        {
+            public const int Interface = 1;
+        }
+
+        /// <summary>Trace levels of the loader's messages.</summary>
+        public static class Severity
+        {
+            public const int Error = 1, Information = 3;
+        }
+
         #endregion
 
         #region extrenal native function calls
