@@ -67,6 +67,11 @@ if [ -f "$ROOT/bin/QuantConsole.exe" ]; then mkdir -p "$RUN/QuantHome/bin"; cp "
 for LNG in IVL ENU; do for T in "$RUN/InstallHome/ReportTemplates\\acquisitionmethod\\xml\\$LNG\\QTOF_export.xsl" "$RUN/InstallHome/ReportTemplates/acquisitionmethod/xml/$LNG/QTOF_export.xsl"; do
   mkdir -p "$(dirname "$T")"; cp "$ROOT"/001_*/config/ReportTemplates/acquisitionmethod/xml/QTOF_export.xsl "$T"; done; done
 
+# Part 038: the preset chemical data dictionary, read from <CustomerHome>/ChemicalDataDictionary/preset/B.06.00, kept if present.
+ship 038 ChemicalDataDictionary "$RUN/CustomerHome/" -n
+# The code joins these folders with backslashes, which Mono takes as one literal name when writing: those names link to the real folders.
+for KIND in preset custom; do mkdir -p "$RUN/CustomerHome/ChemicalDataDictionary/$KIND/B.06.00"; L="$RUN/CustomerHome/ChemicalDataDictionary\\$KIND\\B.06.00"; [ -e "$L" ] || ln -s "$RUN/CustomerHome/ChemicalDataDictionary/$KIND/B.06.00" "$L"; done
+
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }

@@ -9,8 +9,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Agilent.MassSpectrometry.DataAnalysis;
-using Agilent.MassSpectrometry.DataAnalysis.ScoringMethodsDLL;
-using Agilent.MassSpectrometry.DataAnalysis.ScoringMethodsDLL.ScoringTypes;
 using Agilent.ProteinTools.DataDictionary_Sequence;
 
 

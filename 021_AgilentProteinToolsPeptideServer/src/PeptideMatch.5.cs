@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Timers;
 using Agilent.MassSpectrometry.DataAnalysis;
-using Agilent.MassSpectrometry.DataAnalysis.Spectrum;
 using Agilent.ProteinTools.DataDictionary_Sequence;
 
 namespace Agilent.ProteinTools.PeptideServer

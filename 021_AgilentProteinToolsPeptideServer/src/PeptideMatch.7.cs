@@ -6,7 +6,6 @@ using System.Diagnostics;
 using Agilent.MassSpectrometry.DataAnalysis;
 using Agilent.ProteinTools.DataDictionary_Sequence;
 using Agilent.MassSpectrometry.DataAnalysis.Tools;
-using Agilent.MassSpectrometry.DataAnalysis.WebTools;
 
 using System.IO;
 

@@ -3705,7 +3705,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             Trace.WriteLineIf(ts.TraceVerbose, message);
           }
         }
-        isValid = true;
+        isValid = arrInvalidAA == null;
         return isValid;
       }
       finally

@@ -2,14 +2,8 @@ using System;
 using Microsoft.VisualBasic;
 namespace Agilent.MassSpectrometry.DataAnalysis
 {
-	[Serializable()]
-	public class MsMsIntQqQuantitation
+	public partial class MsMsIntQqQuantitation
 	{
-		
-		int filter_width;
-		
-		//the clairvoyance parameter space - those parameters that can be changed...
-		static MsMsClairvoyance ClaireParams;
 		
 		/// <summary>
 		/// Parses "key:value" pairs separated by commas into the shared parameter set, then hands
@@ -389,7 +383,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 								if (Y.Length>1 && Microsoft.VisualBasic.Information.IsNumeric(Y[L + 1])) {
 									
 									if (Conversion.Val(Y[L + 1]) > 0) {
-										ClaireParams.lo_endingtime = Conversion.Val(Y[L + 1]);
+										ClaireParams.hi_bl_at_apex = Conversion.Val(Y[L + 1]);
 									} else {
 										ErrorMessage = "hbaa: negative or 0";
 										throw new Exception(ErrorMessage);
@@ -403,7 +397,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 							case "lbaa":
 								if (Y.Length>1 && Microsoft.VisualBasic.Information.IsNumeric(Y[L + 1])) {
 									if (Conversion.Val(Y[L + 1]) > 0) {
-										ClaireParams.lo_endingtime = Conversion.Val(Y[L + 1]);
+										ClaireParams.lo_bl_at_apex = Conversion.Val(Y[L + 1]);
 									} else {
 										ErrorMessage = "lbaa: negative or 0";
 										throw new Exception(ErrorMessage);

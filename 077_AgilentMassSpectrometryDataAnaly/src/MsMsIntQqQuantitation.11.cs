@@ -345,7 +345,7 @@ public void InitClaireData(ref string CommaDelimitedString)
 							
 						if( pair.Length > 1 && Microsoft.VisualBasic.Information.IsNumeric(pair[i+1])) {
 							if(Microsoft.VisualBasic.Conversion.Val(pair[i+1])>0)
-								ClaireParams.lo_endingtime = Conversion.Val(pair[i+1]);
+								ClaireParams.hi_bl_at_apex = Conversion.Val(pair[i+1]);
 							else {
 								illegalParamsMsg = "hbaa: negative or 0";
 								throw new Exception(illegalParamsMsg);}
@@ -360,7 +360,7 @@ public void InitClaireData(ref string CommaDelimitedString)
 						
 						if( pair.Length > 1 && Microsoft.VisualBasic.Information.IsNumeric(pair[i+1])) {
 							if(Microsoft.VisualBasic.Conversion.Val(pair[i+1])>0)
-								ClaireParams.lo_endingtime = Conversion.Val(pair[i+1]);
+								ClaireParams.lo_bl_at_apex = Conversion.Val(pair[i+1]);
 							else {
 								illegalParamsMsg = "lbaa: negative or 0";
 								throw new Exception(illegalParamsMsg);}

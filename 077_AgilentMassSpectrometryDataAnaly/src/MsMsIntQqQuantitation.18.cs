@@ -4,6 +4,17 @@ using Microsoft.VisualBasic;
 namespace Agilent.MassSpectrometry.DataAnalysis {
     public partial class MsMsIntQqQuantitation {
         /// <summary>
+        /// The QqQ and GC/MS integrators' form of FitnessDVZ: they keep no banned regions, so the
+        /// whole chromatogram outside peaks and spikes is baseline. rt_vent_loc is handed on for
+        /// the callers' sake only; the solvent vent region is already left out of their peak lists.
+        /// </summary>
+        private void FitnessQqQ(ref double[] Amp, ref MsMsIntPeak[] peaklist, ref MsMsIntSpike[] spikelist, ref int spikecount, ref int seglimit, ref double baseline_only_sd, ref int analysis_pass, ref int bl_seg_length, ref double[] totals, ref double deltaT, ref int sd_seg_length, ref bool b_adjust_sd_slope, ref bool b_no_bl_found, ref int rt_vent_loc) {
+            var bannedlist = new MsMSIntBanned[1];
+            int bannedcount = 0;
+            FitnessDVZ(ref Amp, ref peaklist, ref spikelist, ref spikecount, ref bannedlist, ref bannedcount, ref seglimit, ref baseline_only_sd, ref analysis_pass, ref bl_seg_length, ref totals, ref deltaT, ref sd_seg_length, ref b_adjust_sd_slope, ref b_no_bl_found);
+        }
+
+        /// <summary>
         /// Builds a baseline model for the whole chromatogram and a local straight-line baseline
         /// under each peak, then integrates each peak against that line. Arrays are 1-based up to
         /// maxCount. Amp is changed in place where spikes are flattened, peaklist and spikelist are

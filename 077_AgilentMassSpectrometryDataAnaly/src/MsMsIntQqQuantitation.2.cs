@@ -230,7 +230,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                     this.filter_width = 4;
                     if (this.b_Claire_change_fw)
                     {
-                        this.filter_width = this.ClaireParams.filter_width;
+                        this.filter_width = ClaireParams.filter_width;
                         if (this.filter_width < 2)
                         {
                             this.filter_width = 4;
@@ -388,7 +388,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                             seg++;
                         }
                         while (seg <= 8);
-                        double chromval = this.Minval(stdarray);
+                        double chromval = Minval(stdarray);
                         seg = 1;
                         do
                         {

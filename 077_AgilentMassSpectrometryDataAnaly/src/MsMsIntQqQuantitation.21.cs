@@ -2,8 +2,7 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
 
-namespace Agilent.MassSpectrometry.DataAnalysis;
-[Serializable]
+namespace Agilent.MassSpectrometry.DataAnalysis {
 public partial class MsMsIntQqQuantitation
 {
 	private void EvaluateDVZ(ref double bl, ref int spikecount, ref double baseline_only_sd, ref int analysis_pass, ref double[] totals, ref bool next_pass, ref int bl_seg_length, ref double deltaT, ref MsMsIntSummary Q3summary, ref bool b_stop_me_now)
@@ -999,4 +998,5 @@ public partial class MsMsIntQqQuantitation
 			}
 		}
 	}
+}
 }

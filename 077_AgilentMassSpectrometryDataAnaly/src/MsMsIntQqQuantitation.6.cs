@@ -362,11 +362,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
             filter_width = 4;
 
-            if (b_Mirevel_change_fw)
+            if (b_Claire_change_fw)
             {
-                filter_width = MirevelParams.filter_width;
+                filter_width = ClaireParams.filter_width;
                 if (filter_width < 2) filter_width = 4;
-                // A Mirevel width override forces a single analysis pass. A width below 2 falls
+                // A Claire width override forces a single analysis pass. A width below 2 falls
                 // back to 4.
                 analysis_passes = 1;
             }
@@ -1929,7 +1929,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                             ref bl_seg_length, ref avg_delta, ref Q3summary, ref backestimates, ref analysis_passes);
 
                 // The loop stops when EvaluateQqQ asks for no redo, or when the pass limit is
-                // reached. A Mirevel filter-width override limits it to one pass.
+                // reached. A Claire filter-width override limits it to one pass.
                 if (!redo || analysis_pass >= analysis_passes)
                 {
                     break;

@@ -1,14 +1,9 @@
 using Agilent.MassSpectrometry.DataAnalysis;
-using Agilent.MassSpectrometry.DataAnalysis.FormulaGenerator;
-using Agilent.MassSpectrometry.DataAnalysis.Math.Function;
-using Agilent.MassSpectrometry.DDS;
-using SpectrumType = Agilent.MassSpectrometry.SpectrumType;
-using ElementalBagType = Agilent.MassSpectrometry.DataAnalysis.ElementalBagType;
+using static Agilent.MassSpectrometry.DataAnalysis.FormulaGenerator;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Mathematics = Agilent.MassSpectrometry.DataAnalysis.Math;
-using Agilent.MassSpectrometry.DataAnalysis.Math;
+using Mathematics;
 using BasicTypes;
 
 namespace CompositionCalculatorEngine
@@ -25,7 +20,7 @@ namespace CompositionCalculatorEngine
         /// </summary>
         internal static ITargetFormulaTracker m_tracker; 
         public static List<IComposition> FindCompositions( double neutralMass, MassIsotopeChoice massChoice, ClusterInfo cluster, UserParameters parameters,
-            CompoundElectronState requiredState, bool useAveragedMz, int maxFormulaCountForMassMatching, int maxFormulaCountAtEnd, float minScore, bool findOneOnly)
+            CompoundElectronState requiredState, bool useAveragedMz, int maxFormulaCountForMassMatching, int maxFormulaCountAtEnd, float minScore, bool findOneOnly = false)
         {
             //scoring
             var massAccuracyCoeffients = parameters.MassAccuracyCoeffients;

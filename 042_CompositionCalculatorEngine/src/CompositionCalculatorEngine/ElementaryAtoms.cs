@@ -95,7 +95,7 @@ namespace CompositionCalculatorEngine
             m_rules = FormulaGenerationRules.SmallMoleculeAndCompoundIdentification;
             m_tracker = null;
         }
-        public ElementaryAtoms(FormulaGenerationRules rules, bool useDBConfirmation, ITargetFormulaTracker tracker)
+        public ElementaryAtoms(FormulaGenerationRules rules, bool useDBConfirmation = false, ITargetFormulaTracker tracker = null)
         {
             m_rules = rules;
             m_useDBConfirmation = useDBConfirmation;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading;
 
 using Mathematics;
-using Mathematics.LinearAlgebra;
 
 using Agilent.MassSpectrometry.DataAnalysis;
 
@@ -48,7 +47,7 @@ namespace CompositionCalculatorEngine
          FormulaGenerationRules rules,
          ITargetFormulaTracker tracker,
          ISuperAtoms elementTable, int maxFormulaCount,
-         bool findOneOnly)
+         bool findOneOnly = false)
       {
          m_maxFormulaCount = maxFormulaCount;
 

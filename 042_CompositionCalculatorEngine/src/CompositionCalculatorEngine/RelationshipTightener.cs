@@ -14,6 +14,7 @@ namespace CompositionCalculatorEngine
         {
             None,
             A1A2Ratio,
+            Weak = A1A2Ratio,
             Profile
         }
 

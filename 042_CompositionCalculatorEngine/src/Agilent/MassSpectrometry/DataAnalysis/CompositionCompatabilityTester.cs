@@ -33,8 +33,9 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             // Copies the limits into an array sized exactly to the collection, as CopyTo needs the
             // destination to fit.
             int numberOfBounds = elementLimits.Count;
-            parameters.ElementBounds = new ElementBounds[numberOfBounds];
-            elementLimits.CopyTo(parameters.ElementBounds, 0);
+            ElementBounds[] bounds = new ElementBounds[numberOfBounds];
+            elementLimits.CopyTo(bounds, 0);
+            parameters.ElementBounds = bounds;
 
             IonSpecies ionSpecies = new IonSpecies(clusterIonSpeciesInfo);
 

@@ -6,7 +6,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     using MassHunter;
     using Mathematics;
     using System;
-    using Agilent.MassSpectrometry.DataAnalysis.CompareMassSpectra;
 
     /// <summary>
     /// Represent a molecular formula that satisfies the element constraints, and is a potential candidate for
