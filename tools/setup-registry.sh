@@ -72,6 +72,9 @@ ship 038 ChemicalDataDictionary "$RUN/CustomerHome/" -n
 # The code joins these folders with backslashes, which Mono takes as one literal name when writing: those names link to the real folders.
 for KIND in preset custom; do mkdir -p "$RUN/CustomerHome/ChemicalDataDictionary/$KIND/B.06.00"; L="$RUN/CustomerHome/ChemicalDataDictionary\\$KIND\\B.06.00"; [ -e "$L" ] || ln -s "$RUN/CustomerHome/ChemicalDataDictionary/$KIND/B.06.00" "$L"; done
 
+# Part 068: the optimizer database's table schemas, read from <CustomerHome>Databases/Optimizer (replaced: they follow the build).
+ship 068 Databases/Optimizer/. "$RUN/CustomerHome/Databases/Optimizer/"
+
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }

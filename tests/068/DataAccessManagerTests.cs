@@ -1,68 +1,82 @@
 using System;
 using System.Data;
 using System.IO;
-using System.Reflection;
+using System.Linq;
 using Agilent.MassSpectrometry.Optimator.DataAccessManager;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.P068
 {
     public class DataAccessManagerTests
     {
-        static readonly string[] Tables = { "Project", "Compounds", "CompoundsResult", "Adducts", "Exclusions", "MSResults", "MSMSResults", "ProjectCompound", "MSFragmentor", "MSMSCollisionEnergy", "Method" };
+        /// <summary>The names the callers open the tables by.</summary>
+        static readonly string[] Tables = { "Project", "Compound", "CompoundResult", "Adducts", "Exclusion", "MSResults", "MSMSResults", "ProjectCompound", "MSFragmentor", "MSMSCollisionEnergy", "Method" };
 
-        /// <summary>The customer home the manager reads from the registry, with the schema of each table file in it.</summary>
-        static string MakeCustomerHome()
+        static readonly string Key = (string)typeof(TallalorDataAccessManager).Assembly
+            .GetType("Agilent.MassSpectrometry.Optimator.DataAccessManager.Globals").GetField("AGTOPT_AGILENT_MASSHUNTER").GetValue(null);
+
+        /// <summary>The part's shipped schemas (068_*/config/Databases/Optimizer), found above the test's bin.</summary>
+        static string ShippedSchemas()
         {
-            string home = TestUtil.TempDir() + "/";
-            Type globals = typeof(TallalorDataAccessManager).Assembly.GetType("Agilent.MassSpectrometry.Optimator.DataAccessManager.Globals");
-            string key = (string)globals.GetField("AGTOPT_AGILENT_MASSHUNTER").GetValue(null);
-            using (var k = Registry.LocalMachine.CreateSubKey(key)) k.SetValue("CustomerHome", home);
-            string schemas = Path.Combine(home, "Databases", "Optimizer");
-            Directory.CreateDirectory(schemas);
-            foreach (string t in Tables)
+            for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                string table = t == "Project" ? "Project" : t + "Table";
-                File.WriteAllText(Path.Combine(schemas, "QQQOpt" + t + ".xsd"),
-                    "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema' xmlns:msdata='urn:schemas-microsoft-com:xml-msdata' id='" + t + "DS'>" +
-                    "<xs:element name='" + t + "DS' msdata:IsDataSet='true'><xs:complexType><xs:choice maxOccurs='unbounded'>" +
-                    "<xs:element name='" + table + "'><xs:complexType><xs:sequence><xs:element name='ProjectName' type='xs:string'/>" +
-                    "<xs:element name='CEFrom' type='xs:int' minOccurs='0'/></xs:sequence></xs:complexType></xs:element>" +
-                    "</xs:choice></xs:complexType></xs:element></xs:schema>");
+                var part = dir.GetDirectories("068_*").FirstOrDefault();
+                if (part != null) return Path.Combine(part.FullName, "config/Databases/Optimizer");
             }
-            return home;
+            throw new DirectoryNotFoundException("068_*/config");
         }
 
         [Fact]
-        public void OpensATableSavesItBackValidatesAndCopiesTheDatabase()
+        public void WritesAndReadsBackTheTablesOfANewDatabaseWithTheShippedSchemas()
         {
-            MakeCustomerHome();
+            // The customer home the manager reads from the registry, holding the shipped schemas as setup-registry.sh copies them.
+            string home = TestUtil.TempDir() + "/";
+            Directory.CreateDirectory(home + "Databases/Optimizer");
+            foreach (string xsd in Directory.GetFiles(ShippedSchemas(), "*.xsd"))
+                File.Copy(xsd, Path.Combine(home + "Databases/Optimizer", Path.GetFileName(xsd)));
+            // (Put back after the test, as every value TestUtil sets.)
+            TestUtil.SetRegistry(Key, "CustomerHome", home);
             string db = TestUtil.TempDir();
-            foreach (string t in Tables) File.WriteAllText(Path.Combine(db, "QQQOpt" + t + ".xml"), "<" + t + "DS/>");
-            File.WriteAllText(Path.Combine(db, "QQQOptProject.xml"), "<ProjectDS><Project><ProjectName>P1</ProjectName><CEFrom>5</CEFrom></Project></ProjectDS>");
             ITallalorDataAccessManager manager = TallalorDataAccessManager.Instance();
             Assert.True(manager.SetDatabasePath(db));
 
             ITallalorDataAccessObject project = manager.GetDataAccess("project");
             DataTable table = project.GetDataSet().Tables["Project"];
-            Assert.Equal("P1", table.Rows[0]["ProjectName"]);
+            DataRow row = table.NewRow();
+            row["ProjectName"] = "P1";
+            row["CEFrom"] = 5.5;
+            row["FragmentorFineStepChecked"] = true;
+            table.Rows.Add(row);
             Assert.Throws<Exception>(() => project.Save());
-            table.Rows.Add("P2", 7);
             Assert.True(project.LockForSave());
             Assert.False(project.LockForSave());
             Assert.True(project.Save());
             project.ReleaseForSave();
-            Assert.Contains("<ProjectName>P2</ProjectName>", File.ReadAllText(Path.Combine(db, "QQQOptProject.xml")));
+            DataRow same = table.NewRow();
+            same["ProjectName"] = "P1";
+            Assert.Throws<ConstraintException>(() => table.Rows.Add(same));
 
-            Assert.Throws<ConstraintException>(() => table.Rows.Add("P2", 1));
+            // Another name of the table loads it again from the file.
+            DataRow read = manager.GetDataAccess("PROJECT").GetDataSet().Tables["Project"].Rows[0];
+            Assert.Equal("P1", read["ProjectName"]);
+            Assert.Equal(5.5, read["CEFrom"]);
+            Assert.Equal(bool.TrueString, read["FragmentorFineStepChecked"].ToString());
+
+            // Every table opens under the name the callers use, with the key the code sets on it.
+            foreach (string name in Tables.Skip(1))
+            {
+                DataTable other = manager.GetDataAccess(name).GetDataSet().Tables[0];
+                Assert.NotEmpty(other.PrimaryKey);
+                // An empty table file (the data set is named as its file) for the copy below.
+                File.WriteAllText(Path.Combine(db, other.DataSet.DataSetName + ".xml"), "<" + other.DataSet.DataSetName + "/>");
+            }
             Assert.Throws<ArgumentException>(() => manager.GetDataAccess("NOSUCHTABLE"));
 
             string copy = Path.Combine(TestUtil.TempDir(), "copy");
             Assert.True(manager.CopyDatabase(db, copy));
             Assert.True(manager.ValidateDatabase(copy));
             Assert.False(manager.CopyDatabase(db, copy));
-            File.WriteAllText(Path.Combine(copy, "QQQOptProject.xml"), "<ProjectDS><Project>");
+            File.WriteAllText(Path.Combine(copy, "QQQOptProject.xml"), "<QQQOptProject><Project>");
             Assert.False(manager.ValidateDatabase(copy));
         }
     }

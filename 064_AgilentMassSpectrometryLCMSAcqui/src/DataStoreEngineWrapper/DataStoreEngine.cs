@@ -525,8 +525,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DataStoreEngineWrapper
 
             try
             {
-                // Create the start info object instance.
-                ProcessStartInfo startInfo = new ProcessStartInfo(DataStoreEngine.c_dataStoreHostExeName);
+                // Create the start info object instance. The server lies beside this wrapper, in the
+                // application's base folder, and is named by its full path there.
+                ProcessStartInfo startInfo = new ProcessStartInfo(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DataStoreEngine.c_dataStoreHostExeName));
 
                 // Set the some more properties.
                 startInfo.CreateNoWindow = true;    // Indicates if to start the process in a new window or not?

@@ -97,8 +97,13 @@ namespace Agilent.DataStoreServer
                 {
                     // This inner try keeps a startup failure from skipping the hide-and-timer step
                     // below, so a hidden host stays hidden even when the services fail.
-                    this._mgr = new Communication.DynamicWCFServiceManager();
-                    this._mgr.StartServices();
+                    // Started once: Mono's WinForms raises Load again when ShowInTaskbar, set above,
+                    // re-creates the window's handle.
+                    if (this._mgr == null)
+                    {
+                        this._mgr = new Communication.DynamicWCFServiceManager();
+                        this._mgr.StartServices();
+                    }
                 }
                 catch (Exception ex)
                 {

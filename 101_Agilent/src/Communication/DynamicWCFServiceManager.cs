@@ -361,9 +361,9 @@ namespace Agilent.Communication
                         var wcfServices = mapping.Key.GetWCFServices();
                         foreach (WCFServiceBase wcfService in wcfServices)
                         {
-                            if (wcfService.State == ServiceState.NotStarted)
+                            if (wcfService.State == ServiceState.Created)
                             {
-                                // Only services in NotStarted are started. Services that were
+                                // Only services not yet started (Created) are started. Services that were
                                 // stopped earlier are not restarted by this loop.
                                 wcfService.Start(TimeSpan.FromSeconds(180));
                             }

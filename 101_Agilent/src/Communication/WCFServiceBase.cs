@@ -440,6 +440,11 @@ namespace Agilent.Communication
                     ThrowHelper.ThrowServiceException("StoreHost instance returned by GetServiceHost call should not be null.");
                 }
 
+                // The host's state changes reach this service's Started, Stoped and Faulted events.
+                _host.Opened += _host_Opened;
+                _host.Closed += _host_Closed;
+                _host.Faulted += _host_Faulted;
+
                 return _host;
             }
             catch (WCFServiceException ex)

@@ -195,9 +195,11 @@ namespace Agilent.Config
             char[] charsToTrim = new char[] { '\\', '/', ' ' };
 
             // An empty prefix or suffix adds no separator, so a placeholder at the start or end
-            // produces no leading or trailing backslash.
+            // produces no trailing backslash; at the start the resolved path keeps its own root
+            // (a leading '/' or '\\server').
             string resolvedPath = (string.IsNullOrEmpty(prefix) ? string.Empty : prefix.Trim(charsToTrim) + "\\") +
-                                    replacement.Trim(charsToTrim) + (string.IsNullOrEmpty(suffix) ? string.Empty : "\\" + suffix.Trim(charsToTrim));
+                                    (string.IsNullOrEmpty(prefix) ? replacement.TrimEnd(charsToTrim) : replacement.Trim(charsToTrim)) +
+                                    (string.IsNullOrEmpty(suffix) ? string.Empty : "\\" + suffix.Trim(charsToTrim));
 
             return resolvedPath;
         }

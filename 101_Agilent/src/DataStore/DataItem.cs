@@ -4,6 +4,8 @@ using System.Linq;
 using System.Threading;
 
 namespace Agilent.DataStore {
+    // A repeat of IDataItem, whose other copy in DataStoreInternal.cs (with ILockableDataItem, without the cycle) is built.
+#if REPEAT_OF_DATASTOREINTERNAL_IDATAITEM
     # region "IDataItem"
     /// <summary>
     /// Describes a stored data item together with its audit information.
@@ -35,6 +37,7 @@ namespace Agilent.DataStore {
         }
     }
     #endregion
+#endif
 
     #region "DataItem"
     [Serializable]

@@ -32,6 +32,12 @@ namespace Agilent.DataStore
         /// </summary>
         [System.Runtime.Serialization.EnumMember]
         InstrumentLocal = 0x000000004,
+
+        /// <summary>
+        /// Stored for the methods run on an instrument: the scope the driver data store of part 034 uses.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMember]
+        Method = 0x000000008,
     }
 
     /// <summary>

@@ -51,15 +51,15 @@ namespace Agilent.LCDrivers.ChipCube.BusinessObjects
             {
                 return new ChipCubeCommand_ChangeChipLoadStateType(configuration);
             }
-            if (serCommand is ChipCubeCommand_AdjustChipTipType)
+            if (serCommand is Serializer.ChipCubeCommand_AdjustChipTipType)
             {
                 return new ChipCubeCommand_AdjustChipTipType(configuration);
             }
-            if (serCommand is ChipCubeCommand_EditChipCommentType)
+            if (serCommand is Serializer.ChipCubeCommand_EditChipCommentType)
             {
                 return new ChipCubeCommand_EditChipCommentType(configuration);
             }
-            if (serCommand is ChipCubeCommand_ResetChipCube)
+            if (serCommand is Serializer.ChipCubeCommand_ResetChipCube)
             {
                 return new ChipCubeCommand_ResetChipCube(configuration);
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using Agilent.DriverBase.DriverLibrary;
+using DataBindingHelper = Agilent.DriverBase.DriverLibrary.DataBindingHelper;
 using Agilent.DriverBase.DriverBaseBO;
 using Agilent.LCDrivers.ChipCube.Serializer;
 

@@ -12,6 +12,9 @@ namespace Agilent.LCDrivers.ChipCube.BusinessObjects
 		// Summary:
 		//		Moves the heater block from one limit to the opposite limit.
 		Stepwise = 1,
+		// Summary:
+		//		Name the module access uses for Stepwise.
+		Simple = Stepwise,
 	}
 	
 	/// <summary>
@@ -40,5 +43,11 @@ namespace Agilent.LCDrivers.ChipCube.BusinessObjects
 		// Summary:
 		//		Chip Cube is in operate position ready to set chip state to Unload.
 		Operate = 2,
+		// Summary:
+		//		Names the module access uses for the same states: no chip (Unload), chip loaded
+		//		(Standby) and chip tag upload in progress (Operate).
+		No_chip = Unload,
+		Chip_Loaded = Standby,
+		Chip_Tag_Upload_in_progress = Operate,
 	}
 }

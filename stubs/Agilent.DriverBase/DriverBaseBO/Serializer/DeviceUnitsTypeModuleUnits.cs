@@ -1,0 +1,7 @@
+// Stand-in for the LC driver framework's XML data class DeviceUnitsTypeModuleUnits (outside code): the fields its generated serializers read and write.
+namespace Agilent.DriverBase.DriverBaseBO.Serializer
+{
+    public class DeviceUnitsTypeModuleUnits : UnitDictionaryType
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the LC driver framework's XML data class StatusBaseType (outside code): the fields its generated serializers read and write.
+namespace Agilent.DriverBase.DriverBaseBO.Serializer
+{
+    public class StatusBaseType
+    {
+        public string schemaVersion;
+    }
+}
