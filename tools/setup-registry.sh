@@ -75,6 +75,9 @@ for KIND in preset custom; do mkdir -p "$RUN/CustomerHome/ChemicalDataDictionary
 # Part 068: the optimizer database's table schemas, read from <CustomerHome>Databases/Optimizer (replaced: they follow the build).
 ship 068 Databases/Optimizer/. "$RUN/CustomerHome/Databases/Optimizer/"
 
+# Part 049: the reprocessing utility's default worklist template, read from <CustomerHome>/Worklist Templates\DAReprocessing (real and backslash-named folders), kept if present.
+for D in "$RUN/CustomerHome/Worklist Templates/DAReprocessing" "$RUN/CustomerHome/Worklist Templates\\DAReprocessing"; do mkdir -p "$D"; cp -n "$ROOT"/049_*/config/DAReprocessing_default.wkt "$D/"; done
+
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }
@@ -90,7 +93,8 @@ $VERSION_KEY	HardwareSeries	s	${HW_SERIES:-QTOF}
 $VERSION_KEY	VersionNumber	s	1.0
 $VERSION_KEY	BuildNumber	s	B100
 $P089_KEY	Setup	d	1
-$P089_KEY	ComplianceSupported	d	${P089_COMPLIANCE_SUPPORTED:-1}"
+$P089_KEY	ComplianceSupported	d	${P089_COMPLIANCE_SUPPORTED:-1}
+SOFTWARE\\Classes\\agtpicworklistui.WorklistUIControl\\CLSID		s	{7BA0128D-4AA0-485C-A774-1FEF265952FF}"
 
 # Written and read back through Mono's own registry classes, so they land where Mono looks.
 TMP="$(mktemp -d)"; trap 'rm -rf "$TMP"' EXIT

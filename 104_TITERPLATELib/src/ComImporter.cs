@@ -269,6 +269,103 @@ namespace TITERPLATELib {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(56)]
         public virtual extern void unCheckAll();
+
+        [DispId(57)]
+        public virtual extern short PlateSize { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(58)]
+        public virtual extern short MasterPolicy { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(59)]
+        public virtual extern short SelectionPolicy { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(60), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint ControlBackColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(61), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint TooltipBackColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(62), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint TooltipTextColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(63), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint FocusColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(64), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint SelectionColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(65), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint LineColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(66), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint DefaultSurfaceColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(67), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint DefaultWellColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(68), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint DefaultFrameColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(69), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint PlateColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(70), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint LabelColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(71), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint WellFrameColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(72), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint MasterColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(73)]
+        public virtual extern int ToolTip { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(74)]
+        public virtual extern int SampleInfo { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(75)]
+        public virtual extern short WellShape { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(76)]
+        public virtual extern short MinWidth { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(77)]
+        public virtual extern short MinHeight { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(78)]
+        public virtual extern int BlinkFlag { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(79)]
+        public virtual extern int Navigator { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(80)]
+        public virtual extern int WellTooltipCoordinates { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(81)]
+        public virtual extern int WellTooltipLongLabel { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(82)]
+        public virtual extern int WellTooltipResultColorLabel { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(83)]
+        public virtual extern int WellTooltipResultColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(84)]
+        public virtual extern int WellTooltipComment { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(85)]
+        public virtual extern int WellToolTipSelection { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(86)]
+        public virtual extern int SurfaceTooltipCoordinates { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(87)]
+        public virtual extern int SurfaceTooltipColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(88)]
+        public virtual extern int SurfaceTooltipColorLabel { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(89)]
+        public virtual extern short MasterWell { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(90)]
+        public virtual extern short FocusWell { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(91)]
+        public virtual extern int SurfaceTooltip { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(92)]
+        public virtual extern int WellTooltip { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(93)]
+        public virtual extern int WellColorVisibility { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(94)]
+        public virtual extern int SurfaceColorVisibility { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(95)]
+        public virtual extern short LabelingScheme { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(96)]
+        public virtual extern short CutOutEdge { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(97)]
+        public virtual extern short Orientation { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(98)]
+        public virtual extern int WellTooltipChecked { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(99)]
+        public virtual extern int ContextMenu { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(100), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint TooltipSelectionHighlightColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(101), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint BlinkColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(102), ComAliasName("stdole.IFontDisp")]
+        public virtual extern stdole.IFontDisp LabelFont { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In, MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(103), ComAliasName("stdole.IFontDisp")]
+        public virtual extern stdole.IFontDisp SampleInfoFont { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In, MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(104), ComAliasName("stdole.IFontDisp")]
+        public virtual extern stdole.IFontDisp ToolTipFont { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In, MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall)] set; }
         
         /// <summary>
         /// let_ prefixed methods are property put accessors (SpecialName); the font is handed over
@@ -293,6 +390,27 @@ namespace TITERPLATELib {
         [DispId(105)]
         public virtual extern void setLabelFontSize([In] int newVal);
 
+        [DispId(106)]
+        public virtual extern short PlateMode { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(107)]
+        public virtual extern short SipperType { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(108)]
+        public virtual extern int AllowDuplicatesInSelection { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(109)]
+        public virtual extern short RowRatio { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(110)]
+        public virtual extern short ColumnRatio { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(111)]
+        public virtual extern int RowLabelVisiblity { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(112)]
+        public virtual extern int ColumnLabelVisiblity { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(113)]
+        public virtual extern short NumberOfRows { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(114)]
+        public virtual extern short NumberOfColumns { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(115)]
+        public virtual extern short LabelOrigin { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
         /// <summary>
         /// The parameter is named STRING as it stands in the control's type library; the selection
         /// comes back in that by-reference VARIANT.
@@ -300,6 +418,23 @@ namespace TITERPLATELib {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(116)]
         public virtual extern void getSelectionByStrings([In, Out, MarshalAs(UnmanagedType.Struct)] ref object STRING);
+
+        [DispId(117)]
+        public virtual extern short XLabelIncrement { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(118)]
+        public virtual extern short YLabelIncrement { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(119)]
+        public virtual extern short XStart { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(120)]
+        public virtual extern short YStart { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(121)]
+        public virtual extern string LabelPrefixString { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In, MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(122)]
+        public virtual extern int XAxisPresent { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(123)]
+        public virtual extern int YAxisPresent { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(124)]
+        public virtual extern short SelectionReturnPolicy { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(125)]
@@ -309,9 +444,25 @@ namespace TITERPLATELib {
         [DispId(126)]
         public virtual extern void getVIDfromDisplayString([In, MarshalAs(UnmanagedType.BStr)] string displayString, [In, Out] ref int pVal);
 
+        [DispId(127)]
+        public virtual extern short InterLeavePercentage { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(128)]
+        public virtual extern short InterLeaveDirection { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(129)]
         public virtual extern void clearSelection();
+
+        [DispId(130)]
+        public virtual extern int viewSurfaceAreaOfWell { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(131)]
+        public virtual extern short SampleRowNumberOffset { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(132)]
+        public virtual extern short OptimzationPercentage { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(133)]
+        public virtual extern int BorderAroundFrameLessView { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(134)]
+        public virtual extern int ViewSampleRowNumber { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
         
         /// <summary>
         /// DispIds jump from 56 to 102 and later skip numbers; each one must equal the control's
@@ -324,6 +475,19 @@ namespace TITERPLATELib {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(136)]
         public virtual extern void getTagValueOfWell([In] int index, [In, Out] ref int pVal);
+
+        [DispId(137)]
+        public virtual extern short HorizontalAlignment { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(138)]
+        public virtual extern short VerticalAlignment { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(139)]
+        public virtual extern short SelectionDrawMode { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(140)]
+        public virtual extern int EnableSelection { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(141)]
+        public virtual extern int Stretched { [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(142)]
+        public virtual extern string PlateLabel { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] get; [param: In, MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall)] set; }
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(143)]

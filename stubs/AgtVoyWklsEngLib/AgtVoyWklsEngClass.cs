@@ -1,6 +1,6 @@
 // Stand-in for the worklist engine (a COM server that runs worklists on the instrument): a connected, idle engine with
 // no instrument attached. A worklist it is told to run stays running (no sample is acquired) until it is aborted or
-// paused, which ends the execution with that result; it tells the end of each execution.
+// paused, which ends the execution with that result; it tells the start and the end of each execution.
 
 namespace AgtVoyWklsEngLib
 {
@@ -10,6 +10,7 @@ namespace AgtVoyWklsEngLib
         EnumPauseStatus pauseStatus = EnumPauseStatus.NotPaused;
 
         public event IAgtVoyWklsEngEvents_NotifyChangeEventHandler NotifyChange;
+        public event IAgtVoyWklsEngEvents_OnRunStartEventHandler OnRunStart;
         public event IAgtVoyWklsEngEvents_OnJobRunStartEventHandler OnJobRunStart;
         public event IAgtVoyWklsEngEvents_OnAcquisitionSampleRunEndEventHandler OnAcquisitionSampleRunEnd;
         public event IAgtVoyWklsEngEvents_OnExecutionCompleteEventHandler OnExecutionComplete;
@@ -20,6 +21,9 @@ namespace AgtVoyWklsEngLib
                 throw new System.InvalidOperationException("A worklist is already running.");
             running = pWorklistDataManager;
             pauseStatus = EnumPauseStatus.NotPaused;
+            IAgtVoyWklsEngEvents_OnRunStartEventHandler handler = OnRunStart;
+            if (handler != null)
+                handler(0);
         }
 
         public void RunWorklistEx2(object pWorklistDataManager, bool bLockedMode, object pCompliance, object pSecurity) { RunWorklist(pWorklistDataManager); }
@@ -27,6 +31,8 @@ namespace AgtVoyWklsEngLib
         public void AbortExecution() { End(EnumWklRunResultState.Abort); }
 
         public void AbortExecutionEx2(object pCompliance, object pSecurity) { AbortExecution(); }
+
+        public void PauseExecution() { PauseExecutionEx2(null, null); }
 
         /// <summary>No sample is being acquired, so the pause takes effect at once.</summary>
         public void PauseExecutionEx2(object pCompliance, object pSecurity)
@@ -54,6 +60,9 @@ namespace AgtVoyWklsEngLib
             pvSampleIdentifier = null;
             pbstrSampleInfo = string.Empty;
         }
+
+        /// <summary>The engine lets go of the worklist it runs, telling no one.</summary>
+        public void Shutdown() { running = null; }
 
         void End(EnumWklRunResultState result)
         {

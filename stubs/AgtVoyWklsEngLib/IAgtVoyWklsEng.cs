@@ -11,6 +11,8 @@ namespace AgtVoyWklsEngLib
 
         void AbortExecutionEx2(object pCompliance, object pSecurity);
 
+        void PauseExecution();
+
         void PauseExecutionEx2(object pCompliance, object pSecurity);
 
         EnumPauseStatus GetPauseStatus();
@@ -24,5 +26,7 @@ namespace AgtVoyWklsEngLib
         string GetWorklistNameLoaded();
 
         void GetCurrentAcquisitionSampleInfo2(out object pvSampleIdentifier, out string pbstrSampleInfo);
+
+        void Shutdown();
     }
 }

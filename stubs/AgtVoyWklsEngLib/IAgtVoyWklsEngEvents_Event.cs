@@ -5,6 +5,8 @@ namespace AgtVoyWklsEngLib
     {
         event IAgtVoyWklsEngEvents_NotifyChangeEventHandler NotifyChange;
 
+        event IAgtVoyWklsEngEvents_OnRunStartEventHandler OnRunStart;
+
         event IAgtVoyWklsEngEvents_OnJobRunStartEventHandler OnJobRunStart;
 
         event IAgtVoyWklsEngEvents_OnAcquisitionSampleRunEndEventHandler OnAcquisitionSampleRunEnd;

@@ -5,7 +5,7 @@ namespace Agilent.MSAcquisition.DAReprocessing
     /// <summary>
     /// Hosts an ActiveX control identified by the class id string passed to the constructor.
     /// </summary>
-    public class AxControl : System.Windows.Forms.AxHost
+    public class AxControl : AgtPicWorklistUIOcx.AxHost
     {
         public AxControl(string strCLSID) : base(strCLSID)
         {

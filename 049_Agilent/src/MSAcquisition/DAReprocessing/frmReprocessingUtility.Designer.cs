@@ -208,7 +208,7 @@ namespace Agilent.MSAcquisition.DAReprocessing
         private string _worklistName;
         [System.Runtime.InteropServices.DllImport("user32.dll")]
         private static extern bool ShowWindow(IntPtr hWnd, Int32 nCmdShow);
-        private Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IAgtVoySystemHelper _sysHelper;
+        private Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex _sysHelper;
         private string _helpFilePath = string.Empty;
 
         private ToolStrip toolStripDAR;

@@ -7,6 +7,9 @@ using System.Diagnostics;
 using System.Xml;
 using System.IO;
 using System.Reflection;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using Microsoft.Win32;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition;
@@ -28,6 +31,64 @@ namespace Agilent.MSAcquisition.DAReprocessing
             InitializeComponent();
             // TraceMe Settings
             TraceMe.TR_SET_MODULE("DAReprocessing"); //moduletrace name
+        }
+
+        /// <summary>
+        /// Creates the worklist editor control (by its registered ProgID), hands it the editing context, creates the
+        /// worklist data manager and engine, reads the recent worklists and opens the default template.
+        /// </summary>
+        private void frmReprocessingUtility_Load(object sender, EventArgs e)
+        {
+            TraceMe.Entry(1, "frmReprocessingUtility.frmReprocessingUtility_Load");
+            try
+            {
+                _customerHome = new AGTPICSYSSERVICESLib.UtilityClass().GetPicardCustomerHome();
+                _defaultSavePath = Path.Combine(_customerHome, Globals.AGTPIC_WORKLIST_FOLDERNAME);
+                _sysHelper = new PelriBex();
+                _helpIDMappings = new Dictionary<Control, string> { { this, Globals.HELP_ID } };
+                this.HelpRequested += HelpRequestedEventHandler;
+
+                // The ProgID's class as COM registers it (HKEY_CLASSES_ROOT holds the machine's SOFTWARE\Classes).
+                string clsid;
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Classes\" + Globals.AGTPIC_WORKLISTUI_PROGID + @"\CLSID"))
+                {
+                    if (key == null)
+                        throw new COMException("Class not registered: " + Globals.AGTPIC_WORKLISTUI_PROGID, unchecked((int)0x80040154));
+                    clsid = (string)key.GetValue(null);
+                }
+                _worklstCtrl = new AxControl(clsid);
+                _worklstCtrl.BeginInit();
+                _worklstCtrl.Dock = DockStyle.Fill;
+                _worklstCtrl.Parent = panel1;
+                _worklstCtrl.EndInit();
+                object ocx = _worklstCtrl.GetOcx();
+                _agtPicWklUI = (IAgtPicWorklistUI)ocx;
+                _agtPicCntxt = (IAgtPicContext)ocx;
+                _contextInfo = new Context();
+                _agtPicCntxt.SetContext(_contextInfo);
+
+                _wklDataManager = new AgtPicWklDataManagerClass();
+                _wklDataManager.Initialize();
+
+                _agtVoyWklsEng = new AgtVoyWklsEngLib.AgtVoyWklsEngClass();
+                _agtVoyWklsEng.OnRunStart += agtVoyWklsEng_OnRunStart;
+                _agtVoyWklsEng.OnJobRunStart += agtVoyWklsEng_OnJobRunStart;
+                _agtVoyWklsEng.OnExecutionComplete += agtVoyWklsEng_OnExecutionComplete;
+                _agtVoyWklsEng.NotifyChange += agtVoyWklsEng_NotifyChange;
+
+                m_MRUWorklists = new List<string>();
+                InitGlobalWorklistSettings();
+                UpdateMRUWorklistsCombobox();
+                loadTemplate();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(Properties.Resources.IDS_STRING_FORMLOADERROR + ex.ToString(), Properties.Resources.IDS_STRING_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                TraceMe.Exit(1, "frmReprocessingUtility.frmReprocessingUtility_Load");
+            }
         }
 
 
@@ -252,7 +313,7 @@ namespace Agilent.MSAcquisition.DAReprocessing
                     SWkl_WorklistExecutionInfo sWorklistExecutionInfo;
                     // Keeps the folder of the chosen file for the next Open dialog. Example:
                     // "C:\Data\a.wkl" gives "C:\Data".
-                    int list = openFileDialog.FileName.LastIndexOf("\\");
+                    int list = openFileDialog.FileName.LastIndexOf(Path.DirectorySeparatorChar);
                     _defaultSavePath = openFileDialog.FileName.ToString().Substring(0, list).ToString();
                     // The template is applied to the UI first, then the data manager loads the
                     // file, then the UI opens it.
@@ -508,19 +569,19 @@ namespace Agilent.MSAcquisition.DAReprocessing
                     string sEvtType = string.Empty;
                     // Each value is pulled from the message XML by name. A missing element leaves
                     // that value as whatever the helper returns.
-                    _sysHelper.GetValueFromXmlString(bstrMsgXML, "EventType", ref sEvtType);
+                    _sysHelper.GetValueFromXmlString(bstrMsgXML, "EventType", out sEvtType);
 
                     string sEvtMessage = string.Empty;
-                    _sysHelper.GetValueFromXmlString(bstrMsgXML, "EventMessage", ref sEvtMessage);
+                    _sysHelper.GetValueFromXmlString(bstrMsgXML, "EventMessage", out sEvtMessage);
                     
                     string sEvtParam1 = string.Empty;
-                    _sysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam1", ref sEvtParam1);
+                    _sysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam1", out sEvtParam1);
                     
                     string sEvtParam2 = string.Empty;
-                    _sysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam2", ref sEvtParam2);
+                    _sysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam2", out sEvtParam2);
 
                     string sEvtParam3 = string.Empty;
-                    _sysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam2", ref sEvtParam3);
+                    _sysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam3", out sEvtParam3);
 
                     Array paramArray = null;
                     int iEventType = -1;
@@ -573,7 +634,7 @@ namespace Agilent.MSAcquisition.DAReprocessing
                         {
                             {
                                 SWkl_WorklistExecutionInfo sWorklistExecutionInfo;
-                                int lastIndex = wklstFile.LastIndexOf("\\");
+                                int lastIndex = wklstFile.LastIndexOf(Path.DirectorySeparatorChar);
                                 // Keeps the folder of the chosen recent file for the next Open
                                 // dialog.
                                 _defaultSavePath = wklstFile.ToString().Substring(0, lastIndex).ToString();

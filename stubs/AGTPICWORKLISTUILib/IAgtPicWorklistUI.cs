@@ -1,0 +1,25 @@
+// Stand-in for the worklist editor control's (ActiveX) interface: it shows and edits one worklist, loads and saves it,
+// checks it before a run and follows the run through the events its host forwards.
+using System;
+
+namespace AGTPICWORKLISTUILib
+{
+    public interface IAgtPicWorklistUI
+    {
+        void NewWorklistTemplate(string bstrTemplateFile);
+
+        void Open(string bstrWorklistFile);
+
+        void Save(string bstrWorklistFile);
+
+        bool IsDirty();
+
+        bool IsConsistent();
+
+        bool PreRunValidate();
+
+        void NotifyEvents(int lEventType, ref Array pParams);
+
+        void Close();
+    }
+}

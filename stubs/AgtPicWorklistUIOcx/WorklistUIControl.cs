@@ -1,0 +1,134 @@
+// Stand-in for the worklist editor ActiveX control (registered under the ProgID agtpicworklistui.WorklistUIControl):
+// a grid of the worklist's samples, one row a sample and one column a child element of its Sample element in the
+// worklist file (an XML document, as the worklist data manager reads it). It opens templates and worklists, saves,
+// tells whether the worklist changed, is complete (consistent) and ready to run (its data files exist), offers the
+// editing actions its context allows, and follows a run through the events its host forwards.
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using AGTPICAPPPLUGINIFCLib;
+using AGTPICWORKLISTUILib;
+
+namespace AgtPicWorklistUIOcx
+{
+    [Guid("7BA0128D-4AA0-485C-A774-1FEF265952FF"), ProgId("agtpicworklistui.WorklistUIControl")]
+    public class WorklistUIControl : UserControl, IAgtPicWorklistUI, IAgtPicContext
+    {
+        /// <summary>The host's event types (NotifyEvents): execution complete, job start, run start, data-analysis job start and end.</summary>
+        const int OnExecutionComplete = 1, OnRunStart = 3, OnDAJobRunStart = 4, OnDAJobRunEnd = 5;
+        const string DataFileColumn = "DataFile";
+
+        readonly DataGridView grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false };
+        readonly Label status = new Label { Dock = DockStyle.Bottom, Height = 20 };
+        DataSet worklist;
+        bool dirty, editable, running;
+
+        public WorklistUIControl()
+        {
+            Controls.Add(grid);
+            Controls.Add(status);
+            grid.CellValueChanged += (s, e) => dirty = true;
+            grid.UserDeletedRow += (s, e) => dirty = true;
+            grid.UserAddedRow += (s, e) => dirty = true;
+        }
+
+        /// <summary>The samples shown, one row a sample (none before a worklist or template is opened).</summary>
+        public DataTable Samples { get { return worklist == null ? null : worklist.Tables["Sample"]; } }
+
+        /// <summary>What the control shows of the run: the last event its host forwarded.</summary>
+        public string RunStatus { get { return status.Text; } }
+
+        public void NewWorklistTemplate(string bstrTemplateFile) { LoadFile(bstrTemplateFile); }
+
+        public void Open(string bstrWorklistFile) { LoadFile(bstrWorklistFile); }
+
+        void LoadFile(string file)
+        {
+            if (!File.Exists(file))
+                throw new COMException("The worklist file was not found: " + file, unchecked((int)0x80070002));
+            DataSet read = new DataSet("Worklist");
+            using (Stream stream = File.OpenRead(file))
+                read.ReadXml(stream);
+            if (read.Tables["Sample"] == null)
+                throw new COMException("The file holds no worklist: " + file, unchecked((int)0x80004005));
+            worklist = read;
+            grid.DataSource = Samples;
+            grid.ReadOnly = !editable || running;
+            dirty = false;
+        }
+
+        public void Save(string bstrWorklistFile)
+        {
+            if (worklist == null)
+                throw new COMException("No worklist is open.", unchecked((int)0x80004005));
+            grid.EndEdit();
+            using (Stream stream = File.Create(bstrWorklistFile))
+                worklist.WriteXml(stream);
+            dirty = false;
+        }
+
+        public bool IsDirty() { return dirty; }
+
+        /// <summary>Consistent when a worklist is open and each of its samples names its data file.</summary>
+        public bool IsConsistent()
+        {
+            grid.EndEdit();
+            return Samples != null && Samples.Columns.Contains(DataFileColumn)
+                && Samples.Rows.Cast<DataRow>().All(r => !string.IsNullOrWhiteSpace(r[DataFileColumn] as string));
+        }
+
+        /// <summary>Ready to run when consistent, holding a sample, and each data file (a file or a data folder) exists.</summary>
+        public bool PreRunValidate()
+        {
+            return IsConsistent() && Samples.Rows.Count > 0
+                && Samples.Rows.Cast<DataRow>().All(r => File.Exists((string)r[DataFileColumn]) || Directory.Exists((string)r[DataFileColumn]));
+        }
+
+        /// <summary>While a run goes on the worklist can't be edited; the status tells the last event and its parameters.</summary>
+        public void NotifyEvents(int lEventType, ref Array pParams)
+        {
+            string values = pParams == null ? "" : string.Join(", ", pParams.Cast<object>());
+            switch (lEventType)
+            {
+                case OnRunStart:
+                    running = true;
+                    status.Text = "Running";
+                    break;
+                case OnDAJobRunStart:
+                    status.Text = "Processing " + values;
+                    break;
+                case OnDAJobRunEnd:
+                    status.Text = "Processed " + values;
+                    break;
+                case OnExecutionComplete:
+                    running = false;
+                    status.Text = "Run ended: " + values;
+                    break;
+                default:
+                    status.Text = "Event " + lEventType + ": " + values;
+                    break;
+            }
+            grid.ReadOnly = !editable || running;
+        }
+
+        public void Close()
+        {
+            grid.DataSource = null;
+            worklist = null;
+            dirty = false;
+        }
+
+        /// <summary>The context's allowed actions decide whether samples may be added, deleted and cells edited.</summary>
+        public void SetContext(IApplicationContextInfo pContextInfo)
+        {
+            string[] actions = pContextInfo == null || pContextInfo.AllowedActions == null ? new string[0] : pContextInfo.AllowedActions.Cast<string>().ToArray();
+            grid.AllowUserToAddRows = actions.Contains("WKLP.AddSample");
+            grid.AllowUserToDeleteRows = actions.Contains("WKLP.DeleteRow");
+            editable = actions.Contains("WKLP.CellReadWrite");
+            grid.ReadOnly = !editable || running;
+        }
+    }
+}
