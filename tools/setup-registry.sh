@@ -78,6 +78,10 @@ ship 068 Databases/Optimizer/. "$RUN/CustomerHome/Databases/Optimizer/"
 # Part 049: the reprocessing utility's default worklist template, read from <CustomerHome>/Worklist Templates\DAReprocessing (real and backslash-named folders), kept if present.
 for D in "$RUN/CustomerHome/Worklist Templates/DAReprocessing" "$RUN/CustomerHome/Worklist Templates\\DAReprocessing"; do mkdir -p "$D"; cp -n "$ROOT"/049_*/config/DAReprocessing_default.wkt "$D/"; done
 
+# Parts 027 and 067: DA info and custom column schemas, and the data file contents template, read below <Home>/schemas (replaced: they follow the build).
+ship 027 schemas "$RUN/InstallHome/"
+ship 067 schemas "$RUN/InstallHome/"
+
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }

@@ -1,5 +1,4 @@
 using System;
-using Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Schedule;
 using System.Runtime.InteropServices;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Schedule;
 using System.Runtime.InteropServices;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.RapidControl.SampleExtensionInterfaces;

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Schedule;
 
 
 

@@ -1,6 +1,6 @@
 // Stand-in for the quantitative analysis suite's console program (QuantConsole.exe, outside program): it checks the script
-// and the data folder it is given and reports the run in <data>/AutomationStatus/<data name>.analyze.xml, as the
-// suite's automation does; no quantitation is computed.
+// and the data folder it is given and reports the run in <data>/AutomationStatus/<data name>.analyze.xml (named after
+// the DataFileName constant when one is given), as the suite's automation does; no quantitation is computed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,7 +42,7 @@ namespace QuantConsole
                 new XElement("ErrorMessage", error),
                 new XElement("Script", script),
                 new XElement("Constants", new List<XElement>(Constants(constants))))
-                .Save(Path.Combine(statusFolder, Path.GetFileNameWithoutExtension(data) + ".analyze.xml"));
+                .Save(Path.Combine(statusFolder, Path.GetFileNameWithoutExtension(constants.ContainsKey("DataFileName") ? constants["DataFileName"] : data) + ".analyze.xml"));
             Console.WriteLine("Script {0} on {1}: {2}", script, data, error.Length == 0 ? "Success" : error);
             return error.Length == 0 ? 0 : 1;
         }

@@ -86,11 +86,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
         /// <summary>
         /// Sample info string manager
         /// </summary>
-        private Agilent.MSAcquisition.SampleInfoRW.IAgtSampleInfoXMLStringMgr m_SampleInfoStringMgr;
+        private Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoXMLStringMgr m_SampleInfoStringMgr;
         /// <summary>
         /// System helper
         /// </summary>
-        private Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IAgtVoySystemHelper m_SystemHelper;
+        private Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex m_SystemHelper;
         /// <summary>
         /// Worklist data manager
         /// </summary>
@@ -148,7 +148,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                 m_CurrJobId = -987654321;
 
                 //SampleInfo Rw
-                this.m_SampleInfoStringMgr = new Agilent.MSAcquisition.SampleInfoRW.AgtSampleInfo();
+                this.m_SampleInfoStringMgr = new Agilent.MSAcquisition.SampleInfoRW.TallalorSampleInfo();
                 if (this.m_SampleInfoStringMgr == null)
                 {
                     Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.TraceInfo(TR_MASK, FUNC_NAME,
@@ -157,7 +157,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                 }
 
                 //SystemHelper
-                this.m_SystemHelper = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.AgtVoySystemHelper();
+                this.m_SystemHelper = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex();
                 if (this.m_SystemHelper == null)
                 {
                     Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.TraceInfo(TR_MASK, FUNC_NAME,
@@ -446,7 +446,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                     }
 
                     // extract the run type from SampleInfo.
-                    m_SampleInfoStringMgr.GetSampleInfoField("Method Type", ref datacategory, ref fieldname, ref DisplayName, ref fieldvalue, ref units);
+                    m_SampleInfoStringMgr.GetSampleInfoField("Method Type", out datacategory, out fieldname, out DisplayName, out fieldvalue, out units);
                     strDAMethod = fieldname;
                     m_RunType = strDAMethod;
                     // m_RunType must be set before this call, because the interactive branch of
@@ -456,7 +456,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                     if (m_RunType == "DA Only")
                     {
                         string strAcqMethodName = string.Empty;
-                        m_SampleInfoStringMgr.GetSampleInfoField("Method", ref datacategory, ref fieldname, ref DisplayName, ref fieldvalue, ref units);
+                        m_SampleInfoStringMgr.GetSampleInfoField("Method", out datacategory, out fieldname, out DisplayName, out fieldvalue, out units);
                         strMethod = fieldname;
                         if (System.IO.Directory.Exists(m_CurrDataFilePath))
                         {
@@ -466,7 +466,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                                 // Takes the last path segment as the method folder name. For
                                 // example, "D:\\M\\x.m" gives "x.m", and a name with no backslash
                                 // is used whole.
-                                int nIndex = strMethod.LastIndexOf("\\");
+                                int nIndex = strMethod.LastIndexOfAny(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
                                 if (nIndex < 0)
                                 {
                                     nIndex = 0;
@@ -488,11 +488,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                             strPath = System.IO.Path.Combine(m_CurrDataFilePath, "Reprocessing");
 
                             string strDAMethodName = string.Empty;
-                            m_SampleInfoStringMgr.GetSampleInfoField("Override DA Method", ref datacategory, ref fieldname, ref DisplayName, ref fieldvalue, ref units);
+                            m_SampleInfoStringMgr.GetSampleInfoField("Override DA Method", out datacategory, out fieldname, out DisplayName, out fieldvalue, out units);
                             strDAMethod = fieldname;
                             if (!string.IsNullOrEmpty(strDAMethod))
                             {
-                                int nIndex = strDAMethod.LastIndexOf("\\");
+                                int nIndex = strDAMethod.LastIndexOfAny(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
                                 if (nIndex < 0)
                                 {
                                     nIndex = 0;
@@ -518,14 +518,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                     {
                         strPath = string.Empty;
                         string strDAMethod1 = string.Empty;
-                        m_SampleInfoStringMgr.GetSampleInfoField("Override DA Method", ref datacategory, ref fieldname, ref DisplayName, ref fieldvalue, ref units);
+                        m_SampleInfoStringMgr.GetSampleInfoField("Override DA Method", out datacategory, out fieldname, out DisplayName, out fieldvalue, out units);
                         strDAMethod = fieldname;
                         if (System.IO.Directory.Exists(m_CurrDataFilePath))
                         {
                             strPath = System.IO.Path.Combine(m_CurrDataFilePath, "AcqData");
                             if (!string.IsNullOrEmpty(strDAMethod))
                             {
-                                int nIndex = strDAMethod.LastIndexOf("\\");
+                                int nIndex = strDAMethod.LastIndexOfAny(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
                                 if (nIndex < 0)
                                 {
                                     nIndex = 0;
@@ -633,7 +633,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                                 strReprocessDAPath = System.IO.Path.Combine(m_CurrDataFilePath, "AcqData");
                                 if (!string.IsNullOrEmpty(m_ExpandedDAMethod))
                                 {
-                                    int nIndex = m_ExpandedDAMethod.LastIndexOf("\\");
+                                    int nIndex = m_ExpandedDAMethod.LastIndexOfAny(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
                                     if (nIndex < 0)
                                     {
                                         nIndex = 0;
@@ -927,8 +927,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                 if (!isValidDataFile)
                 {
                     Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.TraceException(3, FUNC_NAME, "Invalid Data File.");
-                    throw new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.AgtVoyException(
-                        new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.AgtVoyUserMessage(Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.UserMessageType.ErrorMessage,
+                    throw new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException(
+                        new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage(Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.UserMessageType.Error,
                         Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr.Properties.Resource.IDS_ERR_INVALID_DATAFILE));
                 }
 
@@ -944,8 +944,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                 if (!System.IO.File.Exists(strArcherExe))
                 {
                     Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.TraceInfo(TR_MASK, FUNC_NAME,"Data analysis is not installed on the machine. Please check if Qual is installed properly.");
-                    throw new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.AgtVoyException(
-                        new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.AgtVoyUserMessage(Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.UserMessageType.ErrorMessage,
+                    throw new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException(
+                        new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage(Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.UserMessageType.Error,
                         Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr.Properties.Resource.IDS_ERR_DA_NOT_INSTALLED));
                 }
 
@@ -1446,7 +1446,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
 
                 if (wklBatchID == -1)
                 {
-                    m_SampleInfoStringMgr.GetSampleInfoField("Data File", ref strDataCategory, ref strDataFile, ref strDisplayName, ref strDataFilePath, ref strUnits);
+                    m_SampleInfoStringMgr.GetSampleInfoField("Data File", out strDataCategory, out strDataFile, out strDisplayName, out strDataFilePath, out strUnits);
                 
                     strDataFilePath = strDataFile;
 
@@ -1631,7 +1631,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                             strReprocessPath = System.IO.Path.Combine(m_CurrDataFilePath, "Reprocessing");
                             if (!string.IsNullOrEmpty(sampleInfo.m_bstrAcqMethod))
                             {
-                                int nIndex = sampleInfo.m_bstrAcqMethod.LastIndexOf("\\");
+                                int nIndex = sampleInfo.m_bstrAcqMethod.LastIndexOfAny(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
                                 if (nIndex < 0)
                                 {
                                     nIndex = 0;
@@ -1653,7 +1653,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                             strReprocessPath = System.IO.Path.Combine(m_CurrDataFilePath, "Reprocessing");
                             if (!string.IsNullOrEmpty(sampleInfo.m_bstrDAMethod))
                             {
-                                int nIndex = sampleInfo.m_bstrDAMethod.LastIndexOf("\\");
+                                int nIndex = sampleInfo.m_bstrDAMethod.LastIndexOfAny(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
                                 if (nIndex < 0)
                                 {
                                     nIndex = 0;
@@ -1899,7 +1899,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                     strSampleInfo = System.IO.Path.Combine(System.IO.Path.Combine(m_CurrDataFilePath, "AcqData"), "sample_info.xml");
                     strWorkListInfo = System.IO.Path.Combine(System.IO.Path.Combine(m_CurrDataFilePath, "AcqData"), "Worklist.xml");
                     // update the injection volume only for acquisition run.  DA only run don't have *.acaml file.     
-                    m_SampleInfoStringMgr.GetSampleInfoField("Inj Vol (µl)", ref strDataCategory, ref strFieldName, ref strDisplayName, ref strFieldValue, ref strUnits);
+                    m_SampleInfoStringMgr.GetSampleInfoField("Inj Vol (µl)", out strDataCategory, out strFieldName, out strDisplayName, out strFieldValue, out strUnits);
                     
                     double injVolume = -1;
                     // A stored volume of -1 means the sample had no volume set, so the value
@@ -2512,8 +2512,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
             catch (Exception ex)
             {
                 Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.TraceException(TR_MASK, FUNC_NAME, "Invalid Data File. #Exception:- " + ex.ToString());
-                throw new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.AgtVoyException(
-                    new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.AgtVoyUserMessage(Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.UserMessageType.ErrorMessage,
+                throw new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException(
+                    new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage(Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.UserMessageType.Error,
                     Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr.Properties.Resource.IDS_ERR_INVALID_DATAFILE), ex);
             }                        
             finally
@@ -2560,8 +2560,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
             {
                 Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.TraceException(TR_MASK, FUNC_NAME, "Failed to get Archer Home from registry. Exception:-" + ex.Message);
 
-                throw new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.AgtVoyException(
-                                   new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.AgtVoyUserMessage(Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.UserMessageType.ErrorMessage,
+                throw new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException(
+                                   new Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage(Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.UserMessageType.Error,
                                    Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr.Properties.Resource.IDS_ERR_DA_NOT_INSTALLED), ex);
 
             }
@@ -2626,7 +2626,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
 
                 foreach (string file in files)
                 {
-                    int nIndex = file.LastIndexOf("\\");
+                    int nIndex = file.LastIndexOfAny(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
                     if (nIndex < 0)
                     {
                         nIndex = 0;
@@ -2644,7 +2644,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
 
                 foreach (string folder in folders)
                 {
-                    int nIndex = folder.LastIndexOf("\\");
+                    int nIndex = folder.LastIndexOfAny(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
                     if (nIndex < 0)
                     {
                         nIndex = 0;
@@ -2883,7 +2883,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                 fieldValueList.Add(outputFile);
 
                 //SaveSampleInfo from Cached fields
-                Agilent.MSAcquisition.SampleInfoRW.IAgtSampleInfoWriter sampleInfo = this.m_SampleInfoStringMgr as Agilent.MSAcquisition.SampleInfoRW.IAgtSampleInfoWriter;
+                Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoWriter sampleInfo = this.m_SampleInfoStringMgr as Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoWriter;
 
                 if (null != sampleInfo)
                 {
@@ -3127,7 +3127,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
 
                 System.Collections.Generic.Dictionary<AGTPICWORKLISTLib.SWkl_AttributeInfo, AGTPICWORKLISTLib.SWkl_SampleData> lUserModifiedAttribs = new System.Collections.Generic.Dictionary<AGTPICWORKLISTLib.SWkl_AttributeInfo, AGTPICWORKLISTLib.SWkl_SampleData>();
 
-                m_SampleInfoStringMgr.GetSampleInfo(ref fieldID, ref fieldName, ref fieldValue, ref DataType, ref UOM, ref dataCategory);
+                m_SampleInfoStringMgr.GetSampleInfo(out fieldID, out fieldName, out fieldValue, out DataType, out UOM, out dataCategory);
 
                 // Every output array must be present; otherwise the worklist is left unchanged.
                 if (null == fieldID || null == fieldName || null == DataType || null == fieldValue || null == dataCategory || null == UOM)

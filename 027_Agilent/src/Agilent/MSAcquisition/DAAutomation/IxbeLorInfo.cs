@@ -11,9 +11,13 @@ using SysDiag = System.Diagnostics;
 using System.Diagnostics;
 using System.Threading;
 using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using AgtVoyTrace = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MSAcquisition.SampleInfoRW;
+using IAgtSampleInfoXMLStringMgr = Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoXMLStringMgr;
+using AgtSampleInfo = Agilent.MSAcquisition.SampleInfoRW.TallalorSampleInfo;
 using Agilent.MSAcquisition.Compliance;
+using IAgtCompliance = Agilent.MSAcquisition.Compliance.ITallalorCompliance;
+using IAgtSecurity = Agilent.MSAcquisition.Compliance.ITallalorSecurity;
 using System.Collections.Generic;
 
 namespace Agilent.MSAcquisition.DAAutomation
@@ -2365,12 +2369,12 @@ namespace Agilent.MSAcquisition.DAAutomation
           quantEXEPath = string.Empty;
           errorMessage = string.Empty;
 
-          Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IAgtVoySystemHelper m_VoySystemHelper = null;
+          Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex m_VoySystemHelper = null;
 
           try
           {
               // Create an instance of the throttle class object
-              m_VoySystemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+              m_VoySystemHelper = new AgtVoySystemHelper.PelriBex();
 
               // Get the Quant home installed location from registry
               string quantInstallDir = m_VoySystemHelper.GetQuantHome();
@@ -3742,13 +3746,13 @@ namespace Agilent.MSAcquisition.DAAutomation
           //Tracing initialisation:
           string methodName = "IxbeLorInfo::GetQuantHome";
           int traceLevel = 9;
-          Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IAgtVoySystemHelper m_VoySystemHelper = null;
+          Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex m_VoySystemHelper = null;
           AgtVoyTrace.TraceMe.Entry(traceLevel, methodName);
 
 
           try
           {
-              m_VoySystemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+              m_VoySystemHelper = new AgtVoySystemHelper.PelriBex();
 
               string quantInstallDir = m_VoySystemHelper.GetQuantHome();
 

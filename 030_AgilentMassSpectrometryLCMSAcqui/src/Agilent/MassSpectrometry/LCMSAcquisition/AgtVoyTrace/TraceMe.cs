@@ -15,6 +15,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         /// </summary>
         static int s_ModuleID = int.MinValue;
 
+        /// <summary>Trace levels the part's callers pass: a higher number is a more detailed level.</summary>
+        internal const int TR_MEDIUM = 2, TR_VERBOSE = 3;
+
         /// <summary>
         /// The entry points are decorated C++ names, so they must match the exported symbols of
         /// ctrace01.dll exactly. Renaming the managed method does not change what is bound.
