@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Microsoft.Win32;
 
@@ -49,19 +50,19 @@ namespace Tests
             catch (TargetInvocationException e) { throw e.InnerException; }
         }
 
-        /// <summary>An HKLM value as it was before the test changed it, with each spelling of its key the test used.</summary>
+        /// <summary>An HKLM value as it was before the first test changed it, with each spelling of its key the tests used.</summary>
         sealed class Kept
         {
             public string Key, Name;
             public object Old;
             public RegistryValueKind Kind;
-            public bool KeyExisted;
+            public bool KeyExisted, Changed;
             public readonly List<string> Spellings = new List<string>();
         }
 
         static readonly List<Kept> kept = new List<Kept>();
 
-        /// <summary>Sets a value under an HKLM key, making the key; returns the value it had before the test (put back after the test).</summary>
+        /// <summary>Sets a value under an HKLM key, making the key; returns the value it had before the tests (put back after the test).</summary>
         public static object SetRegistry(string key, string name, object value)
         {
             object old = KeepRegistry(key, name);
@@ -70,15 +71,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// Notes an HKLM value, which the test or the code it runs may change, to be put back after the test (removed, with
-        /// its key if the key was new and is left empty, when it was not there); returns it. Mono keeps one cache of a key's
-        /// values for each spelling of the key in a process and writes the whole cache out: a value is noted once a test
-        /// (before its first change), is written to disk at once, and is put back through every spelling that was used.
+        /// Notes an HKLM value that the test changes, to be put back after the test (removed, with its key if the key was new
+        /// and is left empty, when it was not there); returns it. Mono keeps a cache of a key's values for each spelling of
+        /// the key in a process, which is read once and written out whole: the value is read once in the test process (before
+        /// any test changed it), written to disk at once, and put back through every spelling that the tests used.
         /// </summary>
-        public static object KeepRegistry(string key, string name)
+        static object KeepRegistry(string key, string name)
         {
-            string same = string.Join("\\", key.Split('\\', '/')).ToLowerInvariant();
-            same = string.Join("\\", same.Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries));
+            string same = string.Join("\\", key.ToLowerInvariant().Split(new[] { '\\', '/' }, StringSplitOptions.RemoveEmptyEntries));
             Kept e = kept.Find(x => x.Key == same && string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase));
             if (e == null)
                 using (RegistryKey k = Registry.LocalMachine.OpenSubKey(key))
@@ -89,6 +89,7 @@ namespace Tests
                 }
             if (!e.Spellings.Contains(key))
                 e.Spellings.Add(key);
+            e.Changed = true;
             return e.Old;
         }
 
@@ -96,17 +97,19 @@ namespace Tests
         {
             using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
             {
-                if (value == null) k.DeleteValue(name, false); else k.SetValue(name, value, kind);
+                if (value == null) k.DeleteValue(name, false);
+                else if (kind == RegistryValueKind.Unknown) k.SetValue(name, value);
+                else k.SetValue(name, value, kind);
                 k.Flush();
             }
         }
 
-        /// <summary>Puts back the values noted since the last call, newest first.</summary>
+        /// <summary>Puts back the values changed since the last call.</summary>
         public static void RestoreRegistry()
         {
-            for (int i = kept.Count - 1; i >= 0; i--)
+            foreach (Kept e in kept.Where(x => x.Changed))
             {
-                Kept e = kept[i];
+                e.Changed = false;
                 foreach (string key in e.Spellings)
                     WriteRegistry(key, e.Name, e.Old, e.Kind);
                 if (e.KeyExisted)
@@ -117,7 +120,6 @@ namespace Tests
                 if (empty)
                     Registry.LocalMachine.DeleteSubKey(e.Spellings[0], false);
             }
-            kept.Clear();
         }
 
         /// <summary>Writes a file, making its folder; backslashes in the path are taken as separators.</summary>

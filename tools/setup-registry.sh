@@ -82,6 +82,14 @@ for D in "$RUN/CustomerHome/Worklist Templates/DAReprocessing" "$RUN/CustomerHom
 ship 027 schemas "$RUN/InstallHome/"
 ship 067 schemas "$RUN/InstallHome/"
 
+# Parts 066, 112, 119: the device image configuration the dashboard's device plug-ins read from <AcqHome>/Configuration/system, kept if present.
+ship 119 Configuration/system/SCICDeviceImageConfig.xml "$RUN/InstallHome/Configuration/system/" -n
+# Part 052: the sample container catalogue, read from <Home>/Configuration/System/Core, kept if present.
+ship 052 Configuration/System/Core/SampleContainerInfo.xml "$RUN/InstallHome/Configuration/System/Core/" -n
+
+# Part 095: the method comparison's master table, read from <CustomerHome>/Configuration/system/default, kept if present.
+ship 095 Configuration/system/default/MethodXmlConfig.xml "$RUN/CustomerHome/Configuration/system/default/" -n
+
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }

@@ -3,7 +3,7 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Threading;
-using AgtPICMethodExporter;
+using Agilent.MSAcquisition.MethodExporter;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyAdditionalCoreDefinitions;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.Reporting;
@@ -198,7 +198,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MethodReportPlugin
                 {
                     // The second argument is true only for the Print output option, and that is
                     // the only case where the manager is told to print.
-                    ReportManager.GenerateReport(reportOption, reportOption.ReportOutputOption == ReportOutput.Print);
+                    ReportManager.GenerateReport(reportOption, reportOption.ReportOutputOption == ReportOutput.Printer);
                 }
                 
             }

@@ -6,6 +6,7 @@ using System.IO;
 using System.Xml;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
+using Agilent.MassSpectrometry.Reporting;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.MethodReportPlugin
 {
@@ -74,6 +75,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MethodReportPlugin
             // counts as having no pretreatment.
             return rcModuleType != null && !string.IsNullOrEmpty(rcModuleType.PretreatmentUIAsm)
                 && !string.IsNullOrEmpty(rcModuleType.PretreatmentUIObj);
+        }
+
+        /// <summary>
+        /// The report's temporary folder, as the report manager gives it.
+        /// </summary>
+        public static string GetTempFolderPath(this IRdlReport report)
+        {
+            return RdlReportManager.GetTemporaryFolderPath(report);
         }
 
         public static void Savefile(string filePath, DataSet data)

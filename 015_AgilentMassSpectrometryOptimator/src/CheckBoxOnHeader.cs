@@ -1,5 +1,6 @@
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
+using ColumnHeader = Infragistics.Win.UltraWinGrid.ColumnHeader;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

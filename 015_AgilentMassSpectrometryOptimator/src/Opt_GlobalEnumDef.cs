@@ -16,24 +16,8 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
         NeutralLosses,
     }
 
-    /// <summary>
-    /// Method scan type
-    /// </summary>
-    public enum METHOD_SCANTYPE
-    {
-        /// <summary>
-        /// None is 0, the default value for a field of this type.
-        /// </summary>
-        None,
-        MS1Scan,
-        MS2Scan,
-        MS1SIM,
-        MS2SIM,
-        ProductIon,
-        PrecursorIon,
-        MRM,
-        DynamicMRM
-    }
+    // The method scan type, METHOD_SCANTYPE, stands in MethodImporter.cs (a second, shorter copy stood here).
+
     /// <summary>
     /// Optimisation mode
     /// </summary>

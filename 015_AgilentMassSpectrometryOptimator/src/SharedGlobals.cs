@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Agilent.MassSpectrometry.Optimator.Shared;
 using Agilent.MassSpectrometry.DataAnalysis;
-using Agilent.MassSpectrometry.Optimator.UI.Api;
 
 namespace Agilent.MassSpectrometry.Optimator.Shared
 {

@@ -35,5 +35,6 @@ namespace INSTIFACETYPELIBLib
 		ACQO_StopPostRun,
 		ACQO_VerifySetpoints,
 		ACQO_CopyConfigToSP,
+		kOpDeviceSpec,
 	}
 }

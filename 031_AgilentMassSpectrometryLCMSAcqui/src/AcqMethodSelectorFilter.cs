@@ -5,7 +5,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog;
 using System.Xml;
 
@@ -286,7 +286,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ObdeVex
 
         private string m_OptionsFilePath;
 
-        private TallalorVoySystemHelper.TallalorVoySystemHelper _systemHelper;
+        private TallalorVoySystemHelper.PelriBex _systemHelper;
         /// <summary>
         /// Tracing wraps the whole setup. A failure in InitializeComponent, in the help XML
         /// parsing, or in help ID assignment is logged and rethrown, so the control is never
@@ -300,7 +300,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ObdeVex
             {
             InitializeComponent();
 
-            _systemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+            _systemHelper = new TallalorVoySystemHelper.PelriBex();
             HelpEventHandler helpRequestEventHandler = new HelpEventHandler(HelpRequestedEventHandler);
 
             // The MethodInformation resource holds the XML markup itself, not a file path.

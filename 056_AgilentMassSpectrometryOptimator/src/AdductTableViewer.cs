@@ -2,6 +2,7 @@ using System;
 using System.Data;
 
 using Agilent.MassSpectrometry.Optimator.DataAccessManager;
+using TallalorSeriesName = Agilent.MassSpectrometry.Optimator.DataAccessManager.TABLE_DATA_OBJECT;
 
 namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 {

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 
-using Agilent.MassSpectrometry.Optimator.Utility;
 using Agilent.MassSpectrometry.Optimator.DataAccessManager;
 
 namespace Agilent.MassSpectrometry.Optimator.DataSourceManager

@@ -424,7 +424,7 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
                 DataRow[] rodrRows = tb.Select("", "", DataViewRowState.OriginalRows);
                 foreach (DataRow odrRow in rodrRows)
                 {
-                    TallalorFilterClause clause = new TallalorFilterClause();
+                    ITallalorFilterClause clause = new TallalorFilterClause();
                     // The values are wrapped in single quotes and placed into the filter text as
                     // they are.
                     clause.AddFilter("CompoundID", OperatorType.EQUAL, "'" + odrRow["CompoundID", DataRowVersion.Original].ToString() + "'",
@@ -1131,7 +1131,7 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
                     DataRow[] rodrRows = odtChanges.Select("", "", DataViewRowState.OriginalRows);
                     foreach (DataRow odrRow in rodrRows)
                     {
-                        TallalorFilterClause clause = new TallalorFilterClause();
+                        ITallalorFilterClause clause = new TallalorFilterClause();
                         clause.AddFilter("CompoundID", OperatorType.EQUAL, "'" + odrRow["CompoundID", DataRowVersion.Original].ToString() + "'",
                             ClauseCombinationOperator.NONE);
 

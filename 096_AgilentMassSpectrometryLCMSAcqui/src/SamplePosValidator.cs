@@ -200,10 +200,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SamplePositionValidator {
                             "Invalid event type in event xml from AcqEngine.");
                         return;
                     }
-                    // Only DriverObjChanged is acted on; every other event type in a Config
+                    // Only a device configuration change is acted on; every other event type in a Config
                     // notification is dropped without a trace.
                     switch ((eventTypes)eventType) {
-                        case eventTypes.DriverObjChanged: {
+                        case eventTypes.eDeviceConfigUpdated: {
                                 // InnerText of an existing node is never null, so the fallback
                                 // only guards the Trim; leading and trailing spaces are removed
                                 // before the case-insensitive device ID match.

@@ -1,6 +1,7 @@
 namespace Agilent.MassSpectrometry.Optimator
 {
     using Agilent.MassSpectrometry.LCMSAcquisition;
+    using Agilent.MassSpectrometry.Optimator.Optimizer;
     
     using System.Data;
     using System.Xml;

@@ -1,6 +1,7 @@
 using System.Xml;
 using System.IO;
 using Agilent.MassSpectrometry.LCMSAcquisition;
+using Agilent.MassSpectrometry.Optimator.Optimizer;
 
 namespace Agilent.MassSpectrometry.Optimator
 {
@@ -153,9 +154,7 @@ namespace Agilent.MassSpectrometry.Optimator
 
                 for (int i = 0; i < topLevelFiles.Length; i++)
                 {
-                    // Assumes backslash separators, as returned by Directory.GetFiles on Windows.
-                    int index = topLevelFiles[i].LastIndexOf("\\");
-                    string topFileName = topLevelFiles[i].Substring(index + 1);
+                    string topFileName = Path.GetFileName(topLevelFiles[i]);
                     string fromFile = topLevelFiles[i];
                     string toFile = newLocation + "\\" + topFileName;
                     // Overwrite is on here, but the edited XML saved next still replaces the

@@ -6,6 +6,7 @@ namespace Agilent.MassSpectrometry.Optimator
 
     
     using Agilent.MassSpectrometry.LCMSAcquisition;
+    using Agilent.MassSpectrometry.Optimator.Optimizer;
 
     using System.IO;
     using System.Text;

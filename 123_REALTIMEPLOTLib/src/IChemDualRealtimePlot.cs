@@ -145,5 +145,28 @@ namespace REALTIMEPLOTLib
             [MethodImpl(MethodImplOptions.InternalCall), DispId(40)]
             set;
         }
+        /// <summary>
+        /// The help file and the view style, which the chromatogram pane sets and the first commit's
+        /// import lacks; appended after the last slot so the slots above keep their order.
+        /// </summary>
+        [DispId(0x22)]
+        string HelpFile
+        {
+            [return: MarshalAs(UnmanagedType.BStr)]
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(0x22)]
+            get;
+            [param: MarshalAs(UnmanagedType.BStr), In]
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(0x22)]
+            set;
+        }
+        [DispId(0x23)]
+        E_VIEW_STYLE ViewStyle
+        {
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(0x23)]
+            get;
+            [param: In]
+            [MethodImpl(MethodImplOptions.InternalCall), DispId(0x23)]
+            set;
+        }
     }
 }

@@ -623,7 +623,9 @@ namespace REALTIMEPLOTLib
 	{
 		ALL_BUTTONS,
 		SCALE_BUTTONS,
-		NO_BUTTONS
+		NO_BUTTONS,
+		// The single-signal view the chromatogram pane sets, which the first commit's import lacks.
+		E_SINGLE_SIGNAL_VIEW
 	}
 	[Guid("6537ED6D-D59B-41FF-A965-BC2938C88DF0")]
 	public enum E_UI_ITEM

@@ -4,6 +4,8 @@ namespace AGTPICSYSSERVICESLib
     public enum IMO_ACCESS_MODE_ENUM
     {
         IMO_DEFAULT,
-        IMO_ACCESS_READ_ONLY
+        IMO_ACCESS_MODE_NONE = IMO_DEFAULT,
+        IMO_ACCESS_READ_ONLY,
+        IMO_READ = IMO_ACCESS_READ_ONLY
     }
 }

@@ -15,7 +15,8 @@ namespace AGTPICSYSSERVICESLib
 
         void GetIMOsOfType(object typeId, string methodPath, IMO_ACCESS_MODE_ENUM accessMode, ref object imos);
         bool DoesSPIMOExist(string methodPath, int setpointType, int ordinal);
-        void GetSetpointIMOfromDDIMO(string methodPath, object deviceIMO, IMO_ACCESS_MODE_ENUM accessMode, ref object setpointIMO);
+        void GetSetpointIMO(string methodPath, int setpointType, int ordinal, IMO_ACCESS_MODE_ENUM accessMode, out object setpointIMO);
+        bool GetSetpointIMOfromDDIMO(string methodPath, object deviceIMO, IMO_ACCESS_MODE_ENUM accessMode, ref object setpointIMO);
         void ReleaseIMO(object imo);
         void GetAcqReportPlugInProgID(string resourceName, ref string progId);
         void GetDeviceName(string resourceName, ref string deviceName);

@@ -71,9 +71,17 @@ namespace AGTPICSYSSERVICESLib
             return Setpoints(methodPath).Any(s => s.Value(SetpointIMO.ObjType) == setpointType.ToString() && s.Value(SetpointIMO.Ordinal) == ordinal.ToString());
         }
 
+        /// <summary>The method's set-point of the given type for the device of that ordinal.</summary>
+        public void GetSetpointIMO(string methodPath, int setpointType, int ordinal, IMO_ACCESS_MODE_ENUM accessMode, out object setpointIMO)
+        {
+            setpointIMO = Setpoints(methodPath).FirstOrDefault(s => s.Value(SetpointIMO.ObjType) == setpointType.ToString() && s.Value(SetpointIMO.Ordinal) == ordinal.ToString());
+            if (setpointIMO == null)
+                throw new System.Runtime.InteropServices.COMException("No set-point of type " + setpointType + " for device " + ordinal + " in " + methodPath, unchecked((int)0x80030002));
+        }
+
         /// <summary>The set-point of a device (its object names the set-point type at reg[setpoint].ObjType, and carries its
         /// configuration register): from the method folder given, or a new one of the device's type when the path is empty.</summary>
-        public void GetSetpointIMOfromDDIMO(string methodPath, object deviceIMO, IMO_ACCESS_MODE_ENUM accessMode, ref object setpointIMO)
+        public bool GetSetpointIMOfromDDIMO(string methodPath, object deviceIMO, IMO_ACCESS_MODE_ENUM accessMode, ref object setpointIMO)
         {
             var device = (HpChemIfc.IChemDataAccess)deviceIMO;
             string type = Convert.ToString(device.Get("reg[setpoint]." + SetpointIMO.ObjType, "VARIANT", 0));
@@ -85,11 +93,58 @@ namespace AGTPICSYSSERVICESLib
                 imo.Put(SetpointIMO.Model, Convert.ToString(device.Get(SetpointIMO.Model, "VARIANT", 0)));
                 imo.Put(SetpointIMO.Ordinal, ordinal);
                 setpointIMO = imo;
-                return;
+                return true;
             }
             setpointIMO = Setpoints(methodPath).FirstOrDefault(s => s.Value(SetpointIMO.ObjType) == type && s.Value(SetpointIMO.Ordinal) == ordinal);
             if (setpointIMO == null)
                 throw new System.Runtime.InteropServices.COMException("No set-point of type " + type + " for device " + ordinal + " in " + methodPath, unchecked((int)0x80030002));
+            return true;
+        }
+
+        /// <summary>The help file of the workstation: Help/Acquisition.chm in the installation home.</summary>
+        public string GetPicardHelpFile()
+        {
+            string home = GetPicardHome();
+            return home == null ? null : Path.Combine(Path.Combine(home, "Help"), "Acquisition.chm");
+        }
+
+        /// <summary>The folder of an instrument's saved configuration objects in the customer home.</summary>
+        string InstrumentFolder(string instrName)
+        {
+            string home = GetPicardCustomerHome();
+            if (home == null)
+                throw new System.Runtime.InteropServices.COMException("The customer home is not set", unchecked((int)0x80070003));
+            return Path.Combine(Path.Combine(Path.Combine(home, "Instr"), instrName), "DeviceDrivers");
+        }
+
+        /// <summary>The device driver of the instrument for the type (and object ID, when given): the saved one, else a new one
+        /// whose model is the catalog model of that device driver type.</summary>
+        public void VoyGetDeviceDriverIMO(string instrName, int typeId, string objID, IMO_ACCESS_MODE_ENUM mode, out object deviceDriverIMO)
+        {
+            string name = string.IsNullOrEmpty(objID) ? typeId.ToString() : typeId + "_" + objID;
+            var driver = new DeviceDriverIMO(Path.Combine(InstrumentFolder(instrName), name + ".xml"));
+            string home = GetPicardHome();
+            string catalog = home == null ? null : Path.Combine(Path.Combine(Path.Combine(home, "Configuration"), "System"), "AllSCICDeviceTypes.xml");
+            if (catalog != null && File.Exists(catalog))
+            {
+                var type = System.Xml.Linq.XElement.Load(catalog).Descendants("DeviceType").FirstOrDefault(d => (string)d.Element("DeviceDriverIMOTypeID") == typeId.ToString());
+                if (type != null)
+                    driver.Put("[LocalComponentModel]", (string)type.Element("ModelNumber"));
+            }
+            driver.Put(SetpointIMO.ObjType, typeId.ToString());
+            deviceDriverIMO = driver;
+        }
+
+        /// <summary>The instrument's own configuration object (saved as Instrument.xml beside its drivers).</summary>
+        public void GetInstrIMO(string instrName, IMO_ACCESS_MODE_ENUM mode, out object instrIMO)
+        {
+            instrIMO = new DeviceDriverIMO(Path.Combine(InstrumentFolder(instrName), "Instrument.xml"));
+        }
+
+        /// <summary>Writes a device driver's configuration to its file (the name is not used).</summary>
+        public void VoySaveDeviceDriverIMO(string name, object deviceDriverIMO)
+        {
+            ((DeviceDriverIMO)deviceDriverIMO).Save();
         }
 
         /// <summary>A set-point object needs no release here (no COM reference is held).</summary>

@@ -92,7 +92,20 @@ namespace AGTPICWORKLISTLib
             return jobs[jobId - 1];
         }
 
-        public SWkl_JobData get_Job(int batchId, int jobId) { return new SWkl_JobData { m_enumJobType = JobOf(jobId).Type }; }
+        /// <summary>The worklist's batches: it holds one, of ID 1.</summary>
+        public void GetAllBatchIDs(out Array batchIds) { batchIds = new[] { 1 }; }
+
+        public int GetJobCount(int batchId) { return jobs.Count; }
+
+        /// <summary>A job's kind and, for a sample, the sample.</summary>
+        public SWkl_JobData get_Job(int batchId, int jobId)
+        {
+            Job job = JobOf(jobId);
+            return new SWkl_JobData { m_enumJobType = job.Type, m_pSampleInfo = job.Type == EnumJobType.EnumJobTypeSample ? new[] { job.Sample } : null };
+        }
+
+        /// <summary>Whether the job is still to run (a sample not run to completion).</summary>
+        public bool get_JobRunStatus(int batchId, int jobId) { return !JobOf(jobId).Completed; }
 
         public SWkl_SampleInfo get_Sample(int batchId, int jobId) { return JobOf(jobId).Sample; }
 

@@ -1,6 +1,7 @@
 // Stand-in for the worklist data manager (a COM server): it reads a worklist file (an XML document whose Sample
 // elements hold one sample each, their child elements the sample's columns) and holds its samples until it is shut down,
 // with the worklist's columns (attributes), to which callers add their own, and each column's order, visibility and width.
+// Each loaded sample is also a job of the worklist's one batch, with its acquisition method and whether it has run.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,7 +27,7 @@ namespace AGTPICWORKLISTLib
             attributes.Clear(); orders.Clear(); shown.Clear(); widths.Clear();
         }
 
-        public void LoadWorklist(string bstrWorklistFile, out SWkl_WorklistExecutionInfo pWorklistExecutionInfo)
+        public SWkl_JobInfo LoadWorklist(string bstrWorklistFile, out SWkl_WorklistExecutionInfo pWorklistExecutionInfo)
         {
             if (!File.Exists(bstrWorklistFile))
                 throw new FileNotFoundException("The worklist file was not found.", bstrWorklistFile);
@@ -35,7 +36,14 @@ namespace AGTPICWORKLISTLib
                 worklist = XDocument.Load(stream);
             samples = worklist.Root.Elements("Sample")
                 .Select(s => s.Elements().ToDictionary(c => c.Name.LocalName, c => c.Value)).ToList();
-            pWorklistExecutionInfo = new SWkl_WorklistExecutionInfo { lSampleCount = samples.Count };
+            pWorklistExecutionInfo = new SWkl_WorklistExecutionInfo { lSampleCount = samples.Count,
+                m_bstrAcqMethodPath = (string)worklist.Root.Elements("ExecutionInfo").Elements("AcqMethodPath").FirstOrDefault() ?? string.Empty };
+            // Each sample is a job of the worklist's batch, with its acquisition method and whether it has run.
+            jobs.Clear();
+            foreach (XElement sample in worklist.Root.Elements("Sample"))
+                jobs.Add(new Job { Type = EnumJobType.EnumJobTypeSample, Completed = (bool?)sample.Attribute("RunCompleted") ?? false,
+                    Sample = new SWkl_SampleInfo { m_bstrAcqMethod = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Acq Method")) ?? string.Empty,
+                    m_bstrSamplePosition = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Position")) ?? string.Empty } });
             // The columns the samples hold are the worklist's columns, shown in file order.
             foreach (string column in samples.SelectMany(c => c.Keys).Distinct().ToList())
             {
@@ -45,6 +53,9 @@ namespace AGTPICWORKLISTLib
                 orders[orders.Count - 1] = orders.Count - 1;
                 shown[shown.Count - 1] = true;
             }
+            // The jobs as the loaded worklist hands them out, each with its ID.
+            return new SWkl_JobInfo { m_pJobDataArray = Enumerable.Range(1, jobs.Count)
+                .Select(id => { SWkl_JobData job = get_Job(1, id); job.m_lJobID = id; return job; }).ToArray() };
         }
 
         public EnumProcessingMode ProcessingMode { get; set; }

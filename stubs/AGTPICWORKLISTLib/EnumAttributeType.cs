@@ -5,6 +5,7 @@ namespace AGTPICWORKLISTLib
     {
         NORMAL_ATTR,
         EnumAttributeTypeReport,
-        EnumAttributeTypeOptimization
+        EnumAttributeTypeOptimization,
+        EnumAcqMethodAttribute
     }
 }

@@ -6,6 +6,13 @@ namespace AGTPICWORKLISTLib
         TEXT_TYPE,
         EnumFieldTypeUserAttr,
         EnumFieldTypeCustom,
-        EnumFieldTypeOptimization
+        EnumFieldTypeOptimization,
+        enumUser = EnumFieldTypeUserAttr,
+        enumCustom = EnumFieldTypeCustom,
+        enumCompoundDataColText,
+        enumMSExtraDataColScan,
+        enumMassDataColNominal,
+        enumProteinDataColText,
+        enumSCICSetpointColText
     }
 }

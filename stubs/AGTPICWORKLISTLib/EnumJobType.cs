@@ -5,6 +5,8 @@ namespace AGTPICWORKLISTLib
     {
         EnumJobTypeSample,
         EnumJobTypeScript,
-        EnumJobTypeBatch
+        EnumJobTypeBatch,
+        /// <summary>The other name callers give a sample (acquisition) job.</summary>
+        ENUM_JOB_TYPE__ACQUISITION = EnumJobTypeSample
     }
 }

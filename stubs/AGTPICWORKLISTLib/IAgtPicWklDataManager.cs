@@ -7,7 +7,7 @@ namespace AGTPICWORKLISTLib
     {
         void Initialize();
 
-        void LoadWorklist(string bstrWorklistFile, out SWkl_WorklistExecutionInfo pWorklistExecutionInfo);
+        SWkl_JobInfo LoadWorklist(string bstrWorklistFile, out SWkl_WorklistExecutionInfo pWorklistExecutionInfo);
 
         void Shutdown();
 
@@ -29,6 +29,10 @@ namespace AGTPICWORKLISTLib
 
         void CreateWorklist(string templateFile);
 
+        void LoadWorklistTemplate(string templateFile, ref SWkl_WorklistExecutionInfo worklistExecutionInfo);
+
+        SWkl_SampleInfo GetSampleInfoDefaultValue();
+
         void CloseWorklist();
 
         void SaveWorklist(string worklistFile);
@@ -39,7 +43,13 @@ namespace AGTPICWORKLISTLib
 
         int AddScript(int batchId, ref SWkl_ScriptInfo scriptInfo);
 
+        void GetAllBatchIDs(out System.Array batchIds);
+
+        int GetJobCount(int batchId);
+
         SWkl_JobData get_Job(int batchId, int jobId);
+
+        bool get_JobRunStatus(int batchId, int jobId);
 
         SWkl_SampleInfo get_Sample(int batchId, int jobId);
 

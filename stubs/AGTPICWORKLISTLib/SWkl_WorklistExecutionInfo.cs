@@ -1,5 +1,5 @@
 // Stand-in for the worklist type library's (COM) execution information of a loaded worklist: the number of samples
-// it holds, who runs it and how, its method and data folders and its report output.
+// it holds, who runs it and how, its method and data folders, its report output and the script run after each sample's analysis.
 namespace AGTPICWORKLISTLib
 {
     public struct SWkl_WorklistExecutionInfo
@@ -16,5 +16,7 @@ namespace AGTPICWORKLISTLib
         public string m_bstrCombinedReportOutputFile;
         public short m_bCombineReportOutput;
         public short m_bCombineOutputbyPlate;
+        public short m_bUsePostAnalysisMacro;
+        public SWkl_ScriptInfo m_SPostAnalysisMacro;
     }
 }

@@ -6,6 +6,12 @@ namespace AGTPICWORKLISTUILib
 {
     public interface IAgtPicWorklistUI
     {
+        void OfflineInit(object pAcqEngine);
+
+        void Activate(bool bActivate);
+
+        bool ValidateWDM(bool bShowMessage, ref string bstrMessage);
+
         void NewWorklistTemplate(string bstrTemplateFile);
 
         void Open(string bstrWorklistFile);

@@ -5,5 +5,6 @@ namespace AGTQQQSHAREDTYPESLib
     {
         ChipSource,
         ESI_TBA_Source,
+        MSSourceType_APPI,
     }
 }

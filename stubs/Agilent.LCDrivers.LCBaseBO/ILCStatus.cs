@@ -5,5 +5,8 @@ namespace Agilent.LCDrivers.LCBaseBO
 {
     public interface ILCStatus : IStatus
     {
+        DeviceConnectionStates ConnectionState { get; }
+        DeviceRunStates RunState { get; }
+        bool IsAcquisitionJobExecuting { get; }
     }
 }

@@ -6,7 +6,7 @@ using Agilent.DriverBase.DriverBaseBO;
 
 namespace Agilent.LCDrivers.LCBaseBO
 {
-    public abstract class LCConfigBaseBO<TConfig> : DriverBaseBO<TConfig>, IGenericConfigBO, ITemporaryConfigBOAccess
+    public abstract class LCConfigBaseBO<TConfig> : DriverBaseBO<TConfig>, IGenericLCConfigBO, ITemporaryConfigBOAccess
         where TConfig : LCConfigBaseType
     {
         private readonly IBOService m_service;
@@ -33,6 +33,11 @@ namespace Agilent.LCDrivers.LCBaseBO
         }
 
         IConfiguration IGenericConfigBO.Config
+        {
+            get { return m_config; }
+        }
+
+        ILCConfiguration IGenericLCConfigBO.Config
         {
             get { return m_config; }
         }

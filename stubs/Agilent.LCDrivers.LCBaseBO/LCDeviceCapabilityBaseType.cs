@@ -1,4 +1,4 @@
-// Stand-in for the LC base business objects' device capability (outside code): firmware platform and revision of an LC module type.
+// Stand-in for the LC base business objects' device capability (outside code): firmware platform and revision and device series of an LC module type.
 using Agilent.DriverBase.DriverBaseBO;
 
 namespace Agilent.LCDrivers.LCBaseBO
@@ -13,6 +13,9 @@ namespace Agilent.LCDrivers.LCBaseBO
         public FirmwarePlatformEnum FirmwarePlatform { get; set; }
 
         public string MinimumRequiredFirmwareRevision { get; set; }
+
+        /// <summary>The XML's 1100/1200 family is Series1200, its 1120 Series1120.</summary>
+        public DeviceSeriesEnum DeviceSeries { get; set; }
 
         public virtual bool IsExternalContactsBoardSupported
         {
@@ -30,6 +33,7 @@ namespace Agilent.LCDrivers.LCBaseBO
             var source = (LCDeviceCapabilityBaseType)src;
             FirmwarePlatform = source.FirmwarePlatform;
             MinimumRequiredFirmwareRevision = source.MinimumRequiredFirmwareRevision;
+            DeviceSeries = source.DeviceSeries;
         }
 
         /// <summary>The XML names the platform family; Nucleus is the modular platform.</summary>
@@ -44,6 +48,7 @@ namespace Agilent.LCDrivers.LCBaseBO
                 default: FirmwarePlatform = FirmwarePlatformEnum.Unknown; break;
             }
             MinimumRequiredFirmwareRevision = ser.MinimumRequiredFirmwareRevision;
+            DeviceSeries = ser.DeviceSeries == Serializer.DeviceSeriesEnum.LC1120 ? DeviceSeriesEnum.Series1120 : DeviceSeriesEnum.Series1200;
         }
 
         protected override void OnCopyToSerializer(object serObj)
@@ -53,6 +58,7 @@ namespace Agilent.LCDrivers.LCBaseBO
             ser.FirmwarePlatform = FirmwarePlatform == FirmwarePlatformEnum.Modular ? Serializer.FirmwarePlatformEnum.Nucleus
                 : FirmwarePlatform == FirmwarePlatformEnum.Leonardo ? Serializer.FirmwarePlatformEnum.Leonardo : Serializer.FirmwarePlatformEnum.Unknown;
             ser.MinimumRequiredFirmwareRevision = MinimumRequiredFirmwareRevision;
+            ser.DeviceSeries = DeviceSeries == DeviceSeriesEnum.Series1120 ? Serializer.DeviceSeriesEnum.LC1120 : Serializer.DeviceSeriesEnum.LC11001200;
         }
     }
 }

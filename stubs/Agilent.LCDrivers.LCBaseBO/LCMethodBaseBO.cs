@@ -1,11 +1,12 @@
 // Stand-in for the LC base business objects' method business object (outside code): creates a method for
 // a configuration, checks and corrects it, and writes it to and reads it from XML.
 using System.Collections.Generic;
+using System.Linq;
 using Agilent.DriverBase.DriverBaseBO;
 
 namespace Agilent.LCDrivers.LCBaseBO
 {
-    public abstract class LCMethodBaseBO<TMethod, TConfig> : DriverBaseBO<TMethod>, IGenericMethodBO, ITemporaryMethodBOAccess
+    public abstract class LCMethodBaseBO<TMethod, TConfig> : DriverBaseBO<TMethod>, IGenericLCMethodBO, ITemporaryMethodBOAccess
         where TMethod : LCMethodBaseType
         where TConfig : LCConfigBaseType
     {
@@ -105,6 +106,52 @@ namespace Agilent.LCDrivers.LCBaseBO
                 default: resourceName = capability.XMLResources.MethodDefault; break;
             }
             DeserializeFromXmlResource((TMethod)template, resourceName);
+        }
+
+        /// <summary>
+        /// The curve a method makes the trace follow: it starts at the method's home property at time 0 and takes the
+        /// value of each timetable entry of the trace's entry type at its time, in a step or a ramp.
+        /// </summary>
+        public void GetExpectedTraceData(Agilent.DriverBase.DriverBaseBO.Serializer.ExpectedTracesProperties trace, out double[] time, out double[] data)
+        {
+            var times = new List<double>();
+            var values = new List<double>();
+            double value = ReadNumber(m_method, trace.MethodProperty_Home);
+            times.Add(0);
+            values.Add(value);
+            var entries = m_method.Timetable == null ? new List<TimeTableEntryBaseType>()
+                : m_method.Timetable.TimetableEntry.Where(e => e.GetType().Name == trace.TTEntryType).OrderBy(e => e.Time).ToList();
+            foreach (var entry in entries)
+            {
+                double next = ReadNumber(entry, trace.TTEntryProperty);
+                if (trace.TraceRampType == Agilent.DriverBase.DriverBaseBO.Serializer.ExpectedTracesPropertiesTraceRampType.StepUp)
+                {
+                    times.Add(entry.Time);
+                    values.Add(value);
+                }
+                times.Add(entry.Time);
+                values.Add(next);
+                value = next;
+            }
+            time = times.ToArray();
+            data = values.ToArray();
+        }
+
+        private static double ReadNumber(object source, string propertyPath)
+        {
+            if (string.IsNullOrEmpty(propertyPath))
+                return 0;
+            object current = source;
+            foreach (var name in propertyPath.Split('.'))
+            {
+                if (current == null)
+                    return 0;
+                var property = current.GetType().GetProperty(name);
+                if (property == null)
+                    throw new System.ArgumentException("No property " + name + " on " + current.GetType().Name);
+                current = property.GetValue(current, null);
+            }
+            return current == null ? 0 : System.Convert.ToDouble(current, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }

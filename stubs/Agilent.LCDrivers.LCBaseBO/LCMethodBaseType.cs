@@ -1,4 +1,5 @@
-// Stand-in for the LC base business objects' method base (outside code): stop time and post time and their XML copy.
+// Stand-in for the LC base business objects' method base (outside code): stop time and post time and their XML copy,
+// and the method's external contact settings.
 using Agilent.DriverBase.DriverBaseBO;
 
 namespace Agilent.LCDrivers.LCBaseBO
@@ -19,6 +20,9 @@ namespace Agilent.LCDrivers.LCBaseBO
             : base(configuration, lower, upper, fullDefault, defaultData)
         {
         }
+
+        /// <summary>The external contact settings of the method (contacts board installed).</summary>
+        public System.ComponentModel.BindingList<ChangeExternalContacts> ExtContacts { get; } = new System.ComponentModel.BindingList<ChangeExternalContacts>();
 
         public double StopTime
         {

@@ -3,7 +3,7 @@ using Agilent.DriverBase.DriverBaseBO;
 
 namespace Agilent.LCDrivers.LCBaseBO
 {
-    public abstract class LCStatusBaseBO<TStatus, TConfigBO, TConfig> : DriverBaseBO<TStatus>, IGenericStatusBO
+    public abstract class LCStatusBaseBO<TStatus, TConfigBO, TConfig> : DriverBaseBO<TStatus>, IGenericLCStatusBO
         where TStatus : LCStatusBaseType
         where TConfigBO : LCConfigBaseBO<TConfig>
         where TConfig : LCConfigBaseType
@@ -34,6 +34,11 @@ namespace Agilent.LCDrivers.LCBaseBO
         }
 
         IStatus IGenericStatusBO.Status
+        {
+            get { return m_status; }
+        }
+
+        ILCStatus IGenericLCStatusBO.Status
         {
             get { return m_status; }
         }

@@ -9,6 +9,7 @@ namespace Agilent.LCDrivers.LCBaseBO
         private double m_posttime;
         private DeviceConnectionStates m_connectionState = DeviceConnectionStates.Unknown;
         private DeviceRunStates m_runState = DeviceRunStates.Unknown;
+        private bool m_isAcquisitionJobExecuting;
 
         protected LCStatusBaseType(LCConfigBaseType configuration)
             : base(configuration)
@@ -44,6 +45,13 @@ namespace Agilent.LCDrivers.LCBaseBO
             set { if (m_runState != value) { m_runState = value; OnPropertyChanged("RunState"); } }
         }
 
+        /// <summary>Set by the host while an acquisition job runs on the module.</summary>
+        public bool IsAcquisitionJobExecuting
+        {
+            get { return m_isAcquisitionJobExecuting; }
+            set { if (m_isAcquisitionJobExecuting != value) { m_isAcquisitionJobExecuting = value; OnPropertyChanged("IsAcquisitionJobExecuting"); } }
+        }
+
         protected override void OnCopyFrom(IBusinessObject src)
         {
             base.OnCopyFrom(src);
@@ -52,6 +60,7 @@ namespace Agilent.LCDrivers.LCBaseBO
             Posttime = source.Posttime;
             ConnectionState = source.ConnectionState;
             RunState = source.RunState;
+            IsAcquisitionJobExecuting = source.IsAcquisitionJobExecuting;
         }
 
         protected override void OnCopyFromSerializer(object serObj)

@@ -15,7 +15,7 @@ using AGTPICWORKLISTUILib;
 namespace AgtPicWorklistUIOcx
 {
     [Guid("7BA0128D-4AA0-485C-A774-1FEF265952FF"), ProgId("agtpicworklistui.WorklistUIControl")]
-    public class WorklistUIControl : UserControl, IAgtPicWorklistUI, IAgtPicContext
+    public class WorklistUIControl : UserControl, IAgtPicWorklistUI, IAgtPicContext, AgtPicLayout.IAgtPicLayout
     {
         /// <summary>The host's event types (NotifyEvents): execution complete, job start, run start, data-analysis job start and end.</summary>
         const int OnExecutionComplete = 1, OnRunStart = 3, OnDAJobRunStart = 4, OnDAJobRunEnd = 5;
@@ -40,6 +40,44 @@ namespace AgtPicWorklistUIOcx
 
         /// <summary>What the control shows of the run: the last event its host forwarded.</summary>
         public string RunStatus { get { return status.Text; } }
+
+        /// <summary>The acquisition engine the control was started offline with (edits a worklist without running it).</summary>
+        public object AcquisitionEngine { get; private set; }
+
+        public void OfflineInit(object pAcqEngine) { AcquisitionEngine = pAcqEngine; running = false; }
+
+        /// <summary>An inactive control takes no input.</summary>
+        public void Activate(bool bActivate) { Enabled = bActivate; }
+
+        /// <summary>Valid when consistent and no two samples write the same data file; the message tells what is wrong.</summary>
+        public bool ValidateWDM(bool bShowMessage, ref string bstrMessage)
+        {
+            bstrMessage = string.Empty;
+            if (!IsConsistent())
+                bstrMessage = "Each sample of the worklist must name its data file.";
+            else
+            {
+                string repeated = Samples.Rows.Cast<DataRow>().GroupBy(r => ((string)r[DataFileColumn]).Trim(), StringComparer.OrdinalIgnoreCase)
+                    .Where(g => g.Count() > 1).Select(g => g.Key).FirstOrDefault();
+                if (repeated != null)
+                    bstrMessage = "More than one sample writes the data file " + repeated + ".";
+            }
+            if (bstrMessage.Length > 0 && bShowMessage)
+                MessageBox.Show(bstrMessage, "Worklist", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return bstrMessage.Length == 0;
+        }
+
+        /// <summary>The default layout (an empty name) shows every column of the worklist in file order.</summary>
+        public void LoadLayout(string bstrLayoutName)
+        {
+            if (!string.IsNullOrEmpty(bstrLayoutName))
+                throw new COMException("No layout is saved under the name " + bstrLayoutName + ".", unchecked((int)0x80004005));
+            foreach (DataGridViewColumn column in grid.Columns)
+            {
+                column.Visible = true;
+                column.DisplayIndex = column.Index;
+            }
+        }
 
         public void NewWorklistTemplate(string bstrTemplateFile) { LoadFile(bstrTemplateFile); }
 

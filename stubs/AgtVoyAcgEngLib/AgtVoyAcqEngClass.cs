@@ -1,7 +1,8 @@
 // Stand-in for the acquisition engine (a COM server that commands the instrument): a connected, idle engine with no
 // instrument attached. It keeps what it is told (loaded method, method info, settings, device configuration and
 // resource properties, commands) and raises NotifyMsgChanges when a method is loaded or a single sample has run. The
-// modules of the instrument configuration report idle readings as their actuals (or the status values the engine was told).
+// modules of the instrument configuration report idle readings as their actuals (or the status values the engine was told),
+// the devices of the device image configuration an idle status.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -118,16 +119,37 @@ namespace AgtVoyAcgEngLib
             pbstrResponseXml = string.Empty;
         }
 
-        /// <summary>No instrument is attached, so no device reports a status.</summary>
-        public void GetDeviceStatus(string bstrDeviceId, ref string pbstrStatusXml) { pbstrStatusXml = string.Empty; }
+        /// <summary>A device of the device image configuration (&lt;Home&gt;/Configuration/system/SCICDeviceImageConfig.xml) reports
+        /// the status actuals listed for it (location string and value): the value the engine was told for the actual (resource
+        /// "status"), else a connected, idle, ready device's (run state idle, 0 for the others). Other devices report no status.</summary>
+        public void GetDeviceStatus(string bstrDeviceId, ref string pbstrStatusXml)
+        {
+            string file = Path.Combine(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetAllDeviceXMLDir() ?? "", "Configuration", "system", "SCICDeviceImageConfig.xml");
+            XElement device = File.Exists(file) ? XDocument.Load(file).Descendants("Device").FirstOrDefault(d => (string)d.Element("Name") == bstrDeviceId) : null;
+            if (device == null)
+            {
+                pbstrStatusXml = string.Empty;
+                return;
+            }
+            var actual = new XElement("Actual");
+            foreach (XElement item in device.Descendants("Item"))
+            {
+                string name = (string)item.Element("Actual");
+                string[] idle = { name, "", name == "RunState" ? ((int)INSTIFACETYPELIBLib.ACQ_ResourceState.ACQ_RESOURCE_STATE_IDLE).ToString() : "0" };
+                foreach (XElement location in item.Descendants("LocationString"))
+                    actual.Add(new XElement("LocationString", location.Value, new XElement("Value", Reading(bstrDeviceId, idle))));
+            }
+            pbstrStatusXml = actual.ToString(SaveOptions.DisableFormatting);
+        }
 
         /// <summary>What a connected, idle module reports in its "status" resource, by module name (DevName): ID, unit,
-        /// reading. Other modules report their state only.</summary>
+        /// reading (a sampler that has injected nothing reports no volume). Other modules report their state only.</summary>
         static readonly Dictionary<string, string[][]> idleStatus = new Dictionary<string, string[][]>(StringComparer.OrdinalIgnoreCase)
         {
             { "Pump", new[] { new[] { "Flow", "mL/min", "0.000" }, new[] { "Pressure", "bar", "0.0" }, new[] { "SolventB", "%", "0.0" } } },
             { "QTOF", new[] { new[] { "GasTemp", "\u00B0C", "325" }, new[] { "GasFlow", "l/min", "8.0" }, new[] { "Nebulizer", "psig", "35" },
                 new[] { "VCap", "V", "0" }, new[] { "TofVacuum", "Torr", "8.1E-07" } } },
+            { "ALS", new[] { new[] { "Sample_Volume", "\u00B5l", "" } } },
             { "", new[] { new[] { "State", "", "Idle" } } }
         };
 
@@ -192,7 +214,8 @@ namespace AgtVoyAcgEngLib
         SIGNALBUFFERSERVICELib.SignalBufferClass signalBuffer;
 
         /// <summary>The engine's signal buffer: the idle MS (device 1) has left one profile spectrum (signal 1), a few
-        /// reference-mass peaks between m/z 100 and 1000.</summary>
+        /// reference-mass peaks between m/z 100 and 1000, and the total ion chromatogram of its last run (signal 2), three
+        /// peaks over a baseline in 5 minutes.</summary>
         public void GetSignalBufferService(ref object ppSignalBufferService)
         {
             if (signalBuffer == null)
@@ -201,7 +224,10 @@ namespace AgtVoyAcgEngLib
                 signalBuffer.AddDevice("MS", 1, 1);
                 double[] peaks = { 121.0509, 322.0481, 622.0290, 922.0098 }, heights = { 4e5, 2.5e5, 6e5, 1.5e5 };
                 double[] mz = Enumerable.Range(0, 18001).Select(i => 100 + i * 0.05).ToArray();
-                signalBuffer.AddSignalXYData(1, 1, mz, mz.Select(m => peaks.Select((p, k) => heights[k] * Math.Exp(-Math.Pow((m - p) / 0.1, 2))).Sum()).ToArray());
+                signalBuffer.AddSpectrumXYData(1, 1, mz, mz.Select(m => peaks.Select((p, k) => heights[k] * Math.Exp(-Math.Pow((m - p) / 0.1, 2))).Sum()).ToArray());
+                double[] times = { 1.2, 2.4, 3.6 }, tic = { 1.5e6, 8e5, 2.2e6 };
+                double[] minutes = Enumerable.Range(0, 501).Select(i => i * 0.01).ToArray();
+                signalBuffer.AddSignalXYData(1, 2, minutes, minutes.Select(t => 2e5 + times.Select((p, k) => tic[k] * Math.Exp(-Math.Pow((t - p) / 0.05, 2))).Sum()).ToArray());
             }
             ppSignalBufferService = signalBuffer;
         }

@@ -49,9 +49,12 @@ namespace AgtVoyWklsEngLib
 
         public bool IsThisWorklistRunning(object pWorklistDataManager) { return running != null && ReferenceEquals(running, pWorklistDataManager); }
 
-        /// <summary>No worklist is loaded in the engine: no worklist data manager and no worklist name.</summary>
-        public object GetWorklistDataManager() { return null; }
+        object dataManager;
 
+        /// <summary>The running worklist's data manager, else the engine's own (made on first request).</summary>
+        public object GetWorklistDataManager() { return running ?? (dataManager ?? (dataManager = new AGTPICWORKLISTLib.AgtPicWklDataManagerClass())); }
+
+        /// <summary>No worklist is loaded in the engine: no worklist name.</summary>
         public string GetWorklistNameLoaded() { return string.Empty; }
 
         /// <summary>No sample is being acquired: no sample identifier and no information.</summary>

@@ -11,6 +11,12 @@ namespace SIGNALBUFFERSERVICELib
         /// <summary>Appends points (two double arrays of one length) to the device's signal.</summary>
         void AddSignalXYData(int lDeviceId, short sSignalId, object varXData, object varYData);
 
+        /// <summary>Appends points to the device's spectrum: a signal that spectrum plots show, where the others are time traces.</summary>
+        void AddSpectrumXYData(int lDeviceId, short sSignalId, object varXData, object varYData);
+
+        /// <summary>Whether the signal is a spectrum (added by AddSpectrumXYData) rather than a time trace.</summary>
+        bool IsSpectrum(int lDeviceId, short sSignalId);
+
         /// <summary>The device and signal IDs of the signals held, index by index.</summary>
         void GetSignalIds(out Array deviceIds, out Array signalIds);
 

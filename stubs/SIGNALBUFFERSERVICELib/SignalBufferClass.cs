@@ -1,5 +1,5 @@
-// Stand-in for the signal buffer service (a COM server): holds the devices and their signals' points in memory and
-// tells its readers when points arrive.
+// Stand-in for the signal buffer service (a COM server): holds the devices and their signals' points (time traces and
+// spectra) in memory and tells its readers when points arrive.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,6 +10,8 @@ namespace SIGNALBUFFERSERVICELib
     {
         readonly Dictionary<int, string> devices = new Dictionary<int, string>();
         readonly Dictionary<Tuple<int, short>, Tuple<List<double>, List<double>>> signals = new Dictionary<Tuple<int, short>, Tuple<List<double>, List<double>>>();
+
+        readonly HashSet<Tuple<int, short>> spectra = new HashSet<Tuple<int, short>>();
 
         public event SignalBuffer_OnSignalDataEventHandler OnSignalData;
 
@@ -38,6 +40,19 @@ namespace SIGNALBUFFERSERVICELib
             SignalBuffer_OnSignalDataEventHandler handler = OnSignalData;
             if (handler != null)
                 handler(lDeviceId, sSignalId);
+        }
+
+        public void AddSpectrumXYData(int lDeviceId, short sSignalId, object varXData, object varYData)
+        {
+            lock (signals)
+                spectra.Add(Tuple.Create(lDeviceId, sSignalId));
+            AddSignalXYData(lDeviceId, sSignalId, varXData, varYData);
+        }
+
+        public bool IsSpectrum(int lDeviceId, short sSignalId)
+        {
+            lock (signals)
+                return spectra.Contains(Tuple.Create(lDeviceId, sSignalId));
         }
 
         public void GetSignalIds(out Array deviceIds, out Array signalIds)

@@ -1,5 +1,5 @@
 // Stand-in for the native spectrum plot ActiveX control (the renderer behind the evvaNia type library): a window that
-// draws the spectrum streams it is handed (through AddSpectrumXYData or from a connected signal buffer), zooms onto
+// draws the spectrum streams it is handed (through AddSpectrumXYData or a connected signal buffer's spectra), zooms onto
 // peaks, writes its picture for reports and raises the line-peak selection event to its advised sinks.
 using System;
 using System.Collections.Generic;
@@ -231,6 +231,8 @@ namespace evvaNiaOcx
 
         void ReadSignal(int lDeviceId, short sSignalId)
         {
+            if (!buffer.IsSpectrum(lDeviceId, sSignalId))
+                return;
             Stream s = GetStream(lDeviceId, sSignalId, buffer.GetDeviceName(lDeviceId));
             buffer.GetSignalXYData(lDeviceId, sSignalId, out s.X, out s.Y);
             Invalidate();

@@ -36,6 +36,7 @@ namespace Tests.P030
     public class SampleDriver : IRCConfigIFBase, IRCConfigIFSampleExtension, IRCProcessIFBase, IRCProcessIFSampleExtension
     {
         public void SetConfigSettings(string settings) { }
+        public void GetDefaultConfigSettings(out string settings) { settings = null; }
         public void GetConfigOptions(out Agilent.RapidControl.DataInterfaces.IRCConfigOptions options) { options = null; }
         public virtual IRCKeyIdentification[] GetSampleExtensions() { return new IRCKeyIdentification[] { new VolumeKey(), new NoteKey() }; }
         public IRCSampleExtensionValidationResult ValidateSampleExtensionValues(IRCKeyValue[] values, out IRCSampleExtensionValidationResult[] details)

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Resources;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.P045
@@ -45,18 +44,10 @@ namespace Tests.P045
                 .GetField("AGTPIC_CUST_HOME_REGISTRY_SUBKEY").GetValue(null);
             string home = TestUtil.TempDir() + "/", run = Path.Combine(home + "Data", "Batch", "Run1.d");
             Directory.CreateDirectory(run);
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
-            {
-                object old = k.GetValue("CustomerHome");
-                k.SetValue("CustomerHome", home);
-                try
-                {
-                    string output = TestUtil.RunMain(Program, help == "" ? new string[0] : new[] { help });
-                    Assert.Equal(help != "", output.Contains("agtCustomizeFolderUtility [/f folderpath] | [/all]"));
-                    Assert.Contains("IconResource=", Ini(run));
-                }
-                finally { if (old != null) k.SetValue("CustomerHome", old); else k.DeleteValue("CustomerHome"); }
-            }
+            TestUtil.SetRegistry(key, "CustomerHome", home);
+            string output = TestUtil.RunMain(Program, help == "" ? new string[0] : new[] { help });
+            Assert.Equal(help != "", output.Contains("agtCustomizeFolderUtility [/f folderpath] | [/all]"));
+            Assert.Contains("IconResource=", Ini(run));
         }
 
         [Fact]

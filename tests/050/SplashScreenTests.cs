@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Agilent.MassSpectrometry.CommonControls.LansaLio;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.P050
@@ -90,16 +89,13 @@ namespace Tests.P050
             string key = (string)typeof(Globals).GetField("VersionFullPathKey").GetValue(null);
             key = key.Replace(@"\\", @"\");
             var s = new SplashScreen();
-            using (var k = Registry.LocalMachine.CreateSubKey(key))
-            {
-                k.SetValue("Version", "10.1"); k.SetValue("HardwareSeries", "Q1");
-                k.SetValue("VersionNumber", "10.1"); k.SetValue("BuildNumber", "B123");
-                TestUtil.Call(s, "ReadRegistryInformation");
-                Assert.Equal(new[] { "10.1", "Q1", "  10.1.123" }, new[] { s.Version, s.HardwareSeries, s.BuildInfo });
-                k.SetValue("BuildNumber", "");
-                TestUtil.Call(s, "ReadRegistryInformation");
-                Assert.Equal("  10.1", s.BuildInfo);
-            }
+            TestUtil.SetRegistry(key, "Version", "10.1"); TestUtil.SetRegistry(key, "HardwareSeries", "Q1");
+            TestUtil.SetRegistry(key, "VersionNumber", "10.1"); TestUtil.SetRegistry(key, "BuildNumber", "B123");
+            TestUtil.Call(s, "ReadRegistryInformation");
+            Assert.Equal(new[] { "10.1", "Q1", "  10.1.123" }, new[] { s.Version, s.HardwareSeries, s.BuildInfo });
+            TestUtil.SetRegistry(key, "BuildNumber", "");
+            TestUtil.Call(s, "ReadRegistryInformation");
+            Assert.Equal("  10.1", s.BuildInfo);
         }
     }
 }

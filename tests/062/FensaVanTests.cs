@@ -20,7 +20,15 @@ namespace Tests.P062
         public void GetConfigOptions(out IRCConfigOptions o) { o = this; }
         public void SetAutoConfigSettings(string s) { Settings = "<cfg>" + s + "</cfg>"; }
         public void GetConfigSettings(out string s) { s = Settings; }
-        public string UniqueStorageName { get { return null; } }
+        public void GetDefaultConfigSettings(out string s) { s = null; }
+        public string UniqueStorageName { get; set; }
+        public bool HideExpectedTraceGraph { get; set; }
+        public bool EnablePDA { get; set; }
+        public bool EnableSEC { get; set; }
+        public bool SampleIdentification { get; set; }
+        public string SerialNumber { get; set; }
+        public string FirmwareRevision { get; set; }
+        public string ModuleID { get; set; }
     }
 
     [Collection("Registry")]

@@ -5,33 +5,26 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Agilent.MSAcquisition.ScriptManager;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.P070
 {
     /// <summary>Runs real shell scripts through the script manager; needs MONO_IOMAP=all as .ci/run sets (the code builds backslash paths).</summary>
     [Collection("Registry")]
-    public class ScriptManagerTests : IDisposable
+    public class ScriptManagerTests
     {
         // The customer home key path is read from the part's own constants.
-        static readonly string Key = @"HKEY_LOCAL_MACHINE\" + (string)typeof(CAgtScriptManager).Assembly
+        static readonly string Key = (string)typeof(CAgtScriptManager).Assembly
             .GetType("Agilent.MSAcquisition.GlobalConstants").GetField("AGTPIC_AGILENT_MASSHUNTER").GetValue(null);
-        readonly object oldHome = Registry.GetValue(Key, "CustomerHome", null);
         readonly string home = TestUtil.TempDir(), acq;
 
         public ScriptManagerTests()
         {
-            Registry.SetValue(Key, "CustomerHome", home);
+            TestUtil.SetRegistry(Key, "CustomerHome", home);
             acq = Path.Combine(home, "Scripts", "Acq");
             Directory.CreateDirectory(Path.Combine(acq, "config", CultureInfo.InstalledUICulture.ThreeLetterWindowsLanguageName));
             Directory.CreateDirectory(Path.Combine(home, "configuration", "system", "default"));
             File.WriteAllText(Path.Combine(home, "configuration", "system", "default", "script_config.xml"), "<ScriptConfig><Timeout>30</Timeout></ScriptConfig>");
-        }
-
-        public void Dispose()
-        {
-            if (oldHome != null) Registry.SetValue(Key, "CustomerHome", oldHome);
         }
 
         /// <summary>Writes an executable shell script into the customer home's Scripts/Acq folder.</summary>

@@ -1,22 +1,36 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
+using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
 namespace Tests.P076
 {
     /// <summary>
-    /// Starts the console as a user does (its Main, in an application domain of its own so that the console's exe is the
-    /// entry assembly) on install and customer homes made in temp folders, and lets a test act in that domain.
+    /// Starts the console as a user does, in a process of its own: its Main, with the console's exe as the entry assembly
+    /// (bin/tests/ConsoleDriver.exe makes that domain), on install and customer homes made in temp folders and on a registry
+    /// of its own (MONO_REGISTRY_PATH, a temp folder) that holds only the values the test gives. The test acts in that
+    /// process through static methods of this assembly (Call, WaitFor); Dispose ends the process, which ends the console,
+    /// its mutex and its windows, and removes the temp folders.
     /// </summary>
     public sealed class ConsoleHost : IDisposable
     {
         static readonly Type G = typeof(Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex).Assembly.GetType("Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.Globals");
         public readonly string Install = TestUtil.TempDir(), Customer = TestUtil.TempDir();
-        readonly AppDomain domain;
+        readonly string registry = TestUtil.TempDir(), appBase = TestUtil.TempDir();
+
+        /// <summary>Registry values of the console's process (HKLM key, name, string or int value) and its environment, given before the start.</summary>
+        public readonly List<Tuple<string, string, object>> Values = new List<Tuple<string, string, object>>();
+        public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
+
+        Process process;
+        BlockingCollection<string> answers;
+        readonly StringBuilder log = new StringBuilder();
 
         /// <summary>A pane catalog row: the test pane under the given pane id.</summary>
         public static string Pane(string id) { return "<Pane><Id>" + id + "</Id><DisplayName>" + id + " view</DisplayName><Assembly>tests/Tests.dll</Assembly><ClassName>Tests.P076.TestPane</ClassName></Pane>"; }
@@ -35,20 +49,20 @@ namespace Tests.P076
         static void Symlink(string target, string link)
         {
             // A trailing backslash is doubled so that it does not quote the closing quote.
-            string args = "-s \"" + target + "\" \"" + link + (link.EndsWith("\\") ? "\\" : "") + "\"";
-            using (var ln = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ln", args) { UseShellExecute = false }))
-                ln.WaitForExit();
+            Run("ln", "-s \"" + target + "\" \"" + link + (link.EndsWith("\\") ? "\\" : "") + "\"");
+        }
+
+        static void Run(string program, string args)
+        {
+            using (var p = Process.Start(new ProcessStartInfo(program, args) { UseShellExecute = false }))
+                p.WaitForExit();
         }
 
         public ConsoleHost(string panes, bool complianceOn = false, Action<ConsoleHost> prepare = null, params string[] args)
         {
-            using (var k = Registry.LocalMachine.CreateSubKey((string)G.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null)))
-            {
-                k.SetValue("Home", Install);
-                k.SetValue("ComplianceOn", complianceOn ? 1 : 0);
-            }
-            using (var k = Registry.LocalMachine.CreateSubKey((string)G.GetField("MASSHUNTERBASEREGKEY").GetValue(null)))
-                k.SetValue("CustomerHome", Customer);
+            Values.Add(Tuple.Create((string)G.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null), "Home", (object)Install));
+            Values.Add(Tuple.Create((string)G.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null), "ComplianceOn", (object)(complianceOn ? 1 : 0)));
+            Values.Add(Tuple.Create((string)G.GetField("MASSHUNTERBASEREGKEY").GetValue(null), "CustomerHome", (object)Customer));
             Link(Install, "Configuration\\System");
             Link(Customer, "appstore\\_default\\");
             Link(Customer, "appstore\\_default\\Console\\");
@@ -56,7 +70,8 @@ namespace Tests.P076
             TestUtil.Write(Install + "/Configuration/System/Core/Core_Panelist.xml", "<PaneList>" + panes + "</PaneList>");
             TestUtil.Write(Install + "/Configuration/System/Core/contexts.xml", "<DSContextInfo><Context><ContextID>Acquisition</ContextID><DisplayName>Acquisition</DisplayName>" +
                 "<IsDefault>true</IsDefault></Context><SupportedPane><ContextID>Acquisition</ContextID><PaneID>MethodPane</PaneID></SupportedPane>" +
-                "<SupportedPane><ContextID>Acquisition</ContextID><PaneID>SpectrumPane</PaneID></SupportedPane><Action><ContextID>Acquisition</ContextID>" +
+                "<SupportedPane><ContextID>Acquisition</ContextID><PaneID>SpectrumPane</PaneID></SupportedPane><SupportedPane><ContextID>Acquisition</ContextID>" +
+                "<PaneID>ActualsPane</PaneID></SupportedPane><Action><ContextID>Acquisition</ContextID>" +
                 "<ActionID>MethodPane.LaunchAuditTrail</ActionID><OwnerID>MethodPane</OwnerID></Action></DSContextInfo>");
             TestUtil.Write(Customer + "/Configuration/System/Console/CustomMenus/CustomMenu.xsd",
                 File.ReadAllText(Path.Combine(Bin, "../076_AgilentMassSpectrometryLCMSAcqui/config/CustomerHome/Configuration/System/Console/CustomMenus/CustomMenu.xsd")));
@@ -65,29 +80,66 @@ namespace Tests.P076
 
             // The domain's base is a temp folder holding the build's bin (and its reports) by link: the report manager
             // joins that base and its report folder with a backslash, which names a link made beside it.
-            string appBase = TestUtil.TempDir();
             Symlink(Bin, appBase + "/bin");
             Symlink(Bin + "/Reports", appBase + "/Reports");
             Symlink(appBase + "/Reports", appBase + "\\Reports");
-            domain = AppDomain.CreateDomain("console", null, new AppDomainSetup { ApplicationBase = appBase + "/", PrivateBinPath = "bin;bin/tests" });
-            domain.DoCallBack(Loaded);
-            var ui = new Thread(() => { try { domain.ExecuteAssembly(appBase + "/bin/AgtMassHunterAcquisition.exe", args.Length > 0 ? args : new[] { "Console" }); } catch { } }) { IsBackground = true };
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
+            try { Begin(args.Length > 0 ? args : new[] { "Console" }); }
+            catch { Dispose(); throw; }
         }
+
+        /// <summary>Starts the console's process on the homes and registry of this host: the values, then Main with the arguments.</summary>
+        void Begin(string[] args)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "tests/ConsoleDriver.exe") + "\" \"" + appBase + "\"")
+            { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = appBase };
+            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
+            foreach (var e in Environment)
+                info.EnvironmentVariables[e.Key] = e.Value;
+            var answers = new BlockingCollection<string>();
+            process = new Process { StartInfo = info };
+            process.OutputDataReceived += (s, e) => { if (e.Data != null) answers.Add(e.Data); else answers.CompleteAdding(); };
+            process.ErrorDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
+            this.answers = answers;
+            process.Start();
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            Call(SetValues, string.Join("\n", Values.Select(v => v.Item1 + "\t" + v.Item2 + "\t" + (v.Item3 is int ? "d" : "s") + "\t" + v.Item3)));
+            Start(args);
+        }
+
+        /// <summary>Runs the console's Main with these arguments, in a new domain of the same process when one has run already.</summary>
+        public void Start(params string[] args) { Send("start" + string.Concat(args.Select(a => "\t" + Escape(a)))); }
 
         static string Bin { get { return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..")); } }
 
-        /// <summary>In the console's domain: this assembly is loaded first, so the console's pane catalog finds it loaded.</summary>
-        static void Loaded() { }
+        static string Escape(string s) { return s.Replace("%", "%25").Replace("\t", "%09").Replace("\n", "%0A").Replace("\r", "%0D"); }
 
-        /// <summary>Runs the action in the console's domain (with "arg" set) and returns what it left in "result".</summary>
+        /// <summary>Sends a command to the console's process and returns its answer (null for none); its error is thrown here.</summary>
+        string Send(string command)
+        {
+            string answer = null;
+            try
+            {
+                process.StandardInput.WriteLine(command);
+                process.StandardInput.Flush();
+                answers.TryTake(out answer, 120000);
+            }
+            catch (IOException) { }
+            if (answer == null || answer.StartsWith("!"))
+                throw new InvalidOperationException("The console's process " + (answer == null ? "did not answer" : "failed: " + Uri.UnescapeDataString(answer.Substring(2))) + "\n" + Log);
+            return answer.Length > 2 ? Uri.UnescapeDataString(answer.Substring(2)) : null;
+        }
+
+        /// <summary>What the console's process has written to its standard error so far.</summary>
+        public string Log { get { lock (log) return log.ToString(); } }
+
+        /// <summary>True once the console's process has ended.</summary>
+        public bool Ended { get { return process.WaitForExit(0); } }
+
+        /// <summary>Runs the static method in the console's domain (with "arg" set) and returns what it left in "result".</summary>
         public string Call(CrossAppDomainDelegate action, object arg = null)
         {
-            domain.SetData("arg", arg);
-            domain.SetData("result", null);
-            domain.DoCallBack(action);
-            return (string)domain.GetData("result");
+            return Send("call\t" + Escape(action.Method.DeclaringType.AssemblyQualifiedName) + "\t" + action.Method.Name + (arg == null ? "" : "\t" + Escape(arg.ToString())));
         }
 
         /// <summary>Waits until the action (in the console's domain) leaves a result; returns it (null on time-out).</summary>
@@ -98,9 +150,17 @@ namespace Tests.P076
                 string result = Call(action, arg);
                 if (result != null)
                     return result;
-                Thread.Sleep(100);
+                System.Threading.Thread.Sleep(100);
             }
             return null;
+        }
+
+        /// <summary>In the console's process, before the start: writes the registry values given as "key TAB name TAB s|d TAB value" lines.</summary>
+        static void SetValues()
+        {
+            foreach (string[] f in ((string)Arg).Split('\n').Select(l => l.Split('\t')))
+                using (RegistryKey k = Registry.LocalMachine.CreateSubKey(f[0]))
+                    k.SetValue(f[1], f[2] == "d" ? (object)int.Parse(f[3]) : f[3]);
         }
 
         /// <summary>In the console's domain: the shown dialog of that class, acted on with its UI thread (null while none is shown).</summary>
@@ -132,34 +192,20 @@ namespace Tests.P076
         /// <summary>A private field of the object, by name.</summary>
         public static T Field<T>(object o, string name) { return (T)TestUtil.Get(o, name); }
 
-        /// <summary>
-        /// In the console's domain, on its UI thread: the single-console mutex is released, the console's error dialog for
-        /// UI-thread exceptions is replaced by nothing, open dialogs are cancelled and the windows hidden.
-        /// </summary>
-        static void Stop()
+        void End()
         {
-            Type main = Type.GetType("Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio.MainProgram, AgtMassHunterAcquisition");
-            Type app = main.GetNestedType("SingletonApp");
-            Form any = Application.OpenForms.Cast<Form>().FirstOrDefault();
-            if (any != null)
-                any.Invoke(new Action(() =>
-                {
-                    Application.ThreadException -= (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler),
-                        main.GetMethod("Application_ThreadException", BindingFlags.Static | BindingFlags.NonPublic));
-                    Application.ThreadException += (s, e) => { };
-                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                        dialog.DialogResult = DialogResult.Cancel;
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                        form.Hide();
-                    if (app.GetField("m_Mutex", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) != null)
-                        app.GetMethod("OnExit", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { null, EventArgs.Empty });
-                }));
+            if (process == null)
+                return;
+            try { process.Kill(); } catch (Exception) { }
+            process.WaitForExit();
+            process.Dispose();
         }
 
         public void Dispose()
         {
-            // The domain is left to end with the test process: unloading it while its window loop runs can hang Mono.
-            try { domain.DoCallBack(Stop); } catch { }
+            End();
+            foreach (string dir in new[] { Install, Customer, registry, appBase })
+                Run("rm", "-rf \"" + dir + "\"");
         }
     }
 }

@@ -5,14 +5,14 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
-using Microsoft.Win32;
+using Infragistics.Win.UltraWinDock;
 using Xunit;
 using H = Tests.P076.ConsoleHost;
 
 namespace Tests.P076
 {
-    /// <summary>The console as a user starts it: its Main runs in a domain of its own (see ConsoleHost); the static
-    /// methods below run in that domain, on the console's UI thread.</summary>
+    /// <summary>The console as a user starts it: its Main runs in a process of its own (see ConsoleHost); the static
+    /// methods below run in that process, in the console's domain.</summary>
     [Collection("Registry")]
     public class ConsoleTests
     {
@@ -22,21 +22,30 @@ namespace Tests.P076
 
         static void Shown() { H.OnUi(f => f.Text); }
 
+        /// <summary>In the console's domain: the text of the shown message box, which is then answered OK (null while none is shown).</summary>
+        static void Notice()
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+            H.Result(box == null ? null : box.Invoke(new Func<object>(() =>
+            {
+                box.BeginInvoke(new Action(() => box.DialogResult = DialogResult.OK));
+                return H.Field<string>(box, "msgbox_text");
+            })));
+        }
+
         [Fact]
         public void OnlyOneConsoleRunsAtATime()
         {
-            Type app = Type.GetType("Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio.MainProgram+SingletonApp, AgtMassHunterAcquisition");
-            Func<bool> first = () => (bool)app.GetMethod("IsFirstInstance", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-            var held = new ManualResetEvent(false);
-            var done = new ManualResetEvent(false);
-            var other = new Thread(() => { using (var m = new Mutex(true, "SingletonApp Mutex")) { held.Set(); done.WaitOne(); m.ReleaseMutex(); } });
-            other.Start();
-            held.WaitOne();
-            Assert.False(first());
-            done.Set();
-            other.Join();
-            Assert.True(first());
-            ((Mutex)app.GetField("m_Mutex", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).ReleaseMutex();
+            using (var host = new H(""))
+            {
+                Assert.Equal("Data Acquisition", host.WaitFor(Shown));
+                // A second console started in the same process (Mono's named mutexes hold within a process): a notice, then the process ends.
+                host.Start("Console");
+                string notice = (string)Type.GetType("Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio.Properties.Resources, AgtMassHunterAcquisition").GetProperty("IDS_STR_MUTEX", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                Assert.Equal(notice, host.WaitFor(Notice));
+                for (int i = 0; i < 100 && !host.Ended; i++) Thread.Sleep(100);
+                Assert.True(host.Ended);
+            }
         }
 
         static void Engines()
@@ -69,7 +78,7 @@ namespace Tests.P076
             H.OnUi(f =>
             {
                 ITallalorVoyInitOptions o = TestPane.Options;
-                var dock = H.Field<Infragistics.Win.UltraWinDock.UltraDockManager>(H.Field<object>(f, "m_layoutManager"), "m_UltraDockManager");
+                var dock = Dock(f);
                 return o.InstrumentMode + "|" + o.ApplicationId + "|" + o.IsReadOnly + "|" + dock.ControlPanes["MethodPane"].IsVisible + "|" +
                     ((ToolStripMenuItem)f.MainMenuStrip.Items["MethodPane"]).DropDownItems[0].Text;
             });
@@ -96,12 +105,10 @@ namespace Tests.P076
             File.WriteAllText(Path.Combine(tools, "tool.sh"), "#!/bin/sh\necho \"$@\" > " + ran + "\n");
             using (var chmod = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("chmod", "+x " + Path.Combine(tools, "tool.sh")) { UseShellExecute = false }))
                 chmod.WaitForExit();
-            using (var k = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ConsoleTestTools"))
-                k.SetValue("ToolDir", tools);
-            using (var host = new H("", false, h => TestUtil.Write(h.Customer + "/Configuration/System/Console/CustomMenus/Tools.xml",
+            using (var host = new H("", false, h => { h.Values.Add(Tuple.Create(@"SOFTWARE\ConsoleTestTools", "ToolDir", (object)tools)); TestUtil.Write(h.Customer + "/Configuration/System/Console/CustomMenus/Tools.xml",
                 "<CustomMenu><MainMenu>External Tools</MainMenu><MenuItem><ID>1</ID><DisplayName>Run it</DisplayName>" +
                 @"<ProgramRegistryKey>HKEY_LOCAL_MACHINE\SOFTWARE\ConsoleTestTools\ToolDir</ProgramRegistryKey><ProgramPath>tool.sh</ProgramPath>" +
-                "<ProgramParameters>a b</ProgramParameters><Asynchronous>true</Asynchronous><TimeOut>5000</TimeOut></MenuItem></CustomMenu>")))
+                "<ProgramParameters>a b</ProgramParameters><Asynchronous>true</Asynchronous><TimeOut>5000</TimeOut></MenuItem></CustomMenu>"); }))
             {
                 host.WaitFor(Shown);
                 host.Call(RunTool);
@@ -189,7 +196,7 @@ namespace Tests.P076
                 // The sign-in reads the role map at <Home>\configuration\system\default (checked by that name, loaded as a URL).
                 TestUtil.WriteBoth(h.Install + @"\configuration\system\default\CommandRoleMap.xml", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../106_AgilentMSAcquisitionCompliance/config/CommandRoleMap.xml")));
                 TestUtil.Write(h.Install + "/accounts", "root:rootpw\n");
-                Environment.SetEnvironmentVariable("LOGON_ACCOUNTS_FILE", h.Install + "/accounts");
+                h.Environment["LOGON_ACCOUNTS_FILE"] = h.Install + "/accounts";
             }))
             {
                 Assert.NotNull(host.WaitFor(SignIn));
@@ -254,6 +261,62 @@ namespace Tests.P076
                 Assert.Matches(@"^/ \d+\.\d\d GB free$", host.Call(SaveDisk));
                 var disk = System.Xml.Linq.XElement.Load(Path.Combine(host.Customer, "appstore/_default/Console/DiskSettings.xml"));
                 Assert.Equal("/ 1", string.Join(" ", disk.Descendants("Value").Select(v => v.Value)));
+            }
+        }
+
+        static UltraDockManager Dock(Form f) { return H.Field<UltraDockManager>(H.Field<object>(f, "m_layoutManager"), "m_UltraDockManager"); }
+
+        /// <summary>In the console, once it has painted again: each pane's key, dock area and whether it shows, then the shown windows.</summary>
+        static void Panes()
+        {
+            H.OnUi(f =>
+            {
+                f.Refresh();
+                return string.Join(";", Dock(f).DockAreas.SelectMany(a => a.Panes.All.OfType<DockableControlPane>().Select(p => p.Key + " " + a.DockedLocation + " " + p.IsVisible))) +
+                    "|" + string.Join(",", Application.OpenForms.Cast<Form>().Where(d => d.Visible).Select(d => d.GetType().Name));
+            });
+        }
+
+        /// <summary>In the console: opens View, then clicks the pane's entry (which ticks or unticks it).</summary>
+        static void View()
+        {
+            H.OnUi(f =>
+            {
+                var view = (ToolStripMenuItem)f.MainMenuStrip.Items["View"];
+                view.ShowDropDown();
+                view.DropDownItems[(string)H.Arg].PerformClick();
+                view.HideDropDown();
+                return "clicked";
+            });
+        }
+
+        /// <summary>The console's own panes (Spectrum, part 039; Instrument Parameters, 102) on a Q-TOF: the technique, its spectrum
+        /// plots and its (empty) pane list in the homes.</summary>
+        const string ShippedPanes = "<Pane><Id>SpectrumPane</Id><DisplayName>Spectrum</DisplayName><Assembly>AgtVoySpectrumPane.dll</Assembly>" +
+            "<ClassName>Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySpectrumPane.SpectrumPaneControl</ClassName></Pane><Pane><Id>ActualsPane</Id>" +
+            "<DisplayName>Instrument Parameters</DisplayName><Assembly>SelriTra.dll</Assembly><ClassName>Agilent.MassSpectrometry.LCMSAcquisition.SelriTra.ActualsPaneControl</ClassName></Pane>";
+
+        static void QTof(H h)
+        {
+            TestUtil.Write(h.Install + "/Config/QTOF/SpectrumConfig.xml", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../039_AgilentMassSpectrometryLCMSAcqui/config/Config/QTOF/SpectrumConfig.xml")));
+            TestUtil.Write(h.Install + "/Configuration/System/QTOF/App_Panelist.xml", "<PaneList/>");
+            TestUtil.WriteBoth(h.Customer + @"/Instr\default\InstrumentInfo.xml", "<Application_Keys><Key><Name>ConfiguredMSDevice</Name><Value>QTOF</Value></Key></Application_Keys>");
+        }
+
+        [Fact]
+        public void EachPaneIsHiddenAndShownAgainFromTheViewMenu()
+        {
+            using (var host = new H(ShippedPanes, false, QTof))
+            {
+                host.WaitFor(Shown);
+                Assert.Equal("SpectrumPane DockedRight True;ActualsPane DockedRight True|AppConsoleForm", host.Call(Panes));
+                host.Call(View, "SpectrumPane");
+                Assert.Equal("SpectrumPane DockedRight False;ActualsPane DockedRight True|AppConsoleForm", host.Call(Panes));
+                host.Call(View, "ActualsPane");
+                Assert.Equal("SpectrumPane DockedRight False;ActualsPane DockedRight False|AppConsoleForm", host.Call(Panes));
+                host.Call(View, "SpectrumPane");
+                host.Call(View, "ActualsPane");
+                Assert.Equal("SpectrumPane DockedRight True;ActualsPane DockedRight True|AppConsoleForm", host.Call(Panes));
             }
         }
     }

@@ -14,7 +14,7 @@ namespace Tests.P076
         public string PaneID { get; set; }
         public void Init(ITallalorVoyInitOptions initOptions) { Options = initOptions; }
         public void GetDynamicMenuName(out string mainMenu) { mainMenu = "Test"; }
-        public void GetCurrentMenu(out IMenuInfo[] menuItems) { menuItems = new IMenuInfo[] { new MenuInfo("TestPane.Act", "Act") }; }
+        public void GetCurrentMenu(out IMenuInfo[] menuItems) { menuItems = new IMenuInfo[] { new MenuInfo(PaneID + ".Act", "Act") }; }
         public bool ExecuteCommandAsynchronously(string command, object[] parameters, out string errMsg) { errMsg = null; return false; }
         public bool PerformClosingOperations() { return true; }
         public void ClosePane() { }

@@ -6,27 +6,25 @@ using Agilent.MSAcquisition.SharedScripts;
 using AGTPICAPPPLUGINIFCLib;
 using AgtVoyAcgEngLib;
 using AgtVoyEngLauncherLib;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.P078
 {
     /// <summary>Runs the shared scripts as the script runner does (new, then IAgtScript.RunScript); needs MONO_IOMAP=all as .ci/run sets.</summary>
     [Collection("Registry")]
-    public class SharedScriptsTests : IDisposable
+    public class SharedScriptsTests
     {
         // Key paths and value names from the part's own constants.
         static string Const(string name) { return (string)typeof(CAgtSharedScripts).Assembly.GetType("Agilent.MSAcquisition.GlobalConstants").GetField(name).GetValue(null); }
-        static readonly string BaseKey = @"HKEY_LOCAL_MACHINE\" + Const("AGTPIC_AGILENT_MASSHUNTER"), AcqKey = @"HKEY_LOCAL_MACHINE\" + Const("AGTPIC_MASSHUNTER_WORKSTATION_ACQ");
-        readonly object oldCustomer = Registry.GetValue(BaseKey, Const("AGTPIC_CUSTOMER_HOME"), null), oldHome = Registry.GetValue(AcqKey, Const("AGTPIC_HOME"), null);
+        static readonly string BaseKey = Const("AGTPIC_AGILENT_MASSHUNTER"), AcqKey = Const("AGTPIC_MASSHUNTER_WORKSTATION_ACQ");
         readonly string home = TestUtil.TempDir(), install;
         readonly AgtVoyAcqEngClass engine;
 
         public SharedScriptsTests()
         {
             install = Path.Combine(home, "install");
-            Registry.SetValue(BaseKey, Const("AGTPIC_CUSTOMER_HOME"), home);
-            Registry.SetValue(AcqKey, Const("AGTPIC_HOME"), install);
+            TestUtil.SetRegistry(BaseKey, Const("AGTPIC_CUSTOMER_HOME"), home);
+            TestUtil.SetRegistry(AcqKey, Const("AGTPIC_HOME"), install);
             TestUtil.Write(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" + Type("Pump", true) + Type("HiP-ALS", false) + "</DeviceModuleTypes></instrType></InstrTypes>");
             TestUtil.Write(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" + Module("Pump_1", "Pump") + Module("HiP-ALS_1", "HiP-ALS") +
                 "</VoyModuleList></instrDevice></InstrConfig>");
@@ -34,12 +32,6 @@ namespace Tests.P078
             new AgtVoyEngLauncherClass().GetEngine("AcqEng", ref o);
             engine = (AgtVoyAcqEngClass)o;
             engine.Commands.Clear();
-        }
-
-        public void Dispose()
-        {
-            if (oldCustomer != null) Registry.SetValue(BaseKey, Const("AGTPIC_CUSTOMER_HOME"), oldCustomer);
-            if (oldHome != null) Registry.SetValue(AcqKey, Const("AGTPIC_HOME"), oldHome);
         }
 
         static string Type(string name, bool pump) { return $"<DeviceModuleType><Name>{name}</Name><ModuleType><Name>{name}</Name><isPump>{pump.ToString().ToLower()}</isPump></ModuleType></DeviceModuleType>"; }

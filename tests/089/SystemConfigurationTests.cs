@@ -12,7 +12,7 @@ using Dialog = Agilent.MassSpectrometry.LCMSAcquisition.SystemConfiguration.Syst
 namespace Tests.P089
 {
     [Collection("Registry")]
-    public class SystemConfigurationTests : IDisposable
+    public class SystemConfigurationTests
     {
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
         /// <summary>The acquisition key part 075 names; the dialog's product key is its sibling named by the first start argument.</summary>
@@ -61,7 +61,6 @@ namespace Tests.P089
             return texts;
         }
 
-        public void Dispose() { Registry.LocalMachine.DeleteSubKeyTree(ProductKey, false); }
 
         static CheckBox Box(Dialog d, string name) { return (CheckBox)TestUtil.Get(d, name); }
         static void Press(Dialog d, string button) { ((Button)TestUtil.Get(d, button)).PerformClick(); }

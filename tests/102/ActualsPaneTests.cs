@@ -45,6 +45,9 @@ namespace Tests.P102
         {
             oldHome = TestUtil.SetRegistry(acqKey, "Home", install);
             oldCustomer = TestUtil.SetRegistry(baseKey, "CustomerHome", customer);
+            // and under the key as part 062 spells it (it finds the instrument configuration): Mono keeps one value cache per spelling.
+            TestUtil.SetRegistry((string)typeof(Agilent.MassSpectrometry.Optimator.DataAccessManager.TallalorDataAccessManager).Assembly
+                .GetType("Agilent.MassSpectrometry.Optimator.DataAccessManager.Globals").GetField("AGTOPT_AGILENT_MASSHUNTER").GetValue(null), "CustomerHome", customer);
             // The configured instrument: an LC pump and a Q-TOF; the acquisition engine runs.
             TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
                 "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><DisplayName>LC Pump</DisplayName></VoyModule>" +

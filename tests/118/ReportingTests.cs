@@ -11,7 +11,6 @@ using Agilent.MassSpectrometry.Reporting;
 using Agilent.MassSpectrometry.Reporting.Config;
 using Agilent.MassSpectrometry.Reporting.XmlProviders;
 using Agilent.MassSpectrometry.Reporting.XmlTransform;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Tests.P118
@@ -278,43 +277,34 @@ namespace Tests.P118
         [Fact]
         public void PlotProviderWritesHeaderAndPanesThatMakeTheShippedReportAndMergesTwoSources()
         {
-            string key = @"HKEY_LOCAL_MACHINE\" + (string)typeof(Agilent.MassSpectrometry.Optimator.DataAccessManager.TallalorDataAccessManager).Assembly
+            string key = (string)typeof(Agilent.MassSpectrometry.Optimator.DataAccessManager.TallalorDataAccessManager).Assembly
                 .GetType("Agilent.MassSpectrometry.Optimator.DataAccessManager.Globals").GetField("AGTOPT_AGILENT_MASSHUNTER").GetValue(null);
-            object oldCustomer = Registry.GetValue(key, "CustomerHome", null), oldHome = Registry.GetValue(key + @"\Workstation\Acq", "Home", null);
-            Registry.SetValue(key, "CustomerHome", dir);
-            Registry.SetValue(key + @"\Workstation\Acq", "Home", dir);
-            try
-            {
-                string shipped = AppDomain.CurrentDomain.BaseDirectory;
-                foreach (var f in new[] { ConfigHelper.GetDefaultInstrConfigXml(), ConfigHelper.GetAllRCDeviceXML(), ConfigHelper.GetAllSCICCDeviceXML() })
-                    TestUtil.WriteBoth(f, File.ReadAllText(Path.Combine(shipped, f.Substring(dir.Length).Replace('\\', '/').TrimStart('/'))));
+            TestUtil.SetRegistry(key, "CustomerHome", dir);
+            TestUtil.SetRegistry(key + @"\Workstation\Acq", "Home", dir);
+            string shipped = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (var f in new[] { ConfigHelper.GetDefaultInstrConfigXml(), ConfigHelper.GetAllRCDeviceXML(), ConfigHelper.GetAllSCICCDeviceXML() })
+                TestUtil.WriteBoth(f, File.ReadAllText(Path.Combine(shipped, f.Substring(dir.Length).Replace('\\', '/').TrimStart('/'))));
 
-                IReportOptions options = new ReportOptionsProvider().CreateOptionsFromConfig("Chromatogram", Setup(), null, ReportOutput.Pdf, Path.Combine(dir, "plot.pdf"));
-                var images = new IRtpImageInfo[] { new RtpImageInfo { ImagePath = @"c:\a.png", PaneType = RtpReportType.Spectrum, Title = "MS", Technique = "ESI" },
-                    new RtpImageInfo { PaneType = RtpReportType.RTP }, new RtpImageInfo { ImagePath = "/b.png", PaneType = RtpReportType.Chromatogram } };
-                new RtpXmlProvider(images).SetXmlSourceFilePath(options, dir, "m.m", "d.d");
-                string first = options.XmlSourceFilePath;
-                var rtp = new Agilent.MassSpectrometry.Reporting.RdlReports.RTP();
-                rtp.ReadXml(first);
-                Assert.Equal("m.m|d.d|Instrument 1", string.Join("|", rtp.HeaderInfo.Rows[0].ItemArray));
-                Assert.Equal(new[] { "1|Spectrum|file://c:/a.png|MS|ESI", "2|Chromatogram|file:///b.png||" },
-                    rtp.RtpPane.Select(r => string.Join("|", r.PaneId, r.PaneType, r.ImagePath, r.Title, r.Technique)));
-                Assert.Equal(new[] { "Spectrum", "Chromatogram" }, rtp.ReportInfo.Select(r => r.Title));
+            IReportOptions options = new ReportOptionsProvider().CreateOptionsFromConfig("Chromatogram", Setup(), null, ReportOutput.Pdf, Path.Combine(dir, "plot.pdf"));
+            var images = new IRtpImageInfo[] { new RtpImageInfo { ImagePath = @"c:\a.png", PaneType = RtpReportType.Spectrum, Title = "MS", Technique = "ESI" },
+                new RtpImageInfo { PaneType = RtpReportType.RTP }, new RtpImageInfo { ImagePath = "/b.png", PaneType = RtpReportType.Chromatogram } };
+            new RtpXmlProvider(images).SetXmlSourceFilePath(options, dir, "m.m", "d.d");
+            string first = options.XmlSourceFilePath;
+            var rtp = new Agilent.MassSpectrometry.Reporting.RdlReports.RTP();
+            rtp.ReadXml(first);
+            Assert.Equal("m.m|d.d|Instrument 1", string.Join("|", rtp.HeaderInfo.Rows[0].ItemArray));
+            Assert.Equal(new[] { "1|Spectrum|file://c:/a.png|MS|ESI", "2|Chromatogram|file:///b.png||" },
+                rtp.RtpPane.Select(r => string.Join("|", r.PaneId, r.PaneType, r.ImagePath, r.Title, r.Technique)));
+            Assert.Equal(new[] { "Spectrum", "Chromatogram" }, rtp.ReportInfo.Select(r => r.Title));
 
-                new RdlReportManager().GenerateReport(options, false);
-                Assert.Contains("(Instrument 1  m.m  d.d)", File.ReadAllText(options.DestinationFilePath));
+            new RdlReportManager().GenerateReport(options, false);
+            Assert.Contains("(Instrument 1  m.m  d.d)", File.ReadAllText(options.DestinationFilePath));
 
-                RtpXmlProvider.SetMergeXmlPath(options, first, first);
-                rtp = new Agilent.MassSpectrometry.Reporting.RdlReports.RTP();
-                rtp.ReadXml(options.XmlSourceFilePath);
-                Assert.Equal(new[] { 1, 4, 1 }, new[] { rtp.HeaderInfo.Count, rtp.RtpPane.Count, rtp.ReportInfo.Count });
-                Assert.Equal("Real-Time Plot", rtp.ReportInfo.Single().Title);
-            }
-            finally
-            {
-                if (oldCustomer != null) Registry.SetValue(key, "CustomerHome", oldCustomer);
-                if (oldHome != null) Registry.SetValue(key + @"\Workstation\Acq", "Home", oldHome);
-            }
+            RtpXmlProvider.SetMergeXmlPath(options, first, first);
+            rtp = new Agilent.MassSpectrometry.Reporting.RdlReports.RTP();
+            rtp.ReadXml(options.XmlSourceFilePath);
+            Assert.Equal(new[] { 1, 4, 1 }, new[] { rtp.HeaderInfo.Count, rtp.RtpPane.Count, rtp.ReportInfo.Count });
+            Assert.Equal("Real-Time Plot", rtp.ReportInfo.Single().Title);
         }
 
         [Fact]

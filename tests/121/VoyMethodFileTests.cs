@@ -26,8 +26,18 @@ namespace Tests.P121
         /// <summary>A module driver: checks a method against what it accepts (an Ok method) and resolves an Old one.</summary>
         public class Driver : IRCProcessIFMethod, IRCProcessIFPretreat, IRCProcessIFMethodResolution, IRCProcessIFPretreatResolution, IRCConfigOptions
         {
-            public string UniqueStorageName { get { return "PumpStorage"; } }
+            public string UniqueStorageName { get { return "PumpStorage"; } set { } }
+            public bool HideExpectedTraceGraph { get; set; }
+            public bool EnablePDA { get; set; }
+            public bool EnableSEC { get; set; }
+            public bool SampleIdentification { get; set; }
+            public string SerialNumber { get; set; }
+            public string FirmwareRevision { get; set; }
+            public string ModuleID { get; set; }
+            public void SetPretreatSettings(string s) { }
             public void GetDefaultMethodSettings(out string s) { s = "<Method>Default</Method>"; }
+            public void SetConfigSettings(string s) { }
+            public void SetMethodSettings(string s) { }
             public void GetDefaultPretreatSettings(out string s) { s = "<Pretreat>Default</Pretreat>"; }
 
             public EConsistentMethod IsConsistentMethod(string xml, out string inconsistencies)

@@ -10,14 +10,16 @@ using System.Text;
 using System.Windows.Forms;
 using REALTIMEPLOTLib;
 using SIGNALBUFFERSERVICELib;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using System.IO;
-using TallalorVoyEngLauncherLib;
-using TallalorVoyWklsEngLib;
-using TallalorVoyAcgEngLib;
+using ITallalorVoyEngLauncher = AgtVoyEngLauncherLib.IAgtVoyEngLauncher;
+using TallalorVoyEngLauncherClass = AgtVoyEngLauncherLib.AgtVoyEngLauncherClass;
+using TallalorVoyWklsEng = AgtVoyWklsEngLib.AgtVoyWklsEng;
+using ITallalorVoyAcqEng = AgtVoyAcgEngLib.IAgtVoyAcqEng;
+using TallalorVoyAcqEng = AgtVoyAcgEngLib.AgtVoyAcqEng;
 using System.Xml;
 using Agilent.MassSpectrometry.Reporting;
 using Agilent.MassSpectrometry.Reporting.XmlProviders;
@@ -48,7 +50,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PriraTor
 		private bool m_bGenerateReport;
 
 		private Dictionary<Control, string> _helpIDMappings = new Dictionary<Control, string>();
-		private TallalorVoySystemHelper.TallalorVoySystemHelper _systemHelper;
+		private PelriBex.PelriBex _systemHelper;
 		private ITallalorVoyInitOptions m_initOptions;
 		private IMenuInfo[] m_chromatogramMenu;
 		private string m_paneID;
@@ -64,7 +66,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PriraTor
 			try
 			{
 				InitializeComponent();
-				TallalorVoySystemHelper.ITallalorVoySystemHelper systemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+				PelriBex.IPelriBex systemHelper = new PelriBex.PelriBex();
 				string customerHome = systemHelper.GetCustomerHome();
 
 				if (systemHelper.IsComplianceOn() == true)
@@ -91,18 +93,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PriraTor
 
 				// Signal slots 0 to 7 are given fixed colours; the integer values are passed to
 				// the plot as they stand.
-				m_DualRealTimePlot.set_SignalColor(0, 16711680);
-				m_DualRealTimePlot.set_SignalColor(1, 255);
-				m_DualRealTimePlot.set_SignalColor(2, Color.FromArgb(0, 138, 35).ToArgb());		//Color=RGB(00,8A,23);	EIC 3
-				m_DualRealTimePlot.set_SignalColor(3, Color.FromArgb(128, 64, 64).ToArgb());	//Color=RGB(80,40,40);	EIC 4
-				m_DualRealTimePlot.set_SignalColor(4, 16711935);
-				m_DualRealTimePlot.set_SignalColor(5, Color.FromArgb(1, 128, 217).ToArgb());	//Color=RGB(01,80,D9);	EIC 6
-				m_DualRealTimePlot.set_SignalColor(6, 8355839);
-				m_DualRealTimePlot.set_SignalColor(7, Color.FromArgb(96, 1, 126).ToArgb());		//Color=RGB(60,01,7E);	BPC
+				m_DualRealTimePlot[0] = 16711680;
+				m_DualRealTimePlot[1] = 255;
+				m_DualRealTimePlot[2] = Color.FromArgb(0, 138, 35).ToArgb();		//Color=RGB(00,8A,23);	EIC 3
+				m_DualRealTimePlot[3] = Color.FromArgb(128, 64, 64).ToArgb();	//Color=RGB(80,40,40);	EIC 4
+				m_DualRealTimePlot[4] = 16711935;
+				m_DualRealTimePlot[5] = Color.FromArgb(1, 128, 217).ToArgb();	//Color=RGB(01,80,D9);	EIC 6
+				m_DualRealTimePlot[6] = 8355839;
+				m_DualRealTimePlot[7] = Color.FromArgb(96, 1, 126).ToArgb();		//Color=RGB(60,01,7E);	BPC
 				
                 m_DualRealTimePlot.HelpFile = systemHelper.GetAcqHelpFile();
 				
-				_systemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+				_systemHelper = new PelriBex.PelriBex();
 				HelpEventHandler helpEventHandler = new HelpEventHandler(HelpRequestedEventHandler);
 
 				// The Control node of the embedded help-mapping XML assigns help ids; a parse
@@ -303,11 +305,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PriraTor
 
 				Launcher = new TallalorVoyEngLauncherClass();
 				Launcher.StartupEngines();
-				Object engine;
-				Launcher.GetEngine("AcqEng", out engine);
+				Object engine = null;
+				Launcher.GetEngine("AcqEng", ref engine);
 				// The launcher is released as soon as the engine is obtained and set to null so
 				// the finally block does not release it a second time.
-				Marshal.ReleaseComObject(Launcher);
+				ReleaseComObject(Launcher);
 				Launcher = null;
 
 				AcqMethodEngine = engine as ITallalorVoyAcqEng;
@@ -317,7 +319,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PriraTor
 					AcqMethodEngine.GetSignalBufferService(ref signalBufferService);
 					// The engine is released once the signal buffer service has been taken from
 					// it; the local is cleared for the same reason as the launcher.
-					Marshal.ReleaseComObject(AcqMethodEngine);
+					ReleaseComObject(AcqMethodEngine);
 					AcqMethodEngine = null;
 					m_SignalBuffer = signalBufferService as SignalBuffer;
 					if (m_SignalBuffer != null)
@@ -416,7 +418,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PriraTor
 				// A null context throws, but the catch below only traces it, so the pane keeps its
 				// previous enabled state.
 				if (context == null)
-					throw new TallalorVoyException(new TallalorVoyUserMessage(UserMessageType.LC_MSG, global::Agilent.MassSpectrometry.LCMSAcquisition.PriraTor.Properties.Resources.IDS_CONTEXT_OBJECT_NULL),
+					throw new TallalorVoyException(new TallalorVoyUserMessage(UserMessageType.Error, global::Agilent.MassSpectrometry.LCMSAcquisition.PriraTor.Properties.Resources.IDS_CONTEXT_OBJECT_NULL),
 						-2147217503);
 
 				{
@@ -624,7 +626,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PriraTor
 				string dummyStr = string.Empty;
 				// The action is checked with CanExecuteAction at run time, not with the
 				// m_bGenerateReport flag set in ApplyContext.
-				if (m_contextInfo.CanExecuteAction("ChromatogramPane.GenerateReport", ref dummyStr) == true)
+				if (m_contextInfo.CanExecuteAction("ChromatogramPane.GenerateReport", out dummyStr) == true)
 				{
 					RdlReportManager rm = new RdlReportManager();
 					IReportOptions options;
@@ -701,8 +703,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PriraTor
             try
             {
                 engLauncher = new TallalorVoyEngLauncherClass();
-                object engine;
-                engLauncher.GetEngine("AcqEng", out engine);
+                object engine = null;
+                engLauncher.GetEngine("AcqEng", ref engine);
                 acqEng = engine as TallalorVoyAcqEng;
                 if (acqEng != null)
                 {
@@ -727,7 +729,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PriraTor
 
                 // The same launcher is reused for the worklist engine and only released after this
                 // second lookup.
-                engLauncher.GetEngine("WklsEng", out engine);
+                engLauncher.GetEngine("WklsEng", ref engine);
                 ReleaseComObject(engLauncher);
                 engLauncher = null;
                 wklsEng = engine as TallalorVoyWklsEng;
@@ -739,7 +741,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PriraTor
                         object collection = null;
                         try
                         {
-                            wklsEng.GetCurrentAcquisitionSampleInfo2(ref collection, ref sampleInfoXml);
+                            wklsEng.GetCurrentAcquisitionSampleInfo2(out collection, out sampleInfoXml);
                         }
                         catch (COMException exc)
                         {

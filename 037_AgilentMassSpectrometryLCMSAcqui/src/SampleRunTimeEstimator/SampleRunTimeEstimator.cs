@@ -10,6 +10,7 @@ using System.IO;
 using System.Reflection;
 using System.Xml;
 using Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator.Properties;
+using AgtVoyCommShare = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator
 {
@@ -492,7 +493,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator
             {
                 // The engine instance is released in the finally block whether or not the device
                 // lookup succeeds.
-                m_voyLauncher.GetEngine(AgtVoyTrace.EngineName.ACQENG, out instance);
+                m_voyLauncher.GetEngine(AgtVoyTrace.EngineName.ACQENG, ref instance);
                 AgtVoyAcgEngLib.IAgtVoyAcqEng acqEng = instance as AgtVoyAcgEngLib.IAgtVoyAcqEng;
                 if (acqEng == null)
                 {
@@ -505,7 +506,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator
                     //If RC Device call UploadMethodSetting to get method settings and pass this methodsetting along with device name to AgtVoyAcqeng.
 
                     string[] RCDeviceNames = { module.DevID };
-                    AgtVoyCommShare.CommonEnum.MethodType[] MethodTypes = { AgtVoyCommShare.CommonEnum.MethodType.msMethod };
+                    AgtVoyCommShare.CommonEnum.MethodType[] MethodTypes = { AgtVoyCommShare.CommonEnum.MethodType.eMethod };
                     System.Array outMethodSettings = null;
                     // Exactly one device and one method type are requested, so the single result
                     // is at index 0.

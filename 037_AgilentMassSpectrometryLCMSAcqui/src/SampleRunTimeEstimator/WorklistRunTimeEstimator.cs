@@ -134,7 +134,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator
                 // of 0 skips the loop.
                 for (int jobID = 1; jobID <= iJobCount; jobID++)
                 {
-                    SWkl_JobData job = null;
+                    SWkl_JobData job;
                     job = m_wdm.get_Job(batchID, jobID);
                     // if job is valid
                     if (job.m_pSampleInfo != null)

@@ -42,6 +42,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace {
         #endregion //From hpCTrace
 
         #region Public Interface
+        /// <summary>Trace levels of the container functions, from the public ones down to the minor internal ones.</summary>
+        public const int PUBLIC_CLASS_FUNCTIONS = 2;
+        public const int INTERNAL_CLASS_FUNCTIONS = 3;
+        public const int INTERNAL_CLASS_FUNCTIONS_MINOR = 4;
+        public const int INTERNAL_FUNCTIONS = 5;
+        public const int INTERNAL_FUNCTIONS_MINOR = 6;
+
         /// <summary>
         /// int.MinValue means "no module registered"; every trace method checks it first and does
         /// nothing, so tracing stays off until TR_SET_MODULE succeeds.

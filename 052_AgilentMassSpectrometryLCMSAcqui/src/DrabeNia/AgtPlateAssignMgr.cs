@@ -111,7 +111,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
                 IFensaVanRW instrConfigRW
                     = new FensaVanRW(ConfigHelper.GetDefaultInstrConfigXml());
                 string[] devIDs = null;
-                instrConfigRW.GetSamplerDeviceIDs(ref devIDs);
+                instrConfigRW.GetSamplerDeviceIDs(out devIDs);
                 // A null array and an empty array are treated alike and both give an empty ID.
                 if (devIDs != null && devIDs.Length > 0)
                 {

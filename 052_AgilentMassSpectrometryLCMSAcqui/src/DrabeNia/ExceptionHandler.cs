@@ -2,6 +2,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
 {
    using System;
    using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
+   using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+   using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 
    /// <summary>
    /// Exception based on the AgtVoyException class

@@ -1,5 +1,7 @@
 using System;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
+using IAgtVoyNameValueItem = Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo.ITallalorVoyNameValueItem;
+using AgtVoyPlateInfoItem = Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo.TallalorVoyPlateInfoItem;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
 {

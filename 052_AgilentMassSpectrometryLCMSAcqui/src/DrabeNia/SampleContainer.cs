@@ -4,7 +4,6 @@ using System.Reflection;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia.Properties;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyHelper;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using System.Collections.Generic;

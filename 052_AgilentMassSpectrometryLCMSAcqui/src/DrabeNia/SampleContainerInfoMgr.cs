@@ -6,9 +6,15 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using ITallalorVoyField = Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia.IAgtVoyField;
+using TallalorVoyField = Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia.AgtVoyField;
+using ITallalorVoySampleContainer = Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia.IAgtVoySampleContainer;
+using ITallalorVoySampleContainerGroup = Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia.IAgtVoySampleContainerGroup;
+using ITallalorSampleContainerInfo = Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia.IAgtSampleContainerInfo;
+using ITallalorPlateAssignment = Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia.IAgtPlateAssignment;
+using TallalorPlateAssignMgr = Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia.AgtPlateAssignMgr;
 using Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 
@@ -58,7 +64,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
                     TraceMe.TracePrint(TraceMe.PUBLIC_CLASS_FUNCTIONS, FUNC, "#Error: Null/Empty plate information.");
                     // The throw helper is expected not to return. Otherwise the empty XML would be
                     // passed on to the parser below.
-                    ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_NULL_PLATE_INFO);
+                    ExceptionHandler.ThrowAgtVoyException(Resources.IDS_NULL_PLATE_INFO);
                 }
 
                 // Fill the container info.
@@ -71,13 +77,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
                 groupContainerNumbers = null;
                 // Each entry returned here is one configured plate or tray section of the XML.
                 // Those entries are the group names used in every GetNameValueItem call.
-                m_nameValueHelper.GroupEnumerator(ref groupContainerNumbers);
+                m_nameValueHelper.GroupEnumerator(out groupContainerNumbers);
 
                 // Throw exception if no plates are configured.
                 if (groupContainerNumbers == null || groupContainerNumbers.Length <= 0)
                 {
                     TraceMe.TracePrint(TraceMe.PUBLIC_CLASS_FUNCTIONS, FUNC, "#Error: No plates configured");
-                    ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_NO_PLATE_CONFIGURED);
+                    ExceptionHandler.ThrowAgtVoyException(Resources.IDS_NO_PLATE_CONFIGURED);
                 }
 
                 sampleContainerGroups = new Dictionary<string, ITallalorVoySampleContainerGroup>();
@@ -86,7 +92,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
                 {
                     // Get container.
                     ITallalorVoyNameValueItem containerGroupTypeItem = null;
-                    m_nameValueHelper.GetNameValueItem(group, "TrayType", ref containerGroupTypeItem);
+                    m_nameValueHelper.GetNameValueItem(group, "TrayType", out containerGroupTypeItem);
 
                     // Sections without a TrayType item are skipped silently.
                     if (containerGroupTypeItem != null)
@@ -98,7 +104,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
                         if (string.IsNullOrEmpty(containerGroupTypeField.Value))
                         {
                             TraceMe.TracePrint(TraceMe.PUBLIC_CLASS_FUNCTIONS, FUNC, "#Error: Tray name cannot be empty.");
-                            ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_TRAY_NAME_CANNOT_BE_EMPTY);
+                            ExceptionHandler.ThrowAgtVoyException(Resources.IDS_TRAY_NAME_CANNOT_BE_EMPTY);
                         }
                         // Trays whose type equals the no-tray resource string (compared
                         // case-insensitively) are left out of the result.
@@ -308,7 +314,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
         /// <summary>
         /// For getting the acquisition home folder.
         /// </summary>
-        private ITallalorVoySystemHelper m_systemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+        private ITallalorVoySystemHelper m_systemHelper = new PelriBex.PelriBex();
         #endregion
 
         #region "Private functions"
@@ -403,7 +409,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
                     if (containerGroupNumberField == null)
                     {
                         TraceMe.TracePrint(TraceMe.INTERNAL_CLASS_FUNCTIONS, FUNC, "#Error: Tray number cannot be empty.");
-                        ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_TRAY_NUMBER_CANNOT_BE_EMPTY);
+                        ExceptionHandler.ThrowAgtVoyException(Resources.IDS_TRAY_NUMBER_CANNOT_BE_EMPTY);
                     }
                     ITallalorVoySampleContainerGroup sampleContainerGroup = new SampleContainerGroup(containerGroupNumberField,
                                                                                                 containerGroupTypeField,
@@ -454,14 +460,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
                 if ((containerRows == null) || (containerRows.Length <= 0))
                 {
                     TraceMe.TracePrint(CONTAINER_FUNCTIONS_TRACE_LEVEL, FUNC, "#Error: Could not get fixed containers.");
-                    ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_COULD_NOT_GET_FIX_CONTAINERS);
+                    ExceptionHandler.ThrowAgtVoyException(Resources.IDS_COULD_NOT_GET_FIX_CONTAINERS);
                 }
 
                 SampleContainerInfo.ContainerRow container = containerRows[0] as SampleContainerInfo.ContainerRow;
                 if (container == null)
                 {
                     TraceMe.TracePrint(CONTAINER_FUNCTIONS_TRACE_LEVEL, FUNC, "#Error: Could not get fixed containers.");
-                    ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_COULD_NOT_GET_FIX_CONTAINERS);
+                    ExceptionHandler.ThrowAgtVoyException(Resources.IDS_COULD_NOT_GET_FIX_CONTAINERS);
                 }
 
                 // The fixed unit has an empty location, because it is not tied to a plate
@@ -602,21 +608,21 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
                 if ((containerTypeRows == null) || (containerTypeRows.Length <= 0))
                 {
                     TraceMe.TracePrint(CONTAINER_FUNCTIONS_TRACE_LEVEL, FUNC, "#Error: Could not get container type rows.");
-                    ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_COULD_NOT_GET_CONTAINER_TYPE_ROWS);
+                    ExceptionHandler.ThrowAgtVoyException(Resources.IDS_COULD_NOT_GET_CONTAINER_TYPE_ROWS);
                 }
 
                 SampleContainerInfo.ContainerTypeRow containerType = containerTypeRows[0] as SampleContainerInfo.ContainerTypeRow;
                 if (containerType == null)
                 {
                     TraceMe.TracePrint(CONTAINER_FUNCTIONS_TRACE_LEVEL, FUNC, "#Error: Could not get container type rows.");
-                    ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_COULD_NOT_GET_CONTAINER_TYPE_ROWS);
+                    ExceptionHandler.ThrowAgtVoyException(Resources.IDS_COULD_NOT_GET_CONTAINER_TYPE_ROWS);
                 }
 
                 SampleContainerInfo.ContainerGroupRow[] containerGroupRows = containerType.GetContainerGroupRows();
                 if ((containerGroupRows == null) || (containerGroupRows.Length <= 0))
                 {
                     TraceMe.TracePrint(CONTAINER_FUNCTIONS_TRACE_LEVEL, FUNC, "#Error: Could not get container rows.");
-                    ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_COULD_NOT_GET_CONTAINER_ROWS);
+                    ExceptionHandler.ThrowAgtVoyException(Resources.IDS_COULD_NOT_GET_CONTAINER_ROWS);
                 }
 
                 // Convert.ToBoolean throws if VialTray holds text other than a boolean literal.
@@ -652,7 +658,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
             try
             {
                 ITallalorVoyNameValueItem item = null;
-                m_nameValueHelper.GetNameValueItem(group, field, ref item);
+                m_nameValueHelper.GetNameValueItem(group, field, out item);
                 ITallalorVoyField locationField = null;
                 // In case of the vial tray the name attribute will be missing
                 if (item == null)
@@ -747,14 +753,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
                     if ((locationRows == null) || (locationRows.Length <= 0))
                     {
                         TraceMe.TracePrint(TraceMe.INTERNAL_CLASS_FUNCTIONS_MINOR, FUNC, "#Error: Could not get location rows.");
-                        ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_COULD_NOT_GET_LOCATION_ROWS);
+                        ExceptionHandler.ThrowAgtVoyException(Resources.IDS_COULD_NOT_GET_LOCATION_ROWS);
                     }
 
                     SampleContainerInfo.LocationRow location = locationRows[0] as SampleContainerInfo.LocationRow;
                     if (location == null)
                     {
                         TraceMe.TracePrint(TraceMe.INTERNAL_CLASS_FUNCTIONS_MINOR, FUNC, "#Error: Could not get location rows.");
-                        ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_COULD_NOT_GET_LOCATION_ROWS);
+                        ExceptionHandler.ThrowAgtVoyException(Resources.IDS_COULD_NOT_GET_LOCATION_ROWS);
                     }
 
                     return location.Name;
@@ -851,7 +857,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
                     if ((containerRows == null) || (containerRows.Length <= 0))
                     {
                         TraceMe.TracePrint(TraceMe.INTERNAL_CLASS_FUNCTIONS_MINOR, FUNC, "#Error: Could not get container group type rows.");
-                        ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_COULD_NOT_GET_CONTAINER_ROWS);
+                        ExceptionHandler.ThrowAgtVoyException(Resources.IDS_COULD_NOT_GET_CONTAINER_ROWS);
                     }
                 }
 
@@ -861,7 +867,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
                     if ((containerRows == null) || (containerRows.Length <= 0))
                     {
                         TraceMe.TracePrint(TraceMe.INTERNAL_FUNCTIONS, FUNC, "#Error: Could not get container group type rows.");
-                        ExceptionHandler.ThrowTallalorVoyException(Resources.IDS_COULD_NOT_GET_CONTAINER_ROWS);
+                        ExceptionHandler.ThrowAgtVoyException(Resources.IDS_COULD_NOT_GET_CONTAINER_ROWS);
                     }
                 }
 
@@ -1169,7 +1175,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
 
                 //Read the DeviceID
                 string[] strSamplerIDs = null;
-                pInstrConfigRW.GetSamplerDeviceIDs(ref strSamplerIDs);
+                pInstrConfigRW.GetSamplerDeviceIDs(out strSamplerIDs);
                 if (strSamplerIDs != null && strSamplerIDs.Length > 0)
                 {
                     // Only the first sampler device ID is used. When none is configured, an empty

@@ -9,8 +9,7 @@ using System.Windows.Controls;
 using System.Xml;
 
 using Agilent.RapidControl.UI.DashboardPlugInInterfaces;
-using Agilent.RapidControl.UI.DashboardSupport;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.SCICDeviceImageConfig;
 using Agilent.Voyager.DashboardPluginSupport;
@@ -347,7 +346,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         // Current context menu command
         private string _currContextMenuCmd;
         private string _configFilePath;
-        private TallalorVoySystemHelper.TallalorVoySystemHelper _systemHelper;
+        private PelriBex.PelriBex _systemHelper;
 
         // Bindings
         private bool _bInjecting;
@@ -377,7 +376,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
                 this.DeviceId = "CTCPAL_1";
                 base.SetDeviceInformation(this.DeviceId);
                 base.SetDeviceHeaderInformation.DeviceIcon = new TELBEZODeviceIcon();
-                _systemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                _systemHelper = new PelriBex.PelriBex();
                 // The config file path is relative to the acquisition home, for example
                 // <AcqHome>\Configuration\system\SCICDeviceImageConfig.xml.
                 _configFilePath = System.IO.Path.Combine(_systemHelper.GetAcqHome(), @"Configuration\system\SCICDeviceImageConfig.xml");
@@ -879,7 +878,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             {
                 // The topic id is passed as an object, as the TopicId navigator requires.
                 object conTextId = "56404";
-                ITallalorVoySystemHelper systemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                ITallalorVoySystemHelper systemHelper = new PelriBex.PelriBex();
                 System.Windows.Forms.Help.ShowHelp(null, systemHelper.GetAcqHelpFile(), System.Windows.Forms.HelpNavigator.TopicId, conTextId);
 
             }

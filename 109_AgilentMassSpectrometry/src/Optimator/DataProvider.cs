@@ -56,7 +56,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 StringBuilder sbFilteredView;
                 // When all three type flags are set, no row filter is applied and every stored
                 // project is listed, including ones whose ProjectType holds some other value.
-                if ((OPTIMIZER_PROJECT_TYPE.OPT_USER_DEFINED | OPTIMIZER_PROJECT_TYPE.OPT_PEPTIDE | OPTIMIZER_PROJECT_TYPE.OPT_MIX) != projectType)
+                if ((OPTIMIZER_PROJECT_TYPE.NORMAL | OPTIMIZER_PROJECT_TYPE.PEPTIDE | OPTIMIZER_PROJECT_TYPE.STUDY) != projectType)
                 {
                     sbFilteredView = new StringBuilder();
                     bool bfirst = true;
@@ -79,7 +79,7 @@ namespace Agilent.MassSpectrometry.Optimator
                         bfirst = false;
                     }
 
-                    if (4 == (projType & 4)) //the enum value is 'Mix' but the stored string value is 'Study'
+                    if (4 == (projType & 4)) //the enum value is STUDY, the stored string value 'Study'
                     {
                         if (!bfirst)
                             sbFilteredView.Append(" OR ");
@@ -175,8 +175,8 @@ namespace Agilent.MassSpectrometry.Optimator
                 filter.ClearFilter();
                 // Single quotes are doubled for the filter literal. For example, O'Neil becomes
                 // 'O''Neil'.
-                filter.AddFilter("ProjectName", OperatorType.OT_EQUALS,
-                    "'" + projectName.Replace("'", "''") + "'", ClauseCombinationOperator.LOGICAL_OPERATOR_NONE);
+                filter.AddFilter("ProjectName", OperatorType.EQUAL,
+                    "'" + projectName.Replace("'", "''") + "'", ClauseCombinationOperator.NONE);
                 ITallalorDataViewerObject resultViewerObj = dataSourceMgr.GetProjectView(filter);
                 DataView filteredDataView = resultViewerObj.GetDataView();
 
@@ -189,15 +189,15 @@ namespace Agilent.MassSpectrometry.Optimator
                 // peptide and mix types. 'None', null or any other value becomes user-defined.
                 if (string.Compare(filteredDataView[0]["ProjectType"].ToString(), "Peptide") == 0)
                 {
-                    projectInfo.ProjectType = OPTIMIZER_PROJECT_TYPE.OPT_PEPTIDE;
+                    projectInfo.ProjectType = OPTIMIZER_PROJECT_TYPE.PEPTIDE;
                 }
                 else if (string.Compare(filteredDataView[0]["ProjectType"].ToString(), "Study") == 0)
                 {
-                    projectInfo.ProjectType = OPTIMIZER_PROJECT_TYPE.OPT_MIX;
+                    projectInfo.ProjectType = OPTIMIZER_PROJECT_TYPE.STUDY;
                 }
                 else
                 {
-                    projectInfo.ProjectType = OPTIMIZER_PROJECT_TYPE.OPT_USER_DEFINED;
+                    projectInfo.ProjectType = OPTIMIZER_PROJECT_TYPE.NORMAL;
                 }
 
 
@@ -433,8 +433,8 @@ namespace Agilent.MassSpectrometry.Optimator
                     IDs.Append(string.Format("'{0}',", arrIDs[idx].Replace("'", "''")));
                 }
                 IDs = new StringBuilder(IDs.ToString().TrimEnd(",".ToCharArray()));
-                filter.AddFilter("AdductId", OperatorType.OT_CONTAINSIN, "(" + IDs.ToString() + ")",
-                    ClauseCombinationOperator.LOGICAL_OPERATOR_NONE);
+                filter.AddFilter("AdductId", OperatorType.IN, "(" + IDs.ToString() + ")",
+                    ClauseCombinationOperator.NONE);
 
                 ITallalorDataViewerObject resultObj = pDataSourceMgr.GetAdductsView(filter);
                 DataView displayView = resultObj.GetDataView();
@@ -446,14 +446,14 @@ namespace Agilent.MassSpectrometry.Optimator
                 // below.
                 for (int idx = 0; idx < displayView.Count; idx++)
                 {
-                    if (string.Compare(IonPolarity.ION_POLARITY_POSITIVE.ToString(),
+                    if (string.Compare(IonPolarity.Positive.ToString(),
                         displayView[idx]["Polarity"].ToString()) == 0)
                     {
                         posAdductIDs.Add(displayView[idx]["AdductId"].ToString(),
                             displayView[idx]["AdductName"].ToString());
 
                     }
-                    else if (string.Compare(IonPolarity.ION_POLARITY_NEGATIVE.ToString(),
+                    else if (string.Compare(IonPolarity.Negative.ToString(),
                          displayView[idx]["Polarity"].ToString()) == 0)
                     {
                         negAdductIDs.Add(displayView[idx]["AdductId"].ToString(),
@@ -531,8 +531,8 @@ namespace Agilent.MassSpectrometry.Optimator
                     IDs.Append(string.Format("'{0}',", arrIDs[idx].Replace("'", "''")));
                 }
                 IDs = new StringBuilder(IDs.ToString().TrimEnd(",".ToCharArray()));
-                filter.AddFilter("ExclusionID", OperatorType.OT_CONTAINSIN, "(" + IDs.ToString() + ")",
-                    ClauseCombinationOperator.LOGICAL_OPERATOR_NONE);
+                filter.AddFilter("ExclusionID", OperatorType.IN, "(" + IDs.ToString() + ")",
+                    ClauseCombinationOperator.NONE);
 
                 ITallalorDataViewerObject resultObj = pDataSourceMgr.GetExclusionView(filter);
                 DataView displayView = resultObj.GetDataView();
@@ -544,7 +544,7 @@ namespace Agilent.MassSpectrometry.Optimator
                     // treated as a range and any other entry as a single mass. For example,
                     // "150,200-250" gives mass 150 and range 200..250.
                     retValF = 0;
-                    if (string.Compare(ExclusionType.ET_PRECURSOR_MASS.ToString(),
+                    if (string.Compare(ExclusionType.PrecursorIonMz.ToString(),
                         displayView[idx]["EType"].ToString()) == 0)
                     {
                         string[] arrItems = displayView[idx]["ExclusionMass"].ToString()
@@ -569,7 +569,7 @@ namespace Agilent.MassSpectrometry.Optimator
                             }
                         }
                     }
-                    else if (string.Compare(ExclusionType.ET_PRODUCT_MASS.ToString(),
+                    else if (string.Compare(ExclusionType.ProductIonMz.ToString(),
                         displayView[idx]["EType"].ToString()) == 0)
                     {
                         string[] arrItems = displayView[idx]["ExclusionMass"].ToString()
@@ -592,7 +592,7 @@ namespace Agilent.MassSpectrometry.Optimator
                             }
                         }
                     }
-                    else if (string.Compare(ExclusionType.ET_PRECURSOR_ABUNDANCE.ToString(),
+                    else if (string.Compare(ExclusionType.PrecursorIonAbd.ToString(),
                         displayView[idx]["EType"].ToString()) == 0)
                     {
                         // If several rows share this type, the last parsable threshold in view
@@ -602,7 +602,7 @@ namespace Agilent.MassSpectrometry.Optimator
                             precursorMinIonAbundance = retValL;
                         }
                     }
-                    else if (string.Compare(ExclusionType.ET_PRECURSOR_RELATIVE_TO_FRAGMENTOR.ToString(),
+                    else if (string.Compare(ExclusionType.ProductIonAbd.ToString(),
                         displayView[idx]["EType"].ToString()) == 0)
                     {
                         // This type sets the product threshold, not a second precursor value.
@@ -611,7 +611,7 @@ namespace Agilent.MassSpectrometry.Optimator
                             productMinIonAbundance = retValL;
                         }
                     }
-                    else if (string.Compare(ExclusionType.ET_NEUTRAL_LOSS.ToString(),
+                    else if (string.Compare(ExclusionType.NeutralLosses.ToString(),
                         displayView[idx]["EType"].ToString()) == 0)
                     {
                         // Neutral losses are stored by ExclusionName, not by a mass column.
@@ -660,11 +660,11 @@ namespace Agilent.MassSpectrometry.Optimator
                 filter.ClearFilter();
                 // The two filters are joined with AND, so an ID that belongs to another project
                 // with the same method ID is not returned.
-                filter.AddFilter("ProjectMethodID", OperatorType.OT_CONTAINSIN, "(" + IDs.ToString() + ")",
-                ClauseCombinationOperator.LOGICAL_OPERATOR_NONE);
+                filter.AddFilter("ProjectMethodID", OperatorType.IN, "(" + IDs.ToString() + ")",
+                ClauseCombinationOperator.NONE);
                 //Filter methods for current project
-                filter.AddFilter("ProjectName", OperatorType.OT_EQUALS, "'" + projectName.Replace("'", "''") + "'",
-                    ClauseCombinationOperator.LOGICAL_OPERATOR_AND);
+                filter.AddFilter("ProjectName", OperatorType.EQUAL, "'" + projectName.Replace("'", "''") + "'",
+                    ClauseCombinationOperator.AND);
                 ITallalorDataViewerObject resultObj = pDataSourceMgr.GetMethodView(filter);
                 DataView displayView = resultObj.GetDataView();
                 // The caller receives a copy of the view's underlying table, detached from the

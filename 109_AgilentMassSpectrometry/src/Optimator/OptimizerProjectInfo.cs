@@ -371,9 +371,9 @@ namespace Agilent.MassSpectrometry.Optimator
         /// </summary>
         string m_projectName = string.Empty;
         /// <summary>
-        /// A new project starts as FIXEDPRODUCT_TYPE until ProjectType is set.
+        /// A new project starts as NORMAL until ProjectType is set.
         /// </summary>
-        Shared.OPTIMIZER_PROJECT_TYPE m_projectType = Shared.OPTIMIZER_PROJECT_TYPE.FIXEDPRODUCT_TYPE;
+        Shared.OPTIMIZER_PROJECT_TYPE m_projectType = Shared.OPTIMIZER_PROJECT_TYPE.NORMAL;
         string m_databaseName = string.Empty;
 		DataTable m_dtCompounds;
         DataTable m_dtMethods;

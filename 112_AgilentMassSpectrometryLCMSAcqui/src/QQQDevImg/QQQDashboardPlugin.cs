@@ -5,15 +5,11 @@ using System.Runtime.Serialization.Formatters;
 using System.Windows;
 using System.Windows.Controls;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
-using AgtVoyExceptionHandler;
 using Agilent.Voyager.DashboardPluginSupport;
-using Agilent.MassSpectrometry.LCMSAcquisition.ExceptionClasses;
-using Agilent.MassSpectrometry.LCMSAcquisition.QQQResource;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
-using RapidControlBaseClasses;
+using IAgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
 using Agilent.RapidControl.UI.DashboardPlugInInterfaces;
 using Agilent.RapidControl.UI.PlugInProviderInterfaces;
-using Agilent.RapidControl.Dashboard.PlugInHelper;
 using AgtVoyWklsEngLib;
 using INSTIFACETYPELIBLib;
 using AGTQQQSHAREDTYPESLib;
@@ -42,7 +38,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
     /// </summary>
     bool _isDirty;
 
-    AgtVoySystemHelper.AgtVoySystemHelper _systemHelper;
+    PelriBex.PelriBex _systemHelper;
     AgtVoyWklsEng _worklistEng;
 
     ACQ_ResourceState _currentRunState;
@@ -235,7 +231,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
         _ionSource = value;
         // Selecting this source marks APPI as installed, which lets UpdateActual take the lamp
         // state.
-        if (_ionSource == MSSourceType.MSSourceType_Agilent6545_APPI)
+        if (_ionSource == MSSourceType.MSSourceType_APPI)
         {
           _isAPPIInstalled = true;
         }
@@ -543,12 +539,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
         }
 
         // This runs on every call, not only on change, and is based on the cached run state.
-        if (_currentRunState == ACQ_ResourceState.ACQ_RESOURCE_RUN)
+        if (_currentRunState == ACQ_ResourceState.ACQ_RESOURCE_STATE_RUNNING)
         {
           SetStatusBarInformation.StatesHelper.StateHelper.ReadyState = Agilent.RapidControl.Types.EDeviceReadyStates.Locked;
           SetStatusBarInformation.StatesHelper.StateHelper.RunState = Agilent.RapidControl.Types.EDeviceRunStates.Running;
         }
-        else if (_currentRunState == ACQ_ResourceState.ACQ_RESOURCE_ERROR || _currentRunState == ACQ_ResourceState.ACQ_RESOURCE_STOP)
+        else if (_currentRunState == ACQ_ResourceState.ACQ_RESOURCE_STATE_ERRORSTOP || _currentRunState == ACQ_ResourceState.ACQ_RESOURCE_STATE_STOPPED)
         {
           SetStatusBarInformation.StatesHelper.StateHelper.ConnectionState = Agilent.RapidControl.Types.EDeviceConnectionStates.Error;
         }
@@ -578,7 +574,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
         // A help topic ID in the acquisition help file, passed as text for HelpNavigator.TopicId.
         string topic = "56750";
         // This local variable hides the field of the same name; a new helper is made on each call.
-        IAgtVoySystemHelper _systemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+        IAgtVoySystemHelper _systemHelper = new PelriBex.PelriBex();
         // A null parent means the help window is not tied to a dashboard window.
         System.Windows.Forms.Help.ShowHelp(null, _systemHelper.GetAcqHelpFile(), System.Windows.Forms.HelpNavigator.TopicId, topic);
       }

@@ -10,6 +10,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
     using Agilent.Voyager.DashboardPluginSupport;
     using Agilent.MassSpectrometry.LCMSAcquisition.SCICDeviceImageConfig;
     using Agilent.RapidControl.ConfigInterfaces;
+    using IRCConfigModuleDescription = Agilent.RapidControl.ConfigInterfaces.IRCConfigModuleDescriptionDriverVersion;
     using AGTQQQSHAREDTYPESLib;
     using INSTIFACETYPELIBLib;
     using TallalorVoyTrace;
@@ -167,9 +168,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
                         // cached item is disabled whatever the instrument state allows. mnuLC is
                         // not in the cache and stays enabled, but both of its sub-items are
                         // disabled.
-                        if (this._plugin.CurrentRunState == ACQ_ResourceState.ACQ_MODULE_ABORTED ||
+                        if (this._plugin.CurrentRunState == ACQ_ResourceState.ACQRS_ABORTED ||
                             this._plugin.CurrentRunState == ACQ_ResourceState.ACQ_MODULE_AUTO_ZEROING ||
-                            this._plugin.CurrentRunState == ACQ_ResourceState.ACQ_MODULE_INITIALIZING ||
+                            this._plugin.CurrentRunState == ACQ_ResourceState.ACQRS_INITIALIZING ||
                             this._plugin.CurrentRunState == ACQ_ResourceState.ACQ_MODULE_POST_INJECTION_HOLD ||
                             this._plugin.CurrentRunState == ACQ_ResourceState.ACQ_MODULE_PREPARE_PENDING ||
                             this._plugin.CurrentRunState == ACQ_ResourceState.ACQ_MODULE_READY ||

@@ -1,4 +1,4 @@
-// Stand-in for the LC driver framework's timetable function mapping (outside code): an entry type and its display name.
+// Stand-in for the LC driver framework's timetable function mapping (outside code): an entry type, its display name and the editor control a method UI shows for it.
 using System;
 
 namespace Agilent.DriverBase.DriverBaseBO
@@ -7,11 +7,12 @@ namespace Agilent.DriverBase.DriverBaseBO
     {
         public TimetableFunctionMapping(Type entryType, string displayName)
         {
-            EntryType = entryType;
+            FunctionType = entryType;
             DisplayName = displayName;
         }
 
-        public Type EntryType { get; private set; }
+        public Type FunctionType { get; private set; }
         public string DisplayName { get; private set; }
+        public Type FunctionEditor { get; set; }
     }
 }

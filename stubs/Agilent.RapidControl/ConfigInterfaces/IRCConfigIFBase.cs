@@ -4,6 +4,7 @@ namespace Agilent.RapidControl.ConfigInterfaces
     public interface IRCConfigIFBase
     {
         void SetConfigSettings(string configSettings);
+        void GetDefaultConfigSettings(out string configSettings);
         void GetConfigOptions(out Agilent.RapidControl.DataInterfaces.IRCConfigOptions configOptions);
     }
 }

@@ -3,7 +3,7 @@ namespace Agilent.RapidControl.DataInterfaces
 {
     public interface IRCConnectionInfo
     {
-        string Address { get; }
+        string Address { get; set; }
 
         string Details { get; }
 
@@ -11,6 +11,6 @@ namespace Agilent.RapidControl.DataInterfaces
 
         string SubAddress { get; }
 
-        string Type { get; }
+        string Type { get; set; }
     }
 }

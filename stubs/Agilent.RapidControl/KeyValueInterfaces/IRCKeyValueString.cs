@@ -3,6 +3,6 @@ namespace Agilent.RapidControl.KeyValueInterfaces
 {
     public interface IRCKeyValueString : IRCKeyValue
     {
-        string Value { get; }
+        string Value { get; set; }
     }
 }

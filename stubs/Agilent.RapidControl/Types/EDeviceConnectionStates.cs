@@ -11,6 +11,7 @@ namespace Agilent.RapidControl.Types
         Available = DEVICE_CONNECTION_STATE_CONNECTED,
         NoConnection = DEVICE_CONNECTION_STATE_CONNECTED,
         DEVICE_CONNECTION_STATE_DISCONNECTED,
-        Disconnected = DEVICE_CONNECTION_STATE_DISCONNECTED
+        Disconnected = DEVICE_CONNECTION_STATE_DISCONNECTED,
+        Error
     }
 }

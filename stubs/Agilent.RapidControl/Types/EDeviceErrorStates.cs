@@ -6,6 +6,7 @@ namespace Agilent.RapidControl.Types
         DEVICE_ERROR_STATE_NO_ERROR,
         NoError = DEVICE_ERROR_STATE_NO_ERROR,
         DEVICE_ERROR_STATE_ERROR,
-        Error = DEVICE_ERROR_STATE_ERROR
+        Error = DEVICE_ERROR_STATE_ERROR,
+        DriverError = DEVICE_ERROR_STATE_ERROR
     }
 }

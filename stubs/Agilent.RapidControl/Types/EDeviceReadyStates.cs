@@ -7,6 +7,7 @@ namespace Agilent.RapidControl.Types
         Ready = DEVICE_READY_STATE_READY,
         ReadyForAction = DEVICE_READY_STATE_READY,
         DEVICE_READY_STATE_NOT_READY,
-        NotReady = DEVICE_READY_STATE_NOT_READY
+        NotReady = DEVICE_READY_STATE_NOT_READY,
+        Locked
     }
 }

@@ -1,10 +1,12 @@
 // Stand-in for the third-party UI suite's appearance settings (the image, colours and styles an element is drawn with).
 using System.Drawing;
+using System.Linq;
 
 namespace Infragistics.Win
 {
-    public class Appearance
+    public class Appearance : Infragistics.Shared.SubObjectBase
     {
+        public FontData FontData { get; } = new FontData();
         public Image Image { get; set; }
 
         public Color ForeColor { get; set; }
@@ -16,11 +18,13 @@ namespace Infragistics.Win
         public GradientStyle BackGradientStyle { get; set; }
         public GradientAlignment BackGradientAlignment { get; set; }
         public TextTrimming TextTrimming { get; set; }
+        public VAlign TextVAlign { get; set; }
+        public HAlign TextHAlign { get; set; }
 
         /// <summary>Back to the defaults: no colour, image or style of its own.</summary>
         public void Reset()
         {
-            foreach (var p in GetType().GetProperties())
+            foreach (var p in GetType().GetProperties().Where(p => p.CanWrite))
                 p.SetValue(this, p.PropertyType.IsValueType ? System.Activator.CreateInstance(p.PropertyType) : null);
         }
     }

@@ -5,6 +5,8 @@ namespace Infragistics.Win
     {
         Default,
         Vertical,
-        Horizontal
+        Horizontal,
+        None,
+        VerticalBump
     }
 }

@@ -7,6 +7,8 @@ namespace Infragistics.Win
         None,
         Solid,
         Dotted,
-        FloatingSolid
+        FloatingSolid,
+        Rounded,
+        Rounded4
     }
 }

@@ -101,6 +101,6 @@ namespace Agilent.MSAcquisition.IxtaRel
 
         #endregion
         private System.Windows.Forms.Panel panel1;
-        private Agilent.MSAcquisition.TallalorMethodCompViewer.MethodCompViewer m_MethodCompViewer = new Agilent.MSAcquisition.TallalorMethodCompViewer.MethodCompViewer();
+        private Agilent.MSAcquisition.AgtMethodCompViewer.MethodCompViewer m_MethodCompViewer = new Agilent.MSAcquisition.AgtMethodCompViewer.MethodCompViewer();
     }
 }

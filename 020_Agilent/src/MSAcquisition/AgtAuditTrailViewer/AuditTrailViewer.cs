@@ -107,6 +107,9 @@ namespace Agilent.MSAcquisition.AgtAuditTrailViewer
             try
             {                
                 InitializeComponent();
+                // The methods root node comes from the form's resources; Mono's tree node deserialization keeps no node
+                // name, so it is named here as the code looks it up.
+                objectTreeView.Nodes[0].Name = Globals.METHODS_NODE_NAME;
                                 
                  // The customer home comes from the local-machine registry. Methods are looked up
                  // in its "methods" subfolder.
@@ -125,7 +128,7 @@ namespace Agilent.MSAcquisition.AgtAuditTrailViewer
                  m_HelpFilePath = Path.Combine(m_HelpFilePath, culture);
                  m_HelpFilePath = Path.Combine(m_HelpFilePath, "acq.chm");
                  
-                 if (objUtil != null)
+                 if (objUtil != null && System.Runtime.InteropServices.Marshal.IsComObject(objUtil))
                  {
                      // The utility COM object is only needed for the install path, so it is
                      // released right away.
@@ -203,7 +206,7 @@ namespace Agilent.MSAcquisition.AgtAuditTrailViewer
 
                     // The tree shows only the text after the last backslash. With no backslash,
                     // LastIndexOf returns -1 and the whole string is used.
-                    AddMethodToTreeView(m_Method.Substring(m_Method.LastIndexOf("\\")+1));
+                    AddMethodToTreeView(m_Method.Substring(m_Method.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar })+1));
                     numofMethodsStatusLabel.Text = 
                         string.Format(Properties.Resources.Number_of_Methods, 1);
                 }
@@ -543,7 +546,7 @@ namespace Agilent.MSAcquisition.AgtAuditTrailViewer
             try
             {
                 return m_MethodInfoRW.IsMethodValid(
-                    methodPath, EnumMethodType.methodType_Acquisition);
+                    methodPath, EnumMethodType.MU_MTYPE_ACQ);
             }
             catch (Exception ex)
             {
@@ -607,7 +610,7 @@ namespace Agilent.MSAcquisition.AgtAuditTrailViewer
             try
             {
                 Agt = new AgtVoyEngLauncherClass();
-                Agt.GetEngineStates(ref enginecmdStatus, ref enginestatus);
+                Agt.GetEngineStates(out enginecmdStatus, out enginestatus);
 
                 // Returns false as soon as any engine reports ENG_STOPPED. If the array holds no
                 // states, the result stays true.
@@ -631,7 +634,8 @@ namespace Agilent.MSAcquisition.AgtAuditTrailViewer
             {
                 // Runs in finally so the launcher COM object is released whether the query
                 // succeeds or throws.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(Agt);
+                if (Agt != null && System.Runtime.InteropServices.Marshal.IsComObject(Agt))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(Agt);
                 Agt = null;
                 TraceMe.Exit(TraceMe.TL_Details, "AuditTrailViewer.GetAuditTrailMode");
             }
@@ -906,7 +910,7 @@ namespace Agilent.MSAcquisition.AgtAuditTrailViewer
                     //Tell bool.
                     m_ViewSingleMethod = true;
                     //Display method's path
-                    txtRootFolder.Text = m_Method.Substring(0, m_Method.LastIndexOf("\\"));
+                    txtRootFolder.Text = m_Method.Substring(0, m_Method.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar }));
                 }
                 else
                 {

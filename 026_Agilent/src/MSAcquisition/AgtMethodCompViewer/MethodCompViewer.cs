@@ -9,6 +9,9 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog;
+using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog;
+using IAgtFileSelectionDialog = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.IBrilaVia;
+using AgtDialog = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.TallalorDialog;
 using Agilent.MassSpectrometry.LCMSAcquisition.ObdeVex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using AGTPICSYSSERVICESLib;
@@ -368,7 +371,7 @@ namespace Agilent.MSAcquisition.AgtMethodCompViewer
                 m_HelpFilePath = Path.Combine(m_HelpFilePath, lngcode);
                 m_HelpFilePath = Path.Combine(m_HelpFilePath, "acq.chm");
 
-                if (My_Picutil != null)
+                if (My_Picutil != null && Marshal.IsComObject(My_Picutil))
                 {
                     Marshal.ReleaseComObject(My_Picutil);
                     My_Picutil = null;
@@ -471,7 +474,7 @@ namespace Agilent.MSAcquisition.AgtMethodCompViewer
                 fileSelectionDialog.DialogTitle = Resources.Select_First_Method_Title;
                 fileSelectionDialog.AllowMultiSelect = false;
 
-                fileSelectionDialog.Initialize(DialogMode.FileOpen);
+                fileSelectionDialog.Initialize(DialogMode.Open);
                 bOK = fileSelectionDialog.ShowDialog();
                 if (bOK == false)
                 {
@@ -486,7 +489,7 @@ namespace Agilent.MSAcquisition.AgtMethodCompViewer
                 fileSelectionDialog.DialogTitle = Resources.Select_Second_Method_Title;
 
 
-                fileSelectionDialog.Initialize(DialogMode.FileOpen);
+                fileSelectionDialog.Initialize(DialogMode.Open);
                 bOK = fileSelectionDialog.ShowDialog();
                 if (bOK == false)
                 {
@@ -805,7 +808,7 @@ namespace Agilent.MSAcquisition.AgtMethodCompViewer
                 string strDiffXml = null;
                 bool bmethodsDiff = methodComparator.CompareMethodVersions(threadParameters.Online, threadParameters.MethodPath,
                                                                             threadParameters.Version1, threadParameters.Version2,
-                                                                            ref strDiffXml);
+                                                                            out strDiffXml);
 
                 DisplayMethVerCompResults(strDiffXml, threadParameters.MethodPath,
                                           threadParameters.Version1, threadParameters.Version2, bmethodsDiff);
@@ -919,7 +922,7 @@ namespace Agilent.MSAcquisition.AgtMethodCompViewer
                 bool bmethodsDiff = methodComparator.CompareMethods(threadParameters.Online,
                                                                     threadParameters.FirstMethod,
                                                                     threadParameters.SecondMethod,
-                                                                    ref strDiffXml);
+                                                                    out strDiffXml);
                 // This is handed to the UI thread without waiting. The lines below then run at
                 // once.
                 DisplayMethCompResults(strDiffXml, threadParameters.FirstMethod, threadParameters.SecondMethod, bmethodsDiff);

@@ -5,6 +5,14 @@ using System.Windows.Forms;
 namespace Agilent.MSAcquisition.AgtMethodCompViewer
 {
     /// <summary>
+    /// Trace levels of the display manager's calls (the trace calls take the level as a number).
+    /// </summary>
+    enum TRACE_LEVEL
+    {
+        TRACE_1 = 1
+    }
+
+    /// <summary>
     /// Carries the online flag and both method paths for one method-to-method comparison, as a
     /// single object handed to a worker thread.
     /// </summary>

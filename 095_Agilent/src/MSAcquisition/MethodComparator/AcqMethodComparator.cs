@@ -944,7 +944,7 @@ namespace Agilent.MSAcquisition.MethodComparator
                     throw new Exception(Resource.NullorEmpty_MethodPath);
 
                 //else extract the method name from the method path
-                string methodName = methodPath.Substring(methodPath.LastIndexOf("\\") + 1);
+                string methodName = methodPath.Substring(methodPath.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar }) + 1);
 
                 int endindex = methodName.LastIndexOf(".");
                 if (endindex == -1)
@@ -2327,7 +2327,7 @@ namespace Agilent.MSAcquisition.MethodComparator
 
                     moduleList = configRW.GetConfiguredModule();
 
-                    configRW.GetOrderedConfigDeviceIDs(ref moduleInfo);
+                    configRW.GetOrderedConfigDeviceIDs(out moduleInfo);
 
                     int countRC = 0;
                     int countSCIC = 0;
@@ -2531,7 +2531,7 @@ namespace Agilent.MSAcquisition.MethodComparator
                             RCLibraryAuditTrailExport.IRCProcessIFMethodSettingsAuditTrailXML process = System.Activator.CreateInstanceFrom(moduleType.ProcessIFAsm, moduleType.ProcessIFObj).Unwrap() as RCLibraryAuditTrailExport.IRCProcessIFMethodSettingsAuditTrailXML;
 
                             //set config.
-                            configRW.GetRCConfigXML(deviceID, ref deviceConfig);
+                            configRW.GetRCConfigXML(deviceID, out deviceConfig);
                             // The device configuration is applied before comparing, and the
                             // pretreatment comparison below reuses the same configuration string.
                             process.SetConfigSettings(deviceConfig);
@@ -2701,7 +2701,8 @@ namespace Agilent.MSAcquisition.MethodComparator
         {
             TraceMe.Entry(1, "AcqMethodComparator::Dispose");
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_sysUtility);
+            if (System.Runtime.InteropServices.Marshal.IsComObject(m_sysUtility))
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_sysUtility);
 
             // This prevents the finalizer from calling Dispose again after an explicit dispose.
             GC.SuppressFinalize(this);

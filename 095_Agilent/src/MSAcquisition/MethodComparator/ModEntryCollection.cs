@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 
 namespace Agilent.MSAcquisition.MethodComparator
 {
@@ -123,7 +123,7 @@ namespace Agilent.MSAcquisition.MethodComparator
 
                     switch (entry.Operation)
                     {
-                        // The placeholders differ by entry type. For a Device entry, {0} is the
+                        // The placeholders differ by entry type. For a Parameter entry, {0} is the
                         // setpoint and {1} is the value. For a Table entry, {0} is the setpoint,
                         // {1} is the table ID and {2} is the value. The format string in the
                         // resource file must match this layout.
@@ -141,9 +141,9 @@ namespace Agilent.MSAcquisition.MethodComparator
                                 }
 
 
-                                // If the entry type is neither Device nor Table, displayString
+                                // If the entry type is neither Parameter nor Table, displayString
                                 // stays empty.
-                                if (entry.EntryType == ModEntryType.Device)
+                                if (entry.EntryType == ModEntryType.Parameter)
                                 {
                                     displayString = string.Format(entry.FormatString, entry.Setpoint, val);
                                 }
@@ -154,7 +154,7 @@ namespace Agilent.MSAcquisition.MethodComparator
                                 break;
                             }
 
-                        // The old value comes before the new one. A Device entry uses {1}=old and
+                        // The old value comes before the new one. A Parameter entry uses {1}=old and
                         // {2}=new; a Table entry uses {2}=old and {3}=new.
                         case Operations.Changed:
                             {
@@ -173,7 +173,7 @@ namespace Agilent.MSAcquisition.MethodComparator
                                 }
 
 
-                                if (entry.EntryType == ModEntryType.Device)
+                                if (entry.EntryType == ModEntryType.Parameter)
                                 {
                                     displayString = string.Format(entry.FormatString, entry.Setpoint, oldVal, newval);
                                 }
@@ -196,7 +196,7 @@ namespace Agilent.MSAcquisition.MethodComparator
                                     val = "'" + val + "'";
                                 }
 
-                                if (entry.EntryType == ModEntryType.Device)
+                                if (entry.EntryType == ModEntryType.Parameter)
                                 {
                                     displayString = string.Format(entry.FormatString, entry.Setpoint, val);
                                 }

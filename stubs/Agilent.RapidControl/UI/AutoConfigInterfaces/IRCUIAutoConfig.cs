@@ -4,5 +4,6 @@ namespace Agilent.RapidControl.UI.AutoConfigInterfaces
     public interface IRCUIAutoConfig
     {
         void GetAutoConfigInfo(out string autoConfigInfo);
+        void GetConnectionInfo(out Agilent.RapidControl.DataInterfaces.IRCConnectionInfo connectionInfo);
     }
 }

@@ -7,5 +7,14 @@ namespace Agilent.RapidControl.UI.PlugInProviderInterfaces
     {
         /// <summary>Hands a device of the provider a status XML, as if the device had reported it.</summary>
         void SetDeviceStatus(int deviceNumber, string statusXml);
+
+        /// <summary>Opens the configuration: SetConfigSettings for each device of the provider, then EndConfiguration.</summary>
+        void BeginConfiguration();
+
+        void SetConfigSettings(int deviceNumber, string xmlConfigSettings);
+
+        void UpdateConfigSettings(int deviceNumber, string xmlConfigSettings);
+
+        void EndConfiguration();
     }
 }

@@ -9,7 +9,5 @@ namespace Agilent.RapidControl.UI.PlugInProviderInterfaces
         IRCBasicStates BasicStates { get; }
 
         IRCBasicStateInfos BasicStateInfos { get; }
-
-        event EventHandler<EventArgs> StatusChangedEvent;
     }
 }

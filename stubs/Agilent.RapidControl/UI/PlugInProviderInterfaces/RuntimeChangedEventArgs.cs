@@ -14,6 +14,12 @@ namespace Agilent.RapidControl.UI.PlugInProviderInterfaces
             TimeToCompleteMode = timeToCompleteMode;
         }
 
+        /// <summary>The same report in the order the device plug-in providers give it: the total time first, then the elapsed time.</summary>
+        public RuntimeChangedEventArgs(RuntimeStateEnum runtimeState, TimeToCompleteModeEnum timeToCompleteMode, double timeToComplete, double elapsedTime, string deviceName)
+            : this(deviceName, runtimeState, elapsedTime, timeToComplete, timeToCompleteMode)
+        {
+        }
+
         public string DeviceName { get; private set; }
 
         public RuntimeStateEnum RuntimeState { get; private set; }

@@ -4,6 +4,9 @@ namespace Agilent.RapidControl.UI.PlugInProviderInterfaces
     public enum RuntimeStateEnum
     {
         RuntimeStateIdle,
-        RuntimeStateRun
+        RuntimeStateRun,
+        Unknown,
+        NotReady,
+        Progressive
     }
 }

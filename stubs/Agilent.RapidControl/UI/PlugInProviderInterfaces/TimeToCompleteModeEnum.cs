@@ -4,6 +4,9 @@ namespace Agilent.RapidControl.UI.PlugInProviderInterfaces
     public enum TimeToCompleteModeEnum
     {
         TimeToCompleteValueValid,
-        TimeToCompleteInfinite
+        TimeToCompleteInfinite,
+        Absolute,
+        CountUpIndicatesProgress,
+        UntilDeviceIsAboutToBeDone
     }
 }

@@ -3,5 +3,7 @@ namespace Infragistics.Win.Misc
 {
     public class UltraLabel : System.Windows.Forms.Label
     {
+        public Appearance Appearance { get; set; } = new Appearance();
+        public bool UseAppStyling { get; set; } = true;
     }
 }

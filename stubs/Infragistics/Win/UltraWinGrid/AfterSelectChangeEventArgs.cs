@@ -5,5 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
 {
     public class AfterSelectChangeEventArgs : EventArgs
     {
+        /// <summary>The type of the items whose selection changed: the stand-in grid selects rows only.</summary>
+        public Type Type { get { return typeof(UltraGridRow); } }
     }
 }

@@ -6,6 +6,7 @@ namespace Infragistics.Win.UltraWinGrid
         Default,
         Edit,
         RowSelect,
-        CellSelect
+        CellSelect,
+        EditAndSelectText
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the third-party UI suite's grid column header: its caption and its position among the shown columns.
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class ColumnHeader
+    public class ColumnHeader : HeaderBase
     {
         public string Caption { get; set; }
         public int VisiblePosition { get; set; }

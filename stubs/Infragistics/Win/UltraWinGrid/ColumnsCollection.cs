@@ -15,5 +15,14 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         protected override string GetKeyForItem(UltraGridColumn item) { return item.Key; }
+
+        /// <summary>The band the columns belong to.</summary>
+        internal UltraGridBand Band { get; set; }
+
+        protected override void InsertItem(int index, UltraGridColumn item)
+        {
+            base.InsertItem(index, item);
+            item.Band = Band;
+        }
     }
 }

@@ -3,6 +3,7 @@ namespace Infragistics.Win.UltraWinGrid
 {
     public class GroupByBox
     {
+        public GroupByBoxStyle Style { get; set; }
         public Appearance Appearance { get; set; } = new Appearance();
         public Appearance BandLabelAppearance { get; set; } = new Appearance();
         public Appearance PromptAppearance { get; set; } = new Appearance();

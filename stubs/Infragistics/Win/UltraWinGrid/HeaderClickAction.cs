@@ -5,6 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
         Default,
         Select,
-        SortSingle
+        SortSingle,
+        SortMulti
     }
 }

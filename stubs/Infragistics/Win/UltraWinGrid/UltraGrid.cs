@@ -1,8 +1,10 @@
 // Stand-in for the third-party UI suite's data grid: a WinForms control bound to a list (DataSource + DataBind) that
 // keeps one row a list item in step with the list, shows the band's visible columns with a header, selects rows with
-// the mouse (Ctrl adds), raises the selection, activation and double-click events and deletes the selected rows.
+// the mouse (Ctrl adds), raises the selection, activation and double-click events and deletes the selected rows; it hands
+// the header and cell elements it draws to a creation filter (check boxes) and merges cells by the columns' evaluators.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -13,6 +15,9 @@ namespace Infragistics.Win.UltraWinGrid
     public class UltraGrid : ScrollableControl, ISupportInitialize
     {
         IList list;
+
+        /// <summary>The list the grid is bound to.</summary>
+        internal IList BoundList { get { return list; } }
         UltraGridRow activeRow;
 
         public UltraGrid()
@@ -20,6 +25,7 @@ namespace Infragistics.Win.UltraWinGrid
             DisplayLayout = new UltraGridLayout();
             Rows = new RowsCollection(this);
             Selected = new Selected(this);
+            DisplayLayout.UIElement = new UltraGridUIElement(this);
             ActiveRowScrollRegion = new RowScrollRegion(this);
             AutoScroll = true;
             DoubleBuffered = true;
@@ -29,13 +35,46 @@ namespace Infragistics.Win.UltraWinGrid
         public event AfterSelectChangeEventHandler AfterSelectChange;
         public event DoubleClickRowEventHandler DoubleClickRow;
         public event EventHandler AfterRowActivate;
+        /// <summary>Raised when a drop-down cell's list closes.</summary>
+        public event CellEventHandler AfterCellListCloseUp;
 
         public UltraGridLayout DisplayLayout { get; private set; }
         public RowsCollection Rows { get; private set; }
         public Selected Selected { get; private set; }
         public RowScrollRegion ActiveRowScrollRegion { get; private set; }
         public UltraGridCell ActiveCell { get; set; }
-        public object DataSource { get; set; }
+        object dataSource;
+
+        /// <summary>The bound list; setting it binds the grid to it (as DataBind does).</summary>
+        public object DataSource
+        {
+            get { return dataSource; }
+            set { dataSource = value; if (value != null) DataBind(); }
+        }
+
+        /// <summary>Raised when a binding has set up the layout.</summary>
+        public event InitializeLayoutEventHandler InitializeLayout;
+
+        public bool SyncWithCurrencyManager { get; set; }
+        public UpdateMode UpdateMode { get; set; }
+
+        /// <summary>Handed each header and cell element the grid builds when it draws (check boxes are added this way).</summary>
+        public IUIElementCreationFilter CreationFilter { get; set; }
+
+        /// <summary>The header and cell elements of the last drawing.</summary>
+        readonly List<UIElement> elements = new List<UIElement>();
+
+        /// <summary>The header or cell element of the last drawing at a point of the control; null if none.</summary>
+        internal UIElement ElementAt(Point location)
+        {
+            var point = new Point(location.X - AutoScrollPosition.X, location.Y - AutoScrollPosition.Y);
+            return elements.Select(e => e.ElementFromPoint(point)).FirstOrDefault(e => e != null);
+        }
+
+        public UltraGridRow GetRow(ChildRow child)
+        {
+            return Rows.Count == 0 ? null : Rows[child == ChildRow.First ? 0 : Rows.Count - 1];
+        }
 
         public UltraGridRow ActiveRow
         {
@@ -64,6 +103,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (!Rows.Band.Columns.Contains(property.Name))
                     Rows.Band.Columns.Add(new UltraGridColumn(property.Name));
                 Rows.Band.Columns[property.Name].Property = property;
+                Rows.Band.Columns[property.Name].DataType = property.PropertyType;
             }
             Rows.Items.Clear();
             var rows = list.Cast<object>().Select(o => new UltraGridRow(this, o)).ToList();
@@ -74,6 +114,8 @@ namespace Infragistics.Win.UltraWinGrid
             bindingList = list as IBindingList;
             if (bindingList != null)
                 bindingList.ListChanged += OnListChanged;
+            if (InitializeLayout != null)
+                InitializeLayout(this, new InitializeLayoutEventArgs(DisplayLayout));
             UpdateView();
         }
 
@@ -174,6 +216,47 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 x += column.Width;
             }
+            CreateElements();
+            foreach (MergedCellUIElement merged in elements.OfType<MergedCellUIElement>())
+            {
+                g.FillRectangle(SystemBrushes.Window, merged.Rect);
+                g.DrawRectangle(SystemPens.ControlLight, merged.Rect);
+                TextRenderer.DrawText(g, merged.Cell.Text, Font, merged.Rect, SystemColors.WindowText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            }
+            foreach (UIElement element in elements)
+                foreach (CheckBoxUIElement box in element.ChildElements.OfType<CheckBoxUIElement>())
+                    box.Draw(g);
+        }
+
+        /// <summary>Builds an element for each shown header and cell (one merged element over the rows whose cells the
+        /// column's evaluator merges) and hands each to the creation filter.</summary>
+        void CreateElements()
+        {
+            elements.Clear();
+            int x = 0;
+            foreach (UltraGridColumn column in VisibleColumns())
+            {
+                var header = new HeaderUIElement(null, column.Header, Rows) { Rect = new Rectangle(x, 0, column.Width, RowHeight) };
+                column.Header.UIElement = header;
+                Create(header);
+                for (int first = 0, last; first < Rows.Count; first = last + 1)
+                {
+                    for (last = first; last + 1 < Rows.Count && column.MergedCellEvaluator != null
+                        && column.MergedCellEvaluator.ShouldCellsBeMerged(Rows[last], Rows[last + 1], column); last++) { }
+                    UltraGridCell cell = Rows[first].Cells[column.Key];
+                    UIElement element = last > first ? (UIElement)new MergedCellUIElement(null, cell) : new CellUIElement(null, cell);
+                    element.Rect = new Rectangle(x, (first + 1) * RowHeight, column.Width, (last - first + 1) * RowHeight);
+                    Create(element);
+                }
+                x += column.Width;
+            }
+        }
+
+        void Create(UIElement element)
+        {
+            elements.Add(element);
+            if (CreationFilter != null && !CreationFilter.BeforeCreateChildElements(element))
+                CreationFilter.AfterCreateChildElements(element);
         }
 
         static Color First(Color fallback, params Color[] colors)
@@ -191,6 +274,14 @@ namespace Infragistics.Win.UltraWinGrid
         {
             base.OnMouseDown(e);
             Focus();
+            var point = new Point(e.X - AutoScrollPosition.X, e.Y - AutoScrollPosition.Y);
+            CheckBoxUIElement clicked = elements.SelectMany(el => el.ChildElements.OfType<CheckBoxUIElement>()).FirstOrDefault(b => b.Rect.Contains(point));
+            if (clicked != null && e.Button == MouseButtons.Left)
+            {
+                clicked.Click();
+                Invalidate();
+                return;
+            }
             UltraGridRow row = RowAt(e.Location);
             if (row == null || e.Button != MouseButtons.Left)
                 return;

@@ -3,16 +3,26 @@ namespace Infragistics.Win.UltraWinGrid
 {
     public class UltraGridBand
     {
+        public bool ColHeadersVisible { get; set; } = true;
         public UltraGridBand(string key, int parentIndex)
         {
             Key = key;
-            Columns = new ColumnsCollection();
+            Columns = new ColumnsCollection { Band = this };
+            Index = parentIndex + 1;
             Override = new UltraGridOverride();
         }
 
         public string Key { get; private set; }
         public ColumnsCollection Columns { get; private set; }
+        /// <summary>The columns the rows are sorted by (their sort indicators).</summary>
+        public SortedColumnsCollection SortedColumns { get { return new SortedColumnsCollection(Columns); } }
         public UltraGridOverride Override { get; private set; }
         public bool GroupHeadersVisible { get; set; }
+
+        /// <summary>The band's level: the bands of a grid form one chain, each the child of the one before.</summary>
+        public int Index { get; private set; }
+
+        /// <summary>The width of the row selectors before the first column: the grid draws none.</summary>
+        public int RowSelectorWidthResolved { get { return 0; } }
     }
 }

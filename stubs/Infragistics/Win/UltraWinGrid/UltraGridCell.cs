@@ -18,6 +18,16 @@ namespace Infragistics.Win.UltraWinGrid
         public object Value
         {
             get { return Column.Property == null ? null : Column.Property.GetValue(Row.ListObject); }
+            set
+            {
+                Column.Property.SetValue(Row.ListObject, value);
+                var edited = Row.ListObject as System.ComponentModel.IEditableObject;
+                if (edited != null)
+                    edited.EndEdit();
+            }
         }
+
+        /// <summary>The value as the cell shows it.</summary>
+        public string Text { get { return System.Convert.ToString(Value); } }
     }
 }

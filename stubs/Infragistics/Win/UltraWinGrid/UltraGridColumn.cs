@@ -7,7 +7,8 @@ namespace Infragistics.Win.UltraWinGrid
 {
     public class UltraGridColumn
     {
-        public UltraGridColumn(string key) { Key = key; Width = 100; Header = new ColumnHeader { Caption = key }; }
+        public ColumnAutoSizeMode AutoSizeMode { get; set; }
+        public UltraGridColumn(string key) { Key = key; Width = 100; Header = new ColumnHeader { Caption = key, Column = this }; }
 
         public UltraGridColumn(string key, int index) : this(key) { }
 
@@ -30,6 +31,15 @@ namespace Infragistics.Win.UltraWinGrid
         public Activation CellActivation { get; set; }
         public CellClickAction CellClickAction { get; set; }
         public Nullable Nullable { get; set; }
+        public Appearance CellAppearance { get; set; } = new Appearance();
+        public IMergedCellEvaluator MergedCellEvaluator { get; set; }
+        /// <summary>How the column's cells are edited, and the values a drop-down offers.</summary>
+        public ColumnStyle Style { get; set; }
+        public ValueList ValueList { get; set; }
+        public UltraGridBand Band { get; internal set; }
+
+        /// <summary>The column's position among its band's columns.</summary>
+        public int Index { get { return Band == null ? -1 : Band.Columns.IndexOf(this); } }
 
         /// <summary>The field of the bound rows the column shows (set on binding).</summary>
         internal PropertyDescriptor Property { get; set; }

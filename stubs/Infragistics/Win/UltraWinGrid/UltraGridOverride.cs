@@ -4,6 +4,11 @@ namespace Infragistics.Win.UltraWinGrid
 {
     public class UltraGridOverride
     {
+        public SupportDataErrorInfo SupportDataErrorInfo { get; set; }
+        public ColumnAutoSizeMode ColumnAutoSizeMode { get; set; }
+        public DefaultableBoolean AllowUpdate { get; set; }
+        public DefaultableBoolean AllowDelete { get; set; }
+        public AllowAddNew AllowAddNew { get; set; }
         public Appearance ActiveCellAppearance { get; set; } = new Appearance();
         public Appearance ActiveRowAppearance { get; set; } = new Appearance();
         public Appearance CardAreaAppearance { get; set; } = new Appearance();
@@ -16,17 +21,20 @@ namespace Infragistics.Win.UltraWinGrid
         public Appearance SelectedCellAppearance { get; set; } = new Appearance();
         public Appearance SelectedRowAppearance { get; set; } = new Appearance();
         public Appearance TemplateAddRowAppearance { get; set; } = new Appearance();
+        public AllowColMoving AllowColMoving { get; set; }
         public AllowRowSummaries AllowRowSummaries { get; set; }
         public UIElementBorderStyle BorderStyleCell { get; set; }
         public UIElementBorderStyle BorderStyleFilterCell { get; set; }
         public UIElementBorderStyle BorderStyleRow { get; set; }
         public CellClickAction CellClickAction { get; set; }
         public int CellPadding { get; set; }
+        public ColumnSizingArea ColumnSizingArea { get; set; }
         public HeaderClickAction HeaderClickAction { get; set; }
         public HeaderStyle HeaderStyle { get; set; }
         public DefaultableBoolean RowSelectors { get; set; }
         public HeaderStyle RowSelectorStyle { get; set; }
         public int RowSpacingBefore { get; set; }
+        public SelectType SelectTypeCell { get; set; }
         public SelectType SelectTypeCol { get; set; }
         public SelectType SelectTypeRow { get; set; }
         public ShowInkButton ShowInkButton { get; set; }

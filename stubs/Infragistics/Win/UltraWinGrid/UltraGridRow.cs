@@ -1,8 +1,8 @@
 // Stand-in for the third-party UI suite's grid row: one item of the bound list (ListObject), its cells and appearance,
-// whether it is selected or the active row.
+// whether it is selected or the active row; deleting it removes its item.
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class UltraGridRow
+    public class UltraGridRow : Infragistics.Shared.ISelectableItem
     {
         readonly UltraGrid grid;
 
@@ -18,6 +18,36 @@ namespace Infragistics.Win.UltraWinGrid
         public Appearance Appearance { get; set; } = new Appearance();
         public UltraGridBand Band { get { return grid.Rows.Band; } }
         public int Index { get { return grid.Rows.IndexOf(this); } }
+        public Activation Activation { get; set; }
+
+        /// <summary>A row can be selected unless it is disabled.</summary>
+        public bool IsSelectable { get { return Activation != Activation.Disabled; } }
+
+        /// <summary>The row's item's place in the bound list (-1: no longer in it).</summary>
+        public int ListIndex { get { return grid.BoundList == null ? -1 : grid.BoundList.IndexOf(ListObject); } }
+
+        /// <summary>Removes the row and its item from the bound list.</summary>
+        public bool Delete(bool displayPrompt)
+        {
+            if (grid.BoundList != null && grid.BoundList.Contains(ListObject))
+                grid.BoundList.Remove(ListObject);
+            grid.Selected.Rows.Remove(this);
+            if (grid.ActiveRow == this)
+                grid.ActiveRow = null;
+            grid.Rows.Items.Remove(this);
+            return true;
+        }
+
+        public void Activate()
+        {
+            grid.ActiveRow = this;
+        }
+
+        /// <summary>The rows this row is one of.</summary>
+        public RowsCollection ParentCollection { get { return grid.Rows; } }
+
+        /// <summary>The grid binds flat lists: a row has no child rows.</summary>
+        public UltraGridRow GetChild(ChildRow child) { return null; }
 
         public bool Selected
         {

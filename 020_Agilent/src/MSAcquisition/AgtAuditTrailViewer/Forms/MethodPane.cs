@@ -62,7 +62,7 @@ namespace Agilent.MSAcquisition.AgtAuditTrailViewer.Forms
                 m_HelpFilePath = System.IO.Path.Combine(m_HelpFilePath, Globals.ACQ_HELP_FILE);
                 // The COM utility is released as soon as the home path has been read, so no
                 // reference is held for the life of the form.
-                if (iUtil != null)
+                if (iUtil != null && System.Runtime.InteropServices.Marshal.IsComObject(iUtil))
                 {
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(iUtil);
                     iUtil = null;

@@ -36,6 +36,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         // This module id is created by global function CTrace_CreateModuleId and is associated with the "TraceKey"
         private static int s_ModuleID = Int32.MinValue;
 
+        // Trace levels the viewer's calls are traced at, from the outermost (every user action) to the innermost details.
+        public const int TL_All = 1;
+        public const int TL_Calls = 2;
+        public const int TL_Funnel = 3;
+        public const int TL_Details = 4;
+
         #endregion
 
         // Import the necessary functions from the trace DLL

@@ -39,7 +39,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         /// </summary>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_GetNameOfModule@@YA_NJPAPAG@Z", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode)]
         static extern bool CTrace_GetNameOfModule(Int32 lModuleId, ref String pVal);
-        
+
+        /// <summary>
+        /// Named trace levels (the trace calls take the level as a number); Low is the level of routine entries.
+        /// </summary>
+        internal static class TraceLevel
+        {
+            internal const int Low = 5;
+        }
 
 
         /// <summary>

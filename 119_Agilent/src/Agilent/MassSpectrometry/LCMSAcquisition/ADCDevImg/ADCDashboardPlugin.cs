@@ -21,7 +21,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ADCDevImg
 	public class ADCDashboardPlugin : DashboardPluginBase, INotifyGUI, IRCStatusDashboardPlugInHelp, IRCStatusDashboardPlugIn
 	{
 		string _configFilePath;
-		AgtVoySystemHelper.AgtVoySystemHelper _systemHelper;
+		PelriBex.PelriBex _systemHelper;
 
 		#region Constructor
 
@@ -43,7 +43,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ADCDevImg
 				// Placeholder icon; the GUI swaps in its "Icon" template once a notify event
 				// arrives.
 				SetDeviceHeaderInformation.DeviceIcon = new ADCDeviceIcon();
-				_systemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+				_systemHelper = new PelriBex.PelriBex();
 				// Config file is resolved under the acquisition home, so a missing or unreadable
 				// file fails the constructor and so the plugin's creation.
 				_configFilePath = System.IO.Path.Combine(_systemHelper.GetAcqHome(), @"Configuration\system\SCICDeviceImageConfig.xml");
@@ -150,7 +150,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ADCDevImg
 			try
 			{
 
-				AgtVoySystemHelper.IAgtVoySystemHelper agtVoySystemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+				PelriBex.IPelriBex agtVoySystemHelper = new PelriBex.PelriBex();
 
 				// Help topic id passed as an object, as TopicId navigation of Help.ShowHelp
 				// requires.

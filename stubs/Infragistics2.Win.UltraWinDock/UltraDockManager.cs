@@ -178,13 +178,34 @@ namespace Infragistics.Win.UltraWinDock
                     {
                         Panel panel = SidePanel(area.DockedLocation);
                         TabControl tabs = (TabControl)panel.Controls[0];
-                        tabs.TabPages.Clear();
-                        foreach (DockableControlPane pane in open)
+                        if (open.Length == 0)
                         {
-                            TabPage page = new TabPage(pane.Text) { ToolTipText = pane.ToolTipTab, Name = pane.Key };
-                            pane.Control.Dock = DockStyle.Fill;
-                            page.Controls.Add(pane.Control);
-                            tabs.TabPages.Add(page);
+                            panel.Visible = false;
+                            ((Splitter)panel.Tag).Visible = false;
+                        }
+                        // The tab pages of panes no longer open go, one by one (the tab control keeps its selection
+                        // in range that way); the open panes keep their page or get a new one, in the area's order.
+                        foreach (TabPage page in tabs.TabPages.Cast<TabPage>().Where(p => !open.Any(o => o.Key == p.Name)).ToArray())
+                            tabs.TabPages.Remove(page);
+                        for (int i = 0; i < open.Length; i++)
+                        {
+                            DockableControlPane pane = open[i];
+                            TabPage page = tabs.TabPages.Cast<TabPage>().FirstOrDefault(p => p.Name == pane.Key);
+                            if (page != null && tabs.TabPages.IndexOf(page) != i)
+                            {
+                                tabs.TabPages.Remove(page);
+                                page = null;
+                            }
+                            if (page == null)
+                            {
+                                page = new TabPage(pane.Text) { ToolTipText = pane.ToolTipTab, Name = pane.Key };
+                                tabs.TabPages.Insert(i, page);
+                            }
+                            if (pane.Control.Parent != page)
+                            {
+                                pane.Control.Dock = DockStyle.Fill;
+                                page.Controls.Add(pane.Control);
+                            }
                         }
                         panel.Visible = open.Length > 0;
                         ((Splitter)panel.Tag).Visible = open.Length > 0;

@@ -1,0 +1,93 @@
+// Stand-in for the RC driver framework's configuration interface of an LC driver (outside code): the configuration business object, its XML,
+// options, licence key slots, auto-configuration and trace descriptions.
+using System.IO;
+using System.Xml.Serialization;
+using Agilent.DriverBase.DriverBaseBO;
+using Agilent.LCDrivers.LCBaseBO;
+using Agilent.RapidControl.ConfigInterfaces;
+using Agilent.RapidControl.DataInterfaces;
+
+namespace Agilent.LCDrivers.RapidControl.RCDriverBase
+{
+    public abstract class LCConfigIFBase<TConfigBO> : DriverIFBase, IRCConfigIFBase, IRCConfigIFAutoCFGBase
+        where TConfigBO : class, IGenericLCConfigBO
+    {
+        private TConfigBO m_configBO;
+        private ConfigIFTraceImpl m_traceImpl;
+
+        protected LCConfigIFBase(string moduleType)
+            : base(moduleType)
+        {
+        }
+
+        /// <summary>The configuration business object, made for the module type on first use.</summary>
+        public TConfigBO ConfigBO
+        {
+            get
+            {
+                if (m_configBO == null)
+                    m_configBO = CreateConfigBO<TConfigBO>(BOService, ServiceProvider, ModuleType);
+                return m_configBO;
+            }
+        }
+
+        protected ConfigIFTraceImpl ConfigIFTraceImpl
+        {
+            get { return m_traceImpl ?? (m_traceImpl = new ConfigIFTraceImpl((ConfigBaseType)ConfigBO.Config)); }
+        }
+
+        public void SetConfigSettings(string configSettings)
+        {
+            ConfigBO.Deserialize(configSettings);
+        }
+
+        public void GetConfigSettings(out string configSettings)
+        {
+            configSettings = ConfigBO.Serialize();
+        }
+
+        /// <summary>The settings of a new configuration of the module type.</summary>
+        public void GetDefaultConfigSettings(out string configSettings)
+        {
+            configSettings = CreateConfigBO<TConfigBO>(BOService, ServiceProvider, ModuleType).Serialize();
+        }
+
+        public void GetConfigOptions(out IRCConfigOptions configOptions)
+        {
+            var options = new ConfigOptions();
+            GetConfigOptions(options);
+            configOptions = options;
+        }
+
+        protected virtual void GetConfigOptions(IRCConfigOptions options)
+        {
+        }
+
+        /// <summary>The licence key slots the host checks for this module (null: none).</summary>
+        public void GetKeySlots(out int[] keySlots)
+        {
+            keySlots = GetKeySlots();
+        }
+
+        protected virtual int[] GetKeySlots()
+        {
+            return null;
+        }
+
+        protected virtual IAutoConfigResolver GetAutoConfigResolver()
+        {
+            return null;
+        }
+
+        /// <summary>The auto-configuration result (AutoConfigResultType XML) of the detected module, resolved into the configuration.</summary>
+        public void SetAutoConfigSettings(string autoConfigSettings)
+        {
+            AutoConfigResultType result;
+            using (var reader = new StringReader(autoConfigSettings))
+                result = (AutoConfigResultType)new XmlSerializer(typeof(AutoConfigResultType)).Deserialize(reader);
+            var resolver = GetAutoConfigResolver();
+            if (resolver != null)
+                resolver.Resolve(result, ConfigBO.Config);
+        }
+    }
+}

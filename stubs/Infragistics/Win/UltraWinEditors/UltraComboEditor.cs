@@ -1,0 +1,80 @@
+// Stand-in for the third-party UI suite's combo editor (a plain WinForms combo box with a Value): a new list keeps the
+// text it shows (no item is chosen for it).
+namespace Infragistics.Win.UltraWinEditors
+{
+    public class UltraComboEditor : System.Windows.Forms.ComboBox, System.ComponentModel.ISupportInitialize
+    {
+        public bool ShowOverflowIndicator { get; set; }
+        public new DropDownStyle DropDownStyle
+        {
+            get { return base.DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDownList ? DropDownStyle.DropDownList : DropDownStyle.DropDown; }
+            set { base.DropDownStyle = value == DropDownStyle.DropDownList ? System.Windows.Forms.ComboBoxStyle.DropDownList : System.Windows.Forms.ComboBoxStyle.DropDown; }
+        }
+
+        private bool m_keepText;
+
+        public new object DataSource
+        {
+            get { return base.DataSource; }
+            set
+            {
+                string text = Text;
+                m_keepText = true;
+                try
+                {
+                    base.DataSource = value;
+                    if (base.DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDown)
+                        Text = text;
+                    else
+                        SelectedIndex = FindStringExact(text);
+                }
+                finally
+                {
+                    m_keepText = false;
+                }
+            }
+        }
+
+        protected override void OnTextChanged(System.EventArgs e)
+        {
+            if (!m_keepText)
+                base.OnTextChanged(e);
+        }
+
+        protected override void OnSelectedIndexChanged(System.EventArgs e)
+        {
+            if (!m_keepText)
+                base.OnSelectedIndexChanged(e);
+        }
+
+        protected override void OnSelectedValueChanged(System.EventArgs e)
+        {
+            if (!m_keepText)
+                base.OnSelectedValueChanged(e);
+        }
+
+        public object Value
+        {
+            get { return SelectedValue ?? SelectedItem; }
+            set
+            {
+                if (string.IsNullOrEmpty(ValueMember))
+                    SelectedItem = value;
+                else
+                    SelectedValue = value;
+            }
+        }
+
+        public Appearance Appearance { get; set; } = new Appearance();
+        public bool UseAppStyling { get; set; } = true;
+        public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+}

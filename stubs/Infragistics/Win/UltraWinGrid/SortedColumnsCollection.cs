@@ -1,0 +1,21 @@
+// Stand-in for the third-party UI suite's sorted columns of a grid band: adding a column sets its sort indicator, by which
+// the grid orders the rows when it binds.
+namespace Infragistics.Win.UltraWinGrid
+{
+    public class SortedColumnsCollection
+    {
+        readonly ColumnsCollection columns;
+
+        internal SortedColumnsCollection(ColumnsCollection columns)
+        {
+            this.columns = columns;
+        }
+
+        public UltraGridColumn Add(string key, bool descending)
+        {
+            UltraGridColumn column = columns[key];
+            column.SortIndicator = descending ? SortIndicator.Descending : SortIndicator.Ascending;
+            return column;
+        }
+    }
+}

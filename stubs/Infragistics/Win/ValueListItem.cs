@@ -1,0 +1,24 @@
+// Stand-in for the third-party UI suite's value list item: a value and its display text.
+namespace Infragistics.Win
+{
+    public class ValueListItem : Infragistics.Shared.SubObjectBase
+    {
+        public ValueListItem()
+        {
+        }
+
+        public ValueListItem(object dataValue, string displayText)
+        {
+            DataValue = dataValue;
+            DisplayText = displayText;
+        }
+
+        public object DataValue { get; set; }
+        public string DisplayText { get; set; }
+
+        public override string ToString()
+        {
+            return DisplayText;
+        }
+    }
+}
