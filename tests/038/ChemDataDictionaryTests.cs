@@ -15,14 +15,13 @@ namespace Tests.P038
         // The key as the system services stand-in spells it (Mono keeps one value cache per spelling).
         static readonly string Key = @"HKEY_LOCAL_MACHINE\" + (string)typeof(AGTPICSYSSERVICESLib.UtilityClass)
             .GetMethod("Constant", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "AGTPIC_AGILENT_MASSHUNTER" });
-        readonly object old = Registry.GetValue(Key, "CustomerHome", null);
         public readonly string Dir = TestUtil.TempDir();
 
         public DictionaryHome()
         {
             try { Build(); }
-            catch { Directory.Delete(Dir, true); throw; }
-            Registry.SetValue(Key, "CustomerHome", Dir);
+            catch { Remove(); throw; }
+            TestUtil.SetRegistry(Key.Substring(Key.IndexOf('\\') + 1), "CustomerHome", Dir);
         }
 
         void Build()
@@ -42,12 +41,10 @@ namespace Tests.P038
 
         public string Custom(string file) { return Path.Combine(Dir, "ChemicalDataDictionary", "custom", "B.06.00", file); }
 
-        public void Dispose()
-        {
-            if (old != null) Registry.SetValue(Key, "CustomerHome", old);
-            else using (RegistryKey k = Registry.LocalMachine.OpenSubKey(Key.Substring(Key.IndexOf('\\') + 1), true)) k?.DeleteValue("CustomerHome", false);
-            Directory.Delete(Dir, true);
-        }
+        /// <summary>Removes the home with its links (the registry value is put back after the test).</summary>
+        public void Dispose() { Remove(); }
+
+        void Remove() { Process.Start("rm", "-rf \"" + Dir + "\"").WaitForExit(); }
     }
 
     [Collection("Registry")]
