@@ -90,6 +90,15 @@ ship 052 Configuration/System/Core/SampleContainerInfo.xml "$RUN/InstallHome/Con
 # Part 095: the method comparison's master table, read from <CustomerHome>/Configuration/system/default, kept if present.
 ship 095 Configuration/system/default/MethodXmlConfig.xml "$RUN/CustomerHome/Configuration/system/default/" -n
 
+# Part 033: the instrument techniques it offers, read from <Home>/configuration/instruments/UI, kept if present.
+ship 033 configuration/instruments/UI "$RUN/InstallHome/configuration/instruments/" -n
+# Part 081: the optimizer's last-setting file and default setting, and its worklist template, read from <CustomerHome>, kept if present.
+ship 081 Configuration/Optimizer "$RUN/CustomerHome/Configuration/" -n
+ship 081 'Worklist*/default.wkt' "$RUN/CustomerHome/Worklist Templates/" -n
+
+# Part 011: the worklist page's blank template, read from <CustomerHome>/Worklist Templates\default.wkt, kept if present.
+for F in "$RUN/CustomerHome/Worklist Templates/default.wkt" "$RUN/CustomerHome/Worklist Templates\\default.wkt"; do mkdir -p "$(dirname "$F")"; cp -n "$ROOT"/011_*/config/default.wkt "$F"; done
+
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }
@@ -106,7 +115,8 @@ $VERSION_KEY	VersionNumber	s	1.0
 $VERSION_KEY	BuildNumber	s	B100
 $P089_KEY	Setup	d	1
 $P089_KEY	ComplianceSupported	d	${P089_COMPLIANCE_SUPPORTED:-1}
-SOFTWARE\\Classes\\agtpicworklistui.WorklistUIControl\\CLSID		s	{7BA0128D-4AA0-485C-A774-1FEF265952FF}"
+SOFTWARE\\Classes\\agtpicworklistui.WorklistUIControl\\CLSID		s	{7BA0128D-4AA0-485C-A774-1FEF265952FF}
+SOFTWARE\\StudyWizardPages	Home	s	$ROOT/bin/"
 
 # Written and read back through Mono's own registry classes, so they land where Mono looks.
 TMP="$(mktemp -d)"; trap 'rm -rf "$TMP"' EXIT

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using Agilent.LCDrivers.Dashboard.DashboardControlLib;
+using Agilent.RapidControl.StatusDashboard;
 using Agilent.LCDrivers.Dashboard.ChipCube.Properties;
 using Agilent.LCDrivers.RapidControl.ChipCube;
 

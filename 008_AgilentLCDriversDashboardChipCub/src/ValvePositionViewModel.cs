@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Agilent.DriverBase.DriverBaseBO;
 using System.Windows;
 using Agilent.LCDrivers.ChipCube.BusinessObjects;
 using Agilent.LCDrivers.LCBaseBO;
@@ -143,7 +144,7 @@ namespace Agilent.LCDrivers.Dashboard.ChipCube
     /// </summary>
     private void SetSampleVisibility(int typeOfUse, int innerValvePosition, int outerValvePosition, StatusChipLoadStateEnum statusChipLoadStateEnum, DeviceRunStates runStateEnum, bool isTrappingInProgress)
     {
-      if (statusChipLoadStateEnum != StatusChipLoadStateEnum.LOADED)
+      if (statusChipLoadStateEnum != StatusChipLoadStateEnum.Operate)
       {
         m_sampleVisibility = Visibility.Collapsed;
         SampleVisibilityReactor = Visibility.Collapsed;
@@ -229,23 +230,23 @@ namespace Agilent.LCDrivers.Dashboard.ChipCube
     }
 
     /// <summary>
-    /// UNLOADED gives no diagram. Any other state that is not LOADEDSTANDBY counts as loaded and
+    /// Unload gives no diagram. Any other state that is not Standby counts as loaded and
     /// uses the valves. Inner 0 means enrichment and 1 analysis; for type 5, outer 0 means bypass
     /// and anything else inline. E.g. type 5 with inner 1 and outer 0 gives AnalysisBypass.
     /// </summary>
     private static ChipControlTemplateEnum GetControlTemplateEnum(int typeOfUse, int innerValvePosition, int outerValvePosition, StatusChipLoadStateEnum statusChipLoadStateEnum)
     {
-      if (statusChipLoadStateEnum == StatusChipLoadStateEnum.UNLOADED)
+      if (statusChipLoadStateEnum == StatusChipLoadStateEnum.Unload)
         return ChipControlTemplateEnum.NoChipLoaded;
 
       switch (typeOfUse)
       {
         case 1:
-          return statusChipLoadStateEnum == StatusChipLoadStateEnum.LOADEDSTANDBY ? ChipControlTemplateEnum.ChipTypeOfUse1Standby : innerValvePosition == 0 ? ChipControlTemplateEnum.ChipTypeOfUse1EnrichmentForwardFlush : ChipControlTemplateEnum.ChipTypeOfUse1AnalysisForwardFlush;
+          return statusChipLoadStateEnum == StatusChipLoadStateEnum.Standby ? ChipControlTemplateEnum.ChipTypeOfUse1Standby : innerValvePosition == 0 ? ChipControlTemplateEnum.ChipTypeOfUse1EnrichmentForwardFlush : ChipControlTemplateEnum.ChipTypeOfUse1AnalysisForwardFlush;
         case 2:
           return ChipControlTemplateEnum.ChipTypeOfUse2;
         case 5:
-          return statusChipLoadStateEnum == StatusChipLoadStateEnum.LOADEDSTANDBY ? ChipControlTemplateEnum.ChipTypeOfUse5Standby : innerValvePosition == 0 ? outerValvePosition == 0 ? ChipControlTemplateEnum.ChipTypeOfUse5EnrichmentBypass : ChipControlTemplateEnum.ChipTypeOfUse5EnrichmentInline : outerValvePosition == 0 ? ChipControlTemplateEnum.ChipTypeOfUse5AnalysisBypass : ChipControlTemplateEnum.ChipTypeOfUse5AnalysisInline;
+          return statusChipLoadStateEnum == StatusChipLoadStateEnum.Standby ? ChipControlTemplateEnum.ChipTypeOfUse5Standby : innerValvePosition == 0 ? outerValvePosition == 0 ? ChipControlTemplateEnum.ChipTypeOfUse5EnrichmentBypass : ChipControlTemplateEnum.ChipTypeOfUse5EnrichmentInline : outerValvePosition == 0 ? ChipControlTemplateEnum.ChipTypeOfUse5AnalysisBypass : ChipControlTemplateEnum.ChipTypeOfUse5AnalysisInline;
         // An unknown type-of-use is drawn the same as when no chip is loaded.
         default:
           return ChipControlTemplateEnum.NoChipLoaded;

@@ -8,6 +8,7 @@ using System.IO;
 using System.Xml;
 using System.Runtime.InteropServices;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySystemWizardDefinitions;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
@@ -348,7 +349,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 {
                     // The COM object is released explicitly, right after use, rather than being
                     // left for the garbage collector.
-                    Marshal.ReleaseComObject(picUtility);
+                    if (Marshal.IsComObject(picUtility)) Marshal.ReleaseComObject(picUtility);
                     picUtility = null;
                 }
 
@@ -359,8 +360,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 // Load the other fields
                 Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW.IAgtStudyInfoRW AgtStudyInfoRW = new Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW.AgtStudyInfoRW();
                 AgtStudyInfoRW.LoadStudyXML(studyInfoXML);
-                AgtStudyInfoRW.GetStudyInfoField("StudyCreatorPath", ref m_StudyCreatorPath);
-                AgtStudyInfoRW.GetStudyInfoField("StudyType", ref m_StudyType);
+                AgtStudyInfoRW.GetStudyInfoField("StudyCreatorPath", out m_StudyCreatorPath);
+                AgtStudyInfoRW.GetStudyInfoField("StudyType", out m_StudyType);
                 AgtStudyInfoRW = null;
 
                 // Assign the values to the cnstDataFileNamingOptions now that the resource file is going to be loaded.
@@ -845,8 +846,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 // Load the other fields
                 Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW.IAgtStudyInfoRW AgtStudyInfoRW = new Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW.AgtStudyInfoRW();
                 AgtStudyInfoRW.LoadStudyXML(studyInfoXML);
-                AgtStudyInfoRW.GetStudyInfoField("StudyName", ref studyName);
-                AgtStudyInfoRW.GetStudyInfoField("StudyPath", ref studyPath);
+                AgtStudyInfoRW.GetStudyInfoField("StudyName", out studyName);
+                AgtStudyInfoRW.GetStudyInfoField("StudyPath", out studyPath);
                 AgtStudyInfoRW = null;
 
                 // The target is <StudyPath>\<StudyName>\system\methods\. A WorklistImport study
@@ -1033,7 +1034,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 AgtStudyInfoRW = new Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW.AgtStudyInfoRW();
                 AgtStudyInfoRW.LoadStudyXML(studyInfoXML);
                 AgtStudyInfoRW.SetStudyInfoField("PlateLocation", assignedPlatesStr);
-                AgtStudyInfoRW.GetStudyXML(ref studyInfoXML);
+                AgtStudyInfoRW.GetStudyXML(out studyInfoXML);
                 AgtStudyInfoRW = null;
                 m_pStudyDataAccessor.Set("StudyInfo", studyInfoXML);
 
@@ -1130,7 +1131,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                     custNameItem = cboDataFileItem3.Text.Trim();
                 }
 
-                Agilent.MSAcquisition.SampleInfoRW.IAgtSampleInfoXMLStringMgr sampleInfoRW = new Agilent.MSAcquisition.SampleInfoRW.AgtSampleInfo();
+                Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoXMLStringMgr sampleInfoRW = new Agilent.MSAcquisition.SampleInfoRW.TallalorSampleInfo();
                 string nodeStr = nodeSampleInfo.InnerXml;
                 // The Field elements of the sample are wrapped back into a SampleInfo root so the
                 // sample-info reader can parse them as one standalone document.
@@ -1142,13 +1143,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 // from the other slots.
                 try
                 {
-                    sampleInfoRW.GetSampleInfoField("Method", ref sPosition, ref methodname, ref sInjectVol, ref serialNumber, ref currentDate);
+                    sampleInfoRW.GetSampleInfoField("Method", out sPosition, out methodname, out sInjectVol, out serialNumber, out currentDate);
                     methodname = GetMethodName(methodname);
                 }
                 catch { }
                 try
                 {
-                    sampleInfoRW.GetSampleInfoField("Sample Name", ref sPosition, ref samplename, ref sInjectVol, ref serialNumber, ref currentDate);
+                    sampleInfoRW.GetSampleInfoField("Sample Name", out sPosition, out samplename, out sInjectVol, out serialNumber, out currentDate);
                 }
                 catch { }
                 sampleInfoRW = null;
@@ -2889,7 +2890,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
                 foreach (string file in Directory.GetFiles(sourcePath))
                 {
-                    int index = file.LastIndexOf("\\");
+                    int index = file.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     if (index < 0) index = 0; else index++;
                     string afile = file.Substring(index);
                     string dest = Path.Combine(destPath, afile);
@@ -2898,7 +2899,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
                 foreach (string folder in Directory.GetDirectories(sourcePath))
                 {
-                    int index = folder.LastIndexOf("\\");
+                    int index = folder.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     if (index < 0) index = 0; else index++;
                     string afolder = folder.Substring(index);
                     string dest = Path.Combine(destPath, afolder);

@@ -12,8 +12,9 @@ using System.Windows.Forms;
 using System.Xml;
 
 using AgtPicComplianceSupportIfcLib;
-using AgtStudyInfoRW;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW;
 using TelriVio;
+using IAgtStudyEng = TelriVio.ITallalorStudyEng;
 using AGTPICSYSSERVICESLib;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.SolveRia.Properties;
@@ -21,8 +22,8 @@ using Agilent.MassSpectrometry.LCMSAcquisition.SolveRia.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySystemWizardDefinitions;
 using AgtVoyEngLauncherLib;
-using ObjectCompliance = Agilent.MSAcquisition.Compliance.IAgtCompliance;
-using ObjectSecurity = Agilent.MSAcquisition.Compliance.IAgtSecurity;
+using ObjectCompliance = Agilent.MSAcquisition.Compliance.ITallalorCompliance;
+using ObjectSecurity = Agilent.MSAcquisition.Compliance.ITallalorSecurity;
 namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 {
   /// <summary>
@@ -189,8 +190,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         m_pStudyDataAccessor.Get("StudyInfo", ref studyInfoXML);
         IAgtStudyInfoRW iScreateStudy = new AgtStudyInfoRW.AgtStudyInfoRW();
         iScreateStudy.LoadStudyXML(studyInfoXML);
-        iScreateStudy.GetStudyInfoField("StudyName", ref STUDY_NAME);
-        iScreateStudy.GetStudyInfoField("StudyPath", ref studyPath);
+        iScreateStudy.GetStudyInfoField("StudyName", out STUDY_NAME);
+        iScreateStudy.GetStudyInfoField("StudyPath", out studyPath);
         studyPathWFileName = Path.Combine(studyPath, STUDY_NAME);
         iScreateStudy.SaveStudy(studyPathWFileName);
         iScreateStudy = null;
@@ -499,7 +500,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         appClass.UserControl = false;
         appClass.Workbooks.Close();
         appClass.Quit();
-        Marshal.ReleaseComObject(appClass);
+        if (Marshal.IsComObject(appClass)) Marshal.ReleaseComObject(appClass);
         appClass = null;
       }
       catch (System.Exception e)
@@ -587,7 +588,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         m_PicardCustomerHome = pUtil.GetPicardCustomerHome();
         if (pUtil != null)
         {
-          Marshal.ReleaseComObject(pUtil);
+          if (Marshal.IsComObject(pUtil)) Marshal.ReleaseComObject(pUtil);
           pUtil = null;
         }
 
@@ -595,9 +596,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         m_pStudyDataAccessor.Get("StudyInfo", ref strStudyInfo);
         IAgtStudyInfoRW pStudyInfo = new AgtStudyInfoRW.AgtStudyInfoRW();
         pStudyInfo.LoadStudyXML(strStudyInfo);
-        pStudyInfo.GetStudyInfoField("StudyCreatorPath", ref
+        pStudyInfo.GetStudyInfoField("StudyCreatorPath", out
           m_StudyCreatorPath);
-        pStudyInfo.GetStudyInfoField("StudyType", ref m_StudyType);
+        pStudyInfo.GetStudyInfoField("StudyType", out m_StudyType);
         pStudyInfo = null;
 
         cnstStudyNamingOptions = Resource.IDS_SUBFOLDER_BLANK
@@ -2758,7 +2759,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         pStudyInfo.SetStudyInfoField("Codex", m_Password);
         pStudyInfo.SaveStudy(strTempStudypath);
 
-        pStudyInfo.GetStudyXML(ref strStudyInfo);
+        pStudyInfo.GetStudyXML(out strStudyInfo);
         pStudyInfo = null;
 
         m_pStudyDataAccessor.Set("StudyInfo", strStudyInfo);
@@ -2840,18 +2841,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         TraceMe.Entry((int)TryMe.TraceLevel.ID_HIGH_LEVEL, "ImportWizardPage::IsStudyPresentInPendingQueue");
         IAgtStudyEng oStudyEng = null;
         AgtVoyEngLauncher cVoyEngLauncher = new AgtVoyEngLauncher();
-        object ocVoyEngLauncherObject;
-        cVoyEngLauncher.GetEngine(@"StudyEng", out ocVoyEngLauncherObject);
+        object ocVoyEngLauncherObject = null;
+        cVoyEngLauncher.GetEngine(@"StudyEng", ref ocVoyEngLauncherObject);
         oStudyEng = ocVoyEngLauncherObject as IAgtStudyEng;
         bpresent = oStudyEng.IsStudyInPendingQueue(studyPath);
         if (cVoyEngLauncher != null)
         {
-          Marshal.ReleaseComObject(cVoyEngLauncher);
+          if (Marshal.IsComObject(cVoyEngLauncher)) Marshal.ReleaseComObject(cVoyEngLauncher);
           cVoyEngLauncher = null;
         }
         if (oStudyEng != null)
         {
-          Marshal.ReleaseComObject(oStudyEng);
+          if (Marshal.IsComObject(oStudyEng)) Marshal.ReleaseComObject(oStudyEng);
           oStudyEng = null;
         }
       }

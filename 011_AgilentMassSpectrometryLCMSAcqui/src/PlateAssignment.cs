@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
+using AgtVoyPlateInfoXMLHelper = Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo.TallalorVoyPlateInfoXMLHelper;
+using IAgtVoyNameValueItem = Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo.ITallalorVoyNameValueItem;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
@@ -35,7 +37,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
         string[] groups = null;
         //Enumerate through the different groups.
-        oNameValueHelper.GroupEnumerator(ref groups);
+        oNameValueHelper.GroupEnumerator(out groups);
 
         List<string> oLabNames = new List<string>();
         // Only these names are requested for each group; PlateType is read but not shown.
@@ -47,7 +49,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         {
           IAgtVoyNameValueItem[] oItems = null;
           oNameValueHelper.GetNameValueItems(strGroup, oLabNames.ToArray(),
-                                             ref oItems);
+                                             out oItems);
 
           string plateNum = string.Empty;
           string plateType = string.Empty;
@@ -158,13 +160,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
       try
       {
         Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.Entry(3, "PlateAssignment::GetPlatesInUse");
-        TelriVio.IAgtStudyEng pAgtStdyEng = null;
+        TelriVio.ITallalorStudyEng pAgtStdyEng = null;
 
         AgtVoyEngLauncherLib.IAgtVoyEngLauncher pAgtVoyEngLauncher = new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass();   
-        object pObjAgtEng;
+        object pObjAgtEng = null;
 
-        pAgtVoyEngLauncher.GetEngine("StudyEng", out pObjAgtEng);
-        pAgtStdyEng = pObjAgtEng as TelriVio.IAgtStudyEng;
+        pAgtVoyEngLauncher.GetEngine("StudyEng", ref pObjAgtEng);
+        pAgtStdyEng = pObjAgtEng as TelriVio.ITallalorStudyEng;
 
         Array PlatesInUseArray = null;
         // If the engine lookup fails, the catch below returns null and every plate is listed as
@@ -174,8 +176,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         
         // The COM objects are released only on success; on an exception they are left to the
         // runtime.
-        System.Runtime.InteropServices.Marshal.ReleaseComObject(pAgtVoyEngLauncher);
-        System.Runtime.InteropServices.Marshal.ReleaseComObject(pAgtStdyEng);
+        if (System.Runtime.InteropServices.Marshal.IsComObject(pAgtVoyEngLauncher)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pAgtVoyEngLauncher);
+        if (System.Runtime.InteropServices.Marshal.IsComObject(pAgtStdyEng)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pAgtStdyEng);
 
         pAgtVoyEngLauncher = null;
         pAgtStdyEng = null;

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Collections.Generic;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using IAgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySystemWizardDefinitions;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
@@ -59,10 +60,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         string m_Password = string.Empty;
 
         /// variable to cached IAgtCompliance
-        Agilent.MSAcquisition.Compliance.IAgtCompliance m_Compliance;
+        Agilent.MSAcquisition.Compliance.ITallalorCompliance m_Compliance;
 
         /// variable to cached IAgtSecurity
-        Agilent.MSAcquisition.Compliance.IAgtSecurity m_Security;
+        Agilent.MSAcquisition.Compliance.ITallalorSecurity m_Security;
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.GroupBox gbResult;
@@ -227,8 +228,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 AgtStudyInfoRW.IAgtStudyInfoRW pStudyInfoRW = new AgtStudyInfoRW.AgtStudyInfoRW();
                 pStudyInfoRW.LoadStudyXML(sStudyInfo);
 
-                pStudyInfoRW.GetStudyInfoField("StudyName", ref sStudyName);
-                pStudyInfoRW.GetStudyInfoField("StudyPath", ref sStudyPath);
+                pStudyInfoRW.GetStudyInfoField("StudyName", out sStudyName);
+                pStudyInfoRW.GetStudyInfoField("StudyPath", out sStudyPath);
 
                 pStudyInfoRW = null;
 
@@ -369,7 +370,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 string sFieldUnits = string.Empty;
                 string sFieldType = string.Empty;
 
-                Agilent.MSAcquisition.SampleInfoRW.IAgtSampleInfoXMLStringMgr pSampleInfoRW = new Agilent.MSAcquisition.SampleInfoRW.AgtSampleInfo();
+                Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoXMLStringMgr pSampleInfoRW = new Agilent.MSAcquisition.SampleInfoRW.TallalorSampleInfo();
                 string sSampleListXML = pRowInfo.InnerXml;
 
                 // SampleInfoRW expects a full SampleInfo element. InnerXml drops the outer tags,
@@ -386,7 +387,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 {
                     // A missing "Sample Type" field is tolerated. The row then contributes only to
                     // compound names, not to concentrations.
-                    pSampleInfoRW.GetSampleInfoField("Sample Type", ref sFieldName, ref sSampleType, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                    pSampleInfoRW.GetSampleInfoField("Sample Type", out sFieldName, out sSampleType, out sFieldType, out sFieldGroup, out sFieldUnits);
                 }
                 catch { }
 
@@ -401,7 +402,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                         {
                             for (int j = 0; j < compoundConcColumn.Length; j++)
                             {
-                                pSampleInfoRW.GetSampleInfoField(compoundConcColumn[j], ref sFieldName, ref sFieldValue, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                                pSampleInfoRW.GetSampleInfoField(compoundConcColumn[j], out sFieldName, out sFieldValue, out sFieldType, out sFieldGroup, out sFieldUnits);
 
                                 //As part of Bio PQ, added a check for valid double values for concentrations.
                                 double tmpFieldValue = 0;
@@ -434,7 +435,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 {
                     for (int j = 0; j < compoundNameColumn.Length; j++)
                     {
-                        pSampleInfoRW.GetSampleInfoField(compoundNameColumn[j], ref sFieldName, ref sFieldValue, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                        pSampleInfoRW.GetSampleInfoField(compoundNameColumn[j], out sFieldName, out sFieldValue, out sFieldType, out sFieldGroup, out sFieldUnits);
                         // Each row overwrites these entries, so the compound names that are kept
                         // come from the last row in the sample list.
                         compoundNames[j] = sFieldValue;
@@ -1750,7 +1751,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
                 pStudyInfoRW.AddStudyOperation("QUANTITATION", scriptInfoPath, dKeepRunningStatus, userTimeout);
 
-                pStudyInfoRW.GetStudyXML(ref sStudyInfoXml);
+                pStudyInfoRW.GetStudyXML(out sStudyInfoXml);
                 m_pStudyDataAccessor.Set("StudyInfo", sStudyInfoXml);
 
                 pStudyInfoRW = null;
@@ -1803,7 +1804,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                     string sFieldUnits = string.Empty;
                     string sFieldType = string.Empty;
 
-                    Agilent.MSAcquisition.SampleInfoRW.IAgtSampleInfoXMLStringMgr pSampleInfoRW = new Agilent.MSAcquisition.SampleInfoRW.AgtSampleInfo();
+                    Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoXMLStringMgr pSampleInfoRW = new Agilent.MSAcquisition.SampleInfoRW.TallalorSampleInfo();
                     string sampleListXml = pRowInfo.InnerXml;
 
                     if (string.IsNullOrEmpty(sampleListXml))
@@ -1817,14 +1818,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
                     try
                     {
-                        pSampleInfoRW.GetSampleInfoField("SampleGroup", ref sFieldName, ref sampleGroup, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                        pSampleInfoRW.GetSampleInfoField("SampleGroup", out sFieldName, out sampleGroup, out sFieldType, out sFieldGroup, out sFieldUnits);
                     }
                     catch { }
 
                     string quantReferenceFlag = string.Empty;
                     try
                     {
-                        pSampleInfoRW.GetSampleInfoField("Quant Reference Flag", ref sFieldName, ref quantReferenceFlag, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                        pSampleInfoRW.GetSampleInfoField("Quant Reference Flag", out sFieldName, out quantReferenceFlag, out sFieldType, out sFieldGroup, out sFieldUnits);
                     }
 
                     catch { }
@@ -1841,7 +1842,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
                             try
                             {
-                                pSampleInfoRW.GetSampleInfoField("Data File", ref sFieldName, ref sampleDataFile, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                                pSampleInfoRW.GetSampleInfoField("Data File", out sFieldName, out sampleDataFile, out sFieldType, out sFieldGroup, out sFieldUnits);
                                 quantReferenceFlag = sampleDataFile;
                             }
                             catch { }
@@ -1865,7 +1866,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                     string sampleType = string.Empty;
                     try
                     {
-                        pSampleInfoRW.GetSampleInfoField("Sample Type", ref sFieldName, ref sampleType, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                        pSampleInfoRW.GetSampleInfoField("Sample Type", out sFieldName, out sampleType, out sFieldType, out sFieldGroup, out sFieldUnits);
                     }
                     catch { }
 
@@ -1876,7 +1877,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                             string concString = string.Empty;
                             try
                             {
-                                pSampleInfoRW.GetSampleInfoField("Concentration", ref sFieldName, ref concString, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                                pSampleInfoRW.GetSampleInfoField("Concentration", out sFieldName, out concString, out sFieldType, out sFieldGroup, out sFieldUnits);
                             }
                             catch { }
 
@@ -2522,7 +2523,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 string sFieldUnits = string.Empty;
                 string sFieldType = string.Empty;
 
-                Agilent.MSAcquisition.SampleInfoRW.IAgtSampleInfoXMLStringMgr pSampleInfoRW = new Agilent.MSAcquisition.SampleInfoRW.AgtSampleInfo();
+                Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoXMLStringMgr pSampleInfoRW = new Agilent.MSAcquisition.SampleInfoRW.TallalorSampleInfo();
                 string sampleListXml = nodeSampleInfo.InnerXml;
 
                 if (string.IsNullOrEmpty(sampleListXml))
@@ -2535,7 +2536,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
                 try
                 {
-                    pSampleInfoRW.GetSampleInfoField("Sample Type", ref sFieldName, ref type, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                    pSampleInfoRW.GetSampleInfoField("Sample Type", out sFieldName, out type, out sFieldType, out sFieldGroup, out sFieldUnits);
                 }
                 catch { }
 
@@ -2565,7 +2566,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                             {
                                 // The variable named type is reused here as the value receiver, so
                                 // after this call it no longer holds the sample type.
-                                pSampleInfoRW.GetSampleInfoField(peakConcCol[i], ref sFieldName, ref type, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                                pSampleInfoRW.GetSampleInfoField(peakConcCol[i], out sFieldName, out type, out sFieldType, out sFieldGroup, out sFieldUnits);
                                 try
                                 {
                                     // A value that does not parse leaves this slot at 0. The row
@@ -2634,7 +2635,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 string sFieldUnits = string.Empty;
                 string sFieldType = string.Empty;
 
-                Agilent.MSAcquisition.SampleInfoRW.IAgtSampleInfoXMLStringMgr pSampleInfoRW = new Agilent.MSAcquisition.SampleInfoRW.AgtSampleInfo();
+                Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoXMLStringMgr pSampleInfoRW = new Agilent.MSAcquisition.SampleInfoRW.TallalorSampleInfo();
                 string sampleListXml = nodeSampleInfo.InnerXml;
 
                 if (string.IsNullOrEmpty(sampleListXml))
@@ -2647,7 +2648,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
                 try
                 {
-                    pSampleInfoRW.GetSampleInfoField("Sample Type", ref sFieldName, ref sSampleType, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                    pSampleInfoRW.GetSampleInfoField("Sample Type", out sFieldName, out sSampleType, out sFieldType, out sFieldGroup, out sFieldUnits);
                 }
                 catch { }
 
@@ -2659,13 +2660,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
                     try
                     {
-                        pSampleInfoRW.GetSampleInfoField("SampleGroup", ref sFieldName, ref sampleGroup, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                        pSampleInfoRW.GetSampleInfoField("SampleGroup", out sFieldName, out sampleGroup, out sFieldType, out sFieldGroup, out sFieldUnits);
                     }
                     catch { }
 
                     try
                     {
-                        pSampleInfoRW.GetSampleInfoField("Concentration", ref sFieldName, ref concString, ref sFieldType, ref sFieldGroup, ref sFieldUnits);
+                        pSampleInfoRW.GetSampleInfoField("Concentration", out sFieldName, out concString, out sFieldType, out sFieldGroup, out sFieldUnits);
                     }
                     catch { }
 
@@ -2941,7 +2942,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 {
                     // Releases the COM object straight away so that no reference to it stays alive
                     // until finalisation.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(pUtility);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(pUtility)) System.Runtime.InteropServices.Marshal.ReleaseComObject(pUtility);
                     pUtility = null;
                 }
 
@@ -2952,8 +2953,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 AgtStudyInfoRW.IAgtStudyInfoRW pStudyInfoRW = new AgtStudyInfoRW.AgtStudyInfoRW();
                 pStudyInfoRW.LoadStudyXML(sStudyInfoXml);
 
-                pStudyInfoRW.GetStudyInfoField("StudyCreatorPath", ref m_StudyCreatorPath);
-                pStudyInfoRW.GetStudyInfoField("StudyType", ref m_StudyType);
+                pStudyInfoRW.GetStudyInfoField("StudyCreatorPath", out m_StudyCreatorPath);
+                pStudyInfoRW.GetStudyInfoField("StudyType", out m_StudyType);
 
                 pStudyInfoRW = null;
 
@@ -3424,7 +3425,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 {
                     // Takes the name after the last backslash. For example, "C:\a\b.d\x.bin" gives
                     // "x.bin".
-                    int lastSlash = file.LastIndexOf("\\");
+                    int lastSlash = file.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     if (lastSlash < 0)
                     { 
                         lastSlash = 0;
@@ -3443,7 +3444,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
                 foreach (string folder in folders)
                 {
-                    int lastSlash = folder.LastIndexOf("\\");
+                    int lastSlash = folder.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     if (lastSlash < 0)
                     { 
                         lastSlash = 0;
@@ -3476,7 +3477,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
             string quantHome = string.Empty;
             try
             {
-                pVoySystemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                pVoySystemHelper = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex();
                 quantHome = pVoySystemHelper.GetQuantHome();
                 return quantHome;
             }
@@ -3756,8 +3757,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         {
             try
             {
-                m_Compliance = pCompliance as Agilent.MSAcquisition.Compliance.IAgtCompliance;
-                m_Security = pSecurity as Agilent.MSAcquisition.Compliance.IAgtSecurity;
+                m_Compliance = pCompliance as Agilent.MSAcquisition.Compliance.ITallalorCompliance;
+                m_Security = pSecurity as Agilent.MSAcquisition.Compliance.ITallalorSecurity;
             }
             catch (System.Exception)
             {

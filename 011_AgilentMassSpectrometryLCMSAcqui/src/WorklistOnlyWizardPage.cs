@@ -172,8 +172,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 m_pStudyDataAccessor.Get("StudyInfo", ref studyInfo);
                 AgtStudyInfoRW.IAgtStudyInfoRW studyInforw = new AgtStudyInfoRW.AgtStudyInfoRW();
                 studyInforw.LoadStudyXML(studyInfo);
-                studyInforw.GetStudyInfoField("StudyName", ref studyName);
-                studyInforw.GetStudyInfoField("StudyPath", ref studyPath);
+                studyInforw.GetStudyInfoField("StudyName", out studyName);
+                studyInforw.GetStudyInfoField("StudyPath", out studyPath);
 
                 studyDir = System.IO.Path.Combine(studyPath, studyName);
                 studyInforw = null;
@@ -1846,7 +1846,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                             if (wklManager != null)
                             {
                                 wklManager.Shutdown();
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(wklManager);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(wklManager)) System.Runtime.InteropServices.Marshal.ReleaseComObject(wklManager);
                                 wklManager = null;
                             }
                         }
@@ -1923,7 +1923,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 m_PicardCustomerHome = util.GetPicardCustomerHome();
                 if (util != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(util);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(util)) System.Runtime.InteropServices.Marshal.ReleaseComObject(util);
                     util = null;
                 }
 
@@ -1931,8 +1931,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 this.m_pStudyDataAccessor.Get("StudyInfo", ref studyInfo);
                 AgtStudyInfoRW.IAgtStudyInfoRW studyInfoRW = new AgtStudyInfoRW.AgtStudyInfoRW();
                 studyInfoRW.LoadStudyXML(studyInfo);
-                studyInfoRW.GetStudyInfoField("StudyCreatorPath", ref m_StudyCreatorPath);
-                studyInfoRW.GetStudyInfoField("StudyType", ref m_StudyType);
+                studyInfoRW.GetStudyInfoField("StudyCreatorPath", out m_StudyCreatorPath);
+                studyInfoRW.GetStudyInfoField("StudyType", out m_StudyType);
                 studyInfoRW = null;
 
                 // Import studies hide the plate grid and show the map-file group in its place. The
@@ -2408,7 +2408,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 }
                 
                 studyInfoRW.SaveStudy(studyFilePath);
-                studyInfoRW.GetStudyXML(ref studyInfoXML);
+                studyInfoRW.GetStudyXML(out studyInfoXML);
                 studyInfoRW = null;
 
                 m_pStudyDataAccessor.Set("StudyInfo", studyInfoXML);
@@ -2518,7 +2518,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 foreach (string file in files)
                 {
                     int len;
-                    len = file.LastIndexOf("\\");
+                    len = file.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     if(len<0)
                         len=0;
                     else
@@ -2532,7 +2532,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 foreach (string folder in folders)
                 {
                     int len;
-                    len = folder.LastIndexOf("\\");
+                    len = folder.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     if (len < 0)
                         len = 0;
                     else
@@ -2557,7 +2557,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
             if (methodPath.Contains(".m"))
             {
                 int slashIndex = -1;
-                slashIndex = methodPath.LastIndexOf("\\");
+                slashIndex = methodPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                 if (slashIndex == -1)
                 {
                     slashIndex = methodPath.LastIndexOf("/");
@@ -2588,20 +2588,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
             try
             {
                 Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.Entry(3, "WorklistOnlyWizardPage::IsStudyPresentInPendingQueue");
-                TelriVio.IAgtStudyEng studyEng = null;
+                TelriVio.ITallalorStudyEng studyEng = null;
                 AgtVoyEngLauncherLib.IAgtVoyEngLauncher launcher = new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass();
-                object eng;
-                launcher.GetEngine("StudyEng", out eng);
-                studyEng = eng as TelriVio.IAgtStudyEng;
+                object eng = null;
+                launcher.GetEngine("StudyEng", ref eng);
+                studyEng = eng as TelriVio.ITallalorStudyEng;
                 isStudyPending = studyEng.IsStudyInPendingQueue(studyPath);
                 if (launcher != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(launcher);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(launcher)) System.Runtime.InteropServices.Marshal.ReleaseComObject(launcher);
                     launcher = null;
                 }
                 if (studyEng != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(studyEng);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(studyEng)) System.Runtime.InteropServices.Marshal.ReleaseComObject(studyEng);
                     studyEng = null;
                 }
             }
@@ -3406,12 +3406,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
             try
             {
                 Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.Entry(1, "WorklistOnlyWizardPage::SetComplianceObjects");
-                Agilent.MSAcquisition.Compliance.IAgtCompliance pc = pCompliance as Agilent.MSAcquisition.Compliance.IAgtCompliance;
+                Agilent.MSAcquisition.Compliance.ITallalorCompliance pc = pCompliance as Agilent.MSAcquisition.Compliance.ITallalorCompliance;
                 if (pc != null)
                 {
                     this.m_UserName = pc.GetUserName();
                 }
-                Agilent.MSAcquisition.Compliance.IAgtSecurity ps = pSecurity as Agilent.MSAcquisition.Compliance.IAgtSecurity;
+                Agilent.MSAcquisition.Compliance.ITallalorSecurity ps = pSecurity as Agilent.MSAcquisition.Compliance.ITallalorSecurity;
                 if (ps != null)
                 {
                     this.m_Password = ps.GetEncryptedPassword();

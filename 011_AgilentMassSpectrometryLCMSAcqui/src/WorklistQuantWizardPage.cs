@@ -9,14 +9,17 @@ using System.Windows.Forms;
 using System.Xml;
 using Agilent.MSAcquisition.Compliance;
 using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorQuantRunTimeEstimator;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorSampleInfoRW;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorStudyInfoRW;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorStudySystemWizardDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyFileDialogPlugins;
+using ITallalorFileSelectionDialog = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.IBrilaVia;
+using Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator;
+using Agilent.MSAcquisition.SampleInfoRW;
+using ITallalorStudyInfoRW = Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW.IAgtStudyInfoRW;
+using TallalorStudyInfoRW = Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW.AgtStudyInfoRW;
+using ITallalorStudyWizardPage = Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySystemWizardDefinitions.IAgtStudyWizardPage;
+using ITallalorStudyDataAccessor = Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySystemWizardDefinitions.IAgtStudyDataAccessor;
+using Agilent.MassSpectrometry.LCMSAcquisition.ObdeVex;
 using Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using TallalorPicComplianceSupportIfcLib;
+using ITallalorPicComplianceSupport = AgtPicComplianceSupportIfcLib.IAgtPicComplianceSupport;
 using Microsoft.Win32;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -221,7 +224,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         private Agilent.MSAcquisition.Compliance.ITallalorCompliance m_Compliance;
         private Agilent.MSAcquisition.Compliance.ITallalorSecurity m_Security;
 
-        private Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper.ITallalorVoyErrorProvider m_ErrorProvide;
+        private Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.ITallalorVoyErrorProvider m_ErrorProvide;
         private ITallalorStudyDataAccessor m_StudyDataAccessor;
 
         string m_CustomerHome = String.Empty;
@@ -267,19 +270,19 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
             try
             {
                 // get customer home
-                Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper.ITallalorVoySystemHelper system = new Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper.TallalorVoySystemHelper();
+                Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex system = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex();
                 m_CustomerHome = system.GetCustomerHome();
 
                 // initialize the error provider
-                m_ErrorProvide = new Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper.TallalorVoyErrorProvider();
+                m_ErrorProvide = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaErrorProvider();
 
                 String studyInfo = String.Empty;
                 m_StudyDataAccessor.Get("StudyInfo", ref studyInfo);
                 ITallalorStudyInfoRW studyInfoRw = new TallalorStudyInfoRW();
                 studyInfoRw.LoadStudyXML(studyInfo);
 
-                studyInfoRw.GetStudyInfoField("StudyCreatorPath", ref m_StudyCreatorPath);
-                studyInfoRw.GetStudyInfoField("StudyType", ref m_StudyType);
+                studyInfoRw.GetStudyInfoField("StudyCreatorPath", out m_StudyCreatorPath);
+                studyInfoRw.GetStudyInfoField("StudyType", out m_StudyType);
 
                 studyInfoRw = null;
             }
@@ -1263,7 +1266,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
             
             try
             {
-                Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper.ITallalorVoySystemHelper system = new Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper.TallalorVoySystemHelper();
+                Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex system = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex();
                 strHome = system.GetQuantHome();
                 
                 return strHome;
@@ -1625,7 +1628,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
                 // Add dataprocessing operation into studyinfo
                 studyInfoRw.AddStudyOperation("QUANTITATION", m_ScriptInfoPath, estimatedRunTime, -1);
-                studyInfoRw.GetStudyXML(ref studyInfo);
+                studyInfoRw.GetStudyXML(out studyInfo);
                 m_StudyDataAccessor.Set(@"StudyInfo", studyInfo);
 
                 studyInfoRw = null;
@@ -1997,9 +2000,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 long helpid = 0x0000D23D;
                 fileDialog.HelpId = helpid.ToString();
 
-                // Multi-file mode is used, but AllowMultiSelect is false and only the first
-                // selected path is taken.
-                fileDialog.Initialize(DialogMode.OpenMultiFile);
+                // Open mode with AllowMultiSelect false: only the first selected path is taken.
+                fileDialog.Initialize(DialogMode.Open);
 
                 bool dialogResult = fileDialog.ShowDialog();
 
@@ -2254,8 +2256,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                     ITallalorStudyInfoRW studyInfoRw = new TallalorStudyInfoRW();
                     studyInfoRw.LoadStudyXML(studyInfo);
 
-                    studyInfoRw.GetStudyInfoField("StudyName", ref studyName);
-                    studyInfoRw.GetStudyInfoField("StudyPath", ref studyPath);
+                    studyInfoRw.GetStudyInfoField("StudyName", out studyName);
+                    studyInfoRw.GetStudyInfoField("StudyPath", out studyPath);
                     studyInfoRw = null;
 
                     // This sets m_StudyPath, which GenerateQuantInputFiles depends on, so the

@@ -179,7 +179,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 m_pStudyDataAccessor.Get("StudyInfo", ref pStudyInfoXml);
                 IAgtStudyInfoRW pISInfoRW = new AgtStudyInfoRW.AgtStudyInfoRW();
                 pISInfoRW.LoadStudyXML(pStudyInfoXml);
-                pISInfoRW.GetStudyInfoField("StudyType", ref sStudyType);
+                pISInfoRW.GetStudyInfoField("StudyType", out sStudyType);
                 pISInfoRW = null;
 
                 // Only the "WorklistOnly" study type reopens the worklist already saved in the
@@ -224,7 +224,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 {
                     // ReleaseComObject drops this wrapper's reference to the engine obtained in
                     // SetAcqEngine. The field is cleared so a second Release call skips it.
-                    Marshal.ReleaseComObject(m_pAcqEng);
+                    if (Marshal.IsComObject(m_pAcqEng)) Marshal.ReleaseComObject(m_pAcqEng);
                     m_pAcqEng = null;
                 }
 
@@ -423,10 +423,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 // The acquisition engine must exist before OfflineInit, which is handed m_pAcqEng.
                 SetAcqEngine();
 
-                Type type = Type.GetTypeFromProgID("agtpicworklistui.WorklistUIControl", true);
-                // The ActiveX editor is created from the GUID of its ProgID. Passing true to
-                // GetTypeFromProgID makes a missing registration throw instead of returning null.
-                WorklstCtrl = new AxControl(type.GUID.ToString());
+                // The ActiveX editor is created from the CLSID its ProgID is registered with (HKEY_CLASSES_ROOT
+                // holds the machine's SOFTWARE\Classes); a missing registration throws.
+                string clsid;
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Classes\agtpicworklistui.WorklistUIControl\CLSID"))
+                {
+                    if (key == null)
+                    {
+                        throw new COMException("Class not registered: agtpicworklistui.WorklistUIControl", unchecked((int)0x80040154));
+                    }
+                    clsid = (string)key.GetValue(null);
+                }
+                WorklstCtrl = new AxControl(clsid);
 
                 this.WorklstCtrl.BeginInit();
                 // The control is created, docked and parented between BeginInit and EndInit so
@@ -488,14 +496,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 // engine reference stays in m_pAcqEng until Release frees it.
                 AgtVoyEngLauncherLib.IAgtVoyEngLauncher IVoyEng = new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass();
                
-                Object objEng;
+                Object objEng = null;
 
-                IVoyEng.GetEngine("AcqEng", out objEng);
+                IVoyEng.GetEngine("AcqEng", ref objEng);
                 m_pAcqEng = objEng as IAgtVoyAcqEng;
 
                 if (IVoyEng != null)
                 {
-                    Marshal.ReleaseComObject(IVoyEng);
+                    if (Marshal.IsComObject(IVoyEng)) Marshal.ReleaseComObject(IVoyEng);
                     IVoyEng = null;
                 }
             }
@@ -526,7 +534,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 m_PicardCustomerHome = pUtil.GetPicardCustomerHome();
                 if (pUtil != null)
                 {
-                    Marshal.ReleaseComObject(pUtil);
+                    if (Marshal.IsComObject(pUtil)) Marshal.ReleaseComObject(pUtil);
                     pUtil = null;
                 }
 
@@ -534,8 +542,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 m_pStudyDataAccessor.Get("StudyInfo", ref pStudyInfoXml);
                 IAgtStudyInfoRW pISInfoRW = new AgtStudyInfoRW.AgtStudyInfoRW();
                 pISInfoRW.LoadStudyXML(pStudyInfoXml);
-                pISInfoRW.GetStudyInfoField("StudyCreatorPath", ref m_StudyCreatorPath);
-                pISInfoRW.GetStudyInfoField("StudyType", ref m_StudyType);
+                pISInfoRW.GetStudyInfoField("StudyCreatorPath", out m_StudyCreatorPath);
+                pISInfoRW.GetStudyInfoField("StudyType", out m_StudyType);
                 pISInfoRW = null;
             }
             catch (Exception e)
@@ -597,8 +605,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 m_pStudyDataAccessor.Get("StudyInfo", ref sXMLGetData);
                 IAgtStudyInfoRW pISInfoRW = new AgtStudyInfoRW.AgtStudyInfoRW();
                 pISInfoRW.LoadStudyXML(sXMLGetData);
-                pISInfoRW.GetStudyInfoField("StudyName", ref sStudyName);
-                pISInfoRW.GetStudyInfoField("StudyPath", ref sStudyPath);
+                pISInfoRW.GetStudyInfoField("StudyName", out sStudyName);
+                pISInfoRW.GetStudyInfoField("StudyPath", out sStudyPath);
                 pISInfoRW = null;
 
                 sStudyFullPath = Path.Combine(sStudyPath, sStudyName);
@@ -640,8 +648,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 m_pStudyDataAccessor.Get("StudyInfo", ref sXMLGetData);
                 IAgtStudyInfoRW pISInfoRW = new AgtStudyInfoRW.AgtStudyInfoRW();
                 pISInfoRW.LoadStudyXML(sXMLGetData);
-                pISInfoRW.GetStudyInfoField("StudyName", ref sStudyName);
-                pISInfoRW.GetStudyInfoField("StudyPath", ref sStudyPath);
+                pISInfoRW.GetStudyInfoField("StudyName", out sStudyName);
+                pISInfoRW.GetStudyInfoField("StudyPath", out sStudyPath);
                 sStudyFullPath = Path.Combine(sStudyPath, sStudyName);
                 worklistFilePath = System.IO.Path.Combine(sStudyFullPath, @"system\worklist.wkl");
 
@@ -675,7 +683,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 pISInfoRW.AddStudyOperation("ACQUISITION", worklistFilePath, runtime, timetotal);
                 // The accessor only sees the changes once the XML is read back and stored with
                 // Set. Without this step the sample count and the ACQUISITION operation are lost.
-                pISInfoRW.GetStudyXML(ref sXMLGetData);
+                pISInfoRW.GetStudyXML(out sXMLGetData);
                 m_pStudyDataAccessor.Set("StudyInfo", sXMLGetData);
                 pISInfoRW = null;
 
@@ -880,7 +888,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
     /// <summary>
     /// Control object to host the Worklist UI Manager control
     /// </summary>
-    public class AxControl:AxHost
+    public class AxControl : AgtPicWorklistUIOcx.AxHost
     {
         /// <summary>
         /// Hosts an ActiveX control given its CLSID in string form.

@@ -6,18 +6,24 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Timers;
 using System.Runtime.InteropServices;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
-using TallalorVoyAcgEngLib;
+using TallalorVoyAcqEng = AgtVoyAcgEngLib.AgtVoyAcqEng;
+using ITallalorVoyEngLauncher = AgtVoyEngLauncherLib.IAgtVoyEngLauncher;
+using TallalorVoyEngLauncherClass = AgtVoyEngLauncherLib.AgtVoyEngLauncherClass;
+using TallalorVoyWklsEng = AgtVoyWklsEngLib.AgtVoyWklsEng;
+using ITallalorVoyWklsEng = AgtVoyWklsEngLib.IAgtVoyWklsEng;
 using Agilent.RapidControl.StatusDashboard;
 using Agilent.RapidControl.DataInterfaces;
-using TallalorPicLogbookLib;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.RapidControl.UI.PlugInProviderInterfaces;
+using ITallalorPicLogbookWrite = AgtPicLogbookLib.IAgtPicLogbookWrite;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.TormeZa;
 using Agilent.MassSpectrometry.Reporting;
 using Agilent.MassSpectrometry.LCMSAcquisition.WellaVel.Properties;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 
 
 using TallalorVoyTrace = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
@@ -25,7 +31,7 @@ using TallalorVoyTrace = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTra
 namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
 {
 	public partial class InstrumentStatusControl : System.Windows.Forms.UserControl,
-            ITallalorVoyConsolePane, IVoyCommand, ITallalorVoyContext
+            ITallalorVoyConsolePane, ITallalorVoyConsolePaneEvents, IVoyCommand, ITallalorVoyContext
 	{
         private readonly int TIMERINTERVAL;
      
@@ -80,6 +86,173 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
             // The options are kept before the shared Init runs.
             m_iniOptions = iniOptions;
             Init();
+        }
+
+        /// <summary>
+        /// Starts the pane: takes the acquisition engine from the engine launcher and listens to its events, reads the
+        /// configured devices in their configured order (device numbers 1, 2, ...), maps each to its number and its
+        /// dashboard plug-in provider, hands each provider its devices' configuration and first status, hosts the status
+        /// dashboard with the providers, and starts the status poll.
+        /// </summary>
+        private void Init()
+        {
+            const string METHOD_NAME = "InstrumentStatusControl.Init";
+            TallalorVoyTrace.TraceMe.Entry(TallalorVoyTrace.TraceSectionEnum.TR_PUBLIC, METHOD_NAME);
+            ITallalorVoyEngLauncher launcher = null;
+            try
+            {
+                launcher = new TallalorVoyEngLauncherClass();
+                if (launcher == null)
+                    throw new Exception(Resources.IDS_FAILED_TO_CREATE_LAUNCHER);
+                launcher.StartupEngines();
+                object engine = null;
+                launcher.GetEngine("AcqEng", ref engine);
+                m_AcqEngine = engine as TallalorVoyAcqEng;
+                if (m_AcqEngine == null)
+                    throw new Exception(Resources.IDS_FAILED_TO_CREATE_ACQ_ENGINE);
+                m_AcqEngine.NotifyMsgChanges += new AgtVoyAcgEngLib.IAgtVoyAcqEngEvents_NotifyMsgChangesEventHandler(m_AcqEngine_NotifyMsgChanges);
+
+                m_InstrumentConfigFile = ConfigHelper.GetDefaultInstrConfigXml();
+                m_InstConfigRW = new FensaVanRW(m_InstrumentConfigFile);
+                m_modules = m_InstConfigRW.GetConfiguredModule() ?? new IVoyModule[0];
+                m_DeviceIDToStatusXml = new Dictionary<string, string>();
+                m_DeviceIDAndDeviceNumMapper = new DeviceIDAndDeviceNumMapper(m_InstConfigRW);
+
+                // A provider of RC devices is created once and serves all its devices; the mapper creates the
+                // provider of each other device itself.
+                Dictionary<string, IRCStatusDashboardPlugInProviderPlugInAccess> rcProviders = new Dictionary<string, IRCStatusDashboardPlugInProviderPlugInAccess>();
+                int deviceNum = 1;
+                foreach (IVoyModule module in m_modules)
+                {
+                    try
+                    {
+                        IRCStatusDashboardPlugInProviderPlugInAccess provider = null;
+                        IVoyRCModuleType rcType = m_InstConfigRW.GetModuleType(module.DevID) as IVoyRCModuleType;
+                        if (rcType != null && rcType.isRcDevice)
+                        {
+                            string key = rcType.DashboardPluginProviderAsm + "|" + rcType.DashboardPluginProviderObj;
+                            if (!rcProviders.TryGetValue(key, out provider))
+                            {
+                                string asmPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(
+                                    (System.Reflection.Assembly.GetEntryAssembly() ?? System.Reflection.Assembly.GetExecutingAssembly()).Location), rcType.DashboardPluginProviderAsm);
+                                provider = Activator.CreateInstanceFrom(asmPath, rcType.DashboardPluginProviderObj).Unwrap() as IRCStatusDashboardPlugInProviderPlugInAccess;
+                                rcProviders[key] = provider;
+                            }
+                        }
+                        m_DeviceIDAndDeviceNumMapper.Add(module.DevID, deviceNum, provider);
+                    }
+                    catch (Exception ex)
+                    {
+                        TallalorVoyTrace.TraceMe.TraceError(TallalorVoyTrace.TraceSectionEnum.TR_PUBLIC, METHOD_NAME,
+                            "DeviceID '{0}': no dashboard plug-in provider. #Exception: {1}", module.DevID, ex.ToString());
+                    }
+                    deviceNum++;
+                }
+
+                // The providers send their devices' commands and driver data through this pane.
+                foreach (IRCStatusDashboardPlugInProviderBase provider in m_DeviceIDAndDeviceNumMapper.GetPluginProviders())
+                {
+                    Agilent.RapidControl.UI.PlugInProviderInterfaces.IRCStatusDashboardPlugInProviderEvents controlEvents = provider as Agilent.RapidControl.UI.PlugInProviderInterfaces.IRCStatusDashboardPlugInProviderEvents;
+                    if (controlEvents != null)
+                    {
+                        controlEvents.UnifiedDirectControl += m_DashboardControl_UnifiedDirectControl;
+                        controlEvents.UnifiedRequestResponse += m_DashboardControl_UnifiedRequestResponse;
+                    }
+                    Agilent.RapidControl.DriverStorageInterfaces.IRCDriverDataEventsIF dataEvents = provider as Agilent.RapidControl.DriverStorageInterfaces.IRCDriverDataEventsIF;
+                    if (dataEvents != null)
+                    {
+                        dataEvents.RequestDriverData += m_DashboardControl_RequestDriverData;
+                        dataEvents.StoreDriverData += m_DashboardControl_StoreDriverData;
+                        dataEvents.UnlockDriverData += m_DashboardControl_UnlockDriverData;
+                    }
+                }
+
+                // Each mapped device gets its configuration, then (the configuration ended) its current status; the
+                // status seeds the cache the poll compares against.
+                m_DeviceIDAndDeviceNumMapper.BeginConfiguration();
+                foreach (IVoyModule module in m_modules)
+                {
+                    int number = m_DeviceIDAndDeviceNumMapper.GetDeviceNum(module.DevID);
+                    try
+                    {
+                        if (number != 0)
+                            m_DeviceIDAndDeviceNumMapper.SetConfigSettings(number, module.ConfigXML ?? String.Empty);
+                    }
+                    catch (Exception ex)
+                    {
+                        TallalorVoyTrace.TraceMe.TraceError(TallalorVoyTrace.TraceSectionEnum.TR_PUBLIC, METHOD_NAME,
+                            "DeviceID '{0}': failed to set its configuration. #Exception: {1}", module.DevID, ex.ToString());
+                    }
+                }
+                m_DeviceIDAndDeviceNumMapper.EndConfiguration();
+                foreach (IVoyModule module in m_modules)
+                {
+                    int number = m_DeviceIDAndDeviceNumMapper.GetDeviceNum(module.DevID);
+                    if (number == 0)
+                        continue;
+                    try
+                    {
+                        string statusXml = String.Empty;
+                        m_AcqEngine.GetDeviceStatus(module.DevID, ref statusXml);
+                        m_DeviceIDToStatusXml[module.DevID] = statusXml;
+                        if (!String.IsNullOrEmpty(statusXml))
+                            m_DeviceIDAndDeviceNumMapper.SetDeviceStatus(number, statusXml);
+                    }
+                    catch (Exception ex)
+                    {
+                        TallalorVoyTrace.TraceMe.TraceError(TallalorVoyTrace.TraceSectionEnum.TR_PUBLIC, METHOD_NAME,
+                            "DeviceID '{0}': failed to set its status. #Exception: {1}", module.DevID, ex.ToString());
+                    }
+                }
+
+                try
+                {
+                    HostDashboard();
+                }
+                catch (Exception ex)
+                {
+                    // The devices are still polled and their providers kept up to date without the dashboard view.
+                    TallalorVoyTrace.TraceMe.TraceException(TallalorVoyTrace.TraceSectionEnum.TR_PUBLIC, METHOD_NAME, ex);
+                    LogEnumObj logParams = new LogEnumObj();
+                    logParams.eventUser = System.Environment.UserName;
+                    logParams.Msg = Resources.IDS_FAILED_TO_INIT_ISP + " " + ex.Message;
+                    logParams.logType = LogEnumObj.LogType.EVT_ERROR;
+                    logParams.helpID = 0;
+                    logParams.logCateg = LogEnumObj.LogCategory.CAT_EMPTY;
+                    logParams.logSource = LogEnumObj.LogSource.SRC_INSTRMGR;
+                    LogMessageToLogBook.LogMessage(logParams);
+                }
+
+                m_StatusTimer = new System.Timers.Timer(TIMERINTERVAL);
+                m_StatusTimer.Elapsed += new ElapsedEventHandler(m_StatusTimer_Elapsed);
+                m_StatusTimer.Enabled = Visible;
+            }
+            catch (Exception ex)
+            {
+                TallalorVoyTrace.TraceMe.TraceException(TallalorVoyTrace.TraceSectionEnum.TR_PUBLIC, METHOD_NAME, ex);
+                throw;
+            }
+            finally
+            {
+                if (launcher != null && Marshal.IsComObject(launcher))
+                    Marshal.ReleaseComObject(launcher);
+                TallalorVoyTrace.TraceMe.Exit(TallalorVoyTrace.TraceSectionEnum.TR_PUBLIC, METHOD_NAME);
+            }
+        }
+
+        /// <summary>
+        /// Hosts the status dashboard (a WPF view inside its WinForms control) with the device plug-in providers, each
+        /// device at its number's position.
+        /// </summary>
+        private void HostDashboard()
+        {
+            m_DashboardControl = new DashboardFormsControl();
+            m_DashboardControl.Dock = DockStyle.Fill;
+            panel1.Controls.Add(m_DashboardControl);
+            m_DashboardControl.BeginConfiguration();
+            m_DashboardControl.SetPlugInProviders(m_DeviceIDAndDeviceNumMapper.GetPluginProviders());
+            setDeviceUIPosition(m_modules);
+            m_DashboardControl.EndConfiguration();
         }
 
         void ITallalorVoyConsolePane.SetReadonlyMode(bool readonlyMode)
@@ -274,7 +447,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
                         // A status is pushed only when both the new and the cached XML are
                         // non-empty and differ. A device with no cached entry is never pushed
                         // here, so the cache must be seeded elsewhere, for example by the
-                        // etConfigDataChanged handler, before polling can update that device.
+                        // eDeviceConfigUpdated handler, before polling can update that device.
                         if (!String.IsNullOrEmpty(statusXml) && 
                             !String.IsNullOrEmpty(prevStatusXml) && 
 							(String.Compare(prevStatusXml, statusXml) != 0))
@@ -372,7 +545,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
                     // already running then sees m_AcqEngine as null and returns at the guard in
                     // UpdateStatusInfo. Both fields are set to null so that a second call to
                     // ShutEng does nothing.
-                    Marshal.ReleaseComObject(m_AcqEngine);
+                    m_AcqEngine.NotifyMsgChanges -= new AgtVoyAcgEngLib.IAgtVoyAcqEngEvents_NotifyMsgChangesEventHandler(m_AcqEngine_NotifyMsgChanges);
+                    if (Marshal.IsComObject(m_AcqEngine))
+                        Marshal.ReleaseComObject(m_AcqEngine);
                     m_AcqEngine = null;
                 }
 
@@ -409,7 +584,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
                 // The console context decides whether the report action is allowed; when it is
                 // not, the user is told and no report is made. objContext must already have been
                 // set through SetContext, or this line throws.
-                if ((objContext.CanExecuteAction("InstrStatusPane.GenerateReport", ref reason)))
+                if ((objContext.CanExecuteAction("InstrStatusPane.GenerateReport", out reason)))
                 {
                     RdlReportManager rm = new RdlReportManager();
                     rm.Error += new ErrorInfo(rm_Error);
@@ -482,7 +657,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
 
                 // inform director that the message send failed
                 string s = Resources.IDS_FAILED_TO_SEND_COMMAND_TO_DEVICE + " " + deviceID;
-                ITallalorVoyUserMessage userMessage = new TallalorVoyUserMessage(UserMessageType.Message, s);
+                ITallalorVoyUserMessage userMessage = new TallalorVoyUserMessage(UserMessageType.Information, s);
                 userMessage.Details = e.StackTrace;
                 LogEnumObj logParams = new LogEnumObj();
                 logParams.eventUser = System.Environment.UserName;
@@ -564,7 +739,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
             {
                 const TallalorVoyTrace.TraceSectionEnum TRACE_SECTION_ID = TallalorVoyTrace.TraceSectionEnum.TR_EVENT;
                 TallalorVoyTrace.TraceMe.TraceException(TRACE_SECTION_ID, "InstrumentStatusControl.m_DashboardControl_UnifiedRequestResponse", e);
-                ITallalorVoyUserMessage userMessage = new TallalorVoyUserMessage(UserMessageType.Message,
+                ITallalorVoyUserMessage userMessage = new TallalorVoyUserMessage(UserMessageType.Information,
                     Resources.IDS_FAILED_TO_GET_RESPONSE_FROM_DEVICE + " " + deviceID);
                 userMessage.Details = e.StackTrace;
                 LogEnumObj logParams = new LogEnumObj();
@@ -715,7 +890,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
                         
                         switch (evtType)
 						{
-                            case eventTypes.etConfigDataChanged:
+                            case eventTypes.eDeviceConfigUpdated:
                                 {
                                     TallalorVoyTrace.TraceMe.TraceInfo(TallalorVoyTrace.TraceSectionEnum.TR_DEMONACQ,
                                         "InstrumentStatusControl.m_AcqEngine_NotifyMsgChanges", "Updating config setting in ISP started...");
@@ -736,7 +911,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
                                     }
 
                                     string[] devIDs = null;
-                                    m_InstConfigRW.GetOrderedConfigDeviceIDs(ref devIDs);
+                                    m_InstConfigRW.GetOrderedConfigDeviceIDs(out devIDs);
 
                                     // Device numbers are 1-based positions in the ordered
                                     // configuration list; for example, the third ID in devIDs gets
@@ -879,28 +1054,28 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
                 if (this.m_modules == null || this.m_modules.Length <= MINIMUM_MODULES)
                     return true;
 
-                TallalorVoyEngLauncherLib.ITallalorVoyEngLauncher objLauncher = null;
+                ITallalorVoyEngLauncher objLauncher = null;
                 object objWorklist = null;
                 try
                 {
-                    objLauncher = new TallalorVoyEngLauncherLib.TallalorVoyEngLauncherClass();
+                    objLauncher = new TallalorVoyEngLauncherClass();
 
                     if (objLauncher == null)
                     {
                         throw new Exception(Resources.IDS_FAILED_TO_CREATE_LAUNCHER);
                     }
 
-                    ((TallalorVoyEngLauncherLib.ITallalorVoyEngLauncher)objLauncher).StartupEngines();
-                    ((TallalorVoyEngLauncherLib.ITallalorVoyEngLauncher)objLauncher).GetEngine("WklsEng", ref objWorklist);
+                    ((ITallalorVoyEngLauncher)objLauncher).StartupEngines();
+                    ((ITallalorVoyEngLauncher)objLauncher).GetEngine("WklsEng", ref objWorklist);
 
-                    TallalorVoyWklsEngLib.TallalorVoyWklsEng objWklistEng = objWorklist as TallalorVoyWklsEngLib.TallalorVoyWklsEng;
+                    TallalorVoyWklsEng objWklistEng = objWorklist as TallalorVoyWklsEng;
 
                     if (objWklistEng != null)
                     {
                         // While the worklist engine reports that it is running, closing goes ahead
                         // without offering standby, so instruments in use are not sent a standby
                         // command.
-                        if (((TallalorVoyWklsEngLib.ITallalorVoyWklsEng)objWklistEng).IsRunning())
+                        if (((ITallalorVoyWklsEng)objWklistEng).IsRunning())
                         {
                             return true;
                         }

@@ -115,7 +115,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BralaLix
         {
             eMethod = 0,
             ePretreatment,
-            eMethodMetaData
+            eMethodMetaData,
+            METHOD_TYPE_DATAFILE = eMethod,
+            METHOD_TYPE_PRETREATMENT = ePretreatment
         }
         #endregion
 

@@ -28,6 +28,7 @@ namespace Tests.P076
         public readonly List<Tuple<string, string, object>> Values = new List<Tuple<string, string, object>>();
         public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
 
+        readonly string[] args;
         Process process;
         BlockingCollection<string> answers;
         readonly StringBuilder log = new StringBuilder();
@@ -83,7 +84,8 @@ namespace Tests.P076
             Symlink(Bin, appBase + "/bin");
             Symlink(Bin + "/Reports", appBase + "/Reports");
             Symlink(appBase + "/Reports", appBase + "\\Reports");
-            try { Begin(args.Length > 0 ? args : new[] { "Console" }); }
+            this.args = args.Length > 0 ? args : new[] { "Console" };
+            try { Begin(this.args); }
             catch { Dispose(); throw; }
         }
 
@@ -105,6 +107,13 @@ namespace Tests.P076
             process.BeginErrorReadLine();
             Call(SetValues, string.Join("\n", Values.Select(v => v.Item1 + "\t" + v.Item2 + "\t" + (v.Item3 is int ? "d" : "s") + "\t" + v.Item3)));
             Start(args);
+        }
+
+        /// <summary>Ends the console's process, then starts the console again on the same homes and registry.</summary>
+        public void Restart()
+        {
+            End();
+            Begin(args);
         }
 
         /// <summary>Runs the console's Main with these arguments, in a new domain of the same process when one has run already.</summary>

@@ -246,7 +246,7 @@ namespace Tests.P076
                 H.Field<Button>(d, "btnOK").PerformClick();
             })));
         }
-        static void DiskClosed() { H.Result(Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "DiskSettings") ? null : "closed"); }
+        static void Closed() { H.Result(Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == (string)H.Arg) ? null : "closed"); }
         static void SaveDisk() { H.OnUi(f => { TestUtil.Call(H.Field<object>(f, "m_statusBarMgr"), "SaveDiskSettings"); return Status(f, "lblDiskInfo").Text; }); }
 
         [Fact]
@@ -257,7 +257,7 @@ namespace Tests.P076
                 host.WaitFor(Shown);
                 host.Call(OpenDiskSettings);
                 Assert.NotNull(host.WaitFor(ChooseDisk));
-                Assert.NotNull(host.WaitFor(DiskClosed));
+                Assert.NotNull(host.WaitFor(Closed, "DiskSettings"));
                 Assert.Matches(@"^/ \d+\.\d\d GB free$", host.Call(SaveDisk));
                 var disk = System.Xml.Linq.XElement.Load(Path.Combine(host.Customer, "appstore/_default/Console/DiskSettings.xml"));
                 Assert.Equal("/ 1", string.Join(" ", disk.Descendants("Value").Select(v => v.Value)));
@@ -317,6 +317,60 @@ namespace Tests.P076
                 host.Call(View, "SpectrumPane");
                 host.Call(View, "ActualsPane");
                 Assert.Equal("SpectrumPane DockedRight True;ActualsPane DockedRight True|AppConsoleForm", host.Call(Panes));
+            }
+        }
+
+        /// <summary>In the console: the pane ("key side") moves to that side, as a user drags it there.</summary>
+        static void Move()
+        {
+            string[] arg = ((string)H.Arg).Split(' ');
+            H.OnUi(f => { Dock(f).ControlPanes[arg[0]].RepositionToGroup(Dock(f).DockAreas.First(a => a.DockedLocation.ToString() == arg[1]), 0); return "moved"; });
+        }
+        static void SaveSettings() { H.OnUi(f => TestUtil.Call(H.Field<object>(f, "m_settingsManager"), "SaveConsoleSettings") ?? "saved"); }
+        static void Ask() { H.OnUi(f => f.BeginInvoke(new Action(() => Menu(f, (string)H.Arg))) != null); }
+        static void NameLayout()
+        {
+            H.OnDialog("Layout", d => d.BeginInvoke(new Action(() =>
+            {
+                // The name is typed, then the box is left (which completes the name), then the button clicked.
+                H.Field<ComboBox>(d, "cbLayout").Text = (string)H.Arg;
+                d.ValidateChildren();
+                H.Field<Button>(d, "btnSave").PerformClick();
+            })));
+        }
+
+        [Fact]
+        public void LayoutSavedUnderANewNameIsLoadedAgainByLoadLayoutAndAtTheNextStart()
+        {
+            using (var host = new H(H.Pane("MethodPane") + H.Pane("SpectrumPane"), false, h => Directory.CreateDirectory(h.Customer + "/Contexts/Acquisition")))
+            {
+                host.WaitFor(Shown);
+                host.Call(Move, "MethodPane DockedLeft");
+                host.Call(View, "SpectrumPane");
+                string saved = host.Call(Panes);
+                Assert.Equal("MethodPane DockedLeft True;SpectrumPane DockedRight False|AppConsoleForm", saved);
+                host.Call(Ask, "SaveAsLayout");
+                Assert.NotNull(host.WaitFor(NameLayout, "MyLayout"));
+                Assert.NotNull(host.WaitFor(Closed, "Layout"));
+
+                // Another layout becomes the current one, then File > Load Layout takes the first again.
+                host.Call(Move, "MethodPane DockedRight");
+                host.Call(View, "SpectrumPane");
+                host.Call(Ask, "SaveAsLayout");
+                Assert.NotNull(host.WaitFor(NameLayout, "Other"));
+                Assert.NotNull(host.WaitFor(Closed, "Layout"));
+                Assert.NotEqual(saved, host.Call(Panes));
+                host.Call(Ask, "LoadLayout");
+                Assert.NotNull(host.WaitFor(NameLayout, "MyLayout.lyt"));
+                // The layout loads once the dialog has closed, in the same UI callback.
+                string loaded = null;
+                for (int i = 0; i < 100 && (loaded = host.Call(Panes)) != saved; i++) Thread.Sleep(100);
+                Assert.Equal(saved, loaded);
+
+                host.Call(SaveSettings);
+                host.Restart();
+                host.WaitFor(Shown);
+                Assert.Equal(saved, host.Call(Panes));
             }
         }
     }

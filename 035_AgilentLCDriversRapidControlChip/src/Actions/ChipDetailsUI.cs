@@ -18,6 +18,7 @@ using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolTip;
 using System.IO;
+using ColumnStyle = System.Windows.Forms.ColumnStyle;
 
 namespace Agilent.LCDrivers.RapidControl.ChipCube.Actions
 {

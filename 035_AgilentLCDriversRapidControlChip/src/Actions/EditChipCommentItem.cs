@@ -32,7 +32,7 @@ namespace Agilent.LCDrivers.RapidControl.ChipCube.Actions
         }
 
         /// <summary>
-        /// Enabled only when the base allows it, the chip load state is known and no acquisition
+        /// Enabled only when the base allows it, a chip is in the module and no acquisition
         /// job is running.
         /// </summary>
         protected override bool IsEnabled()
@@ -42,9 +42,8 @@ namespace Agilent.LCDrivers.RapidControl.ChipCube.Actions
                 return false;
             }
 
-            // An unknown load state disables editing because there is no known chip to attach a
-            // comment to.
-            if (((ChipCubeStatusBO)StatusBO).Status.ChipLoadState == Agilent.LCDrivers.ChipCube.BusinessObjects.StatusChipLoadStateEnum.ChipStatusUnknown)
+            // Without a chip there is nothing to attach a comment to.
+            if (((ChipCubeStatusBO)StatusBO).Status.ChipLoadState == Agilent.LCDrivers.ChipCube.BusinessObjects.StatusChipLoadStateEnum.No_chip)
                 return false;
 
             return !StatusBO.Status.IsAcquisitionJobExecuting;

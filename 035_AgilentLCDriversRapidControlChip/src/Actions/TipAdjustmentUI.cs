@@ -74,8 +74,8 @@ namespace Agilent.LCDrivers.RapidControl.ChipCube.Actions
             m_adjustTipCommand.XSpecified = false;
             m_adjustTipCommand.YSpecified = true;
 
-            // Use relative to port position
-            m_adjustTipCommand.Y.MovingMode = MovingModeEnum.UsePortPosition;
+            // Move relative to the present tip position
+            m_adjustTipCommand.Y.MovingMode = MovingModeEnum.Relative;
         }
 
         private void ultraButtonOK_Click(object sender, EventArgs e)

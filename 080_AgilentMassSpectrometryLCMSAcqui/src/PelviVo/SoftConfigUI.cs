@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 using System.Configuration;
 using System.Linq;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using AgtVoyAcgEngLib;
 using AgtVoyWklsEngLib;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
@@ -18,6 +18,8 @@ using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using AgtVoyEngLauncherLib;
 using Agilent.RapidControl.UI.ConfigInterfaces;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
 {
@@ -590,7 +592,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
                 }
 
                 object waitingForEng = null;
-                engLauncher.GetEngine("AcqEng", out waitingForEng);
+                engLauncher.GetEngine("AcqEng", ref waitingForEng);
                 eng = waitingForEng as IAgtVoyAcqEng;
 
                 if (eng == null)
@@ -632,8 +634,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
             try
             {
                 engLauncher = new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass();
-                object tempEng;
-                engLauncher.GetEngine("WklsEng", out tempEng);
+                object tempEng = null;
+                engLauncher.GetEngine("WklsEng", ref tempEng);
 
                 eng = tempEng as AgtVoyWklsEng;
                 if (eng == null)
@@ -825,7 +827,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
                 }
                 else
                 {
-                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.ErrorMessage, String.Format(CultureInfo.InvariantCulture, Properties.Resources.MENU_NOT_SUPPORTED, menuId)));
+                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error, String.Format(CultureInfo.InvariantCulture, Properties.Resources.MENU_NOT_SUPPORTED, menuId)));
                 }
             }
             catch (Exception e)

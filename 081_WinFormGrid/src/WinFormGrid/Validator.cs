@@ -7,7 +7,7 @@ using System.Runtime.Remoting.Contexts;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.SamplePositionValidator;
-using Agilent.MassSpectrometry.SplashScreen.AgtSplashScreen;
+using Agilent.MassSpectrometry.CommonControls.LansaLio;
 using Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator;
 
 namespace WinFormGrid
@@ -355,7 +355,7 @@ namespace WinFormGrid
             {
                 if (s.IsSamplerConfigured)
                 {
-                    ret = s.ValidateSamplePosition(sPos, ref errorMsg);
+                    ret = s.ValidateSamplePosition(sPos, out errorMsg);
                 }
                 else
                 {

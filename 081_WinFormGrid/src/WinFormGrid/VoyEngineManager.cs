@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using AGTPICWORKLISTLib;
 using AgtVoyEngLauncherLib;
 using TelriVio;
+using AgtStudyEng = TelriVio.TallalorStudyEng;
 using AgtVoyWklsEngLib;
 using AgtVoyAcgEngLib;
 
@@ -52,7 +53,8 @@ namespace WinFormGrid
                 pLauncher.GetEngine("StudyEng", ref pEngObject);
                 m_studyEng = pEngObject as AgtStudyEng;
 
-                if (pLauncher != null)
+                // The launcher may be a plain managed object (as its stand-in is), which has no COM reference to release.
+                if (pLauncher != null && Marshal.IsComObject(pLauncher))
                 {
                     // The launcher is released here. The engines obtained from it are kept for the
                     // life of the process.

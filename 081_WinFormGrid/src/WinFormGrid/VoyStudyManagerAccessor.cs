@@ -10,6 +10,7 @@ using Microsoft.Win32;
 using AgtVoyEngLauncherLib;
 using AgtVoyWklsEngLib;
 using TelriVio;
+using AgtStudyEng = TelriVio.TallalorStudyEng;
 using AGTPICWORKLISTLib;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW;
 using Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator;
@@ -26,7 +27,8 @@ namespace WinFormGrid
         private const string acqOperation = "ACQUISITION";
         private const string stydyType = "TobeDecided";
         private int totalSamplesInWorklist;
-        private AgtStudyEng m_studyEng = null;
+        // Static like the flags below: Initialize runs once a process, and later instances use the same engine.
+        private static AgtStudyEng m_studyEng = null;
         private IAgtStudyInfoRW pStudyInfoRW = null;
         private const int SW_NORMAL = 1;
         [DllImport("user32.dll", CharSet = CharSet.Auto)]

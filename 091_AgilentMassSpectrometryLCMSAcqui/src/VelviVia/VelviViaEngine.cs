@@ -12,7 +12,7 @@ using Agilent.RapidControl.ResourceInterfaces;
 using Agilent.RapidControl.UI.AutoConfigInterfaces;
 using Agilent.RapidControl.AutoConfigControlInterfaces;
 using Agilent.MassSpectrometry.LCMSAcquisition.VelviVia.Properties;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 

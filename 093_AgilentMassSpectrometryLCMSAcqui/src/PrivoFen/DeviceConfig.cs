@@ -5,10 +5,11 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using FensaVan = Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
-using AgtVoyTrace = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.PrivoFen
 {
+    // Inside the namespace, so that it is found before the namespace of that name in referenced assemblies.
+    using AgtVoyTrace = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
     /// <summary>
     /// This User Control will be used to edit the relationship b/w device ordinals and device
     /// </summary>

@@ -38,6 +38,12 @@ namespace Agilent.DataStore
         /// </summary>
         [System.Runtime.Serialization.EnumMember]
         Method = 0x000000008,
+
+        /// <summary>
+        /// Stored to be accessible on this machine only.
+        /// </summary>
+        [System.Runtime.Serialization.EnumMember]
+        StrictlyLocal = 0x000000010,
     }
 
     /// <summary>

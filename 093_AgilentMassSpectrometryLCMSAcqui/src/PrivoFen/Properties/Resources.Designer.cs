@@ -78,6 +78,24 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PrivoFen.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to the driver data warning.
+        /// </summary>
+        internal static string DriverDataWarningMessage {
+            get {
+                return ResourceManager.GetString("DriverDataWarningMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to the driver data warning's title.
+        /// </summary>
+        internal static string DriverDataWarningMessageTitle {
+            get {
+                return ResourceManager.GetString("DriverDataWarningMessageTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Event ordering not set for device..
         /// </summary>
         internal static string EventOrderingNotRegistered {

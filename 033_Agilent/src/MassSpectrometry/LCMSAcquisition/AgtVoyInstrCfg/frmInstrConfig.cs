@@ -65,7 +65,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
         string prevIP = string.Empty;
         string newIP = string.Empty;
         DataStoreEngine dataStoreEngine;
-        AgtVoySystemHelper.AgtVoySystemHelper m_systemHelper;
+        PelriBex.PelriBex m_systemHelper;
         #region HelpSystem
         private Dictionary<Control, string> m_helpIDMappings = new Dictionary<Control, string>();
         
@@ -79,7 +79,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
             try
             {
                 InitializeComponent();
-                m_systemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_systemHelper = new PelriBex.PelriBex();
                 HelpEventHandler hndrHelpEvent = new HelpEventHandler(HelpRequestedEventHandler);
                 // Help ids are assigned only when the embedded help XML has a //Pane/Control node.
                 XmlElement help_details = GetXMLElement(Agilent.MSAcquisition.AgtVoyInstrCfg.Properties.Resources.InstrConfig, ControlNodeXPath);
@@ -514,7 +514,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                         m_lstRCConfigModules.Add(VoyModule);
 
                         IVoyRCModuleType types = null;
-                        m_InstrConfigRW.GetRCConfigModuleType(VoyModule.DevID, ref types);
+                        m_InstrConfigRW.GetRCConfigModuleType(VoyModule.DevID, out types);
 
                         if (null == types)
                         {                            
@@ -542,7 +542,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
 
                 {
                     IVoyModule[] RCConfigModule = null;                    
-                    bool invalidConnInfo = deviceConfigUI.ShowDeviceConfiguration(ref RCConfigModule);
+                    bool invalidConnInfo = deviceConfigUI.ShowDeviceConfiguration(out RCConfigModule);
 
                     // Modules are written back only when the dialog returns OK and its call
                     // reports true. A failed name update for one module is traced, and that module
@@ -1739,8 +1739,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                 string strConnectionInfo = string.Empty;
 
                 //QQQ
-                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((long)AgtVoyTypeID.SCIC_QQQ_443 );
-                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((long)AgtVoyTypeID.SCIC_QQQ_443);
+                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((int)AgtVoyTypeID.SCIC_QQQ_443 );
+                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((int)AgtVoyTypeID.SCIC_QQQ_443);
                 if (string.IsNullOrEmpty(strConnectionInfo) == false)
                 {
                     textBoxIPQqQ.Text = strConnectionInfo;
@@ -1762,8 +1762,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                     bIsMSDevConfigured = true;
                 }
                 //QTOF
-                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((long)AgtVoyTypeID.SCIC_QTOF_442);
-                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((long)AgtVoyTypeID.SCIC_QTOF_442);
+                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((int)AgtVoyTypeID.SCIC_QTOF_442);
+                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((int)AgtVoyTypeID.SCIC_QTOF_442);
                 if (string.IsNullOrEmpty(strConnectionInfo) == false)
                 {
                     textBoxIPQTOF.Text = strConnectionInfo;                    
@@ -1783,8 +1783,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                     bIsMSDevConfigured = true;
                 }
                 //TOF
-                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((long)AgtVoyTypeID.SCIC_TOF_427);
-                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((long)AgtVoyTypeID.SCIC_TOF_427);
+                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((int)AgtVoyTypeID.SCIC_TOF_427);
+                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((int)AgtVoyTypeID.SCIC_TOF_427);
                 if (string.IsNullOrEmpty(strConnectionInfo) == false)
                 {
                     textBoxIPTOF.Text = strConnectionInfo;
@@ -1832,8 +1832,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                     }
                 }
                 //LC
-                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((long)AgtVoyTypeID.SCIC_LC_407);
-                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((long)AgtVoyTypeID.SCIC_LC_407);
+                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((int)AgtVoyTypeID.SCIC_LC_407);
+                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((int)AgtVoyTypeID.SCIC_LC_407);
                 if (string.IsNullOrEmpty(strConnectionInfo) == false)
                 {
                     textBoxIPLC.Text = strConnectionInfo;
@@ -1848,8 +1848,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                     textBoxIPLC.Enabled = false;
                 }
                 //CE
-                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((long)AgtVoyTypeID.SCIC_CECLUSTER_408);
-                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((long)AgtVoyTypeID.SCIC_CECLUSTER_408);
+                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((int)AgtVoyTypeID.SCIC_CECLUSTER_408);
+                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((int)AgtVoyTypeID.SCIC_CECLUSTER_408);
                 if (string.IsNullOrEmpty(strConnectionInfo) == false)
                 {
                     textBoxIPCE.Text = strConnectionInfo;
@@ -1876,8 +1876,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                 }
                 
                 //ADC
-                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((long)AgtVoyTypeID.SCIC_ADC_402);
-                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((long)AgtVoyTypeID.SCIC_ADC_402);
+                bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((int)AgtVoyTypeID.SCIC_ADC_402);
+                strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((int)AgtVoyTypeID.SCIC_ADC_402);
                 if (string.IsNullOrEmpty(strConnectionInfo) == false)
                 {
                     textBoxIPADC.Text = strConnectionInfo;
@@ -1899,8 +1899,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                 }
                 else
                 {                    
-                    bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((long)AgtVoyTypeID.SCIC_TELBEZO_446);
-                    strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((long)AgtVoyTypeID.SCIC_TELBEZO_446);
+                    bIsDevConfigured = m_InstrConfigRW.IsDevConfigured((int)AgtVoyTypeID.SCIC_TELBEZO_446);
+                    strConnectionInfo = m_InstrConfigRW.GetDevConnectionInfo((int)AgtVoyTypeID.SCIC_TELBEZO_446);
                     if (string.IsNullOrEmpty(strConnectionInfo) == false)
                     {
                         textBoxCOMPortTELBEZO.Text = strConnectionInfo;
@@ -2769,8 +2769,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                     // configuration is read, so the saved blob carries the new values.
                     m_ctlConfig.ComPort = Convert.ToInt32(lPort);
                     m_ctlConfig.DestPathName = Path;
-                    MSXML2.IXMLDOMDocument2 objDoc = m_ctlConfig.Config;
-                    m_objGarbeVio.SaveXML(garbeVio.docType.XBlob, Path, ref objDoc, string.Empty);
+                    MSXML2.IXMLDOMDocument2 objDoc = m_ctlConfig.get_Config();
+                    m_objGarbeVio.SaveXML(garbeVio.docType.docTypeConfig, Path, ref objDoc, string.Empty);
                     TraceMe.Exit(TraceLevel.L1, "FillInfoToCTCSDK --- True");
                     return true;
                 }

@@ -9,6 +9,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
     /// </summary>
     class TraceMe
     {
+        /// <summary>Trace levels of function entries and exits, and of notifications.</summary>
+        public const int TR_FUNCTION = 1;
+        public const int TR_NOTIFY = 2;
+
         /// <summary>
         /// int.MinValue is the sentinel for no registered module. Every public method checks it
         /// first and returns without touching the native library.

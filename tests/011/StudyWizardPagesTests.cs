@@ -1,0 +1,326 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW;
+using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySystemWizardDefinitions;
+using Agilent.MSAcquisition.MelviVan;
+using AgtStudySystemIDLInterfacesLib;
+using Xunit;
+
+namespace Tests.P011
+{
+    /// <summary>Plays the study submitter: starts the study wizard (090) on the page configuration 090 ships, whose pages are 011's.</summary>
+    public class StudyWizardPagesTests : IDisposable
+    {
+        const string Key = @"SOFTWARE\StudyWizardPages";
+        readonly string dir = TestUtil.TempDir();
+        IAgtStudyCreator wizard;
+        StudyCreatorDlgResult result;
+        string studyPath;
+        Exception failure;
+        Thread ui;
+        Form form;
+
+        public StudyWizardPagesTests()
+        {
+            TestUtil.SetRegistry(Key, "Home", AppDomain.CurrentDomain.BaseDirectory);
+            Instrument(Home);
+            Creator = Path.Combine(dir, "Creator");
+            Copy(Path.Combine(Root(), "090_Agilent", "config", "Configuration", "study_creators", "StudyWizard"), Creator);
+        }
+
+        /// <summary>The study creator's folder as 090 ships it (the page configuration by UI language, the quantitation
+        /// scripts and report template), copied for the test: the pages keep their last settings in it.</summary>
+        readonly string Creator;
+
+        static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string folder in Directory.GetDirectories(from)) Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
+        }
+
+        /// <summary>The homes, one for the test process: Mono caches registry values by key spelling, so the pages may read the first test's.</summary>
+        static readonly string Home = TestUtil.TempDir();
+
+        static readonly Type Globals = typeof(Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex).Assembly.GetType("Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.Globals");
+
+        /// <summary>Homes in the folder (keys from part 075's constants) with an instrument whose sampler (ALS_1) holds a
+        /// 96-well plate on tray 1 and vials on tray 2, and the shipped sample container catalogue.</summary>
+        static void Instrument(string dir)
+        {
+            string acq = (string)Globals.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null);
+            TestUtil.SetRegistry(acq.Substring(0, acq.Length - @"\Workstation\Acq".Length), "CustomerHome", dir);
+            TestUtil.SetRegistry(acq, "Home", dir);
+            TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" +
+                "<DeviceModuleType><Name>ALS</Name><ModuleType><Name>ALS</Name><Priority>1</Priority><isSampler>true</isSampler><Technique>LC</Technique></ModuleType></DeviceModuleType>" +
+                "</DeviceModuleTypes></instrType></InstrTypes>");
+            TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes /></AllSCICDeviceTypes>");
+            string trays = "<Config><Tray_Type>WellPlateTray</Tray_Type><Tray_Wellplate_Identifier>WellPlate96</Tray_Wellplate_Identifier>" +
+                "<Tray_Wellplate_NumberOfRows>8</Tray_Wellplate_NumberOfRows><Tray_Wellplate_NumberOfColumns>12</Tray_Wellplate_NumberOfColumns><Tray2_Type>VialTray54</Tray2_Type></Config>";
+            TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList><VoyModule><DevID>ALS_1</DevID><DevName>ALS</DevName><ConfigXML>" +
+                System.Security.SecurityElement.Escape(trays) + "</ConfigXML><isRCDevice>true</isRCDevice></VoyModule></VoyModuleList></instrDevice>" +
+                "<instrumentInfo><DevConfigs /><isVirtual>false</isVirtual></instrumentInfo></InstrConfig>");
+            TestUtil.WriteBoth(Path.Combine(dir, @"Configuration\System\Core\SampleContainerInfo.xml"),
+                File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Configuration/System/Core/SampleContainerInfo.xml")));
+            // The worklist page starts its editor from the shipped blank template.
+            TestUtil.WriteBoth(Path.Combine(dir, @"Worklist Templates\default.wkt"),
+                File.ReadAllText(Path.Combine(Root(), "011_AgilentMassSpectrometryLCMSAcqui", "config", "default.wkt")));
+        }
+
+        /// <summary>The checkout, above the test's folder or this source file.</summary>
+        static string Root([System.Runtime.CompilerServices.CallerFilePath] string source = null)
+        {
+            foreach (string start in new[] { AppDomain.CurrentDomain.BaseDirectory, source })
+                for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+                    if (File.Exists(Path.Combine(d.FullName, "All.sln")))
+                        return d.FullName;
+            throw new DirectoryNotFoundException("The checkout is not found.");
+        }
+
+        public void Dispose()
+        {
+            if (form != null && ui.IsAlive)
+                try { form.Invoke(new Action(form.Close)); } catch (Exception) { }
+            if (ui != null) ui.Join(10000);
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        Form Start(string studyType, string creator = null)
+        {
+            ui = new Thread(() =>
+            {
+                try
+                {
+                    wizard = new StudyWizard();
+                    wizard.Initialize(studyType, studyType, creator ?? Creator);
+                    string path = null;
+                    result = wizard.Start("StudyWizardConfig.xml", ref path);
+                    studyPath = path;
+                }
+                catch (Exception e) { failure = e; }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            for (int i = 0; i < 300 && form == null && ui.IsAlive; i++, Thread.Sleep(100))
+                form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is StudyWizard && f.Visible);
+            Assert.True(form != null, failure?.ToString());
+            return form;
+        }
+
+        static T On<T>(Form form, Func<T> f) { return (T)form.Invoke(f); }
+
+        static void Click(Form form, string button) { form.Invoke(new Action(() => TestUtil.Call(form, button + "_Click", null, EventArgs.Empty))); }
+
+        static string Text(Form form, string control) { return On(form, () => ((Control)TestUtil.Get(form, control)).Text); }
+
+        [Fact]
+        public void TheWizardLoadsThePagesItsShippedConfigurationNames()
+        {
+            Form form = Start("PKwithLIMS");
+            Assert.Equal("Study and sample list", Text(form, "lblWizardTitle"));
+            UserControl[] pages = On(form, () => (UserControl[])TestUtil.Get(form, "m_WizardPages"));
+            Assert.Equal(new[] { "ImportWizardPage", "AcquisitionWizardPage", "QuantitationWizardPage", "WorklistWizardPage" }, pages.Select(p => p.GetType().Name));
+        }
+
+        /// <summary>A field's value in each sample of a sample list.</summary>
+        static string[] Field(string sampleList, string name)
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml(sampleList);
+            return doc.SelectNodes("//SampleInfo/Field[Name='" + name + "']/Value").Cast<System.Xml.XmlNode>().Select(n => n.InnerText).ToArray();
+        }
+
+        /// <summary>Clicks the button; returns the text of the message box it shows (closed), or null when it shows none.</summary>
+        static string Press(Form form, string button)
+        {
+            var click = new Thread(() => Click(form, button));
+            click.Start();
+            string text = null;
+            while (click.IsAlive && text == null)
+            {
+                Thread.Sleep(100);
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (box == null) continue;
+                text = (string)box.Invoke(new Func<string>(() => (string)TestUtil.Get(box, "msgbox_text")));
+                box.Invoke(new Action(box.Close));
+            }
+            click.Join();
+            return text;
+        }
+
+        /// <summary>Sets controls of the wizard's current page (by field name) on its UI thread.</summary>
+        static void Fill(Form form, int page, params string[] nameValue)
+        {
+            form.Invoke(new Action(() =>
+            {
+                object p = ((UserControl[])TestUtil.Get(form, "m_WizardPages"))[page];
+                for (int i = 0; i < nameValue.Length; i += 2)
+                {
+                    object member = TestUtil.Get(p, nameValue[i]);
+                    if (member is ButtonBase && (nameValue[i + 1] == "True" || nameValue[i + 1] == "False"))
+                        ((dynamic)member).Checked = nameValue[i + 1] == "True";
+                    else if (member is Control) ((Control)member).Text = nameValue[i + 1];
+                    else p.GetType().GetField(nameValue[i], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(p, nameValue[i + 1]);
+                }
+            }));
+        }
+
+        string Data(Form form, string category)
+        {
+            return On(form, () =>
+            {
+                string xml = null;
+                ((IAgtStudyDataAccessor)TestUtil.Get(form, "m_pStudyDataAccessor")).Get(category, ref xml);
+                return xml;
+            });
+        }
+
+        /// <summary>The import page reads a sample list (CSV) through a column map into the study's sample list, and names the study.</summary>
+        [Fact]
+        public void ImportPageReadsTheSampleListThroughItsMap()
+        {
+            Form form = Import();
+            Assert.Equal("Acquisition and plates", Text(form, "lblWizardTitle"));
+            string samples = Data(form, "StudySampleList");
+            Assert.Contains("Blank 1", samples);
+            Assert.Contains("s2.d", samples);
+        }
+
+        /// <summary>Starts the wizard and goes past its import page with a sample list of two samples.</summary>
+        Form Import()
+        {
+            TestUtil.Write(Path.Combine(dir, "Input", "samples.csv"), "Name,File,Vial,Method,~peaknam1,~peakcon1\r\nBlank 1,b1.d,P1-A-01,,Caffeine,1\r\nStd 2,s2.d,P1-A-02,,Caffeine,1\r\n");
+            TestUtil.Write(Path.Combine(dir, "Maps", "map.xml"), "<MapInfo><SampleList><ColumnMappings>" +
+                "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>Name</InputColumn><MapColumnName>Sample Name</MapColumnName><MapColumnDisplayName>Name</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
+                "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>File</InputColumn><MapColumnName>Data File</MapColumnName><MapColumnDisplayName>Data File</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
+                "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>Vial</InputColumn><MapColumnName>Sample Position</MapColumnName><MapColumnDisplayName>Position</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
+                "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>Method</InputColumn><MapColumnName>Method</MapColumnName><MapColumnDisplayName>Method</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
+                "</ColumnMappings></SampleList></MapInfo>");
+            Directory.CreateDirectory(Path.Combine(dir, "Studies"));
+            Form form = Start("PKwithLIMS");
+            Fill(form, 0, "txtImportFilePath", Path.Combine(dir, "Input"), "cboImportFile", "samples.csv", "txtMapFilePath", Path.Combine(dir, "Maps"), "cboMapFile", "map.xml",
+                "txtStudyFilePath", Path.Combine(dir, "Studies"), "cboStudyNameItem1", "Date", "STUDYNAME_ITEM1_ID", "DAT", "STUDYNAME_ITEM2_ID", "BLK", "cboSubmitter", "analyst");
+            string message = Press(form, "btnNext");
+            Assert.True(message == null, message);
+            return form;
+        }
+
+        /// <summary>The acquisition page names the study's acquisition method for each sample.</summary>
+        [Fact]
+        public void AcquisitionPageSetsTheSamplesMethod()
+        {
+            TestUtil.Write(Path.Combine(dir, "Methods", "Caffeine.m", "info.xml"), "<MethodInfo />");
+            Form form = Import();
+            Fill(form, 1, "txtAcqMethodPath", Path.Combine(dir, "Methods"));
+            string message = Press(form, "btnNext");
+            Assert.True(message == null, message);
+            Assert.Equal("Quantitation", Text(form, "lblWizardTitle"));
+            string samples = Data(form, "StudySampleList");
+            // Each sample names the study's own copy of the method.
+            var methods = Field(samples, "Method");
+            Assert.Equal(2, methods.Length);
+            Assert.All(methods, m => Assert.EndsWith("methods\\Caffeine.m", m));
+            Assert.True(File.Exists(Path.Combine(methods[0], "info.xml")), methods[0]);
+        }
+
+        /// <summary>The quantitation page turns the samples' compound columns into calibration levels, and on Finish the
+        /// worklist page saves the study's worklist: the study holds its acquisition and quantitation operations.</summary>
+        [Fact]
+        public void FinishSavesTheStudyWithItsWorklistAndQuantitation()
+        {
+            TestUtil.Write(Path.Combine(dir, "Methods", "Caffeine.m", "info.xml"), "<MethodInfo />");
+            Directory.CreateDirectory(Path.Combine(dir, "Reference.d"));
+            Form form = Import();
+            Fill(form, 1, "txtAcqMethodPath", Path.Combine(dir, "Methods"));
+            string message = Press(form, "btnNext");
+            Assert.True(message == null, message);
+            Fill(form, 2, "chkGenLIMSOutput", "False", "rdbRefDataFile", "True", "txtRefDataFile", Path.Combine(dir, "Reference.d"));
+            message = Press(form, "btnNext");
+            Assert.True(message == null, message);
+            Assert.Equal("Worklist", Text(form, "lblWizardTitle"));
+            message = Press(form, "btnFinish");
+            Assert.True(message == null, message);
+            ui.Join(10000);
+            Assert.Equal(StudyCreatorDlgResult.StudyCreatorDlgResult_OK, result);
+            IAgtStudyInfoRW study = new AgtStudyInfoRW();
+            study.LoadStudy(studyPath);
+            string[] names, inputs; double[] runTimes, timeouts;
+            study.GetStudyOperations(out names, out inputs, out runTimes, out timeouts);
+            Assert.Equal(new[] { "ACQUISITION", "QUANTITATION" }, names);
+            Assert.Equal(60, timeouts[1]);
+            // The worklist holds the two samples; the quantitation scripts were copied into the study.
+            Assert.Equal(2, System.Xml.Linq.XDocument.Load(inputs[0].Replace('\\', '/')).Root.Elements("Sample").Count());
+            Assert.True(File.Exists(Path.Combine(studyPath, "system", "GenerateMethodByInputFile.quant.script")));
+        }
+
+        /// <summary>A creator folder whose configuration names the given pages of 011, in order.</summary>
+        string PagesCreator(params string[] pages)
+        {
+            string creator = Creator;
+            TestUtil.Write(Path.Combine(creator, System.Globalization.CultureInfo.InstalledUICulture.ThreeLetterWindowsLanguageName, "StudyWizardConfig.xml"),
+                "<StudyWizardConfiguration><StudyOperations><StudyOperation>ACQUISITION</StudyOperation><StudyOperation>QUANTITATION</StudyOperation></StudyOperations><WizardConfiguration><WizardPages>" +
+                string.Concat(pages.Select(p => "<WizardPage><Name>" + p + "</Name><Title>" + p + "</Title><AssemblyName>[HKEY_LOCAL_MACHINE\\" + Key + "]\\SolveRia.dll</AssemblyName>" +
+                    "<ClassName>Agilent.MassSpectrometry.LCMSAcquisition.SolveRia." + p + "</ClassName></WizardPage>")) +
+                "</WizardPages></WizardConfiguration></StudyWizardConfiguration>");
+            return creator;
+        }
+
+        /// <summary>A worklist-only study takes an existing worklist into the study (plates as assigned), which the
+        /// worklist page then opens and saves as the study's acquisition.</summary>
+        [Fact]
+        public void WorklistOnlyPageTakesAWorklistIntoTheStudy()
+        {
+            TestUtil.Write(Path.Combine(dir, "Worklists", "run.wkl"), "<Worklist><Sample><SampleName>A</SampleName><SamplePosition>P1-A-01</SamplePosition><DataFile>a.d</DataFile></Sample>" +
+                "<Sample><SampleName>B</SampleName><SamplePosition>P1-A-02</SamplePosition><DataFile>b.d</DataFile></Sample></Worklist>");
+            Directory.CreateDirectory(Path.Combine(dir, "Studies"));
+            Form form = Start("WorklistOnly", PagesCreator("WorklistOnlyWizardPage", "WorklistWizardPage"));
+            Fill(form, 0, "txtWorklistFilePath", Path.Combine(dir, "Worklists"), "cboWorklists", "run.wkl", "txtStudyFilePath", Path.Combine(dir, "Studies"),
+                "STUDYNAME_ITEM1_ID", "CTM", "cboStudyNameItem1", "Run", "STUDYNAME_ITEM2_ID", "BLK", "cboSubmitter", "analyst");
+            string message = Press(form, "btnNext");
+            Assert.True(message == null, message);
+            Assert.Equal("WorklistWizardPage", Text(form, "lblWizardTitle"));
+            message = Press(form, "btnFinish");
+            Assert.True(message == null, message);
+            ui.Join(10000);
+            Assert.Equal(StudyCreatorDlgResult.StudyCreatorDlgResult_OK, result);
+            IAgtStudyInfoRW study = new AgtStudyInfoRW();
+            study.LoadStudy(studyPath);
+            string[] names, inputs; double[] runTimes, timeouts;
+            study.GetStudyOperations(out names, out inputs, out runTimes, out timeouts);
+            Assert.Equal(new[] { "ACQUISITION" }, names);
+            var worklist = System.Xml.Linq.XDocument.Load(inputs[0].Replace('\\', '/'));
+            Assert.Equal(new[] { "P1-A-01", "P1-A-02" }, worklist.Root.Elements("Sample").Select(e => (string)e.Element("SamplePosition")));
+        }
+
+        /// <summary>After the worklist, the worklist quant page takes the quant method into the study and adds the
+        /// quantitation of the worklist's samples.</summary>
+        [Fact]
+        public void WorklistQuantPageAddsTheQuantitationOfTheWorklist()
+        {
+            TestUtil.Write(Path.Combine(dir, "Worklists", "run.wkl"), "<Worklist><Sample><SampleName>A</SampleName><SamplePosition>P1-A-01</SamplePosition><DataFile>a.d</DataFile></Sample></Worklist>");
+            TestUtil.Write(Path.Combine(dir, "QuantMethods", "quant.xml"), "<QuantMethod />");
+            Directory.CreateDirectory(Path.Combine(dir, "Studies"));
+            Form form = Start("WorklistOnly", PagesCreator("WorklistOnlyWizardPage", "WorklistWizardPage", "WorklistQuantWizardPage"));
+            Fill(form, 0, "txtWorklistFilePath", Path.Combine(dir, "Worklists"), "cboWorklists", "run.wkl", "txtStudyFilePath", Path.Combine(dir, "Studies"),
+                "STUDYNAME_ITEM1_ID", "CTM", "cboStudyNameItem1", "Run", "STUDYNAME_ITEM2_ID", "BLK", "cboSubmitter", "analyst");
+            Assert.Null(Press(form, "btnNext"));
+            Assert.Null(Press(form, "btnNext"));
+            Assert.Equal("WorklistQuantWizardPage", Text(form, "lblWizardTitle"));
+            Fill(form, 2, "chkQuantAutomation", "True", "chkGenerateReport", "False", "txtMethodPath", Path.Combine(dir, "QuantMethods"), "cboMethodFile", "quant.xml");
+            string message = Press(form, "btnFinish");
+            Assert.True(message == null, message);
+            ui.Join(10000);
+            Assert.Equal(StudyCreatorDlgResult.StudyCreatorDlgResult_OK, result);
+            IAgtStudyInfoRW study = new AgtStudyInfoRW();
+            study.LoadStudy(studyPath);
+            string[] names, inputs; double[] runTimes, timeouts;
+            study.GetStudyOperations(out names, out inputs, out runTimes, out timeouts);
+            Assert.Equal(new[] { "ACQUISITION", "QUANTITATION" }, names);
+            Assert.True(File.Exists(Path.Combine(studyPath, "system", "quant.xml")));
+        }
+    }
+}
