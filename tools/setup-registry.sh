@@ -99,6 +99,9 @@ ship 081 'Worklist*/default.wkt' "$RUN/CustomerHome/Worklist Templates/" -n
 # Part 011: the worklist page's blank template, read from <CustomerHome>/Worklist Templates\default.wkt, kept if present.
 for F in "$RUN/CustomerHome/Worklist Templates/default.wkt" "$RUN/CustomerHome/Worklist Templates\\default.wkt"; do mkdir -p "$(dirname "$F")"; cp -n "$ROOT"/011_*/config/default.wkt "$F"; done
 
+# The device values saved into each data file (part 072).
+ship 072 Configuration/System/DeviceConfigInfoSettings.xml "$RUN/InstallHome/Configuration/System/" -n
+
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }

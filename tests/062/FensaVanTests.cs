@@ -177,18 +177,29 @@ namespace Tests.P062
         public void AutoConfigurationAddsTheModulesTheLcReports()
         {
             Setup();
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../Agilent.LCDrivers.RapidControl.AutoConfiguration.dll"), Path.Combine(dir, "Agilent.LCDrivers.RapidControl.AutoConfiguration.dll"));
-            File.WriteAllText(Path.Combine(dir, "AutoConfigModules.txt"), "PUMP\n");
-            Directory.CreateDirectory(Path.Combine(dir, "c:", "temp")); // the code's debug copy goes to c:\temp
-            Environment.CurrentDirectory = dir;
+            string dll = Path.Combine(dir, "Agilent.LCDrivers.RapidControl.AutoConfiguration.dll");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../Agilent.LCDrivers.RapidControl.AutoConfiguration.dll"), dll);
+            // An earlier test may have loaded the auto-configuration from another folder: the list goes beside the loaded copy.
+            string list = Path.Combine(Path.GetDirectoryName(Activator.CreateInstanceFrom(dll, "Agilent.LCDrivers.RapidControl.AutoConfiguration.AutoConfigurationIF")
+                .Unwrap().GetType().Assembly.Location), "AutoConfigModules.txt");
+            File.WriteAllText(list, "PUMP\n");
+            try
+            {
+                Directory.CreateDirectory(Path.Combine(dir, "c:", "temp")); // the code's debug copy goes to c:\temp
+                Environment.CurrentDirectory = dir;
 
-            var rw = FensaVanRW.GetFensaVan();
-            Assert.Equal(new[] { "Pump_1", "ALS_1", "QTOF_MS_1", "Pump_2" }, Ids(rw));
-            string xml;
-            rw.GetRCConfigXML("Pump_2", out xml);
-            Assert.Contains("<ModuleID>PUMP</ModuleID>", xml);
-            Assert.Contains("<IPAddress>127.0.0.1</IPAddress>", xml);
-            Assert.Equal("MS", rw.GetModuleType("QTOF_MS_1").Technique);
+                var rw = FensaVanRW.GetFensaVan();
+                Assert.Equal(new[] { "Pump_1", "ALS_1", "QTOF_MS_1", "Pump_2" }, Ids(rw));
+                string xml;
+                rw.GetRCConfigXML("Pump_2", out xml);
+                Assert.Contains("<ModuleID>PUMP</ModuleID>", xml);
+                Assert.Contains("<IPAddress>127.0.0.1</IPAddress>", xml);
+                Assert.Equal("MS", rw.GetModuleType("QTOF_MS_1").Technique);
+            }
+            finally
+            {
+                File.Delete(list);
+            }
         }
     }
 }

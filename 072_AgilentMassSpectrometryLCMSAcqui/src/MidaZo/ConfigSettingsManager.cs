@@ -1,8 +1,8 @@
 using System;
 using System.Data;    
 using System.IO;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
 {
@@ -25,12 +25,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
         public void Init()
         {
             string methodName = "ConfigSettingsManager.Init";
-            Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(
+            Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.Entry(
                 (int)TFlags.Engine,
                 methodName);
             try
             {
-                TallalorVoySystemHelper.TallalorVoySystemHelper tallalorVoySystemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                TallalorVoySystemHelper.PelriBex tallalorVoySystemHelper = new TallalorVoySystemHelper.PelriBex();
                 string acqHome = tallalorVoySystemHelper.GetAcqHome();
                 configDataSet = new DeviceConfigInfoSettings();
                 // A missing file is reported as FileNotFoundException instead of leaving an empty
@@ -47,7 +47,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
             }
             catch (Exception ex)
             {
-                Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(
+                Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.TraceException(
                     (int)TFlags.Engine,
                     methodName,
                     ex.ToString());
@@ -57,7 +57,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
             }
             finally
             {
-                Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(
+                Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.Exit(
                     (int)TFlags.Engine,
                     methodName);
             }
@@ -71,7 +71,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
         public DeviceConfigInfoSettings GetConfigSettings(string captureTime)
         {
             string methodName = "ConfigSettingsManager.GetConfigSettings";
-            Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(
+            Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.Entry(
                 (int)TFlags.Engine,
                 methodName);
             // Before Init has succeeded there is no data, and the method returns null without
@@ -100,7 +100,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
                 }
                 catch (Exception ex)
                 {
-                    Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(
+                    Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.TraceException(
                         (int)TFlags.Engine,
                         methodName,
                         ex.ToString());
@@ -108,7 +108,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
                 }
                 finally
                 {
-                    Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(
+                    Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.Exit(
                         (int)TFlags.Engine,
                         methodName);
                 }

@@ -1,4 +1,4 @@
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
 {

@@ -9,23 +9,26 @@ using System.Data;
 using System.Globalization;
 using System.ServiceModel;
 
-using TallalorVoyAcgEngLib;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using ITallalorVoyAcqEng = AgtVoyAcgEngLib.IAgtVoyAcqEng;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.TormeZa;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySampleDataMgr;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using ITallalorVoySampleDataMgr = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr.IAgtVoySampleDataMgr;
+using TallalorVoySampleDataMgr = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.MidaZo.Properties;
 using Agilent.DataStore;
 using Agilent.MassSpectrometry.Reporting;
 using Agilent.MassSpectrometry.LCMSAcquisition.MethodReportPlugin;
 using HpChemIfc;
 using AGTPICWORKLISTLib;
+using ITallalorPicWklDataManager = AGTPICWORKLISTLib.IAgtPicWklDataManager;
 using AGTPICSYSSERVICESLib;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum;
+using static Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum;
 using INSTIFACETYPELIBLib;
-using Agilent.MSAcquisition.ScriptManager;
+using ITallalorScriptManager = Agilent.MSAcquisition.ScriptManager.IAgtScriptManager;
+using CTallalorScriptManager = Agilent.MSAcquisition.ScriptManager.CAgtScriptManager;
 using System.Runtime.InteropServices;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
@@ -208,7 +211,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
                     // so a second Init that sees the same device id throws on Add, and that error
                     // is rethrown as a plain Exception.
                     _deviceInfo.Clear();
-                    _sampleDataMgr = new TallalorVoySampleDataMgr.TallalorVoySampleDataMgr();
+                    _sampleDataMgr = new TallalorVoySampleDataMgr.AgtVoySampleDataMgr();
                     _configManager = new ConfigSettingsManager();
                     _configManager.Init();
                     IVoyModule[] configuredDevices = null;
@@ -442,7 +445,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
                 // are used in that order.
                 var entryAssembly = Assembly.GetEntryAssembly() ?? Assembly.GetCallingAssembly() ?? Assembly.GetExecutingAssembly();
                 string reportConfigPath = Path.GetDirectoryName(entryAssembly.Location);
-                reportConfigPath = Path.Combine(reportConfigPath, "TallalorMassHunterAcquisitionReportConfig.xml");
+                reportConfigPath = Path.Combine(reportConfigPath, Globals.ReportConfigFileName);
                 if (!File.Exists(reportConfigPath))
                 {
                     TraceMe.TraceError(1, FileScope, "Report configuration file {0} not found or is not accessible programatically.", reportConfigPath);
@@ -540,7 +543,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
                                 object data = result;
                                 object item = null;
                                 object opCode = null;
-                                instrComponent.DoOperation(resourceAddr, ACQ_OpCodes.ACQ_GET_RESULT, ref retResult, ref data, ref item, ref opCode);
+                                instrComponent.DoOperation(resourceAddr, ACQ_OpCodes.ACQO_SaveSetpoints, ref retResult, ref data, ref item, ref opCode);
                                 setPointImoChemDataAccess = retResult as IChemDataAccess;
 
                                 if(setPointImoChemDataAccess!=null)
