@@ -102,6 +102,13 @@ for F in "$RUN/CustomerHome/Worklist Templates/default.wkt" "$RUN/CustomerHome/W
 # The device values saved into each data file (part 072).
 ship 072 Configuration/System/DeviceConfigInfoSettings.xml "$RUN/InstallHome/Configuration/System/" -n
 
+# Parts 043 and 115: the qualitative and quantitative data-analysis operations whose method tabs 097 loads, read from
+# <Home>/Configuration/DA_Operations/<operation>/<culture> (en-US; the invariant culture reads the operation's folder itself), kept if present.
+for D in "$ROOT"/043_*/config/Configuration/DA_Operations/* "$ROOT"/115_*/config/Configuration/DA_Operations/*; do
+  OP="$RUN/InstallHome/Configuration/DA_Operations/$(basename "$D")"; mkdir -p "$OP/en-US"; cp -n "$D"/en-US/*.xml "$OP/en-US/"; cp -n "$D"/en-US/*.xml "$OP/"; done
+# Their assemblies are named relative to <Home>/bin: the program's folder.
+[ -e "$RUN/InstallHome/bin" ] || ln -s "$ROOT/bin" "$RUN/InstallHome/bin"
+
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }

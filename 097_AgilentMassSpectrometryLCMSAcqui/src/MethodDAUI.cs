@@ -6,8 +6,9 @@ using System.Xml;
 using System.Globalization;
 using Infragistics.Win.UltraWinTabControl;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorMethodDADefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.VelmeVel
@@ -65,7 +66,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.VelmeVel
 
             try
             {
-                tallalorVoySystemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                tallalorVoySystemHelper = new TallalorVoySystemHelper();
 
                 this.m_CustomerHome = tallalorVoySystemHelper.GetCustomerHome();
 

@@ -8,6 +8,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
     /// </summary>
     internal class TraceMe
     {
+        /// <summary>Trace levels the callers hand in, as numbers: 1 the most general.</summary>
+        internal static class TraceLevel
+        {
+            public const int TRACE_LVL_1 = 1;
+            public const int TRACE_LVL_2 = 2;
+            public const int TRACE_LVL_3 = 3;
+        }
+
         #region "Data members"
         /// <summary>
         /// Int32.MinValue marks the module as not registered. Every public trace method checks for

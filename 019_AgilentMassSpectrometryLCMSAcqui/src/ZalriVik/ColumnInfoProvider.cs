@@ -1,7 +1,7 @@
 using System.Data;
 using System.ServiceModel;
 using Agilent.DataStore;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TormeZa;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using System;
@@ -43,7 +43,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
                 RCDataStore dataStoreAccess = new RCDataStore();
                 string xmlData =
                     dataStoreAccess.GetData(
-                    DataStoreScope.Generic,
+                    DataStoreScope.Global,
                     ColumnSetupDSKey);
 
                 DataSet dataset = new DataSet();
@@ -117,13 +117,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
                         try
                         {
                             lockId = dataStoreAccess.AcquireLock(
-                                DataStoreScope.Generic, ColumnSetupDSKey);
+                                DataStoreScope.Global, ColumnSetupDSKey);
                         }
                         catch (FaultException<DataItemNotFound>)
                         {
                             // If the key does not exist yet there is nothing to lock, so the data
                             // is written without a lock and the method returns.
-                            dataStoreAccess.StoreData(DataStoreScope.Generic,
+                            dataStoreAccess.StoreData(DataStoreScope.Global,
                                 ColumnSetupDSKey, local.GetXml());
 
                             TraceMe.TraceWarning(1, MethodName, "Failed to store data for key " +
@@ -142,7 +142,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
                         }
 
                         // get old data
-                        string oldDataXml = dataStoreAccess.GetData(DataStoreScope.Generic,
+                        string oldDataXml = dataStoreAccess.GetData(DataStoreScope.Global,
                             ColumnSetupDSKey);
                         DSColumnInfo oldData = new DSColumnInfo();
                         StringReader strReader = new StringReader(oldDataXml);
@@ -157,12 +157,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
                         // save the merged data
                         string xmlData = local.GetXml();
 
-                        dataStoreAccess.StoreData(DataStoreScope.Generic,
+                        dataStoreAccess.StoreData(DataStoreScope.Global,
                                 ColumnSetupDSKey, xmlData, lockId.Value);
 
                         // The lock is released only when the store call succeeds. If an exception
                         // is thrown before this point, the lock is not released here.
-                        dataStoreAccess.ReleaseLock(DataStoreScope.Generic,
+                        dataStoreAccess.ReleaseLock(DataStoreScope.Global,
                             ColumnSetupDSKey, lockId.Value);
                         break;
                     }

@@ -6,12 +6,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
 	using System.Collections.Generic;
 	using System.Linq;
 
-    using TallalorVoyEngLauncherLib;
-	using TallalorVoyAcgEngLib;
+    using AgtVoyEngLauncherLib;
+	using AgtVoyAcgEngLib;
     using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-    using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
-    using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+    using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+    using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
     using TormeZa;
+    using TallalorVoyCoreDefinitions = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 	using Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik.Properties;
 
 /// <summary>

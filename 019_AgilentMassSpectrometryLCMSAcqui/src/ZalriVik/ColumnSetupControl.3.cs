@@ -4,12 +4,7 @@ using System.Data;
 using System.Drawing.Printing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtInstrConfig;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyEngLaunch;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyMethod;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyStartupDefs;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySystemDefinitions;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Infragistics.Win;
@@ -18,9 +13,6 @@ using Infragistics.Win.Printing;
 using Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik.Properties;
 using AgtVoyAcgEngLib;
 using AgtVoyEngLauncherLib;
-using AgtVoySystemMessageDefinitions;
-using AgtVoyDeviceConfigurationWatcherDefinitions;
-using AgtVoyDeviceCommonDefinitions;
 
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik

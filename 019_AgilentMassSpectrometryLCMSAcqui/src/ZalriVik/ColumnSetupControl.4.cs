@@ -1,6 +1,6 @@
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using System;
 using System.Collections.Generic;
 using System.Linq;

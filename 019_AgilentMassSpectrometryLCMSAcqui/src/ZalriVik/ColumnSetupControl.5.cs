@@ -4,14 +4,14 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
-using TallalorVoyAcgEngLib;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using AgtVoyAcgEngLib;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik.Properties;
 using System.Diagnostics.CodeAnalysis;
 using Infragistics.Win.UltraWinGrid;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySysHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
@@ -68,7 +68,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
             bool resourceExists = false;
             DSColumnInfo.ColumnInfoRow newColumnEnt = null;
             DSColumnInfo.ColumnInfoRow newColumnEnt2 = null;
-            TallalorVoyAcgEngLib.ITallalorVoyAcqEng spEng = null;
+            AgtVoyAcgEngLib.IAgtVoyAcqEng spEng = null;
 
             try
             {

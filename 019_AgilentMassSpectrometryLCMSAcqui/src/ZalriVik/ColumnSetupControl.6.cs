@@ -1,7 +1,7 @@
 using Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik.Properties;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions.DSColumnInfo;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using static Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.DSColumnInfo;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;

@@ -8,13 +8,16 @@ using System.Xml;
 using System.Drawing;
 using Infragistics.Win.UltraWinGrid;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 
-using TallalorVoyAcgEngLib;
-using TallalorVoyEngLauncherLib;
+using AgtVoyAcgEngLib;
+using AgtVoyEngLauncherLib;
+using ITallalorVoyAcqEng = AgtVoyAcgEngLib.IAgtVoyAcqEng;
+using TallalorVoyEngLauncherLib = AgtVoyEngLauncherLib;
+using TallalorVoyEngLauncherClass = AgtVoyEngLauncherLib.AgtVoyEngLauncherClass;
 namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
 {
     /// <summary>
@@ -80,7 +83,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
 
         private string m_deviceName;
 
-        private TallalorVoySystemHelper.TallalorVoySystemHelper m_sysHelper;
+        private PelriBex.PelriBex m_sysHelper;
 
         IFensaVanRW m_InstConfigRW;
 
@@ -145,7 +148,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
             // only logs a warning.
             string traceAPI = "ColumnSetupControl.AcqEngine";
             TraceMe.Entry(MethodEventLevel.MainPath, traceAPI);
-            TallalorVoyEngLauncherLib.ITallalorVoyEngLauncher launcher = null;
+            TallalorVoyEngLauncherLib.IAgtVoyEngLauncher launcher = null;
             ITallalorVoyAcqEng acqEng = null;
             try
             {
@@ -211,10 +214,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
                                          "Failed to obtain engine states from launcher. Attemting to continue...");
                 }
 
-                object releaseObj;
+                object releaseObj = null;
                 // GetEngine returns a plain object. If it does not implement ITallalorVoyAcqEng,
                 // it is released before throwing so no COM reference is left behind.
-                launcher.GetEngine("AcqEng", out releaseObj);
+                launcher.GetEngine("AcqEng", ref releaseObj);
                 acqEng = releaseObj as ITallalorVoyAcqEng;
                 if (acqEng == null)
                 {
@@ -282,7 +285,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
                     btnDelete.Enabled = false;
                    
 
-                    m_sysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                    m_sysHelper = new PelriBex.PelriBex();
 
                     HelpEventHandler hlpEventHdlr = new HelpEventHandler(HelpRequestedEventHandler);
 

@@ -1,6 +1,6 @@
 namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
 {
-    using AgtVoyCoreDefinitions;
+    using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 
     /// <summary>
     /// Interface for Voy Column Information Manager.

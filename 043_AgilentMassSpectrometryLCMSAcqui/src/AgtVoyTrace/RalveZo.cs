@@ -17,6 +17,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace {
         /// instead of an error.
         /// </summary>
         private static int s_ModuleID = int.MinValue;
+
+        /// <summary>Trace level of the part's public (interface) calls.</summary>
+        public const int TR_LEVEL_USER_1 = 1;
         #endregion
 
         #region Methods

@@ -1,5 +1,5 @@
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorMethodDADefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Microsoft.Win32;
 using System;
 using System.Diagnostics;

@@ -1,11 +1,15 @@
 using System;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using System.IO;
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using TallalorVoyErrorProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaErrorProvider;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorMethodDADefinitions;
 using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyFileDialogPlugins;
+using ITallalorFileSelectionDialog = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.IBrilaVia;
+using Agilent.MassSpectrometry.LCMSAcquisition.ObdeVex;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
 {
@@ -151,7 +155,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                 // go through this instance.
                 m_pQualInfoRW = new MethodDAQualRW();
 
-                ITallalorVoySystemHelper pTallalorVoySysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                ITallalorVoySystemHelper pTallalorVoySysHelper = new TallalorVoySystemHelper();
                 // The customer home is used only as the fallback start folder for the browse
                 // dialog.
                 m_CustomerHome = pTallalorVoySysHelper.GetCustomerHome();
@@ -736,15 +740,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                     {
                         if (string.IsNullOrEmpty(txtMethodPath.Text))
                         {
-                            m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
+                            m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
                         }
                         else if (!Directory.Exists(txtMethodPath.Text))
                         {
-                            m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
+                            m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
                         }
                         else if (!File.Exists(Path.Combine(txtMethodPath.Text, @"DaMethod\Qual\qualitative.xml")))
                         {
-                            m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
+                            m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
                         }
                         else
                         {
@@ -761,11 +765,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                             {
                                 if (!Directory.Exists(txtMethodPath.Text))
                                 {
-                                    m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
+                                    m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
                                 }
                                 else if (!File.Exists(Path.Combine(txtMethodPath.Text, @"DaMethod\Qual\qualitative.xml")))
                                 {
-                                    m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
+                                    m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
                                 }
                                 else
                                 {
@@ -775,15 +779,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                         }
                         else if (string.IsNullOrEmpty(txtMethodPath.Text))
                         {
-                            m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
+                            m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
                         }
                         else if (!Directory.Exists(txtMethodPath.Text))
                         {
-                            m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
+                            m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
                         }
                         else if (!File.Exists(Path.Combine(txtMethodPath.Text, @"DaMethod\Qual\qualitative.xml")))
                         {
-                            m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
+                            m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
                         }
                         else
                         {
@@ -1002,12 +1006,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                         {
                             if (!Directory.Exists(txtMethodPath.Text))
                             {
-                                m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
+                                m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
                                 btnViewMethod.Enabled = false;
                             }
                             else if (!File.Exists(Path.Combine(txtMethodPath.Text, @"DaMethod\Qual\qualitative.xml")))
                             {
-                                m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
+                                m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
                                 btnViewMethod.Enabled = false;
                             }
                             else
@@ -1018,7 +1022,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                         }
                         else
                         {
-                            m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
+                            m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
                             btnViewMethod.Enabled = false;
                         }
                     }
@@ -1036,11 +1040,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                             {
                                 if (!Directory.Exists(txtMethodPath.Text))
                                 {
-                                    m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
+                                    m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
                                 }
                                 else if (!File.Exists(Path.Combine(txtMethodPath.Text, @"DaMethod\Qual\qualitative.xml")))
                                 {
-                                    m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
+                                    m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
                                 }
                                 else
                                 {
@@ -1062,11 +1066,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                             {
                                 if (!Directory.Exists(txtMethodPath.Text))
                                 {
-                                    m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
+                                    m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
                                 }
                                 else if (!File.Exists(Path.Combine(txtMethodPath.Text, @"DaMethod\Qual\qualitative.xml")))
                                 {
-                                    m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
+                                    m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
                                 }
                                 else
                                 {
@@ -1077,7 +1081,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                             {
                                 // Before any copy, an empty path is an error, because there is
                                 // nothing to copy from.
-                                m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
+                                m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
                             }
                         }
                     }
@@ -1229,13 +1233,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                             {
                                 if (!Directory.Exists(txtMethodPath.Text))
                                 {
-                                    m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
+                                    m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
                                     btnViewMethod.Enabled = false;
 
                                 }
                                 else if (!File.Exists(Path.Combine(txtMethodPath.Text, @"DaMethod\Qual\qualitative.xml")))
                                 {
-                                    m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
+                                    m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
                                     btnViewMethod.Enabled = false;
 
                                 }
@@ -1247,7 +1251,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                             }
                             else
                             {
-                                m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
+                                m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
                                 btnViewMethod.Enabled = false;
 
                             }
@@ -1262,11 +1266,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                                 }
                                 else if (!Directory.Exists(txtMethodPath.Text))
                                 {
-                                    m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
+                                    m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
                                 }
                                 else if (!File.Exists(Path.Combine(txtMethodPath.Text, @"DaMethod\Qual\qualitative.xml")))
                                 {
-                                    m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
+                                    m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
 
                                 }
                                 else
@@ -1284,11 +1288,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                                 {
                                     if (!Directory.Exists(txtMethodPath.Text))
                                     {
-                                        m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
+                                        m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_NOT_EXIST);
                                     }
                                     else if (!File.Exists(Path.Combine(txtMethodPath.Text, @"DaMethod\Qual\qualitative.xml")))
                                     {
-                                        m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
+                                        m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_XML_NOT_EXIST);
                                     }
                                     else
                                     {
@@ -1297,7 +1301,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                                 }
                                 else
                                 {
-                                    m_pErrorProvider.SetErrorIcon(NotificationType.eError, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
+                                    m_pErrorProvider.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_MSG_QUAL_METH_EMPTY);
                                 }
                                 // Before a copy exists there is nothing to open, even if the
                                 // chosen source is valid.
@@ -1443,7 +1447,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
                 // The help id for the dialog differs from the topic id used for this panel.
                 fileSelectionDialog.HelpId = 53821L.ToString();
 
-                fileSelectionDialog.Initialize(DialogMode.OpenMode);
+                fileSelectionDialog.Initialize(DialogMode.Open);
 
                 // invoke ShowDialog
                 bool bResult = fileSelectionDialog.ShowDialog();

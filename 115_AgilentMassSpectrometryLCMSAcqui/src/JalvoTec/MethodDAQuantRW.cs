@@ -5,7 +5,8 @@ using System.IO;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorMethodDADefinitions;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
 {
@@ -360,7 +361,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
 
             try
             {
-                voySysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                voySysHelper = new TallalorVoySystemHelper();
                 string quantHomeDir = voySysHelper.GetQuantHome();
 
                 // Null or empty home means Quant is not installed.

@@ -10,10 +10,14 @@ using System.Xml.Xsl;
 using System.Linq;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using TallalorVoyErrorProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaErrorProvider;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorMethodDADefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyFileDialogPlugins;
+using Agilent.MassSpectrometry.LCMSAcquisition.ObdeVex;
 using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog;
+using ITallalorFileSelectionDialog = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.IBrilaVia;
 #endregion
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
@@ -207,7 +211,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
 
                 // The helper is only needed here to read the customer home folder and the help
                 // file path.
-                ITallalorVoySystemHelper pSystemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                ITallalorVoySystemHelper pSystemHelper = new TallalorVoySystemHelper();
                 // get the customer home directory
                 m_CustomerHome = pSystemHelper.GetCustomerHome();               
 
@@ -828,12 +832,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                     // check if linked file existing for linked mode
                     if (string.IsNullOrEmpty(txtMethodPath.Text))
                     {
-                        m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
+                        m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
                     }
                     else
                     {
                         if (File.Exists(txtMethodPath.Text) == false)
-                            m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
+                            m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
                         else
                             m_pErrorProvide.ClearIcons(txtMethodPath);
                     }
@@ -848,7 +852,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         {
                             // validate to avoid, if user ,not existing file name
                             if (File.Exists(txtMethodPath.Text) == false)
-                                m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
+                                m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
                             else
                                 m_pErrorProvide.ClearIcons(txtMethodPath);
                         }
@@ -858,13 +862,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         // method file not existing for copy mode
                         if (string.IsNullOrEmpty(txtMethodPath.Text))
                         {
-                            m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
+                            m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
                         }
                         else
                         {
                             if (File.Exists(txtMethodPath.Text) == false)
                             {
-                                m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
+                                m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
                             }
                             else
                                 m_pErrorProvide.ClearIcons(txtMethodPath);
@@ -881,14 +885,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                 {
                     if (string.IsNullOrEmpty(txtTemplateFile.Text))
                     {
-                        m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtTemplateFile, Resource.IDS_ERR_SPECIFY_RPTTEMPLATE);
+                        m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtTemplateFile, Resource.IDS_ERR_SPECIFY_RPTTEMPLATE);
                         // The first template error stops the method, and the icon on the method
                         // box is already set by then.
                         return;
                     }
                     if (File.Exists(txtTemplateFile.Text) == false)
                     {
-                        m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtTemplateFile, Resource.IDS_ERR_RPTTEMPLATE_NOT_EXIST);
+                        m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtTemplateFile, Resource.IDS_ERR_RPTTEMPLATE_NOT_EXIST);
                         return;
                     }
                     else
@@ -1132,7 +1136,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         {
                             if (File.Exists(txtMethodPath.Text) == false)
                             {
-                                m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
+                                m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
                                 btnViewMethod.Enabled = false ;
                             }
                             else
@@ -1143,7 +1147,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         }
                         else
                         {
-                            m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
+                            m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
                             btnViewMethod.Enabled = false;
                         }
                     }
@@ -1155,7 +1159,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         {
                             // validate to avoid, if user ,not existing file name
                             if (File.Exists(txtMethodPath.Text) == false)
-                                m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
+                                m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
                             else
                                 m_pErrorProvide.ClearIcons(txtMethodPath);
                         }
@@ -1176,7 +1180,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         {
                             if (File.Exists(txtMethodPath.Text) == false)
                             {
-                                m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
+                                m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
                             }
                             else
                             {
@@ -1186,7 +1190,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         }
                         else
                         {
-                            m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
+                            m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
                         }
                         // In Copy mode with no copy yet, there is nothing to view until the first
                         // save copies the file.
@@ -1291,7 +1295,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         {
                             if (File.Exists(txtTemplateFile.Text) == false)
                             {
-                                m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtTemplateFile, Resource.IDS_ERR_RPTTEMPLATE_NOT_EXIST);
+                                m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtTemplateFile, Resource.IDS_ERR_RPTTEMPLATE_NOT_EXIST);
                             }
                             else
                             {
@@ -1300,7 +1304,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         }
                         else
                         {
-                            m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtTemplateFile, Resource.IDS_ERR_SPECIFY_RPTTEMPLATE);
+                            m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtTemplateFile, Resource.IDS_ERR_SPECIFY_RPTTEMPLATE);
                         }
                     }
                 }
@@ -1702,7 +1706,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                     {
                         if (File.Exists(txtMethodPath.Text) == false)
                         {
-                            m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
+                            m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
                             btnViewMethod.Enabled = false;
                         }
                         else
@@ -1713,7 +1717,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                     }
                     else
                     {
-                        m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
+                        m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
                         btnViewMethod.Enabled = false;
                     }
                 }
@@ -1731,7 +1735,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         {
                             // validate to avoid, if user ,not existing file name
                             if (File.Exists(txtMethodPath.Text) == false)
-                                m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
+                                m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
                             else
                                 m_pErrorProvide.ClearIcons(txtMethodPath);
                         }
@@ -1749,7 +1753,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         {
                             if (File.Exists(txtMethodPath.Text) == false)
                             {
-                                m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
+                                m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_QUANT_METH_NOT_EXIST);
                             }
                             else
                                 m_pErrorProvide.ClearIcons(txtMethodPath);
@@ -1757,7 +1761,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         }
                         else
                         {
-                            m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
+                            m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtMethodPath, Resource.IDS_ERR_SPECIFY_QUANTMETH);
                         }
                     }
                 }
@@ -1768,7 +1772,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                 {
                     if (string.IsNullOrEmpty(txtTemplateFile.Text))
                     {
-                        m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtTemplateFile, Resource.IDS_ERR_SPECIFY_RPTTEMPLATE);
+                        m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtTemplateFile, Resource.IDS_ERR_SPECIFY_RPTTEMPLATE);
                         // The early return skips clearing an older template icon, because the new
                         // error replaces it.
                         return;
@@ -1776,7 +1780,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
 
                     if (File.Exists(txtTemplateFile.Text) == false)
                     {
-                        m_pErrorProvide.SetErrorIcon(NotificationType.IconError, txtTemplateFile, Resource.IDS_ERR_RPTTEMPLATE_NOT_EXIST);
+                        m_pErrorProvide.SetErrorIcon(NotificationType.Error, txtTemplateFile, Resource.IDS_ERR_RPTTEMPLATE_NOT_EXIST);
                         return;
                     }
                     else

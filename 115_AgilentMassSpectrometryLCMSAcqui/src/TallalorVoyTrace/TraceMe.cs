@@ -26,6 +26,17 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
     /// </code>
     internal class TraceMe
     {
+        /// <summary>Trace levels of the part's function entries and of their details.</summary>
+        public const int _LEVEL_FUNCTION_ = 1;
+        public const int _LEVEL_FUNCTIONDETAILED_ = 2;
+
+        /// <summary>Trace levels by kind: the tab's user actions (run) and its data handling.</summary>
+        internal static class TM
+        {
+            public const int RUN = 1;
+            public const int DATA = 2;
+        }
+
         #region Interop calls to ctrace01.dll
         /// <summary>
         /// FORMAL DEFINITION -

@@ -7,7 +7,10 @@ namespace Infragistics.Win
     public class Appearance : Infragistics.Shared.SubObjectBase
     {
         public FontData FontData { get; } = new FontData();
-        public Image Image { get; set; }
+        public object Image { get; set; }
+        public HAlign ImageHAlign { get; set; }
+        public VAlign ImageVAlign { get; set; }
+        public ImageBackgroundStretchMargins ImageBackgroundStretchMargins { get; set; }
 
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }

@@ -6,6 +6,7 @@ namespace Infragistics.Win
         Default,
         Standard,
         WindowsXPCommand,
-        WindowsVista
+        WindowsVista,
+        XPThemed
     }
 }

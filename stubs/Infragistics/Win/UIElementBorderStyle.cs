@@ -9,6 +9,7 @@ namespace Infragistics.Win
         Dotted,
         FloatingSolid,
         Rounded,
-        Rounded4
+        Rounded4,
+        WindowsVista
     }
 }

@@ -16,9 +16,10 @@ namespace Infragistics.Win
         public object DataValue { get; set; }
         public string DisplayText { get; set; }
 
+        /// <summary>The display text, else the value's text (an item given only a value shows it).</summary>
         public override string ToString()
         {
-            return DisplayText;
+            return DisplayText ?? System.Convert.ToString(DataValue);
         }
     }
 }

@@ -8,6 +8,7 @@ namespace Infragistics.Win.Misc
         Rectangular3D,
         RectangularSolid,
         RoundedSolid,
-        RoundedRaised
+        RoundedRaised,
+        Rounded4
     }
 }

@@ -5,6 +5,7 @@ namespace Infragistics.Win.Misc
     {
         public new GroupBoxBorderStyle BorderStyle { get; set; }
         public Appearance Appearance { get; set; } = new Appearance();
+        public GroupBoxViewStyle ViewStyle { get; set; }
         public Appearance ContentAreaAppearance { get; set; } = new Appearance();
         public Appearance HeaderAppearance { get; set; } = new Appearance();
         public bool UseAppStyling { get; set; } = true;

@@ -41,10 +41,17 @@ namespace Infragistics.Win.UltraWinEditors
                 base.OnTextChanged(e);
         }
 
+        /// <summary>Raised when another item is chosen (its Value changed).</summary>
+        public event System.EventHandler ValueChanged;
+
+        public bool AutoComplete { get; set; }
+
         protected override void OnSelectedIndexChanged(System.EventArgs e)
         {
-            if (!m_keepText)
-                base.OnSelectedIndexChanged(e);
+            if (m_keepText)
+                return;
+            base.OnSelectedIndexChanged(e);
+            ValueChanged?.Invoke(this, e);
         }
 
         protected override void OnSelectedValueChanged(System.EventArgs e)

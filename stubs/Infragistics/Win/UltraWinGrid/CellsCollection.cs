@@ -1,10 +1,15 @@
 // Stand-in for the third-party UI suite's grid cells of a row: one a column of the band, by column key or position.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class CellsCollection
+    public class CellsCollection : IEnumerable<UltraGridCell>
     {
+        public IEnumerator<UltraGridCell> GetEnumerator() { return row.Band.Columns.Select(Cell).GetEnumerator(); }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+
         readonly UltraGridRow row;
         readonly Dictionary<UltraGridColumn, UltraGridCell> cells = new Dictionary<UltraGridColumn, UltraGridCell>();
 

@@ -6,6 +6,7 @@ namespace Infragistics.Win.UltraWinGrid
         Default,
         Edit,
         DropDown,
-        DropDownList
+        DropDownList,
+        CheckBox
     }
 }

@@ -14,6 +14,8 @@ namespace Infragistics.Win.UltraWinGrid
                 Add(column);
         }
 
+        public bool Exists(string key) { return Contains(key); }
+
         protected override string GetKeyForItem(UltraGridColumn item) { return item.Key; }
 
         /// <summary>The band the columns belong to.</summary>

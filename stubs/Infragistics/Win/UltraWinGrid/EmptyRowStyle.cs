@@ -8,6 +8,7 @@ namespace Infragistics.Win.UltraWinGrid
         ExtendFirstCell,
         ExtendRowSelector,
         HideRowSelector,
-        PrefixWithEmptyCell
+        PrefixWithEmptyCell,
+        ShowToFillWindow
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public class RowsCollection : IEnumerable<UltraGridRow>
+    public class RowsCollection : Infragistics.Shared.SubObjectsCollectionBase, IEnumerable<UltraGridRow>
     {
         readonly UltraGrid grid;
         internal readonly List<UltraGridRow> Items = new List<UltraGridRow>();
@@ -18,6 +18,9 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridBand Band { get { return grid.DisplayLayout.Bands.Count > 0 ? grid.DisplayLayout.Bands[0] : null; } }
 
         public int IndexOf(UltraGridRow row) { return Items.IndexOf(row); }
+
+        /// <summary>The rows, in the order they are shown.</summary>
+        public override object[] All { get { return Items.ToArray(); } }
 
         public void Move(UltraGridRow row, int newIndex)
         {

@@ -6,5 +6,8 @@ namespace Infragistics.Win.UltraWinGrid
         internal Selected(UltraGrid grid) { Rows = new SelectedRowsCollection(grid); }
 
         public SelectedRowsCollection Rows { get; private set; }
+
+        /// <summary>The grid selects rows only: no cell is selected on its own.</summary>
+        public System.Collections.Generic.IReadOnlyList<UltraGridCell> Cells { get; } = new UltraGridCell[0];
     }
 }

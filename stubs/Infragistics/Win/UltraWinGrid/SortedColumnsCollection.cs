@@ -11,6 +11,13 @@ namespace Infragistics.Win.UltraWinGrid
             this.columns = columns;
         }
 
+        /// <summary>Sorts by no column.</summary>
+        public void Clear()
+        {
+            foreach (UltraGridColumn column in columns)
+                column.SortIndicator = SortIndicator.None;
+        }
+
         public UltraGridColumn Add(string key, bool descending)
         {
             UltraGridColumn column = columns[key];

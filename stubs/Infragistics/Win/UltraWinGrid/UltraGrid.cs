@@ -23,6 +23,8 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGrid()
         {
             DisplayLayout = new UltraGridLayout();
+            // A grid has its first band before it is bound (its columns come with the binding).
+            DisplayLayout.Bands.Add(new UltraGridBand("Band 0", -1) { Grid = this });
             Rows = new RowsCollection(this);
             Selected = new Selected(this);
             DisplayLayout.UIElement = new UltraGridUIElement(this);
@@ -33,10 +35,126 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         public event AfterSelectChangeEventHandler AfterSelectChange;
+        /// <summary>Raised before the selected rows are deleted; cancelling keeps them.</summary>
+        public event BeforeRowsDeletedEventHandler BeforeRowsDeleted;
         public event DoubleClickRowEventHandler DoubleClickRow;
         public event EventHandler AfterRowActivate;
         /// <summary>Raised when a drop-down cell's list closes.</summary>
         public event CellEventHandler AfterCellListCloseUp;
+
+        /// <summary>Raised when a cell has been made the active cell.</summary>
+        public event EventHandler AfterCellActivate;
+        /// <summary>Raised after a cell's value has been changed.</summary>
+        public event CellEventHandler AfterCellUpdate;
+        /// <summary>Raised when the button of an edit-button cell is clicked.</summary>
+        public event CellEventHandler ClickCellButton;
+
+        /// <summary>Raised for each row made for a list item.</summary>
+        public event InitializeRowEventHandler InitializeRow;
+        /// <summary>Raised before a cell takes a new value; cancelling keeps the old one.</summary>
+        public event BeforeCellUpdateEventHandler BeforeCellUpdate;
+        /// <summary>Raised when a cell's field refuses a value, then (unless the handler says not to) Error.</summary>
+        public event CellDataErrorEventHandler CellDataError;
+        public event ErrorEventHandler Error;
+        /// <summary>Raised before a row's pending edit is committed; cancelling keeps it pending.</summary>
+        public event CancelableRowEventHandler BeforeRowUpdate;
+        /// <summary>Raised after the selected rows were deleted.</summary>
+        public event EventHandler AfterRowsDeleted;
+        /// <summary>Raised before the grid scrolls sideways.</summary>
+        public event BeforeColRegionScrollEventHandler BeforeColRegionScroll;
+        /// <summary>Raised when the user has moved or sized a column (the grid offers neither: never raised).</summary>
+        public event AfterColPosChangedEventHandler AfterColPosChanged;
+        /// <summary>Raised when the EnterEditMode action is performed; cancelling refuses it.</summary>
+        public event CancelEventHandler BeforeEnterEditMode;
+        /// <summary>Raised when a row was added through the grid's add row (the grid has none: never raised).</summary>
+        public event RowEventHandler AfterRowInsert;
+        /// <summary>Raised before a cell's drop-down list opens (the grid opens none: never raised).</summary>
+        public event CancelableCellEventHandler BeforeCellListDropDown;
+
+        public ColScrollRegion ActiveColScrollRegion { get { return new ColScrollRegion(this); } }
+
+        internal void ScrollTo(int x)
+        {
+            var before = new BeforeColRegionScrollEventArgs(new ColScrollRegion(x));
+            BeforeColRegionScroll?.Invoke(this, before);
+            if (!before.Cancel)
+                AutoScrollPosition = new Point(x, -AutoScrollPosition.Y);
+        }
+
+        internal bool OnBeforeCellUpdate(UltraGridCell cell, object value)
+        {
+            var before = new BeforeCellUpdateEventArgs(cell, value);
+            BeforeCellUpdate?.Invoke(this, before);
+            return !before.Cancel;
+        }
+
+        internal void OnCellDataError(UltraGridCell cell, Exception error)
+        {
+            var data = new CellDataErrorEventArgs(cell);
+            CellDataError?.Invoke(this, data);
+            if (!data.RaiseErrorEvent)
+                return;
+            var report = new ErrorEventArgs(error.Message);
+            Error?.Invoke(this, report);
+            if (!report.Cancel)
+                MessageBox.Show(this, error.Message);
+        }
+
+        internal bool OnBeforeRowUpdate(UltraGridRow row)
+        {
+            var before = new CancelableRowEventArgs(row);
+            BeforeRowUpdate?.Invoke(this, before);
+            return !before.Cancel;
+        }
+
+        void OnInitializeRow(UltraGridRow row)
+        {
+            InitializeRow?.Invoke(this, new InitializeRowEventArgs(row));
+        }
+
+        public DefaultableBoolean UseFlatMode { get; set; }
+        public DefaultableBoolean UseOsThemes { get; set; }
+
+        internal void OnAfterCellUpdate(UltraGridCell cell)
+        {
+            if (AfterCellUpdate != null)
+                AfterCellUpdate(this, new CellEventArgs(cell));
+        }
+
+        /// <summary>Makes a cell the active cell (as a click on it does) and raises AfterCellActivate.</summary>
+        public void ActivateCell(UltraGridCell cell)
+        {
+            ActiveCell = cell;
+            if (AfterCellActivate != null)
+                AfterCellActivate(this, EventArgs.Empty);
+        }
+
+        /// <summary>Clicks the button of a cell, as the user does.</summary>
+        public void PerformCellButtonClick(UltraGridCell cell)
+        {
+            if (ClickCellButton != null)
+                ClickCellButton(this, new CellEventArgs(cell));
+        }
+
+        /// <summary>Performs a keyboard action: NextRow and PrevRow move the active row; EnterEditMode asks
+        /// BeforeEnterEditMode (cells are edited through their Value); ExitEditMode has nothing to end.</summary>
+        public bool PerformAction(UltraGridAction action)
+        {
+            if (action == UltraGridAction.EnterEditMode)
+            {
+                var before = new CancelEventArgs();
+                BeforeEnterEditMode?.Invoke(this, before);
+                return !before.Cancel;
+            }
+            if (action == UltraGridAction.ExitEditMode)
+                return true;
+            int index = ActiveRow == null ? -1 : ActiveRow.Index;
+            index += action == UltraGridAction.NextRow ? 1 : -1;
+            if (index < 0 || index >= Rows.Count)
+                return false;
+            ActiveRow = Rows[index];
+            return true;
+        }
 
         public UltraGridLayout DisplayLayout { get; private set; }
         public RowsCollection Rows { get; private set; }
@@ -98,6 +216,7 @@ namespace Infragistics.Win.UltraWinGrid
             list = (IList)ListBindingHelper.GetList(DataSource);
             if (DisplayLayout.Bands.Count == 0)
                 DisplayLayout.Bands.Add(new UltraGridBand("Band 0", -1));
+            Rows.Band.Grid = this;
             foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(list))
             {
                 if (!Rows.Band.Columns.Contains(property.Name))
@@ -110,6 +229,7 @@ namespace Infragistics.Win.UltraWinGrid
             foreach (UltraGridColumn column in Rows.Band.Columns.Where(c => c.SortIndicator != SortIndicator.None && c.Property != null).Reverse())
                 rows = (column.SortIndicator == SortIndicator.Ascending ? rows.OrderBy(r => r.Cells[column.Key].Value) : rows.OrderByDescending(r => r.Cells[column.Key].Value)).ToList();
             Rows.Items.AddRange(rows);
+            rows.ForEach(OnInitializeRow);
             Selected.Rows.Keep(Rows.Items);
             bindingList = list as IBindingList;
             if (bindingList != null)
@@ -122,9 +242,50 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>Removes the selected rows' items from the bound list.</summary>
         public void DeleteSelectedRows(bool displayPrompt)
         {
+            var before = new BeforeRowsDeletedEventArgs(Selected.Rows.ToArray(), displayPrompt);
+            BeforeRowsDeleted?.Invoke(this, before);
+            if (before.Cancel)
+                return;
             foreach (UltraGridRow row in Selected.Rows.ToArray())
                 list.Remove(row.ListObject);
             Selected.Rows.Clear();
+            AfterRowsDeleted?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Prints the header text of the document, then the shown columns' headers and the rows, a page after another.</summary>
+        public void Print(UltraGridLayout layout, Infragistics.Win.Printing.UltraPrintDocument document)
+        {
+            int next = 0;
+            System.Drawing.Printing.PrintPageEventHandler page = (sender, e) =>
+            {
+                Graphics g = e.Graphics;
+                int height = Font.Height + 6, y = e.MarginBounds.Top;
+                TextRenderer.DrawText(g, document.Header.TextCenter, Font, new Rectangle(e.MarginBounds.Left, y, e.MarginBounds.Width, height), Color.Black, TextFormatFlags.HorizontalCenter);
+                y += height;
+                Action<Func<UltraGridColumn, string>> line = text =>
+                {
+                    int x = e.MarginBounds.Left;
+                    foreach (UltraGridColumn column in VisibleColumns())
+                    {
+                        TextRenderer.DrawText(g, text(column), Font, new Rectangle(x, y, column.Width, height), Color.Black, TextFormatFlags.EndEllipsis);
+                        x += column.Width;
+                    }
+                    y += height;
+                };
+                line(c => c.Header.Caption ?? c.Key);
+                for (; next < Rows.Count && y + height <= e.MarginBounds.Bottom; next++)
+                    line(c => Convert.ToString(Rows[next].Cells[c.Key].Value));
+                e.HasMorePages = next < Rows.Count;
+            };
+            document.PrintPage += page;
+            try
+            {
+                document.Print();
+            }
+            finally
+            {
+                document.PrintPage -= page;
+            }
         }
 
         public void BeginInit() { }
@@ -139,7 +300,11 @@ namespace Infragistics.Win.UltraWinGrid
             Rows.Items.RemoveAll(r => !items.Any(o => Same(o, r.ListObject)));
             for (int i = 0; i < items.Count; i++)
                 if (!Rows.Items.Any(r => Same(r.ListObject, items[i])))
-                    Rows.Items.Insert(Math.Min(i, Rows.Items.Count), new UltraGridRow(this, items[i]));
+                {
+                    var row = new UltraGridRow(this, items[i]);
+                    Rows.Items.Insert(Math.Min(i, Rows.Items.Count), row);
+                    OnInitializeRow(row);
+                }
             Selected.Rows.Keep(Rows.Items);
             if (activeRow != null && !Rows.Items.Contains(activeRow))
                 activeRow = null;

@@ -4,6 +4,7 @@ namespace Infragistics.Win.UltraWinGrid
     public class UltraGridBand
     {
         public bool ColHeadersVisible { get; set; } = true;
+        public bool HeaderVisible { get; set; }
         public UltraGridBand(string key, int parentIndex)
         {
             Key = key;
@@ -21,6 +22,15 @@ namespace Infragistics.Win.UltraWinGrid
 
         /// <summary>The band's level: the bands of a grid form one chain, each the child of the one before.</summary>
         public int Index { get; private set; }
+
+        internal UltraGrid Grid { get; set; }
+
+        /// <summary>Adds a new item to the bound list and gives its row.</summary>
+        public UltraGridRow AddNew()
+        {
+            var item = ((System.ComponentModel.IBindingList)Grid.BoundList).AddNew();
+            return Grid.Rows.Items.Find(r => Equals(r.ListObject, item));
+        }
 
         /// <summary>The width of the row selectors before the first column: the grid draws none.</summary>
         public int RowSelectorWidthResolved { get { return 0; } }

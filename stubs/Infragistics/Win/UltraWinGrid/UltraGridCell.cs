@@ -20,12 +20,37 @@ namespace Infragistics.Win.UltraWinGrid
             get { return Column.Property == null ? null : Column.Property.GetValue(Row.ListObject); }
             set
             {
-                Column.Property.SetValue(Row.ListObject, value);
+                if (!Row.Grid.OnBeforeCellUpdate(this, value))
+                    return;
+                try
+                {
+                    Column.Property.SetValue(Row.ListObject, value);
+                }
+                catch (System.Exception error) when (error is System.FormatException || error is System.ArgumentException || error is System.InvalidCastException)
+                {
+                    Row.Grid.OnCellDataError(this, error);
+                    return;
+                }
                 var edited = Row.ListObject as System.ComponentModel.IEditableObject;
                 if (edited != null)
                     edited.EndEdit();
+                Row.Grid.OnAfterCellUpdate(this);
             }
         }
+
+        /// <summary>The cell's own list of values (a drop-down grid or value list); null: none.</summary>
+        public IValueList ValueList { get; set; }
+
+        /// <summary>How the cell is edited.</summary>
+        public ColumnStyle Style { get; set; }
+
+        public object Tag { get; set; }
+
+        /// <summary>Whether the cell can be edited.</summary>
+        public Activation Activation { get; set; }
+
+        /// <summary>The cell is as wide as its column.</summary>
+        public int Width { get { return Column.Width; } }
 
         /// <summary>The value as the cell shows it.</summary>
         public string Text { get { return System.Convert.ToString(Value); } }

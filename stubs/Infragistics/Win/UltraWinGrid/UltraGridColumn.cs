@@ -19,6 +19,9 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         public string Key { get; private set; }
+
+        /// <summary>The column's key.</summary>
+        public override string ToString() { return Key; }
         public ColumnHeader Header { get; private set; }
         public int Width { get; set; }
         public bool Hidden { get; set; }
@@ -35,7 +38,7 @@ namespace Infragistics.Win.UltraWinGrid
         public IMergedCellEvaluator MergedCellEvaluator { get; set; }
         /// <summary>How the column's cells are edited, and the values a drop-down offers.</summary>
         public ColumnStyle Style { get; set; }
-        public ValueList ValueList { get; set; }
+        public IValueList ValueList { get; set; }
         public UltraGridBand Band { get; internal set; }
 
         /// <summary>The column's position among its band's columns.</summary>

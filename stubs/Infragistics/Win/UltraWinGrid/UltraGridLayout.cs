@@ -1,4 +1,5 @@
-// Stand-in for the third-party UI suite's grid layout: the bands (columns) and the display settings of a grid.
+// Stand-in for the third-party UI suite's grid layout: the bands (columns) and the display settings of a grid, saved and loaded as XML.
+using System.Linq;
 namespace Infragistics.Win.UltraWinGrid
 {
     public class UltraGridLayout
@@ -21,6 +22,9 @@ namespace Infragistics.Win.UltraWinGrid
         public Appearance Appearance { get; set; } = new Appearance();
         public UltraGridOverride Override { get; private set; } = new UltraGridOverride();
         /// <summary>The value lists the layout's drop-down columns use.</summary>
+        public AddNewBox AddNewBox { get; } = new AddNewBox();
+        public Appearance CaptionAppearance { get; set; } = new Appearance();
+        public UltraWinScrollBar.ScrollBarLook ScrollBarLook { get; set; } = new UltraWinScrollBar.ScrollBarLook();
         public ValueListsCollection ValueLists { get; } = new ValueListsCollection();
         public GroupByBox GroupByBox { get; private set; } = new GroupByBox();
         public UIElementBorderStyle BorderStyle { get; set; }
@@ -30,5 +34,41 @@ namespace Infragistics.Win.UltraWinGrid
         public ScrollBounds ScrollBounds { get; set; }
         public ScrollStyle ScrollStyle { get; set; }
         public ViewStyleBand ViewStyleBand { get; set; }
+
+        /// <summary>Writes the first band's columns (key, width, hidden, position, sort) as XML.</summary>
+        public void SaveAsXml(System.IO.Stream stream)
+        {
+            new System.Xml.Linq.XElement("Layout", Bands.Count == 0 ? null : Bands[0].Columns.Select(c => new System.Xml.Linq.XElement("Column",
+                new System.Xml.Linq.XAttribute("Key", c.Key), new System.Xml.Linq.XAttribute("Width", c.Width), new System.Xml.Linq.XAttribute("Hidden", c.Hidden),
+                new System.Xml.Linq.XAttribute("Position", c.Header.VisiblePosition), new System.Xml.Linq.XAttribute("Sort", c.SortIndicator)))).Save(stream);
+        }
+
+        public void SaveAsXml(string fileName)
+        {
+            using (var stream = System.IO.File.Create(fileName))
+                SaveAsXml(stream);
+        }
+
+        /// <summary>Gives the first band's columns of the same keys the saved width, hidden state, position and sort.</summary>
+        public void LoadFromXml(System.IO.Stream stream)
+        {
+            foreach (var saved in System.Xml.Linq.XElement.Load(stream).Elements("Column"))
+            {
+                string key = (string)saved.Attribute("Key");
+                if (Bands.Count == 0 || !Bands[0].Columns.Contains(key))
+                    continue;
+                UltraGridColumn column = Bands[0].Columns[key];
+                column.Width = (int)saved.Attribute("Width");
+                column.Hidden = (bool)saved.Attribute("Hidden");
+                column.Header.VisiblePosition = (int)saved.Attribute("Position");
+                column.SortIndicator = (SortIndicator)System.Enum.Parse(typeof(SortIndicator), (string)saved.Attribute("Sort"));
+            }
+        }
+
+        public void LoadFromXml(string fileName)
+        {
+            using (var stream = System.IO.File.OpenRead(fileName))
+                LoadFromXml(stream);
+        }
     }
 }

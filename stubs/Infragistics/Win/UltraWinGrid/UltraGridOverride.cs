@@ -22,6 +22,9 @@ namespace Infragistics.Win.UltraWinGrid
         public Appearance SelectedRowAppearance { get; set; } = new Appearance();
         public Appearance TemplateAddRowAppearance { get; set; } = new Appearance();
         public AllowColMoving AllowColMoving { get; set; }
+        public AllowColSwapping AllowColSwapping { get; set; }
+        public RowSelectorHeaderStyle RowSelectorHeaderStyle { get; set; }
+        public RowSelectorNumberStyle RowSelectorNumberStyle { get; set; }
         public AllowRowSummaries AllowRowSummaries { get; set; }
         public UIElementBorderStyle BorderStyleCell { get; set; }
         public UIElementBorderStyle BorderStyleFilterCell { get; set; }

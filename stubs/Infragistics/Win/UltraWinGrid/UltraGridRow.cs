@@ -20,10 +20,16 @@ namespace Infragistics.Win.UltraWinGrid
         public int Index { get { return grid.Rows.IndexOf(this); } }
         public Activation Activation { get; set; }
 
+        /// <summary>Whether the row is left out of the rows shown (a drop-down's list).</summary>
+        public bool Hidden { get; set; }
+
         /// <summary>A row can be selected unless it is disabled.</summary>
         public bool IsSelectable { get { return Activation != Activation.Disabled; } }
 
         /// <summary>The row's item's place in the bound list (-1: no longer in it).</summary>
+        /// <summary>The row's place among the shown rows.</summary>
+        public int VisibleIndex { get { return grid.Rows.IndexOf(this); } }
+
         public int ListIndex { get { return grid.BoundList == null ? -1 : grid.BoundList.IndexOf(ListObject); } }
 
         /// <summary>Removes the row and its item from the bound list.</summary>
@@ -37,6 +43,22 @@ namespace Infragistics.Win.UltraWinGrid
             grid.Rows.Items.Remove(this);
             return true;
         }
+
+        /// <summary>Removes the row and its item (the user is asked first in the real grid).</summary>
+        public bool Delete() { return Delete(true); }
+
+        /// <summary>Commits a pending edit of the row's item to the bound list.</summary>
+        public bool Update()
+        {
+            if (!grid.OnBeforeRowUpdate(this))
+                return false;
+            var edited = ListObject as System.ComponentModel.IEditableObject;
+            if (edited != null)
+                edited.EndEdit();
+            return true;
+        }
+
+        internal UltraGrid Grid { get { return grid; } }
 
         public void Activate()
         {

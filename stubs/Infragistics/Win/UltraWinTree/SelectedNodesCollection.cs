@@ -12,6 +12,8 @@ namespace Infragistics.Win.UltraWinTree
 
         public UltraTreeNode this[int index] { get { return items[index]; } }
 
+        public object GetItem(int index) { return items[index]; }
+
         public bool Contains(UltraTreeNode node) { return items.Contains(node); }
 
         /// <summary>Selects an enabled node.</summary>

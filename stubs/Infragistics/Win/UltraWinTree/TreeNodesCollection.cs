@@ -9,7 +9,7 @@ namespace Infragistics.Win.UltraWinTree
 {
     public class TreeNodesCollection : IEnumerable<UltraTreeNode>
     {
-        readonly UltraTree tree;
+        UltraTree tree;
         readonly TreeNodeCollection nodes;
 
         internal TreeNodesCollection(UltraTree tree, TreeNodeCollection nodes)
@@ -23,7 +23,44 @@ namespace Infragistics.Win.UltraWinTree
 
         public int Count { get { return nodes.Count; } }
 
-        public UltraTreeNode this[int index] { get { return (UltraTreeNode)nodes[index].Tag; } }
+        /// <summary>The node at that position; none (null) past the end.</summary>
+        public UltraTreeNode this[int index] { get { return index >= 0 && index < nodes.Count ? (UltraTreeNode)nodes[index].Tag : null; } }
+
+        /// <summary>The node of that key; none (null) when no node has it.</summary>
+        public UltraTreeNode this[string key] { get { TreeNode node = nodes[key]; return node == null ? null : (UltraTreeNode)node.Tag; } }
+
+        internal void Attach(UltraTree tree)
+        {
+            this.tree = tree;
+            foreach (UltraTreeNode node in this)
+                node.Attach(tree);
+        }
+
+        public UltraTreeNode Add() { return Add(null, string.Empty); }
+
+        public UltraTreeNode Add(string key) { return Add(key, key); }
+
+        public void AddRange(UltraTreeNode[] range)
+        {
+            foreach (UltraTreeNode node in range)
+            {
+                node.Attach(tree);
+                nodes.Add(node.Node);
+            }
+            Sort();
+        }
+
+        public bool Exists(string key) { return Contains(key); }
+
+        public int IndexOf(UltraTreeNode node) { return nodes.IndexOf(node.Node); }
+
+        public void Clear()
+        {
+            if (tree != null)
+                foreach (UltraTreeNode node in this)
+                    tree.SelectedNodes.Remove(node);
+            nodes.Clear();
+        }
 
         public UltraTreeNode Add(string key, string text)
         {

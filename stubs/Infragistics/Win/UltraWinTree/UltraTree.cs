@@ -28,6 +28,30 @@ namespace Infragistics.Win.UltraWinTree
         public UltraTreeColumnSettings ColumnSettings { get; private set; }
         public Color ImageTransparentColor { get; set; }
         public Color NodeConnectorColor { get; set; }
+        public bool ShowRootLines { get { return view.ShowRootLines; } set { view.ShowRootLines = value; } }
+        public bool HideSelection { get; set; }
+
+        /// <summary>Raised after the selection changed, with the nodes selected now.</summary>
+        public event AfterNodeSelectEventHandler AfterSelect;
+
+        /// <summary>Selects the node alone, or takes it out of the selection.</summary>
+        internal void SetSelected(UltraTreeNode node, bool selected)
+        {
+            if (selected)
+                SelectedNodes.Clear();
+            if (selected)
+                SelectedNodes.Add(node);
+            else
+                SelectedNodes.Remove(node);
+            OnAfterSelect();
+        }
+
+        void OnAfterSelect()
+        {
+            AfterNodeSelectEventHandler handler = AfterSelect;
+            if (handler != null)
+                handler(this, new SelectEventArgs(SelectedNodes));
+        }
 
         void Select(UltraTreeNode node)
         {
@@ -37,6 +61,7 @@ namespace Infragistics.Win.UltraWinTree
                 SelectedNodes.Remove(node);
             else
                 SelectedNodes.Add(node);
+            OnAfterSelect();
         }
 
         public void BeginInit() { }
