@@ -56,6 +56,8 @@ ship 039 Config "$RUN/InstallHome/"
 
 # Part 090: the study wizard's study creator entry, read from <CustomerHome>/Configuration/study_creators by 059 and 105, kept if present.
 ship 090 Configuration/study_creators "$RUN/CustomerHome/Configuration/" -n
+# Part 060: the study wizard's page configuration with the optimizer page, kept if present.
+ship 060 Configuration/study_creators "$RUN/CustomerHome/Configuration/" -n
 
 # Part 079: the QQQ technique's app configuration naming its script plug-in (MSAcqScript), kept if present.
 ship 079 Configuration/system/QQQ/app_config.xml "$RUN/CustomerHome/Configuration/system/QQQ/" -n
@@ -106,8 +108,23 @@ ship 072 Configuration/System/DeviceConfigInfoSettings.xml "$RUN/InstallHome/Con
 # <Home>/Configuration/DA_Operations/<operation>/<culture> (en-US; the invariant culture reads the operation's folder itself), kept if present.
 for D in "$ROOT"/043_*/config/Configuration/DA_Operations/* "$ROOT"/115_*/config/Configuration/DA_Operations/*; do
   OP="$RUN/InstallHome/Configuration/DA_Operations/$(basename "$D")"; mkdir -p "$OP/en-US"; cp -n "$D"/en-US/*.xml "$OP/en-US/"; cp -n "$D"/en-US/*.xml "$OP/"; done
-# Their assemblies are named relative to <Home>/bin: the program's folder.
+# Their assemblies are named relative to <Home>/bin (and 081 starts the study manager from there): the programs' folder.
 [ -e "$RUN/InstallHome/bin" ] || ln -s "$ROOT/bin" "$RUN/InstallHome/bin"
+
+# Part 105: the study creators, read from <CustomerHome>/Configuration\study_creators\ (one backslash-named folder under Mono: a link to the real one), in the folder of the installed UI language.
+L="$RUN/CustomerHome/Configuration\\study_creators\\"; [ -e "$L" ] || ln -s "$RUN/CustomerHome/Configuration/study_creators" "$L"
+for LNG in IVL ENU; do ship 090 Configuration/study_creators/StudyWizard/enu/StudyCreator.xml "$RUN/CustomerHome/Configuration/study_creators/StudyWizard/$LNG/" -n; done
+
+# Part 063: the optimizer's run parameters, read from <CustomerHome>configuration\Optimizer (lower case, as the code names it), and its method and report templates, read from <Home>Schemas\QQQ\Optimizer (replaced: they follow the build).
+ship 063 Configuration/Optimizer/. "$RUN/CustomerHome/configuration/Optimizer/"
+ship 063 Schemas/QQQ/Optimizer/. "$RUN/InstallHome/Schemas/QQQ/Optimizer/"
+
+# Parts 107 and 014: the logical instrument's signal order and run priorities, read from <AcqHome>/Configuration/system/LI, kept if present.
+ship 107 Configuration/system/LI/DataSignalReOrder.xml "$RUN/InstallHome/Configuration/system/LI/" -n
+ship 014 Configuration/system/LI/RunPriorityList.xml "$RUN/InstallHome/Configuration/system/LI/" -n
+
+# Part 120: the default method a new method starts from, kept if present.
+ship 120 CustomerHome/methods/default.m "$RUN/CustomerHome/methods/" -n
 
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
@@ -126,7 +143,11 @@ $VERSION_KEY	BuildNumber	s	B100
 $P089_KEY	Setup	d	1
 $P089_KEY	ComplianceSupported	d	${P089_COMPLIANCE_SUPPORTED:-1}
 SOFTWARE\\Classes\\agtpicworklistui.WorklistUIControl\\CLSID		s	{7BA0128D-4AA0-485C-A774-1FEF265952FF}
-SOFTWARE\\StudyWizardPages	Home	s	$ROOT/bin/"
+SOFTWARE\\StudyWizardPages	Home	s	$ROOT/bin/
+SOFTWARE\\Classes\\CLSID\\{28496895-0486-4ed2-B58A-8FDE04D22DB5}\\InprocServer32	Class	s	Agilent.MassSpectrometry.LCMSAcquisition.TorroVo.TallalorAddMultipleSamples
+SOFTWARE\\Classes\\CLSID\\{28496895-0486-4ed2-B58A-8FDE04D22DB5}\\InprocServer32	CodeBase	s	$ROOT/bin/TorroVo.dll
+SOFTWARE\\Classes\\CLSID\\{671B8B4C-62BD-49fa-B2A9-D1B230D73760}\\InprocServer32	Class	s	Agilent.MassSpectrometry.LCMSAcquisition.TorroVo.MultipleSamplesInfo
+SOFTWARE\\Classes\\CLSID\\{671B8B4C-62BD-49fa-B2A9-D1B230D73760}\\InprocServer32	CodeBase	s	$ROOT/bin/TorroVo.dll"
 
 # Written and read back through Mono's own registry classes, so they land where Mono looks.
 TMP="$(mktemp -d)"; trap 'rm -rf "$TMP"' EXIT

@@ -178,7 +178,7 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
             double windowValue = 0.0;
             if (Options.IsUpdateTriggerWindowRT)
             {
-                if (Options.TriggerWindowOption == Data2DMRMOptions.TRIGGER_WINDOW.PERCENT_OF_RT)
+                if (Options.TriggerWindowOption == Data2DMRMOptions.TRIGGERWINDOWOPTIONS.RetentionTime)
                 {
                     // Trigger window = absolute part + percent part, then scaled. For example,
                     // absolute 0.1, percent 5, RT 4.0 and scale 1 give 0.1 + 0.05 * 4.0 = 0.3. The
@@ -330,7 +330,7 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
                         bool bTriggeredMRM = XmlHelper.GetNodeBool(scanElementNode, "../../../isTriggeredMRM");
                         if (Options.IsUpdateTriggerWindowRT)
                         {
-                            if (Options.TriggerWindowOption == Data2DMRMOptions.TRIGGER_WINDOW.PERCENT_OF_RT)
+                            if (Options.TriggerWindowOption == Data2DMRMOptions.TRIGGERWINDOWOPTIONS.RetentionTime)
                             {
                                 nTriggerWindow = Options.TriggerWindowAbsoluteValue + Options.TriggerWindowPercentValue / 100.0 * retTime;
                             }
@@ -426,7 +426,7 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
 
                         if (Options.IsUpdateTriggerWindowRT)
                         {
-                            if (Options.TriggerWindowOption == Data2DMRMOptions.TRIGGER_WINDOW.PERCENT_OF_RT)
+                            if (Options.TriggerWindowOption == Data2DMRMOptions.TRIGGERWINDOWOPTIONS.RetentionTime)
                             {
                                 nTriggerWindow = Options.TriggerWindowAbsoluteValue + Options.TriggerWindowPercentValue / 100.0 * retTime;
                             }

@@ -112,6 +112,9 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
             // The dialog is created here and subscribed to the event, so every Logging call and
             // percentage change reaches it. OK stays disabled until Finished runs.
             _statusWindow = new JobStatus();
+            // The window's handle is made on the creating thread, so that the job's thread
+            // reaches its controls through Invoke.
+            IntPtr statusHandle = _statusWindow.Handle;
             d += new JobEvent(_statusWindow.JobEvent);
             _statusWindow.EnableOkButton(false);
         }

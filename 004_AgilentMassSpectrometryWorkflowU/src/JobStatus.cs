@@ -89,14 +89,13 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
 
         public void SetLogText(string text)
         {
-            // This and the button methods below touch controls directly, so they must be called on
-            // the UI thread.
-            LogInfo.Text += text;
+            // Jobs log from their worker thread: the write goes through SetValue.
+            SetValue(LogInfo, "Text", LogInfo.Text + text);
         }
 
         public void EnableOkButton(bool enable)
         {
-            button_OK.Enabled = enable;
+            SetValue(button_OK, "Enabled", enable);
         }
 
         public bool IsOkButtonEnabled()

@@ -26,6 +26,7 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
         NORMAL = 1,
         PEPTIDE = 2,
         STUDY = 4,
-        ALL = 7
+        ALL = 7,
+        BIOMARKER_DISCOVERY = 8
     };
 }

@@ -33,7 +33,7 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
     /// <summary>
     /// Compound Polarity
     /// </summary>
-	public enum IonPolarity { Positive, Negative, Both };
+	public enum IonPolarity { Positive, Negative, Both, UNSPECIFIED };
 
     /// <summary>
     /// Optimiser application modes
@@ -44,6 +44,7 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
         /// NONE is 0, so it is the default value.
         /// </summary>
         NONE = 0,
-        PEPTIDE
+        PEPTIDE,
+        SMALL_MOLECULE
     }
 }

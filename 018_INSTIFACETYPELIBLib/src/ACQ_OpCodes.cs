@@ -36,5 +36,19 @@ namespace INSTIFACETYPELIBLib
 		ACQO_VerifySetpoints,
 		ACQO_CopyConfigToSP,
 		kOpDeviceSpec,
+		// The operations the SCIC driver adapter (116) hands its drivers, after the codes above.
+		ACQO_Initialize,
+		ACQO_InitializeRun,
+		ACQO_LoadConfiguration,
+		ACQO_LoadSetpoint,
+		ACQO_UpdateSetpoint,
+		ACQO_SendExtendedCommand,
+		ACQO_SetDataFilePath,
+		ACQO_AbortRun,
+		ACQO_Terminate,
+		// The injection parameter check the add-multiple-samples dialog (005) asks an autosampler for.
+		ACQ_INSTR_ACQUISITION_CHECKPARAM_INJNUM,
+		// The engine core's (006) name: a device fills a set-point document with its settings.
+		OPC_SaveMethod = ACQO_SaveSetpoints
 	}
 }

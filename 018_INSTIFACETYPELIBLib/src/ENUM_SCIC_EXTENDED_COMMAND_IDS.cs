@@ -23,5 +23,24 @@ namespace INSTIFACETYPELIBLib
 		HP_XCMD_GEN_RANGE_ENDID = 999,
 
 		HP_XCMD_DEVICESPECIFIC_RANGE_STARTID = 1000,
+		// Device-specific commands the SCIC driver adapter (116) sends.
+		XCMD_On = 1001,
+		XCMD_Standby,
+		XCMD_MSOff,
+		XCMD_Vent,
+		XCMD_PumpDown,
+		XCMD_UVLampOn,
+		XCMD_UVLampOff,
+		XCMD_DiverterValveState_MS,
+		XCMD_DiverterValveState_Waste,
+		XCMD_MSCalibValveOn,
+		XCMD_MSCalibValveOff,
+		XCMD_CollisionGasState_On,
+		XCMD_CollisionGasState_Off,
+		XCMD_ResetIonSourceType,
+		XCMD_AcquireCalibrantData,
+		XCMD_CalTOFMassAxisInBothPolarities,
+		XCMD_Cap_Get_Success_AsIs,
+		XCMD_UpdatePlateAssignment,
 	}
 }

@@ -1,8 +1,8 @@
 using HpChemIfc;
 using Agilent.RapidControl.ResourceInterfaces;
 using Agilent.RapidControl.KeyValueInterfaces;
-using Agilent.RapidControl.ConfigurationInterfaces;
-using Agilent.MassSpectrometry.LCMSAcquisition.FileDialogPlugins;
+using Agilent.RapidControl.ConfigInterfaces;
+using Agilent.MassSpectrometry.LCMSAcquisition.ObdeVex;
 using System.Collections.Generic;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using System;

@@ -15,7 +15,7 @@ using Agilent.RapidControl.ProcessInterfaces;
 using Agilent.RapidControl.ResourceInterfaces;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.CybeVo.Properties;
 
@@ -208,7 +208,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                 mChipCubeResMgr = new ChipCubeResourceManager();
 
                 // get the configuration path where xml template files are generated
-                mConfigurationFilesPath = new TallalorVoySystemHelper.TallalorVoySystemHelper().GetAcqHome();
+                mConfigurationFilesPath = new TallalorVoySystemHelper().GetAcqHome();
                 // If the acquisition home is missing, the path stays empty, and the embedded
                 // mappings are used.
                 if (!string.IsNullOrEmpty(mConfigurationFilesPath))

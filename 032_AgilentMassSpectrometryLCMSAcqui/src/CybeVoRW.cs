@@ -7,7 +7,7 @@ using HpChemIfc;
 using Agilent.RapidControl.KeyValueInterfaces;
 using Agilent.RapidControl.ResourceInterfaces;
 using Agilent.MSAcquisition.HashSignature;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
@@ -26,7 +26,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
 
         private List<string> OtherFilesToCopy;
 
-        TallalorVoySystemHelper.TallalorVoySystemHelper m_SysHelper;
+        TallalorVoySystemHelper m_SysHelper;
         Utility m_objSysUtils;
         private CommonResourceManager mDataManager;
         private IDravoViaRW m_dravoViaRW;
@@ -61,7 +61,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
             TraceMe.Entry(TraceInfo.FUNCTIONINFO, "CybeVoRW::CybeVoRW");
             // Initialize member variable instances
             m_dravoViaRW = new DravoVia.DravoViaRW();
-            m_SysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+            m_SysHelper = new TallalorVoySystemHelper();
             m_objSysUtils = new UtilityClass();
             mDataManager = new CommonResourceManager();
             mDataManager.Initialize();
@@ -69,7 +69,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
             OtherFilesToCopy = new List<string>();
             mLogger = MigrationLogHandler.GetLogHandler();
             m_hashSign = new CHashComponent();
-            string excludelistPath = new TallalorVoySystemHelper.TallalorVoySystemHelper().GetAcqHome();
+            string excludelistPath = new TallalorVoySystemHelper().GetAcqHome();
             if (!string.IsNullOrEmpty(excludelistPath))
             {
                 excludelistPath = Path.Combine(excludelistPath, "Configuration\\");
@@ -403,7 +403,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                                     // The IMO is released right after it is added to the list; the
                                     // list entries are released again in the finally block, so
                                     // both releases run for every collected IMO.
-                                    m_objSysUtils.GetSetpointIMO(methodPath, Convert.ToInt32(nameParts[0]), Convert.ToInt32(nameParts[1]), IMO_ACCESS_MODE_ENUM.IMO_ACCESS_MODE_READONLY, ref iMO);
+                                    m_objSysUtils.GetSetpointIMO(methodPath, Convert.ToInt32(nameParts[0]), Convert.ToInt32(nameParts[1]), IMO_ACCESS_MODE_ENUM.IMO_ACCESS_MODE_READONLY, out iMO);
                                     iMOList.Add(iMO as IChemDataAccess);
                                     // Ordinals are kept in the same order as iMOList, because the
                                     // converter indexes ordinals by the array position of each
@@ -641,7 +641,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                         {
                             // GetSetpointIMO is given methodPath, which in the file case is the
                             // .stg file itself rather than its folder.
-                            m_objSysUtils.GetSetpointIMO(methodPath, Convert.ToInt32(imoNameParts[0]), Convert.ToInt32(imoNameParts[1]), IMO_ACCESS_MODE_ENUM.IMO_ACCESS_MODE_READONLY, ref iMO);
+                            m_objSysUtils.GetSetpointIMO(methodPath, Convert.ToInt32(imoNameParts[0]), Convert.ToInt32(imoNameParts[1]), IMO_ACCESS_MODE_ENUM.IMO_ACCESS_MODE_READONLY, out iMO);
                             iMOList.Add(iMO as IChemDataAccess);
                             ordinals.Add(Convert.ToInt32(imoNameParts[1]));
 
@@ -847,16 +847,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
         }
 
         /// <summary>
-        /// Carries timestamp, description and author from the source method info into the output.
+        /// Carries the description and the pre- and post-run scripts from the source method info into the output.
         /// Any exception yields false, which the caller only logs.
         /// </summary>
         private Boolean SaveMethodInfoXML(string methodPath, string outputPath)
         {
             Boolean bRet = true;
-            object tTimestampValue = null;
-            object tDescription = null;
-            object tAuthor = null;
-            string tTimestamp = string.Empty;
+            object tDescriptionValue = null;
+            object tPreRunScript = null;
+            object tPostRunScript = null;
+            string tDescription = string.Empty;
 
             try
             {
@@ -873,14 +873,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                 
                 m_dravoViaRW.LoadMethodInfo(methodPath);
 
-                tTimestampValue = m_dravoViaRW.GetMethodParam(EnumMethodParam.TimeStamp);
-                if (tTimestampValue != null)
+                tDescriptionValue = m_dravoViaRW.GetMethodParam(EnumMethodParam.MU_DESCRIPTION);
+                if (tDescriptionValue != null)
                 {
-                    tTimestamp = tTimestampValue.ToString();
+                    tDescription = tDescriptionValue.ToString();
                 }
-                tDescription = m_dravoViaRW.GetMethodParam(EnumMethodParam.Description);
-                tAuthor = m_dravoViaRW.GetMethodParam(EnumMethodParam.Author);
-                m_dravoViaRW.SaveMethodInfo(outputPath, ref tDescription, ref tAuthor, tTimestamp);
+                tPreRunScript = m_dravoViaRW.GetMethodParam(EnumMethodParam.MU_PRERUN_SCRIPT);
+                tPostRunScript = m_dravoViaRW.GetMethodParam(EnumMethodParam.MU_POSTRUN_SCRIPT);
+                m_dravoViaRW.SaveMethodInfo(outputPath, ref tPreRunScript, ref tPostRunScript, tDescription);
                 
             }
             catch
@@ -1142,7 +1142,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
             Boolean result = true;
             try
             {
-                result = m_dravoViaRW.IsMethodValid(methodpath, EnumMethodType.eHplcInstrumentMethod);
+                result = m_dravoViaRW.IsMethodValid(methodpath, EnumMethodType.MU_MTYPE_ACQ);
             }
             catch
             {

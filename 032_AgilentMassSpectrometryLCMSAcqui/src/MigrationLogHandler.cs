@@ -1,7 +1,7 @@
 using System;
 
 
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 
@@ -21,7 +21,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
         /// cleared.
         /// </summary>
         static MigrationLogHandler instance = new MigrationLogHandler();
-        TallalorVoySystemHelper.TallalorVoySystemHelper   m_SysHelper;
+        TallalorVoySystemHelper   m_SysHelper;
         #endregion
 
         #region Delegates
@@ -36,7 +36,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
 		{
 			TraceMe.TR_SET_MODULE("MethodMigrator");
 			TraceMe.Entry((int)enTcMasks.TC_LOAD, "MigrationLogHandler::MigrationLogHandler");
-            m_SysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+            m_SysHelper = new TallalorVoySystemHelper();
 			TraceMe.Exit((int)enTcMasks.TC_LOAD, "MigrationLogHandler::MigrationLogHandler");
 		}
 

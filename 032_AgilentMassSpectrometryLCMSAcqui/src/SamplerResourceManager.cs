@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Runtime.InteropServices;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
 {

@@ -11,13 +11,17 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
 using System.IO;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using TallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+using TallalorVoyErrorProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaErrorProvider;
+using NotificationType = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.NotificationType;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.CommonControls;
 using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyFileDialogPlugins;
+using TallalorFolderSelectionDialog = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog;
+using ITallalorFileSelectionDialog = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.IBrilaVia;
+using Agilent.MassSpectrometry.LCMSAcquisition.ObdeVex;
 using Agilent.MassSpectrometry.LCMSAcquisition.CybeVo.Properties;
 using System.Threading;
 using System.Xml;
@@ -31,7 +35,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
     {
         #region Private Member
 
-        private TallalorVoySystemHelper.TallalorVoySystemHelper m_SysHelper;
+        private TallalorVoySystemHelper m_SysHelper;
         private string m_methodPath;
         private string m_BackupPath = string.Empty;
         private String m_outputPath;
@@ -117,7 +121,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
             //Call designer generated code to initialize the UI controls
             InitializeComponent();
             //Create the system helper object
-            m_SysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+            m_SysHelper = new TallalorVoySystemHelper();
             //set the help ids to the controls.
             HelpEventHandler helpHandler = new System.Windows.Forms.HelpEventHandler(HelpRequestedEventHandler);
             // When the help XML fails to load, m_helpIDMappings stays the empty dictionary and
@@ -1345,9 +1349,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                     new CybeVoRW.
                             MigrationCompletionHandler(OnMigrationCompletion);
 
-                m_SysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
-                m_errorProvider = new Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper.TallalorVoyErrorProvider();
-                m_errorProvider.ErrorScheme = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper.ErrorSchemeType.AllStacked;
+                m_SysHelper = new TallalorVoySystemHelper();
+                m_errorProvider = new TallalorVoyErrorProvider();
+                m_errorProvider.ErrorScheme = PelriBex.ErrorSchemeType.UpdateScheme;
                 // The log handler comes from a static accessor, so this pane detaches its handler
                 // at cleanup rather than disposing the handler.
                 mLogger = MigrationLogHandler.GetLogHandler();
@@ -1397,7 +1401,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
 
                 if (m_SysHelper == null)
                 {
-                    m_SysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                    m_SysHelper = new TallalorVoySystemHelper();
                 }
                 methodMigratorSettings = m_SysHelper.
                                                 ReadApplicationKeys(
@@ -1553,7 +1557,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
 
             if (m_SysHelper == null)
             {
-                m_SysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                m_SysHelper = new TallalorVoySystemHelper();
             }
 
             // Entries for empty path boxes are left null in the array written below.
@@ -1796,7 +1800,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
             {
                 // Any exception from the reader counts as an invalid method.
                 isValid = m_dravoViaRW.IsMethodValid(methodpath,
-                                        EnumMethodType.METHOD_TYPE_SINGLE_GRADIENT);
+                                        EnumMethodType.MU_MTYPE_ACQ);
             }
             catch
             {

@@ -30,7 +30,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FenroMex
         /// <summary>
         /// Indicates that the command execution has completed.
         /// </summary>
-        Completed
+        Completed,
+        // The names the sample pane (074) gives the same two states, and the states only it reports.
+        EXECUTION_STARTING = Started,
+        COMMAND_STATE_EXEC = Started,
+        EXECUTION_COMPLETED = Completed,
+        COMMAND_STATE_READY = Completed,
+        InProgress,
+        NotExecuting,
+        Error
     }
 
     /// <summary>

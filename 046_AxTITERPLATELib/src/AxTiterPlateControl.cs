@@ -9,7 +9,7 @@ namespace AxTITERPLATELib
 	/// and AxHost locate the COM class through it.
 	/// </summary>
 	[System.Windows.Forms.AxHost.ClsidAttribute("{c41cd952-c921-11d5-bd42-0090278fb3ce}"), DefaultEvent("OnZoomLevelChanged"), System.ComponentModel.DesignTimeVisible(true)]
-	public class AxTiterPlateControl : System.Windows.Forms.AxHost
+	public class AxTiterPlateControl : TITERPLATEOcx.AxHost
 	{
 		/// <summary>
 		/// Null until AttachInterfaces succeeds; every member checks this field first and throws
@@ -24,7 +24,7 @@ namespace AxTITERPLATELib
 		/// <summary>
 		/// Needed to undo the event subscription; it stays null if creating the sink failed.
 		/// </summary>
-		private System.Windows.Forms.AxHost.ConnectionPointCookie cookie;
+		private TITERPLATEOcx.AxHost.ConnectionPointCookie cookie;
 			
 		/// <summary>
 		/// Raised from the COM event sink through RaiseOnOnZoomLevelChanged; it only fires if the
@@ -479,14 +479,14 @@ namespace AxTITERPLATELib
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ControlBackColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
 				// GetColorFromOleColor turns the OLE colour value into a System.Drawing.Color, so
 				// named system colours come back as system colours.
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.ControlBackColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.ControlBackColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ControlBackColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
 				// GetOleColorFromColor drops the alpha channel, so a translucent colour is stored
 				// opaque.
-				ocx.ControlBackColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.ControlBackColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(61), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -495,12 +495,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("TooltipBackColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.TooltipBackColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.TooltipBackColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("TooltipBackColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.TooltipBackColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.TooltipBackColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(62), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -509,12 +509,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("TooltipTextColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.TooltipTextColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.TooltipTextColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("TooltipTextColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.TooltipTextColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.TooltipTextColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(63), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -523,12 +523,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("FocusColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.FocusColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.FocusColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("FocusColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.FocusColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.FocusColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(64), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -537,12 +537,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SelectionColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.SelectionColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.SelectionColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SelectionColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.SelectionColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.SelectionColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(65), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -551,12 +551,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LineColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.LineColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.LineColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LineColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.LineColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.LineColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(66), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -565,12 +565,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DefaultSurfaceColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.DefaultSurfaceColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.DefaultSurfaceColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DefaultSurfaceColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.DefaultSurfaceColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.DefaultSurfaceColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(67), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -579,12 +579,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DefaultWellColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.DefaultWellColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.DefaultWellColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DefaultWellColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.DefaultWellColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.DefaultWellColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(68), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -593,12 +593,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DefaultFrameColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.DefaultFrameColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.DefaultFrameColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DefaultFrameColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.DefaultFrameColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.DefaultFrameColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(69), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -607,12 +607,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("PlateColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.PlateColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.PlateColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("PlateColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.PlateColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.PlateColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(70), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -621,12 +621,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LabelColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.LabelColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.LabelColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LabelColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.LabelColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.LabelColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(71), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -635,12 +635,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("WellFrameColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.WellFrameColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.WellFrameColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("WellFrameColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.WellFrameColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.WellFrameColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(72), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -649,12 +649,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("MasterColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.MasterColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.MasterColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("MasterColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.MasterColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.MasterColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(73), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -1047,12 +1047,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("TooltipSelectionHighlightColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.TooltipSelectionHighlightColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.TooltipSelectionHighlightColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("TooltipSelectionHighlightColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.TooltipSelectionHighlightColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.TooltipSelectionHighlightColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		[DispId(101), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("System.UInt32")]
@@ -1061,12 +1061,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("BlinkColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return System.Windows.Forms.AxHost.GetColorFromOleColor(ocx.BlinkColor);
+				return TITERPLATEOcx.AxHost.GetColorFromOleColor(ocx.BlinkColor);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("BlinkColor", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.BlinkColor = System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+				ocx.BlinkColor = TITERPLATEOcx.AxHost.GetOleColorFromColor(value);
 			}
 		}
 		/// <summary>
@@ -1080,14 +1080,14 @@ namespace AxTITERPLATELib
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LabelFont", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
 				// The getter builds a new Font object from the control's IFont on each read.
-				return (System.Drawing.Font)System.Windows.Forms.AxHost.GetFontFromIFont(ocx.LabelFont);
+				return (System.Drawing.Font)TITERPLATEOcx.AxHost.GetFontFromIFont(ocx.LabelFont);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("LabelFont", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
 				// A null value is passed to the converter as is; the control receives whatever
 				// GetIFontFromFont returns for it.
-				ocx.LabelFont = (stdole.IFontDisp)System.Windows.Forms.AxHost.GetIFontFromFont(value);
+				ocx.LabelFont = (stdole.IFontDisp)TITERPLATEOcx.AxHost.GetIFontFromFont(value);
 			}
 		}
 		[DispId(103), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("stdole.IFontDisp")]
@@ -1096,12 +1096,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SampleInfoFont", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return (System.Drawing.Font)System.Windows.Forms.AxHost.GetFontFromIFont(ocx.SampleInfoFont);
+				return (System.Drawing.Font)TITERPLATEOcx.AxHost.GetFontFromIFont(ocx.SampleInfoFont);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("SampleInfoFont", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.SampleInfoFont = (stdole.IFontDisp)System.Windows.Forms.AxHost.GetIFontFromFont(value);
+				ocx.SampleInfoFont = (stdole.IFontDisp)TITERPLATEOcx.AxHost.GetIFontFromFont(value);
 			}
 		}
 		[DispId(104), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), ComAliasName("stdole.IFontDisp")]
@@ -1110,12 +1110,12 @@ namespace AxTITERPLATELib
 			get
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ToolTipFont", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertyGet);
-				return (System.Drawing.Font)System.Windows.Forms.AxHost.GetFontFromIFont(ocx.ToolTipFont);
+				return (System.Drawing.Font)TITERPLATEOcx.AxHost.GetFontFromIFont(ocx.ToolTipFont);
 			}
 			set
 			{
 				if ( ocx == null ) throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("ToolTipFont", System.Windows.Forms.AxHost.ActiveXInvokeKind.PropertySet);
-				ocx.ToolTipFont = (stdole.IFontDisp)System.Windows.Forms.AxHost.GetIFontFromFont(value);
+				ocx.ToolTipFont = (stdole.IFontDisp)TITERPLATEOcx.AxHost.GetIFontFromFont(value);
 			}
 		}
 		/// <summary>
@@ -1630,7 +1630,7 @@ namespace AxTITERPLATELib
 				// Subscribes the multicaster to the control's _ITiterPlateControlEvents connection
 				// point; the returned cookie is kept so DetachSink can disconnect the same
 				// subscription later.
-				cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, eventMulticaster, typeof(TITERPLATELib._ITiterPlateControlEvents));
+				cookie = new TITERPLATEOcx.AxHost.ConnectionPointCookie(this.ocx, eventMulticaster, typeof(TITERPLATELib._ITiterPlateControlEvents));
 			}
 			catch(System.Exception) {}
 		}

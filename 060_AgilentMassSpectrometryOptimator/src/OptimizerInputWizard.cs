@@ -26,6 +26,8 @@ using Agilent.MassSpectrometry.Optimator.Optimizer;
 using Agilent.MassSpectrometry.Optimator.Shared;
 using Agilent.MassSpectrometry.Optimator.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator;
+using IAgtVoyErrorProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.ITallalorVoyErrorProvider;
+using AgtVoyErrorProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaErrorProvider;
 
 #endregion
 namespace Agilent.MassSpectrometry.Optimator
@@ -297,7 +299,7 @@ namespace Agilent.MassSpectrometry.Optimator
             // The positive and negative method lists are filled from the same DefaultView by
             // switching its RowFilter. Each list starts with an empty entry so the user can choose
             // no method for that polarity.
-            string opSortString = "Polarity".ToString() + " = '" + IonPolarity.POSITIVE.ToString() + "'";
+            string opSortString = "Polarity".ToString() + " = '" + IonPolarity.Positive.ToString() + "'";
             opMethodView.RowFilter = opSortString;
             cmbOptPosMethod.Items.Add("");
             for (int i = 0; i < opMethodView.Count; ++i)
@@ -306,7 +308,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 cmbOptPosMethod.Items.Add(opMethodName);
             }
 
-            opSortString = "Polarity".ToString() + " = '" + IonPolarity.NEGATIVE.ToString() + "'";
+            opSortString = "Polarity".ToString() + " = '" + IonPolarity.Negative.ToString() + "'";
             opMethodView.RowFilter = opSortString;
             cmbOptNegMethod.Items.Add("");
             for (int i = 0; i < opMethodView.Count; ++i)
@@ -445,7 +447,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 return;
             }
             DataView opMethodView = m_pProjectInfo.Methods.DefaultView;
-            string opSortString = "Polarity".ToString() + " = '" + IonPolarity.POSITIVE.ToString() + "'";
+            string opSortString = "Polarity".ToString() + " = '" + IonPolarity.Positive.ToString() + "'";
             opMethodView.RowFilter = opSortString;
             cmbOptPosMethod.Items.Clear();
             cmbOptPosMethod.Items.Add("");
@@ -455,7 +457,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 cmbOptPosMethod.Items.Add(opMethodName);
             }
 
-            opSortString = "Polarity".ToString() + " = '" + IonPolarity.NEGATIVE.ToString() + "'";
+            opSortString = "Polarity".ToString() + " = '" + IonPolarity.Negative.ToString() + "'";
             opMethodView.RowFilter = opSortString;
             cmbOptNegMethod.Items.Clear();
             cmbOptNegMethod.Items.Add("");
@@ -501,7 +503,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 }
                 m_pVoyagerAdaptor = m_pOptExecutor.GetVoyagerAdapter();
                 m_pDataValidator = new OptDataValidator(m_pVoyagerAdaptor);
-                m_pErrorProvider.ErrorScheme = ErrorSchemeType.IconBox;
+                m_pErrorProvider.ErrorScheme = ErrorSchemeType.IconScheme;
 
                 //Get Study Info
                 IAgtStudyInfoRW pStudyInfoRW = new AgtStudyInfoRW();
@@ -513,9 +515,9 @@ namespace Agilent.MassSpectrometry.Optimator
                 {
                     pStudyInfoRW.LoadStudyXML(opStudyInfoXml);
                 }
-                pStudyInfoRW.GetStudyInfoField("StudyType", ref m_studyType);
-                pStudyInfoRW.GetStudyInfoField("StudyName", ref m_studyName);
-                pStudyInfoRW.GetStudyInfoField("StudyCreatorPath", ref m_studyCreatorPath);
+                pStudyInfoRW.GetStudyInfoField("StudyType", out m_studyType);
+                pStudyInfoRW.GetStudyInfoField("StudyName", out m_studyName);
+                pStudyInfoRW.GetStudyInfoField("StudyCreatorPath", out m_studyCreatorPath);
 
                 // The appstore folder is created under the study creator path on the first run.
                 // Settings are keyed by study type and page name, for example
@@ -777,9 +779,9 @@ namespace Agilent.MassSpectrometry.Optimator
                 optRow["ProjectName"] = cmbOptProject.Text;
                 optRow["ProjectType"] = "Study";
 
-                pSdyInfoRW.GetStudyInfoField("StudyName", ref opStudyName);
+                pSdyInfoRW.GetStudyInfoField("StudyName", out opStudyName);
                 optRow["StudyName"] = opStudyName;
-                pSdyInfoRW.GetStudyInfoField("StudyPath", ref opStudyPath);
+                pSdyInfoRW.GetStudyInfoField("StudyPath", out opStudyPath);
                 optRow["OptimizerDataOutputPath"] = opStudyPath;
                 optRow["WorkListPath"] = opStudyPath + @"\" + opStudyName + @"\system\Worklist.wkl";
 
@@ -1244,12 +1246,12 @@ namespace Agilent.MassSpectrometry.Optimator
                 {
                     m_pSdyInfoRW.LoadStudyXML(opTempInfo);
                 }
-                m_pSdyInfoRW.GetStudyInfoField("StudyPath", ref opStudyPath);
-                m_pSdyInfoRW.GetStudyInfoField("StudyName", ref opStudyName);
+                m_pSdyInfoRW.GetStudyInfoField("StudyPath", out opStudyPath);
+                m_pSdyInfoRW.GetStudyInfoField("StudyName", out opStudyName);
                 // The operation points at the same path WriteOutputXML uses for its output. The
                 // estimate is computed from that file on disk.
                 m_pSdyInfoRW.AddStudyOperation("OPTIMIZATION", opStudyPath + @"\" + opStudyName + @"\system\OptimizationInfo.xml", GetOptimizationRunTimeEstimate(), -1);
-                m_pSdyInfoRW.GetStudyXML(ref opTempInfo);
+                m_pSdyInfoRW.GetStudyXML(out opTempInfo);
                 // The study info is read, changed and written back in full, so any change made to
                 // StudyInfo since this page loaded it is preserved.
                 m_pDataAccessor.Set("StudyInfo", opTempInfo);
@@ -1532,8 +1534,8 @@ namespace Agilent.MassSpectrometry.Optimator
 
                 IAgtStudyInfoRW pStudyInfoRW = new AgtStudyInfoRW();
                 pStudyInfoRW.LoadStudyXML(studyInfo);
-                pStudyInfoRW.GetStudyInfoField("StudyPath", ref studyPath);
-                pStudyInfoRW.GetStudyInfoField("StudyName", ref studyName);
+                pStudyInfoRW.GetStudyInfoField("StudyPath", out studyPath);
+                pStudyInfoRW.GetStudyInfoField("StudyName", out studyName);
                 string opOptimizationInfo = string.Empty;
                 opOptimizationInfo = Path.Combine(studyPath, studyName);
                 opOptimizationInfo = Path.Combine(opOptimizationInfo, "system\\OptimizationInfo.xml");

@@ -193,7 +193,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 // else, including "Positive", leaves it UNSPECIFIED.
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText) && tmpNode.InnerText == "Negative")
                 {
-                    m_CmpInfo.polarity = IonPolarity.NEGATIVE;
+                    m_CmpInfo.polarity = IonPolarity.Negative;
                 }
 
                 tmpNode = xmlnodeComp.SelectSingleNode("IonSource");

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 using System.Threading;
 using Agilent.MassSpectrometry.DataAnalysis;
-using MassSpecDataReader;
-using Agilent.MassSpectrometry.MIDAC;
 using Agilent.MassSpectrometry.Optimator.Shared;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;

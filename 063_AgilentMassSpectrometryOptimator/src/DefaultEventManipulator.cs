@@ -60,7 +60,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                         Point pt = hitResult.Pane.ControlPointToPanePoint(e.Location);
                         // Pane coordinates are converted to axis values, so x is a collision
                         // energy and y an abundance.
-                        hitResult.Pane.PointToData(pt, ref x, ref y);
+                        hitResult.Pane.PointToData(pt, out x, out y);
 
                         tmp.AppendFormat(" X:{0}, Y:{1}", x, y);
                         if (frmGraph != null)

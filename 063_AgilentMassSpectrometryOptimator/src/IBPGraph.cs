@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommonShare;
 
 using Agilent.MassSpectrometry.GUI.Plot;
 using Agilent.MassSpectrometry.EventManipulating;

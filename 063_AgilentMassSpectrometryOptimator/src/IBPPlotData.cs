@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Agilent.MassSpectrometry.GUI.Plot;
 using System.Drawing;
 using Agilent.MassSpectrometry.LCMSAcquisition;
-using TraceMe = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe;
+using TraceMe = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe;
 
 namespace Agilent.MassSpectrometry.Optimator.Optimizer
 {

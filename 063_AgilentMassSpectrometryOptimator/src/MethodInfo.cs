@@ -4,9 +4,8 @@ using System.IO;
 using System;
 using System.Reflection;
 
-using Agilent.AcqMethods.CopyCompoundTable;
 using Agilent.MassSpectrometry.LCMSAcquisition;
-using TraceMe = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe;
+using TraceMe = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe;
 
 namespace Agilent.MassSpectrometry.Optimator.Optimizer
 {

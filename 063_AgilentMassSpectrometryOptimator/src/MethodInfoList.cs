@@ -1,7 +1,7 @@
 using System.Xml;
 using System.Collections.Generic;
 using System;
-using TraceMe = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe;
+using TraceMe = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe;
 
 namespace Agilent.MassSpectrometry.Optimator.Optimizer
 {
@@ -39,7 +39,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         public void Clear()
         {
             const string FXN = "MethodInfoList.Clear";
-            Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(TraceMe.TRACE_LEVEL_2, FXN);
+            Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.Entry(TraceMe.TRACE_LEVEL_2, FXN);
 
             try
             {
@@ -49,12 +49,12 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(LCMSAcquisition.TallalorVoyTrace.TraceMe.TRACE_LEVEL_2, FXN, ex.Message);
+                LCMSAcquisition.AgtVoyTrace.TraceMe.TraceException(LCMSAcquisition.AgtVoyTrace.TraceMe.TRACE_LEVEL_2, FXN, ex.Message);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(LCMSAcquisition.TallalorVoyTrace.TraceMe.TRACE_LEVEL_2, FXN);
+                LCMSAcquisition.AgtVoyTrace.TraceMe.Exit(LCMSAcquisition.AgtVoyTrace.TraceMe.TRACE_LEVEL_2, FXN);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         public bool Add(MethodInfo methodInfo)
         {
             const string FXN = "MethodInfoList.Add";
-            Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(TraceMe.TRACE_LEVEL_2, FXN);
+            Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.Entry(TraceMe.TRACE_LEVEL_2, FXN);
 
             try
             {
@@ -111,12 +111,12 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(LCMSAcquisition.TallalorVoyTrace.TraceMe.TRACE_LEVEL_2, FXN, ex.Message);
+                LCMSAcquisition.AgtVoyTrace.TraceMe.TraceException(LCMSAcquisition.AgtVoyTrace.TraceMe.TRACE_LEVEL_2, FXN, ex.Message);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(LCMSAcquisition.TallalorVoyTrace.TraceMe.TRACE_LEVEL_2, FXN);
+                LCMSAcquisition.AgtVoyTrace.TraceMe.Exit(LCMSAcquisition.AgtVoyTrace.TraceMe.TRACE_LEVEL_2, FXN);
             }
         }
 
@@ -127,7 +127,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         public bool Add(XmlNode nodeMethod)
         {
             const string FXN = "MethodInfoList.Add";
-            Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(TraceMe.TRACE_LEVEL_1, FXN);
+            Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.Entry(TraceMe.TRACE_LEVEL_1, FXN);
             
             try
             {
@@ -143,12 +143,12 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(LCMSAcquisition.TallalorVoyTrace.TraceMe.TRACE_LEVEL_1, FXN, ex.Message);
+                LCMSAcquisition.AgtVoyTrace.TraceMe.TraceException(LCMSAcquisition.AgtVoyTrace.TraceMe.TRACE_LEVEL_1, FXN, ex.Message);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(LCMSAcquisition.TallalorVoyTrace.TraceMe.TRACE_LEVEL_1, FXN);
+                LCMSAcquisition.AgtVoyTrace.TraceMe.Exit(LCMSAcquisition.AgtVoyTrace.TraceMe.TRACE_LEVEL_1, FXN);
             }
         }
 
@@ -159,7 +159,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         public bool Add(List<MethodInfo> methodInfoList)
         {
             const string FXN = "MethodInfoList.Add";
-            Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(TraceMe.TRACE_LEVEL_1, FXN);
+            Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.Entry(TraceMe.TRACE_LEVEL_1, FXN);
 
             try
             {
@@ -174,12 +174,12 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(LCMSAcquisition.TallalorVoyTrace.TraceMe.TRACE_LEVEL_1, FXN, ex.Message);
+                LCMSAcquisition.AgtVoyTrace.TraceMe.TraceException(LCMSAcquisition.AgtVoyTrace.TraceMe.TRACE_LEVEL_1, FXN, ex.Message);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(LCMSAcquisition.TallalorVoyTrace.TraceMe.TRACE_LEVEL_1, FXN);
+                LCMSAcquisition.AgtVoyTrace.TraceMe.Exit(LCMSAcquisition.AgtVoyTrace.TraceMe.TRACE_LEVEL_1, FXN);
             }
         }
         

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.IO;
 using Agilent.MassSpectrometry.Optimator;
-using Agilent.MassSpectrometry.Optimator.Interface;
-using Agilent.MassSpectrometry.BaseLineSolutions.CMPDWorkList;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.Optimator.Shared;
 
@@ -470,7 +468,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         /// The project type and the worklist flag are static, so they are shared by every
         /// OptimatorRunData instance.
         /// </summary>
-        static OPTIMIZER_PROJECT_TYPE projectType = OPTIMIZER_PROJECT_TYPE.GENERAL; // is the type of Project
+        static OPTIMIZER_PROJECT_TYPE projectType = OPTIMIZER_PROJECT_TYPE.NORMAL; // is the type of Project
 
         // SRM or GENERAL Project
         public OPTIMIZER_PROJECT_TYPE ProjectType
@@ -746,9 +744,9 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                     kvp.Value.CompInfo.methodName = info.Method.methodName;
 
                     if (String.Compare(info.Method.polarity, "Positive", true) == 0)
-                        kvp.Value.CompInfo.polarity = IonPolarity.POSITIVE;
+                        kvp.Value.CompInfo.polarity = IonPolarity.Positive;
                     else
-                        kvp.Value.CompInfo.polarity = IonPolarity.NEGATIVE;
+                        kvp.Value.CompInfo.polarity = IonPolarity.Negative;
 
                     info.Compounds.Add(kvp.Value);
                 }
@@ -1628,7 +1626,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                     float mz = cmpdInfo.CompInfo.mz;
                     GetAdductIons(out posAdducts, out negAdducts);
                     GetChargeStates(out arrChargeStates);
-                    if (cmpdInfo.CompInfo.polarity == IonPolarity.POSITIVE)
+                    if (cmpdInfo.CompInfo.polarity == IonPolarity.Positive)
                     {
                         if (MultiChargeOptimization)
                         {
@@ -1653,7 +1651,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                             numIons = GetIonsFromAdducts(cmpdInfo, posAdducts, out arrIons, out unused);
                         }
                     }
-                    else if (cmpdInfo.CompInfo.polarity == IonPolarity.NEGATIVE)
+                    else if (cmpdInfo.CompInfo.polarity == IonPolarity.Negative)
                     {
                         if (MultiChargeOptimization)
                         {

@@ -1,4 +1,3 @@
-using Agilent.MassSpectrometry.TuneEvent;
 using Agilent.MassSpectrometry.Optimator.Optimizer;
 
 namespace Agilent.MassSpectrometry.Optimator.Optimizer

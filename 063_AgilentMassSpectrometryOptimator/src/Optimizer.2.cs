@@ -6,7 +6,6 @@ using SIGNALBUFFERSERVICELib;
 using AgtQQQTestPeakFinderVC7;
 using Agilent.MassSpectrometry.Optimator.Shared;
 using AGTQQQSHAREDTYPESLib;
-using Agilent.MSD.Hardware.Com;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using System.Xml.XmlConfiguration;
@@ -45,6 +44,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         DYNAMICMRM_PHASE,
         MRM_KNOWN_IONS_PHASE,
         PISCAN_NARROW_PHASE,
+        ALL_PHASES
     }
 
     /// <summary>
@@ -125,7 +125,8 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         /// </summary>
         NO_PRECURSOR,
         NO_PRODUCT,
-        NO_RESULT
+        NO_RESULT,
+        MSMS_HIGH_MASS
     }
 
     public enum OPT_TRIGGER_LOGIC_TYPE

@@ -87,7 +87,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         private RTCSpecificationsLib.RTC_PFSPeakAttributes[] pInfoArray = null;
 
         private QQQMethodFactory pMethodFactory;
-        private string m_tempDir;
+        private string m_tempDir = string.Empty;
         //All compounds in the 'multi compound tuning' workflow
         private List<CompoundInfo> m_cmpdInfoList;
 
@@ -1865,7 +1865,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 {
                     pAdapter.MSOnlyRun = false;
                 }
-                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.IntroInjection)
+                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.ManualInfusion)
                 {
                     pAdapter.MSOnlyRun = true;
                 }
@@ -1957,7 +1957,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 {
                     pAdapter.MSOnlyRun = false;
                 }
-                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.IntroInjection)
+                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.ManualInfusion)
                 {
                     pAdapter.MSOnlyRun = true;
                 }
@@ -2023,7 +2023,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 {
                     pAdapter.MSOnlyRun = false;
                 }
-                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.IntroInjection)
+                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.ManualInfusion)
                 {
                     pAdapter.MSOnlyRun = true;
                 }
@@ -2079,7 +2079,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 {
                     pAdapter.MSOnlyRun = false;
                 }
-                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.IntroInjection)
+                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.ManualInfusion)
                 {
                     pAdapter.MSOnlyRun = true;
                 }
@@ -2137,7 +2137,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                     CompoundInfo mycmpdinfo = null;
                     SampleRunTimeEstimator mySREstimator = new SampleRunTimeEstimator();
                     bool isnolimit = false;
-                    double estimatedtime = mySREstimator.GetEstSampleRunTimeFromMethod(pMethodInfo.Method.methodName, ref isnolimit);
+                    double estimatedtime = mySREstimator.GetEstSampleRunTimeFromMethod(pMethodInfo.Method.methodName, out isnolimit);
                     TraceMe.TraceInfo(1, func, "Estimated run time : " + estimatedtime.ToString());
 
                     int n = pMethodInfo.Compounds.Count;
@@ -2229,7 +2229,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                             qqq_MRMMethod.SetParameters(ref pCmpdInfo, pCmpdInfo.OptResults.tempArrProductIons, ceFineSteps,
                                                     pCmpdInfo.OptResults.SelectedPrecursor,
                                                     pCmpdInfo.OptResults.SelectedFragmentor,
-                                                    pCmpdInfo.CompInfo.cellAccelV);
+                                                    pCmpdInfo.CompInfo.cellAccelV, 0);
                             ph3DataFileName = Path.Combine(Path.Combine(pOptRunData.OptimatorRunDataDirectory, DIR_DATAFILES), Path.GetFileNameWithoutExtension(qqq_MRMMethod.QQQMethodName) + ".d");
                             strVial = pCmpdInfo.CompInfo.vialPosition;
                         }
@@ -2291,7 +2291,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 {
                     pAdapter.MSOnlyRun = false;
                 }
-                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.IntroInjection)
+                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.ManualInfusion)
                 {
                     pAdapter.MSOnlyRun = true;
                 }
@@ -2359,7 +2359,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 {
                     pAdapter.MSOnlyRun = false;
                 }
-                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.IntroInjection)
+                else if (pOptRunData.SampleIntroductionMethod == SampleIntroductionMethod.ManualInfusion)
                 {
                     pAdapter.MSOnlyRun = true;
                 }

@@ -380,7 +380,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 pTempNode.InnerText = pActiveCmpdInfo.CompInfo.rtWindow.ToString();
 
                 //If optimator ran successfully, then generate precusors & values
-                if ( (pActiveCmpdInfo.CompInfo.bFlagged && pActiveCmpdInfo.CompInfo.flagID != OPT_ERROR_FLAG_ID.NO_PREC_ION) || !pActiveCmpdInfo.CompInfo.bFlagged)
+                if ( (pActiveCmpdInfo.CompInfo.bFlagged && pActiveCmpdInfo.CompInfo.flagID != OPT_ERROR_FLAG_ID.NO_PRECURSOR) || !pActiveCmpdInfo.CompInfo.bFlagged)
                 {
                     //Identify each precursor ion value in the ramp
                     int internalPrecRampSteps = (fragRamp.GetLength(0) - 1);
@@ -550,7 +550,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                             pPrecIonNode = pPrecIonNode.Clone();
                     }
                 }
-                else if (pActiveCmpdInfo.CompInfo.flagID == OPT_ERROR_FLAG_ID.NO_PREC_ION)
+                else if (pActiveCmpdInfo.CompInfo.flagID == OPT_ERROR_FLAG_ID.NO_PRECURSOR)
                 {
                     // Remove existing node
                     pTempNode = pMethodNode.SelectSingleNode("PrecursorIon");

@@ -13,8 +13,6 @@ using Agilent.MassSpectrometry.Optimator;
 using Microsoft.Office.Interop.Excel;
 using System.Globalization;
 
-using Interop.AgtQQQTestPeakFinderVC7;
-using Interop.AGTQQQSHAREDTYPESLib;
 
 #endregion
 

@@ -7,8 +7,6 @@ using Agilent.MassSpectrometry;
 using Agilent.MassSpectrometry.Optimator;
 
 using Microsoft.Office.Interop.Excel;
-using Interop.AgtQQQTestPeakFinderVC7;
-using Interop.AGTQQQSHAREDTYPESLib;
 
 namespace Agilent.MassSpectrometry.Optimator.Optimizer
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using TallalorOptShared;
 using Agilent.MassSpectrometry.DataAnalysis;
 using Agilent.MassSpectrometry;
 

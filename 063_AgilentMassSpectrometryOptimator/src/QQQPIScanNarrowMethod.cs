@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using TallalorOptShared;
 using Agilent.MassSpectrometry.DataAnalysis;
 using Agilent.MassSpectrometry;
 

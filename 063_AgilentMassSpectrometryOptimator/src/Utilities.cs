@@ -151,8 +151,9 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 }
 
                 string fname;
-                // If there is no backslash, LastIndexOf gives -1 and the whole path is returned.
-                int n = path.LastIndexOf("\\");
+                // The name follows the last separator (a backslash, or the slash that listings
+                // under Mono put before a name); with none the whole path is returned.
+                int n = path.LastIndexOfAny(new[] { '\\', '/' });
                 fname = path.Substring(n + 1);
 
                 return fname;

@@ -66,13 +66,13 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 
         private AgtVoyEngLauncherLib.IAgtVoyEngLauncher m_engLauncher;  // EngLauncher interface
 
-        private DalneRix.AgtQqQDriver pDriver; // Handle to QQQDriver
+        private DalneRix.TallalorQqQDriver pDriver; // Handle to QQQDriver
 
         private SIGNALBUFFERSERVICELib.IChemSignalBuffer pSBS;  // Signal buffer service
 
         private AGTQQQDEVICEINFOLib.IAgtQqQInfo pDevInfo;  // QQq device information
 
-        private CalveRa.AgtQqQDDIMO pDDIMO;   // Handle to DDI MS controller
+        private CalveRa.TallalorQqQDDIMO pDDIMO;   // Handle to DDI MS controller
 
         private INSTIFACETYPELIBLib.IChemInstrumentComponent pICIC;    // Handle to DDI MS controller
 
@@ -154,7 +154,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 
         //VoyagerSystemHelper
 
-        private IAgtVoySystemHelper m_systemHelper;
+        private IPelriBex m_systemHelper;
         #endregion
 
         #endregion AdapterProperties
@@ -417,7 +417,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 // Without a configured sampler, the position string is returned unvalidated.
                 if (m_posValidator.IsSamplerConfigured)
                 {
-                    posValidated = m_posValidator.ValidateSamplePosition(posString, ref correctedPosString);
+                    posValidated = m_posValidator.ValidateSamplePosition(posString, out correctedPosString);
                 }
                 else
                 {
@@ -612,10 +612,10 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 }
 
                 // Acquisition refuses to start while the workstation is in Tune mode. Otherwise
-                // the driver is switched to MRM acquire before readiness is checked.
-                if (pDriver.DriverMode != DalneRix.DriverMode.DriverMode_TUNE)
+                // the driver is switched to its optimizer acquisition mode before readiness is checked.
+                if (pDriver.DriverMode != DalneRix.DriverMode.DriverMode_Tune)
                 {
-                    pDriver.DriverMode = DalneRix.DriverMode.DriverMode_MRMAcquire;
+                    pDriver.DriverMode = DalneRix.DriverMode.DriverMode_Optimator;
                 }
                 else
                 {
@@ -701,8 +701,8 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         {
             // Tune mode is reported if either the saved starting mode or the current driver mode
             // is Tune.
-            if (((m_oldMode == DalneRix.DriverMode.DriverMode_TUNE) ||
-                (pDriver.DriverMode == DalneRix.DriverMode.DriverMode_TUNE)))
+            if (((m_oldMode == DalneRix.DriverMode.DriverMode_Tune) ||
+                (pDriver.DriverMode == DalneRix.DriverMode.DriverMode_Tune)))
             {
                 return true;
             }
@@ -725,6 +725,11 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         #region Dtor
         // Dtor - Stop the def driver surrogate process
         ~VoyagerAdapter()
+        {
+            ReleaseAll();
+        }
+
+        private void ReleaseAll()
         {
             if (engineProcess != null)
             {
@@ -818,7 +823,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         private String GetVoyagerHome()
         {
             if (m_systemHelper == null)
-                m_systemHelper = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.AgtVoySystemHelper();
+                m_systemHelper = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex();
 
             string acqHome = m_systemHelper.GetAcqHome();
 
@@ -831,7 +836,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         private String GetVoyagerCustomerHome()
         {
             if (m_systemHelper == null)
-                m_systemHelper = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.AgtVoySystemHelper();
+                m_systemHelper = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex();
 
             string customerhome = m_systemHelper.GetCustomerHome();
 
@@ -865,7 +870,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 enumIDs = null;
                 names = null;
 
-                m_engLauncher.GetEngineStates(ref names, ref enumIDs);
+                m_engLauncher.GetEngineStates(out names, out enumIDs);
 
                 // Engines are started when any engine reports a state other than not-running, and
                 // the loop stops after the first such engine.
@@ -905,11 +910,11 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                         if (scicType.DeviceDriverIMOTypeID.Equals("443"))
                         {
                             obj = m_AcqEngine.GetSCICDDIMO("443_1");           // 443_1 device ID for QqQ DDIMO
-                            pDDIMO = obj as CalveRa.AgtQqQDDIMO;
-                            CalveRa.IAgtQqQSupp iSupp = obj as CalveRa.IAgtQqQSupp;
-                            iSupp.GetSupplementalInterface(CalveRa.SuppIfcID.TYPEID_QQQDRIVER, ref obj);
+                            pDDIMO = obj as CalveRa.TallalorQqQDDIMO;
+                            CalveRa.ISupplementalAccess iSupp = obj as CalveRa.ISupplementalAccess;
+                            iSupp.GetSupplementalInterface(CalveRa.SuppIfcID.TYPEID_QQQDRIVER, out obj);
 
-                            pDriver = obj as DalneRix.AgtQqQDriver;
+                            pDriver = obj as DalneRix.TallalorQqQDriver;
                             break;
                         }
                     }
@@ -935,7 +940,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 ICombinedInstrumentStatus combinedInstStatus = statusObj as ICombinedInstrumentStatus;
                 if (combinedInstStatus != null)
                 {
-                    if (combinedInstStatus.StatusID == CombinedInstrumentStatus.COMBINED_INSTSTATUS_READY)
+                    if (combinedInstStatus.StatusID == CombinedInstrumentStatus.idle)
                         return true;
                     else
                         return false;
@@ -983,7 +988,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 if (MSOnlyRun)
                 {
                     pICIC = pDDIMO as INSTIFACETYPELIBLib.IChemInstrumentComponent;
-                    pICIC.DoOperation("", INSTIFACETYPELIBLib.ACQ_OpCodes.ACQOP_StandbyGPC, ref inputRes, ref optResult, ref inputInt, ref info);
+                    pICIC.DoOperation("", INSTIFACETYPELIBLib.ACQ_OpCodes.ACQO_GotoStandby, ref inputRes, ref optResult, ref inputInt, ref info);
                 }
                 else
                 {
@@ -1032,7 +1037,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 if (MSOnlyRun)
                 {
                     pICIC = pDDIMO as INSTIFACETYPELIBLib.IChemInstrumentComponent;
-                    pICIC.DoOperation("", INSTIFACETYPELIBLib.ACQ_OpCodes.ACQOP_WarmupGPC, ref inputRes, ref optResult, ref inputInt, ref info);
+                    pICIC.DoOperation("", INSTIFACETYPELIBLib.ACQ_OpCodes.ACQO_PrepareRun, ref inputRes, ref optResult, ref inputInt, ref info);
                 }
                 else
                 {
@@ -1164,6 +1169,51 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         #endregion Private instance methods
 
         #region Internal instance methods
+
+        /// <summary>
+        /// Sets the system paths and the MS model. Online it also reaches the engines and the QQQ driver
+        /// (GetQQQDriver), keeps the driver's starting mode, the device information and the instrument mass
+        /// range, and gets the worklist engine from the launcher.
+        /// </summary>
+        private void InitAdapter(bool offline)
+        {
+            voyagerHome = GetVoyagerHome();
+            voyagerCustomerHome = GetVoyagerCustomerHome();
+            msModel = m_systemHelper.GetConfiguredMSModelNo();
+            if (offline)
+                return;
+
+            GetQQQDriver();
+            if (pDriver == null)
+                throw new OptimizerException("The QQQ driver is not available.");
+            m_oldMode = pDriver.DriverMode;
+            pDevInfo = pDriver as AGTQQQDEVICEINFOLib.IAgtQqQInfo;
+            m_instMassRange = GetInstrumentMassRange();
+
+            object obj = null;
+            m_engLauncher.GetEngine("WklsEng", ref obj);
+            m_wklEngine = obj as AgtVoyWklsEngLib.IAgtVoyWklsEng;
+            bEnginesRunning = true;
+        }
+
+        /// <summary>
+        /// A new, empty worklist table that AddSample fills and StartRun hands to the worklist engine.
+        /// </summary>
+        public void CreateNewWorklist()
+        {
+            pWDM = new AGTPICWORKLISTLib.AgtPicWklDataManagerClass();
+            pWDM.Initialize();
+            pWDM.CreateWorklist("");
+        }
+
+        /// <summary>
+        /// Releases what the finalizer releases, at once.
+        /// </summary>
+        public void Dispose()
+        {
+            ReleaseAll();
+            GC.SuppressFinalize(this);
+        }
 
         internal void InitOffline()
         {

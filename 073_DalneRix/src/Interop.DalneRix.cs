@@ -346,6 +346,12 @@ namespace DalneRix
         [DispId(125)]
         public virtual extern void SendMSParamChange([In] ref System.Array ppsaIDs, [In] ref System.Array ppsaSettings);
 
+        public virtual extern DriverMode DriverMode { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
+        public virtual extern MSSourceType SourceInstalled { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
+        public virtual extern string InstrumentName { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+
         /// <summary>
         /// The members from here on implement the IPersistFile interface from AGTQQQDEVICEINFOLib.
         /// They carry no DispId because they are called through that interface's vtable, not by

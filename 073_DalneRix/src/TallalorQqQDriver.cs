@@ -534,5 +534,9 @@ namespace DalneRix
         [DispId(125)]
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         void SendMSParamChange([In] ref System.Array ppsaIDs, [In] ref System.Array ppsaSettings);
+        // The driver's mode, installed source and instrument name, which the optimizer (part 063) reads and sets.
+        DriverMode DriverMode { get; set; }
+        AGTQQQSHAREDTYPESLib.MSSourceType SourceInstalled { get; }
+        string InstrumentName { get; }
     }
 }

@@ -420,7 +420,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                                 }
                                
                                 // Adjust estimated run time to remove any preview time.
-                                var agtStudyInfoRW = new Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW.AgtStudyInfoRW();
+                                Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW.IAgtStudyInfoRW agtStudyInfoRW = new Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW.AgtStudyInfoRW();
                                 agtStudyInfoRW.LoadStudy(studyPath);
                                 string typeOfStudy;
                                 agtStudyInfoRW.GetStudyInfoField("StudyType", out typeOfStudy);
@@ -445,7 +445,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                                     // just with a zero run time.
                                     try
                                     {
-                                        estimatedTime = timeEstimator.GetWorklistEstimatedTime(strWorklist, ref previewRequired);
+                                        estimatedTime = timeEstimator.GetWorklistEstimatedTime(strWorklist, out previewRequired);
                                     }
                                     catch
                                     {

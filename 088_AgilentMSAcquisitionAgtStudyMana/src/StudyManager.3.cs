@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using AgtPicCompliance;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinGrid;
-using AgtStudyInfoRW;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW;
 using System.Security;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabControl;
@@ -16,6 +15,8 @@ using Microsoft.Win32;
 using Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo;
+using IAgtVoyScriptBrowser = Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo.IRalvoRo;
+using AgtVoyScriptBrowser = Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo.RalvoRo;
 using Infragistics.Win.UltraWinStatusBar;
 using System.Security.Permissions;
 using System.Globalization;
@@ -116,7 +117,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                 }
 
                 // Before proceeding check the Worklist editing option is valid or not
-                if (this.CheckIfEditStudyAllowed(StudyPath) == false)
+                if (CheckIfEditStudyAllowed(StudyPath) == false)
                 {
                     Utilities.ShowInformation(this, Properties.Resources.IDS_ERR_EDIT_WKLST_NOT_ALLOWED);
                     return;
@@ -535,7 +536,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                         studyPath = Path.Combine(studyPath, this.txtStudyName.Text);
 
                         // Check whether the worklist file exists or not...
-                        string fullWorkListName = this.GetWorklistNameFromSelectedStudy(studyPath);
+                        string fullWorkListName = GetWorklistNameFromSelectedStudy(studyPath);
                         // Even in a stopped or start-delay state, editing is offered only when the
                         // study's worklist file exists.
                         if (!File.Exists(fullWorkListName))

@@ -15,13 +15,9 @@ using AGTPICAPPPLUGINIFCLib;
 using AGTPICSYSSERVICESLib;
 using AGTPICWORKLISTLib;
 using AGTPICWORKLISTUILib;
-using AgtSplashScreen;
 using TelriVio;
 using AgtVoyAcgEngLib;
-using AgtVoyCoreDefinitions;
 using AgtVoyEngLauncherLib;
-using AgtVoyScriptBrowser;
-using SampleRunTimeEstimator;
 
 #endregion
 namespace Agilent.MSAcquisition.AgtStudyManager
@@ -271,7 +267,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
             try
             {
                 agtVoyEngLauncher = new AgtVoyEngLauncherClass();
-                agtVoyEngLauncher.GetEngine("StudyEng", out voyEngineObj);
+                agtVoyEngLauncher.GetEngine("StudyEng", ref voyEngineObj);
                 if (voyEngineObj != null)
                     boolRetVal = true;
             }

@@ -5,21 +5,15 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-using AgtPIC2285;
 using AGTPICWORKLISTLib;
 using AGTPICWORKLISTUILib;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
-using AgtCommonUtilityNetWrapper;
-using AgtGraphicsUtilityPI;
 using System.Xml.Serialization;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtSplashScreen;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MSAcquisition.AgtStudyManager.Properties;
 using System.Globalization;
-using Agilent.MassSpectrometry.LCMSAcquisition.DeviceIF.Control;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtLCMSCommonUtils;
 using Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo;
 using AgtStudyInfoRW = Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW;
 
@@ -181,8 +175,8 @@ namespace Agilent.MSAcquisition.AgtStudyManager
         {
             TraceMe.Entry(TraceLevel.Verbose, "frmStudyManager::LockManager()");
             AgtVoyEngLauncherLib.IAgtVoyEngLauncher AgtVoyEngLauncher = null;
-            object objStudyEng;
-            TelriVio.IAgtStudyEng ifcStudyEng = null;
+            object objStudyEng = null;
+            TelriVio.ITallalorStudyEng ifcStudyEng = null;
 
             TraceMe.TracePrint(TraceLevel.Verbose, "", "Lock to set:" + ((bLock) ? "True" : "False"));
 
@@ -194,8 +188,8 @@ namespace Agilent.MSAcquisition.AgtStudyManager
 
                 //************************* Lock Logic ***************//
                 AgtVoyEngLauncher = new AgtVoyEngLauncherLib.AgtVoyEngLauncher();
-                AgtVoyEngLauncher.GetEngine("StudyEng", out objStudyEng);
-                ifcStudyEng = objStudyEng as TelriVio.IAgtStudyEng;
+                AgtVoyEngLauncher.GetEngine("StudyEng", ref objStudyEng);
+                ifcStudyEng = objStudyEng as TelriVio.ITallalorStudyEng;
                 // This setter can throw when the change is not allowed. The catch below handles
                 // that case.
                 ifcStudyEng.Lock = bLock;
@@ -215,8 +209,8 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                     {
                         AgtVoyEngLauncher = new AgtVoyEngLauncherLib.AgtVoyEngLauncher();
                     }
-                    AgtVoyEngLauncher.GetEngine("StudyEng", out objStudyEng);
-                    ifcStudyEng = objStudyEng as TelriVio.IAgtStudyEng;
+                    AgtVoyEngLauncher.GetEngine("StudyEng", ref objStudyEng);
+                    ifcStudyEng = objStudyEng as TelriVio.ITallalorStudyEng;
                 }
                 PitLock = ifcStudyEng.Lock;
 
@@ -345,7 +339,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                 if (wdm != null)
                 {
                     wdm.Shutdown();
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(wdm);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(wdm)) System.Runtime.InteropServices.Marshal.ReleaseComObject(wdm);
                 }
                 wdm = null;
                 TraceMe.Exit(TraceLevel.Verbose, "frmStudyManager::GetSampleCountFromWorklist()");

@@ -14,7 +14,6 @@ using Infragistics.Win.UltraWinEditors;
 using Microsoft.Win32;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtWklstRW;
 using AGTPICAPPPLUGINIFCLib;
 
 using AGTPICSYSSERVICESLib;
@@ -24,18 +23,16 @@ using AgtPicLayout;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 
 
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyEngLauncher;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
-using Agilent.MassSpectrometry.DataAccess.Common.Compliance;
 using AGTPICWORKLISTUILib;
 using Microsoft.SqlServer.Server;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtSampleRunTimeEstimator;
 using Agilent.MassSpectrometry.CommonControls.LansaLio;
 using Microsoft.Win32.SafeHandles;
 using Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo;
+using IAgtVoyScriptInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyScriptInfo;
+using AgtVoyScriptInfo = Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo.TallalorVoyScriptInfo;
 using System.Xml;
 using System.Xml.Schema;
-using Agilent.MassSpectrometry.DataAccess.Common.CoreUtilities;
  
 namespace Agilent.MSAcquisition.AgtStudyManager
 {

@@ -14,7 +14,11 @@ using System.Reflection;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabControl;
 
-using AgtStudyInfoRW;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW;
+using IAgtStudyEng = TelriVio.ITallalorStudyEng;
+using IAgtVoyScriptInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyScriptInfo;
+using AgtVoyScriptInfo = Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo.TallalorVoyScriptInfo;
+using IAgtSplashScreen = Agilent.MassSpectrometry.CommonControls.LansaLio.ILansaLio;
 using TelriVio;
 using AGTPICSYSSERVICESLib;
 using AGTPICWORKLISTLib;
@@ -33,9 +37,9 @@ namespace Agilent.MSAcquisition.AgtStudyManager
         private System.Data.DataTable m_PendingStudyTable;
         private System.Data.DataTable m_CompletedStudyTable;
 
-        private TelriVio.IAgtStudyEng         m_ifcStudyEngine;
+        private IAgtStudyEng         m_ifcStudyEngine;
         private bool                                m_bUpdateLock = true;
-        private Agilent.MassSpectrometry.CommonControls.LansaLio.IAgtSplashScreen m_ifcSplashScreen;
+        private IAgtSplashScreen m_ifcSplashScreen;
        
         private System.Windows.Forms.Timer          m_TimeClock;
         private decimal                             m_RemEstimatedRunTime = 0;
@@ -69,8 +73,8 @@ namespace Agilent.MSAcquisition.AgtStudyManager
 
         private bool m_UpdateStadByScriptSettings = true;
         private List<String> m_StatusQ = new List<String>();
-        private Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.IAgtVoyScriptInfo m_scriptInfo = 
-            new Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo.AgtVoyScriptInfo();
+        private IAgtVoyScriptInfo m_scriptInfo = 
+            new AgtVoyScriptInfo();
 
         #endregion //Private fields
 

@@ -17,6 +17,7 @@ using Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW;
 using Agilent.MSAcquisition.AgtStudyManager.Properties;
 using TelriVio;
+using IAgtStudyEng = TelriVio.ITallalorStudyEng;
 using AgtVoyEngLauncherLib;
 
 namespace Agilent.MSAcquisition.AgtStudyManager
@@ -103,7 +104,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
             {
                 agtPicWklUI.Close();    
                 agtPicWklUI.Shutdown(); 
-                Marshal.FinalReleaseComObject(agtPicWklUI);
+                if (Marshal.IsComObject(agtPicWklUI)) Marshal.FinalReleaseComObject(agtPicWklUI);
                 agtPicWklUI = null;
             }
         }
@@ -126,15 +127,21 @@ namespace Agilent.MSAcquisition.AgtStudyManager
 
                 //AcqEng
                 IAgtVoyEngLauncher engLauncher = new AgtVoyEngLauncherClass();
-                object engObj;
-                engLauncher.GetEngine("AcqEng", out engObj);
+                object engObj = null;
+                engLauncher.GetEngine("AcqEng", ref engObj);
                 m_pAcqEng = engObj as AgtVoyAcgEngLib.IAgtVoyAcqEng;
 
-               // Passing true makes this throw if the ProgID is not registered, rather than
-               // returning null.
-               Type type = Type.GetTypeFromProgID("agtpicworklistui.WorklistUIControl", true);
+               // The ProgID's class as COM registers it (HKEY_CLASSES_ROOT holds the machine's SOFTWARE\Classes); an
+               // unregistered ProgID throws.
+               string clsid;
+               using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Classes\agtpicworklistui.WorklistUIControl\CLSID"))
+               {
+                   if (key == null)
+                       throw new COMException("Class not registered: agtpicworklistui.WorklistUIControl", unchecked((int)0x80040154));
+                   clsid = (string)key.GetValue(null);
+               }
 
-                m_wklstControl = new AxControl(type.GUID.ToString());
+                m_wklstControl = new AxControl(clsid);
                 // The host is wrapped in BeginInit/EndInit and parented before EndInit. The OCX is
                 // fetched only after EndInit.
                 m_wklstControl.BeginInit();
@@ -416,7 +423,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                     double estimatedRuntime = 0;
                     try
                     {
-                        estimatedRuntime = rte.GetWorklistEstimatedTime(m_worklistPath, ref bUsesAutoSampler);
+                        estimatedRuntime = rte.GetWorklistEstimatedTime(m_worklistPath, out bUsesAutoSampler);
                     }
                     catch
                     {
@@ -561,7 +568,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
     /// Extending the AxHost control to ensure that 
     /// the ActiveX control function correctly.
     /// </summary>
-    public class AxControl : AxHost
+    public class AxControl : AgtPicWorklistUIOcx.AxHost
     {
         [SecurityPermissionAttribute(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
         public AxControl(String strCLSID) :

@@ -6,9 +6,9 @@ using Agilent.RapidControl.ControlInterfaces;
 using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.UnifiedControlInterfaces;
 
-using DalvoZo;
+using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.Acquisition;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
@@ -278,7 +278,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
 
                 for (int deviceIdx = 0; deviceIdx < totDevice; deviceIdx++)
                 {
-                    m_SaveAuxTraceDataList[deviceIdx].SaveToDataFile(lcwriter);
+                    // A device without auxiliary traces holds no entry (null), as in the chromatogram engine.
+                    if (m_SaveAuxTraceDataList[deviceIdx] != null)
+                        m_SaveAuxTraceDataList[deviceIdx].SaveToDataFile(lcwriter);
                 }
                 return;
             }

@@ -6,11 +6,11 @@ using RTCSpecificationsLib;
 
 using Agilent.RapidControl.ConfigInterfaces;
 using Agilent.RapidControl.ControlInterfaces;
-using Agilent.RapidControl.Definitions;
+// using Agilent.RapidControl.Definitions; (nothing of this outside namespace is used here, and it is not present)
 using Agilent.RapidControl.UnifiedControlInterfaces;
 using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.ProcessInterfaces;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
@@ -45,7 +45,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 TraceMe.Entry(Trace_Level.Level_5, "ChromTraceAcquireEngin::ChromTraceAcquireEngin");
                 m_ConfigIFChromTrace = null;
                 m_RCTraceInfo = null;
-                m_TraceType = ModuleTraceType.IDT_CHROMTRACE;
+                m_TraceType = (int)TraceType.ChromTrace;
                 m_SaveChromTraceDataList = new List<SaveChromTraceData>();
              }
             catch (Exception ex)
@@ -233,8 +233,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                                 IRCProcessIFChromTrace processIfChrom = ProcessIFs[idx] as IRCProcessIFChromTrace;
                                 if (processIfChrom == null)
                                 {
-                                    TraceMe.TracePrint(Trace_Level.Level_1, "ChromTraceAcquireEngin::SaveData", Properties.Resources.IDS_PROCESSIF_NULL_POINTER);
-                                    throw new Exception(Properties.Resources.IDS_PROCESSIF_NULL_POINTER);
+                                    TraceMe.TracePrint(Trace_Level.Level_1, "ChromTraceAcquireEngin::SaveData", global::SelleDor.Properties.Resources.IDS_PROCESSIF_NULL_POINTER);
+                                    throw new Exception(global::SelleDor.Properties.Resources.IDS_PROCESSIF_NULL_POINTER);
                                 }
                                 IRCChromTraceRunInfo traceRunInfo;
                                 processIfChrom.GetChromTraceRunInfo(i + 1, out traceRunInfo);
@@ -286,7 +286,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                                         {
                                             TraceMe.TracePrint(Trace_Level.Level_1, "ChromTraceAcquireEngin::SaveData",
                                                 "GetChromTraceRunInfo does not return traceRunInfo.");
-                                            throw new Exception(Properties.Resources.IDS_NO_TRACE_RUN_INFO);
+                                            throw new Exception(global::SelleDor.Properties.Resources.IDS_NO_TRACE_RUN_INFO);
                                         }
                                     }
                                     catch (Exception ex)
@@ -304,7 +304,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             catch (Exception ex)
             {
                 TraceMe.TracePrint(Trace_Level.Level_1, "ChromTraceAcquireEngin::CollectTraces", ex.Message);
-                m_OutgoingEvent.OnFireLogErrorEvent(Properties.Resources.IDS_TRACE_TIMER_THREAD, ex.Message);
+                m_OutgoingEvent.OnFireLogErrorEvent(global::SelleDor.Properties.Resources.IDS_TRACE_TIMER_THREAD, ex.Message);
                 return false;
             }
             finally
@@ -339,8 +339,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 {
                     deviceName = m_SaveChromTraceDataList[0].DeviceName;
                 }
-                string strMsg = string.Format(Properties.Resources.IDS_FAIL_SAVE_DATA, deviceName, ex.Message); 
-                m_OutgoingEvent.OnFireLogErrorEvent(Properties.Resources.IDS_TRACE_TIMER_THREAD, strMsg);
+                string strMsg = string.Format(global::SelleDor.Properties.Resources.IDS_FAIL_SAVE_DATA, deviceName, ex.Message); 
+                m_OutgoingEvent.OnFireLogErrorEvent(global::SelleDor.Properties.Resources.IDS_TRACE_TIMER_THREAD, strMsg);
             }
             finally
             {

@@ -14,7 +14,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         /// <summary>
         /// Initializes the object used to manage module traces
         /// </summary>        
-        bool IInit(List<TallalorVoyCommShare.DeviceObj> deviceObject);
+        bool IInit(List<BralaLix.DeviceObj> deviceObject);
 
         /// <summary>
         /// Sets the path of the data file that the run writes to.

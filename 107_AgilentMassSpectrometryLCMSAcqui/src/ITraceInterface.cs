@@ -9,7 +9,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         /// Returns false when the device's config interface does not support this engine's trace
         /// type.
         /// </summary>
-        bool AddSignals(Int32 deviceIdx, TallalorVoyCommShare.DeviceObj deviceObj);
+        bool AddSignals(Int32 deviceIdx, BralaLix.DeviceObj deviceObj);
 
         bool CollectTraces(object [] ControlIFs,object [] ProcessIFs, ILCDataWriter lcwriter);
 

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using SIGNALBUFFERSERVICELib;
 using RTCSpecificationsLib;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
+using SyvaTiaException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using SyvaTiaUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 using System.IO;
 
 
@@ -34,7 +36,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         {
             try
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, "InteractSignalBuffer::InteractSignalBuffer");
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, "InteractSignalBuffer::InteractSignalBuffer");
 
                 if (m_SignalBuffer != null)
                 {
@@ -62,12 +64,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TracePrint(1, "InteractSignalBuffer::InteractSignalBuffer", ex.Message );
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TracePrint(1, "InteractSignalBuffer::InteractSignalBuffer", ex.Message );
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, "InteractSignalBuffer::InteractSignalBuffer");
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, "InteractSignalBuffer::InteractSignalBuffer");
             }
 
         }
@@ -84,13 +86,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         public void AddDevice(string deviceName, int deviceIdx)
         {
             const string methodName = "InteractSignalBuffer.AddDevice";
-            LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, methodName);
+            LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, methodName);
 
             try
             {
                 if (m_SignalBuffer == null)
                 {
-                    LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
+                    LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
                     throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, global::SelleDor.Properties.Resources.SignalBuffer_Service_Unavailable));
                 }
                 // The device index is passed twice, once narrowed to Int16. Values above 32767
@@ -99,12 +101,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceException(1, methodName, ex);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(1, methodName, ex);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, methodName);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, methodName);
             }
 
         }
@@ -121,12 +123,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         public void AddSignal(int deviceIdx, int signalIdx, TraceInfo traceInfo)
         {
             const string methodName = "InteractSignalBuffer.AddSignal";
-            LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, methodName);
+            LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, methodName);
             try
             {
                 if (m_SignalBuffer == null)
                 {
-                    LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
+                    LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
                     throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, global::SelleDor.Properties.Resources.SignalBuffer_Service_Unavailable));
                 }
                 // The signal index is narrowed to Int16, so indexes above 32767 wrap. Every signal
@@ -135,24 +137,24 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceException(1, methodName, ex);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(1, methodName, ex);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, methodName);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, methodName);
             }
         }
 
         public void AddSignalXYData(int deviceIdx, Int16 signalID, double[] XDataCollection, double[] YDataCollection)
         {
             const string methodName = "InteractSignalBuffer.AddSignalXYData";
-            LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, methodName);
+            LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, methodName);
             try
             {
                 if (m_SignalBuffer == null)
                 {
-                    LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
+                    LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
                     throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, global::SelleDor.Properties.Resources.SignalBuffer_Service_Unavailable));
                 }
 
@@ -170,7 +172,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     // fixed message. Any other COMException is rethrown unchanged.
                     if (e.ErrorCode == unchecked((int)0x800706BF))
                     {
-                        LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceWarning(1, methodName, "Signal buffer service is in invalid state. Signal data is not added to ther service. Error Code is = " + e.ErrorCode.ToString());
+                        LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceWarning(1, methodName, "Signal buffer service is in invalid state. Signal data is not added to ther service. Error Code is = " + e.ErrorCode.ToString());
                         throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, "Signal buffer service is in invalid state"));
                     }
 
@@ -179,24 +181,24 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceException(1, methodName, ex);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(1, methodName, ex);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, methodName);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, methodName);
             }
 
         }
         public Boolean StopInstrumentRun()
         {
             const string methodName = "InteractSignalBuffer.StopInstrumentRun";
-            LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, methodName);
+            LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, methodName);
             try
             {
                 if (m_SignalBuffer == null)
                 {
-                    LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
+                    LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
                     throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, global::SelleDor.Properties.Resources.SignalBuffer_Service_Unavailable));
                 }
                 // The as-cast gives null if the interface is not implemented, and the next call
@@ -208,24 +210,24 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceException(1, methodName, ex);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(1, methodName, ex);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, methodName);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, methodName);
             }
         }
 
         public Boolean StopSignalRun( int deviceIdx, Int16 SignalID)
         {
             const string methodName = "InteractSignalBuffer.StopSignalRun";
-            LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, methodName);
+            LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, methodName);
             try
             {
                 if (m_SignalBuffer == null)
                 {
-                    LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
+                    LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
                     throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, global::SelleDor.Properties.Resources.SignalBuffer_Service_Unavailable));
                 }
 
@@ -234,12 +236,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceException(1, methodName, ex);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(1, methodName, ex);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, methodName);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, methodName);
             }
 
         }
@@ -247,12 +249,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         public Boolean StartSignalRun( int DeviceIdx, Int16 SignalID, int TimeDiffToLastValue)
         {
             const string methodName = "InteractSignalBuffer.StartSignalRun";
-            LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, methodName);
+            LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, methodName);
              try 
             {
                 if (m_SignalBuffer == null)
                 {
-                    LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
+                    LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
                     throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, global::SelleDor.Properties.Resources.SignalBuffer_Service_Unavailable));
                 }
                 // The service takes this time difference as a double, so the int is widened before
@@ -262,12 +264,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceException(1, methodName, ex);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(1, methodName, ex);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, methodName);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, methodName);
             }
         }
 
@@ -275,12 +277,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         public Boolean AddSpectrumData(int deviceId, short signalID, double SpectrumWavelengthStart, double SpectrumWavelengthStep, double[] DataStream, string[] noteArr)
         {
             const string methodName = "InteractSignalBuffer.AddSpectrumData";
-            LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, methodName);
+            LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, methodName);
             try
             {
                 if (m_SignalBuffer == null)
                 {
-                    LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
+                    LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
                     throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, global::SelleDor.Properties.Resources.SignalBuffer_Service_Unavailable));
                 }
 
@@ -293,14 +295,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
            catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceException(1, methodName, ex);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(1, methodName, ex);
                 throw;    
             }
             finally
             {
                 // This exit label differs from the methodName used on entry, so the entry and exit
                 // trace lines do not share a name.
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, "InteractSignalBuffer::AddSpectrumData");
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, "InteractSignalBuffer::AddSpectrumData");
             }
         }
 
@@ -324,13 +326,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         public void AddSpectrumDevice(string deviceName, Int16 moduleId, int deviceId)
         {
             const string methodName = "InteractSignalBuffer.AddSpectrumDevice";
-            LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, methodName);
+            LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, methodName);
 
             try
             {
                 if (m_SignalBuffer == null)
                 {
-                    LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
+                    LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
                     throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, global::SelleDor.Properties.Resources.SignalBuffer_Service_Unavailable));
                 }
 
@@ -339,25 +341,25 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceException(1, methodName, ex);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(1, methodName, ex);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, methodName);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, methodName);
             }
         }
 
         public void AddSpectrumStream(int deviceId, Int16 spectrumId, ERTC_SPECTRUM_TYPE eSpectrumType, ERTC_STREAM_DATA_TYPE eStreamDataType, string bstrStreamTitle, ERTC_PLOTTING_STYLE ePlotStyle)
         {
             const string methodName = "InteractSignalBuffer.AddSpectrumStream";
-            LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, methodName);
+            LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, methodName);
 
             try
             {
                 if (m_SignalBuffer == null)
                 {
-                    LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
+                    LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
                     throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, global::SelleDor.Properties.Resources.SignalBuffer_Service_Unavailable));
                 }
 
@@ -366,24 +368,24 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceException(1, methodName, ex);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(1, methodName, ex);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, methodName);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, methodName);
             }
         }
         public void SetDeviceAxisData(int deviceId, ERTC_XAXIS_MODE eXAxisMode, object varXAxisSettings, object varYAxisSettings)
         {
             const string methodName = "InteractSignalBuffer.SetDeviceAxisData";
  
-            LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, methodName);
+            LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, methodName);
             try
             {
                 if (m_SignalBuffer == null)
                 {
-                    LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
+                    LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceError(1, methodName, "Signal buffer service is not available. m_SignalBuffer is null.");
                     throw new SyvaTiaException(new SyvaTiaUserMessage(UserMessageType.Error, global::SelleDor.Properties.Resources.SignalBuffer_Service_Unavailable));
                 }
                 IChemUVSpectrum PsSpecHelper = m_SignalBuffer as IChemUVSpectrum;
@@ -391,12 +393,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TraceException(1, methodName, ex);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(1, methodName, ex);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, methodName);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, methodName);
             }
         }
 

@@ -14,17 +14,17 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         {
             try
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, "ModuleTraces::AddTrace");
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, "ModuleTraces::AddTrace");
                 m_TraceInfos.Add(ti);
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TracePrint(1, "ModuleTraces::AddTrace", ex.Message);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TracePrint(1, "ModuleTraces::AddTrace", ex.Message);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, "ModuleTraces::AddTrace");
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, "ModuleTraces::AddTrace");
             }
         }    
   
@@ -41,7 +41,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         {
             try
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, "ModuleTraces::SetTraceInfoRunCompleted");
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, "ModuleTraces::SetTraceInfoRunCompleted");
                 // Indexes at or above Count are ignored without any error. A negative index passes
                 // this check and makes the indexer throw, which is traced and rethrown.
                 if (traceIdx < m_TraceInfos.Count)
@@ -50,17 +50,17 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                    string message = string.Format("Set RUN Complete for device: {0} traceName: {1} to RunComplete: {2}",
                        m_TraceInfos[traceIdx].DetectorName,
                        m_TraceInfos[traceIdx].TraceName, isRunCompleted);
-                   LCMSAcquisition.SyvaTiaTrace.TraceMe.TracePrint(5, "ModuleTraces::SetTraceInfoRunCompleted", message);
+                   LCMSAcquisition.TallalorVoyTrace.TraceMe.TracePrint(5, "ModuleTraces::SetTraceInfoRunCompleted", message);
                 }
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TracePrint(1, "ModuleTraces::SetTraceInfoRunCompleted", ex.Message);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TracePrint(1, "ModuleTraces::SetTraceInfoRunCompleted", ex.Message);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, "ModuleTraces::SetTraceInfoRunCompleted");
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, "ModuleTraces::SetTraceInfoRunCompleted");
             }
         
         }
@@ -74,7 +74,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         {
             try
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Entry(5, "ModuleTraces::GetTraceInfoRunCompleted");
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Entry(5, "ModuleTraces::GetTraceInfoRunCompleted");
                 // An unknown index (at or above Count) reports the run as complete, so a caller
                 // looping until every trace is done does not wait on traces that do not exist.
                 if (traceIdx < m_TraceInfos.Count)
@@ -85,12 +85,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
             catch (Exception ex)
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.TracePrint(1, "ModuleTraces::GetTraceInfoRunCompleted", ex.Message);
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.TracePrint(1, "ModuleTraces::GetTraceInfoRunCompleted", ex.Message);
                 throw;
             }
             finally
             {
-                LCMSAcquisition.SyvaTiaTrace.TraceMe.Exit(5, "ModuleTraces::GetTraceInfoRunCompleted");
+                LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(5, "ModuleTraces::GetTraceInfoRunCompleted");
             }
         }
      }

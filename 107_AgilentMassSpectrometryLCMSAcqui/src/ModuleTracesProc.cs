@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Timers;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using SelleDor.Properties;
-using ExceptionHandler = Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaExceptionHandler;
+using ExceptionHandler = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
 {
@@ -94,7 +94,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             return this.m_InteractSignalBuffer.GetTraceInfoStringCollection();
         }
 
-		public bool  IInit(List< SyvaTiaCommShare.DeviceObj> deviceObject)
+		public bool  IInit(List<DeviceObj> deviceObject)
 		{
             bool result = true;
 
@@ -170,11 +170,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 if (this.m_DataFilePath == null || this.m_DataFilePath.Equals(""))
                 {
                     TraceMe.TracePrint(TraceMe.TR_ERROR, "IModuleTracesProc::IStartRun",Resources.IDS_EMPTY_DATA_FILE_PATH);
-                    ExceptionHandler.ISyvaTiaUserMessage UserLogMessage = new ExceptionHandler.SyvaTiaUserMessage(ExceptionHandler.UserMessageType.USER_MSGTYPE_EXCEPTION, Resources.IDS_EMPTY_DATA_FILE_PATH);
-                    ExceptionHandler.SyvaTiaException exp = new ExceptionHandler.SyvaTiaException(UserLogMessage);
+                    ExceptionHandler.ITallalorVoyUserMessage UserLogMessage = new ExceptionHandler.TallalorVoyUserMessage(ExceptionHandler.UserMessageType.Error, Resources.IDS_EMPTY_DATA_FILE_PATH);
+                    ExceptionHandler.TallalorVoyException exp = new ExceptionHandler.TallalorVoyException(UserLogMessage);
                     throw exp;
                 }
-                this.m_OutgoingEvent.OnFireRawDataEvent(CommonEnum.RawDataStates.Start);
+                this.m_OutgoingEvent.OnFireRawDataEvent(CommonEnum.RawDataStates.eRawDataPending);
                 return true;
             }
             catch (Exception exp)
@@ -263,7 +263,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         /// devices and indexed by device index. A device whose resource name is not registered
         /// throws only if it has a control or config interface. Otherwise it is skipped.
         /// </summary>
-        public bool GetControlIFList(List<SyvaTiaCommShare.DeviceObj> deviceObj)
+        public bool GetControlIFList(List<DeviceObj> deviceObj)
         {
             try
             {
@@ -433,7 +433,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         /// signal buffer and to every engine. The name is appended before any engine check, so on a
         /// false return the device stays registered under that index.
         /// </summary>
-        public bool SetupTraces(int idx, List<SyvaTiaCommShare.DeviceObj> deviceObject)
+        public bool SetupTraces(int idx, List<DeviceObj> deviceObject)
         {
             try
             {
@@ -472,7 +472,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             }
         }
 
-        public bool SetupAllTraces(List<SyvaTiaCommShare.DeviceObj> deviceObject)
+        public bool SetupAllTraces(List<DeviceObj> deviceObject)
         {
             try
             {
@@ -537,8 +537,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
 
                 for (int j = 0; j < traceCount; j++)
                 {
-                    if (this.m_TraceEnginCollection[j].GetTraceType() == RapidControl.AcquisitionIFs.TraceType.Monitor ||
-                        this.m_TraceEnginCollection[j].GetTraceType() == RapidControl.AcquisitionIFs.TraceType.MonitorUV)
+                    if (this.m_TraceEnginCollection[j].GetTraceType() == (int)TraceType.MonitorTrace ||
+                        this.m_TraceEnginCollection[j].GetTraceType() == (int)TraceType.MonitorUVSpectrumTrace)
                     {
                         // Before the first IStartRun, m_Lcwriter is still null when this is passed
                         // in.
@@ -575,8 +575,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
 
                 for (int j = 0; j < traceCount; j++)
                 {
-                    if (this.m_TraceEnginCollection[j].GetTraceType() != RapidControl.AcquisitionIFs.TraceType.Monitor &&
-                        this.m_TraceEnginCollection[j].GetTraceType() != RapidControl.AcquisitionIFs.TraceType.MonitorUV)
+                    if (this.m_TraceEnginCollection[j].GetTraceType() != (int)TraceType.MonitorTrace &&
+                        this.m_TraceEnginCollection[j].GetTraceType() != (int)TraceType.MonitorUVSpectrumTrace)
                     {
                         bool IsAutoZeroComplete = m_TraceEnginCollection[j].CollectTraces(m_ControlIFList, m_ProcessIFList, m_Lcwriter);
 
@@ -587,7 +587,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                         {
                             if (IsAutoZeroComplete)
                             {
-                                m_OutgoingEvent.OnFireRawDataEvent(CommonEnum.RawDataStates.Acquiring);
+                                m_OutgoingEvent.OnFireRawDataEvent(CommonEnum.RawDataStates.eRawDataAcquiring);
                                 m_HasFireRawDataAcquiring = true;
                             }
                         }
@@ -636,7 +636,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                         // The flag is reset only after End is fired without error, so the next run
                         // can fire Acquiring again. If firing End throws, the flag stays true and
                         // the next run will not report Acquiring.
-                        m_OutgoingEvent.OnFireRawDataEvent(CommonEnum.RawDataStates.End);
+                        m_OutgoingEvent.OnFireRawDataEvent(CommonEnum.RawDataStates.eRawDataNotAcquiring);
                         m_HasFireRawDataAcquiring = false;
                     }
                     catch (Exception exp)

@@ -6,7 +6,7 @@ using Agilent.RapidControl.ControlInterfaces;
 using Agilent.RapidControl.ProcessInterfaces;
 using Agilent.RapidControl.UnifiedControlInterfaces;
 using Agilent.MassSpectrometry.Acquisition;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.LCDrivers.RapidControl.DataHelper;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
@@ -31,7 +31,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 m_ConfigIFMonitorTrace = null;
                 m_RCTraceInfo = null;
 
-                m_TraceType = TraceLevels.MonitorTrace;
+                m_TraceType = (int)TraceType.MonitorTrace;
 
             }
             catch (Exception Error)

@@ -5,10 +5,10 @@ using RTCSpecificationsLib;
 
 using Agilent.RapidControl.ConfigInterfaces;
 using Agilent.RapidControl.ControlInterfaces;
-using Agilent.RapidControl.Definitions;
+// using Agilent.RapidControl.Definitions; (nothing of this outside namespace is used here, and it is not present)
 using Agilent.RapidControl.UnifiedControlInterfaces;
 using Agilent.RapidControl.DataInterfaces;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
@@ -38,7 +38,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 TraceMe.Entry(Trace_Level.Level_5, "MonitorUVSpectrumAcquireEngin::MonitorUVSpectrumAcquireEngin");
                 m_ConfigIFSpectraMonitorTrace = null;
                 m_RCTraceInfo = null;
-                m_TraceType = ModuleTraceType.IDT_MONITORSPECTRUMTRACE;
+                m_TraceType = (int)TraceType.MonitorUVSpectrumTrace;
              }
             catch (Exception ex)
             {
@@ -100,7 +100,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                         IRCUVSpectrumMonitorTraceInfo uvTraceInfo = m_RCTraceInfo as IRCUVSpectrumMonitorTraceInfo;
                         if (uvTraceInfo == null)
                         {
-                            throw new Exception(Properties.Resources.IDS_NO_UV_SPECTRUM_TRACE_INFO);
+                            throw new Exception(global::SelleDor.Properties.Resources.IDS_NO_UV_SPECTRUM_TRACE_INFO);
                         }
                         buildXYAxisArray(ref xAxisInfo, ref yAxisInfo, uvTraceInfo.XAxisTitle, uvTraceInfo.YAxisTitle);
                         // The axis data is set per device, so each trace on the same device
@@ -215,7 +215,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             catch (Exception ex)
             {
                 TraceMe.TracePrint(Trace_Level.Level_1, "MonitorUVSpectrumAcquireEngin::CollectTraces", ex.Message);
-                m_OutgoingEvent.OnFireLogErrorEvent(Properties.Resources.IDS_TRACE_TIMER_THREAD, ex.Message);
+                m_OutgoingEvent.OnFireLogErrorEvent(global::SelleDor.Properties.Resources.IDS_TRACE_TIMER_THREAD, ex.Message);
                 return false;
             }
             finally

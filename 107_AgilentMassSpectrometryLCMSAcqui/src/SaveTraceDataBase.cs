@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Agilent.MassSpectrometry.Acquisition;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.RapidControl.DataInterfaces;
 
@@ -84,7 +84,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 if (m_reOrderFileParser == null)
                 {
                     System.Xml.XmlDocument reorderXmlDoc = new System.Xml.XmlDocument();
-                    Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper.TallalorVoySystemHelper sysHelper = new Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper.TallalorVoySystemHelper();
+                    Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex sysHelper = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex();
                     string acqHome = sysHelper.GetAcqHome();
                     string fileFullPath = string.Format("{0}Configuration\\system\\LI\\DataSignalReOrder.xml", acqHome);
                     reorderXmlDoc.Load(fileFullPath);
@@ -95,7 +95,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 }
 
                 String[] groups = null;
-                m_reOrderFileParser.GroupEnumerator(ref groups);
+                m_reOrderFileParser.GroupEnumerator(out groups);
                 // A group name must equal the device name exactly, using a case-sensitive ordinal
                 // match.
                 for (int groupIdx = 0; groupIdx < groups.Length; groupIdx++)
@@ -150,7 +150,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     if (m_needToChangeSignalName)
                     {
                         ITallalorVoyNameValueItem nameValueItmReorder = null;
-                        m_reOrderFileParser.GetNameValueItem(m_DeviceName, signalName, ref nameValueItmReorder);
+                        m_reOrderFileParser.GetNameValueItem(m_DeviceName, signalName, out nameValueItmReorder);
                         // If the reorder file has no entry for this signal, the original signal
                         // name is kept.
                         if (nameValueItmReorder != null)

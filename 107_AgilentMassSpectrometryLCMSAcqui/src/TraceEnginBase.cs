@@ -5,7 +5,7 @@ using Agilent.RapidControl.ConfigInterfaces;
 using Agilent.RapidControl.ControlInterfaces;
 using Agilent.RapidControl.DataInterfaces;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.Acquisition;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor

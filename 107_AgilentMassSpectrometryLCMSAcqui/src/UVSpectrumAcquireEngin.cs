@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.Acquisition;
-using Agilent.LC.SignalBuffer;
-using Agilent.LCDrivers.RapidControl.Device.Interface;
+// using Agilent.LC.SignalBuffer; (nothing of this outside namespace is used here, and it is not present)
+// using Agilent.LCDrivers.RapidControl.Device.Interface; (nothing of this outside namespace is used here, and it is not present)
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
 {

@@ -48,10 +48,10 @@ internal class Context : IApplicationContextInfo
     /// <summary>
     /// Replaces any earlier context; later property reads see only the latest one.
     /// </summary>
-    public void SetContextInfo(Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.IAgtVoyContextInfo pContextInfo)
+    public void SetContextInfo(ITallalorVoyContextInfo pContextInfo)
     {
         m_pContextInfo = pContextInfo;
     }
 
-    IAgtVoyContextInfo m_pContextInfo;
+    ITallalorVoyContextInfo m_pContextInfo;
 }

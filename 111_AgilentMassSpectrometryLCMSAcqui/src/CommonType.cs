@@ -33,7 +33,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BralaLix
             /// Component is disconnected but can be reconnected.
             /// </summary>
             eOffline,
-            eMonitor
+            eMonitor,
+            // The names the logical instrument (014) uses for these states.
+            DeviceConnectionIsConnecting = eNotInitialized,
+            DeviceConnectionIsConnected = eOnline,
+            DeviceConnectionIsDisconnected = eOffline,
+            Initializing = eNotInitialized,
+            Connected = eOnline,
+            DeviceConnectionStateConnected = eOnline,
+            Connecting = 11,
+            Unknown = 12,
+            DeviceCommunicationFailure = 10,
+            Disconnected = eOffline,
+            // The engine core's (006) name.
+            CONNECTED = eOnline
         }
         /// <summary>
         /// Component's current success state.
@@ -46,6 +59,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BralaLix
             eUnknown = 0,
             eError,
             eNoError,
+            // The names the logical instrument (014) uses for these states.
+            DeviceNoError = eNoError,
+            Ok = eNoError,
+            DeviceErrorStateStickyError = 14,
+            DeviceError = eError,
+            DeviceAnyError = 10,
+            DeviceInError = 11,
+            NonRecoverableError = 12,
+            RecoverableError = 13,
+            NoError = eNoError
         }
 
         /// <summary>
@@ -66,6 +89,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BralaLix
             /// Component is not ready to operate.
             /// </summary>
             eNotReady,
+            // The names the logical instrument (014) uses for these states.
+            DeviceReady = eReady,
+            DeviceNotReady = eNotReady,
+            DeviceInError = 10,
+            NotReady = eNotReady,
+            Standby = 11,
+            Ready = eReady,
+            ReadyForAcq = eReady,
+            DeviceReadyStateNotReady = eNotReady
         }
         /// <summary>
         /// Component's current run state.
@@ -91,7 +123,42 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BralaLix
             /// Kept far from the other values, so a range check such as "state &lt;= eRPostrun"
             /// leaves it out.
             /// </summary>
-            eAborted = 200
+            eAborted = 200,
+            // The names the logical instrument (014) uses for these states.
+            DeviceIsUnknown = eUnknown,
+            RunNotInitialized = 210,
+            DeviceNotReady = 211,
+            DeviceRunStateStandby = eRStandby,
+            PreRun = eRPrerun,
+            DevicePrep = eRPrerun,
+            DeviceRun = eRRun,
+            DeviceRunning = eRRun,
+            DeviceRunBunch = 212,
+            DevicePost = eRPostrun,
+            DevicePostBunch = 213,
+            Aborted = eAborted,
+            DeviceRunStateReady = eRIdle,
+            deviceStateReady = eRIdle,
+            Ready = eRIdle,
+            DeviceRunStatePrerun = eRPrerun,
+            DeviceRunStateInjecting = eRInjecting,
+            DeviceRunStateRunning = eRRun,
+            Running = eRRun,
+            DeviceRunStatePostrun = eRPostrun,
+            PostRun = eRPostrun,
+            Aborting = 220,
+            DeviceRunStatePreparing = 221,
+            Preparing = 221,
+            None = 222,
+            Starting = 223,
+            ReadingData = 224,
+            // The engine core's (006) names.
+            UNKNOWN = eUnknown,
+            DEVICE_READY = eRIdle,
+            RUNNING_SAMPLE = eRRun,
+            STOPPING_RUNNING = eRPostrun,
+            OFFLINE = 300,
+            STOPPING_MOB_RUNNING = 101
             
         }
         /// <summary>
@@ -105,7 +172,19 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BralaLix
             /// </summary>
             eRawDataAcquiring = 0,
             eRawDataNotAcquiring,
-            eRawDataPending
+            eRawDataPending,
+            // The names the logical instrument (014) uses for these states.
+            Acquiring = eRawDataAcquiring,
+            rawDataAvailable = eRawDataAcquiring,
+            NotAcquiring = eRawDataNotAcquiring,
+            RawNotAcquiring = eRawDataNotAcquiring,
+            NonUsing = eRawDataNotAcquiring,
+            Created = eRawDataPending,
+            RawDataUnknown = eRawDataPending,
+            // The engine core's (006) names: no data streaming (the idle state a run ends in), data streaming.
+            UNKNOWN = eRawDataNotAcquiring,
+            RAW_DATA_NONE = eRawDataNotAcquiring,
+            STREAM_IN_PROGRESS = eRawDataAcquiring
         }
 
         /// <summary>
@@ -159,9 +238,96 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BralaLix
             ACQO_GetActualValues,
             ACQO_GetDeviceResourceProperty,
             ACQO_SetDeviceResourceProperty,
-            ACQO_GetCombinedInstrStatus
+            ACQO_GetCombinedInstrStatus,
+            // The names the logical instrument (014) switches on, for the operations above.
+            LI_INITIALIZATION = ACQO_Init,
+            LI_GET_SIGNAL_BUFFER = ACQO_GetSignalBufferObj,
+            LI_PREPARERUN = ACQO_PrepareRun,
+            LI_STARTRUN = ACQO_StartRun,
+            LI_STARTRUN_WITH_INJECTION_INFO = ACQO_SetInjectorInfo,
+            LI_DOWNLOAD_METHOD = ACQO_DownloadMethodSettings,
+            LI_UPLOAD_METHOD = ACQO_UploadMethodSettings,
+            LI_DOWNLOAD_PRETREATMENT = ACQO_DownloadPretreatMethodSettings,
+            LI_UPLOAD_PRETREATMENT = ACQO_UploadPretreatMethodSettings,
+            LI_SET_DATA_FILE_PATH = ACQO_SetDataFile,
+            LI_ABORT = ACQO_Abort,
+            LI_DIRECT_CONTROL = ACQO_DoDirectControl,
+            LI_REQUEST_RESPONSE = ACQO_DoRequestResponse,
+            LI_GET_INSTRUMENT_STATUS = ACQO_GetDeviceStatus,
+            LI_PRESEQUENCE = ACQO_PreSequence,
+            LI_POSTSEQUENCE = ACQO_PostSequence,
+            LI_TERMINATE = ACQO_Offline,
+            LI_DO_RUN_PARAMETER = ACQO_RunParameter,
+            LI_GET_RESOURCE_PROPERTIES = ACQO_GetResourceProperties,
+            LI_GET_DEVICE_ACTUALITEMS = ACQO_GetActualItems,
+            LI_GET_DEVICE_ACTUALVALUES = ACQO_GetActualValues,
+            LI_WPT_GET_DEVICE_RESOURCE_PROPERTY = ACQO_GetDeviceResourceProperty,
+            LI_WPT_SET_DEVICE_RESOURCE_PROPERTY = ACQO_SetDeviceResourceProperty,
+            LI_GET_COMBINEDINSTRUMENT_STATUS = ACQO_GetCombinedInstrStatus,
+            // The names the engine core (006) sends these operations under.
+            INIT_OPCODE = LI_INITIALIZATION,
+            CDown_LoadMethod = LI_DOWNLOAD_METHOD,
+            O_SetSetPoint = LI_DOWNLOAD_METHOD,
+            OpCode_InstrumentMethodDownload = LI_DOWNLOAD_METHOD,
+            CUp_UploadMethod = LI_UPLOAD_METHOD,
+            O_GetSetPoint = LI_UPLOAD_METHOD,
+            CDown_LoadPretreatment = LI_DOWNLOAD_PRETREATMENT,
+            CUp_UploadPretreatment = LI_UPLOAD_PRETREATMENT,
+            SET_DATAFILEPATH = LI_SET_DATA_FILE_PATH,
+            SET_RUNSPARAMETER = LI_DO_RUN_PARAMETER,
+            INJECT = LI_STARTRUN_WITH_INJECTION_INFO,
+            PREPARE = LI_PREPARERUN,
+            CExec_Prepare = LI_PREPARERUN,
+            CExec_Repare = LI_PREPARERUN,
+            START = LI_STARTRUN,
+            RUN_SAMPLE = LI_STARTRUN,
+            CExec_StartRun = LI_STARTRUN,
+            ABORTRUN = LI_ABORT,
+            ABORT = LI_ABORT,
+            STOP = ACQO_StopRun,
+            STOP_RUN = ACQO_StopRun,
+            SHUTDOWN = LI_TERMINATE,
+            PRE_SEQUENCE = LI_PRESEQUENCE,
+            POST_SEQUENCE = LI_POSTSEQUENCE,
+            OP_SLF_STRING_DIRECTCTRL = LI_DIRECT_CONTROL,
+            OP_SLF_STRING_REQUESTRESPONSEDATA = LI_REQUEST_RESPONSE,
+            OP_SLF_STRING_GETDEVICESTATUS = LI_GET_INSTRUMENT_STATUS,
+            GETINSTRSTATUS = LI_GET_COMBINEDINSTRUMENT_STATUS,
+            OP_BASE_GETINSTRUMSTATUS = LI_GET_COMBINEDINSTRUMENT_STATUS,
+            CUp_InstrumentState = LI_GET_COMBINEDINSTRUMENT_STATUS,
+            CUp_PlateInfo = LI_GET_RESOURCE_PROPERTIES,
+            CUpActualInfo = LI_GET_DEVICE_ACTUALITEMS,
+            CUpActualValues = LI_GET_DEVICE_ACTUALVALUES,
+            CGet_SignalBufferService = LI_GET_SIGNAL_BUFFER,
+            CGetDeviceResourceProperty = LI_WPT_GET_DEVICE_RESOURCE_PROPERTY,
+            CSetDeviceResourceProperty = LI_WPT_SET_DEVICE_RESOURCE_PROPERTY
         }
         #endregion
+
+        /// <summary>How a run ended, as the engine core's (006) RUN_COMPLETE reports it.</summary>
+        public enum RunState
+        {
+            STATE_FINISHED_FAIL = 0,
+            STATE_FINISHED_OK = 1,
+            STATE_FINISHED_ABORT = 2,
+            STATE_FINISHED_OFFLINE = 3
+        }
+
+        /// <summary>Event types of the engine core's run events.</summary>
+        public enum EventType
+        {
+            CONSTANT_RUN_STATE = BralaLix.eventTypes.eRunComplete
+        }
+
+        /// <summary>The slots of the engine core's status array: one per kind of device state event.</summary>
+        public enum eventTypes
+        {
+            DEVICE_CONN_STATUS = BralaLix.eventTypes.eDeviceConnectionStates,
+            DEVICE_ERROR_STATUS = BralaLix.eventTypes.eDeviceErrorStates,
+            DEVICE_READY_STATUS = BralaLix.eventTypes.eDeviceReadyStates,
+            DEVICE_RUN_STATUS = BralaLix.eventTypes.eDeviceRunStates,
+            DEVICE_RAWDATA_STATUS = BralaLix.eventTypes.eRawDataStates
+        }
     }
 
     #region "Event Types"
@@ -256,7 +422,22 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BralaLix
         /// </summary>
         eSampleRunStarted,
         eWorklistRunStarted,
-        eRefMassListIonsFound
+        eRefMassListIonsFound,
+        /// <summary>The acquisition thread stopped: the instrument went offline (the method pane (120) reads it).</summary>
+        eAcqThreadStopped,
+        // The names the engine core (006) raises and tests these events under.
+        DEVICE_RUN_STATUS = eDeviceRunStates,
+        AQUADEVRUNSTATE_EVENT = eDeviceRunStates,
+        DEVICE_RAWDATA_STATUS = eRawDataStates,
+        RAWDATA_STATUS_EVENT = eRawDataStates,
+        RUN_STARTED_EVENT = eSampleRunStarted,
+        PICEVENT_RUN_BEGUN = eSampleRunStarted,
+        WORKLIST_RUN_STARTED_EVENT = eWorklistRunStarted,
+        PICEVENT_RUN_INJECTED = eWorklistRunStarted,
+        PICEVENT_METHOD_LOADED = eMethodUpdated,
+        PICEVENT_METHODPRETREATMENT_LOADED = eDevicePretreatmentUpdated,
+        ev_PretreatChanged = eDevicePretreatmentUpdated,
+        ev_stateChanges = eDeviceConnectionStates
     }
 
     /// <summary>

@@ -169,7 +169,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BralaLix
         postrun,		//7 
         prerun,		//8
         idle,			//9
-        unknown		//10
+        unknown,		//10
+        // The names the logical instrument (014) uses for these states.
+        Offline = offline,
+        Standby = standby,
+        Error = error,
+        NotReady = notReady,
+        Injecting = injecting,
+        Running = running,
+        Postrun = postrun,
+        Prerun = prerun,
+        Preparing = 11,
+        Ready = idle,
+        // The engine core's (006) name.
+        ERROR_OCCURRED = error
     }
 
     public interface IDeviceObj

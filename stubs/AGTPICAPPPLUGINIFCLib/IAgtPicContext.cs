@@ -5,5 +5,7 @@ namespace AGTPICAPPPLUGINIFCLib
     public interface IAgtPicContext
     {
         void SetContext(IApplicationContextInfo pContextInfo);
+        void IsReadyToSwitch(IApplicationContextInfo pNextContextInfo, ref bool pbReady, ref string pbstrReason);
+        void PreSetContext(IApplicationContextInfo pNextContextInfo);
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the system services' set-point instrument method object (IMO, a COM object): the set-point of one
 // device in a method, values addressed by location strings (in any case) such as reg[setpoint].obj[1].ndr[Flow]. A method folder
-// keeps each device's set-point in a file *.stg: <Setpoint><Value Location="...">text</Value>...</Setpoint>.
+// keeps each device's set-point in a file *.stg: <Setpoint><Value Location="...">text</Value>...</Setpoint>; a value marked Type="Double",
+// "Int" or "Bool" is read back as a VARIANT of that type, any other as text.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,14 +19,24 @@ namespace AGTPICSYSSERVICESLib
         internal const string Ordinal = "reg[configuration].obj[1].ndr[ComponentOrdinal]";
 
         readonly List<KeyValuePair<string, string>> values = new List<KeyValuePair<string, string>>();
+        readonly Dictionary<string, string> types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>Reads a set-point file.</summary>
         internal static SetpointIMO Load(string file)
         {
             var imo = new SetpointIMO();
             foreach (XElement v in XElement.Load(file).Elements("Value"))
+            {
                 imo.Put((string)v.Attribute("Location"), v.Value);
+                if (v.Attribute("Type") != null) imo.types[(string)v.Attribute("Location")] = (string)v.Attribute("Type");
+            }
             return imo;
+        }
+
+        /// <summary>Writes the set-point file.</summary>
+        internal void Save(string file)
+        {
+            new XElement("Setpoint", values.Select(p => new XElement("Value", new XAttribute("Location", p.Key), p.Value))).Save(file);
         }
 
         internal void Put(string location, string value)
@@ -46,6 +57,14 @@ namespace AGTPICSYSSERVICESLib
             string value = Value(location);
             if (value == null)
                 throw new COMException("Unknown location: " + location, unchecked((int)0x80070057));
+            string type;
+            if (format == "VARIANT" && types.TryGetValue(location, out type))
+            {
+                var invariant = System.Globalization.CultureInfo.InvariantCulture;
+                if (type == "Double") return double.Parse(value, invariant);
+                if (type == "Int") return int.Parse(value, invariant);
+                if (type == "Bool") return bool.Parse(value);
+            }
             return value;
         }
 

@@ -101,6 +101,21 @@ namespace AGTPICSYSSERVICESLib
             return true;
         }
 
+        /// <summary>Whether the method folder holds a set-point of the device's set-point type and ordinal.</summary>
+        public bool DoesSPIMOfromDDIMOExist(string methodPath, object deviceIMO)
+        {
+            var device = (HpChemIfc.IChemDataAccess)deviceIMO;
+            string type = Convert.ToString(device.Get("reg[setpoint]." + SetpointIMO.ObjType, "VARIANT", 0));
+            string ordinal = Convert.ToString(device.Get(SetpointIMO.Ordinal, "VARIANT", 0));
+            return Setpoints(methodPath).Any(s => s.Value(SetpointIMO.ObjType) == type && s.Value(SetpointIMO.Ordinal) == ordinal);
+        }
+
+        /// <summary>Writes a set-point object to a set-point file (.stg).</summary>
+        public void SaveAsIMO(object imo, string filePath)
+        {
+            ((SetpointIMO)imo).Save(filePath);
+        }
+
         /// <summary>The help file of the workstation: Help/Acquisition.chm in the installation home.</summary>
         public string GetPicardHelpFile()
         {
@@ -147,9 +162,22 @@ namespace AGTPICSYSSERVICESLib
             ((DeviceDriverIMO)deviceDriverIMO).Save();
         }
 
+        /// <summary>Writes a set-point into the method folder, as &lt;type&gt;_&lt;ordinal&gt;.stg (replacing the device's earlier one).</summary>
+        public void SaveAsSetpointIMO(string methodPath, object setpointIMO)
+        {
+            var imo = (SetpointIMO)setpointIMO;
+            imo.Save(Path.Combine(methodPath, imo.Value(SetpointIMO.ObjType) + "_" + imo.Value(SetpointIMO.Ordinal) + ".stg"));
+        }
+
         /// <summary>A set-point object needs no release here (no COM reference is held).</summary>
         public void ReleaseIMO(object imo)
         {
+        }
+
+        /// <summary>A new, empty instrument method object of the given type.</summary>
+        public void NewIMO(int typeId, ref object imo)
+        {
+            imo = new MethodIMO(typeId);
         }
 
         /// <summary>The SCIC device catalog entry of a resource (model_ordinal) in the install home, or null.</summary>

@@ -35,6 +35,7 @@ namespace AGTPICWORKLISTLib
             Column("Sample Type", "Type", s => s.m_bstrSampleType),
             Column("Level Name", "Level", s => s.m_bstrCalibLevelName),
             Column("Comment", "Comment", s => s.m_bstrDescription),
+            Column("Sample Group", "Sample Group", s => s.m_bstrSampleGroup),
             Column("Inj Vol (µl)", "Inj Vol (µl)", s => s.m_dInjectionVolume),
             Column("Dilution", "Dil.", s => s.m_dDilutionFactor),
         };
@@ -104,8 +105,24 @@ namespace AGTPICWORKLISTLib
             return new SWkl_JobData { m_enumJobType = job.Type, m_pSampleInfo = job.Type == EnumJobType.EnumJobTypeSample ? new[] { job.Sample } : null };
         }
 
+        /// <summary>Replaces a sample job's sample by the first of the job data's samples.</summary>
+        public void set_Job(int batchId, int jobId, ref SWkl_JobData jobData)
+        {
+            Job job = JobOf(jobId);
+            if (job.Type == EnumJobType.EnumJobTypeSample && jobData.m_pSampleInfo != null && jobData.m_pSampleInfo.Length > 0)
+            {
+                job.Sample = (SWkl_SampleInfo)jobData.m_pSampleInfo.GetValue(0);
+            }
+        }
+
+        /// <summary>Removes every job, keeping the columns.</summary>
+        public void ClearWorklistTable() { jobs.Clear(); }
+
         /// <summary>Whether the job is still to run (a sample not run to completion).</summary>
         public bool get_JobRunStatus(int batchId, int jobId) { return !JobOf(jobId).Completed; }
+
+        /// <summary>Marks the job to run again (true) or as run (false).</summary>
+        public void set_JobRunStatus(int batchId, int jobId, bool toRun) { JobOf(jobId).Completed = !toRun; }
 
         public SWkl_SampleInfo get_Sample(int batchId, int jobId) { return JobOf(jobId).Sample; }
 

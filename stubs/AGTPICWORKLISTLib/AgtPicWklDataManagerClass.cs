@@ -34,6 +34,7 @@ namespace AGTPICWORKLISTLib
             XDocument worklist;
             using (Stream stream = File.OpenRead(bstrWorklistFile))
                 worklist = XDocument.Load(stream);
+            loadedFile = bstrWorklistFile;
             samples = worklist.Root.Elements("Sample")
                 .Select(s => s.Elements().ToDictionary(c => c.Name.LocalName, c => c.Value)).ToList();
             pWorklistExecutionInfo = new SWkl_WorklistExecutionInfo { lSampleCount = samples.Count,
@@ -43,7 +44,8 @@ namespace AGTPICWORKLISTLib
             foreach (XElement sample in worklist.Root.Elements("Sample"))
                 jobs.Add(new Job { Type = EnumJobType.EnumJobTypeSample, Completed = (bool?)sample.Attribute("RunCompleted") ?? false,
                     Sample = new SWkl_SampleInfo { m_bstrAcqMethod = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Acq Method")) ?? string.Empty,
-                    m_bstrSamplePosition = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Position")) ?? string.Empty } });
+                    m_bstrSamplePosition = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Position")) ?? string.Empty,
+                    m_bstrSampleGroup = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Group")) ?? string.Empty } });
             // The columns the samples hold are the worklist's columns, shown in file order.
             foreach (string column in samples.SelectMany(c => c.Keys).Distinct().ToList())
             {

@@ -11,6 +11,10 @@ namespace AGTPICWORKLISTLib
 
         void Shutdown();
 
+        string GetWorklistNameLoaded();
+
+        void SaveWorklistCopyAt(string bstrFile);
+
         EnumProcessingMode ProcessingMode { get; set; }
 
         object GetAttributeHeaderArray(object batchId);
@@ -50,6 +54,12 @@ namespace AGTPICWORKLISTLib
         SWkl_JobData get_Job(int batchId, int jobId);
 
         bool get_JobRunStatus(int batchId, int jobId);
+
+        void set_JobRunStatus(int batchId, int jobId, bool toRun);
+
+        void set_Job(int batchId, int jobId, ref SWkl_JobData jobData);
+
+        void ClearWorklistTable();
 
         SWkl_SampleInfo get_Sample(int batchId, int jobId);
 

@@ -14,6 +14,12 @@ namespace AGTPICWORKLISTUILib
 
         void NewWorklistTemplate(string bstrTemplateFile);
 
+        void New();
+
+        object GetWorklistDataManager();
+
+        void Shutdown();
+
         void Open(string bstrWorklistFile);
 
         void Save(string bstrWorklistFile);

@@ -3,8 +3,8 @@ namespace AGTQQQSHAREDTYPESLib
 {
     public struct SteppedRange
     {
-        public double low;
-        public double high;
-        public double step;
+        public float low;
+        public float high;
+        public float step;
     }
 }

@@ -20,6 +20,9 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
         {
             public string TraceName { get; set; }
             public string Unit { get; set; }
+            public string DetectorName { get; set; }
+            public string YAxisTitle { get { return Unit; } }
+            public double YAxisMult { get; set; } = 1;
         }
 
         public int GetTotalNumberOfExpectedTraces()

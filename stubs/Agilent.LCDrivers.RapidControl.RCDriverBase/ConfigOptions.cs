@@ -6,6 +6,7 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
     public class ConfigOptions : IRCConfigOptions
     {
         public string UniqueStorageName { get; set; }
+        public bool WantPrePostSequencePhases { get; set; }
         public bool HideExpectedTraceGraph { get; set; }
         public bool EnablePDA { get; set; }
         public bool EnableSEC { get; set; }

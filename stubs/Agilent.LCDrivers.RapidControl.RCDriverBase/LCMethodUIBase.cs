@@ -45,6 +45,24 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             methodSettings = MethodBO.Serialize();
         }
 
+        public bool ValidateMethodSettings()
+        {
+            return Validate();
+        }
+
+        /// <summary>The editor has no help file of its own here.</summary>
+        public virtual void ShowHelp()
+        {
+        }
+
+        public event Agilent.RapidControl.Types.LogEntryEventHandler LogEntry;
+
+        /// <summary>Hands an entry to the host's logbook.</summary>
+        protected void OnLogEntry(string logMessage, string localizedMessage)
+        {
+            LogEntry?.Invoke(logMessage, localizedMessage);
+        }
+
         protected virtual void OnConfigChanged(bool firstSetConfigSettings)
         {
         }

@@ -15,7 +15,7 @@ using AGTPICWORKLISTUILib;
 namespace AgtPicWorklistUIOcx
 {
     [Guid("7BA0128D-4AA0-485C-A774-1FEF265952FF"), ProgId("agtpicworklistui.WorklistUIControl")]
-    public class WorklistUIControl : UserControl, IAgtPicWorklistUI, IAgtPicContext, AgtPicLayout.IAgtPicLayout
+    public partial class WorklistUIControl : UserControl, IAgtPicWorklistUI, IAgtPicContext, AgtPicLayout.IAgtPicLayout
     {
         /// <summary>The host's event types (NotifyEvents): execution complete, job start, run start, data-analysis job start and end.</summary>
         const int OnExecutionComplete = 1, OnRunStart = 3, OnDAJobRunStart = 4, OnDAJobRunEnd = 5;
@@ -79,9 +79,9 @@ namespace AgtPicWorklistUIOcx
             }
         }
 
-        public void NewWorklistTemplate(string bstrTemplateFile) { LoadFile(bstrTemplateFile); }
+        public void NewWorklistTemplate(string bstrTemplateFile) { LoadFile(bstrTemplateFile); template = bstrTemplateFile; file = null; }
 
-        public void Open(string bstrWorklistFile) { LoadFile(bstrWorklistFile); }
+        public void Open(string bstrWorklistFile) { LoadFile(bstrWorklistFile); file = bstrWorklistFile; }
 
         void LoadFile(string file)
         {
@@ -90,8 +90,12 @@ namespace AgtPicWorklistUIOcx
             DataSet read = new DataSet("Worklist");
             using (Stream stream = File.OpenRead(file))
                 read.ReadXml(stream);
-            if (read.Tables["Sample"] == null)
+            if (read.Tables["Sample"] == null && read.DataSetName != "Worklist")
                 throw new COMException("The file holds no worklist: " + file, unchecked((int)0x80004005));
+            // A worklist without samples yet shows the standard columns.
+            if (read.Tables["Sample"] == null)
+                foreach (string column in new[] { "SampleName", "SamplePosition", "Method", DataFileColumn })
+                    (read.Tables["Sample"] ?? read.Tables.Add("Sample")).Columns.Add(column);
             worklist = read;
             grid.DataSource = Samples;
             grid.ReadOnly = !editable || running;
@@ -106,6 +110,7 @@ namespace AgtPicWorklistUIOcx
             using (Stream stream = File.Create(bstrWorklistFile))
                 worklist.WriteXml(stream);
             dirty = false;
+            file = bstrWorklistFile;
         }
 
         public bool IsDirty() { return dirty; }

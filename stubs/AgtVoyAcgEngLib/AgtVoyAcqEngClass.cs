@@ -16,7 +16,7 @@ namespace AgtVoyAcgEngLib
     public class AgtVoyAcqEngClass : AgtVoyAcqEng
     {
         string methodPath = string.Empty;
-        string methodInfo = string.Empty;
+        object methodInfo;
         readonly Dictionary<string, string> metaData = new Dictionary<string, string>();
         readonly Dictionary<string, string> methodSettings = new Dictionary<string, string>();
         readonly Dictionary<string, string> configSettings = new Dictionary<string, string>();
@@ -30,6 +30,8 @@ namespace AgtVoyAcgEngLib
         /// <summary>Loads the method folder (or file) and tells the listeners that the loaded method changed.</summary>
         public void LoadMethod(string bstrMethodPath, bool bResolveRCMethods, ref bool pbRCMethodMigrated, ref bool pbPretreatMigrated)
         {
+            if (string.IsNullOrEmpty(bstrMethodPath)) // an empty path names the default method of the customer home
+                bstrMethodPath = Path.Combine(Path.Combine(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetRootDeviceXMLDir(), "methods"), "default.m");
             if (!Directory.Exists(bstrMethodPath) && !File.Exists(bstrMethodPath))
                 throw new FileNotFoundException("The method does not exist.", bstrMethodPath);
             methodPath = bstrMethodPath;
@@ -40,11 +42,11 @@ namespace AgtVoyAcgEngLib
 
         public void GetMethodNameLoaded(ref string pbstrMethodPath) { pbstrMethodPath = methodPath; }
 
-        public void GetMethodScriptInfo(ref string pbstrMethodInfo) { pbstrMethodInfo = methodInfo; }
+        public void GetMethodScriptInfo(ref object pMethodInfo) { pMethodInfo = methodInfo; }
 
-        public void SetMethodScriptInfo(string bstrMethodInfo)
+        public void SetMethodScriptInfo(object pMethodInfo)
         {
-            methodInfo = bstrMethodInfo;
+            methodInfo = pMethodInfo;
             Notify("Method", (int)eventTypes.eMethodInfoUpdated, methodPath);
         }
 

@@ -9,9 +9,9 @@ namespace AgtVoyAcgEngLib
 
         void GetMethodNameLoaded(ref string pbstrMethodPath);
 
-        void GetMethodScriptInfo(ref string pbstrMethodInfo);
+        void GetMethodScriptInfo(ref object pMethodInfo);
 
-        void SetMethodScriptInfo(string bstrMethodInfo);
+        void SetMethodScriptInfo(object methodInfo);
 
         void GetMethodMetaDataSettings(Array deviceIds, ref Array metaDataSettings);
 

@@ -1,6 +1,6 @@
 // Stand-in for the worklist engine (a COM server that runs worklists on the instrument): a connected, idle engine with
-// no instrument attached. A worklist it is told to run stays running (no sample is acquired) until it is aborted or
-// paused, which ends the execution with that result; it tells the start and the end of each execution.
+// no instrument attached. A worklist (or a single sample) it is told to run stays running (no sample is acquired) until
+// it is aborted or paused, which ends the execution with that result; it tells the start and the end of each execution.
 
 namespace AgtVoyWklsEngLib
 {
@@ -60,12 +60,39 @@ namespace AgtVoyWklsEngLib
         /// <summary>No sample is being acquired: no sample identifier and no information.</summary>
         public void GetCurrentAcquisitionSampleInfo2(out object pvSampleIdentifier, out string pbstrSampleInfo)
         {
-            pvSampleIdentifier = null;
-            pbstrSampleInfo = string.Empty;
+            bool sampleRunning = running != null && ReferenceEquals(running, runningSampleInfo);
+            pvSampleIdentifier = sampleRunning ? (object)(-1) : null;
+            pbstrSampleInfo = sampleRunning ? runningSampleInfo : string.Empty;
         }
 
         /// <summary>The engine lets go of the worklist it runs, telling no one.</summary>
         public void Shutdown() { running = null; }
+
+        string runningSampleInfo;
+
+        /// <summary>Runs one sample (batch 1, job 1, a sample job): it stays running, its sample information the
+        /// current acquisition's, until it is aborted.</summary>
+        public void RunSampleEx2(string bstrSampleInfoXml, string bstrRunExecInfoXml, bool bLockedMode, object pCompliance, object pSecurity)
+        {
+            if (running != null)
+                throw new System.InvalidOperationException("A worklist is already running.");
+            running = runningSampleInfo = bstrSampleInfoXml ?? string.Empty;
+            pauseStatus = EnumPauseStatus.NotPaused;
+            if (OnRunStart != null)
+                OnRunStart(1);
+            if (OnJobRunStart != null)
+                OnJobRunStart(1, 1, EnumJobType.Sample);
+        }
+
+        /// <summary>The running job: 0 when idle, 1 (a sample job) while a run goes on.</summary>
+        public void GetCurrentJobID(out object pvJobID, out EnumJobType penumJobType)
+        {
+            pvJobID = running == null ? 0 : 1;
+            penumJobType = EnumJobType.Sample;
+        }
+
+        /// <summary>The running job's index in its batch (-1 when idle).</summary>
+        public int GetCurrentJobIndex(ref object pvJobID) { return running == null ? -1 : 0; }
 
         void End(EnumWklRunResultState result)
         {

@@ -1,7 +1,8 @@
-// Stand-in for the worklist engine's (COM server) job types; no caller names a member.
+// Stand-in for the worklist engine's (COM server) job types.
 namespace AgtVoyWklsEngLib
 {
     public enum EnumJobType
     {
+        Sample
     }
 }

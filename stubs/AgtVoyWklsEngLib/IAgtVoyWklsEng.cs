@@ -28,5 +28,11 @@ namespace AgtVoyWklsEngLib
         void GetCurrentAcquisitionSampleInfo2(out object pvSampleIdentifier, out string pbstrSampleInfo);
 
         void Shutdown();
+
+        void RunSampleEx2(string bstrSampleInfoXml, string bstrRunExecInfoXml, bool bLockedMode, object pCompliance, object pSecurity);
+
+        void GetCurrentJobID(out object pvJobID, out EnumJobType penumJobType);
+
+        int GetCurrentJobIndex(ref object pvJobID);
     }
 }

@@ -2,11 +2,13 @@
 // workbooks it opened; there is no program window, so UserControl only records what it is told.
 namespace Microsoft.Office.Interop.Excel
 {
-    public class ApplicationClass
+    public class ApplicationClass : Application
     {
-        public ApplicationClass() { Workbooks = new Workbooks(); }
+        public ApplicationClass() { Workbooks = new Workbooks(); AddIns = new AddIns(); }
 
         public Workbooks Workbooks { get; private set; }
+
+        public AddIns AddIns { get; private set; }
 
         public bool UserControl { get; set; }
 

@@ -1,7 +1,8 @@
-// Stand-in for the real-time plot specifications type library (COM): stream plotting styles; no caller names a member.
+// Stand-in for the real-time plot specifications type library (COM): stream plotting styles.
 namespace RTCSpecificationsLib
 {
     public enum ERTC_PLOTTING_STYLE
     {
+        ERTC_PLOTTING_UNKNOWN
     }
 }

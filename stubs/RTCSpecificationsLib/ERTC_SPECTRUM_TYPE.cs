@@ -3,6 +3,7 @@ namespace RTCSpecificationsLib
 {
     public enum ERTC_SPECTRUM_TYPE
     {
-        SPT_SPECTRUM = 0
+        SPT_SPECTRUM = 0,
+        ERTC_LC_UV_SPECTRUM
     }
 }

@@ -3,6 +3,7 @@ namespace RTCSpecificationsLib
 {
     public enum ERTC_STREAM_DATA_TYPE
     {
-        ERTC_STREAM_BASIC = 0
+        ERTC_STREAM_BASIC = 0,
+        ERTC_SPECTRUM_CT
     }
 }

@@ -3,6 +3,7 @@ namespace RTCSpecificationsLib
 {
     public enum ERTC_XAXIS_MODE
     {
-        SCA_X_DISPLAY_MASS = 0
+        SCA_X_DISPLAY_MASS = 0,
+        ERTC_XAXIS_FIXED_WAVELENGTH
     }
 }

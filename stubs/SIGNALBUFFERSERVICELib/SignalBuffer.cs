@@ -1,11 +1,19 @@
 // Stand-in for the signal buffer service's interface (a COM server the acquisition engine owns: devices write their
 // signals and spectra into it, live plots read them).
 using System;
+using System.Runtime.InteropServices;
 
 namespace SIGNALBUFFERSERVICELib
 {
+    [ComImport, Guid("7B1E2C40-5D3A-4F69-8E21-0C4B9A6D3F15"), CoClass(typeof(SignalBufferClass))]
     public interface SignalBuffer
     {
+        /// <summary>Adds a named signal (a time trace) of a device, with its Y axis title and type.</summary>
+        void AddSignal(int lDeviceId, short sSignalId, string bstrSignalName, string bstrYAxisTitle, SIGNAL_TYPE eSignalType);
+        /// <summary>Starts a run of the signal: its points from now on belong to the run.</summary>
+        void StartSignalRun(int lDeviceId, short sSignalId, double dTimeDiffToLastValue);
+        /// <summary>Ends the run of the signal.</summary>
+        void StopSignalRun(int lDeviceId, short sSignalId);
         void AddDevice(string bstrDeviceName, short sModuleNumber, int lDeviceId);
 
         /// <summary>Appends points (two double arrays of one length) to the device's signal.</summary>

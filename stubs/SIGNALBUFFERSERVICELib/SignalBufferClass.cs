@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace SIGNALBUFFERSERVICELib
 {
-    public class SignalBufferClass : SignalBuffer
+    public partial class SignalBufferClass : SignalBuffer
     {
         readonly Dictionary<int, string> devices = new Dictionary<int, string>();
         readonly Dictionary<Tuple<int, short>, Tuple<List<double>, List<double>>> signals = new Dictionary<Tuple<int, short>, Tuple<List<double>, List<double>>>();

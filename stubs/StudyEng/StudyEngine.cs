@@ -9,7 +9,7 @@ using TelriVio;
 
 namespace StudyEng
 {
-    public class StudyEngine : TallalorStudyEng
+    public partial class StudyEngine : TallalorStudyEng
     {
         readonly List<StudyEntry> pending = new List<StudyEntry>();
         readonly List<StudyEntry> completed = new List<StudyEntry>();
@@ -17,7 +17,10 @@ namespace StudyEng
         int lastId;
         EnumQueueStatus status = EnumQueueStatus.QUEUESTATUS_IDLE;
         bool locked;
-        string settings = "<StudyEngineConfiguration />";
+        /// <summary>The engine's configuration as it starts: nothing stops or locks, no standby script ("-1" is on, "0" off).</summary>
+        string settings = "<StudyEngineConfiguration><StopQueueOnStudyError>0</StopQueueOnStudyError><LockConsoleOnQueueStart>0</LockConsoleOnQueueStart>" +
+            "<AcquireDataInLockedMode>0</AcquireDataInLockedMode><StandbyScript><ExecuteScript>0</ExecuteScript><WaitTime>0</WaitTime><ScriptInfo>" +
+            "<DisplayString /><EngineName /><ProjectName /><ModuleName /><ProcedureName /><InParameter /></ScriptInfo></StandbyScript></StudyEngineConfiguration>";
 
         public event ITallalorStudyEngEvents_NotifyChangedEventHandler NotifyChanged;
 
@@ -214,6 +217,7 @@ namespace StudyEng
         /// <summary>Event XML as the callers read it: //EventType and //Parameters/Parameter.</summary>
         void Notify(string eventType, string parameter)
         {
+            Save();
             ITallalorStudyEngEvents_NotifyChangedEventHandler handler = NotifyChanged;
             if (handler == null)
                 return;

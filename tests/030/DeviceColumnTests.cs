@@ -17,7 +17,7 @@ namespace Tests.P030
         public string ID { get { return "Volume"; } }
         public string Name { get { return "Injection volume"; } }
         public IRCKeyValue CreateDefaultValue() { return new Five(); }
-        class Five : IRCKeyValueInt { public string ID { get { return "Volume"; } } public int Value { get { return 5; } } }
+        class Five : IRCKeyValueInt { public string ID { get { return "Volume"; } } public int Value { get { return 5; } set { } } }
     }
 
     public class NoteKey : IRCKeyIdentificationString

@@ -17,11 +17,17 @@ namespace Tests.P062
     {
         public string Settings;
         public void SetConfigSettings(string s) { Settings = s; }
+        public void SetMethodSettings(string s) { Settings = s; }
+        public void GetMethodSettings(out string s) { s = Settings; }
+        public bool ValidateMethodSettings() { return true; }
+        public void ShowHelp() { }
+        public event Agilent.RapidControl.Types.LogEntryEventHandler LogEntry { add { } remove { } }
         public void GetConfigOptions(out IRCConfigOptions o) { o = this; }
         public void SetAutoConfigSettings(string s) { Settings = "<cfg>" + s + "</cfg>"; }
         public void GetConfigSettings(out string s) { s = Settings; }
         public void GetDefaultConfigSettings(out string s) { s = null; }
         public string UniqueStorageName { get; set; }
+        public bool WantPrePostSequencePhases { get; set; }
         public bool HideExpectedTraceGraph { get; set; }
         public bool EnablePDA { get; set; }
         public bool EnableSEC { get; set; }

@@ -49,17 +49,20 @@ namespace Tests.P081
         public void Dispose()
         {
             form.Dispose();
+            // The study manager a test started ends before the next test looks for a running one.
+            foreach (var manager in System.Diagnostics.Process.GetProcessesByName("AgtStudyManager"))
+                try { manager.WaitForExit(10000); } catch (InvalidOperationException) { }
             // The engine outlives the test: its queue is stopped and the studies put in it are taken out.
             ITallalorStudyEng engine = StudyEngine();
             engine.StopStudyQueue(EnumQueueStopType.QUEUESTOP_CURRENT_STUDY);
             Array ids = null, paths = null;
             engine.GetStudyQueue(ref ids, ref paths);
             for (int i = 0; i < ids.Length; i++)
-                if (paths.GetValue(i).ToString().StartsWith(work))
+                if (paths.GetValue(i).ToString().Contains(work))
                     engine.DeleteStudy(ids.GetValue(i).ToString());
             engine.GetCompletedStudies(ref ids, ref paths);
             for (int i = 0; i < ids.Length; i++)
-                if (paths.GetValue(i).ToString().StartsWith(work))
+                if (paths.GetValue(i).ToString().Contains(work))
                     engine.DeleteCompletedStudy(ids.GetValue(i).ToString());
             File.Delete(Path.Combine(home, @"Configuration/Optimizer/SourceOptConfig.opt"));
             Directory.Delete(work, true);

@@ -33,14 +33,15 @@ namespace Tests.P091
             o = new Options { SerialNumber = (string)config.Element("SerialNumber"), FirmwareRevision = (string)config.Element("Firmware"), ModuleID = (string)config.Element("ModuleType") };
         }
         public void GetResourceInterface(string id, out IRCResources r) { r = id == "config" ? this : null; }
-        public void GetResourceProperty(string id, out IRCKeyValue v) { v = new Text { ID = id, Value = (string)config.Element(id) }; }
-        public void SetResourceProperty(IRCKeyValue v) { config.SetElementValue(v.ID, ((IRCKeyValueString)v).Value); }
+        public IRCResourceResult GetResourceProperty(string id, out IRCKeyValue v) { v = new Text { ID = id, Value = (string)config.Element(id) }; return null; }
+        public IRCResourceResult SetResourceProperty(IRCKeyValue v) { config.SetElementValue(v.ID, ((IRCKeyValueString)v).Value); return null; }
         public void Dispose() { }
 
         class Text : IRCKeyValueString { public string ID { get; set; } public string Value { get; set; } }
         class Options : IRCConfigOptions
         {
             public string UniqueStorageName { get; set; }
+            public bool WantPrePostSequencePhases { get; set; }
             public bool HideExpectedTraceGraph { get; set; }
             public bool EnablePDA { get; set; }
             public bool EnableSEC { get; set; }

@@ -27,6 +27,7 @@ namespace Tests.P121
         public class Driver : IRCProcessIFMethod, IRCProcessIFPretreat, IRCProcessIFMethodResolution, IRCProcessIFPretreatResolution, IRCConfigOptions
         {
             public string UniqueStorageName { get { return "PumpStorage"; } set { } }
+            public bool WantPrePostSequencePhases { get { return false; } }
             public bool HideExpectedTraceGraph { get; set; }
             public bool EnablePDA { get; set; }
             public bool EnableSEC { get; set; }

@@ -14,7 +14,7 @@ using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.RapidControl.ProcessInterfaces;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinEditors;
@@ -22,6 +22,10 @@ using INSTIFACETYPELIBLib;
 using System.Security.Permissions;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win;
+using IAgtVoyMultipleSamplesInfo = Agilent.MassSpectrometry.LCMSAcquisition.TorroVo.ITallalorVoyMultipleSamplesInfo;
+using AgtVoyErrorProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaErrorProvider;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
 {
@@ -35,7 +39,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
         private AxTITERPLATELib.AxTiterPlateControl axTiterPlateControl1;
         private IAgtVoyMultipleSamplesInfo m_multipleSampleInfo;
         private AgtVoyErrorProvider m_errorProvider;
-        private AgtVoySystemHelper.AgtVoySystemHelper m_sysHelper;
+        private PelriBex.PelriBex m_sysHelper;
         private IDravoViaRW m_methodInfoRW;
         private IAgtVoySampleContainerGroup[] m_containerGroups;
         private IAgtSampleContainerInfo m_sampleContainerInfo;
@@ -184,13 +188,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                 DialogResult = DialogResult.Cancel;
                 m_errorProvider = new AgtVoyErrorProvider();
                 m_errorProvider.ErrorScheme = ErrorSchemeType.Icon;
-                m_sysHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_sysHelper = new PelriBex.PelriBex();
                 m_custHome = m_sysHelper.GetCustomerHome();
                 m_methodInfoRW = new DravoViaRW();
                 m_sampleContainerInfo = new SampleContainerInfoMgr();
                 m_locationContainerMap = new Dictionary<string, IAgtVoySampleContainer>();
 
-                m_sysHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_sysHelper = new PelriBex.PelriBex();
                 // Assign HTML help to all controls which belongs to the wizard
                 HelpEventHandler helpEventHandler = HelpRequestedEventHandler;
                 // Help IDs come from an XML resource. If the control node is missing, the mapping
@@ -272,8 +276,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                     eng = new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass();
                     eng.StartupEngines();
 
-                    object obj;
-                    eng.GetEngine("AcqEng", out obj);
+                    object obj = null;
+                    eng.GetEngine("AcqEng", ref obj);
                     // The engine is kept as m_acqEng and released in FormClosing. The launcher
                     // itself is released in the finally block, on success and on failure.
                     m_acqEng = obj as AgtVoyAcqEng;
@@ -1296,7 +1300,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                     string[] SamplerDevices = null;
                     // m_instrConfigRW is only created in Init for parts that include acquisition;
                     // cboInjVol_ValueChanged skips "DA Only" so this is never reached without it.
-                    m_instrConfigRW.GetSamplerDeviceIDs(ref SamplerDevices);
+                    m_instrConfigRW.GetSamplerDeviceIDs(out SamplerDevices);
 
                     // With no sampler configured, any number is accepted, but the error icon isn't
                     // cleared, so an earlier error stays visible.
@@ -1312,7 +1316,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                     if (m_instrConfigRW.IsRCConfigDevice(strSamplerDevice))
                     {
                         var strConfigXml = string.Empty;
-                        m_instrConfigRW.GetRCConfigXML(strSamplerDevice, ref strConfigXml);
+                        m_instrConfigRW.GetRCConfigXML(strSamplerDevice, out strConfigXml);
 
                         if (string.IsNullOrEmpty(strConfigXml))
                         {
@@ -1936,7 +1940,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                 {
                     // Sampler devices are only read for parts that include acquisition. For "DA
                     // Only" the list stays null, which forces the hardware option off.
-                    m_instrConfigRW.GetSamplerDeviceIDs(ref SamplerDevices);
+                    m_instrConfigRW.GetSamplerDeviceIDs(out SamplerDevices);
                 }
 
                 if (SamplerDevices == null || SamplerDevices.Length <= 0)

@@ -1,5 +1,6 @@
 using System;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
+using TallalorVoyDisplayErrorMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaDisplayErrorMessage;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
 {

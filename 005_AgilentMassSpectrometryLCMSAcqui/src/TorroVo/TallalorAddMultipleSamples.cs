@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.TorroVo.Properties;
 

@@ -3,7 +3,7 @@ using System.Linq;
 using System.IO;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.TorroVo.Properties;
 using System.Globalization;

@@ -1,6 +1,6 @@
 using Agilent.MassSpectrometry.LCMSAcquisition;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.RapidControl.DataInterfaces;
 
 

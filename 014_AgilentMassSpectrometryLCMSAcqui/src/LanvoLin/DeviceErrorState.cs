@@ -1,5 +1,5 @@
-using Agilent.RapidControl.Errors;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+// using Agilent.RapidControl.Errors; (nothing of this outside namespace is used here, and it is not present)
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin

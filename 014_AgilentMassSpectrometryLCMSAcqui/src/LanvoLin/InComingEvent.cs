@@ -1,13 +1,13 @@
 using System;
-using Agilent.RapidControl.Errors;
-using Agilent.RapidControl.Interface;
+// using Agilent.RapidControl.Errors; (nothing of this outside namespace is used here, and it is not present)
+// using Agilent.RapidControl.Interface; (nothing of this outside namespace is used here, and it is not present)
 using Agilent.RapidControl.Types;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
  
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.SelleDor;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
 {

@@ -6,10 +6,11 @@ using System.Runtime.Remoting.Activation;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using Agilent.RapidControl.DataInterfaces;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaCommShare;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
-using Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaSystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using SyvaTiaControl = Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin.TallalorVoyControl;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
 {
@@ -134,27 +135,27 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
 
                     switch (opcode)
                     {
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_INITIALIZATION:
+                        case CommonEnum.OpCode.LI_INITIALIZATION:
                             // A param1 that is not a List<DeviceObj> is skipped without an error,
                             // so initialization does nothing in that case.
                             List<DeviceObj> deviceList = param1 as List<DeviceObj>;
                             if (deviceList != null)
                                 m_SyvaTiaControl.DoOperationInit(deviceList);
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_GET_SIGNAL_BUFFER:
+                        case CommonEnum.OpCode.LI_GET_SIGNAL_BUFFER:
                             param1 = m_SyvaTiaControl.DoGetSignalBufferObj();
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_PREPARERUN:
+                        case CommonEnum.OpCode.LI_PREPARERUN:
                             // The run type is set before the controller is called. false is passed
                             // for prepare and true for start.
                             m_SyvaTiaControl.ProcessRunType(false);
                             m_SyvaTiaControl.DoOperationPrepareRun(param1);
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_STARTRUN:
+                        case CommonEnum.OpCode.LI_STARTRUN:
                             m_SyvaTiaControl.ProcessRunType(true);
                             m_SyvaTiaControl.DoOperationStartRun();
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_STARTRUN_WITH_INJECTION_INFO:
+                        case CommonEnum.OpCode.LI_STARTRUN_WITH_INJECTION_INFO:
                             IRCInjectionInfo injectionInfo = param1 as IRCInjectionInfo;
                             // The cast throws if param2 is null or not a boxed bool. The lines
                             // below also assume param1 is an IRCInjectionInfo with at least one
@@ -198,7 +199,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                             m_LogHandler.Trace(src);
                             m_SyvaTiaControl.DoOperationSetInjectionInfo(injectionInfo, performPretreatment);
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_DOWNLOAD_METHOD:
+                        case CommonEnum.OpCode.LI_DOWNLOAD_METHOD:
                             string s4 = String.Format("About to call DownloadMethod: DebugNumber = {0}\n", debugCounter);
                             m_LogHandler.Trace(s4);
 
@@ -208,18 +209,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                             m_SetpointIMO = param1;
                             m_SyvaTiaControl.DownloadMethod(param1, param2);
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_UPLOAD_METHOD:
+                        case CommonEnum.OpCode.LI_UPLOAD_METHOD:
                             m_SyvaTiaControl.UploadMethod(ref param1, param2);
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_DOWNLOAD_PRETREATMENT:
+                        case CommonEnum.OpCode.LI_DOWNLOAD_PRETREATMENT:
                             string strPretreatment = param1 as string;
                             m_SyvaTiaControl.DownloadPretreatment(strPretreatment);
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_UPLOAD_PRETREATMENT:
+                        case CommonEnum.OpCode.LI_UPLOAD_PRETREATMENT:
                             strPretreatment = m_SyvaTiaControl.UploadPretreatment();
                             param1 = strPretreatment;
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_SET_DATA_FILE_PATH:
+                        case CommonEnum.OpCode.LI_SET_DATA_FILE_PATH:
                             // A direct cast, so a non-string param1 throws InvalidCastException. A
                             // null param1 passes through as null.
                             String s3 = (String)param1;
@@ -229,37 +230,37 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                             m_LogHandler.Trace(src);
                             TraceMe.TracePrint(TraceMe.TR_ERROR, "OpcodeParser::DoOperation", src);
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_ABORT:
+                        case CommonEnum.OpCode.LI_ABORT:
                             m_SyvaTiaControl.AbortRun();
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_DIRECT_CONTROL:
+                        case CommonEnum.OpCode.LI_DIRECT_CONTROL:
                             string strDirectControl = param1 as string;
                             m_SyvaTiaControl.DoDirectControl(strDirectControl);
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_REQUEST_RESPONSE:
+                        case CommonEnum.OpCode.LI_REQUEST_RESPONSE:
                             string reqStr = param1 as string;
                             string respStr = null;
                             respStr = m_SyvaTiaControl.DoRequestResponse(reqStr);
                             param2 = respStr;
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_GET_INSTRUMENT_STATUS:
+                        case CommonEnum.OpCode.LI_GET_INSTRUMENT_STATUS:
                             string strStatus = null;
                             strStatus = m_SyvaTiaControl.GetDeviceStatus();
                             param1 = strStatus;
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_PRESEQUENCE:
+                        case CommonEnum.OpCode.LI_PRESEQUENCE:
                             m_SyvaTiaControl.DoPresequence();
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_POSTSEQUENCE:
+                        case CommonEnum.OpCode.LI_POSTSEQUENCE:
                             m_SyvaTiaControl.DoPostsequence();
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_TERMINATE:
+                        case CommonEnum.OpCode.LI_TERMINATE:
                             m_SyvaTiaControl.Terminate();
                             // Cleared only after Terminate returns. If Terminate throws, the
                             // devices still count as alive and later requests are accepted.
                             m_devicesAreAlive = false;
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_DO_RUN_PARAMETER:
+                        case CommonEnum.OpCode.LI_DO_RUN_PARAMETER:
                             SortedList<string, string> paramNameValueCol = param1 as SortedList<string, string>;
                             // A null or empty collection is rejected with ArgumentNullException.
                             // The exception names "runParam", not the actual argument. systemInfo
@@ -270,19 +271,19 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                             if (null == additionalSampleInfo || additionalSampleInfo.Count <= 0) throw new ArgumentNullException("additionalSampleInfo");
                             m_SyvaTiaControl.DoRunParameter(paramNameValueCol, systemInfo, additionalSampleInfo);
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_GET_RESOURCE_PROPERTIES:
+                        case CommonEnum.OpCode.LI_GET_RESOURCE_PROPERTIES:
                             string source = param1 as string;
                             string[] resPropertyNameArray = param2 as string[];
                             string resPropertyNameValueXmlString;
                             m_SyvaTiaControl.GetResourceProperties(source, resPropertyNameArray, out resPropertyNameValueXmlString);
                             param3 = resPropertyNameValueXmlString;
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_GET_DEVICE_ACTUALITEMS:
+                        case CommonEnum.OpCode.LI_GET_DEVICE_ACTUALITEMS:
                             string actualItems = String.Empty;
                             m_SyvaTiaControl.DoGetActualItems(out actualItems);
                             param1 = actualItems;
                             break;
-                        case SyvaTiaCommShare.CommonEnum.OpCode.LI_GET_DEVICE_ACTUALVALUES:
+                        case CommonEnum.OpCode.LI_GET_DEVICE_ACTUALVALUES:
                             string[] actualValues = null;
                             string[] actualItemNames = param1 as string[];
                             m_SyvaTiaControl.DoGetActualValues(actualItemNames, out actualValues);

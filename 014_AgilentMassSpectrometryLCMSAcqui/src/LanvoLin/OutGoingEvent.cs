@@ -3,7 +3,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
 	using System;
 	using System.Threading;
 
-	using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+	using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 	using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 	using Agilent.RapidControl.Types;
 

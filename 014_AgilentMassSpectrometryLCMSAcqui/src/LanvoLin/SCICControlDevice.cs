@@ -4,22 +4,23 @@ using System.Collections;
 using System.Globalization;
 using System.Xml;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyWorklistExtensions;
+using Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Extensions;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter;
+using RCControlRun = Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter.RCControlRunBase;
 
 using Agilent.MassSpectrometry.Acquisition;
 using Agilent.RapidControl.Types;
 using Agilent.RapidControl.DataInterfaces;
 
-using DeviceConnectionStates = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum.DeviceConnectionStates;
-using DeviceRunStates = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum.DeviceRunStates;
-using DeviceReadyStates = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum.DeviceReadyStates;
-using DeviceErrorStates = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum.DeviceErrorStates;
+using DeviceConnectionStates = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.DeviceConnectionStates;
+using DeviceRunStates = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.DeviceRunStates;
+using DeviceReadyStates = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.DeviceReadyStates;
+using DeviceErrorStates = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.DeviceErrorStates;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
 {
@@ -546,7 +547,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
             }
         }
 
-        private void SetRawDataState(Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum.RawDataStates eState)
+        private void SetRawDataState(Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.RawDataStates eState)
         {
             try
             {
@@ -945,7 +946,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
 
                 string methodFileName = string.Empty;
                 //Currently 'Method changed' is the only DeviceNotification sent by SCIC driver.
-                if (eventType == eventTypes.eventMethodChanged)
+                if (eventType == eventTypes.eMethodUpdated)
                 {
                     m_StateHandlerObj.ProcessMethodChanged(deviceID, methodFileName);
                 }

@@ -3,12 +3,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyWorklistExtensions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Extensions;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
 
 using Agilent.RapidControl.ControlInterfaces;
 using Agilent.RapidControl.ProcessInterfaces;
+using Agilent.RapidControl.ResourceInterfaces;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.SelleDor;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;

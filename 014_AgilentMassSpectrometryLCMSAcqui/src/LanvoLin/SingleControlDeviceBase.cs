@@ -2,16 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using Agilent.RapidControl.Types;
-using Agilent.RapidControl.Methods;
-using Agilent.RapidControl.Events;
+// using Agilent.RapidControl.Methods; (nothing of this outside namespace is used here, and it is not present)
+// using Agilent.RapidControl.Events; (nothing of this outside namespace is used here, and it is not present)
 using Agilent.RapidControl.ProcessInterfaces;
 using Agilent.RapidControl.KeyValueInterfaces;
-using Agilent.RapidControl.RapidControlInterfaces;
+// using Agilent.RapidControl.RapidControlInterfaces; (nothing of this outside namespace is used here, and it is not present)
 using Agilent.RapidControl.ResourceInterfaces;
-using Agilent.RapidControl.RunInterfaces;
-using Agilent.RapidControl.RunKeyValues;
+// using Agilent.RapidControl.RunInterfaces; (nothing of this outside namespace is used here, and it is not present)
+// using Agilent.RapidControl.RunKeyValues; (nothing of this outside namespace is used here, and it is not present)
 using Agilent.RapidControl;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
 using Agilent.MassSpectrometry.LCMSAcquisition.SCICDeviceImageConfig;
 
@@ -35,11 +35,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
         protected LogHandler m_LogHandlerObj;
         protected string m_ResourceName;
 
-        protected TallalorVoyCommShare.CommonEnum.DeviceConnectionStates m_CurrConnectionStates;
-        protected TallalorVoyCommShare.CommonEnum.DeviceErrorStates m_CurrDeviceErrorStates;
-        protected TallalorVoyCommShare.CommonEnum.DeviceReadyStates m_CurrDeviceReadyStates;
-        protected TallalorVoyCommShare.CommonEnum.DeviceRunStates m_CurrDeviceRunStates;
-        protected TallalorVoyCommShare.CommonEnum.RawDataStates m_CurrRawDataStates;
+        protected BralaLix.CommonEnum.DeviceConnectionStates m_CurrConnectionStates;
+        protected BralaLix.CommonEnum.DeviceErrorStates m_CurrDeviceErrorStates;
+        protected BralaLix.CommonEnum.DeviceReadyStates m_CurrDeviceReadyStates;
+        protected BralaLix.CommonEnum.DeviceRunStates m_CurrDeviceRunStates;
+        protected BralaLix.CommonEnum.RawDataStates m_CurrRawDataStates;
         protected bool m_SupportPrePostSequence;
         protected bool m_ISMSDevice;
         protected DalvoZo.IDalvoZo m_resourceXMLHelper;
@@ -111,11 +111,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
             try
             {
                 TallalorVoyTrace.TraceMe.Entry(5, "SingleControlDeviceBase::setDefaultState");
-                m_CurrConnectionStates = TallalorVoyCommShare.CommonEnum.DeviceConnectionStates.Initializing;
-                m_CurrDeviceErrorStates = TallalorVoyCommShare.CommonEnum.DeviceErrorStates.Ok;
-                m_CurrDeviceReadyStates = TallalorVoyCommShare.CommonEnum.DeviceReadyStates.ReadyForAcq;
-                m_CurrRawDataStates=     TallalorVoyCommShare.CommonEnum.RawDataStates.NonUsing;
-                m_CurrDeviceRunStates = TallalorVoyCommShare.CommonEnum.DeviceRunStates.PreRun;                
+                m_CurrConnectionStates = BralaLix.CommonEnum.DeviceConnectionStates.Initializing;
+                m_CurrDeviceErrorStates = BralaLix.CommonEnum.DeviceErrorStates.Ok;
+                m_CurrDeviceReadyStates = BralaLix.CommonEnum.DeviceReadyStates.ReadyForAcq;
+                m_CurrRawDataStates=     BralaLix.CommonEnum.RawDataStates.NonUsing;
+                m_CurrDeviceRunStates = BralaLix.CommonEnum.DeviceRunStates.PreRun;                
             }
             catch (System.Exception ex)
             {

@@ -4,36 +4,36 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
     using System.Collections;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
-    using TallalorVoySamInfoRW = Agilent.MassSpectrometry.LCMSAcquisition.agtsampleinforw.TallalorVoySamInfoRw;
-    using CommonEnum = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum;
-    using DriverAdapter = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySCICDriverAdapter.SCICDriverAdapter;
+    // using TallalorVoySamInfoRW = Agilent.MassSpectrometry.LCMSAcquisition.agtsampleinforw.TallalorVoySamInfoRw; (unused here; the driver library it names is outside and not present)
+    using CommonEnum = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum;
+    // using DriverAdapter = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySCICDriverAdapter.SCICDriverAdapter; (unused here; the driver library it names is outside and not present)
     using EDeviceConnectionStates = Agilent.RapidControl.Types.EDeviceConnectionStates;
-    using EDeviceCustomerData = Agilent.RapidControl.Types.EDeviceCustomerData;
+    // using EDeviceCustomerData = Agilent.RapidControl.Types.EDeviceCustomerData; (unused here; the driver library it names is outside and not present)
     using EDeviceErrorStates = Agilent.RapidControl.Types.EDeviceErrorStates;
     using EDeviceReadyStates = Agilent.RapidControl.Types.EDeviceReadyStates;
     using EDeviceRunStates = Agilent.RapidControl.Types.EDeviceRunStates;
     using ELogErrorCodes = Agilent.RapidControl.Types.ELogErrorCodes;
     using EventRW = Agilent.MassSpectrometry.LCMSAcquisition.LCDataWriter.EventRW;
-    using Globals = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper.Globals;
-    using IBDCAutoSample = Agilent.RapidControl.Interface.IBDCAutoSample;
-    using IBDCAutoSecSys = Agilent.RapidControl.Interface.GenericIB.IBDCAutoSecSys;
-    using IBDCCommon = Agilent.RapidControl.Interface.IBDCCommon;
-    using IBDCDegasser = Agilent.RapidControl.Interface.IBDCDegasser;
-    using IBDCIsoPump = Agilent.RapidControl.Interface.IBDCIsoPump;
-    using IBDCQabPump = Agilent.RapidControl.Interface.IBDCQabPump;
-    using IBDCScmPump = Agilent.RapidControl.Interface.IBDCScmPump;
-    using IBDCThermo = Agilent.RapidControl.Interface.IBDCThermo;
-    using IBDCVlvDetectorCell = Agilent.RapidControl.Interface.IBDCVlvDetectorCell;
-    using IClientAutoSampleEvents_Event = Agilent.RapidControl.Interface.IClientAutoSampleEvents_Event;
-    using IClientAutoSecSysEvents_Event = Agilent.RapidControl.Interface.GenericIB.IClientAutoSecSysEvents_Event;
-    using IClientCommonEvents_Event = Agilent.RapidControl.Interface.IClientCommonEvents_Event;
-    using IClientDegasserEvents_Event = Agilent.RapidControl.Interface.IClientDegasserEvents_Event;
-    using IClientIsoPumpEvents_Event = Agilent.RapidControl.Interface.IClientIsoPumpEvents_Event;
-    using IClientQabPumpEvents_Event = Agilent.RapidControl.Interface.IClientQabPumpEvents_Event;
-    using IClientScmPumpEvents_Event = Agilent.RapidControl.Interface.IClientScmPumpEvents_Event;
-    using IClientThermoEvents_Event = Agilent.RapidControl.Interface.IClientThermoEvents_Event;
-    using IClientVlvDetectorCellEvents_Event = Agilent.RapidControl.Interface.IClientVlvDetectorCellEvents_Event;
-    using IRapidControlMgr = Agilent.RapidControl.Interface.IRapidControlMgr;
+    // using Globals = ...TallalorVoySystemHelper.Globals; (this namespace holds Globals itself)
+    // using IBDCAutoSample = Agilent.RapidControl.Interface.IBDCAutoSample; (unused here; the driver library it names is outside and not present)
+    // using IBDCAutoSecSys = Agilent.RapidControl.Interface.GenericIB.IBDCAutoSecSys; (unused here; the driver library it names is outside and not present)
+    // using IBDCCommon = Agilent.RapidControl.Interface.IBDCCommon; (unused here; the driver library it names is outside and not present)
+    // using IBDCDegasser = Agilent.RapidControl.Interface.IBDCDegasser; (unused here; the driver library it names is outside and not present)
+    // using IBDCIsoPump = Agilent.RapidControl.Interface.IBDCIsoPump; (unused here; the driver library it names is outside and not present)
+    // using IBDCQabPump = Agilent.RapidControl.Interface.IBDCQabPump; (unused here; the driver library it names is outside and not present)
+    // using IBDCScmPump = Agilent.RapidControl.Interface.IBDCScmPump; (unused here; the driver library it names is outside and not present)
+    // using IBDCThermo = Agilent.RapidControl.Interface.IBDCThermo; (unused here; the driver library it names is outside and not present)
+    // using IBDCVlvDetectorCell = Agilent.RapidControl.Interface.IBDCVlvDetectorCell; (unused here; the driver library it names is outside and not present)
+    // using IClientAutoSampleEvents_Event = Agilent.RapidControl.Interface.IClientAutoSampleEvents_Event; (unused here; the driver library it names is outside and not present)
+    // using IClientAutoSecSysEvents_Event = Agilent.RapidControl.Interface.GenericIB.IClientAutoSecSysEvents_Event; (unused here; the driver library it names is outside and not present)
+    // using IClientCommonEvents_Event = Agilent.RapidControl.Interface.IClientCommonEvents_Event; (unused here; the driver library it names is outside and not present)
+    // using IClientDegasserEvents_Event = Agilent.RapidControl.Interface.IClientDegasserEvents_Event; (unused here; the driver library it names is outside and not present)
+    // using IClientIsoPumpEvents_Event = Agilent.RapidControl.Interface.IClientIsoPumpEvents_Event; (unused here; the driver library it names is outside and not present)
+    // using IClientQabPumpEvents_Event = Agilent.RapidControl.Interface.IClientQabPumpEvents_Event; (unused here; the driver library it names is outside and not present)
+    // using IClientScmPumpEvents_Event = Agilent.RapidControl.Interface.IClientScmPumpEvents_Event; (unused here; the driver library it names is outside and not present)
+    // using IClientThermoEvents_Event = Agilent.RapidControl.Interface.IClientThermoEvents_Event; (unused here; the driver library it names is outside and not present)
+    // using IClientVlvDetectorCellEvents_Event = Agilent.RapidControl.Interface.IClientVlvDetectorCellEvents_Event; (unused here; the driver library it names is outside and not present)
+    // using IRapidControlMgr = Agilent.RapidControl.Interface.IRapidControlMgr; (unused here; the driver library it names is outside and not present)
     using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
     /// <summary>

@@ -1,6 +1,6 @@
-using Agilent.RapidControl.Errors;
+// using Agilent.RapidControl.Errors; (nothing of this outside namespace is used here, and it is not present)
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
 {

@@ -1,8 +1,8 @@
 using System;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.RapidControl.Interface;
+// using Agilent.RapidControl.Interface; (nothing of this outside namespace is used here, and it is not present)
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
 {

@@ -4,11 +4,11 @@ using System.Collections;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.SelleDor;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.SCICDeviceImageConfig;
 using Agilent.MSAcquisition.SampleInfoRW;
@@ -111,19 +111,19 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
 
                 if (m_StateHandler == null)
                 {
-                    throw (new Exception(Properties.Resources.IDS_NULL_STATE_HANDLER));
+                    throw (new Exception(global::LanvoLin.Properties.Resources.IDS_NULL_STATE_HANDLER));
                 }
                 if (m_LogHandler == null)
                 {
-                    throw (new Exception(Properties.Resources.IDS_NULL_LOG_HANDLER));
+                    throw (new Exception(global::LanvoLin.Properties.Resources.IDS_NULL_LOG_HANDLER));
                 }
                 if (m_ModuleTracesProc == null)
                 {
-                    throw (new Exception(Properties.Resources.IDS_NULL_MODULE_TRACE));
+                    throw (new Exception(global::LanvoLin.Properties.Resources.IDS_NULL_MODULE_TRACE));
                 }
                 if (m_IncomingEvent == null)
                 {
-                    throw (new Exception(Properties.Resources.IDS_NULL_INCOMING_EVENT));
+                    throw (new Exception(global::LanvoLin.Properties.Resources.IDS_NULL_INCOMING_EVENT));
                 }
                 m_ListenOutGointEvent = m_StateHandler.GetOutGoingEventObj();
                 m_ListenOutGointEvent.FireRunStateChanged += OnRunStateChange;
@@ -521,8 +521,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                 TraceMe.Entry(TraceProcSets.LCMSAcquisition.LogicalInstrument, "TallalorVoyControl::DoSetDataFilePath");
                 if (path == "")
                 {
-                    m_ListenOutGointEvent.OnFireLogErrorEvent("", ELogErrorCodes.LogDataFileNotSpecified, Properties.Resources.IDS_EMPTY_DATA_FILE_PATH, 
-                            Properties.Resources.IDS_EMPTY_DATA_FILE_PATH);
+                    m_ListenOutGointEvent.OnFireLogErrorEvent("", ELogErrorCodes.LogDataFileNotSpecified, global::LanvoLin.Properties.Resources.IDS_EMPTY_DATA_FILE_PATH, 
+                            global::LanvoLin.Properties.Resources.IDS_EMPTY_DATA_FILE_PATH);
                     return;
                 }
                 m_DataFilePath = path;
@@ -626,7 +626,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                 // instance of this class.
                 if (m_RunThreadRunning)
                 {
-                    ITallalorVoyUserMessage agtvoyUserMessage = new TallalorVoyUserMessage(UserMessageType.Info, Properties.Resources.IDS_RUN_IN_PROGRESS);
+                    ITallalorVoyUserMessage agtvoyUserMessage = new TallalorVoyUserMessage(UserMessageType.Information, global::LanvoLin.Properties.Resources.IDS_RUN_IN_PROGRESS);
                     TallalorVoyException agtvoyException = new TallalorVoyException(agtvoyUserMessage);
                     throw agtvoyException;
                 }
@@ -640,7 +640,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                     string error = string.Format("current Run State={0}, current raw data state = {1}", m_StateHandler.CurrDeviceRunStates,
                                     m_StateHandler.CurrRawDataStates);
                     TraceMe.TracePrint(TraceProcSets.LCMSAcquisition.LogicalInstrument, "TallalorVoyControl::DoOperationPrepareRun", error);
-                    ITallalorVoyUserMessage agtvoyUserMessage = new TallalorVoyUserMessage(UserMessageType.Info, Properties.Resources.IDS_RUN_NOT_COMPLETE);
+                    ITallalorVoyUserMessage agtvoyUserMessage = new TallalorVoyUserMessage(UserMessageType.Information, global::LanvoLin.Properties.Resources.IDS_RUN_NOT_COMPLETE);
                     TallalorVoyException agtvoyException = new TallalorVoyException(agtvoyUserMessage);
                     throw agtvoyException;
                 }
@@ -732,7 +732,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                 TraceMe.Entry(TraceProcSets.LCMSAcquisition.LogicalInstrument, "TallalorVoyControl::DoOperationStartRun");
                 if (!m_RunThreadRunning)
                 {
-                    throw new Exception(Properties.Resources.IDS_NEED_PREPARE_RUN);
+                    throw new Exception(global::LanvoLin.Properties.Resources.IDS_NEED_PREPARE_RUN);
                 }
                 if(m_AutoRunMode)
                 {
@@ -781,11 +781,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                         }
                         catch (Exception e)
                         {
-                            string error = string.Format(Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION, method, e.Message);
+                            string error = string.Format(global::LanvoLin.Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION, method, e.Message);
                             m_LogHandler.Trace(error);
                             TraceMe.TracePrint(TraceSetGeneral, "TallalorVoyControl::DownloadMethod",
                                         error);
-                            string userError = string.Format(Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION_FOR_USER, e.Message);
+                            string userError = string.Format(global::LanvoLin.Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION_FOR_USER, e.Message);
                             throw new Exception(@userError);
                         }
                         try
@@ -1180,7 +1180,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
 
                 if (!isFound)
                 {
-                    ITallalorVoyUserMessage agtvoyUserMessage = new TallalorVoyUserMessage(UserMessageType.Info, Properties.Resources.IDS_NO_MS_DEVICE);
+                    ITallalorVoyUserMessage agtvoyUserMessage = new TallalorVoyUserMessage(UserMessageType.Information, global::LanvoLin.Properties.Resources.IDS_NO_MS_DEVICE);
                     TallalorVoyException agtvoyException = new TallalorVoyException(agtvoyUserMessage);
                     throw agtvoyException;
                 }
@@ -1279,8 +1279,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                     }
                     else
                     {
-                        m_StateHandler.ProcessLogError("LogicalInstrument", ELogErrorCodes.LogGenericError, Properties.Resources.IDS_NO_DEVICE,
-                                                Properties.Resources.IDS_NO_DEVICE);
+                        m_StateHandler.ProcessLogError("LogicalInstrument", ELogErrorCodes.LogGenericError, global::LanvoLin.Properties.Resources.IDS_NO_DEVICE,
+                                                global::LanvoLin.Properties.Resources.IDS_NO_DEVICE);
                     }
                 }
             }
@@ -1322,8 +1322,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                 if (!isFound)
                 {
                     TraceMe.TracePrint(TraceProcSets.LCMSAcquisition.LogicalInstrument, "TallalorVoyControl::PerformExternalRun", 
-                                        Properties.Resources.IDS_NO_EXTERNAL_DEVICE);
-                    ITallalorVoyUserMessage agtvoyUserMessage = new TallalorVoyUserMessage(UserMessageType.Info, Properties.Resources.IDS_NO_EXTERNAL_DEVICE);
+                                        global::LanvoLin.Properties.Resources.IDS_NO_EXTERNAL_DEVICE);
+                    ITallalorVoyUserMessage agtvoyUserMessage = new TallalorVoyUserMessage(UserMessageType.Information, global::LanvoLin.Properties.Resources.IDS_NO_EXTERNAL_DEVICE);
                     TallalorVoyException agtvoyException = new TallalorVoyException(agtvoyUserMessage);
                     throw agtvoyException;
                 }
@@ -1414,8 +1414,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                     }
                     else
                     {
-                        m_StateHandler.ProcessLogError("LogicalInstrument", ELogErrorCodes.LogGenericError, Properties.Resources.IDS_NO_DEVICE,
-                                                Properties.Resources.IDS_NO_DEVICE);
+                        m_StateHandler.ProcessLogError("LogicalInstrument", ELogErrorCodes.LogGenericError, global::LanvoLin.Properties.Resources.IDS_NO_DEVICE,
+                                                global::LanvoLin.Properties.Resources.IDS_NO_DEVICE);
                     }
                 }
             }
@@ -1998,7 +1998,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                     //Enable only Unified devices by default;
                     if (m_UnifiedControlDeviceList.Count <= 0)
                     {
-                        throw new Exception(Properties.Resources.IDS_NO_LC_DEVICES);
+                        throw new Exception(global::LanvoLin.Properties.Resources.IDS_NO_LC_DEVICES);
                     }
                     SetUnifiedControlIFEnableBits(-1, true);
                     SetControlIFEnableBits(-1, false);
@@ -2209,9 +2209,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                 if (m_TimeOut)
                 {
                     m_StateHandler.RecomputeErrorState(CommonEnum.DeviceErrorStates.DeviceError);
-                    m_StateHandler.ProcessLogError("LogicalInstrument", ELogErrorCodes.LogGenericError, Properties.Resources.IDS_READY_FOR_RUN_TIMEOUT,
-                                            Properties.Resources.IDS_READY_FOR_RUN_TIMEOUT);
-                    TraceMe.TracePrint(TraceSetGeneral, "TallalorVoyControl::RunThreadFunc", Properties.Resources.IDS_READY_FOR_RUN_TIMEOUT);
+                    m_StateHandler.ProcessLogError("LogicalInstrument", ELogErrorCodes.LogGenericError, global::LanvoLin.Properties.Resources.IDS_READY_FOR_RUN_TIMEOUT,
+                                            global::LanvoLin.Properties.Resources.IDS_READY_FOR_RUN_TIMEOUT);
+                    TraceMe.TracePrint(TraceSetGeneral, "TallalorVoyControl::RunThreadFunc", global::LanvoLin.Properties.Resources.IDS_READY_FOR_RUN_TIMEOUT);
                     return;
                 }
 
@@ -2240,8 +2240,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                 if (m_TimeOut)
                 {
                     m_StateHandler.RecomputeErrorState(CommonEnum.DeviceErrorStates.DeviceError);
-                    m_StateHandler.ProcessLogError("LogicalInstrument", ELogErrorCodes.LogGenericError, Properties.Resources.IDS_READY_FOR_INJECTION_TIMEOUT,
-                                            Properties.Resources.IDS_READY_FOR_INJECTION_TIMEOUT);
+                    m_StateHandler.ProcessLogError("LogicalInstrument", ELogErrorCodes.LogGenericError, global::LanvoLin.Properties.Resources.IDS_READY_FOR_INJECTION_TIMEOUT,
+                                            global::LanvoLin.Properties.Resources.IDS_READY_FOR_INJECTION_TIMEOUT);
                     TraceMe.TracePrint(TraceSetGeneral, "TallalorVoyControl::RunThreadFunc", "ReadyForInjection time out");
                     return;
                 }
@@ -2330,8 +2330,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
             m_KillRunThread = false;
             m_RunThreadRunning = false;
             TraceMe.TracePrint(TraceSetGeneral, "TallalorVoyControl::RunThreadFunc", "m_RunThreadRunning has been set to false.\n");
-            m_ListenOutGointEvent.OnFireLogErrorEvent(Properties.Resources.IDS_LI, ELogErrorCodes.LogRunStoppedByUser,
-                    Properties.Resources.IDS_USER_STOP_RUN_BEFORE_RUN, Properties.Resources.IDS_USER_STOP_RUN_BEFORE_RUN);
+            m_ListenOutGointEvent.OnFireLogErrorEvent(global::LanvoLin.Properties.Resources.IDS_LI, ELogErrorCodes.LogRunStoppedByUser,
+                    global::LanvoLin.Properties.Resources.IDS_USER_STOP_RUN_BEFORE_RUN, global::LanvoLin.Properties.Resources.IDS_USER_STOP_RUN_BEFORE_RUN);
         }
 
         /// <summary>
@@ -2387,7 +2387,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                     List<IRCKeyValue> keyValues = new List<IRCKeyValue>();
                     foreach (var item in deviceGroup)
                     {
-                        if (!item.Column.TryCreateValue(item.SampleRow.Value, ref keyValue, ref errorText))
+                        if (!item.Column.TryCreateValue(item.SampleRow.Value, out keyValue, out errorText))
                         {
                             throw new InvalidOperationException("Failed to create IRCKeyValue for sample extension- " + ((IWorklistColumn)item.Column).Name);
                         }
@@ -2467,7 +2467,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
             try
             {
                 TraceMe.Entry(TraceProcSets.LCMSAcquisition.LogicalInstrument, "TallalorVoyControl::LoadRunPriorityList");
-                TallalorVoySystemHelper.TallalorVoySystemHelper systemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                PelriBex.PelriBex systemHelper = new PelriBex.PelriBex();
                 string acqHome = systemHelper.GetAcqHome();
                 string fileName = string.Format("{0}Configuration\\system\\LI\\RunPriorityList.xml", acqHome);
                 XmlDocument doc = new XmlDocument();
@@ -2690,9 +2690,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                             }
                             catch (Exception e)
                             {
-                                string error = string.Format(Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION, m_currentMethodForRun.ModuleMethods[i].Method, e.Message);
+                                string error = string.Format(global::LanvoLin.Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION, m_currentMethodForRun.ModuleMethods[i].Method, e.Message);
                                 TraceMe.TracePrint(TraceSetGeneral, "TallalorVoyControl::DownloadMethod", error);
-                                string userError = string.Format(Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION_FOR_USER, e.Message);
+                                string userError = string.Format(global::LanvoLin.Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION_FOR_USER, e.Message);
                                 throw new Exception(userError);
                             }
                             try
@@ -2757,9 +2757,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                             }
                             catch (Exception e)
                             {
-                                string error = string.Format(Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION, m_currentMethodForRun.Pretreatment[i].Method, e.Message);
+                                string error = string.Format(global::LanvoLin.Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION, m_currentMethodForRun.Pretreatment[i].Method, e.Message);
                                 TraceMe.TracePrint(TraceSetGeneral, "TallalorVoyControl::DownloadMethod", error);
-                                string userError = string.Format(Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION_FOR_USER, e.Message);
+                                string userError = string.Format(global::LanvoLin.Properties.Resources.IDS_DOWNLOADMETHOE_EXCEPTION_FOR_USER, e.Message);
                                 throw new Exception(userError);
                             }
                             isFound = true;

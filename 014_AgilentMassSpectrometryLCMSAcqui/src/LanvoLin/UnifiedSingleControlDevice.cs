@@ -10,7 +10,7 @@ using Agilent.RapidControl.ResourceInterfaces;
 using Agilent.RapidControl.UnifiedControlInterfaces;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
 {

@@ -1,4 +1,4 @@
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.RapidControl.DataInterfaces;
  
 

@@ -9,6 +9,21 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
     /// </summary>
     internal class TraceMe
     {
+        /// <summary>Trace levels the logical instrument passes, from the most to the least important.</summary>
+        public const int TR_ERROR = 1, TraceErrStart = 1, TR_INITIALIZATION = 3, TraceHigh0 = 1, TraceHigh2 = 3, TraceHigh6 = 7, TraceHigh8 = 9;
+
+        /// <summary>The same levels under the names of the state handling files.</summary>
+        public static class TraceLevel
+        {
+            public const int Error = 1, Warn = 2;
+        }
+
+        /// <summary>Trace categories of the device interface and error paths.</summary>
+        public static class Categories
+        {
+            public const int Error = 1, RCIF = 5;
+        }
+
         /// <summary>
         /// int.MinValue marks "no module registered"; every trace method checks it first and does
         /// nothing, so tracing stays off until TR_SET_MODULE succeeds.

@@ -25,6 +25,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
     {
         MU_MTYPE_ACQ,
         MU_MTYPE_DA,
-        MU_MTYPE_ACQ_DA
+        MU_MTYPE_ACQ_DA,
+        // The names the add-multiple-samples dialog (005) uses for the same method types.
+        AcqMethod = MU_MTYPE_ACQ,
+        DAMethod = MU_MTYPE_DA,
+        AcqAndDAMethod = MU_MTYPE_ACQ_DA
     }
 }

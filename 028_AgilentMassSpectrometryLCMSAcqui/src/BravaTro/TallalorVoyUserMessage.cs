@@ -16,7 +16,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BravaTro
         Error = 0,
         Warning,
         
-        Information
+        Information,
+        // The names the engine core (006) gives these types.
+        ERROR = Error,
+        USER_ERROR = Error,
+        UMT_ERROR = Error,
+        UmtError = Error,
+        AGT_MT_OK = Error,
+        ThrowException = Error,
+        ThrowSchnippOnlyException = Error,
+        NORMAL = Information
     }
 
     /// <summary>

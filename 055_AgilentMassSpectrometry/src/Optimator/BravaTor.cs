@@ -85,11 +85,11 @@ namespace Agilent.MassSpectrometry.Optimator
                 //Initialize the Optimizer
                 if (!bOnlineMode)
                 {
-                    this.m_optimizer.InitOffline(OPTIMIZER_APPMODE.OPTIMIZER_APPMODE_EXECUTOR);
+                    this.m_optimizer.InitOffline(OPTIMIZER_APPMODE.SMALL_MOLECULE);
                 }
                 else
                 {
-                    this.m_optimizer.Init(OPTIMIZER_APPMODE.OPTIMIZER_APPMODE_EXECUTOR);
+                    this.m_optimizer.Init(OPTIMIZER_APPMODE.SMALL_MOLECULE);
                 }
                 
                 //Attach event
@@ -225,7 +225,7 @@ namespace Agilent.MassSpectrometry.Optimator
 
                 ITallalorFilterClause filterClause = new TallalorFilterClause();
                 filterClause.ClearFilter();
-                filterClause.AddFilter("ProjectType", OperatorType.EqualTo, "'Study'", ClauseCombinationOperator.AND);
+                filterClause.AddFilter("ProjectType", OperatorType.EQUAL, "'Study'", ClauseCombinationOperator.AND);
 
                 ITallalorDataSourceManager dataSourceManager = new TallalorDataSourceManager();
                 dataSourceManager.SetDatabasePath(m_currentProjectInfo.DatabaseName);
@@ -712,7 +712,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 XmlNode xnParam = m_xmlDocEventMsg.SelectSingleNode("//Parameter");
                 if (xnParam != null)
                 {
-                    XmlNode xnParamParent = xnParam.ParentNode;
+                    XmlNode xnParamParent = xnParam;
                     // The first child of the Parameter node acts as a template. All children are
                     // cleared and one to two copies are appended with the new values. The same
                     // document is reused for every event.
@@ -901,7 +901,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 long productMinIonAbundance = 0;
                 List<float> precursorExcludedMasses = new List<float>();
                 List<Range> precurorExcludedRange = new List<Range>();
-                pProjectInfo.GetExcludePrecursorMasses(ref precursorExcludedMasses, ref precurorExcludedRange);
+                pProjectInfo.GetExcludePrecursorMasses(out precursorExcludedMasses, out precurorExcludedRange);
 
                 float[] rfPrecursorExcludedMasses = precursorExcludedMasses.ToArray();
                 float[] arrPrecExclRngFrom = null;
@@ -913,7 +913,7 @@ namespace Agilent.MassSpectrometry.Optimator
 
                 List<float> productIonExcludedMasses = new List<float>();
                 List<Range> productIonExcludedRanges = new List<Range>();
-                pProjectInfo.GetExcludeProductMasses(ref productIonExcludedMasses, ref productIonExcludedRanges);
+                pProjectInfo.GetExcludeProductMasses(out productIonExcludedMasses, out productIonExcludedRanges);
                 float[] rfProductIonExcludedMasses = productIonExcludedMasses.ToArray();
 
                 float[] arrProdExclRngFrom = null;
@@ -986,7 +986,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 bool bFixedFragmentor = false;
 
                 //get fine fragmentor settings
-                pProjectInfo.GetFineFragmentor(ref flFineFragmentStep, ref bFineFragmentor);
+                pProjectInfo.GetFineFragmentor(out flFineFragmentStep, out bFineFragmentor);
 
                 int maxFragSteps = m_optimizer.MaxFragmentorSteps;
                 // Example: From 80, To 200 and 7 steps gives (200 - 80) / 6 = 20. The value is
@@ -1004,7 +1004,7 @@ namespace Agilent.MassSpectrometry.Optimator
                     opt.SetFragmentorRange(flFragmentFrom, flFragmentTo, (int)fragmentorStepSize, 0, 0, flFineFragmentStep, true);
                 }
 
-                pProjectInfo.GetFixedFragmentor(ref flFixedFragmentor, ref bFixedFragmentor);
+                pProjectInfo.GetFixedFragmentor(out flFixedFragmentor, out bFixedFragmentor);
                 opt.SetFixedFragmentor(flFixedFragmentor, bFixedFragmentor);
 
                 opt.EnableFineFragOptimization = bFineFragmentor;
@@ -1016,7 +1016,7 @@ namespace Agilent.MassSpectrometry.Optimator
 
                 int maxCESteps = (int)m_optimizer.MaxCESteps;
 
-                pProjectInfo.GetFineCE(ref flCEFineStep, ref bFineCEStepPresent);
+                pProjectInfo.GetFineCE(out flCEFineStep, out bFineCEStepPresent);
                 opt.EnableFineCEOptimization = bFineCEStepPresent;
 
                 // The same zero rule applies to collision energy: a 0 to 1 placeholder with the
@@ -1030,7 +1030,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 float flCEIntercept = 0f;
                 bool bCEFormula = false;
                 bool bIsFixedCAV = false;
-                pProjectInfo.GetCEFormula(ref flCESlope, ref flCEIntercept, ref bCEFormula);
+                pProjectInfo.GetCEFormula(out flCESlope, out flCEIntercept, out bCEFormula);
                 opt.SetCEFormula(flCESlope, flCEIntercept, bCEFormula);
 
                 float fCAV;
@@ -1348,18 +1348,18 @@ namespace Agilent.MassSpectrometry.Optimator
                 IOptRunData runDataObj = this.m_optimizer.GetOptimatorRunDataObject();
                 if (string.Compare(pType, "Study") == 0)
                 {
-                    returnValue.ProjectType = OPTIMIZER_PROJECT_TYPE.OPTIMIZER_PROJECT_TYPE_STUDY;
-                    runDataObj.ProjectType = OPTIMIZER_PROJECT_TYPE.OPTIMIZER_PROJECT_TYPE_STUDY;
+                    returnValue.ProjectType = OPTIMIZER_PROJECT_TYPE.STUDY;
+                    runDataObj.ProjectType = OPTIMIZER_PROJECT_TYPE.STUDY;
                 }
                 else if (string.Compare(pType, "Peptide") == 0)
                 {
-                    returnValue.ProjectType = OPTIMIZER_PROJECT_TYPE.OPTIMIZER_PROJECT_TYPE_PEPTIDE;
-                    runDataObj.ProjectType = OPTIMIZER_PROJECT_TYPE.OPTIMIZER_PROJECT_TYPE_PEPTIDE;
+                    returnValue.ProjectType = OPTIMIZER_PROJECT_TYPE.PEPTIDE;
+                    runDataObj.ProjectType = OPTIMIZER_PROJECT_TYPE.PEPTIDE;
                 }
                 else
                 {
-                    returnValue.ProjectType = OPTIMIZER_PROJECT_TYPE.OPTIMIZER_PROJECT_TYPE_COMPOUND;
-                    runDataObj.ProjectType = OPTIMIZER_PROJECT_TYPE.OPTIMIZER_PROJECT_TYPE_COMPOUND;
+                    returnValue.ProjectType = OPTIMIZER_PROJECT_TYPE.NORMAL;
+                    runDataObj.ProjectType = OPTIMIZER_PROJECT_TYPE.NORMAL;
                 }
 
                 oTemp = dataSet.Tables["OptParams"].Rows[0]["OptimizerDataOutputPath"];
@@ -1545,9 +1545,9 @@ namespace Agilent.MassSpectrometry.Optimator
 
                 returnValue.SampleIntroductionMethod = dataSet.Tables["OptParams"].Rows[0]["SampleIntroductionMethod"].ToString();
                 if (string.IsNullOrEmpty(returnValue.SampleIntroductionMethod)
-                    || (string.Compare(returnValue.SampleIntroductionMethod, SampleIntroductionMethod.LC.ToString()) != 0
-                        && string.Compare(returnValue.SampleIntroductionMethod, SampleIntroductionMethod.VialPlate.ToString()) != 0
-                        && string.Compare(returnValue.SampleIntroductionMethod, SampleIntroductionMethod.MultiWellPlate.ToString()) != 0))
+                    || (string.Compare(returnValue.SampleIntroductionMethod, SampleIntroductionMethod.ChromatographicInjection.ToString()) != 0
+                        && string.Compare(returnValue.SampleIntroductionMethod, SampleIntroductionMethod.LoopInjection.ToString()) != 0
+                        && string.Compare(returnValue.SampleIntroductionMethod, SampleIntroductionMethod.ManualInfusion.ToString()) != 0))
                 {
                     invalidFields.Add("SampleIntroductionMethod");
                 }
@@ -1681,8 +1681,8 @@ namespace Agilent.MassSpectrometry.Optimator
                 }
 
                 clause.ClearFilter();
-                clause.AddFilter(Shared.Variables.COL_PROJECT_TYPE, OperatorType.EqualTo, "'Study'", ClauseCombinationOperator.AND);
-                clause.AddFilter(Shared.Variables.COL_PROJECT_NAME, OperatorType.In, "(" + sb.ToString().TrimEnd(",".ToCharArray()) + ")", ClauseCombinationOperator.NA);
+                clause.AddFilter(Shared.Variables.COL_PROJECT_TYPE, OperatorType.EQUAL, "'Study'", ClauseCombinationOperator.AND);
+                clause.AddFilter(Shared.Variables.COL_PROJECT_NAME, OperatorType.IN, "(" + sb.ToString().TrimEnd(",".ToCharArray()) + ")", ClauseCombinationOperator.NONE);
                 dataViewerObjProjResults = dataSrcMgr.GetProjectView(clause);
                 dataViewerObjProjResults.GetDataView();
 
@@ -1817,11 +1817,11 @@ namespace Agilent.MassSpectrometry.Optimator
                 List<string> lstProjNames = dp.GetProjectList(pProjectInfo.ProjectType, pProjectInfo.DatabaseName);
                 string sProjType = string.Empty;
 
-                if (pProjectInfo.ProjectType == Shared.OPTIMIZER_PROJECT_TYPE.OPTIMIZER_PROJECT_TYPE_STUDY)
+                if (pProjectInfo.ProjectType == Shared.OPTIMIZER_PROJECT_TYPE.STUDY)
                 {
                     sProjType = "Study";
                 }
-                else if (pProjectInfo.ProjectType == Shared.OPTIMIZER_PROJECT_TYPE.OPTIMIZER_PROJECT_TYPE_PEPTIDE)
+                else if (pProjectInfo.ProjectType == Shared.OPTIMIZER_PROJECT_TYPE.PEPTIDE)
                 {
                     sProjType = "Peptide";
                 }
@@ -1864,7 +1864,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 strListOfProjectsToLookForUpdate = new StringBuilder(strListOfProjectsToLookForUpdate.ToString().TrimEnd(",".ToCharArray()));
 
                 filter.ClearFilter();
-                filter.AddFilter(Shared.Variables.COL_PROJECT_NAME, OperatorType.In, "(" + strListOfProjectsToLookForUpdate.ToString() + ")", ClauseCombinationOperator.AND);
+                filter.AddFilter(Shared.Variables.COL_PROJECT_NAME, OperatorType.IN, "(" + strListOfProjectsToLookForUpdate.ToString() + ")", ClauseCombinationOperator.AND);
                 dataViewerObjProjResults = db.GetProjectView(filter);
                 dvProjResults = dataViewerObjProjResults.GetDataView();
 
@@ -1930,7 +1930,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 {
                     //Get only those adducts which match user adducts
                     filter.ClearFilter();
-                    filter.AddFilter(Shared.Variables.COL_ADDUCTNAME, OperatorType.In, "(" + projAdducts.ToString() + ")", ClauseCombinationOperator.AND);
+                    filter.AddFilter(Shared.Variables.COL_ADDUCTNAME, OperatorType.IN, "(" + projAdducts.ToString() + ")", ClauseCombinationOperator.AND);
                     dataViewerObjAdductsResults = db.GetAdductsView(filter);
 
                     dvAdductsResults = dataViewerObjAdductsResults.GetDataView();
@@ -2046,7 +2046,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 List<float> lstPrecursorExcludedMasses = new List<float>();
                 List<Range> lstPrecursorExcludedRanges = new List<Range>();
 
-                pProjectInfo.GetExcludePrecursorMasses(ref lstPrecursorExcludedMasses, ref lstPrecursorExcludedRanges);
+                pProjectInfo.GetExcludePrecursorMasses(out lstPrecursorExcludedMasses, out lstPrecursorExcludedRanges);
 
                 string strFilt = string.Empty;
                 StringBuilder sbTemp = new StringBuilder();
@@ -2095,7 +2095,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 // Product ions/Ion range exclusions
                 List<float> lstProductIonExcludedMasses = new List<float>();
                 List<Range> lstProductIonExcludedRange = new List<Range>();
-                pProjectInfo.GetExcludeProductMasses(ref lstProductIonExcludedMasses, ref lstProductIonExcludedRange);
+                pProjectInfo.GetExcludeProductMasses(out lstProductIonExcludedMasses, out lstProductIonExcludedRange);
 
                 if (lstProductIonExcludedMasses.Count > 0 || lstProductIonExcludedRange.Count > 0)
                 {
@@ -2194,13 +2194,13 @@ namespace Agilent.MassSpectrometry.Optimator
 
                 float flTemp = 0f;
                 bool bTemp = false;
-                pProjectInfo.GetFineFragmentor(ref flTemp, ref bTemp);
+                pProjectInfo.GetFineFragmentor(out flTemp, out bTemp);
                 drProject[DataBaseVariables.FRAGMENTOR_FINE_STEP] = flTemp;
                 drProject["FragmentorFineStepChecked"] = bTemp;
 
                 float flCEFixedFragmentor = 0f;
                 bool bCEFixedFragmentor = false;
-                pProjectInfo.GetFixedFragmentor(ref flCEFixedFragmentor, ref bCEFixedFragmentor);
+                pProjectInfo.GetFixedFragmentor(out flCEFixedFragmentor, out bCEFixedFragmentor);
                 drProject[DataBaseVariables.FIXED_FRAGMENTOR] = flCEFixedFragmentor;
                 drProject[DataBaseVariables.FIXED_FRAGMENTOR_CHECKED] = bCEFixedFragmentor;
 
@@ -2212,7 +2212,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 bTemp = false;
                 float flCESlope = 0f;
                 float flCEIntercept = 0f;
-                pProjectInfo.GetCEFormula(ref flCESlope, ref flCEIntercept, ref bTemp);
+                pProjectInfo.GetCEFormula(out flCESlope, out flCEIntercept, out bTemp);
                 drProject[DataBaseVariables.CE_SLOPE] = flCESlope;
                 drProject[DataBaseVariables.CE_INTERCEPT] = flCEIntercept;
                 drProject[DataBaseVariables.CE_FORMULA_CHECKED] = bTemp;
@@ -2251,8 +2251,8 @@ namespace Agilent.MassSpectrometry.Optimator
 
                     sbMethods = new StringBuilder(sbMethods.ToString().TrimEnd(",".ToCharArray()));
                     filter.ClearFilter();
-                    filter.AddFilter(Shared.Variables.COL_PROJECT_NAME, OperatorType.In, "(" + strListOfProjectsToLookForUpdate.ToString() + ")", ClauseCombinationOperator.AND);
-                    filter.AddFilter(DataBaseVariables.METHOD_NAME, OperatorType.In, "(" + sbMethods.ToString() + ")", ClauseCombinationOperator.NA);
+                    filter.AddFilter(Shared.Variables.COL_PROJECT_NAME, OperatorType.IN, "(" + strListOfProjectsToLookForUpdate.ToString() + ")", ClauseCombinationOperator.AND);
+                    filter.AddFilter(DataBaseVariables.METHOD_NAME, OperatorType.IN, "(" + sbMethods.ToString() + ")", ClauseCombinationOperator.NONE);
                     dataViewerObjMethodResults = db.GetMethodView(filter);
                     dvMethodResults = dataViewerObjMethodResults.GetDataView();
 
@@ -2358,7 +2358,7 @@ namespace Agilent.MassSpectrometry.Optimator
 
                 // Compounds Details
                 filter.ClearFilter();
-                filter.AddFilter(Shared.Variables.COL_PROJECT_NAME, OperatorType.In, "(" + strListOfProjectsToLookForUpdate.ToString() + ")", ClauseCombinationOperator.AND);
+                filter.AddFilter(Shared.Variables.COL_PROJECT_NAME, OperatorType.IN, "(" + strListOfProjectsToLookForUpdate.ToString() + ")", ClauseCombinationOperator.AND);
                 dataViewerObjCompResults = db.GetCompoundsView(filter);
                 dvCompResults = dataViewerObjCompResults.GetDataView();
                 dvCompMethods = dvCompResults.Table.ChildRelations[0].ChildTable.DefaultView;
@@ -2820,8 +2820,8 @@ namespace Agilent.MassSpectrometry.Optimator
                     db.SetDatabasePath(databasePath);
                 }
 
-                filter.AddFilter(Shared.DataBaseVariables.COMPOUND_NAME, OperatorType.EqualTo, "'" + EscapeFilterValue(compoundName) + "'", ClauseCombinationOperator.AND);
-                filter.AddFilter(Shared.DataBaseVariables.METHOD_NAME, OperatorType.EqualTo, "'" + EscapeFilterValue(methodName) + "'", ClauseCombinationOperator.NA);
+                filter.AddFilter(Shared.DataBaseVariables.COMPOUND_NAME, OperatorType.EQUAL, "'" + EscapeFilterValue(compoundName) + "'", ClauseCombinationOperator.AND);
+                filter.AddFilter(Shared.DataBaseVariables.METHOD_NAME, OperatorType.EQUAL, "'" + EscapeFilterValue(methodName) + "'", ClauseCombinationOperator.NONE);
                 dataViewerObjCompSummResults = db.GetCompoundsSummaryResultsView(filter);
 
                 DataView dvOutput = dataViewerObjCompSummResults.GetDataView();
@@ -2992,11 +2992,11 @@ namespace Agilent.MassSpectrometry.Optimator
                 if (precursorIon != (-1))
                 {
                     passcompid = compID + DataBaseVariables.PIPE + precursorIon;
-                    opt.GetResults(methodID, passcompid, ref xmlResultsString, ref flPrecursorIonInfo, ref flProductIonInfo);
+                    opt.GetResults(methodID, passcompid, out xmlResultsString, out flPrecursorIonInfo, out flProductIonInfo);
                 }
                 else
                 {
-                    opt.GetResults(methodID, compID, ref xmlResultsString, ref flPrecursorIonInfo, ref flProductIonInfo);
+                    opt.GetResults(methodID, compID, out xmlResultsString, out flPrecursorIonInfo, out flProductIonInfo);
                 }
 
                 // Verify if the results are empty implies optimization failed.
@@ -3302,7 +3302,7 @@ namespace Agilent.MassSpectrometry.Optimator
                     }
 
                     outputPath = Path.Combine(methodsOutputLocation, strActualProjectName + " - " + tranPair.Key + ".m");
-                    QQQMethod method = QQQMethodFactory.CreateQQQMethod(QQQMethodType.QQQMETHODTYPE_RATSMETHOD, tempAcqMethod, outputPath, dtTemp);
+                    QQQMethod method = QQQMethodFactory.CreateQQQMethod(QQQMethodType.MRM, tempAcqMethod, outputPath, dtTemp);
                     mapGroupVsMethodPath.Add(tranPair.Key, method.QQQMethodPath);
                 }
                 return mapGroupVsMethodPath;
@@ -3392,7 +3392,7 @@ namespace Agilent.MassSpectrometry.Optimator
 
                 switch (args.pStatus.StatusType)
                 {
-                    case Optimizer.OPTIMATOR_STATUS_TYPE.OPTIMATOR_STATUSTYPE_COMPOUNDDONE:
+                    case Optimizer.OPTIMATOR_STATUS_TYPE.RESULTS_READY:
                         string methodID = args.pStatus.ActiveMethodID;
                         string compID = args.pStatus.ActiveCompoundID;
                         UpdateOptimizerResult(methodID, compID, args.pStatus.PrecursorIon);
@@ -3401,7 +3401,7 @@ namespace Agilent.MassSpectrometry.Optimator
                     // Flagged rows are dropped before merging, so only valid new results join the
                     // reused ones. The merged table is then cut to TransitionsTobeStored per
                     // compound, method and precursor.
-                    case Optimizer.OPTIMATOR_STATUS_TYPE.OPTIMATOR_STATUSTYPE_COMPLETED:
+                    case Optimizer.OPTIMATOR_STATUS_TYPE.DONE:
                         //Delete invalid compound transitions
                         for (int i = m_currentProjectInfo.Compounds.Rows.Count - 1; i >= 0; i--)
                         {
@@ -3428,15 +3428,15 @@ namespace Agilent.MassSpectrometry.Optimator
                         RaiseEvent("StudyOperationEnded", "Completed", null);
                         break;
 
-                    case Optimizer.OPTIMATOR_STATUS_TYPE.OPTIMATOR_STATUSTYPE_ERROR:
+                    case Optimizer.OPTIMATOR_STATUS_TYPE.ERROR:
                         RaiseEvent("StudyOperationEnded", "Error", args.pStatus.ErrorText);
                         break;
 
-                    case Optimizer.OPTIMATOR_STATUS_TYPE.OPTIMATOR_STATUSTYPE_STOPPED:
+                    case Optimizer.OPTIMATOR_STATUS_TYPE.STOPPED:
                         RaiseEvent("StudyOperationEnded", "Stopped", args.pStatus.ErrorText);
                         break;
 
-                    case Optimizer.OPTIMATOR_STATUS_TYPE.OPTIMATOR_STATUSTYPE_COMPOUNDSTARTED:
+                    case Optimizer.OPTIMATOR_STATUS_TYPE.NEW_COMPOUND_BEGIN:
                         {
                             string strMessage = string.Empty;
                             if (this.m_mapMethodIdVsMethodRowIndex.ContainsKey(args.pStatus.ActiveMethodID))
@@ -3455,7 +3455,7 @@ namespace Agilent.MassSpectrometry.Optimator
                             RaiseEvent("StatusChanged", strMessage, null);
                             break;
                         }
-                    case Optimizer.OPTIMATOR_STATUS_TYPE.OPTIMATOR_STATUSTYPE_COMPOUNDINPROGRESS:
+                    case Optimizer.OPTIMATOR_STATUS_TYPE.PROGRESS_UPDATE:
                         {
                             string strMessage = string.Empty;
 

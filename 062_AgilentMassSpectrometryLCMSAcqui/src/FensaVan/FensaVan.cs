@@ -251,6 +251,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
             get;
             set;            
         }
+
+        /// <summary>
+        /// The module's configuration ID, by which the experiment manager knows it (read by the sample pane's
+        /// licence check).
+        /// </summary>
+        string ModuleConfigID
+        {
+            get;
+            set;
+        }
     }
 
     /// <summary>

@@ -290,6 +290,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
             }
         }
 
+        /// <summary>
+        /// The configured module of a device ID, with its information (null when none is configured under it).
+        /// </summary>
+        public VoyModule GetModuleInfo(string deviceID)
+        {
+            return m_InstrConfig == null ? null : m_InstrConfig.instrDevice.VoyModuleList.Find(m => string.Equals(m.DevID, deviceID, StringComparison.OrdinalIgnoreCase));
+        }
+
         public void SetConfiguredModule(IVoyModule iVoyModule)
         {
             TraceMe.Entry(TraceMe.FUNCTION, "FensaVanRW:SetConfiguredModule");

@@ -202,6 +202,19 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
             }
         }
 
+        /// <summary>
+        /// The module's configuration ID (empty unless the configuration file names one).
+        /// </summary>
+        public string ModuleConfigID { get; set; } = String.Empty;
+
+        /// <summary>
+        /// Prepares the module's capabilities for a caller: they are the catalog entries of its module type, read with
+        /// the configuration, so there is nothing more to prepare.
+        /// </summary>
+        public void InitCapabilityProvider()
+        {
+        }
+
         #endregion //Properties
 
         #region ICloneable Members
@@ -223,7 +236,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
                 ConfigXML = this.ConfigXML,
                 ClusterDeviceID = this.ClusterDeviceID,
                 isRCDevice = this.isRCDevice,
-                m_ClusterParentID = this.m_ClusterParentID
+                m_ClusterParentID = this.m_ClusterParentID,
+                ModuleConfigID = this.ModuleConfigID
             };
         }
 

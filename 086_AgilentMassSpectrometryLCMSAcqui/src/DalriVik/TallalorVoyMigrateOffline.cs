@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 
 using Agilent.MassSpectrometry.LCMSAcquisition.CybeVo; 
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.DalriVik
@@ -75,7 +75,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DalriVik
             object return_value = null;
             string message = string.Empty;
 
-            TraceMe.TraceInfo( "====================================\nultraToolbarsManager1::ToolClick() called from form ==========");
+            TraceMe.TraceInfo(1, "ultraToolbarsManager1_ToolClick", "====================================\nultraToolbarsManager1::ToolClick() called from form ==========");
             try
             {
                 switch (e.Tool.Key)
@@ -86,7 +86,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DalriVik
                         this.ultraToolbarsManager1.Tools["btnStartMigration"].SharedProps.Enabled = false;
                         this.ultraToolbarsManager1.Tools["btnCancel"].SharedProps.Enabled = true;                        
                         
-                        m_iMigratorControlPane.ExecuteCommand("StartMigration", null, ref return_value, ref message);
+                        m_iMigratorControlPane.ExecuteCommand("StartMigration", null, out return_value, out message);
 
                         // The log tools are enabled after StartMigration returns and are never
                         // disabled again, so the log stays usable after completion or cancel.
@@ -96,19 +96,19 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DalriVik
 
                         break;
                     case "btnCancel":
-                        m_iMigratorControlPane.ExecuteCommand("CancelMigration", null, ref return_value, ref message);
+                        m_iMigratorControlPane.ExecuteCommand("CancelMigration", null, out return_value, out message);
 
                         break;
                     case "btnSaveLog":
-                        m_iMigratorControlPane.ExecuteCommand("SaveMigrationLog", null, ref return_value, ref message);
+                        m_iMigratorControlPane.ExecuteCommand("SaveMigrationLog", null, out return_value, out message);
 
                         break;
                     case "btnCopyLog":
-                        m_iMigratorControlPane.ExecuteCommand("CopyMigrationLog", null, ref return_value, ref message);
+                        m_iMigratorControlPane.ExecuteCommand("CopyMigrationLog", null, out return_value, out message);
                         
                         break;
                     case "btnPrintLog":
-                        m_iMigratorControlPane.ExecuteCommand("PrintMigrationLog", null, ref return_value, ref message);                        
+                        m_iMigratorControlPane.ExecuteCommand("PrintMigrationLog", null, out return_value, out message);                        
                         
                         break;                    
                     default:
@@ -117,12 +117,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DalriVik
             }
             catch (Exception ex)
             {
-                TraceMe.TracePrint("ultraToolbarsManager1_ToolClick", ex.Message);
+                TraceMe.TracePrint(1, "ultraToolbarsManager1_ToolClick", ex.Message);
                 MessageBox.Show(Properties.Resources.IDS_EXCEPTION + ex.Message);
             }
             finally
             {
-                TraceMe.TraceInfo("ultraToolbarsManager1::ToolClick() END---------------------------");
+                TraceMe.TraceInfo(1, "ultraToolbarsManager1_ToolClick", "ultraToolbarsManager1::ToolClick() END---------------------------");
             }
         }
 

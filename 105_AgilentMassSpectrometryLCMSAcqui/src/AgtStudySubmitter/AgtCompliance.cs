@@ -1,5 +1,8 @@
 using System;
 using Agilent.MSAcquisition.Compliance;
+using IAgtSecurity = Agilent.MSAcquisition.Compliance.ITallalorSecurity;
+using IAgtCompliance = Agilent.MSAcquisition.Compliance.ITallalorCompliance;
+using CAgtSecurity = Agilent.MSAcquisition.Compliance.CTallalorSecurity;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySubmitter
 {

@@ -59,7 +59,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySubmitter
             // The home folder is read once here and is later used as the root of the help file
             // path.
             m_PicardHome = objUtility.GetPicardHome();
-            if (null != objUtility)
+            if (null != objUtility && System.Runtime.InteropServices.Marshal.IsComObject(objUtility))
             {
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(objUtility);
                 objUtility = null;

@@ -111,12 +111,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySubmitter
                     rt = true;
                 }
 
-                if (null != pLauncher)
+                if (null != pLauncher && System.Runtime.InteropServices.Marshal.IsComObject(pLauncher))
                 {
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(pLauncher);
                     pLauncher = null;
                 }
-                if (null != objStudyEng)
+                if (null != objStudyEng && System.Runtime.InteropServices.Marshal.IsComObject(objStudyEng))
                 {
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(objStudyEng);
                     objStudyEng = null;

@@ -6,6 +6,9 @@ using System.Resources;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using IAgtCompliance = Agilent.MSAcquisition.Compliance.ITallalorCompliance;
+using IAgtSecurity = Agilent.MSAcquisition.Compliance.ITallalorSecurity;
+using IAgtStudyEng = TelriVio.ITallalorStudyEng;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySubmitter
 {
@@ -64,9 +67,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySubmitter
                 // The customer home is the root of the study creator configuration search.
                 // GetAvailableStudyCreators uses it without checking, so Init must run first.
                 m_CustomerHome = pUtility.GetPicardCustomerHome();
-                // This check always passes, because pUtility was just constructed above. Releasing
-                // the COM object here frees it without waiting for the garbage collector.
-                if (pUtility != null)
+                // Releasing the COM object here frees it without waiting for the garbage collector
+                // (a managed object in its place has nothing to release).
+                if (pUtility != null && System.Runtime.InteropServices.Marshal.IsComObject(pUtility))
                 {
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(pUtility);
                     pUtility = null;
@@ -403,8 +406,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySubmitter
                     if (qualifySample != null)
                     {
                         //qualify this object for AuditTrail etc.
-                        Agilent.MSAcquisition.Compliance.IAgtCompliance compliance = null;
-                        Agilent.MSAcquisition.Compliance.IAgtSecurity security = null;
+                        IAgtCompliance compliance = null;
+                        IAgtSecurity security = null;
                         m_AgtComplianceObj.GetComplianceObjects(out compliance, out security);
                         object objComp = compliance;
                         object objSecure = security;
@@ -415,10 +418,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySubmitter
                     // outputStudyPath is filled in by the creator. It is used only when the dialog
                     // returns StudyCreatorOk.
                     AgtStudySystemIDLInterfacesLib.StudyCreatorDlgResult dlgResult = pStudyCreator.Start(strInputParameter, ref outputStudyPath);
-                    if (dlgResult == AgtStudySystemIDLInterfacesLib.StudyCreatorDlgResult.StudyCreatorOk)
+                    if (dlgResult == AgtStudySystemIDLInterfacesLib.StudyCreatorDlgResult.StudyCreatorDlgResult_OK)
                     {
                         //Add the newly created study path (from StudyCreator) to the study engine
-                        TelriVio.IAgtStudyEng objTelriVio = null;
+                        IAgtStudyEng objTelriVio = null;
                         AgtVoyEngLauncherLib.IAgtVoyEngLauncher pLauncher = new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass();
                         object objStudyEng = null;
                         // "StudyEng" matches AGTVOY_ENG_NAME_STUDY. If the launcher returns no
@@ -426,15 +429,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySubmitter
                         pLauncher.GetEngine("StudyEng", ref objStudyEng);
                         if (objStudyEng != null)
                         {
-                            objTelriVio = objStudyEng as TelriVio.IAgtStudyEng;
+                            objTelriVio = objStudyEng as IAgtStudyEng;
                             objTelriVio.AddStudy(outputStudyPath);
                         }
-                        if (pLauncher != null)
+                        if (pLauncher != null && System.Runtime.InteropServices.Marshal.IsComObject(pLauncher))
                         {
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(pLauncher);
                             pLauncher = null;
                         }
-                        if (objTelriVio != null)
+                        if (objTelriVio != null && System.Runtime.InteropServices.Marshal.IsComObject(objTelriVio))
                         {
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(objTelriVio);
                             objTelriVio = null;

@@ -8,7 +8,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
     /// <summary>
     /// Class to handle trace calls
     /// </summary>
-    internal class TraceMe
+    internal partial class TraceMe
     {
         #region STATIC variables
         /// <summary>

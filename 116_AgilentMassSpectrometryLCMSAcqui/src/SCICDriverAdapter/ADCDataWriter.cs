@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using HpChemIfc;
-using instlib;
+// using instlib; (the instrument type library: no type of it is used here, and no registry serves it)
 using Agilent.MassSpectrometry.Acquisition;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 

@@ -1,10 +1,10 @@
 using System;
 using System.Threading;
 using System.Collections.Generic;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
-using CommonResource = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+using CommonResource = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum;
 using ResourceName = SCICDriverAdapter.Properties.Resources;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
 {
@@ -98,6 +98,43 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
         public delegate void ConfigChangeHandler(object sender, ConfigChangeEventArgs args);
 
         public event SCICDeviceNotificationEventHandle DeviceNotification;
+
+        /// <summary>
+        /// Listens to the driver object: its value changes (run, not-ready, raw data, injector
+        /// states), its errors and its events.
+        /// </summary>
+        public EventConverter(object SCICDeviceObj)
+        {
+            m_InstrumentComponent = SCICDeviceObj as INSTIFACETYPELIBLib.IChemInstrumentComponent;
+            m_IChemNotifySinkEvent = SCICDeviceObj as HpChemIfc.IChemNotifySink_Event;
+            m_IChemNotifyDeviceEvent = SCICDeviceObj as INSTIFACETYPELIBLib.IChemNotifyDevice_Event;
+            m_CurrSCICAdpaterRunState = SCICAdapterRunStates.eRIdle;
+            if (m_IChemNotifySinkEvent != null)
+            {
+                m_IChemNotifySinkEvent.OnChange += OnChange;
+            }
+            if (m_IChemNotifyDeviceEvent != null)
+            {
+                m_IChemNotifyDeviceEvent.OnError += OnError;
+                m_IChemNotifyDeviceEvent.OnEvent += OnEvent;
+            }
+        }
+
+        /// <summary>
+        /// Stops listening to the driver object.
+        /// </summary>
+        public void UnRegisterEvent()
+        {
+            if (m_IChemNotifySinkEvent != null)
+            {
+                m_IChemNotifySinkEvent.OnChange -= OnChange;
+            }
+            if (m_IChemNotifyDeviceEvent != null)
+            {
+                m_IChemNotifyDeviceEvent.OnError -= OnError;
+                m_IChemNotifyDeviceEvent.OnEvent -= OnEvent;
+            }
+        }
 
         #region Public Properties
 
@@ -360,7 +397,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
                         SetDeviceRunState(Agilent.RapidControl.Types.EDeviceRunStates.eOffline);
                     
                     if (SetRawDataState != null)
-                        SetRawDataState(CommonResource.RawDataStates.stopped);
+                        SetRawDataState(CommonResource.RawDataStates.eRawDataNotAcquiring);
                 }
             }
             catch (System.Exception exc)
@@ -648,11 +685,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
                 {
                     case (int)SCICDataReadyStates.Starting:
                         if (SetRawDataState != null)
-                            SetRawDataState(CommonResource.RawDataStates.starting);
+                            SetRawDataState(CommonResource.RawDataStates.eRawDataPending);
                         break;
                     case (int)SCICDataReadyStates.NotReady:
                         if (SetRawDataState != null)
-                            SetRawDataState(CommonResource.RawDataStates.stopped);
+                            SetRawDataState(CommonResource.RawDataStates.eRawDataNotAcquiring);
                         // Order matters here. Setting eRRunStopped first means the eRIdle call
                         // sees RunStopped as the previous state and sends eOffline. Swapping the
                         // two calls suppresses that offline notification.
@@ -664,7 +701,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
                         break;
                     case (int)SCICDataReadyStates.Ready:
                         if (SetRawDataState != null)
-                            SetRawDataState(CommonResource.RawDataStates.generating);
+                            SetRawDataState(CommonResource.RawDataStates.eRawDataAcquiring);
                         break;
                     default:
                         break;

@@ -35,7 +35,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
             {
                 TraceMe.Entry(5, "IRCControlGetConfig::GetConfigSettings");
 
-                AgtVoySystemHelper.AgtVoySystemHelper systemHelperObj = new AgtVoySystemHelper.AgtVoySystemHelper();
+                PelriBex.PelriBex systemHelperObj = new PelriBex.PelriBex();
                 string acqHome = systemHelperObj.GetAcqHome();
                 // No separator is inserted, so acqHome must already end with a backslash, e.g.
                 // "D:\Acq\" gives "D:\Acq\Configuration\system\SCICDeviceImageConfig.xml".

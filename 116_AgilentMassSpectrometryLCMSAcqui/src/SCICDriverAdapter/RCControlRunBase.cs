@@ -7,6 +7,10 @@ using System.Runtime.InteropServices;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using IAgtVoyNameValueItem = Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo.ITallalorVoyNameValueItem;
+using AgtVoyActualInfoItem = Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo.TallalorVoyActualInfoItem;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.SCICDeviceImageConfig;
 using Agilent.MassSpectrometry.Acquisition;
@@ -113,7 +117,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
           {
             // We need device name used in SCIC
             m_DeviceName = deviceName;
-            Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.AgtVoySystemHelper acqHelper = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.AgtVoySystemHelper();
+            Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex acqHelper = new Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex();
             string acqHome = acqHelper.GetAcqHome();
             string imageConfigPath = acqHome + "Configuration\\system\\SCICDeviceImageConfig.xml";
             m_DeviceImageConfigXMLParser = new DeviceImageConfigXMLParser(imageConfigPath, m_DeviceName);
@@ -235,7 +239,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
           // This event is used to notify SCAD.
           // SCAD can send notification to CDS progress, for about the
           // download result
-          m_EventConverter.FireDeviceNotification(m_DeviceName, eventTypes.DeviceLoadMethodSuccess);
+          m_EventConverter.FireDeviceNotification(m_DeviceName, eventTypes.eDeviceMethodUpdated);
         }
         catch (Exception ex)
         {
@@ -483,7 +487,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
         {
           if (m_DeviceImageConfigXMLParser == null)
           {
-            throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.UMT_ERROR_IGNORE, global::SCICDriverAdapter.Properties.Resources.IDS_NEED_LOAD_DEVICEIMAGECONFIG));
+            throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error, global::SCICDriverAdapter.Properties.Resources.IDS_NEED_LOAD_DEVICEIMAGECONFIG));
           }
 
           while (m_DeviceImageConfigXMLParser.GetLocString(actualItemIndex, ref currActualItem))

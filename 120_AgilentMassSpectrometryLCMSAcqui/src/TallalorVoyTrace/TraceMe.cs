@@ -10,6 +10,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
 	/// </summary>
 	internal class TraceMe
 	{
+		/// <summary>Trace levels the pane's files pass: by number, and by kind (function entry, function body, error).</summary>
+		public const int TR_LVL_1 = 1, TR_LVL_3 = 3, TR_LVL_5 = 5, TR_LVL_7 = 7, TR_LVL_9 = 9;
+		public const int LVL_FUNCENTRY = 1, LVL_FUNC = 3, LVL_ERROR = 1;
+
 		/// <summary>
 		/// The entry points are C++-decorated names with the cdecl convention; they must match the
 		/// exports of the native library exactly.

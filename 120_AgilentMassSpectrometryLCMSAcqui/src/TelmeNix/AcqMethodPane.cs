@@ -1,35 +1,41 @@
+using TallalorVoyDisplayErrorMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaDisplayErrorMessage;
+using TallalorVoyErrorDialog = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaErrorDialog;
 using System;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorMassHunterAcquisition;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Infragistics.Win.UltraWinTabControl;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
+using Agilent.MassSpectrometry.LCMSAcquisition.CybeVo;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
 using System.Runtime.InteropServices;
-using TallalorVoyWklsEngLib;
+using AgtVoyWklsEngLib;
+using ITallalorVoyWklsEng = AgtVoyWklsEngLib.IAgtVoyWklsEng;
 using System.IO;
 using System.Xml;
 using System.Drawing;
 using System.Diagnostics;
-using TallalorPicDeviceSetpointUIControl;
+using ITallalorPicDeviceSetpointUI = AgtPicDeviceSetpointUIControl.IAgtPicDeviceSetpointUI;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorMethodDADefinitions;
+using ITallalorFileSelectionDialog = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.IBrilaVia;
+using IAgtMethodDAUI = Agilent.MassSpectrometry.LCMSAcquisition.TallalorMethodDADefinitions.ITallalorMethodDAUI;
 using Agilent.MassSpectrometry.LCMSAcquisition.VelmeVel;
 using Agilent.MassSpectrometry.LCMSAcquisition.QuareTra;
 using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog;
 using System.Globalization;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyFileDialogPlugins;
-using Agilent.MassSpectrometry.LCMSAcquisition.CybeVo;
+using Agilent.MassSpectrometry.LCMSAcquisition.ObdeVex;
 using Agilent.MSAcquisition.Compliance;
 using System.Security.Permissions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.Reporting;
 using Agilent.MassSpectrometry.LCMSAcquisition.MethodReportPlugin;
-using TallalorVoyEngLauncherLib;
+using AgtVoyEngLauncherLib;
+using TallalorVoyEngLauncher = AgtVoyEngLauncherLib.AgtVoyEngLauncher;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 {
@@ -138,9 +144,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
         /// <summary>
         /// System helper DLL instance
         /// </summary>
-        private TallalorVoySystemHelper.ITallalorVoySystemHelper m_SysHelper;
+        private IPelriBex m_SysHelper;
 
-        private TallalorVoyAcgEngLib.TallalorVoyAcqEng m_AcqEngine;
+        private AgtVoyAcgEngLib.AgtVoyAcqEng m_AcqEngine;
 
         private ITallalorVoyWklsEng m_wklstEng;
 
@@ -159,7 +165,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
         /// <summary>
         /// SystemHelper variable to get the ini files that are required for the control being used
         /// </summary>
-        private TallalorVoySystemHelper.TallalorVoySystemHelper m_SystemHelper;
+        private PelriBex.PelriBex m_SystemHelper;
 
         /// <summary>
         /// Variable to store command information
@@ -218,7 +224,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 // walks the controls it creates.
                 InitializeComponent();
 
-                m_SystemHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                m_SystemHelper = new PelriBex.PelriBex();
 
                 HelpEventHandler handlerRef = new HelpEventHandler(this.HelpRequestedEventHandler);
 
@@ -308,7 +314,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 {
                     // The worklist engine is a COM object; releasing it here drops this pane's
                     // reference right away instead of waiting for finalization.
-                    Marshal.ReleaseComObject(m_wklstEng);
+                    if (Marshal.IsComObject(m_wklstEng)) Marshal.ReleaseComObject(m_wklstEng);
                     m_wklstEng = null;
                 }
             }
@@ -993,7 +999,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         deviceObjectList.AddRange(m_RCDeviceMgr.MethodDeviceObjList.Values);
                         deviceObjectList.AddRange(m_SCICDeviceMgr.MethodDeviceObjList.Values);
 
-                        m_voyMethodFile.GetMethodFromFile(methodPath, deviceObjectList.ToArray(), resolveRCMethods, ref isRCMethodMigrated, ref isPretreatMigrated, ref methodSetFromFile, ref methodInfo);
+                        m_voyMethodFile.GetMethodFromFile(methodPath, deviceObjectList.ToArray(), resolveRCMethods, out isRCMethodMigrated, out isPretreatMigrated, out methodSetFromFile, out methodInfo);
                     }
                 }
                 catch (TallalorVoyException ex)
@@ -1086,7 +1092,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                             methodInfo = null;
                                         }
 
-                                        m_voyMethodFile.GetMethodFromFile(methodPath, deviceObjectList.ToArray(), true, ref isRCMethodMigrated, ref isPretreatMigrated, ref methodSetFromFile, ref methodInfo);
+                                        m_voyMethodFile.GetMethodFromFile(methodPath, deviceObjectList.ToArray(), true, out isRCMethodMigrated, out isPretreatMigrated, out methodSetFromFile, out methodInfo);
                                     }
 
 
@@ -1106,7 +1112,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         {
                             String[] deviecIdArray = null;
                             int[] methodTypeArray = null;
-                            m_voyMethodFile.GetDevicesWithNoMethod(methodPath, deviceObjectList.ToArray(), ref deviecIdArray, ref methodTypeArray);
+                            m_voyMethodFile.GetDevicesWithNoMethod(methodPath, deviceObjectList.ToArray(), out deviecIdArray, out methodTypeArray);
                             arrayMethodDevices = deviecIdArray;
                             arrayMethodType = methodTypeArray;
                         }
@@ -1115,7 +1121,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         // step.
                         foreach (var o in arrayMethodDevices)
                         {
-                            TallalorVoyCommShare.CommonEnum.MethodType methodType = (TallalorVoyCommShare.CommonEnum.MethodType)arrayMethodType.GetValue(j++);
+                            BralaLix.CommonEnum.MethodType methodType = (BralaLix.CommonEnum.MethodType)arrayMethodType.GetValue(j++);
                             // ToString on a non-null element never returns null, so this check
                             // cannot throw; a null element throws NullReferenceException first.
                             deviceId = o.ToString();
@@ -1130,12 +1136,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             }
                             MessageString += this.m_ConfigHelper.GetDeviceDisplayName(deviceId);
 
-                            if (methodType == TallalorVoyCommShare.CommonEnum.MethodType.Pretreatment)
+                            if (methodType == BralaLix.CommonEnum.MethodType.ePretreatment)
                             {
                                 MessageString += " Pretreatment";
                             }
 
-                            if (methodType == TallalorVoyCommShare.CommonEnum.MethodType.MethodMetadata)
+                            if (methodType == BralaLix.CommonEnum.MethodType.eMethodMetaData)
                             {
                                 MessageString += " MethodMetaData";
                             }
@@ -1199,7 +1205,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                     methodInfo = null;
                                 }
 
-                                m_voyMethodFile.GetMethodFromFile(methodPath, deviceObjectList.ToArray(), true, ref isRCMethodMigrated, ref isPretreatMigrated, ref methodSetFromFile, ref methodInfo);
+                                m_voyMethodFile.GetMethodFromFile(methodPath, deviceObjectList.ToArray(), true, out isRCMethodMigrated, out isPretreatMigrated, out methodSetFromFile, out methodInfo);
                             }
                         }
                     }
@@ -1538,7 +1544,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 string errMsg = string.Empty;
                 // errMsg from the permission check is also passed on as the version and audit
                 // "reason".
-                if (!m_ContextInfo.CanExecuteAction("MethodPane.SaveMethod", ref errMsg))
+                if (!m_ContextInfo.CanExecuteAction("MethodPane.SaveMethod", out errMsg))
                 {
                     return false;
                 }
@@ -1832,7 +1838,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 string errMsg = string.Empty;
 
                 //check whether operation is allowed
-                if (!useContextSettings || (m_ContextInfo != null && m_ContextInfo.CanExecuteAction("MethodPane.LoadMethod", ref errMsg)))
+                if (!useContextSettings || (m_ContextInfo != null && m_ContextInfo.CanExecuteAction("MethodPane.LoadMethod", out errMsg)))
                 {
                     Cursor.Current = Cursors.WaitCursor;
 
@@ -1886,7 +1892,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 TallalorVoyTrace.TraceMe.Entry(3, methodName);
 
                 // A denied action is ignored without a message.
-                if (m_ContextInfo.CanExecuteAction("MethodPane.NewMethod", ref errMsg))
+                if (m_ContextInfo.CanExecuteAction("MethodPane.NewMethod", out errMsg))
                 {
                     LoadDefaultMethod(true);
                 }
@@ -1916,7 +1922,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             {
 
                 TallalorVoyTrace.TraceMe.Entry(3, methodName);
-                if (m_ContextInfo.CanExecuteAction("MethodPane.LoadMethod", ref errMsg))
+                if (m_ContextInfo.CanExecuteAction("MethodPane.LoadMethod", out errMsg))
                 {
                     // Reopening the loaded method with no RC or SCIC edits does nothing; method
                     // info and DA edits are not part of this check.
@@ -1985,7 +1991,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             deviceOjectList.AddRange(m_SCICDeviceMgr.MethodDeviceObjList.Values);
                             string[] deviecIdArray = null;
                             int[] methodTypeArray = null;
-                            m_voyMethodFile.GetDevicesWithNoMethod(currentMethodPath, deviceOjectList.ToArray(), ref deviecIdArray, ref methodTypeArray);
+                            m_voyMethodFile.GetDevicesWithNoMethod(currentMethodPath, deviceOjectList.ToArray(), out deviecIdArray, out methodTypeArray);
                             arrayMethodDevices = deviecIdArray;
                             arrayMethodType = methodTypeArray;
 
@@ -2769,9 +2775,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             try
             {
                 engLauncher.StartupEngines();
-                object objAcqEng;
-                engLauncher.GetEngine("AcqEng", out objAcqEng);
-                m_AcqEngine = objAcqEng as TallalorVoyAcgEngLib.TallalorVoyAcqEng;
+                object objAcqEng = null;
+                engLauncher.GetEngine("AcqEng", ref objAcqEng);
+                m_AcqEngine = objAcqEng as AgtVoyAcgEngLib.AgtVoyAcqEng;
                 if (m_AcqEngine == null)
                 {
 
@@ -2779,9 +2785,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     TallalorVoyTrace.TraceMe.TraceError(2, methodName, "Failed to get acquisition engine instance from launcher.");
                     throw exception;
                 }
+                m_AcqEngine.NotifyMsgChanges += m_AcqEngine_NotifyMsgChanges;
 
-                object objWkls;
-                engLauncher.GetEngine("WklsEng", out objWkls);
+                object objWkls = null;
+                engLauncher.GetEngine("WklsEng", ref objWkls);
                 if (objWkls == null)
                 {
                     TallalorVoyTrace.TraceMe.TraceError(2, methodName, "Failed to get Worklist engine instance from launcher.");
@@ -2789,6 +2796,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     throw userException;
                 }
                 m_wklstEng = objWkls as ITallalorVoyWklsEng;
+                var worklistEvents = objWkls as AgtVoyWklsEngLib.IAgtVoyWklsEngEvents_Event;
+                if (worklistEvents != null)
+                    worklistEvents.OnExecutionComplete += wklsEng_OnExecutionComplete;
             }
             catch (Exception ex)
             {
@@ -2801,7 +2811,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 {
                     // Only the launcher is released; the engines it returned stay referenced in
                     // fields.
-                    Marshal.ReleaseComObject(engLauncher);
+                    if (Marshal.IsComObject(engLauncher)) Marshal.ReleaseComObject(engLauncher);
                 }
             }
         }
@@ -3505,7 +3515,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 m_IsStartup = true;
                 m_initOptions = initOptions;
 
-                this.m_SysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                this.m_SysHelper = new PelriBex.PelriBex();
 
                 this.m_MenuMgr = new MethodMenuManager(initOptions.InstrumentMode);
                 this.m_MenuMgr.MruMethodsTSComboBox = this.mruMethodsTSComboBox;
@@ -4760,7 +4770,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 if (string.Equals(commandInfo.CommandID, "SampleRunPane.RunSample", StringComparison.OrdinalIgnoreCase) ||
                     string.Equals(commandInfo.CommandID, "WorklistPane.RunWorklist", StringComparison.OrdinalIgnoreCase))
                 {
-                    if (commandState.ExecutionState == ExecutionState.Running)
+                    if (commandState.ExecutionState == ExecutionState.Started)
                     {
                         m_RunStarted = true;
                         // Locked or read-only mode makes the whole pane read-only during a run;
@@ -4789,7 +4799,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             m_isWorklistRun = true;
                         }
                     }
-                    else if (commandState.ExecutionState == ExecutionState.Ended)
+                    else if (commandState.ExecutionState == ExecutionState.Completed)
                     {
                         m_RunStarted = false;
                         if (m_isWorklistRun)

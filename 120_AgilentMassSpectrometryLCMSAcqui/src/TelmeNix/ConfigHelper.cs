@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Linq;
 using System.IO;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
@@ -111,7 +111,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     if (m_InstConfigRW.IsRCConfigDevice(deviceIDs[i]) == true)
                     {
                         IVoyRCModuleType moduleType = null;
-                        m_InstConfigRW.GetRCConfigDeviceInfo(deviceIDs[i], ref deviceConfigXML);
+                        m_InstConfigRW.GetRCConfigDeviceInfo(deviceIDs[i], out deviceConfigXML);
                         // LoadXml throws XmlException on malformed or empty text. It is traced and
                         // rethrown below, and devices added before the failure stay in the
                         // dictionaries.
@@ -121,7 +121,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         // ordinally, so IDs that differ only in case are stored as separate
                         // devices.
                         m_DevConfigXMLCollection.Add(deviceIDs[i], devXml);
-                        m_InstConfigRW.GetRCConfigModuleType(deviceIDs[i], ref moduleType);
+                        m_InstConfigRW.GetRCConfigModuleType(deviceIDs[i], out moduleType);
                         m_ModuleTypes.Add(deviceIDs[i], moduleType);
                     }
                     else
@@ -130,10 +130,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         // The string is cleared before the ref call, so text from the previous
                         // device is not parsed again if nothing is written back.
                         deviceConfigXML = null;
-                        m_InstConfigRW.GetSCICConfigDeviceInfo(deviceIDs[i], ref deviceConfigXML);
+                        m_InstConfigRW.GetSCICConfigDeviceInfo(deviceIDs[i], out deviceConfigXML);
                         devXml.LoadXml(deviceConfigXML);
                         m_DevConfigXMLCollection.Add(deviceIDs[i], devXml);
-                        m_InstConfigRW.GetSCICConfigModuleType(deviceIDs[i], ref moduleType);
+                        m_InstConfigRW.GetSCICConfigModuleType(deviceIDs[i], out moduleType);
                         m_SCICModuleTypes.Add(deviceIDs[i], moduleType);
                     }
                 }

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using TYPELIB = AgtVoySystemHelper;
 using AGTPICAPPPLUGINIFCLib;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 {

@@ -1,6 +1,5 @@
 using Agilent.RapidControl.UI;
 using Agilent.RapidControl.UI.PretreatInterfaces;
-using Agilent.MassSpectrometry.DataAnalysis.TallalorMethodDA;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 {

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Agilent.MassSpectrometry.DataAnalysis;
-using TYPELIB = AgtVoySystemHelper;
-using HpFileIo;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 {

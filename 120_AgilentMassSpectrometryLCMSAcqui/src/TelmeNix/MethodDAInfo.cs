@@ -1,8 +1,11 @@
 using System;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtMethodDADefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using IAgtMethodDAUI = Agilent.MassSpectrometry.LCMSAcquisition.TallalorMethodDADefinitions.ITallalorMethodDAUI;
+using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
 using AgtVoyAcgEngLib;
+using AgtVoyCoreDefinitions = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using System.Threading;
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 {
@@ -25,7 +28,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
         private IAgtVoyAcqEng m_AcqEng;
         private AgtVoyCoreDefinitions.InstrumentMode m_instrMode;
         private Boolean m_readOnlyMode;
-        public AgtMethodDADefinitions.IAgtMethodDAUI MethodDAUI
+        public IAgtMethodDAUI MethodDAUI
         {
             get { return m_MethodDAUI; }
             set { m_MethodDAUI = value; }
@@ -73,7 +76,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 m_instrMode = instrMode;
                 // A null engine is rejected only in acquisition mode, where LoadMethodFromAcqEng
                 // and Shutdown rely on it.
-                if (instrMode == AgtVoyCoreDefinitions.InstrumentMode.Acquisition)
+                if (instrMode == AgtVoyCoreDefinitions.InstrumentMode.Online)
                 {
                     if (acqEng == null)
                     {
@@ -352,7 +355,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             {
                 // Only acquisition mode holds an engine, so in other modes there is nothing to
                 // release.
-                if (m_instrMode == AgtVoyCoreDefinitions.InstrumentMode.Acquisition)
+                if (m_instrMode == AgtVoyCoreDefinitions.InstrumentMode.Online)
                 {
                     if (m_AcqEng != null)
                     {

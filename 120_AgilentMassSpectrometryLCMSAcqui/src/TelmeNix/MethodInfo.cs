@@ -5,11 +5,12 @@ using W = System.Windows.Forms;
 using System.Threading;
 using AIP = Agilent.MassSpectrometry.LCMSAcquisition;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator;
-using TallalorVoyAcgEngLib;
+using ITallalorSampleRuntimeEstimator = Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator.IAgtSampleRuntimeEstimator;
+using ITallalorVoyAcqEng = AgtVoyAcgEngLib.IAgtVoyAcqEng;
 using Agilent.DataStore;
 
 
@@ -171,7 +172,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 // m_AcqEng is set only in LC mode. Paths that use it without checking the mode,
                 // such as ApplyMethodInfo and OnLoadMethodInfo, need LC mode with a non-null
                 // engine.
-                if (instrMode == InstrumentMode.LC)
+                if (instrMode == InstrumentMode.Online)
                 {
 
                     // A null engine in LC mode is rejected here at setup, so later instrument
@@ -325,7 +326,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 // In LC mode the edited values are pushed to the instrument before the file is
                 // written. In any other mode, the run time estimate is refreshed first, and the UI
                 // is read again so the saved info carries the new estimate.
-                if (m_instrMode == InstrumentMode.LC)
+                if (m_instrMode == InstrumentMode.Online)
                 {
                     m_AcqEng.SetMethodScriptInfo(methodInfo);
                 }
@@ -497,7 +498,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             try
             {
                 IDravoVia methodInfo = null;
-                if (m_instrMode == InstrumentMode.LC)
+                if (m_instrMode == InstrumentMode.Online)
                 {
                     object methodInfoRaw = null;
                     m_AcqEng.GetMethodScriptInfo(ref methodInfoRaw);
@@ -522,7 +523,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 }
                 double estimatedSampleRunTime = 0;
                 ///Get the instrument mode
-                if (m_instrMode == InstrumentMode.LC)
+                if (m_instrMode == InstrumentMode.Online)
                 {
                     //Get the Estimated sample runtime value from the hardware
                     estimatedSampleRunTime = m_sampleRuntimeEstimator.GetEstSampleRuntimeFromDevices();
@@ -544,7 +545,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 
                 // In LC mode the updated info is also applied to the instrument; ApplyMethodInfo
                 // reads it back from the UI and clears the apply dirty flag.
-                if (m_instrMode == InstrumentMode.LC)
+                if (m_instrMode == InstrumentMode.Online)
                 {
                    ApplyMethodInfo();
                 }
@@ -663,7 +664,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             try
             {
                 // If action is performed while instrument is offline, nothing should be done
-                if (m_instrMode == InstrumentMode.Simulation)
+                if (m_instrMode == InstrumentMode.Offline)
                 {
                     TraceMe.TracePrint(3, funcName, "Instrument mode is offline");
                     return;

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition;
-using TR = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorMassHunterAcquisition;
+using TR = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 
@@ -199,7 +199,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 // Add the MenuInfo to the MethodPaneMenu collection.
                 m_MethodPaneMenu.Add(newMenuInfo);
 
-                if (InstrumentMode.online == m_instrMode)
+                if (InstrumentMode.Online == m_instrMode)
                 {
                     newMenuInfo = new MenuInfo();
                     newMenuInfo.Name = "MethodPane.ApplyMethod";
@@ -581,7 +581,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             string menuDisplayName;
             try
             {
-                AgtVoySystemHelper.IAgtVoySystemHelper helper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                PelriBex.IPelriBex helper = new PelriBex.PelriBex();
 
                 menuDisplayName = null;
                 string methodHome = System.IO.Path.Combine(helper.GetCustomerHome(), @"methods\");

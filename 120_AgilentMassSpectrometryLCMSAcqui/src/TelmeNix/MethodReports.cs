@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Agilent.MassSpectrometry.Reporting;
 using Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports;
 using Agilent.MassSpectrometry.LCMSAcquisition.MethodReportPlugin;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using System.Globalization;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
@@ -12,7 +12,7 @@ using HpChemIfc;
 using AGTPICSYSSERVICESLib;
 using System.Threading;
 using PSR = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
-using TR = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe;
+using TR = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 
@@ -119,9 +119,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     {
                         TR.TraceException(1, "MethodReports.GenerateReport", e.ToString()); 
                         TR.TraceError(1, "MethodReports.GenerateReport", "Failed to generate Acquisition method report." );
-                        PSR.AgtVoyErrorDialog uiDisplayer = new PSR.AgtVoyErrorDialog();
+                        PSR.SyvaTiaErrorDialog uiDisplayer = new PSR.SyvaTiaErrorDialog();
                         uiDisplayer.ShowMessage(
-                            new PSR.AgtVoyUserMessage(PSR.UserMessageType.Message,
+                            new PSR.TallalorVoyUserMessage(PSR.UserMessageType.Information,
                             string.Format(Resource1.MethodReport_Failed, e.Message)));
                     }
                 });
@@ -176,11 +176,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 {
                     return string.Empty;
                 }
-                object spimo;
+                object spimo = null;
                 // Write access is requested because the UI settings are written into this IMO
                 // next.
                 cUtility.GetSetpointIMOfromDDIMO(string.Empty, ddimo, IMO_ACCESS_MODE_ENUM.IMO_ACCESS_WRITE,
-                    out spimo);
+                    ref spimo);
 
                 if (null == spimo)
                 {

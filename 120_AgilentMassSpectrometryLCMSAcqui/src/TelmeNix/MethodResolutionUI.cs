@@ -1,14 +1,15 @@
+using TallalorVoyDisplayErrorMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaDisplayErrorMessage;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum;
+using static Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum;
 using Agilent.RapidControl.UI.MethodInterfaces;
 using Agilent.RapidControl.UI.PretreatInterfaces;
 using Agilent.RapidControl.ProcessInterfaces;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.UserControls;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 {
@@ -147,7 +148,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             // gives no tab, although its entry is still counted.
                             switch (m_MethodTypes[iDeviceIndex])
                             {
-                                case MethodType.Method:
+                                case MethodType.eMethod:
                                     object methodUIObj = Globals.CreateInstanceFrom(moduleType.MethodUIAsm, moduleType.MethodUIObj);
 
                                     // The UI is registered before it is checked for
@@ -165,7 +166,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                     pnlResControl = new MethodResolutionControl(m_DeviceIDs[iDeviceIndex], curTraceMethodUIControl, m_MethodTypes[iDeviceIndex], m_ConfigHelper);
                                     break;
 
-                                case MethodType.Pretreatment:
+                                case MethodType.ePretreatment:
                                     object pretreatInstance = Globals.CreateInstanceFrom(moduleType.PretreatmentUIAsm, moduleType.PretreatmentUIObj);
                                     // The pretreatment UI is added to the dictionary even when the
                                     // cast below fails. Accept will then try to validate this
@@ -390,7 +391,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         {
                             switch (m_MethodTypes[iCount])
                             {
-                                case MethodType.Method:
+                                case MethodType.eMethod:
                                     {
                                         Object tempMethodUI;
                                         m_MethodUIs.TryGetValue(deviceID, out tempMethodUI);
@@ -414,7 +415,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                         break;
                                     }
 
-                                case MethodType.Pretreatment:
+                                case MethodType.ePretreatment:
                                     {
                                         Object tempPtMethodUI;
                                         m_PTMethodUIs.TryGetValue(deviceID, out tempPtMethodUI);

@@ -3,8 +3,10 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog;
+using IFileFilter = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.IFileFilter;
+using IDefaultBehaviour = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.IDefaultBehaviour;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 {

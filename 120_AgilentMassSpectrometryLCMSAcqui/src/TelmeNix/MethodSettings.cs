@@ -70,15 +70,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 
             // Sets the trace module before Entry so this trace is tagged with the method pane
             // module.
-            AgtVoyTrace.TraceMe.TR_SET_MODULE(AgtVoyTrace.ModuleName_e.MethodPane);
-            AgtVoyTrace.TraceMe.Entry((int)AgtVoyTrace.Level_e.TrLevelTrcFlw, "MethodSettings::MethodSettings");
+            TallalorVoyTrace.TraceMe.TR_SET_MODULE(TallalorVoyTrace.ModuleName_e.MethodPane);
+            TallalorVoyTrace.TraceMe.Entry((int)TallalorVoyTrace.Level_e.TrLevelTrcFlw, "MethodSettings::MethodSettings");
 
             try
             {
                 if (menuMgr == null)
                 {
                     // Thrown inside the try so the message is traced before it goes to the caller.
-                    throw new ArgumentNullException(Properties.Resource1.IDS_MENUMANAGER_NULL);
+                    throw new ArgumentNullException(Resource1.IDS_MENUMANAGER_NULL);
                 }
 
                 this.m_MenuMgr = menuMgr;
@@ -86,12 +86,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             }
             catch (System.Exception ex)
             {
-                AgtVoyTrace.TraceMe.TracePrint((int)AgtVoyTrace.Level_e.TrLevelTrcFlw, "MethodSettings", ex.Message);
+                TallalorVoyTrace.TraceMe.TracePrint((int)TallalorVoyTrace.Level_e.TrLevelTrcFlw, "MethodSettings", ex.Message);
                 throw;
             }
             finally
             {
-                AgtVoyTrace.TraceMe.Exit((int)AgtVoyTrace.Level_e.TrLevelTrcFlw, "MethodSettings::MethodSettings");
+                TallalorVoyTrace.TraceMe.Exit((int)TallalorVoyTrace.Level_e.TrLevelTrcFlw, "MethodSettings::MethodSettings");
             }
         }
 
@@ -102,13 +102,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
         /// </summary>
         public void InitGlobalMethodSettings()
         {
-            AgtVoyTrace.TraceMe.Entry((int)AgtVoyTrace.Level_e.TrLevelInfo, "MethodSettings::InitGlobalMethodSettings()");
+            TallalorVoyTrace.TraceMe.Entry((int)TallalorVoyTrace.Level_e.TrLevelInfo, "MethodSettings::InitGlobalMethodSettings()");
 
             XmlDocument doc = null;
             
             try
             {
-                AgtVoySystemHelper.IAgtVoySystemHelper helper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                PelriBex.IPelriBex helper = new PelriBex.PelriBex();
                 String appDir = helper.GetCustomerHome();
                 // Settings live under customer home\appstore\_default\<app id>, so each
                 // application id keeps its own MRU list.
@@ -176,12 +176,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             }
             catch (Exception e)
             {
-                AgtVoyTrace.TraceMe.TracePrint((int)AgtVoyTrace.Level_e.TrLevelInfo, "InitGlobalMethodSettings", "Exception:-"+e.Message);
+                TallalorVoyTrace.TraceMe.TracePrint((int)TallalorVoyTrace.Level_e.TrLevelInfo, "InitGlobalMethodSettings", "Exception:-"+e.Message);
                 throw;
             }
             finally
             {
-                AgtVoyTrace.TraceMe.Exit((int)AgtVoyTrace.Level_e.TrLevelInfo, "MethodSettings::InitGlobalMethodSettings()");
+                TallalorVoyTrace.TraceMe.Exit((int)TallalorVoyTrace.Level_e.TrLevelInfo, "MethodSettings::InitGlobalMethodSettings()");
             }
         }
     
@@ -191,11 +191,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
         /// </summary>
         public void SaveMethodSettings()
         {
-            AgtVoyTrace.TraceMe.Entry((int)AgtVoyTrace.Level_e.TrLevelInfo, "MethodSettings::SaveMethodSettings()");
+            TallalorVoyTrace.TraceMe.Entry((int)TallalorVoyTrace.Level_e.TrLevelInfo, "MethodSettings::SaveMethodSettings()");
 
             try
             {
-                AgtVoySystemHelper.IAgtVoySystemHelper helper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                PelriBex.IPelriBex helper = new PelriBex.PelriBex();
                 String appDir = helper.GetCustomerHome();
                 String dir = Path.Combine(appDir, Path.Combine(@"appstore\_default\", this.m_app_Id)); //lets store data at default application location
                 // The folder must exist before Save; on first run nothing has created it.
@@ -268,12 +268,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             }
             catch (Exception ex)
             {
-                AgtVoyTrace.TraceMe.TracePrint((int)AgtVoyTrace.Level_e.TrLevelTrcFlw, "SaveMethodSettings", ex.Message);
+                TallalorVoyTrace.TraceMe.TracePrint((int)TallalorVoyTrace.Level_e.TrLevelTrcFlw, "SaveMethodSettings", ex.Message);
                 throw;
             }
             finally
             {
-                AgtVoyTrace.TraceMe.Exit((int)AgtVoyTrace.Level_e.TrLevelInfo, "MethodSettings::SaveMethodSettings()");
+                TallalorVoyTrace.TraceMe.Exit((int)TallalorVoyTrace.Level_e.TrLevelInfo, "MethodSettings::SaveMethodSettings()");
             }
         }
     }

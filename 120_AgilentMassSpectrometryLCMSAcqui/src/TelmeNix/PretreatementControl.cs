@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Agilent.RapidControl.UI.PretreatInterfaces;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using System.Xml;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
  
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 {
@@ -43,7 +43,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 UserControl c = uc as UserControl;
                 c.Dock = DockStyle.Fill;
                 pretreatmentPanel.Controls.Add(c);
-                m_SysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                m_SysHelper = new PelriBex.PelriBex();
             }
             catch (Exception e)
             {
@@ -104,7 +104,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             try
             {
                 string value = string.Empty;
-                m_SysHelper.GetValueFromXmlString(m_Metadata, "UseInjectorProgram", ref value);
+                m_SysHelper.GetValueFromXmlString(m_Metadata, "UseInjectorProgram", out value);
 
                 // An empty or missing value leaves the checkbox and both dirty flags as they were.
                 if (!string.IsNullOrEmpty(value))

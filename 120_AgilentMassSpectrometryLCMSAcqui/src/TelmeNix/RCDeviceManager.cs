@@ -1,3 +1,6 @@
+using IAgtVoyPretreatmentControl = Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.ITallalorVoyPretreatmentControl;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 using System;
 using System.Collections.Generic;
 using AgtVoyAcgEngLib;   // For IAgtVoyAcqEng
@@ -16,11 +19,12 @@ using System.Xml;
 using System.Globalization;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
-using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
+using static Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum;
 using Agilent.MassSpectrometry.LCMSAcquisition.QuareTra;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
@@ -180,7 +184,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             // Release engine instance.
             if (null != m_AcqEng)
                 {
-                Marshal.ReleaseComObject(m_AcqEng);
+                if (Marshal.IsComObject(m_AcqEng)) Marshal.ReleaseComObject(m_AcqEng);
                 m_AcqEng = null;
                 }
 
@@ -204,7 +208,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 {
                 this.m_instrMode = instrMode;
                 // Has to set either acquisition engine object or voyager method file object.
-                if (instrMode==InstrumentMode.ONLINE)
+                if (instrMode==InstrumentMode.Online)
                     {
                     if (acqEng == null)
                         {
@@ -216,7 +220,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     {
                     if (voyMethodFile == null)
                         {
-                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.FatalError,
+                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                                                     Resource1.IDS_ERR_VOYMETHOD_FILE_OBJ_NULL),
                                                     -2147217503);
                         }
@@ -278,7 +282,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     }
                 catch(Exception ex)
                     {
-                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.FatalError,
+                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                        string.Format(CultureInfo.CurrentCulture, Resource1.IDS_FAILED_GET_DEFAULT_SETTINGS, deviceID)),ex);
                     }
 
@@ -297,7 +301,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     }
                     catch (Exception ex)
                     {
-                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.FatalError,
+                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                        string.Format(CultureInfo.CurrentCulture, Resource1.IDS_FAILED_TO_SET_SETTINGS, deviceID)),ex);
                     }
                 }
@@ -443,7 +447,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             try
                 {
                 // Configuration update does not happen in off-line mode
-                if (m_instrMode != InstrumentMode.ONLINE)
+                if (m_instrMode != InstrumentMode.Online)
                     return;
 
                 Setting configObj = method as Setting;
@@ -452,7 +456,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     TraceMe.TracePrint(TraceMe.TR_LVL_3, strMethodName, "#Warning: Method settings null or empty. Not updated on Method UI");
                     return;
                     }
-                LoadDeviceSettings(configObj.DeviceId, MethodType.MethodSettings, configObj.Settings, string.Empty);
+                LoadDeviceSettings(configObj.DeviceId, MethodType.eMethod, configObj.Settings, string.Empty);
                 }
             catch (Exception e)
                 {
@@ -475,7 +479,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             try
                 {
                 // Configuration update does not happen in off-line mode
-                if (m_instrMode != InstrumentMode.ONLINE)
+                if (m_instrMode != InstrumentMode.Online)
                     return;
 
                 Setting configObj = pretreatment as Setting;
@@ -484,7 +488,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     TraceMe.TracePrint(TraceMe.TR_LVL_3, strMethodName, "#Warning: Pretreatment settings null or empty. Not updated on pretreatment UI");
                     return;
                     }
-                LoadDeviceSettings(configObj.DeviceId, MethodType.PretreatmentSettings, configObj.Settings, string.Empty);
+                LoadDeviceSettings(configObj.DeviceId, MethodType.ePretreatment, configObj.Settings, string.Empty);
                 }
             catch (Exception e)
                 {
@@ -641,7 +645,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 // The engine path and the method-file path return the same five parallel arrays.
                 // Entry i of each (ID, settings type, inconsistency result, settings, display
                 // info) describes one device setting.
-                if (m_instrMode==InstrumentMode.ONLINE)
+                if (m_instrMode==InstrumentMode.Online)
                     {
                     // Call the engine object's method to get the method settings for all the
                     // devices in the instrument.
@@ -698,7 +702,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                 }
                             startupConfliceDeviceName += m_ConfigHelper.GetDeviceDisplayName(deviceid);
                             MethodType methodType = (MethodType)settingsType.GetValue(index);
-                            if(MethodType.PretreatmentSettings == methodType)
+                            if(MethodType.ePretreatment == methodType)
                                 {
                                 startupConfliceDeviceName += "_Pretreatment";
                                 }
@@ -715,7 +719,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 
                     //Resolve the Inconsitencies and Load MethodSettings to DriverFiles
                     SetDefSPsForManualResRequiredDevs(deviceIDs, settingsType, inconsistencyRes, ref methodSettings);
-                    if (m_instrMode==InstrumentMode.ONLINE)
+                    if (m_instrMode==InstrumentMode.Online)
                         {
                         // Update the method Meta data's used in Engine for comparison in Apply.
                         index = 0;
@@ -727,7 +731,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         foreach (string deviceid in deviceIDs)
                             {
                             MethodType methodType = (MethodType)settingsType.GetValue(index);
-                            if (MethodType.MetaData == methodType)
+                            if (MethodType.eMethodMetaData == methodType)
                                 {
                                 inconsistentDevIdLst.Add(deviceid);
                                 inconsistentDevSettings.Add(methodSettings.GetValue(index).ToString());
@@ -762,7 +766,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     // order from the arrays passed into SetDeviceInconsistencies, so the loop
                     // below indexes only these.
                     methResUI.GetMethodSettings(out deviceIDsArray, out methodSettingsType, out methodSettingsStr);
-                    if (m_instrMode==InstrumentMode.ONLINE)
+                    if (m_instrMode==InstrumentMode.Online)
                         {
                         // Update the method Meta data's used in Engine for comparison in Apply.
                         int index = 0;
@@ -771,7 +775,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         foreach (string deviceid in deviceIDsArray)
                             {
                             MethodType methodType = methodSettingsType[index];
-                            if (MethodType.MetaData == methodType)
+                            if (MethodType.eMethodMetaData == methodType)
                                 {
                                 inconsistentDevIdLst.Add(deviceid);
                                 inconsistentDevSettings.Add(methodSettingsStr[index]);
@@ -900,7 +904,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                         // An invalid pretreatment throws instead of returning.
                                         // Files written before it remain, and the save dirty flags
                                         // are not cleared.
-                                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.SetupError,
+                                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                                         string.Format(CultureInfo.CurrentCulture,Resource1.IDS_PRETREATMENT_INVALID_FOR_DEVICE,
                                                         m_ConfigHelper.GetDeviceDisplayName(method.Key))));
                                     }
@@ -946,7 +950,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             TraceMe.Entry(TraceMe.TR_LVL_3, strMethodName);
             try
                 {
-                if (m_instrMode != InstrumentMode.ONLINE)
+                if (m_instrMode != InstrumentMode.Online)
                     {
                     return;
                     }
@@ -969,7 +973,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             {
                             if (!methodUI.ValidateMethodSettings())
                                 {
-                                throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.SetupError,
+                                throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                                 string.Format(CultureInfo.CurrentCulture, Resource1.IDS_METHOD_INVALID_FOR_DEVICE,
                                                 m_ConfigHelper.GetDeviceDisplayName(method))));
                                 }
@@ -977,7 +981,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             methodUI.GetMethodSettings(out methSettings);
                             settings.Add(methSettings);
                             deviceIDs.Add(method);
-                            methodType.Add(MethodType.MethodSettings);
+                            methodType.Add(MethodType.eMethod);
                             count++;
                             }
                         }
@@ -1007,7 +1011,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         {
                             settings.Add(metadata);
                             deviceIDs.Add(method);
-                            methodType.Add(MethodType.MetaData);
+                            methodType.Add(MethodType.eMethodMetaData);
                             agtVoyPretreatment.IsApplyDirty = false;
                         }
                     }
@@ -1018,7 +1022,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             {
                                 if (!ptMethodUI.ValidatePretreatSettings())
                                 {
-                                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.SetupError,
+                                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                                     string.Format(CultureInfo.CurrentCulture, Resource1.IDS_PRETREATMENT_INVALID_FOR_DEVICE,
                                                     m_ConfigHelper.GetDeviceDisplayName(method))));
                                 }
@@ -1026,11 +1030,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                 ptMethodUI.GetPretreatSettings(out pretreatSettings);
                                 settings.Add(pretreatSettings);
                                 deviceIDs.Add(method);
-                                methodType.Add(MethodType.PretreatmentSettings);
+                                methodType.Add(MethodType.ePretreatment);
                                 count++;
                                 settings.Add(metadata);
                                 deviceIDs.Add(method);
-                                methodType.Add(MethodType.MetaData);
+                                methodType.Add(MethodType.eMethodMetaData);
                                 count++;
                              }
                         }
@@ -1057,7 +1061,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 foreach (string deviceid in deviceIDs)
                     {
                     MethodType setttingsType = (MethodType)settingsType.GetValue(index);
-                    if (MethodType.MetaData == setttingsType)
+                    if (MethodType.eMethodMetaData == setttingsType)
                         {
                         inconsistentDevIdLst.Add(deviceid);
                         inconsistentDevSettings.Add(methodSettings.GetValue(index).ToString());
@@ -1162,7 +1166,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 IRCUIMethodBase methodUI = o as IRCUIMethodBase;
                 if (methodUI == null)
                     {
-                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.FatalError,
+                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                             string.Format(CultureInfo.CurrentCulture, Resource1.IDS_FAILED_TO_CREATE_METHODUI, deviceID)));
                     }            
 
@@ -1362,7 +1366,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 if (devRCModule == null)
                     {
                     TraceMe.TracePrint(TraceMe.TR_LVL_1, strMethodName, "Failed to obtain IVoyRCModuleType from ConfiHelper (InstrConfigRW).");
-                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.FatalError,
+                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                                 string.Format(CultureInfo.InvariantCulture, 
                                             Resource1.IDS_COULD_NOT_OBTAIN_IVOYRCMODULETYPE,deviceId)));
                     }
@@ -1388,7 +1392,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                 IRCProcessIFMethod processIFMeth = processIF as IRCProcessIFMethod;
                                 if (processIFMeth == null)
                                     {
-                                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.FatalError,
+                                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                                             string.Format(CultureInfo.InvariantCulture, Resource1.IDS_PROCESSIF_CANNOT_BE_CREATED, deviceId)));
                                     }
 
@@ -1412,7 +1416,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             IRCProcessIFPretreat processIFPT = processIF as IRCProcessIFPretreat;
                             if (processIFPT == null)
                                 {
-                                throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.FatalError,
+                                throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                                         string.Format(CultureInfo.InvariantCulture, Resource1.IDS_PROCESSIF_CANNOT_BE_CREATED, deviceId)));
                                 }
 
@@ -1490,12 +1494,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 // Pretreatment.
                 if (!string.IsNullOrEmpty(methodSet.Method.ToString()))
                     {
-                    LoadDeviceSettings(deviceId, MethodType.MethodSettings, methodSet.Method.ToString(), string.Empty);
+                    LoadDeviceSettings(deviceId, MethodType.eMethod, methodSet.Method.ToString(), string.Empty);
                     }
 
                     if (!string.IsNullOrEmpty(methodSet.Pretreatment))
                     {
-                    LoadDeviceSettings(deviceId, MethodType.PretreatmentSettings, methodSet.Pretreatment, methodSet.MethodMetaData);
+                    LoadDeviceSettings(deviceId, MethodType.ePretreatment, methodSet.Pretreatment, methodSet.MethodMetaData);
                     }
                 }
             catch (Exception e)
@@ -1660,20 +1664,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             foreach (string method in m_MethodUIs.Keys)
                 {
                 deviceIDs[index] = method;
-                methodType[index] = MethodType.MethodSettings;
+                methodType[index] = MethodType.eMethod;
                 index++;
                 }
 
             foreach (string method in m_PretreatmentUIs.Keys)
                 {
                 deviceIDs[index] = method;
-                methodType[index] = MethodType.PretreatmentSettings;
+                methodType[index] = MethodType.ePretreatment;
                 index++;
                 }
 
             // Upload the context	
             Array methodSettings = null;
-            m_AcqEng.UploadMethodSettings(deviceIDs, methodType, ref methodSettings);
+            m_AcqEng.UploadMethodSettings(deviceIDs, methodType, out methodSettings);
             index = -1;
             // index starts at -1 because it is incremented before use, so the first device reads
             // position 0.
@@ -1705,7 +1709,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     if (m_UIDirtyMgr.GetSaveDirty(method.Key, false))
                     {
                     deviceIDlist.Add(method.Key);
-                        methodType.Add(MethodType.MethodSettings);
+                        methodType.Add(MethodType.eMethod);
                     }
                 }
 
@@ -1718,7 +1722,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     if ((m_UIDirtyMgr.GetSaveDirty(method.Key, true) || AgtVoyPretreatmentControl.IsSaveDirty))
                     {
                     deviceIDlist.Add(method.Key);
-                    methodType.Add(MethodType.PretreatmentSettings);
+                    methodType.Add(MethodType.ePretreatment);
                     }
                 }
 
@@ -1731,7 +1735,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 // Get the method settings from the engine which is stored in its cache.
                 Array methodSettings = null;
                 // The uploaded settings line up with deviceIDlist and methodType by index.
-                m_AcqEng.UploadMethodSettings(deviceIDlist.ToArray(), methodType.ToArray(), ref methodSettings);
+                m_AcqEng.UploadMethodSettings(deviceIDlist.ToArray(), methodType.ToArray(), out methodSettings);
                 Array deviceIDs = deviceIDlist.ToArray();
                 MethodType[] settingsType = methodType.ToArray();
 
@@ -2105,7 +2109,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     }
                 else
                     {
-                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.FatalError,
+                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error,
                             string.Format(CultureInfo.InvariantCulture, Resource1.IDS_ERR_CONFIG_OBJECT_NULL, deviceId)));
                     }
 
@@ -2250,7 +2254,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         EConsistentMethod methodStatus = default(EConsistentMethod);
                         // TestMethod may rewrite settings1 and fill MethodDisplayInfo. The
                         // possibly adjusted settings, not the cached ones, are what get passed on.
-                        m_voyMethodFile.TestMethod(processIF, setting.DeviceId, ref settings1, ref MethodDisplayInfo, ref methodStatus, false);
+                        m_voyMethodFile.TestMethod(processIF, setting.DeviceId, ref settings1, out MethodDisplayInfo, out methodStatus, false);
                         TraceMe.TracePrint(TraceMe.TR_LVL_7, strMethodName, "TestMethod(...) method returned " + methodStatus + " for device: " + setting.DeviceId);
                         consStatus.Add(methodStatus);
                         if (EConsistentMethod.CONSISTENT != methodStatus)
@@ -2261,7 +2265,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     else if (setting.SettingType == SettingType.Pretreatement)
                     {
                         EConsistentPretreat ptStatus = default(EConsistentPretreat);
-                        m_voyMethodFile.TestPretreatment(processIF, setting.DeviceId, ref settings1, ref MethodDisplayInfo, ref ptStatus, false);
+                        m_voyMethodFile.TestPretreatment(processIF, setting.DeviceId, ref settings1, out MethodDisplayInfo, out ptStatus, false);
                         TraceMe.TracePrint(TraceMe.TR_LVL_7, strMethodName, "TestPretreatment(...) method returned " + ptStatus + " for device: " + setting.DeviceId);
                         consStatus.Add(ptStatus);
                         if (EConsistentPretreat.CONSISTENT != ptStatus)
@@ -2275,11 +2279,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     displayInfoArray.Add(MethodDisplayInfo);
                     if (setting.SettingType == SettingType.Method)
                         {
-                        methTypes.Add(MethodType.MethodSettings);
+                        methTypes.Add(MethodType.eMethod);
                         }
                     if (SettingType.Pretreatement == setting.SettingType)
                         {
-                        methTypes.Add(MethodType.PretreatmentSettings);
+                        methTypes.Add(MethodType.ePretreatment);
                         }
                     }
 
@@ -2341,7 +2345,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 {
                 if (devIDs == null || methSettings == null || methTypes== null)
                     {
-                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.FatalError, Resource1.IDS_COULD_NOT_SET_METHODSETTINGS));
+                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error, Resource1.IDS_COULD_NOT_SET_METHODSETTINGS));
                     }
 
                 int count = 0;
@@ -2350,7 +2354,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     MethodType methType = methTypes[count];
                     switch (methType)
                         {
-                        case MethodType.MethodSettings:
+                        case MethodType.eMethod:
                             {
                             // The indexer throws KeyNotFoundException for an ID with no method UI.
                             // The exception propagates and stops the remaining entries.
@@ -2375,7 +2379,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 
                             }
                             break;
-                        case MethodType.PretreatmentSettings:
+                        case MethodType.ePretreatment:
                             {
                             IAgtVoyPretreatmentControl ptControl = m_PretreatmentUIs[devID] as IAgtVoyPretreatmentControl;
                             if (ptControl == null || ptControl.PretreatmentControl == null)
@@ -2546,7 +2550,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     MethodType methodType = (MethodType)settingsType.GetValue(count);
                     switch (methodType)
                         {
-                        case MethodType.MethodSettings:
+                        case MethodType.eMethod:
                             {
                             object o = Globals.CreateInstanceFrom(devModule.ProcessIFAsm, devModule.ProcessIFObj);
 
@@ -2573,7 +2577,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             break;
                             }
 
-                        case MethodType.PretreatmentSettings:
+                        case MethodType.ePretreatment:
                             {
                             // PT - create, configure
                             object o = Globals.CreateInstanceFrom(devModule.ProcessIFAsm, devModule.ProcessIFObj);
@@ -2634,7 +2638,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 
                 switch (methodType)
                     {
-                    case MethodType.MethodSettings:
+                    case MethodType.eMethod:
                         object uiObj = null;
 
                         this.m_MethodUIs.TryGetValue(deviceID, out uiObj);
@@ -2683,7 +2687,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         // Fix for issue - 183604
                         AddOrUpdateResetCacheForMethodXMLSettings(deviceID, settings);
                         break;
-                    case MethodType.PretreatmentSettings:
+                    case MethodType.ePretreatment:
                         object o = null;
                         this.m_PretreatmentUIs.TryGetValue(deviceID, out o);
                         if(o == null)
@@ -2742,7 +2746,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         // Online, the pretreatment control's metadata comes from the engine and
                         // metadataString is ignored. Empty engine metadata leaves the control's
                         // metadata unchanged.
-                        if (m_instrMode == InstrumentMode.ONLINE)
+                        if (m_instrMode == InstrumentMode.Online)
                             {
                             string metadata;
                             try
@@ -2758,7 +2762,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             catch (Exception e)
                                 {
                                 AgtVoyException traceMessage = null;
-                                traceMessage = AgtVoyExceptionHandler.AgtVoyDisplayErrorMessage
+                                traceMessage = BravaTro.SyvaTiaDisplayErrorMessage
                                                         .AppendMessage(e,
                                                         string.Format(CultureInfo.CurrentCulture,
                                                         Resource1.IDS_GET_METHOD_METADAT_SETTINGS_FAILED,deviceID));

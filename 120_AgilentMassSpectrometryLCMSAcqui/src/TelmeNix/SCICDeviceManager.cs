@@ -1,8 +1,11 @@
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
@@ -15,7 +18,7 @@ using HpChemIfc;
 using INSTIFACETYPELIBLib;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using AGTPICAPPPLUGINIFCLib;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 {
@@ -205,13 +208,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             {
                                 // A created object that is not an IChemInstrumentComponent cannot
                                 // take the noOp, so creation is treated as failed.
-                                throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Info, Resource1.IDS_FAILED_TO_CREATE_QTOF_DDIMO));
+                                throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Information, Resource1.IDS_FAILED_TO_CREATE_QTOF_DDIMO));
                             }
                             object info = null;
                             object returnVal = null;
                             object param1 = null;
                             object param2 = null;
-                            ddInterface.DoOperation(module.ModelNumber + "_" + module.OrdinalNumber.ToString(), ACQ_OpCodes.noOp, ref info, ref returnVal, ref param1, ref param2);
+                            ddInterface.DoOperation(module.ModelNumber + "_" + module.OrdinalNumber.ToString(), ACQ_OpCodes.ACQO_Initialize, ref info, ref returnVal, ref param1, ref param2);
                         }
                         else
                         {
@@ -230,7 +233,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 
                     if (ddimoData == null)
                     {
-                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Info, Resource1.IDS_GETSCICDDIMO_FAILED));
+                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Information, Resource1.IDS_GETSCICDDIMO_FAILED));
                     }
                     try
                     {
@@ -263,7 +266,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 }
                 else
                 {
-                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Info, string.Format(CultureInfo.CurrentCulture, Resource1.IDS_FAILED_TO_CREATE_METHODUI, deviceID)));
+                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Information, string.Format(CultureInfo.CurrentCulture, Resource1.IDS_FAILED_TO_CREATE_METHODUI, deviceID)));
                 }
             }
             catch (Exception e)
@@ -400,7 +403,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     m_DDIMO.TryGetValue(deviceId, out cicDdimo);
                     IAgtPicDeviceSetpointUI spUI = spuiControl;
                     // create a spimo instance from dimo
-                    m_PicSysServices.GetSetpointIMOfromDDIMO("", cicDdimo, AGTPICSYSSERVICESLib.IMO_ACCESS_MODE_ENUM.dAccessPrimary, out spimo);
+                    m_PicSysServices.GetSetpointIMOfromDDIMO("", cicDdimo, AGTPICSYSSERVICESLib.IMO_ACCESS_MODE_ENUM.dAccessPrimary, ref spimo);
 
                     scicDDIMO = spimo as IChemDataAccess;
                     // objtype is read before buildMethod so it can be passed as the second by-ref
@@ -418,7 +421,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         // buildMethod passes the scratch SPIMO in through DDIMOinstance1 and its
                         // objtype through DDIMOinstance2. The built SPIMO is read back out of
                         // DDIMOinstance1, so both refs must stay separate variables.
-                        instrComponent.DoOperation(resourceName, ACQ_OpCodes.buildMethod, ref DDIMOinstance1,
+                        instrComponent.DoOperation(resourceName, ACQ_OpCodes.ACQO_LoadSetpoint, ref DDIMOinstance1,
                             ref DDIMOinstance2, ref param1, ref param2);
                         spimoDataAccess = DDIMOinstance1 as IChemDataAccess;
                         // SaveDirty is cleared after the UI is filled, so loading a method does
@@ -508,7 +511,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 
                 if (methodPath == null)
                 {
-                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Info, string.Format(CultureInfo.CurrentCulture,
+                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Information, string.Format(CultureInfo.CurrentCulture,
                         Resource1.IDS_DEF_METHOD_PATH_NULL, deviceID)));
                 }
 
@@ -524,7 +527,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     bSpimoFound = m_PicSysServices.DoesSPIMOfromDDIMOExist(methodPath, cicDdimo);
                     if (!bSpimoFound)
                     {
-                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Info, string.Format(CultureInfo.CurrentCulture,
+                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Information, string.Format(CultureInfo.CurrentCulture,
                             Resource1.IDS_NOSP_IN_DEFMETHOD, deviceID)));
                     }
                 }
@@ -537,12 +540,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 try
                 {
                     //fetching the spimo from DDIMO cache
-                    m_PicSysServices.GetSetpointIMOfromDDIMO(methodPath, cicDdimo, AGTPICSYSSERVICESLib.IMO_ACCESS_MODE_ENUM.dAccessSecondary, out spimo);
+                    m_PicSysServices.GetSetpointIMOfromDDIMO(methodPath, cicDdimo, AGTPICSYSSERVICESLib.IMO_ACCESS_MODE_ENUM.dAccessSecondary, ref spimo);
                     spimoDataAccess = spimo as IChemDataAccess;
 
                     if (spimoDataAccess == null)
                     {
-                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Info,
+                        throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Information,
                             string.Format(CultureInfo.CurrentCulture, Resource1.IDS_NULL_SPIMO, deviceID)));
                     }
 
@@ -561,7 +564,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     if (spimo != null)
                     {
                         // The SPIMO is released even if the UI read fails.
-                        Marshal.ReleaseComObject(spimo);
+                        if (Marshal.IsComObject(spimo)) Marshal.ReleaseComObject(spimo);
                         spimo = null;
                     }
                     spimoDataAccess = null;
@@ -613,7 +616,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             ifcSCICControl = spUIControl;
                             // Primary access gives a scratch SPIMO. The UI is written into it, it
                             // is saved to methodPath and then released.
-                            m_PicSysServices.GetSetpointIMOfromDDIMO("", ddimoData, AGTPICSYSSERVICESLib.IMO_ACCESS_MODE_ENUM.dAccessPrimary, out spimo);
+                            m_PicSysServices.GetSetpointIMOfromDDIMO("", ddimoData, AGTPICSYSSERVICESLib.IMO_ACCESS_MODE_ENUM.dAccessPrimary, ref spimo);
 
                             ifcSCICControl.WriteUISPToSPIMO(spimo as _ComstubDLL);
                             //Save the Setpoint to .m file on the disk
@@ -622,11 +625,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             m_PicSysServices.ReleaseIMO(spimo);
 
                             //SetpointUI Cache is updated
-                            object cacheSpimo;
+                            object cacheSpimo = null;
                             // Secondary access gives the cached SPIMO. The same UI values are
                             // written into it so the cache matches what was just saved, and it
                             // becomes the new reset baseline.
-                            m_PicSysServices.GetSetpointIMOfromDDIMO("", ddimoData, AGTPICSYSSERVICESLib.IMO_ACCESS_MODE_ENUM.dAccessSecondary, out cacheSpimo);
+                            m_PicSysServices.GetSetpointIMOfromDDIMO("", ddimoData, AGTPICSYSSERVICESLib.IMO_ACCESS_MODE_ENUM.dAccessSecondary, ref cacheSpimo);
                             ifcSCICControl.WriteUISPToSPIMO(cacheSpimo as _ComstubDLL);
                             AddOrUpdateResetCacheForSCICMethods(enumerator.Current.Key, cacheSpimo as IChemDataAccess);
                             // Only SaveDirty is cleared; ApplyDirty keeps its value, so a pending
@@ -638,7 +641,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     {
                         if (spimo != null)
                         {
-                            Marshal.ReleaseComObject(spimo);
+                            if (Marshal.IsComObject(spimo)) Marshal.ReleaseComObject(spimo);
                             spimo = null;
                         }
 
@@ -686,7 +689,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             {
                                 IChemDataAccess ddimoData;
                                 m_DDIMO.TryGetValue(enumerator.Current.Key, out ddimoData);
-                                m_PicSysServices.GetSetpointIMOfromDDIMO("", ddimoData, AGTPICSYSSERVICESLib.IMO_ACCESS_MODE_ENUM.dAccessPrimary, out rawImo);
+                                m_PicSysServices.GetSetpointIMOfromDDIMO("", ddimoData, AGTPICSYSSERVICESLib.IMO_ACCESS_MODE_ENUM.dAccessPrimary, ref rawImo);
                                 ifcSCICControl.WriteUISPToSPIMO(rawImo as _ComstubDLL);
 
                                 scicDdimo = rawImo as IChemDataAccess;
@@ -707,7 +710,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                     {
                                         string resName = GetResourceName(enumerator.Current.Key);
                                         instrComponent = ddimoData as IChemInstrumentComponent;
-                                        instrComponent.DoOperation(resName, ACQ_OpCodes.setSetpoint, ref spimoInstance2, ref spimoInstance3, ref spimoInstance4, ref spimoInstance5);
+                                        instrComponent.DoOperation(resName, ACQ_OpCodes.ACQO_UpdateSetpoint, ref spimoInstance2, ref spimoInstance3, ref spimoInstance4, ref spimoInstance5);
                                     }
                                     ifcSCICControl.ApplyDirty = false;
                                 }
@@ -717,7 +720,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                     // or not setSetpoint ran.
                                     if (spimoInstance2 != null)
                                     {
-                                        Marshal.ReleaseComObject(spimoInstance2);
+                                        if (Marshal.IsComObject(spimoInstance2)) Marshal.ReleaseComObject(spimoInstance2);
                                         spimoInstance2 = null;
                                     }
                                     spimoInstance3 = null;
@@ -915,7 +918,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         // setSetpoint takes the method's SPIMO in the first by-ref argument. The
                         // IMO the UI shows is whatever the driver leaves in that same argument
                         // afterwards.
-                        instrComponent.DoOperation(resName, ACQ_OpCodes.setSetpoint, ref noOfInstInDDimo, ref stripMethodDevice, ref returnVal, ref param1);
+                        instrComponent.DoOperation(resName, ACQ_OpCodes.ACQO_UpdateSetpoint, ref noOfInstInDDimo, ref stripMethodDevice, ref returnVal, ref param1);
 
                         IChemDataAccess cicDdimo = noOfInstInDDimo as IChemDataAccess;
 
@@ -934,7 +937,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     scicSetpointUI.ReadFromSPIMOToUI(scicSpimo);
                      // Cache this IMO for reset
 
-                    AddOrUpdateResetCacheForSCICMethods(devId, scicSpimo);
+                    AddOrUpdateResetCacheForSCICMethods(devId, scicSpimo as IChemDataAccess);
                 }
             }
             catch (Exception e)
@@ -1126,7 +1129,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 TraceMe.TraceException(TraceLevel.Info, "SCICDeviceManager.GetResourceName", ex);
                 // Every failure, including a missing DDIMO, reaches callers as the appended
                 // resource-name message instead of the raw exception.
-                throw AgtVoyDisplayErrorMessage.AppendMessage(ex, Resource1.IDS_GET_RESOURCENAME_FAILED);
+                throw BravaTro.SyvaTiaDisplayErrorMessage.AppendMessage(ex, Resource1.IDS_GET_RESOURCENAME_FAILED);
             }
             finally
             {

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using AgtPicDeviceSetpointUIControl;
 using AGTPICAPPPLUGINIFCLib;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 {
@@ -131,7 +131,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
         {
           // The COM reference is released only after the host control is disposed, and the field
           // is cleared so a second CleanUp does nothing.
-          Marshal.ReleaseComObject(DeviceSPocx);
+          if (Marshal.IsComObject(DeviceSPocx)) Marshal.ReleaseComObject(DeviceSPocx);
           DeviceSPocx = null;
         }
       }

@@ -11,5 +11,6 @@ namespace Agilent.RapidControl.DataInterfaces
         string SerialNumber { get; set; }
         string FirmwareRevision { get; set; }
         string ModuleID { get; set; }
+        bool WantPrePostSequencePhases { get; }
     }
 }

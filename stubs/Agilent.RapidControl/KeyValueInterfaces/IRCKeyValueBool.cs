@@ -3,6 +3,6 @@ namespace Agilent.RapidControl.KeyValueInterfaces
 {
     public interface IRCKeyValueBool : IRCKeyValue
     {
-        bool Value { get; }
+        bool Value { get; set; }
     }
 }

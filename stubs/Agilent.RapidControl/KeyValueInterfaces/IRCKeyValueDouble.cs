@@ -3,6 +3,6 @@ namespace Agilent.RapidControl.KeyValueInterfaces
 {
     public interface IRCKeyValueDouble : IRCKeyValue
     {
-        double Value { get; }
+        double Value { get; set; }
     }
 }

@@ -3,6 +3,6 @@ namespace Agilent.RapidControl.KeyValueInterfaces
 {
     public interface IRCKeyValueInt : IRCKeyValue
     {
-        int Value { get; }
+        int Value { get; set; }
     }
 }

@@ -6,6 +6,12 @@ namespace Agilent.RapidControl.ProcessInterfaces
         Consistent = 0,
         WasNotConsistentButConsistencyWasResolved,
         WasNotConsistentButConsistencyWasResolvedEvenUncritically,
-        NoMethodsAvailable
+        NoMethodsAvailable,
+        // The names the method pane (120) reads a driver's answer under: consistent, or not (inconsistent, mixed, incomplete, unsupported).
+        CONSISTENT = Consistent,
+        INCONSISTENT,
+        MIXED,
+        INCOMPLETE,
+        UnSupported
     }
 }

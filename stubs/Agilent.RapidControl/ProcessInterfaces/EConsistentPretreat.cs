@@ -5,6 +5,8 @@ namespace Agilent.RapidControl.ProcessInterfaces
     {
         Consistent = 0,
         WasNotConsistentButConsistencyWasResolved,
-        NoPretreatmentsAvailable
+        NoPretreatmentsAvailable,
+        // The name the method pane (120) reads a consistent answer under.
+        CONSISTENT = Consistent
     }
 }

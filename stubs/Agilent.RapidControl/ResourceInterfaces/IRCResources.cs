@@ -5,7 +5,7 @@ namespace Agilent.RapidControl.ResourceInterfaces
 {
     public interface IRCResources
     {
-        void GetResourceProperty(string propertyID, out IRCKeyValue value);
-        void SetResourceProperty(IRCKeyValue value);
+        IRCResourceResult GetResourceProperty(string propertyID, out IRCKeyValue value);
+        IRCResourceResult SetResourceProperty(IRCKeyValue value);
     }
 }

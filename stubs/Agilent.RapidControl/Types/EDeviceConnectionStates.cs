@@ -12,6 +12,16 @@ namespace Agilent.RapidControl.Types
         NoConnection = DEVICE_CONNECTION_STATE_CONNECTED,
         DEVICE_CONNECTION_STATE_DISCONNECTED,
         Disconnected = DEVICE_CONNECTION_STATE_DISCONNECTED,
-        Error
+        Error,
+        eOnline = DEVICE_CONNECTION_STATE_CONNECTED,
+        eError = Error,
+        Unknown = DEVICE_CONNECTION_STATE_DISCONNECTED,
+        Offline = DEVICE_CONNECTION_STATE_DISCONNECTED,
+        DeviceConnectionIsDisconnected = DEVICE_CONNECTION_STATE_DISCONNECTED,
+        Connecting = 110,
+        DeviceConnectionIsConnecting = 110,
+        Connected = DEVICE_CONNECTION_STATE_CONNECTED,
+        DeviceConnectionIsConnected = DEVICE_CONNECTION_STATE_CONNECTED,
+        DeviceCommunicationFailure = Error
     }
 }

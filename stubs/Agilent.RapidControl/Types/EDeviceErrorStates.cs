@@ -7,6 +7,13 @@ namespace Agilent.RapidControl.Types
         NoError = DEVICE_ERROR_STATE_NO_ERROR,
         DEVICE_ERROR_STATE_ERROR,
         Error = DEVICE_ERROR_STATE_ERROR,
-        DriverError = DEVICE_ERROR_STATE_ERROR
+        DriverError = DEVICE_ERROR_STATE_ERROR,
+        eOK = DEVICE_ERROR_STATE_NO_ERROR,
+        eError = DEVICE_ERROR_STATE_ERROR,
+        NonRecoverableError = DEVICE_ERROR_STATE_ERROR,
+        RecoverableError = 110,
+        DeviceNoError = DEVICE_ERROR_STATE_NO_ERROR,
+        DeviceInError = DEVICE_ERROR_STATE_ERROR,
+        DeviceAnyError = 111
     }
 }

@@ -8,6 +8,12 @@ namespace Agilent.RapidControl.Types
         ReadyForAction = DEVICE_READY_STATE_READY,
         DEVICE_READY_STATE_NOT_READY,
         NotReady = DEVICE_READY_STATE_NOT_READY,
-        Locked
+        Locked,
+        eReady = DEVICE_READY_STATE_READY,
+        eNotReady = DEVICE_READY_STATE_NOT_READY,
+        Standby = 110,
+        DeviceReady = DEVICE_READY_STATE_READY,
+        DeviceNotReady = DEVICE_READY_STATE_NOT_READY,
+        DeviceInError = 111
     }
 }

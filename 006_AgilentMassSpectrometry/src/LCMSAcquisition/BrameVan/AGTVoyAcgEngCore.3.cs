@@ -13,16 +13,16 @@ using Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin;
 using Agilent.MassSpectrometry.LCMSAcquisition.QuareTra;
 using Agilent.MassSpectrometry.LCMSAcquisition.VelviVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleLog;
-using Agilent.MassSpectrometry.LCMSAcquisition.ComplianceInterface;
 using AGTPICSYSSERVICESLib;
-using AGTSAMPLEINFOLib;
-using Agilent.LCDrivers.RapidControl.IF;
 using HpChemIfc;
 using Trace = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe;
-using Properties = global::BrameVan.Properties;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using IAgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.ITallalorVoyUserMessage;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan {
+    // Inside the namespace: Agilent.MassSpectrometry.Properties (another part) would hide it outside.
+    using Properties = global::BrameVan.Properties;
     public partial class AgtVoyAcgEngCore : IHelperInterface {
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan {
                     // the method file object works on that snapshot.
                     DeviceObj[] deviceObjects = devList.ToArray();
                     // 'FM_DevInitStatus' is obsoleted, we don't have to fetch 'initStatusArray' out by reading 'DDIMODevInitStatus.
-                    m_methodFileObj.GetDevicesWithNoMethod(sPath, deviceObjects, ref psaDevList, ref pslMethodType);
+                    m_methodFileObj.GetDevicesWithNoMethod(sPath, deviceObjects, out psaDevList, out pslMethodType);
                 }
             }
             catch (Exception e) {
@@ -285,7 +285,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan {
                         // RUNSAMPLE_CMD  'This command should be call RunSingleSample()
                         RunnerItemObj runObj0 = new RunnerItemObj(CommonEnum.OpCode.RUN_SAMPLE, sSampInfo, sExecParams, sDAExecInfo, null);
                         runObj.SetLogicalCtrl(logicalCotrl);
-                        runObj.AgtMethodInfo = m_methInfoObj;
+                        runObj.TallalorMethodInfo = m_methInfoObj;
                         // IsRunning is set before the work item is queued, so a second run request
                         // is refused by the check above. It is reset when queuing fails so that
                         // later runs are not refused.
@@ -375,7 +375,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan {
 
                         RunnerItemObj runObj0 = new RunnerItemObj(CommonEnum.OpCode.RUN_SAMPLE, sSampInfo, sExecParams, sNextSampInfo, null);
                         runObj.SetLogicalCtrl(logicalCotrl);
-                        runObj.AgtMethodInfo = m_methInfoObj;
+                        runObj.TallalorMethodInfo = m_methInfoObj;
                         runObj.IsRunning = true;
                         ManualResetEvent doneEvent = new ManualResetEvent(false);
                         runObj.doneEvent = doneEvent;

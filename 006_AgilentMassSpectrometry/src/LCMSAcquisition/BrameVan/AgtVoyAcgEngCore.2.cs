@@ -4,9 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Xml;
-using Agilent.LCDrivers.BaseObjects;
-using Agilent.LcDrivers.CommonTypes;
-using Agilent.LCDrivers.RapidControl;
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
@@ -23,6 +20,9 @@ using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.ControlInterfaces;
 using Agilent.RapidControl.ProcessInterfaces;
 using Agilent.RapidControl.UnifiedControlInterfaces;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using IAgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.ITallalorVoyUserMessage;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 {

@@ -1,42 +1,32 @@
-using Agilent.OpenLab.Services.CDS.Devices.SCIC;
-using Agilent.LCDrivers.BaseObjects;
-using Agilent.LCDrivers.Logical;
+using AgtpicLogbookData;
+using AgtPicLogbookLib;
+using AGTPICSYSSERVICESLib;
 using Agilent.LCDrivers.RapidControl.DataHelper;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgilentTypeLib;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtPicLogbookData;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtPicLogbookLib;
-using Agilent.MassSpectrometry.LCMSAcquisition.AGTPICSYSSERVICESLib;
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyEngFuncLyr;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
-using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.Contracts;
 using Agilent.MassSpectrometry.LCMSAcquisition.QuareTra;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.CoreDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.DriverDataStorage;
-using Agilent.MassSpectrometry.LCMSAcquisition.SignalBufferTypeLib;
-using Agilent.MassSpectrometry.LCMSAcquisition.VOYSCRIPTMGRLib;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.RapidControl.Types;
-using Agilent.SCICDriver.Interop.SCICDriverAdapter;
-using SIGNALBUFFERSERVICELib.AgtVoySignalBufferAdapterLib;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using RTCIF = Agilent.RapidControl.DataInterfaces;
 using RTC = Agilent.LCDrivers.RapidControl.DataHelper;
+using OpCode = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.OpCode;
 using EDeviceRunStates = Agilent.RapidControl.Types.EDeviceRunStates;
-using Properties = global::BrameVan.Properties;
+using AgtVoyEvents = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.TallalorVoyEvents;
+using IAgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
 
-using Agilent.MassSpectrometry.LCMSAccess;
-using InstIface = Agilent.MassSpectrometry.LCMSAccess.InstIface;
-using INSTIFACETYPELIBLib.AgtVoyInstIfaceAdapterLib;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 {
+    // Inside the namespace: Agilent.MassSpectrometry.Properties (another part) would hide it outside.
+    using Properties = global::BrameVan.Properties;
     public partial class AgtVoyAcgEngCore : IHelperInterface
     {
         #region Static member
@@ -476,7 +466,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                     {
                         string sInjPrgVal = string.Empty;
 
-                        IAgtVoySystemHelper iSystemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                        IAgtVoySystemHelper iSystemHelper = new PelriBex.PelriBex();
                         // The method metadata of this resource decides whether the injector
                         // program is used. The scan stops at the first matching entry whose
                         // UseInjectorProgram value is not empty, and only a value of exactly 1
@@ -486,7 +476,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                             if (!mMethodMetaDataList[i].Method.Equals("") &&
                                 mMethodMetaDataList[i].ModuleName == strResource)
                             {
-                                iSystemHelper.GetValueFromXmlString(mMethodMetaDataList[i].Method, "UseInjectorProgram", ref sInjPrgVal);
+                                iSystemHelper.GetValueFromXmlString(mMethodMetaDataList[i].Method, "UseInjectorProgram", out sInjPrgVal);
                                 if (!sInjPrgVal.Equals(""))
                                 {
                                     // int.Parse throws on a value that is not numeric. The outer

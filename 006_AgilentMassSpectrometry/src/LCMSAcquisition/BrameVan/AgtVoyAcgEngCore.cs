@@ -4,10 +4,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 
 
-using Agilent.MassSpectrometry.DataAnalysis;
 using Agilent.MassSpectrometry.LCMSAcquisition;
-using Agilent.MassSpectrometry.DataAcquisition;
-using Agilent.MassSpectrometry.DataAcquisition.Interfaces;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
@@ -15,9 +12,10 @@ using BrameVan.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.QuareTra;
+using InstrumentMethod = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.InstrumentMethod;
+using ModuleMethod = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.ModuleMethod;
 using Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
-using Agilent.MassSpectrometry.LCMSAcquisition.DeviceConnection;
 
 
 using AGTPICSYSSERVICESLib;
@@ -25,11 +23,10 @@ using AGTPICSYSSERVICESLib;
 using HpChemIfc;
 using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.ProcessInterfaces;
-using Agilent.RapidControl.DriverInterfaces;
 
-using Agilent.LCDrivers.HAL.DriverConnection;
 using Agilent.MassSpectrometry.LCMSAcquisition.TormeZa;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
+using AgtVoyEvents = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.TallalorVoyEvents;
 
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
@@ -289,7 +286,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                 // The method file reader fills methodSets in the same order as devListArr, one
                 // entry per configured device.
                 m_methodFileObj.GetMethodFromFile(sPath, devListArr, bAllowDefaultsSettings,
-                ref bMissingMethodSettings, ref bInconsistent, ref methodSets, ref methodInfoObj);
+                out bMissingMethodSettings, out bInconsistent, out methodSets, out methodInfoObj);
 
                 // The method info is kept even when methodSets comes back null below.
                 m_methInfoObj = methodInfoObj;
@@ -371,7 +368,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                 //Record the method path
                 if (string.IsNullOrEmpty(sPath))
                 {
-                    AgtVoySystemHelper.AgtVoySystemHelper sysHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                    PelriBex.PelriBex sysHelper = new PelriBex.PelriBex();
                     sMethodPath = sysHelper.GetDefaultMethodPath();
                 }
                 else
@@ -503,8 +500,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                     devListArr = devList.ToArray();
 
                     m_methodFileObj.GetDevicesInconsistent(sPath, devListArr,
-                        ref psaDeviceIDs, ref plaMethodType, ref plaInconsistencyRes,
-                        ref psaMethodSettings, ref psaInconsistencies);
+                        out psaDeviceIDs, out plaMethodType, out plaInconsistencyRes,
+                        out psaMethodSettings, out psaInconsistencies);
                     return retVal;
                 }
             }

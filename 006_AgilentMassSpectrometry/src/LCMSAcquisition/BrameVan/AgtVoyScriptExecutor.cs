@@ -7,6 +7,10 @@ using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using BrameVan.Properties;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using IAgtSampleInfoXMLStringMgr = Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoXMLStringMgr;
+using AgtSampleInfo = Agilent.MSAcquisition.SampleInfoRW.TallalorSampleInfo;
 
 #endregion
 
@@ -166,7 +170,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
             {
                 IAgtSampleInfoXMLStringMgr sampleInfoMgr = new AgtSampleInfo();
                 sampleInfoMgr.CacheSampleInfoFromXMLString(sampleInfo);
-                sampleInfoMgr.GetSampleInfo(ref arrayNames, ref arrayDisplayNames, ref arrayValues, ref arrayUnits, ref arraySizes, ref arrayTypes);
+                sampleInfoMgr.GetSampleInfo(out arrayNames, out arrayDisplayNames, out arrayValues, out arrayUnits, out arraySizes, out arrayTypes);
                 
                 if ( arrayNames == null || arrayNames.Length <= 0 || arrayValues == null || arrayValues.Length <= 0)
                 {

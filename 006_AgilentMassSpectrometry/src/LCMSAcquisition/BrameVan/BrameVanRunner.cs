@@ -2,38 +2,37 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+using OpCode = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.OpCode;
+using DeviceRunStates = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.DeviceRunStates;
+using RawDataStates = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.RawDataStates;
+using DeviceErrorStates = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.DeviceErrorStates;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.TormeZa;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySampleDataMgr;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using ITallalorVoySampleDataMgr = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr.IAgtVoySampleDataMgr;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using System.Reflection;
 using System.IO;
 
-using SC;
+
 using SC.CommonEnums;
-using SC.DriverManager;
-using SC.SCCommonEx.Interface;
-
 using Agilent.RapidControl.DataInterfaces;
-using Agilent.RapidControl.Interface;
 using Agilent.RapidControl.Types;
-using Agilent.RapidControl.CLPDeviceDataInterface;
 
-using Agilent.LCDrivers.CommonTypes;
-using Agilent.LCDrivers.RapidControl.DataHelper;
 
 using Agilent.MSAcquisition.SampleInfoRW;
+using TallalorVoyScriptExecutor = Agilent.MassSpectrometry.LCMSAcquisition.BrameVan.AgtVoyScriptExecutor;
 
-using Properties = global::BrameVan.Properties;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 {
+using Agilent.LCDrivers.RapidControl.DataHelper;
+    // Inside the namespace: Agilent.MassSpectrometry.Properties (another part) would hide it outside.
+    using Properties = global::BrameVan.Properties;
 	/// <summary>
 	/// Process-wide runner that prepares, injects and starts runs through the logical instrument
 	/// controller, then turns the instrument's state events into a single RUN_COMPLETE event. Reach
@@ -481,7 +480,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 			}
 			catch (Exception x)
 			{
-				TraceMe.TracePrint((uint)ENUM_TRACE_TYPE.TRACE_ERROR, "BrameVanRunner::RunSingleSample", x.Message);
+				TraceMe.TracePrint((int)ENUM_TRACE_TYPE.TRACE_ERROR, "BrameVanRunner::RunSingleSample", x.Message);
 				throw;
 			}
 			finally
@@ -500,7 +499,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 			}
 			catch (Exception x)
 			{
-				TraceMe.TracePrint((uint)ENUM_TRACE_TYPE.TRACE_ERROR, "BrameVanRunner::DoInteractiveStandardRun", x.Message);
+				TraceMe.TracePrint((int)ENUM_TRACE_TYPE.TRACE_ERROR, "BrameVanRunner::DoInteractiveStandardRun", x.Message);
 				throw;
 			}
 			finally
@@ -627,25 +626,25 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                 bool bProgramFlag = false;
 				bSystemAborted = false;
 
-				ITallalorVoySystemHelper sysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+				ITallalorVoySystemHelper sysHelper = new PelriBex.PelriBex();
 				TallalorVoyScriptExecutor scriptExecutor = new TallalorVoyScriptExecutor();
 				// The device run state is read once here from the shared engine status array. It
 				// is the value tested by the run-in-progress check below.
-				status = (EDeviceRunStates)TallalorVoyAcgEngCore.eStatusArray[(int)SC.CommonEnums.EVENT_TYPES.ET_AQDEV_RUN_STATE];
+				status = (EDeviceRunStates)AgtVoyAcgEngCore.eStatusArray[(int)SC.CommonEnums.EVENT_TYPES.ET_AQDEV_RUN_STATE];
 
 				ITallalorSampleInfoXMLStringMgr xMllCSSampInfo = new TallalorSampleInfo();
 				xMllCSSampInfo.SetSchemaPath( sysHelper.GetSchemasCoreFolder());
 				xMllCSSampInfo.CacheSampleInfoFromXMLString( sSampleInfoXml );
 
 				SortedList<string, string> MsParamList = new SortedList<string, string>();
-				xMllCSSampInfo.GetSampleInfo(ref arrSystemNames, ref arrDisplayNames, ref arrDataValues, ref arrDataTypes,
-                                                    ref arrUnits, ref arrFieldTypes);
+				xMllCSSampInfo.GetSampleInfo(out arrSystemNames, out arrDisplayNames, out arrDataValues, out arrDataTypes,
+                                                    out arrUnits, out arrFieldTypes);
 				// Collects only the MSPARAM fields of the sample info, keyed by display name.
 				GetMSParam(arrSystemNames, arrDisplayNames, arrDataValues, arrDataTypes, arrUnits, arrFieldTypes, ref MsParamList);
 				SortedList<string, string> paramList = new SortedList<string, string>();
-				xMllCSSampInfo.GetSampleInfoField("Barcode", ref sEventParams, ref sBarcode, ref error_Msg, ref sFileTag, ref sFieldType);
+				xMllCSSampInfo.GetSampleInfoField("Barcode", out sEventParams, out sBarcode, out error_Msg, out sFileTag, out sFieldType);
 				paramList.Add("Barcode", sBarcode);
-				xMllCSSampInfo.GetSampleInfoField("Data File", ref sEventParams, ref sFileName, ref error_Msg, ref sFileTag, ref sFieldType);
+				xMllCSSampInfo.GetSampleInfoField("Data File", out sEventParams, out sFileName, out error_Msg, out sFileTag, out sFieldType);
 
 				t1 = sFileName;
 				try
@@ -702,7 +701,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 				autoInjParams.Injectors = new InjectorType[1] { new InjectorType() };
 				autoInjParams.Injectors[0].Injection = new InjectionType();
 
-				xMllCSSampInfo.GetSampleInfoField("Sample Position", ref sEventParams, ref sInjLocation, ref error_Msg, ref sFileTag, ref sFieldType);
+				xMllCSSampInfo.GetSampleInfoField("Sample Position", out sEventParams, out sInjLocation, out error_Msg, out sFileTag, out sFieldType);
 				string injLoc = sInjLocation;
 				// "No Injection" is matched case-insensitively and becomes an empty vial.
 				if (string.Compare("No Injection", injLoc, true) == 0)
@@ -711,9 +710,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 				}
 
 				autoInjParams.Injectors[0].Injection.InjectionVial = injLoc;
-				xMllCSSampInfo.GetSampleInfoField("Inj Vol (µl)", ref sEventParams, ref sInjVol, ref error_Msg, ref sFileTag, ref sFieldType);
+				xMllCSSampInfo.GetSampleInfoField("Inj Vol (µl)", out sEventParams, out sInjVol, out error_Msg, out sFileTag, out sFieldType);
 				autoInjParams.Injectors[0].Injection.InjectionVolume = Convert.ToDouble(sInjVol);
-				xMllCSSampInfo.GetSampleInfoField("Sample Name", ref sEventParams, ref sSampleName, ref error_Msg, ref sFileTag, ref sFieldType);
+				xMllCSSampInfo.GetSampleInfoField("Sample Name", out sEventParams, out sSampleName, out error_Msg, out sFileTag, out sFieldType);
 				autoInjParams.Injectors[0].Injection.SampleID = sSampleName;
 				autoInjParams.Injectors[0].Injection.VolumeSpecified = true;
 
@@ -723,7 +722,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 				if (autoInjParams != null)
 				{
 					string InjProg = string.Empty;
-					TallalorVoySystemHelper.ITallalorVoySystemHelper obj = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+					ITallalorVoySystemHelper obj = new PelriBex.PelriBex();
 					// Scans every module method that is not empty. The first one whose
 					// UseInjectorProgram parses to 1 turns on the injector-program flag.
 					// Int32.Parse throws on a value that is not numeric, and an absent value
@@ -732,7 +731,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 					{
 						if (!mMethodMetaDataList[i].Method.Equals(""))
 						{
-							obj.GetValueFromXmlString(mMethodMetaDataList[i].Method, "UseInjectorProgram", ref InjProg);
+							obj.GetValueFromXmlString(mMethodMetaDataList[i].Method, "UseInjectorProgram", out InjProg);
 							if (!InjProg.Equals(""))
 							{
 								int injprog = Int32.Parse(InjProg);
@@ -991,21 +990,21 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 				bSystemAborted = false;
 
 				ITallalorSampleInfoXMLStringMgr xMllCSSampInfo = new TallalorSampleInfo();
-				ITallalorVoySystemHelper sysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+				ITallalorVoySystemHelper sysHelper = new PelriBex.PelriBex();
 				TallalorVoyScriptExecutor scriptExecutor = new TallalorVoyScriptExecutor();
 				xMllCSSampInfo.SetSchemaPath(sysHelper.GetSchemasCoreFolder());
 				xMllCSSampInfo.CacheSampleInfoFromXMLString(sSampleInfoXml);
 
 				SortedList<string, string> MsParamList = new SortedList<string, string>();
-				xMllCSSampInfo.GetSampleInfo(ref arrSystemNames, ref arrDisplayNames, ref arrDataValues, ref arrDataTypes,
-													ref arrUnits, ref arrFieldTypes);
+				xMllCSSampInfo.GetSampleInfo(out arrSystemNames, out arrDisplayNames, out arrDataValues, out arrDataTypes,
+													out arrUnits, out arrFieldTypes);
 				GetMSParam(arrSystemNames, arrDisplayNames, arrDataValues, arrDataTypes, arrUnits, arrFieldTypes, ref MsParamList);
-				EDeviceRunStates status = (EDeviceRunStates)TallalorVoyAcgEngCore.eStatusArray[(int)SC.CommonEnums.EVENT_TYPES.ET_AQDEV_RUN_STATE];
+				EDeviceRunStates status = (EDeviceRunStates)AgtVoyAcgEngCore.eStatusArray[(int)SC.CommonEnums.EVENT_TYPES.ET_AQDEV_RUN_STATE];
 
-				xMllCSSampInfo.GetSampleInfoField("Data File", ref sEventParams, ref sFileName, ref sErrDisplayMsg, ref sFileTag, ref sFieldType);
-				xMllCSSampInfo.GetSampleInfoField("Method", ref sEventParams, ref sMethodPath, ref sErrDisplayMsg, ref sFileTag, ref sFieldType);
+				xMllCSSampInfo.GetSampleInfoField("Data File", out sEventParams, out sFileName, out sErrDisplayMsg, out sFileTag, out sFieldType);
+				xMllCSSampInfo.GetSampleInfoField("Method", out sEventParams, out sMethodPath, out sErrDisplayMsg, out sFileTag, out sFieldType);
 				SortedList<string, string> paramList = new SortedList<string, string>();
-				xMllCSSampInfo.GetSampleInfoField("Barcode", ref sEventParams, ref sBarcode, ref sErrDisplayMsg, ref sFileTag, ref sFieldType);
+				xMllCSSampInfo.GetSampleInfoField("Barcode", out sEventParams, out sBarcode, out sErrDisplayMsg, out sFileTag, out sFieldType);
 				paramList.Add("Barcode", sBarcode);
 
 				bRunAborted = false;
@@ -1103,15 +1102,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 				autoInjParams.Injectors = new InjectorType[1] { new InjectorType() };
 				autoInjParams.Injectors[0].Injection = new InjectionType();
 
-				xMllCSSampInfo.GetSampleInfoField("Sample Position", ref sEventParams, ref sInjLocation, ref sErrDisplayMsg, ref sFileTag, ref sFieldType);
+				xMllCSSampInfo.GetSampleInfoField("Sample Position", out sEventParams, out sInjLocation, out sErrDisplayMsg, out sFileTag, out sFieldType);
 				if (string.Compare("No Injection", sInjLocation, true) == 0)
 				{
 					sInjLocation = "";
 				}
 				autoInjParams.Injectors[0].Injection.InjectionVial = sInjLocation;
-				xMllCSSampInfo.GetSampleInfoField("Inj Vol (µl)", ref sEventParams, ref sInjVol, ref sErrDisplayMsg, ref sFileTag, ref sFieldType);
+				xMllCSSampInfo.GetSampleInfoField("Inj Vol (µl)", out sEventParams, out sInjVol, out sErrDisplayMsg, out sFileTag, out sFieldType);
 				autoInjParams.Injectors[0].Injection.InjectionVolume = Convert.ToDouble(sInjVol);
-				xMllCSSampInfo.GetSampleInfoField("Sample Name", ref sEventParams, ref sSampleName, ref sErrDisplayMsg, ref sFileTag, ref sFieldType);
+				xMllCSSampInfo.GetSampleInfoField("Sample Name", out sEventParams, out sSampleName, out sErrDisplayMsg, out sFileTag, out sFieldType);
 				autoInjParams.Injectors[0].Injection.SampleID = sSampleName;
 				autoInjParams.Injectors[0].Injection.VolumeSpecified = true;
 
@@ -1129,7 +1128,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 					string sNextFileTag = string.Empty;
 					string sNextFieldType = string.Empty;
 					xMllCSSampInfo.CacheSampleInfoFromXMLString(sNextSampInfoXml);
-					xMllCSSampInfo.GetSampleInfoField("Method", ref sNextEventParams, ref sNextMethodPath, ref sNextErrDisplayMsg, ref sNextFileTag, ref sNextFieldType);
+					xMllCSSampInfo.GetSampleInfoField("Method", out sNextEventParams, out sNextMethodPath, out sNextErrDisplayMsg, out sNextFileTag, out sNextFieldType);
 					// Throws NullReferenceException if the next sample has no Method field.
 					if (!sNextMethodPath.Equals(sMethodPath))
 					{
@@ -1148,11 +1147,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 						autoInjParams.Injectors[0].NextInjection = new InjectionType();
 						// These out variables are reused. The current injection already holds its
 						// values, so overwriting them now only affects NextInjection.
-						xMllCSSampInfo.GetSampleInfoField("Sample Position", ref sEventParams, ref sInjLocation, ref sErrDisplayMsg, ref sFileTag, ref sFieldType);
+						xMllCSSampInfo.GetSampleInfoField("Sample Position", out sEventParams, out sInjLocation, out sErrDisplayMsg, out sFileTag, out sFieldType);
 						autoInjParams.Injectors[0].NextInjection.InjectionVial = sInjLocation;
-						xMllCSSampInfo.GetSampleInfoField("Inj Vol (µl)", ref sEventParams, ref sInjVol, ref sErrDisplayMsg, ref sFileTag, ref sFieldType);
+						xMllCSSampInfo.GetSampleInfoField("Inj Vol (µl)", out sEventParams, out sInjVol, out sErrDisplayMsg, out sFileTag, out sFieldType);
 						autoInjParams.Injectors[0].NextInjection.InjectionVolume = Convert.ToDouble(sInjVol);
-						xMllCSSampInfo.GetSampleInfoField("Sample Name", ref sEventParams, ref sSampleName, ref sErrDisplayMsg, ref sFileTag, ref sFieldType);
+						xMllCSSampInfo.GetSampleInfoField("Sample Name", out sEventParams, out sSampleName, out sErrDisplayMsg, out sFileTag, out sFieldType);
 						autoInjParams.Injectors[0].NextInjection.SampleID = sSampleName;
 						autoInjParams.Injectors[0].NextInjection.VolumeSpecified = true;
 						m_overlappedInjectionNextRun = true;
@@ -1188,12 +1187,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 				if (autoInjParams != null)
 				{
 					string InjProg = string.Empty;
-					ITallalorVoySystemHelper obj = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+					ITallalorVoySystemHelper obj = new PelriBex.PelriBex();
 					for (int i = 0; i < mMethodMetaDataList.Count; i++)
 					{
 						if (!mMethodMetaDataList[i].Method.Equals(""))
 						{
-							obj.GetValueFromXmlString(mMethodMetaDataList[i].Method, "UseInjectorProgram", ref InjProg);
+							obj.GetValueFromXmlString(mMethodMetaDataList[i].Method, "UseInjectorProgram", out InjProg);
 							if (!InjProg.Equals(""))
 							{
 								int injprog = Int32.Parse(InjProg);
@@ -1374,14 +1373,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 				if(null != sSampleInfoXml)
 				{
 				    Assembly asmExec = Assembly.GetExecutingAssembly();
-				    ITallalorVoySampleDataMgr instVoyDataMgr = new TallalorVoySampleDataMgr.TallalorVoySampleDataMgr();
-				    ITallalorVoySystemHelper instSysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+				    ITallalorVoySampleDataMgr instVoyDataMgr = new AgtVoySampleDataMgr.AgtVoySampleDataMgr();
+				    ITallalorVoySystemHelper instSysHelper = new PelriBex.PelriBex();
 					ITallalorSampleInfoXMLStringMgr xMllCSSampInfo = new TallalorSampleInfo();
 				    xMllCSSampInfo.SetSchemaPath(instSysHelper.GetSchemasCoreFolder());
 					xMllCSSampInfo.CacheSampleInfoFromXMLString(sSampleInfoXml);
 
-					xMllCSSampInfo.GetSampleInfoField("Data File", ref sEventParams, ref dataFilePath, ref sErrDisplayMsg,
-													ref sFileTagParam, ref sFieldType);
+					xMllCSSampInfo.GetSampleInfoField("Data File", out sEventParams, out dataFilePath, out sErrDisplayMsg,
+													out sFileTagParam, out sFieldType);
 
 					instVoyDataMgr.SetAcquisitionState(dataFilePath, (int)SampleState.STATE_ACQUIRED);
 					instVoyDataMgr.SetAcquisitionTime(dataFilePath, dtUtcTime);

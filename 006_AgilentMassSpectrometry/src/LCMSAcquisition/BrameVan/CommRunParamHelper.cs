@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using Agilent.MSAcquisition.SampleInfoRW;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+using IAgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using IAgtSampleInfoXMLStringMgr = Agilent.MSAcquisition.SampleInfoRW.ITallalorSampleInfoXMLStringMgr;
+using AgtSampleInfo = Agilent.MSAcquisition.SampleInfoRW.TallalorSampleInfo;
 #endregion
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
@@ -48,13 +51,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
             }
 
             IAgtSampleInfoXMLStringMgr sampleInfoMgr = new AgtSampleInfo();
-            IAgtVoySystemHelper systemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+            IAgtVoySystemHelper systemHelper = new PelriBex.PelriBex();
             // The schema path is set before the XML is cached, so parsing can use the core schemas
             // folder.
             sampleInfoMgr.SetSchemaPath(systemHelper.GetSchemasCoreFolder());
 
             sampleInfoMgr.CacheSampleInfoFromXMLString(sSampleInfoXml);
-            sampleInfoMgr.GetSampleInfo(ref arrayNames, ref arrayDisplayNames, ref arrayValues, ref arrayUnits, ref arraySizes, ref arrayTypes);
+            sampleInfoMgr.GetSampleInfo(out arrayNames, out arrayDisplayNames, out arrayValues, out arrayUnits, out arraySizes, out arrayTypes);
 
             string sName;
             // A null names array throws here, because nothing checks it first. The counter keeps
@@ -130,22 +133,22 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
             }
 
             //get the values for sExecInfo
-            systemHelper.GetValueFromXmlString(sExecInfo, "OperatorName", ref sValue);
+            systemHelper.GetValueFromXmlString(sExecInfo, "OperatorName", out sValue);
             // sValue is a static field reused for every key, so a lookup that leaves it unchanged
             // repeats the previous key's value. These keys are added after the sample columns and
             // must not match any of them.
             sortList.Add("OperatorName", sValue);
 
-            systemHelper.GetValueFromXmlString(sExecInfo, "RunType", ref sValue);
+            systemHelper.GetValueFromXmlString(sExecInfo, "RunType", out sValue);
             sortList.Add("RunType", sValue);
 
-            systemHelper.GetValueFromXmlString(sExecInfo, "ReadyTimeOut", ref sValue);
+            systemHelper.GetValueFromXmlString(sExecInfo, "ReadyTimeOut", out sValue);
             sortList.Add("ReadyTimeOut", sValue);
 
-            systemHelper.GetValueFromXmlString(sExecInfo, "AutoIncr", ref sValue);
+            systemHelper.GetValueFromXmlString(sExecInfo, "AutoIncr", out sValue);
             sortList.Add("AutoIncr", sValue);
 
-            systemHelper.GetValueFromXmlString(sExecInfo, "OverWriteDataFile", ref sValue);
+            systemHelper.GetValueFromXmlString(sExecInfo, "OverWriteDataFile", out sValue);
             sortList.Add("OverWriteDataFile", sValue);
 
             return sortList;

@@ -1,6 +1,9 @@
 #region using
 using System;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using IAgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.ITallalorVoyUserMessage;
 #endregion
 
 

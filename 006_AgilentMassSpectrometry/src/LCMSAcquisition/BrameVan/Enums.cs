@@ -1,12 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
 using Agilent.MassSpectrometry.LCMSAcquisition;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin;
 using Agilent.MassSpectrometry.LCMSAcquisition.VelviVia;
-using TallalorVoyMethInfoStatus = Agilent.MassSpectrometry.LCMSAcquisition.DravoVia.TallalorVoyMethInfoStatus;
-using LC.DataStorage;
-using LC.OCX.Core;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 {
@@ -68,6 +65,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
         /// contract.
         /// </summary>
         NONE = 0,                       // For No event
+        DO_NOTHING = NONE,              // the name the run event handler tests
         LOAD_METHOD = 1,                // each client fires respective events and AVG decides what to do further    -- Fixed as of now
         SET_METHOD = 2,                 // -- Fixed as of now
         RUN_SAMPLE = 3,                 //

@@ -2,11 +2,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 {
     using System;
     using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
-    using Interop.AgtpicLogbookData;                                     // TallalorPicLogbookLib
-    using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+    using AgtpicLogbookData;                                     // TallalorPicLogbookLib
+    using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
     using System.Runtime.InteropServices;
     using System.Diagnostics;                       // For Conditional Attribute.
-    using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;    // For commonly used enum types
+    using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;    // For commonly used enum types
 
     [ComVisible(true)]
     public interface IHelperInterface

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 {

@@ -2,9 +2,9 @@ using System;
 using System.Runtime.InteropServices;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.CommonEnum;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+using OpCode = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.OpCode;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using System.Threading;
 

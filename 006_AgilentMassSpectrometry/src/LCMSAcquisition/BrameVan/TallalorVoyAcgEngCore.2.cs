@@ -1,14 +1,14 @@
 using System;
 using Agilent.MassSpectrometry.LCMSAcquisition.QuareTra;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using System.Runtime.InteropServices;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.VelviVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.TormeZa;
 using Microsoft.Win32.SafeHandles;
@@ -17,9 +17,10 @@ using System.Globalization;
 using System.Runtime.Remoting.Messaging;
 using System.Diagnostics;
 using System.IO;
+using TallalorVoyScriptExecutor = Agilent.MassSpectrometry.LCMSAcquisition.BrameVan.AgtVoyScriptExecutor;
 namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 {
-    public partial class TallalorVoyAcgEngCore : IHelperInterface
+    public partial class AgtVoyAcgEngCore : IHelperInterface
     {
         #region event
 
@@ -402,7 +403,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                 // The boolean result is not used here. The call is made for its trace output and
                 // for any exception it raises.
                 EnableControlsWhenDeviceRunComplete();
-                Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare.TallalorVoyEvents tallalorVoyEvent = new TallalorVoyEvents();
+                Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.TallalorVoyEvents tallalorVoyEvent = new TallalorVoyEvents();
                 tallalorVoyEvent.EventSourceID = string.Empty;
                 tallalorVoyEvent.EventType = (int)CommonEnum.EventType.CONSTANT_RUN_STATE;
                 tallalorVoyEvent.EventState = runState;
@@ -494,7 +495,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                                             DeviceObj[] ObjAry = devList.ToArray();
                                             int[] slotAry = null;
                                             string[] deviceNames = null;
-                                            m_methodFileObj.GetDevicesWithNoMethod(pathname, ObjAry, ref deviceNames, ref slotAry);
+                                            m_methodFileObj.GetDevicesWithNoMethod(pathname, ObjAry, out deviceNames, out slotAry);
                                             // deviceNames is passed as the single format argument,
                                             // so only placeholder {0} gets its value.
                                             specialMessage = string.Format(global::BrameVan.Properties.Resources.IDS_MISSING_METHOD_SETTING, deviceNames);
@@ -506,8 +507,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                                             int[] slotArray = null, timeAry = null;
                                             string[] flowString = null, tempString = null;
 
-                                            m_methodFileObj.GetDevicesInconsistent(pathname, ObjAry, ref deviceNames,
-                                                 ref slotArray, ref timeAry, ref flowString, ref tempString);
+                                            m_methodFileObj.GetDevicesInconsistent(pathname, ObjAry, out deviceNames,
+                                                 out slotArray, out timeAry, out flowString, out tempString);
 
                                             specialMessage = string.Format(global::BrameVan.Properties.Resources.IDS_INCONSISTENT_METHOD, deviceNames);
 
@@ -623,7 +624,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                 BrameVanRunner runObj = BrameVanRunner.Instance;
                 SampleInfoXml = runObj.SampleInfoXml;
                 string ExecInfoXml = runObj.ExecInfoXml;
-                TallalorVoySystemHelper.ITallalorVoySystemHelper sysHelper = new TallalorVoySystemHelper.TallalorVoySystemHelper();
+                ITallalorVoySystemHelper sysHelper = new PelriBex.PelriBex();
 
                 //read sample info from passed in XML to get ODA method name
                 string methodType = null;
@@ -639,7 +640,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                         objNewSampleInfoRW = new TallalorSampleInfo();
                         objNewSampleInfoRW.SetSchemaPath(sysHelper.GetSchemasCoreFolder());
                         objNewSampleInfoRW.CacheSampleInfoFromXMLString(SampleInfoXml);
-                        objNewSampleInfoRW.GetSampleInfoField("Method Type", ref varuesString, ref methodType, ref ConfiaString, ref suggestedValue, ref allEnumOptions);
+                        objNewSampleInfoRW.GetSampleInfoField("Method Type", out varuesString, out methodType, out ConfiaString, out suggestedValue, out allEnumOptions);
 
                         // DA-only runs acquire no method, so there is nothing to save. The
                         // comparison ignores case.
@@ -654,7 +655,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                         // name empty, which is an error below.
                         if (runObj.ERunMode == ENUM_RUN_MODE.WORKLIST_RUN)
                         {
-                            objNewSampleInfoRW.GetSampleInfoField("Method", ref varuesString, ref methadName, ref ConfiaString, ref suggestedValue, ref allEnumOptions);
+                            objNewSampleInfoRW.GetSampleInfoField("Method", out varuesString, out methadName, out ConfiaString, out suggestedValue, out allEnumOptions);
                         }
                         else if (runObj.ERunMode == ENUM_RUN_MODE.SINGLESAMPLE_RUN)
                         {
@@ -669,7 +670,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                         if (string.Compare(methodType, "Both Acquisition and DA", true) == 0
                             || string.Compare(methodType, "Acquisition Only", true) == 0)
                         {
-                            objNewSampleInfoRW.GetSampleInfoField("Override DA Method", ref varuesString, ref overRideDaMethodName, ref ConfiaString, ref suggestedValue, ref allEnumOptions);
+                            objNewSampleInfoRW.GetSampleInfoField("Override DA Method", out varuesString, out overRideDaMethodName, out ConfiaString, out suggestedValue, out allEnumOptions);
                             if (overRideDaMethodName.Length > 0)
                             {
                                 UsedOverrideDAMethod = true;
@@ -688,7 +689,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                             scriptFullPath = methadName;
                         }
 
-                        objNewSampleInfoRW.GetSampleInfoField("Data File", ref varuesString, ref DataFilePath, ref ConfiaString, ref suggestedValue, ref allEnumOptions);
+                        objNewSampleInfoRW.GetSampleInfoField("Data File", out varuesString, out DataFilePath, out ConfiaString, out suggestedValue, out allEnumOptions);
 
                         // Saving happens only when the data file's AcqData folder already exists.
                         // If it does not, nothing is copied and the method still reports success.

@@ -1,24 +1,23 @@
 using System;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin;
 using System.IO;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.QuareTra;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using BrameVan.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.VelviVia;
-using Agilent.RapidControl.DataHelper;
 using System.Globalization;
 using Agilent.MSAcquisition.SampleInfoRW;
 using Agilent.RapidControl.Types;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 {
-    public partial class TallalorVoyAcgEngCore : IHelperInterface
+    public partial class AgtVoyAcgEngCore : IHelperInterface
     {
         /// <summary>
         /// This parses the sample XML and reads six fields, then writes them as one normal logbook
@@ -55,23 +54,23 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 
                 // sampleType and the ignored outputs are shared by every call and overwritten each
                 // time. Only the field value differs between calls.
-                SSI.GetSampleInfoField("Sample Name", ref column18SubstringToIgnore, ref sampleName,
-                    ref sampleType, ref ignoredField4, ref ignoredField5);
+                SSI.GetSampleInfoField("Sample Name", out column18SubstringToIgnore, out sampleName,
+                    out sampleType, out ignoredField4, out ignoredField5);
 
-                SSI.GetSampleInfoField("Sample Position", ref column18SubstringToIgnore, ref slotPos,
-                    ref sampleType, ref ignoredField4, ref ignoredField5);
+                SSI.GetSampleInfoField("Sample Position", out column18SubstringToIgnore, out slotPos,
+                    out sampleType, out ignoredField4, out ignoredField5);
 
-                SSI.GetSampleInfoField("Method", ref column18SubstringToIgnore, ref methodName,
-                    ref sampleType, ref ignoredField4, ref ignoredField5);
+                SSI.GetSampleInfoField("Method", out column18SubstringToIgnore, out methodName,
+                    out sampleType, out ignoredField4, out ignoredField5);
 
-                SSI.GetSampleInfoField("Override DA Method", ref column18SubstringToIgnore, ref overrideDAMethod,
-                    ref sampleType, ref ignoredField4, ref ignoredField5);
+                SSI.GetSampleInfoField("Override DA Method", out column18SubstringToIgnore, out overrideDAMethod,
+                    out sampleType, out ignoredField4, out ignoredField5);
 
-                SSI.GetSampleInfoField("Data File", ref column18SubstringToIgnore, ref dataFile,
-                    ref sampleType, ref ignoredField4, ref ignoredField5);
+                SSI.GetSampleInfoField("Data File", out column18SubstringToIgnore, out dataFile,
+                    out sampleType, out ignoredField4, out ignoredField5);
 
-                SSI.GetSampleInfoField("Comment", ref column18SubstringToIgnore, ref comment,
-                    ref sampleType, ref ignoredField4, ref ignoredField5);
+                SSI.GetSampleInfoField("Comment", out column18SubstringToIgnore, out comment,
+                    out sampleType, out ignoredField4, out ignoredField5);
 
                 // dump Sample info to Logbook
                 sampleInfo = String.Format(CultureInfo.InvariantCulture, Resources.SampleInformation

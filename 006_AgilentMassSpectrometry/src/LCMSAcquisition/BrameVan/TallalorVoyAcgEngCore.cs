@@ -6,31 +6,31 @@ using System.Text.RegularExpressions;
 using System.Reflection;
 using System.Resources;
 
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorPicSysServices;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorPicLogbookData;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using AGTPICSYSSERVICESLib;
+using AgtpicLogbookData;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorPicScriptManager;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MSAcquisition.ScriptManager;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySampleInforW;
+using Agilent.MSAcquisition.SampleInfoRW;
 using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySampleDataMgr;
+using ITallalorVoySampleDataMgr = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr.IAgtVoySampleDataMgr;
 using Agilent.MassSpectrometry.LCMSAcquisition.QuareTra;
+using InstrumentMethod = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.InstrumentMethod;
+using ModuleMethod = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.ModuleMethod;
 using Agilent.MassSpectrometry.LCMSAcquisition.VelviVia;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCoreDefinitions;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoySystemHelper;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.LCDrivers.RapidControl.DataHelper;
-using Agilent.LCDrivers.CommonTypes;
-using Agilent.LCDrivers.BaseObjects;
+using ITallalorVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 {
     #region Framework Objects
 
     /// <summary>Interface to Logic Control COM Object</summary>
-    public partial class TallalorVoyAcgEngCore : IHelperInterface
+    public partial class AgtVoyAcgEngCore : IHelperInterface
     {
         /// <summary>Stores the OnLine device list that cotainted in the Online.xml  </summary>
         private bool GetLoadedDeviceObjs(out List<DeviceObj> deviceObjList)

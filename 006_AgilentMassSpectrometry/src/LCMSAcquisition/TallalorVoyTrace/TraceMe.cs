@@ -9,7 +9,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
 	/// <summary>
 	/// Static Trace class
 	/// </summary>
-	internal class TraceMe
+	internal partial class TraceMe
 	{
 		/// <summary>
 		/// Int32.MinValue is the "not registered" sentinel: every trace method checks it first and

@@ -141,7 +141,7 @@ namespace Agilent.MassSpectrometry.Optimator.OptimizerDataValidator
                 // Only MRM-type projects are listed, so a project of another type in the same
                 // database is reported as not existing. The name match is exact and
                 // case-sensitive.
-                projectList = m_pDatabaseAccessor.GetProjectList(OPTIMIZER_PROJECT_TYPE.PROJECTTYPE_MRM, databasePath);
+                projectList = m_pDatabaseAccessor.GetProjectList(OPTIMIZER_PROJECT_TYPE.NORMAL, databasePath);
 
                 if (!projectList.Contains(projectName))
                 {
@@ -266,7 +266,7 @@ namespace Agilent.MassSpectrometry.Optimator.OptimizerDataValidator
                 bool bIsSingle = false;
                 Single fragmentorFixed = 0;
 
-                projInfo.GetFixedFragmentor(ref fragmentorFixed, ref bIsSingle);
+                projInfo.GetFixedFragmentor(out fragmentorFixed, out bIsSingle);
 
                 // A single fixed fragmentor and a fragmentor range are exclusive. Only the setting
                 // in use is validated, and the fine step is checked only when fine fragmentor is
@@ -290,7 +290,7 @@ namespace Agilent.MassSpectrometry.Optimator.OptimizerDataValidator
                         errors.Add(tempError);
                     }
 
-                    projInfo.GetFineFragmentor(ref stepSize, ref bUseFineFragmentor);
+                    projInfo.GetFineFragmentor(out stepSize, out bUseFineFragmentor);
 
                     if ((bUseFineFragmentor) && !ValidateFragStepSize(stepSize, out tempError))
                     {
@@ -391,7 +391,7 @@ namespace Agilent.MassSpectrometry.Optimator.OptimizerDataValidator
                 // The fixed accelerator voltage is validated whether or not the exists flag comes
                 // back set, so the returned value (0 when unset) must also lie within the
                 // instrument range.
-                projInfo.GetFixedCellAccelVoltage(ref cellAccelVFixed, ref cellAccelVFixedExists);
+                projInfo.GetFixedCellAccelVoltage(out cellAccelVFixed, out cellAccelVFixedExists);
 
                 if (!ValidateFixedCellAccelV(cellAccelVFixed, out tempError))
                 {
@@ -837,10 +837,10 @@ namespace Agilent.MassSpectrometry.Optimator.OptimizerDataValidator
             try
             {
                 // The comparison is exact and case-sensitive against the enum names, so
-                // "samplevial" is rejected.
-                if (sampleIntro != SampleIntroductionMethod.SampleVial.ToString()
-                   && sampleIntro != SampleIntroductionMethod.FlowInjection.ToString()
-                   && sampleIntro != SampleIntroductionMethod.LC.ToString())
+                // "manualinfusion" is rejected.
+                if (sampleIntro != SampleIntroductionMethod.ManualInfusion.ToString()
+                   && sampleIntro != SampleIntroductionMethod.LoopInjection.ToString()
+                   && sampleIntro != SampleIntroductionMethod.ChromatographicInjection.ToString())
                 {
                     valid = false;
                     errorMessage = String.Format(OptimizerDataValidator.Properties.Resources.ERR_INVALID_SAMPLE_INTRODUCTUTION_METHOD_PARAM1, sampleIntro);

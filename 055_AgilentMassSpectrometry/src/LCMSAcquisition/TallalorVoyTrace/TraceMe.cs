@@ -14,6 +14,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         //Hence no need for further comments
 
         private static int s_ModuleID = int.MinValue;
+
+        // Trace levels the part's callers name (the part itself uses 2 for reads).
+        public const int TR_LEVEL_INFO = 3;
+        public const int TR_LEVEL_FUNCTION = 4;
+        public const int TR_LEVEL_VERBOSE = 5;
         /// <summary>
         /// The entry points are C++ decorated names, so any change to the native export signatures
         /// requires these strings to change as well.

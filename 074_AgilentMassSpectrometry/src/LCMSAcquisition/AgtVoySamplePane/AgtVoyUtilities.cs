@@ -166,7 +166,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
             try
             {
                 IDravoViaRW cMethodInfoRW = new DravoViaRW();
-                bool bRetVal = cMethodInfoRW.IsMethodValid(value, EnumMethodType.METH_TYPE_DA);
+                bool bRetVal = cMethodInfoRW.IsMethodValid(value, EnumMethodType.MU_MTYPE_DA);
                 return bRetVal;
             }
             catch (Exception ex)

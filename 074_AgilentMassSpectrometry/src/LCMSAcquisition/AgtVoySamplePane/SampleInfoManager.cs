@@ -11,12 +11,13 @@ using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using System.Text.RegularExpressions;
 using System.Globalization;
+using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
 {
     public class SampleInfoManager
     {
-        private AgtVoySystemHelper.AgtVoySystemHelper m_systemHelper;
+        private AgtVoySystemHelper m_systemHelper;
         private AgtVoyCustomColumnList m_customColList;
 
         #region private members
@@ -71,7 +72,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
         /// Only resolves the three appstore file paths under customer home and creates the device
         /// column manager. Nothing is read until Initialize is called.
         /// </summary>
-        public SampleInfoManager(AgtVoySystemHelper.AgtVoySystemHelper systemHelper)
+        public SampleInfoManager(AgtVoySystemHelper systemHelper)
         {
             try
             {

@@ -11,10 +11,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
     using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
     using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
     using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+    using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 
     using System.Runtime.InteropServices;
     using System.IO;
     using System.Globalization;
+    using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+    using IAgtVoyConsolePaneEvents = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePaneEvents;
+    using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
+    using AgtVoyDisplayErrorMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaDisplayErrorMessage;
     #endregion
 
     /// <summary>
@@ -124,16 +129,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                             m_commandInfo.CommandID = contextInfo.ActionID;
                             m_commandInfo.CommandOwner = contextInfo.OwnerID;
                             m_commandInfo.Requester = contextInfo.OwnerID;
-                            // The stop goes through the ai delegate; when it is null the command
+                            // The stop goes through the m_executeCommandHandler delegate; when it is null the command
                             // info is filled in but nothing runs.
-                            if (ai != null)
+                            if (m_executeCommandHandler != null)
                             {
                                 string errMsg = string.Empty;
                                 try
                                 {
                                     // A non-empty errMsg is only a reason shown as a warning, not
                                     // a thrown failure.
-                                    this.ai(this.m_commandInfo, out errMsg);
+                                    this.m_executeCommandHandler(this.m_commandInfo, out errMsg);
                                     // Display the returned reason as warning without Traceback
                                     if (!string.IsNullOrEmpty(errMsg))
                                     {
@@ -144,7 +149,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                                 catch (System.Exception ex)
                                 {
                                     TraceMe.TraceException(TraceLevel.Info, methodName, ex);
-                                    // errMsg may still be empty here if ai threw before assigning
+                                    // errMsg may still be empty here if m_executeCommandHandler threw before assigning
                                     // it, so this dialog can show no text.
                                     MessageBox.Show(errMsg, Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane.Properties.Resources.IDS_STR_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 }
@@ -204,9 +209,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                             // then QueryCanExecute should be invoked with same Pane (i.e.IAgtVoyConsolePane) 
                             // The C#.Net will call only the base interface in this case.
 
-                            bool queryReturn = ah(this.m_commandInfo, out errMsg);
+                            bool queryReturn = m_queryCanExecuteHandler(this.m_commandInfo, out errMsg);
 
-                            // RunSingleSample is only reached when the ah query approves; a
+                            // RunSingleSample is only reached when the m_queryCanExecuteHandler query approves; a
                             // refusal with an empty reason does nothing, silently.
                             if (queryReturn)
                             {

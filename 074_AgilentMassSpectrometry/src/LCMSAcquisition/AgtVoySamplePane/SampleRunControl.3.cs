@@ -17,12 +17,17 @@ using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Shared;
 using AgtVoyWklsEngLib;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+using IAgtVoyConsolePaneEvents = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePaneEvents;
+using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
 
 /// <summary>
 /// Namespace for the AgtVoySamplePane Assembly.
 /// </summary>
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
 {
+    using AgtVoySampleDataMgr = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr.AgtVoySampleDataMgr;
+
     /// <summary>
     /// User control to display Sample Info, Run Info and Run Button to run a sample.
     /// </summary>
@@ -182,13 +187,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                         }
                         else if (enumRunState == EnumWklRunResultState.ERS_CANCEL_ACQUIRE)
                         {
-                            // Cancelled acquisitions and batches go through ae with the global
+                            // Cancelled acquisitions and batches go through m_commandEvent with the global
                             // command instead of raising EXECUTION_COMPLETED for RunSample.
-                            ae(m_globalCommand, true, null, Properties.Resources.IDS_STR_TITLE);
+                            m_commandEvent(m_globalCommand, true, null, Properties.Resources.IDS_STR_TITLE);
                         }
                         else if (enumRunState == EnumWklRunResultState.ERS_CANCEL_BATCH)
                         {
-                            ae(m_globalCommand, true, null, Properties.Resources.IDS_STR_TITLE);
+                            m_commandEvent(m_globalCommand, true, null, Properties.Resources.IDS_STR_TITLE);
                         }
                         else if (enumRunState == EnumWklRunResultState.ERS_CANCEL_ROW)
                         {
@@ -265,9 +270,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                             m_runStartedWorkList = false;
                         }
 
-                        // ae is called with the global command for every worklist outcome,
+                        // m_commandEvent is called with the global command for every worklist outcome,
                         // including states not listed above.
-                        ae(m_globalCommand, true, null, Properties.Resources.IDS_STR_TITLE);
+                        m_commandEvent(m_globalCommand, true, null, Properties.Resources.IDS_STR_TITLE);
                     }
                 }
             }
@@ -335,9 +340,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                             SetCommandInfo(@"SampleRunPane.RunSample");
                         }
 
-                        // ag receives EXECUTION_STARTING at 0 percent under whichever command was
+                        // m_executionStateHandler receives EXECUTION_STARTING at 0 percent under whichever command was
                         // chosen above.
-                        ag(m_commandInfo, pCurState);
+                        m_executionStateHandler(m_commandInfo, pCurState);
                     }
 
                     ShowAcquistionStatus(true);
@@ -392,7 +397,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                     }
                     eventTypes messageType = (eventTypes)et;
 
-                    if (eventTypes.WkeUpdateMethod == messageType)
+                    if (eventTypes.eMethodUpdated == messageType)
                     {
                         // when Method got updated during worklist run , updates the method value in sample info manager.
                         m_lastMethod = eventMsg.InnerText;
@@ -521,7 +526,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 string strErrorMessage = string.Empty;
                 // Nothing runs unless the context permits the RunSample action. When permission is
                 // refused, only a non-empty reason is shown.
-                if (m_contextInfo != null && m_contextInfo.CanExecuteAction(@"SampleRunPane.RunSample", ref strErrorMessage))
+                if (m_contextInfo != null && m_contextInfo.CanExecuteAction(@"SampleRunPane.RunSample", out strErrorMessage))
                 {
                     //Update sample info manager before running the sample.
                     if (!string.IsNullOrEmpty(m_lastMethod))
@@ -590,7 +595,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                             bool isLocked = false;
                             // A locked data file is never overwritten. An unlocked one needs the
                             // user to confirm with Yes.
-                            d.GetRunModeForDataFile(acquireDataFileName, ref isLocked);
+                            d.GetRunModeForDataFile(acquireDataFileName, out isLocked);
                             if (isLocked)
                             {
                                 string messageToUser = string.Format(CultureInfo.InvariantCulture, Properties.Resources.IDS_STR_LOCKED_MODE_FILE_OVERWRITE, acquireDataFileName);

@@ -11,6 +11,13 @@ using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 using System.Globalization;
 using Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog;
 using Agilent.MassSpectrometry.LCMSAcquisition.ObdeVex;
+using IAgtFileSelectionDialog = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.IBrilaVia;
+using AgtDialog = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.TallalorDialog;
+using DialogMode = Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.DialogMode;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+using IAgtVoyConsolePaneEvents = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePaneEvents;
+using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
 {
@@ -573,7 +580,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 }
 
                 // Validates whether there are any errors in the control.
-                foreach (Control control in Controls)
+                // The controls are read first: asking the error provider can add its icon windows to them.
+                foreach (Control control in new System.Collections.ArrayList(Controls))
                 {
                     const NotificationType type = NotificationType.Error;
                     if (m_agtVoyErrorProvider.GetError(type, control).Length > 0)
@@ -701,7 +709,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 fileDialog.ShowSampleInformation = false;
                 fileDialog.DialogTitle = Properties.Resources.OpenDAMethodTitle;
                 fileDialog.AllowMultiSelect = false;
-                fileDialog.Initialize(DialogMode.SingleFileSelect);
+                fileDialog.Initialize(DialogMode.Open);
 
                 if (fileDialog.ShowDialog())
                 {

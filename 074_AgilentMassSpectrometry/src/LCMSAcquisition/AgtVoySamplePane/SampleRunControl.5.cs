@@ -9,27 +9,26 @@ using System.Security.Cryptography;
 using System.Reflection;
 using System.Linq;
 
-using ism=Agilent.MassSpectrometry.Ism;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 
-using AgtVoySamplePane.Properties;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyWorklistExtensions;
+using Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Extensions;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyException;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 
 using AGENGLib_AGT = AgtVoyAcgEngLib;
-using AGMETLib = AgtMethodInfoLib;
 using AGWKSLib_AGT = AgtVoyWklsEngLib;
-using AGWKSLib = AgtWklsInfoLib;
-using CERTLib = HP.ChemStation.Interop.AgtCertifications;
 
 using agtpiccompliance;
 using agtpiccompliance.Security;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+using IAgtVoyConsolePaneEvents = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePaneEvents;
+using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
 {
@@ -201,7 +200,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                     {
                         // trim the input string
                         string samplePositionString = cbSamplePosition.Text.Trim();
-                        ism.IVial vial;
+                        string vial;
                         // The vial returned here is not used. Only the result and the message
                         // decide which icon is shown.
                         bRetVal = m_samplerManager.ValidateSamplePosition(samplePositionString, out message, out vial);
@@ -738,7 +737,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
             try
             {
                 //Notify to all listening panes
-                ExecutionStateHandler executionStateChangedDelMethod = ExecutionStateChanged;
+                ExecutionStateHandler executionStateChangedDelMethod = m_executionStateHandler;
 
                 if (executionStateChangedDelMethod == null)
                 {

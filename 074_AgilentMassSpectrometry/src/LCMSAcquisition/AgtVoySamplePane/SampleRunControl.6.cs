@@ -3,8 +3,6 @@ using System.Data;
 using System.IO;
 using System.Resources;
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.LCMSAcquisition.ACQMETHODSCLib;
-using  Agilent.MassSpectrometry.DataAnalysis;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
@@ -12,10 +10,11 @@ using Agilent.MassSpectrometry.LCMSAcquisition.DravoVia;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyWorklistExtensions;
-using Agilent.MassSpectrometry.LCMSAcquisition.COMPONENTLIBRARYLib;
-using Agilent.MassSpectrometry.LCMSAcquisition.DEVICEINTERFACELib;
+using Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Extensions;
 using Infragistics.Win.UltraWinGrid;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+using IAgtVoyConsolePaneEvents = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePaneEvents;
+using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
 {
@@ -731,7 +730,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
 
                     // The sampler decides the allowed range and writes the message shown on
                     // failure into errMessage. The second argument is passed as an empty string.
-                    valid = m_samplerManager.ValidateInjectionVolume(enteredInjValue, string.Empty, ref errMessage);
+                    valid = m_samplerManager.ValidateInjectionVolume(enteredInjValue, string.Empty, out errMessage);
 
                     if (!valid)
                     {

@@ -6,18 +6,23 @@ using System.Security;
 using System.Windows.Forms;
 using System.Xml;
 using Infragistics.Win.UltraWinGrid;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyCommunicationShared;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane.Properties;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleParamManager;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyWorklistEngLib;
 using Agilent.MassSpectrometry.LCMSAcquisition.SamplePositionValidator;
 using Agilent.MSAcquisition.Compliance;
-using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyWorklistExtension.PIC2.Common;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+using IAgtVoyConsolePaneEvents = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePaneEvents;
+using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
+using IAgtVoyInitOptions = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyInitOptions;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
+using IAgtCompliance = Agilent.MSAcquisition.Compliance.ITallalorCompliance;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
 {
@@ -76,7 +81,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 }
 
                 // get sampler information.
-                m_instConfigRW.GetSamplerDeviceIDs(ref m_samplerInfo);
+                m_instConfigRW.GetSamplerDeviceIDs(out m_samplerInfo);
                 if (null != m_samplerInfo && m_samplerInfo.Length > 0)
                 {
                     // Only the first sampler device is used; any further sampler IDs from the
@@ -109,13 +114,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
 
                 // Initialize Sample position validator
                 m_samplerManager = new SamplePosValidator();
-                m_samplerManager.Initialize((initOptions.InstrumentMode == InstrumentMode.ChemSt));
+                m_samplerManager.Initialize((initOptions.InstrumentMode == InstrumentMode.Online));
 
                 // get sampler module type and create sampler object.
                 if (true == m_isRCDeviceSampler)
                 {
                     IVoyRCModuleType moduleType = null;
-                    m_instConfigRW.GetRCConfigModuleType(m_samplerDeviceID, ref moduleType);
+                    m_instConfigRW.GetRCConfigModuleType(m_samplerDeviceID, out moduleType);
                     // Dictionary.Add throws on a duplicate key, so a second Init for the same RC
                     // sampler ends in the catch below and skips the grid and dropdown setup that
                     // follows.
@@ -265,7 +270,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 // Any control carrying a sample run error blocks saving; the first one found is
                 // enough.
                 bool validDataFound = true;
-                foreach (Control ctrl in Controls)
+                // The controls are read first: asking the error provider can add its icon windows to them.
+                foreach (Control ctrl in new System.Collections.ArrayList(Controls))
                 {
                     if (m_agtVoyErrorProvider.GetError(NotificationType.SampleRun, ctrl).Length > 0)
                     {
@@ -380,7 +386,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 // when both report running the worklist path wins.
                 if (true == IsConsoleWorklistRunning())
                 {
-                    m_wklsEng.GetCurrentJobID(ref objWorklistID, ref jobType);
+                    m_wklsEng.GetCurrentJobID(out objWorklistID, out jobType);
                     int index = m_wklsEng.GetCurrentJobIndex(ref objWorklistID);
 
                     m_runStartedWorkList = true;
@@ -393,7 +399,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 }
                 else if (true == IsConsoleSampleRunning())
                 {
-                    m_wklsEng.GetCurrentJobID(ref objWorklistID, ref jobType);
+                    m_wklsEng.GetCurrentJobID(out objWorklistID, out jobType);
                     IVoyCommandInfo W2CommandInfo = CreateCommandInfo("SampleRunPane.RunSample");
                     // The command is reported in progress before m_runStarted is set and the start
                     // handler runs, so listeners see the state change first.
@@ -429,25 +435,25 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 // Locking on the delegate itself only guards when it already exists; the first
                 // subscription is made without a lock, and because += returns a new delegate the
                 // lock object changes with every change.
-                if (null != m_commandExecutionCompleted)
+                if (null != m_commandEvent)
                 {
-                    lock (m_commandExecutionCompleted)
+                    lock (m_commandEvent)
                     {
-                        m_commandExecutionCompleted += value;
+                        m_commandEvent += value;
                     }
                 }
                 else
                 {
-                    m_commandExecutionCompleted = new PaneCommandEventHandler(value);
+                    m_commandEvent = new PaneCommandEventHandler(value);
                 }
             }
             remove
             {
-                if (null != m_commandExecutionCompleted)
+                if (null != m_commandEvent)
                 {
-                    lock (m_commandExecutionCompleted)
+                    lock (m_commandEvent)
                     {
-                        m_commandExecutionCompleted -= value;
+                        m_commandEvent -= value;
                     }
                 }
             }
@@ -457,25 +463,25 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
         {
             add
             {
-                if (null != m_notifyPaneDataChanged)
+                if (null != m_notifyConsoleEvent)
                 {
-                    lock (m_notifyPaneDataChanged)
+                    lock (m_notifyConsoleEvent)
                     {
-                        m_notifyPaneDataChanged += value;
+                        m_notifyConsoleEvent += value;
                     }
                 }
                 else
                 {
-                    m_notifyPaneDataChanged = new PaneToConsoleEventHandler(value);
+                    m_notifyConsoleEvent = new PaneToConsoleEventHandler(value);
                 }
             }
             remove
             {
-                if (null != m_notifyPaneDataChanged)
+                if (null != m_notifyConsoleEvent)
                 {
-                    lock (m_notifyPaneDataChanged)
+                    lock (m_notifyConsoleEvent)
                     {
-                        m_notifyPaneDataChanged -= value;
+                        m_notifyConsoleEvent -= value;
                     }
                 }
             }
@@ -533,7 +539,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 {
                     // A null context is rejected here, so the null checks on context further down
                     // can never be false.
-                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.General, Resources.IDS_STR_CONTEXT_OBJECT_NULL), (int)ErrorConstant.CONTEXT_OBJ_FAILURE);
+                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Error, Resources.IDS_STR_CONTEXT_OBJECT_NULL), (int)ErrorConstant.CONTEXT_OBJ_FAILURE);
                 }
 
                 if (context != null && context.ComplianceObject != null)
@@ -611,7 +617,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                                 state.PercentCompleted = 0.0;
                                 // The in progress state is pushed only when this pane's own sample
                                 // run is active and the context still allows the run action.
-                                m_commandStateChangedHandler(m_commandInfo, state);
+                                m_executionStateHandler(m_commandInfo, state);
                             }
                         }
                     }
@@ -821,7 +827,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                     case "SampleRunPane.RunSample":
                         // The context decides the run; on refusal its reason text is shown to the
                         // operator and returned to the caller.
-                        if (true == m_contextInfo.CanExecuteAction("SampleRunPane.RunSample", ref reason))
+                        if (true == m_contextInfo.CanExecuteAction("SampleRunPane.RunSample", out reason))
                         {
                             m_commandInfo = commandInfo;
                             RunSingleSample();

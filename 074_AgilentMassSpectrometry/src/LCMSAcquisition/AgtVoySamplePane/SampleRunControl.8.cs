@@ -8,6 +8,9 @@ using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
 
 using Infragistics.Win.UltraWinGrid;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+using IAgtVoyConsolePaneEvents = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePaneEvents;
+using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
 {
@@ -22,9 +25,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
             // Synchronized locks on this instance, so subscribing and unsubscribing from different
             // threads cannot lose a handler.
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { ag += value; }
+            add { m_executionStateHandler += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { ag -= value; }
+            remove { m_executionStateHandler -= value; }
         }
 
         public void NotifyExecutionState(IVoyCommandInfo commandInfo, IVoyCommandState commandState)
@@ -114,9 +117,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
         public event CommandRequestHandler QueryCanExecute
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { ah += value; }
+            add { m_queryCanExecuteHandler += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { ah -= value; }
+            remove { m_queryCanExecuteHandler -= value; }
         }
 
         /// <summary>
@@ -124,7 +127,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
         /// </summary>
         private void OnRequestCommandExecution()
         {
-            CommandRequestHandler executeRequest = this.ai;
+            CommandRequestHandler executeRequest = this.m_executeCommandHandler;
         }
 
         /// <summary>
@@ -133,9 +136,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
         public event CommandRequestHandler RequestExecution
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { ai += value; }
+            add { m_executeCommandHandler += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { ai -= value; }
+            remove { m_executeCommandHandler -= value; }
         }
         #endregion
 

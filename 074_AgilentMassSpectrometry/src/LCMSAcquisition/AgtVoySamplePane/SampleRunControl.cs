@@ -10,18 +10,25 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
     using Infragistics.Win.UltraWinGrid;
     using Infragistics.Win.UltraWinToolTip;
     using HpChemIfc;
-    using AgtVoyCoreDefinitions;
+    using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
     using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
     using AgtVoyAcgEngLib;
     using AgtVoyWklsEngLib;
     using FensaVan;
     using SamplePositionValidator;
-    using AgtVoySystemHelper;
-    using AgtFileSelectionDialog;
-    using AgtVoyFileDialogPlugins;
+    using AgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.PelriBex;
+    using Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog;
+    using Agilent.MassSpectrometry.LCMSAcquisition.ObdeVex;
     using System.Globalization;
     using agtpiccompliance;
     using System.Runtime.InteropServices;
+    using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+    using IAgtVoyConsolePaneEvents = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePaneEvents;
+    using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
+    using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
+    using IAgtVoyInitOptions = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyInitOptions;
+    using IAgtVoyErrorProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.ITallalorVoyErrorProvider;
+    using AgtVoyErrorProvider = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaErrorProvider;
 
     public sealed partial class SampleRunControl : UserControl, IAgtVoyConsolePane,
                                         IAgtVoyConsolePaneEvents, IAgtVoyContext, IVoyCommand

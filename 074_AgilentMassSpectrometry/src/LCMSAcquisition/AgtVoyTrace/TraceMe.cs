@@ -6,7 +6,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
     /// <summary>
     /// Summary description for TraceMe.
     /// </summary>
-    internal class TraceMe
+    internal partial class TraceMe
     {
         #region Constants
         /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace Agilent.MassSpectrometry.LCMSAcquisition.DorviDex
+namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
 {
     /// <summary>
 	/// Custum Object class ColumnInfo

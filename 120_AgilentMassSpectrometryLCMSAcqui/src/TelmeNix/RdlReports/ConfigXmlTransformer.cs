@@ -7,10 +7,10 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml;
 using Agilent.Config;
-using Agilent.MassSpectrometry.DataAnalysis;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MassSpectrometry.LCMSAcquisition.MethodReportPlugin;
+using XmlTransformationException = Agilent.MassSpectrometry.Reporting.XmlTransform.XmlTransformationException;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
 {
@@ -67,7 +67,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
             var moduleType = ch.GetModuleType(DeviceInfo.DeviceID) as IVoySCICModuleType;
             if (moduleType == null)
             {
-                TraceMe.TracePrint(TraceEventType.Error, "ProcessXmlCore", "ConfigXmlTransformer.ProcessXmlCore: #ERROR Failed to obtain SCIC device module type from ConfigHelper (InstrConfigRW).");
+                TraceMe.TracePrint(TraceMe.LVL_ERROR, "ProcessXmlCore", "ConfigXmlTransformer.ProcessXmlCore: #ERROR Failed to obtain SCIC device module type from ConfigHelper (InstrConfigRW).");
                 throw new XmlTransformationException("Failed to obtain SCIC device module type from ConfigHelper (InstrConfigRW).");
             }
 

@@ -14,7 +14,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
 
     using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
     using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
-    using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+    using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
     using Agilent.MassSpectrometry.LCMSAcquisition.MethodReportPlugin;
     using Agilent.MassSpectrometry.Reporting;
@@ -37,7 +37,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
         /// </summary>
         public MethodOptionsControl()
         {
-            TraceMe.TR_SET_MODULE(AgtVoyTrace.ModuleName_e.MethodPane);
+            TraceMe.TR_SET_MODULE(ModuleName_e.MethodPane);
             TraceMe.Entry((int)Level_e.TrLevelFunc, "MethodOptionsControl.MethodOptionsControl.ctor");
 
             try
@@ -159,7 +159,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
         /// </summary>
         public string Title
         {
-            get { return Properties.Resource1.MethodOptionsControl_Title; }
+            get { return Resource1.MethodOptionsControl_Title; }
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
             catch (Exception e)
             {
                 TraceMe.TracePrint((int)Level_e.TrLevelFunc, "MethodOptionsControl.GetDefaultSettings", "#Exception: " + e.Message);
-                throw new ReportException(Properties.Resource1.MethodOptionsControl_FailedToGetDefaultSerializedSettings, e);
+                throw new ReportException(Resource1.MethodOptionsControl_FailedToGetDefaultSerializedSettings, e);
             }
             finally
             {
@@ -228,7 +228,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
             catch (Exception e)
             {
                 TraceMe.TracePrint((int)Level_e.TrLevelFunc, "MethodOptionsControl.GetSettings", e.Message);
-                throw new ReportException(Properties.Resource1.MethodOptionsControl_FailedToGetSerializedSettings, e);
+                throw new ReportException(Resource1.MethodOptionsControl_FailedToGetSerializedSettings, e);
             }
             finally
             {
@@ -351,7 +351,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
             TraceMe.Entry((int)Level_e.TrLevelLogic, "MethodOptionsControl.Initialize");
             try
             {
-                ConfigHelper configHelper = new ConfigHelper();
+                TelmeNix.ConfigHelper configHelper = new TelmeNix.ConfigHelper();
                 // The instrument config must be loaded before GetConfiguredModule can return
                 // modules.
                 configHelper.InitializeInstrumentConfig();

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
 {

@@ -27,9 +27,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
                 throw new System.ArgumentException("Xml Node name '" + nodeName + "' is not valid becauase it contains spaces.", "nodeName");
             }
 
-            // IsDefined catches values cast from integers outside the enum; Null is defined but
+            // IsDefined catches values cast from integers outside the enum; Unknown is defined but
             // still refused because a node needs a real type.
-            if (!System.Enum.IsDefined(typeof(ReportXmlNodeType), nodeType) || nodeType == ReportXmlNodeType.Null)
+            if (!System.Enum.IsDefined(typeof(ReportXmlNodeType), nodeType) || nodeType == ReportXmlNodeType.Unknown)
             {
                 throw new System.ArgumentException("Provided ReportXmlNodeType: '" + nodeType.ToString() + "' is not valid.", "nodeType");
             }

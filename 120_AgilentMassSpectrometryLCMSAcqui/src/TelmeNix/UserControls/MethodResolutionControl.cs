@@ -1,9 +1,10 @@
+using TallalorVoyDisplayErrorMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.SyvaTiaDisplayErrorMessage;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyCommShare;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyExceptionHandler;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.RapidControl.ProcessInterfaces;
 using Agilent.RapidControl.UI.MethodInterfaces;
@@ -117,7 +118,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.UserControls
 
 				// Only execution and pretreat methods are handled. Any other method type leaves
 				// the editor unchanged.
-				if (m_MethodType == CommonEnum.MethodType.ExecutionMethod)
+				if (m_MethodType == CommonEnum.MethodType.eMethod)
 				{
 					object procIFObj = Globals.CreateInstanceFrom(voyRCModuleType.ProcessIFAsm, voyRCModuleType.ProcessIFObj);
 					IRCProcessIFMethod ircProcessIFMethod = procIFObj as IRCProcessIFMethod;
@@ -134,7 +135,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.UserControls
 
 					ircUI.SetMethodSettings(defaultMethodSettings);
 				}
-				else if (m_MethodType == CommonEnum.MethodType.PretreatMethod)
+				else if (m_MethodType == CommonEnum.MethodType.ePretreatment)
 				{
 					object procIFObj = Globals.CreateInstanceFrom(voyRCModuleType.ProcessIFAsm, voyRCModuleType.ProcessIFObj);
 					IRCProcessIFPretreat ircProcessIFMethod = procIFObj as IRCProcessIFPretreat;

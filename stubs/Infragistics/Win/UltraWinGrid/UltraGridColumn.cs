@@ -34,6 +34,8 @@ namespace Infragistics.Win.UltraWinGrid
         public Activation CellActivation { get; set; }
         public CellClickAction CellClickAction { get; set; }
         public Nullable Nullable { get; set; }
+        /// <summary>The .NET format string the cells' values are shown with.</summary>
+        public string Format { get; set; }
         public Appearance CellAppearance { get; set; } = new Appearance();
         public IMergedCellEvaluator MergedCellEvaluator { get; set; }
         /// <summary>How the column's cells are edited, and the values a drop-down offers.</summary>

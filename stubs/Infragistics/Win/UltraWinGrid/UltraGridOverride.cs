@@ -8,6 +8,7 @@ namespace Infragistics.Win.UltraWinGrid
         public ColumnAutoSizeMode ColumnAutoSizeMode { get; set; }
         public DefaultableBoolean AllowUpdate { get; set; }
         public DefaultableBoolean AllowDelete { get; set; }
+        public DefaultableBoolean AllowRowFiltering { get; set; }
         public AllowAddNew AllowAddNew { get; set; }
         public Appearance ActiveCellAppearance { get; set; } = new Appearance();
         public Appearance ActiveRowAppearance { get; set; } = new Appearance();

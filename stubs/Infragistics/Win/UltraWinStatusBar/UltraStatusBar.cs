@@ -7,7 +7,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 {
     public class UltraStatusBar : StatusStrip
     {
-        public UltraStatusBar() { Panels = new UltraStatusPanelsCollection(this); }
+        public UltraStatusBar() { Panels = new UltraStatusPanelsCollection(this); AutoSize = false; Height = 24; }
 
         public UltraStatusPanelsCollection Panels { get; private set; }
         public ViewStyle ViewStyle { get; set; }

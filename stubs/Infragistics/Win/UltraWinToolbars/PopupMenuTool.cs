@@ -1,4 +1,5 @@
-// Stand-in for the third-party UI suite's pop-up menu tool: a button that drops down the tools it holds.
+// Stand-in for the third-party UI suite's pop-up menu tool: a button that drops down the tools it holds (a placed
+// instance without tools of its own drops down those of the manager's tool of its key).
 namespace Infragistics.Win.UltraWinToolbars
 {
     public class PopupMenuTool : ToolBase
@@ -7,5 +8,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
         public ToolsCollection Tools { get; private set; }
         public PopupMenuSettings Settings { get; } = new PopupMenuSettings();
+
+        internal override void Share(ToolBase root)
+        {
+            base.Share(root);
+            PopupMenuTool other = root as PopupMenuTool;
+            if (other != null && Tools.Count == 0)
+                Tools = other.Tools;
+        }
     }
 }

@@ -1,4 +1,4 @@
-namespace Agilent.MassSpectrometry.LCMSAcquisition.DorviDex.Properties {
+namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane.Properties {
     using System;
     
     
@@ -845,6 +845,24 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DorviDex.Properties {
         internal static string WklsEngineIsNull {
             get {
                 return ResourceManager.GetString("WklsEngineIsNull", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The sampler has no valid licence for running without injection..
+        /// </summary>
+        internal static string DeviceLicenseErrorDesc {
+            get {
+                return ResourceManager.GetString("DeviceLicenseErrorDesc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CE Sampler.
+        /// </summary>
+        internal static string IDS_CE_Event_Sampler {
+            get {
+                return ResourceManager.GetString("IDS_CE_Event_Sampler", resourceCulture);
             }
         }
     }

@@ -477,7 +477,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
             }
             else
             {
-                System.Collections.IEnumerator myEnumerator = currentControl.Controls.GetEnumerator();
+                // The children are read first: asking a provider for a control's error can add an icon window to
+                // its parent's controls (Mono does), which must not be walked as it is added.
+                System.Collections.IEnumerator myEnumerator = currentControl.Controls.Cast<Control>().ToArray().GetEnumerator();
                 myEnumerator.Reset();
                 while (myEnumerator.MoveNext())
                 {

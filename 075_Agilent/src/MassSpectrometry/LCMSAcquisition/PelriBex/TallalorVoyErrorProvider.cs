@@ -10,7 +10,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
     {
         Change,
         Error,
-        Warning
+        Warning,
+        // Notices the sample pane (074) sets and reads; the provider marks only errors.
+        Information,
+        Acquisition,
+        SampleRun,
+        // The add-multiple-samples dialog (005) marks its errors by this name: an error shown as the provider's icon.
+        Icon = Error
     }    
     /// <summary>
     /// Whether errors are shown by colour or by icon.
@@ -18,6 +24,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
     public enum ErrorSchemeType
     {        
         UpdateScheme,
-        IconScheme
+        IconScheme,
+        // The add-multiple-samples dialog (005) names the icon scheme so.
+        Icon = IconScheme
     }       
 }

@@ -11,6 +11,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
     /// </summary>
     static int s_ModuleID = Int32.MinValue;//declared as a static member
 
+    /// <summary>The trace levels the optimizer's files name on the class.</summary>
+    public const int TRACE_LEVEL_1 = 1;
+    public const int TRACE_LEVEL_2 = 2;
+
     #region Handling Of CTrace Dll
     /// <summary>
     /// Each entry point is a C++ mangled name, so the name must match the native export exactly.
@@ -346,6 +350,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         // "#Exception: " prefix.
         TraceException(level, functionName, ex.ToString());
     }
+
+    /// <summary>The calls of the optimizer's report code, which names its levels by System.Diagnostics.TraceLevel.</summary>
+    public static void Entry(System.Diagnostics.TraceLevel level, string functionName) { Entry((int)level, functionName); }
+    public static void Exit(System.Diagnostics.TraceLevel level, string functionName) { Exit((int)level, functionName); }
+    public static void TraceInfo(System.Diagnostics.TraceLevel level, string functionName, string message, params object[] formatArgs) { TraceInfo((int)level, functionName, message, formatArgs); }
+    public static void TraceError(System.Diagnostics.TraceLevel level, string functionName, string message, params object[] formatArgs) { TraceError((int)level, functionName, message, formatArgs); }
+    public static void TraceException(System.Diagnostics.TraceLevel level, string functionName, System.Exception ex) { TraceException((int)level, functionName, ex); }
 
     /// <summary>
     /// This never throws FormatException and never returns null. A null or empty message becomes a

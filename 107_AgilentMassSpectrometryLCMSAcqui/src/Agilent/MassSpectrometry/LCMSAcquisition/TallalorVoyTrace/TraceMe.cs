@@ -8,6 +8,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
     /// </summary>
     class TraceMe
     {
+        /// <summary>Trace levels the module passes: errors, and the flow of calls.</summary>
+        public const int TR_ERROR = 1, TR_FLOW = 5;
+
         private static int s_ModuleID = int.MinValue;
 
         /// <summary>

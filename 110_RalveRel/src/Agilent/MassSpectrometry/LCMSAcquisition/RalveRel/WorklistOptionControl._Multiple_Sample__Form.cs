@@ -1,5 +1,5 @@
 using Agilent.MassSpectrometry.Reporting;
-using TallalorVoyCoreDefinitions;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using System;
 using System.Windows.Forms;
 
@@ -81,7 +81,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
         /// <summary>
         /// Gets or sets worklist data manager.
         /// </summary>
-        public AGTPICWORKLISTLib.TallalorPicWklDataManager WorklistDataMgr { get; set; }
+        public AGTPICWORKLISTLib.AgtPicWklDataManager WorklistDataMgr { get; set; }
 
         /// <summary>
         /// True only when the tracked button is rdoAllColumns; any other choice means visible

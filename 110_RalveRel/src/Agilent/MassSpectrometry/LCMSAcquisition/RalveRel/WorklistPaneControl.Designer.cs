@@ -1,4 +1,5 @@
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition;
+using CustomToolStrip = Agilent.MassSpectrometry.LCMSAcquisition.TallalorMassHunterAcquisition.CustomToolStrip;
 using System.Resources;
 using Agilent.MassSpectrometry.LCMSAcquisition.RalveRel.Properties;
 namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel

@@ -14,6 +14,14 @@ using System.Drawing;
 using Agilent.MassSpectrometry.Reporting;
 using Agilent.MassSpectrometry.LCMSAcquisition.RalveRel.Properties;
 using AGTPICDYNMENUBUTTONSTATUSBARLib;
+using IAgtVoyConsolePane = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePane;
+using IAgtVoyConsolePaneEvents = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyConsolePaneEvents;
+using IAgtVoyContext = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContext;
+using IAgtVoyContextInfo = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyContextInfo;
+using IAgtVoyInitOptions = Agilent.MassSpectrometry.LCMSAcquisition.FenroMex.ITallalorVoyInitOptions;
+using IAgtVoySystemHelper = Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.IPelriBex;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
 {
@@ -221,7 +229,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
         /// <summary>
         /// System helper used for the help file lookups.
         /// </summary>
-		private AgtVoySystemHelper.AgtVoySystemHelper m_SystemHelper = null;
+		private PelriBex.PelriBex m_SystemHelper = null;
 
         /// <summary>
         /// Application locking mode.
@@ -312,7 +320,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                 // the text that shows.
                 tsbGenerateReport.ToolTipText = Properties.Resources.Worklist_Report_Tooltip;
 
-                m_SystemHelper = new AgtVoySystemHelper.AgtVoySystemHelper();
+                m_SystemHelper = new PelriBex.PelriBex();
                 HelpEventHandler helpHandler = new HelpEventHandler(HelpRequestedEventHandler);
                 // Help IDs come from an embedded XML resource. If the node is missing, controlNode
                 // is null and no F1 help is wired. GetXMLElement logs errors and returns null
@@ -713,7 +721,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                     return true;    // No save action
                 }
 
-                IWin32Window parentControl = (this.ParentForm != null) ? this.ParentForm : this;
+                IWin32Window parentControl = (this.ParentForm != null) ? (IWin32Window)this.ParentForm : this;
                 DialogResult dr = DialogResult.No;
                 // Online, no prompt appears while the console's worklist is running. dr stays No
                 // and closing proceeds without saving.
@@ -1795,7 +1803,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                 stopImage.Save(streamStop, System.Drawing.Imaging.ImageFormat.Bmp);
                 pauseImage.Save(streamPause, System.Drawing.Imaging.ImageFormat.Bmp);
 
-                MenuInfo worklistMenuItem;
+                IMenuInfo worklistMenuItem;
 
                 // Initialize worklist menu.
                 worklistMenuItem = new MenuInfo();
@@ -2004,8 +2012,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                                     m_LastUsedWorklist = m_MRUWorklists[0];
                                     // This takes the folder part of the most recent path. Example:
                                     // "C:\\Data\\Worklists\\a.wkl" gives "C:\\Data\\Worklists". A
-                                    // path with no backslash makes Substring throw.
-                                    m_LastWorklistPath = m_LastUsedWorklist.Substring(0, m_LastUsedWorklist.LastIndexOf("\\"));
+                                    // path with no folder separator makes Substring throw.
+                                    m_LastWorklistPath = m_LastUsedWorklist.Substring(0, m_LastUsedWorklist.LastIndexOf(Path.DirectorySeparatorChar));
                                 }
                             }
                         }
@@ -2266,7 +2274,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                     m_WorklistPaneMenu.RemoveAt(i2);
                 }
                 int v = 0;
-                MenuInfo worklistMenuItem = null;
+                IMenuInfo worklistMenuItem = null;
 
                 if (!bExists)
                 {
@@ -2442,7 +2450,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                 }
 
                 // Get the current acquisition sample info
-                object vTrayIndex, vTrayName;
+                object vTrayIndex; string vTrayName;
                 m_WklsEng.GetCurrentAcquisitionSampleInfo2(out vTrayIndex, out vTrayName);
 
                 // No tray index, check the tray name.
@@ -2493,7 +2501,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                 {
                     // Applying a null context is refused with a user-facing exclamation and a
                     // fixed HRESULT.
-                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Exclamation, Properties.Resources.IDS_CONTEXT_OBJECT_NULL), unchecked((int)0x80040FA1));
+                    throw new AgtVoyException(new AgtVoyUserMessage(UserMessageType.Warning, Properties.Resources.IDS_CONTEXT_OBJECT_NULL), unchecked((int)0x80040FA1));
                 }
 
                 m_CurrentContextName = context.Name;
@@ -4520,11 +4528,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                 }
 
                 string sMessageTyp = string.Empty;
-                m_SysHelper.GetValueFromXmlString(bstrMsgXML, "EventType", ref sMessageTyp);
+                m_SysHelper.GetValueFromXmlString(bstrMsgXML, "EventType", out sMessageTyp);
                 string sEventMessage = string.Empty;
-                m_SysHelper.GetValueFromXmlString(bstrMsgXML, "EventMessage", ref sEventMessage);
+                m_SysHelper.GetValueFromXmlString(bstrMsgXML, "EventMessage", out sEventMessage);
                 string sEventStr1 = string.Empty;
-                m_SysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam1", ref sEventStr1);
+                m_SysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam1", out sEventStr1);
 
                 // An empty EventParam1 in OnLoadedWorklistChange means the worklist was unloaded.
                 // The combo is cleared without triggering an open.
@@ -4548,10 +4556,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                 else if (m_RunStarted)
                 {
                     string sEventStr2 = string.Empty;
-                    m_SysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam2", ref sEventStr2);
+                    m_SysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam2", out sEventStr2);
 
                     string sEventStr3 = string.Empty;
-                    m_SysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam3", ref sEventStr3);
+                    m_SysHelper.GetValueFromXmlString(bstrMsgXML, "EventParam3", out sEventStr3);
 
                     object[] pvarParams = null;
                     Array pvarData = null;

@@ -16,6 +16,8 @@ using Agilent.MassSpectrometry.LCMSAcquisition.RalveRel.Properties;
 using Agilent.MassSpectrometry.LCMSAcquisition.RalveRel.RdlReports;
 using Agilent.MassSpectrometry.Reporting;
 using AGTPICWORKLISTLib;
+using AgtVoyException = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException;
+using AgtVoyUserMessage = Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyUserMessage;
 
 namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
 {

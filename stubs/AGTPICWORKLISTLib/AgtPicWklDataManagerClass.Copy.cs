@@ -1,0 +1,29 @@
+// Stand-in for the worklist data manager (continued): the name of the worklist file it loaded, and a copy of the loaded
+// worklist as the worklist XML document: WorklistInfo with its columns (AttributeInformation/Attributes: ID, names, order,
+// shown) and its samples (JobDataList/JobData/SampleInfo, each column's value a SampleDataArray entry).
+using System.Linq;
+using System.Xml.Linq;
+
+namespace AGTPICWORKLISTLib
+{
+    public partial class AgtPicWklDataManagerClass
+    {
+        string loadedFile;
+
+        public string GetWorklistNameLoaded() { return loadedFile ?? string.Empty; }
+
+        public void SaveWorklistCopyAt(string bstrFile)
+        {
+            var columns = (samples ?? new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>>())
+                .SelectMany(s => s.Keys).Distinct().ToList();
+            new XDocument(new XElement("Worklist", new XElement("WorklistInfo",
+                new XElement("AttributeInformation", columns.Select((c, i) => new XElement("Attributes",
+                    new XElement("AttributeID", i), new XElement("SystemName", c), new XElement("HeaderName", c),
+                    new XElement("AttributeType", 2), new XElement("ReorderID", i), new XElement("ShowHideStatus", 1)))),
+                new XElement("JobDataList", (samples ?? Enumerable.Empty<System.Collections.Generic.Dictionary<string, string>>()).Select(s =>
+                    new XElement("JobData", new XElement("SampleInfo", columns.Select((c, i) => new XElement("SampleDataArray",
+                        new XElement("AttributeID", i), new XElement("DataValue", s.ContainsKey(c) ? s[c] : string.Empty))))))))))
+                .Save(bstrFile);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for the LC autosampler driver's settings (outside code): the keys of its resource containers, with their defaults.
+using System.Linq;
+using Agilent.LCDrivers.RapidControl.RCDriverBase;
+using static Agilent.LCDrivers.RapidControl.RCDriverBase.RCKeys;
+
+namespace Agilent.LCDrivers.RapidControl.Sampler
+{
+    internal static class SamplerKeys
+    {
+        internal static RCKeyValueBase[] Define(string containerID, string moduleType)
+        {
+            switch (containerID)
+            {
+                case RCKeyValueDriverIF.ConfigContainer:
+                    return ModuleConfig(moduleType).Concat(new RCKeyValueBase[] { Bool("Capabilities_IsSampleFlushOutFactorSupported", false) }).ToArray();
+                case RCKeyValueDriverIF.MethodContainer:
+                    return MethodTimes().Concat(new RCKeyValueBase[] { Double("InjectionVolume", 1.0) }).ToArray();
+                case RCKeyValueDriverIF.PretreatmentContainer:
+                    return new[] { Table("TimeTable", Kind("Draw", String("Volume_Mode", "Default"), Double("Volume_Value", 0), String("Source", string.Empty), String("Location", string.Empty)),
+                                                    Kind("Inject"), Kind("Wait", Double("Time", 0)), Kind("Comment", String("Comment", string.Empty))) };
+                default:
+                    return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the device-control framework's event delegate (outside code): a command an editor sends to its module.
+namespace Agilent.RapidControl.Types
+{
+    public delegate void DirectControlEventHandler(string xmlData);
+}

@@ -1,0 +1,136 @@
+// Stand-in for the worklist editor ActiveX control (continued): a new worklist from the template it was last given, the
+// worklist's data manager, shut-down, and the editing entries it offers its host's menu (IDynamicMenu): Add Sample (a
+// blank sample row) and Add Multiple Samples, which creates the add-multiple-samples dialog as COM would, from the class
+// registered under its CLSID (InprocServer32: the Class in the CodeBase assembly), and adds a row for each sample chosen.
+using System;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using AGTPICDYNMENUBUTTONSTATUSBARLib;
+using Microsoft.Win32;
+
+namespace AgtPicWorklistUIOcx
+{
+    public partial class WorklistUIControl : IDynamicMenu
+    {
+        /// <summary>The menu entries the control offers (display names).</summary>
+        public const string AddSampleMenu = "Add Sample", AddMultipleSamplesMenu = "Add Multiple Samples...";
+
+        /// <summary>The CLSIDs of the add-multiple-samples dialog and of its sample information object.</summary>
+        const string AddMultipleSamplesClsid = "{28496895-0486-4ed2-B58A-8FDE04D22DB5}", MultipleSamplesInfoClsid = "{671B8B4C-62BD-49fa-B2A9-D1B230D73760}";
+
+        string template, file;
+
+        /// <summary>A new worklist from the template last opened as one.</summary>
+        public void New()
+        {
+            if (template == null)
+                throw new COMException("No worklist template was opened.", unchecked((int)0x80004005));
+            LoadFile(template);
+            file = null;
+        }
+
+        /// <summary>A data manager holding the worklist as it stands in the control (edits included): its file when unchanged since opened or saved.</summary>
+        public object GetWorklistDataManager()
+        {
+            if (worklist == null)
+                return null;
+            grid.EndEdit();
+            var manager = new AGTPICWORKLISTLib.AgtPicWklDataManagerClass();
+            manager.Initialize();
+            AGTPICWORKLISTLib.SWkl_WorklistExecutionInfo info;
+            if (!dirty && file != null && File.Exists(file))
+            {
+                manager.LoadWorklist(file, out info);
+                return manager;
+            }
+            string copy = Path.Combine(Path.GetTempPath(), "worklistui_" + Guid.NewGuid().ToString("N") + ".wkl");
+            try
+            {
+                using (Stream stream = File.Create(copy))
+                    worklist.WriteXml(stream);
+                manager.LoadWorklist(copy, out info);
+                return manager;
+            }
+            finally
+            {
+                File.Delete(copy);
+            }
+        }
+
+        public void Shutdown() { Close(); }
+
+        public Array UpdatePaneDynMenu(bool bUpdate)
+        {
+            int state = (int)(Samples != null && !running && grid.AllowUserToAddRows ? EnumDynMenuStatus.dmenuUnchecked : EnumDynMenuStatus.dmenuDisabled);
+            return new[] { new SPaneDynMenu { m_dispName = AddSampleMenu, m_status = state }, new SPaneDynMenu { m_dispName = AddMultipleSamplesMenu, m_status = state } };
+        }
+
+        public void SelectPaneDynMenu(ref SPaneDynMenu pPaneDynMenu)
+        {
+            if (Samples == null || running || !grid.AllowUserToAddRows)
+                return;
+            if (pPaneDynMenu.m_dispName == AddSampleMenu)
+            {
+                Samples.Rows.Add(Samples.NewRow());
+                dirty = true;
+            }
+            else if (pPaneDynMenu.m_dispName == AddMultipleSamplesMenu)
+                AddMultipleSamples();
+        }
+
+        /// <summary>Shows the add-multiple-samples dialog; on OK adds each sample (times its replicates) with its name, position, method and data file.</summary>
+        void AddMultipleSamples()
+        {
+            dynamic info = CreateRegistered(MultipleSamplesInfoClsid);
+            dynamic dialog = CreateRegistered(AddMultipleSamplesClsid);
+            dialog.Init(AddMultipleSamplesMenu.TrimEnd('.'), false, info, false, string.Empty);
+            int ok;
+            dialog.ShowAddMultipleSamplesDialog(out ok);
+            if (ok == 0)
+                return;
+            info = dialog.AddMultipleSampleInfo;
+            string prefix = dialog.GetPlateTrayPrefix() ?? string.Empty;
+            int replicates = Math.Max(1, (int)info.NumberofReplicates);
+            for (int i = 0; i < (int)info.NumberofSamples; i++)
+            {
+                string name = info.SampleNamePrefix + (info.SampleAppendCounter ? Counter(info.SampleNameStartValue + i * info.SampleNameStep, info.SampleNameNoofDigits) : string.Empty);
+                string dataFile = info.DataFilePrefix + (info.DataFileAppendCounter ? Counter(info.DataFileStartValue + i * info.DataFileStep, info.DataFileNoOfDigits) : string.Empty) + ".d";
+                for (int r = 0; r < replicates; r++)
+                {
+                    DataRow row = Samples.NewRow();
+                    Set(row, "SampleName", name);
+                    Set(row, "SamplePosition", prefix + dialog.GetSamplePositon(i));
+                    Set(row, "Method", string.IsNullOrEmpty((string)info.AcqMethodPath) ? (string)info.AcqMethod : Path.Combine((string)info.AcqMethodPath, (string)info.AcqMethod));
+                    Set(row, DataFileColumn, string.IsNullOrEmpty((string)info.DataFilePath) ? dataFile : Path.Combine((string)info.DataFilePath, dataFile));
+                    Set(row, "InjectionVolume", ((double)info.InjectionVolume).ToString(CultureInfo.InvariantCulture));
+                    Samples.Rows.Add(row);
+                }
+            }
+            dirty = true;
+        }
+
+        static string Counter(int value, int digits) { return value.ToString(CultureInfo.InvariantCulture).PadLeft(Math.Max(digits, 0), '0'); }
+
+        void Set(DataRow row, string column, string value)
+        {
+            if (Samples.Columns.Contains(column))
+                row[column] = value ?? string.Empty;
+        }
+
+        /// <summary>Creates the class registered under the CLSID (HKEY_CLASSES_ROOT holds the machine's SOFTWARE\Classes).</summary>
+        static object CreateRegistered(string clsid)
+        {
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Classes\CLSID\" + clsid + @"\InprocServer32"))
+            {
+                string className = key == null ? null : key.GetValue("Class") as string;
+                string codeBase = key == null ? null : key.GetValue("CodeBase") as string;
+                if (className == null || codeBase == null)
+                    throw new COMException("Class not registered: " + clsid, unchecked((int)0x80040154));
+                return Assembly.LoadFrom(codeBase).CreateInstance(className, false);
+            }
+        }
+    }
+}

@@ -1,0 +1,121 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using Agilent.MassSpectrometry.Workflow.Utility;
+using Xunit;
+
+namespace Tests.P004
+{
+    public class WorkflowJobsTests
+    {
+        static XmlNodeList Segments(string methodFolder)
+        {
+            var doc = new XmlDocument();
+            doc.Load(methodFolder + "\\192_1.xml");
+            return doc.SelectNodes(DMRMJobBase.xpathScanSegments);
+        }
+
+        [Fact]
+        public void MRM2DMRMJob_SplitsTransitionsIntoDynamicMrmSegments()
+        {
+            QqqMethodFiles.NewCustomerHome();
+            string method = QqqMethodFiles.NewMethodFolder(QqqMethodFiles.MrmMethod);
+
+            Assert.True(SingleWorker.Instance.AddJob(new MRM2DMRMJob(method)));
+
+            XmlNodeList segments = Segments(method);
+            Assert.Equal(2, segments.Count);
+            foreach (XmlNode s in segments)
+            {
+                Assert.Equal("DynamicMRM", s["scanType"].InnerText);
+                Assert.NotNull(s["scheduledTime"]);
+                Assert.Single(s.SelectNodes("scanElements/scanElement"));
+            }
+        }
+
+        [Fact]
+        public void QuantReport2DMRMJob_SetsRetentionTimeFromReport_AndWritesLog()
+        {
+            string home = QqqMethodFiles.NewCustomerHome();
+            string method = QqqMethodFiles.NewMethodFolder(QqqMethodFiles.MrmMethod);
+            var job = new QuantReport2DMRMJob(QqqMethodFiles.NewQuantReport(), method);
+
+            Assert.True(SingleWorker.Instance.AddJob(job));
+
+            var doc = new XmlDocument();
+            doc.LoadXml(job.MethodPathOrXML);
+            XmlNode a = doc.SelectNodes(DMRMJobBase.xpathScanSegments)[0];
+            Assert.Equal("A", a.SelectSingleNode("scanElements/scanElement/compoundName").InnerText);
+            Assert.Equal("4.2", a["scheduledTime"].InnerText);
+            Assert.Contains("Compound Updated: A", File.ReadAllText(home + "temp\\mstools.log"));
+        }
+
+        [Fact]
+        public void CalibrationCurveJob_StoresCurve_ThatTheBrowserShows()
+        {
+            string home = QqqMethodFiles.NewCustomerHome();
+            var job = new CalibrationCurveJob { MethodName = "M.m" };
+            job.CompoundChanges = new Dictionary<string, CompoundChange>
+            {
+                { "a", new CompoundChange { CompoundName = "A", OldRetentionTime = 2.0, NewRetentionTime = 2.5 } },
+                { "b", new CompoundChange { CompoundName = "B", OldRetentionTime = 6.0, NewRetentionTime = 6.1 } },
+                { "c", new CompoundChange { CompoundName = "C", OldRetentionTime = 0, NewRetentionTime = 3 } },
+            };
+
+            Assert.True(SingleWorker.Instance.AddJob(job));
+
+            var ds = new DataSet();
+            ds.LoadCalibrationFile();
+            Assert.Single(ds.DMRMCalibrationCurveHistory.Rows);
+            Assert.Equal(2, ds.DMRMCalibrationCurve.Rows.Count);
+            using (var control = new CalibrationCurveControl())
+            {
+                control.LoadCalibrationFile();
+                var dataSet = (DataSet)TestUtil.Get(control, "dataSet");
+                Assert.Equal("M.m", dataSet.DMRMCalibrationCurveHistory.Rows[0]["methodName"]);
+            }
+        }
+
+        [Fact]
+        public void CalibrateMethodJob_ShiftsScheduledTimesByStoredCurve()
+        {
+            QqqMethodFiles.NewCustomerHome();
+            var ds = new DataSet();
+            int id = ds.AddpCalibrationCurve("M.m");
+            ds.DMRMCalibrationCurve.AddDMRMCalibrationCurveRow(id, "A", 2.0, 2.5, 0.5);
+            ds.DMRMCalibrationCurve.AddDMRMCalibrationCurveRow(id, "B", 6.0, 6.1, 0.1);
+            ds.SaveCalibrationFile();
+            string xml = "<MSAcqMethod><timeSegments><timeSegment><scanSegments>" +
+                "<scanSegment><scheduledTime>4</scheduledTime></scanSegment>" +
+                "<scanSegment><scheduledTime>10</scheduledTime></scanSegment>" +
+                "</scanSegments></timeSegment></timeSegments></MSAcqMethod>";
+            var job = new CalibrateMethodJob { MethodName = "M.m", MethodPathOrXML = xml };
+
+            Assert.True(SingleWorker.Instance.AddJob(job));
+
+            var doc = new XmlDocument();
+            doc.LoadXml(job.MethodPathOrXML);
+            XmlNodeList times = doc.SelectNodes("//scheduledTime");
+            Assert.Equal("4.3", times[0].InnerText);
+            Assert.Equal("10.1", times[1].InnerText);
+
+            job = new CalibrateMethodJob { MethodName = "Other.m", MethodPathOrXML = xml };
+            Assert.False(SingleWorker.Instance.AddJob(job));
+        }
+
+        [Fact]
+        public void UpdateOptions_AreSavedAndLoadedThroughXmlSetting()
+        {
+            QqqMethodFiles.NewCustomerHome();
+            var options = new Data2DMRMOptions { CycleTime = 750, TriggerWindowOption = Data2DMRMOptions.TRIGGERWINDOWOPTIONS.FWHM };
+            var setting = new XmlSetting();
+            options.Save(setting);
+            setting.Save();
+
+            var loaded = new Data2DMRMOptions();
+            loaded.Load(new XmlSetting());
+            Assert.Equal(750, loaded.CycleTime);
+            Assert.Equal(Data2DMRMOptions.TRIGGERWINDOWOPTIONS.FWHM, loaded.TriggerWindowOption);
+        }
+    }
+}

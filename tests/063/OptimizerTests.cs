@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Xml;
+using Agilent.MassSpectrometry.Optimator.Optimizer;
+using Agilent.MassSpectrometry.Optimator.Shared;
+using Xunit;
+
+namespace Tests.P063
+{
+    /// <summary>
+    /// The optimizer engine as its callers (the input wizard, the browser) start it: initialized offline on homes made in
+    /// temp folders, a compound list made here, then the run, its control and its results. No QQQ instrument stands behind
+    /// the acquisition engine, so a run ends where the first method would be acquired.
+    /// </summary>
+    [Collection("Registry")]
+    public class OptimizerTests
+    {
+        /// <summary>Runs Optimize (or the ion breakdown profile) to its end; returns the status events, in order.</summary>
+        static List<OptimatorStatus> Run(Optimizer optimizer, bool ionBreakdownProfile, Action<Optimizer, OptimatorStatus> onStatus = null)
+        {
+            var events = new List<OptimatorStatus>();
+            optimizer.OptimatorStatusEvent += (sender, e) =>
+            {
+                lock (events) events.Add(e.pStatus);
+                if (onStatus != null) onStatus(optimizer, e.pStatus);
+            };
+            if (ionBreakdownProfile) optimizer.IonBreakdownProfile(); else optimizer.Optimize();
+            for (int i = 0; i < 300 && (optimizer.IsOptimizationRunning || events.Count == 0); i++) Thread.Sleep(100);
+            Assert.False(optimizer.IsOptimizationRunning);
+            lock (events) return events.ToList();
+        }
+
+        /// <summary>The phase 1 method of the run: its scan segments as (precursor, fragmentor).</summary>
+        static string[] PhaseOneSegments(string home)
+        {
+            string method = Directory.GetDirectories(home + "out", "Caffeine_Template_P1.m", SearchOption.AllDirectories).Single();
+            var doc = new XmlDocument();
+            doc.Load(Path.Combine(method, "192_1.xml"));
+            return doc.SelectNodes("//scanSegment/scanElements/scanElement").Cast<XmlNode>()
+                .Select(e => e["compoundName"].InnerText + " " + e["ms2LowMz"].InnerText + " " + e["fragmentor"].InnerText).ToArray();
+        }
+
+        [Fact]
+        public void InitOfflineReadsTheConfigurationAndHomesAndInitOnlineNeedsTheQQQDriver()
+        {
+            string home;
+            Optimizer optimizer = OptimizerHomes.Offline(out home);
+            Assert.Equal(10, optimizer.MaxFragmentorSteps);
+            Assert.Equal(12, optimizer.MaxCESteps);
+            IOptVoyagerAdapter adapter = optimizer.GetVoyagerAdapter();
+            Assert.Equal("G6460A", adapter.MSModel);
+            Assert.Equal(home, adapter.VoyagerCustomerHome);
+            Assert.False(adapter.EnginesRunning);
+
+            // Online, the engines start and the instrument configuration is read: it names no QQQ, whose driver Init needs.
+            var online = new Optimizer();
+            Assert.Throws<OptimizerException>(() => online.Init(OPTIMIZER_APPMODE.NONE));
+            Assert.NotNull(TestUtil.Get(online.GetVoyagerAdapter(), "m_AcqEngine"));
+            Assert.Null(TestUtil.Get(online.GetVoyagerAdapter(), "pDriver"));
+        }
+
+        [Fact]
+        public void RunDataDefinesTheSegmentsOfEachCompound()
+        {
+            string home;
+            Optimizer optimizer = OptimizerHomes.Offline(out home);
+            IOptRunData data = optimizer.GetOptimatorRunDataObject();
+            int segments;
+            // Two adducts at six fragmentor steps (the range in five equal intervals).
+            Assert.True(data.GetFragCycleTime(home + "methods/Template.m", out segments) > 0);
+            Assert.Equal(12, segments);
+
+            // A known precursor and fragmentor need no fragmentor segments; a compound of no method is in none.
+            data.SetCompoundsInfo("<Compounds>" + OptimizerHomes.Compound("C1", "Caffeine", "C8H10N4O2", "194.08", "195.09", "120")
+                + OptimizerHomes.Compound("C2", "Theophylline", "C7H8N4O2", "180.06").Replace("<ProjectMethodID>M1", "<ProjectMethodID>M2") + "</Compounds>",
+                OptimizerHomes.Methods(home));
+            data.GetFragCycleTime(home + "methods/Template.m", out segments);
+            Assert.Equal(0, segments);
+        }
+
+        [Fact]
+        public void ValidateScanSegmentsRefusesMoreSegmentsThanTheConfigurationAllows()
+        {
+            string home, error;
+            Assert.True(OptimizerHomes.Offline(out home).ValidateScanSegments(out error));
+            Assert.Equal(string.Empty, error);
+
+            Assert.False(OptimizerHomes.Offline(out home, 8).ValidateScanSegments(out error));
+            Assert.Equal("Optimization can not proceed. There are more than 8 SIM ions in the resulting optimization method", error);
+        }
+
+        [Fact]
+        public void OptimizeBuildsThePhaseOneMethodAndStopsWhereTheInstrumentIsMissing()
+        {
+            string home;
+            Optimizer optimizer = OptimizerHomes.Offline(out home);
+            List<OptimatorStatus> events = Run(optimizer, false);
+
+            Assert.Equal(new[] { OPTIMATOR_STATUS_TYPE.BEGIN, OPTIMATOR_STATUS_TYPE.NEW_COMPOUND_BEGIN, OPTIMATOR_STATUS_TYPE.ERROR }, events.Select(e => e.StatusType).ToArray());
+            Assert.Equal("Caffeine", events[1].ActiveCompoundName);
+            Assert.Contains("Phase 1 Optimization failed.", events[2].ErrorText);
+            // The run folder, and the MS2 SIM method of phase 1: each adduct ion of caffeine at each fragmentor step.
+            string run = Directory.GetDirectories(home + "out").Single();
+            Assert.StartsWith("Caffeine_run_", Path.GetFileName(run));
+            Assert.True(Directory.Exists(Path.Combine(run, "DataFiles")) && Directory.Exists(Path.Combine(run, "OutputXmls")));
+            string[] segments = PhaseOneSegments(home);
+            Assert.Equal(12, segments.Length);
+            Assert.Equal("Caffeine 195.087 80", segments[0]);
+            Assert.Contains("Caffeine 195.087 160", segments);
+            Assert.Contains("Caffeine 217.069 112", segments);
+        }
+
+        [Fact]
+        public void IonBreakdownProfileRunsTheSameRunAndItsGraphTakesTheChosenEnergy()
+        {
+            string home;
+            Optimizer optimizer = OptimizerHomes.Offline(out home);
+            OptimatorStatus last = Run(optimizer, true).Last();
+            Assert.Equal(OPTIMATOR_STATUS_TYPE.ERROR, last.StatusType);
+            Assert.Equal(12, PhaseOneSegments(home).Length);
+
+            // The graph the profile shows: each product ion's CE ramp; a click on the plot sets the energy of all ions.
+            using (var graph = new IBPGraph())
+            {
+                graph.Init();
+                graph.AddSeries(138.1f, 20, 500, new[] { new PointF(10, 100), new PointF(20, 500), new PointF(30, 300) });
+                graph.AddSeries(110.1f, 30, 400, new[] { new PointF(10, 50), new PointF(20, 80), new PointF(30, 400) });
+                graph.Display();
+                float[] mz, ce;
+                long[] abundance;
+                graph.GetResults(out mz, out ce, out abundance);
+                Assert.Equal(new[] { 138.1f, 110.1f }, mz);
+                Assert.Equal(new[] { 20f, 30f }, ce);
+                graph.ClickPoint = new PointF(24.6f, 0);
+                graph.GetResults(out mz, out ce, out abundance);
+                Assert.Equal(new[] { 25f, 25f }, ce);
+                Assert.Equal(new long[] { 500, 400 }, abundance);
+            }
+        }
+
+        [Fact]
+        public void StopDuringARunReportsStoppedInsteadOfTheError()
+        {
+            string home;
+            Optimizer optimizer = OptimizerHomes.Offline(out home);
+            List<OptimatorStatus> events = Run(optimizer, false, (o, status) =>
+            {
+                if (status.StatusType == OPTIMATOR_STATUS_TYPE.NEW_COMPOUND_BEGIN) o.Stop();
+            });
+            Assert.Equal(OPTIMATOR_STATUS_TYPE.STOPPED, events.Last().StatusType);
+
+            optimizer = OptimizerHomes.Offline(out home);
+            events = Run(optimizer, false, (o, status) =>
+            {
+                if (status.StatusType == OPTIMATOR_STATUS_TYPE.NEW_COMPOUND_BEGIN) o.Abort();
+            });
+            Assert.Equal(OPTIMATOR_STATUS_TYPE.STOPPED, events.Last().StatusType);
+        }
+    }
+}

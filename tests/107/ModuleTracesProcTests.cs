@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Agilent.MassSpectrometry.LCMSAcquisition;
+using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+using Agilent.MassSpectrometry.LCMSAcquisition.SelleDor;
+using Agilent.RapidControl.ConfigInterfaces;
+using Agilent.RapidControl.ControlInterfaces;
+using Agilent.RapidControl.DataInterfaces;
+using Agilent.RapidControl.ProcessInterfaces;
+using SIGNALBUFFERSERVICELib;
+using Xunit;
+
+namespace Tests.P107
+{
+    /// <summary>Part 107: the trace collector takes an LC detector's traces into the signal buffer (monitor traces) and the run's data file (chromatograms).</summary>
+    public class ModuleTracesProcTests : IDisposable
+    {
+        const string AcqKey = @"SOFTWARE\Agilent\MassHunter\Workstation\Acq";
+        readonly string home = TestUtil.TempDir();
+        readonly ModuleTracesProc proc;
+        readonly Detector detector = new Detector();
+
+        /// <summary>An LC detector's driver as the logical instrument hands it in: one chromatogram trace, one block of points a call.</summary>
+        class Detector : IRCConfigIFBase, IRCConfigIFChromTrace, IRCControlChromTraces, IRCProcessIFChromTrace,
+            IRCConfigIFMonitorTrace, IRCControlMonitorTrace,
+            IRCChromTraceInfo, IRCMonitorTraceInfo, IRCChromTraceDataInfo, IRCMonitorTraceDataInfo, IRCChromTraceRunInfo
+        {
+            public void SetConfigSettings(string configSettings) { }
+            public void GetDefaultConfigSettings(out string configSettings) { configSettings = "<Config/>"; }
+            public void GetConfigOptions(out IRCConfigOptions configOptions) { configOptions = null; }
+            public int GetTotalNumberOfChromTraces() { return 1; }
+            public void GetChromTraceInfo(int traceNumber, out IRCChromTraceInfo traceConfig) { traceConfig = this; }
+            public void GetChromTraceData(int traceNumber, out double[] timeData, out double[] signalData, out IRCChromTraceDataInfo traceDataInfo)
+            {
+                timeData = new[] { 0.0, 0.5, 1.0 };
+                signalData = new[] { 1.0, 2.0, 3.0 };
+                traceDataInfo = this;
+            }
+            public int GetTotalNumberOfMonitorTraces() { return 1; }
+            public void GetMonitorTraceInfo(int traceNumber, out IRCMonitorTraceInfo traceConfig) { traceConfig = this; }
+            public void GetMonitorTraceData(int traceNumber, out IRCMonitorTraceDataInfo traceDataInfo, out double[] timeData, out double[] signalData)
+            {
+                traceDataInfo = this;
+                timeData = new[] { 60.0, 120.0 };
+                signalData = new[] { 400.0, 410.0 };
+            }
+            public int StartIndex { get { return -1; } set { } }
+            public void GetChromTraceRunInfo(int traceNumber, out IRCChromTraceRunInfo traceRunInfo) { traceRunInfo = this; }
+            public string TraceName { get { return "DAD1 A"; } set { } }
+            public string Unit { get { return "mAU"; } }
+            public string DetectorName { get { return "DAD1"; } }
+            public string YAxisTitle { get { return "mAU"; } set { } }
+            public double YAxisMult { get { return 2.0; } set { } }
+            public bool EndOfData { get { return true; } set { } }
+            public bool ContainsStart { get; set; }
+            public bool ResetData { get; set; }
+            public bool Acquire { get { return true; } }
+            public double SampleFreq { get { return 2.0; } }
+        }
+
+        public ModuleTracesProcTests()
+        {
+            TestUtil.SetRegistry(AcqKey, "Home", home);
+            TestUtil.Write(Path.Combine(home, "Configuration", "system", "LI", "DataSignalReOrder.xml"),
+                File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../107_AgilentMassSpectrometryLCMSAcqui/config/Configuration/system/LI/DataSignalReOrder.xml")));
+            proc = new ModuleTracesProc();
+        }
+
+        public void Dispose()
+        {
+            proc.Terminate();
+            Directory.Delete(home, true);
+        }
+
+        [Fact]
+        public void ARunsChromatogramIsWrittenToTheDataFile()
+        {
+            var device = new DeviceObj { sDeviceName = "DAD", sResourceName = "G1315_1", IsRCDevice = true, ConfigIF = detector, ControlIF = detector, ProcessIF = detector, OrderNumber = 1 };
+            Assert.True(proc.IInit(new List<DeviceObj> { device }));
+            var rawStates = new List<CommonEnum.RawDataStates>();
+            proc.GetOutgointEventHandler().FireRawDataEvent += rawStates.Add;
+            var done = new ManualResetEvent(false);
+            proc.OnRunComplete += (s, e) => done.Set();
+
+            string dataFile = Path.Combine(home, "run1.d");
+            var writer = new LCDataWriter();
+            writer.Open(dataFile);
+            proc.SetDataFilePath(dataFile);
+            proc.IStartRun(writer);
+            bool ok = done.WaitOne(20000); Assert.True(ok);
+            proc.IStopRun();
+            writer.Close();
+
+            // The points are scaled by the trace's Y multiplier on their way to the file.
+            string[] lines = File.ReadAllLines(Path.Combine(dataFile, LCDataWriter.FileName));
+            Assert.StartsWith("DEVICE\tDAD", lines[0]);
+            // Chromatogram traces are stored as signals: name, description, start and step in minutes (0.5 s apart), unit, values.
+            string[] signal = lines[1].Split('\t');
+            Assert.Equal(new[] { "SIGNAL", "DAD1 A", "0", "mAU", "2 4 6" }, new[] { signal[0], signal[2], signal[3], signal[5], signal[6] });
+            Assert.Equal(0.5 / 60, double.Parse(signal[4], System.Globalization.CultureInfo.InvariantCulture), 9);
+            Assert.Equal("END", lines[2]);
+            Assert.Equal(CommonEnum.RawDataStates.eRawDataPending, rawStates.First());
+            Assert.Contains(CommonEnum.RawDataStates.eRawDataNotAcquiring, rawStates);
+        }
+
+        [Fact]
+        public void MonitorTracesArePolledIntoTheSignalBuffer()
+        {
+            var device = new DeviceObj { sDeviceName = "DAD", sResourceName = "G1315_1", IsRCDevice = true, ConfigIF = detector, ControlIF = detector, ProcessIF = detector, OrderNumber = 1 };
+            proc.IInit(new List<DeviceObj> { device });
+            var buffer = (SignalBuffer)proc.GetSignalBufferObj();
+            var arrived = new ManualResetEvent(false);
+            buffer.OnSignalData += (d, s) => arrived.Set();
+            Assert.True(arrived.WaitOne(10000));
+            double[] x, y;
+            buffer.GetSignalXYData(0, (short)(0 * 100 + 0 * 10 + 0), out x, out y);
+            Assert.Equal(new[] { 1.0, 2.0 }, x.Take(2));
+            Assert.Equal(new[] { 800.0, 820.0 }, y.Take(2));
+            Assert.Equal("DAD", buffer.GetDeviceName(0));
+        }
+
+        [Fact]
+        public void OnlineTestingRunsOnSyntheticTraces()
+        {
+            var device = new DeviceObj { sDeviceName = "DAD", sResourceName = "G1315_1", IsRCDevice = true, ConfigIF = detector, ControlIF = detector, ProcessIF = detector, OrderNumber = 1 };
+            proc.IInit(new List<DeviceObj> { device });
+            proc.SetOnlineTesting();
+            proc.SetControlIFs(new object[] { new IRCTestControlTrace() });
+            var done = new ManualResetEvent(false);
+            proc.OnRunComplete += (s, e) => done.Set();
+            string dataFile = Path.Combine(home, "test.d");
+            var writer = new LCDataWriter();
+            writer.Open(dataFile);
+            proc.SetDataFilePath(dataFile);
+            proc.IStartRun(writer);
+            Assert.True(done.WaitOne(20000));
+            writer.Close();
+            // The test device's first block: ten points 5 s apart, (10 * i) % 100, scaled by the trace's multiplier.
+            string[] signal = File.ReadAllLines(Path.Combine(dataFile, LCDataWriter.FileName))[1].Split('\t');
+            Assert.Equal("0 20 40 60 80 100 120 140 160 180", signal[6]);
+        }
+
+        [Fact]
+        public void AStartWithoutADataFileIsRefused()
+        {
+            proc.IInit(new List<DeviceObj>());
+            Assert.ThrowsAny<Exception>(() => proc.IStartRun(new LCDataWriter()));
+        }
+    }
+}

@@ -1,0 +1,274 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
+using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using Xunit;
+
+namespace Tests.P110
+{
+    /// <summary>The console's context as the pane sees it: the editing actions it allows, whether actions may run; records what it is asked.</summary>
+    public class Context : ITallalorVoyContextInfo
+    {
+        public bool CanExecute = true;
+        public string[] Allowed = { "WKLP.AddSample", "WKLP.CellReadWrite" };
+        public List<string> Asked = new List<string>();
+        public string Name => "Acquisition";
+        public string DisplayName => Name;
+        public string[] AllowedAction => Allowed;
+        public string[] SupportedPanes => new[] { "WorklistPane" };
+        public object ComplianceObject { get; set; }
+        public object SecurityObject { get; set; }
+        public bool CanExecuteAction(string action, out string reason) { Asked.Add(action); reason = CanExecute ? "" : "denied"; return CanExecute; }
+        public IContextActionInfo GetActionInfo(string id) => null;
+        public bool IsAllowedAction(string id) => true;
+        public bool IsAllowedPane(string id) => true;
+    }
+
+    public class InitOptions : ITallalorVoyInitOptions
+    {
+        public InstrumentMode InstrumentMode { get; set; }
+        public string ApplicationId { get; set; }
+        public bool IsReadOnly { get; set; }
+    }
+
+    /// <summary>
+    /// The worklist pane as the console loads it (the class its shipped pane catalog names, then Init, its id and the context),
+    /// on a customer home made in a temp folder, with the worklist editor stand-in registered under its ProgID (registry
+    /// values put back at the end).
+    /// </summary>
+    public sealed class WorklistPane : IDisposable
+    {
+        static readonly Type G = typeof(PelriBex).Assembly.GetType("Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.Globals");
+        readonly List<Tuple<string, string, object>> saved = new List<Tuple<string, string, object>>();
+        public readonly string Home = TestUtil.TempDir();
+        public readonly Context Context = new Context();
+        public readonly List<string> States = new List<string>();
+        public Control Control;
+
+        public WorklistPane(params string[] recentWorklists)
+        {
+            string acq = (string)G.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null);
+            Set(acq, "Home", Home);
+            Set((string)G.GetField("MASSHUNTERBASEREGKEY").GetValue(null), "CustomerHome", Home + "/");
+            Set(@"SOFTWARE\Classes\agtpicworklistui.WorklistUIControl\CLSID", "", typeof(AgtPicWorklistUIOcx.WorklistUIControl).GUID.ToString("B"));
+            TestUtil.WriteBoth(Home + "/Worklist Templates\\default.wkt", Worklist(""));
+            Link("appstore\\_default\\Console\\");
+            if (recentWorklists.Length > 0)
+                File.WriteAllText(Settings, "<ApplicationSettings><Version>1.0</Version><OnlineSettings><Setting Key=\"MRUWorklists\">"
+                    + string.Concat(recentWorklists.Select(w => "<Value>" + w + "</Value>")) + "</Setting></OnlineSettings><OfflineSettings/></ApplicationSettings>");
+            Start();
+        }
+
+        /// <summary>Creates and starts the pane as the console does: the catalog's class, Init (online), its pane id, its context.</summary>
+        public void Start()
+        {
+            XElement row = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../076_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/Core/Core_Panelist.xml"))
+                .Root.Elements("Pane").Single(p => (string)p.Element("Id") == "WorklistPane");
+            Control = (Control)Activator.CreateInstance(Type.GetType((string)row.Element("ClassName") + ", " + Path.GetFileNameWithoutExtension((string)row.Element("Assembly")), true));
+            Pane.Init(new InitOptions { InstrumentMode = InstrumentMode.Online, ApplicationId = "Console" });
+            Pane.PaneID = "WorklistPane";
+            ((ITallalorVoyConsolePaneEvents)Control).CommandExecutionCompleted += (c, ok, r, e) => { };
+            ((IVoyCommand)Control).ExecutionStateChanged += (i, s) => States.Add(i.CommandID + " " + s.ExecutionState);
+            ((ITallalorVoyContext)Control).SetContext(Context);
+        }
+
+        public ITallalorVoyConsolePane Pane => (ITallalorVoyConsolePane)Control;
+
+        public string Settings => Path.Combine(Home, "appstore/_default/Console/WorklistPaneSettings.xml");
+
+        public AgtPicWorklistUIOcx.WorklistUIControl Editor => (AgtPicWorklistUIOcx.WorklistUIControl)TestUtil.Get(Control, "m_WklUI");
+
+        public AgtVoyWklsEngLib.IAgtVoyWklsEng Engine => (AgtVoyWklsEngLib.IAgtVoyWklsEng)TestUtil.Get(Control, "m_WklsEng");
+
+        public ToolStripItem Button(string name) => (ToolStripItem)TestUtil.Get(Control, name);
+
+        public object Command(string command, params object[] parameters)
+        {
+            object result;
+            string error;
+            if (!Pane.ExecuteCommand(command, parameters, out result, out error))
+                throw new InvalidOperationException(error);
+            return result;
+        }
+
+        public void Execute(string command)
+        {
+            string reason;
+            ((IVoyCommand)Control).Execute(new CommandInfo { CommandID = command }, false, out reason);
+        }
+
+        /// <summary>A worklist file of one sample per data file given.</summary>
+        public static string Worklist(params string[] dataFiles)
+        {
+            return "<Worklist>" + string.Concat(dataFiles.Select((d, i) => "<Sample><SampleName>" + (d == "" ? "" : "S" + i) + "</SampleName><SamplePosition /><Method /><DataFile>" + d + "</DataFile></Sample>")) + "</Worklist>";
+        }
+
+        /// <summary>A worklist file in the customer home, with its sample's data folder.</summary>
+        public string MakeWorklist(string name)
+        {
+            string data = Path.Combine(Home, name + ".d");
+            Directory.CreateDirectory(data);
+            File.WriteAllText(Path.Combine(Home, name + ".wkl"), Worklist(data));
+            return Path.Combine(Home, name + ".wkl");
+        }
+
+        void Set(string key, string name, object value) { saved.Add(Tuple.Create(key, name, TestUtil.SetRegistry(key, name, value))); }
+
+        void Link(string backslashed)
+        {
+            string target = Path.Combine(Home, backslashed.Replace('\\', '/').TrimEnd('/'));
+            Directory.CreateDirectory(target);
+            using (var p = Process.Start(new ProcessStartInfo("ln", "-s \"" + target + "\" \"" + Path.Combine(Home, backslashed) + "\\\"") { UseShellExecute = false }))
+                p.WaitForExit();
+        }
+
+        public void Close()
+        {
+            if (Control == null)
+                return;
+            if (Engine != null && Engine.IsRunning())
+                Engine.AbortExecution();
+            Pane.ClosePane();
+            Control.Dispose();
+            Control = null;
+        }
+
+        public void Dispose()
+        {
+            Close();
+            foreach (var v in saved)
+                using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(v.Item1))
+                    if (v.Item3 == null) k.DeleteValue(v.Item2, false); else k.SetValue(v.Item2, v.Item3);
+            using (var p = Process.Start(new ProcessStartInfo("rm", "-rf \"" + Home + "\"") { UseShellExecute = false }))
+                p.WaitForExit();
+        }
+    }
+
+    [Collection("Registry")]
+    public class WorklistPaneTests
+    {
+        [Fact]
+        public void StartOpensTheDefaultTemplateAndNewWorklistStartsOverFromIt()
+        {
+            using (var p = new WorklistPane())
+            {
+                Assert.Equal(1, p.Editor.Samples.Rows.Count);
+                p.Editor.Samples.Rows.Add(p.Editor.Samples.NewRow());
+                p.Command("NewWorklist");
+                Assert.Equal(1, p.Editor.Samples.Rows.Count);
+                Assert.Contains("WorklistPane.NewWorklist", p.Context.Asked);
+            }
+        }
+
+        [Fact]
+        public void AnOpenedWorklistIsKeptAsRecentAndOfferedAgainAtTheNextStart()
+        {
+            using (var p = new WorklistPane())
+            {
+                string worklist = p.MakeWorklist("first");
+                p.Command("OpenWorklist", worklist);
+                Assert.Equal("S0", p.Editor.Samples.Rows[0]["SampleName"]);
+                Assert.True(p.Pane.PerformClosingOperations());
+                p.Close();
+                p.Start();
+                Assert.Equal(new[] { worklist }, TestUtil.Get(p.Control, "m_MRUWorklists"));
+                IMenuInfo[] menu;
+                p.Pane.GetCurrentMenu(out menu);
+                Assert.Contains(menu, m => m.Name == "WorklistPane.OpenWorklist0");
+                p.Command("WorklistPane.OpenWorklist0");
+                Assert.Equal(worklist, TestUtil.Get(p.Control, "m_CurrentWklst"));
+            }
+        }
+
+        [Fact]
+        public void SaveWritesTheEditedWorklistAndMakesItTheCurrentOne()
+        {
+            using (var p = new WorklistPane())
+            {
+                string file = Path.Combine(p.Home, "saved.wkl");
+                p.Command("OpenWorklist", p.MakeWorklist("edited"));
+                ((DataGridView)TestUtil.Get(p.Editor, "grid")).Rows[0].Cells["SampleName"].Value = "Blank 1";
+                p.Command("SaveWorklist", file);
+                Assert.Equal("Blank 1", (string)XDocument.Load(file).Root.Element("Sample").Element("SampleName"));
+                Assert.Equal(file, TestUtil.Get(p.Control, "m_CurrentWklst"));
+            }
+        }
+
+        [Fact]
+        public void RunPauseAndStopGoToTheWorklistEngineAndBackToTheEditor()
+        {
+            using (var p = new WorklistPane())
+            {
+                p.Command("NoEventMessages", true);
+                p.Command("OpenWorklist", p.MakeWorklist("run"));
+                p.Execute("WorklistPane.RunWorklist");
+                Assert.True(p.Engine.IsRunning());
+                Assert.Equal("Running", p.Editor.RunStatus);
+                Assert.True(p.Button("tsbStopWorklist").Enabled);
+                Assert.False(p.Button("tsbRunWorklist").Enabled);
+                p.Execute("Console.Stop");
+                Assert.False(p.Engine.IsRunning());
+                Assert.StartsWith("Run ended", p.Editor.RunStatus);
+                Assert.True(p.Button("tsbRunWorklist").Enabled);
+                p.Execute("WorklistPane.RunWorklist");
+                Assert.Equal("Running", p.Editor.RunStatus);
+                p.Execute("WorklistPane.PauseWorklist");
+                Assert.False(p.Engine.IsRunning());
+                Assert.StartsWith("Run ended", p.Editor.RunStatus);
+                Assert.Equal("WorklistPane.RunWorklist " + ExecutionState.Started, p.States.First());
+                Assert.Contains("Console.Stop " + ExecutionState.Started, p.States);
+                Assert.Contains("WorklistPane.RunWorklist " + ExecutionState.Completed, p.States);
+            }
+        }
+
+        [Fact]
+        public void TheConsoleGetsTheWorklistMenuAndTheRunStateOfOtherPanes()
+        {
+            using (var p = new WorklistPane())
+            {
+                string menuName;
+                p.Pane.GetDynamicMenuName(out menuName);
+                Assert.Equal("Worklist", menuName);
+                IMenuInfo[] menu;
+                p.Pane.GetCurrentMenu(out menu);
+                Assert.Contains(menu, m => m.Name == "WKLP.AddMultipleSamples" && m.DisplayName == "Add Multiple Samples..." && m.Enabled);
+                object result;
+                string error;
+                Assert.False(p.Pane.ExecuteCommand("Nonsense", null, out result, out error));
+                Assert.Contains("Nonsense", error);
+                ((IVoyCommand)p.Control).NotifyExecutionState(new CommandInfo { CommandID = "SampleRunPane.RunSample" }, new CommandState { ExecutionState = ExecutionState.Started });
+                Assert.False(p.Button("tsbRunWorklist").Enabled);
+                Assert.True(p.Button("tsbStopWorklist").Enabled);
+                p.Command("OpenWorklist", p.MakeWorklist("busy"));
+                p.Command("NoEventMessages", true);
+                p.Execute("WorklistPane.RunWorklist");
+                string reason;
+                Assert.False(((IVoyCommand)p.Control).CanExecute(new CommandInfo { CommandID = "SampleRunPane.RunSample" }, out reason));
+                Assert.NotEmpty(reason);
+                bool ready;
+                Assert.False(((ITallalorVoyContext)p.Control).ReadyToSwitch(p.Context, out ready, out reason));
+            }
+        }
+
+        [Fact]
+        public void TheContextsEditingActionsReachTheWorklistEditor()
+        {
+            using (var p = new WorklistPane())
+            {
+                var grid = (DataGridView)TestUtil.Get(p.Editor, "grid");
+                Assert.True(grid.AllowUserToAddRows && !grid.ReadOnly);
+                p.Context.Allowed = new string[0];
+                ((ITallalorVoyContext)p.Control).SetContext(p.Context);
+                Assert.False(grid.AllowUserToAddRows);
+                Assert.True(grid.ReadOnly);
+            }
+        }
+    }
+}
