@@ -81,6 +81,8 @@ namespace Tests.P006
 
             public void Dispose()
             {
+                // The homes are put back after each test: the engine shuts down against its own.
+                Homes();
                 Core.ShutDown();
             }
         }

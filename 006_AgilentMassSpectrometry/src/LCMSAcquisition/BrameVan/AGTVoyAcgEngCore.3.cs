@@ -630,7 +630,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan {
                             // FinalReleaseComObject drops the runtime callable wrapper's reference
                             // count to zero, so this wrapper cannot be used again. The entry's
                             // reference is set to null straight after.
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_SCICDDIMOList[0].chemDataAccess);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(m_SCICDDIMOList[0].chemDataAccess))
+                                System.Runtime.InteropServices.Marshal.FinalReleaseComObject(m_SCICDDIMOList[0].chemDataAccess);
                             m_SCICDDIMOList[0].chemDataAccess = null;
                             m_SCICDDIMOList.RemoveAt(0);
                         }
