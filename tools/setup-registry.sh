@@ -123,8 +123,22 @@ ship 063 Schemas/QQQ/Optimizer/. "$RUN/InstallHome/Schemas/QQQ/Optimizer/"
 ship 107 Configuration/system/LI/DataSignalReOrder.xml "$RUN/InstallHome/Configuration/system/LI/" -n
 ship 014 Configuration/system/LI/RunPriorityList.xml "$RUN/InstallHome/Configuration/system/LI/" -n
 
+# Part 053: the compounds browser's settings and column captions, read from <CustomerHome>Configuration\Optimizer (kept if present), and the
+# schema of the records it hands back, read from <Home>Schemas\QQQ\Optimizer (replaced: it follows the build).
+ship 053 Configuration/Optimizer/OptCompoundBrowserConfig.xml "$RUN/CustomerHome/Configuration/Optimizer/" -n
+ship 053 Configuration/Optimizer/OptMapping.csv "$RUN/CustomerHome/Configuration/Optimizer/" -n
+ship 053 Schemas/QQQ/Optimizer/. "$RUN/InstallHome/Schemas/QQQ/Optimizer/"
+
+# Part 055: the optimizer study's schemas (OptimizationInfo, MethodInfo, CompoundList), read from <Home>Schemas\QQQ\Optimizer.
+ship 055 Schemas/QQQ/Optimizer/. "$RUN/InstallHome/Schemas/QQQ/Optimizer/"
+
 # Part 120: the default method a new method starts from, kept if present.
 ship 120 CustomerHome/methods/default.m "$RUN/CustomerHome/methods/" -n
+
+# The map file generator's study types and mappings, and the worklist columns it maps to (100), kept if present; the folder it offers example input files from.
+ship 100 configuration/system/default/MapGen_Config.xml "$RUN/CustomerHome/configuration/system/default/" -n
+ship 100 configuration/system/default/WklsColumns.xml "$RUN/CustomerHome/configuration/system/default/" -n
+mkdir -p "$RUN/CustomerHome/worklist_import"
 
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"

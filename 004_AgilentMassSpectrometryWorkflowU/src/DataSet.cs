@@ -64,7 +64,14 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
         public void SaveCalibrationFile()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(CalibrationFile));
-            WriteXml(CalibrationFile);
+            // The curve job saves while the curve browser may be loading the file (it is queued
+            // without waiting): the file is written aside and then put in place whole.
+            string written = CalibrationFile + ".new";
+            WriteXml(written);
+            if (File.Exists(CalibrationFile))
+                File.Replace(written, CalibrationFile, null);
+            else
+                File.Move(written, CalibrationFile);
         }
 
         /// <summary>Adds a history row for the method, stamped now; returns its id.</summary>

@@ -209,11 +209,11 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
                 {
                     if (bResult)
                     {
-                        _statusWindow.DialogResult = DialogResult.OK;
+                        _statusWindow.SetDialogResult(DialogResult.OK);
                     }
                     else
                     {
-                        _statusWindow.DialogResult = DialogResult.Cancel;
+                        _statusWindow.SetDialogResult(DialogResult.Cancel);
                     }
                 }
             }

@@ -26,16 +26,19 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
         }
 
         /// <summary>
-        /// Sets a property by name. Off the UI thread it re-runs itself through Invoke, which
-        /// blocks until the UI thread has run it. Any failure is swallowed, such as an unknown
-        /// property name or a progress value outside 0 to 100.
+        /// Sets a property by name. Off the UI thread it re-runs itself there through BeginInvoke,
+        /// in the order of the calls, without waiting (the window's thread may have left its
+        /// dialog loop). Any failure is swallowed, such as an unknown property name or a progress
+        /// value outside 0 to 100.
         /// </summary>
         private void SetValue(System.Windows.Forms.Control ctrl, string property, object value)
         {
-            if (ctrl.InvokeRequired)
+            // The window's handle is made on the job's creating thread; its controls get theirs only
+            // when it is shown, so the window (not the control) tells whether this is another thread.
+            if (this.InvokeRequired)
             {
                 SetValueCallback callback = new SetValueCallback(SetValue);
-                this.Invoke(callback, new object[] { ctrl, property, value });
+                this.BeginInvoke(callback, new object[] { ctrl, property, value });
             }
             else
             {
@@ -89,8 +92,19 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
 
         public void SetLogText(string text)
         {
-            // Jobs log from their worker thread: the write goes through SetValue.
+            // Jobs log from their worker thread: the text is read and written on the window's thread.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<string>(SetLogText), text);
+                return;
+            }
             SetValue(LogInfo, "Text", LogInfo.Text + text);
+        }
+
+        /// <summary>Closes the dialog with the result, on the window's thread.</summary>
+        public void SetDialogResult(DialogResult result)
+        {
+            SetValue(this, "DialogResult", result);
         }
 
         public void EnableOkButton(bool enable)

@@ -48,6 +48,8 @@ namespace INSTIFACETYPELIBLib
 		ACQO_Terminate,
 		// The injection parameter check the add-multiple-samples dialog (005) asks an autosampler for.
 		ACQ_INSTR_ACQUISITION_CHECKPARAM_INJNUM,
+		// The worklist engine's manager (072): a device hands back its set-point document (the report's settings).
+		ACQ_GET_RESULT,
 		// The engine core's (006) name: a device fills a set-point document with its settings.
 		OPC_SaveMethod = ACQO_SaveSetpoints
 	}

@@ -1746,8 +1746,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                 // joined with Path.Combine, so repeated or mixed slashes collapse. For example, "
                 // C:/Methods//X/ " is trimmed to "C:/Methods//X" and split into "C:", "Methods",
                 // "" and "X". Combining these gives C:\Methods\X, because combining with an empty
-                // part leaves the path unchanged.
-                trimmedPath = filePathComponents[0] + Path.DirectorySeparatorChar;
+                // part leaves the path unchanged. The root is made full, so the path stays rooted
+                // where a drive is a top folder and the leading separator was trimmed.
+                trimmedPath = Path.GetFullPath(filePathComponents[0] + Path.DirectorySeparatorChar);
                 //Process through each component while creating a valid filepath
                 //i= 1, to remove the root of the path
                 for (int i = 1; i < filePathComponents.GetLength(0); i++)
@@ -1909,7 +1910,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                 }
 
                 // Make sure all the filename labels to do not contain anything other than allowable characters
-                trimmedPath = filePathComponents[0] + Path.VolumeSeparatorChar + Path.DirectorySeparatorChar;               
+                trimmedPath = Path.GetFullPath(filePathComponents[0] + Path.VolumeSeparatorChar + Path.DirectorySeparatorChar);
                 for (int i = 1; i < filePathComponents.GetLength(0); i++)
                 {
                     // Each part is checked against the invalid file name characters. A wildcard

@@ -5,7 +5,7 @@ using System.Data;
 using Agilent.MassSpectrometry.Optimator.CompoundsBrowser.Properties;
 using Agilent.MassSpectrometry.Optimator.DataSourceManager;
 using Agilent.MassSpectrometry.Optimator.Optimizer;
-using CoreFormulaMSCalculator;
+// using CoreFormulaMSCalculator; (no type of it is used here, and no part or registry holds it)
 
 namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 {
@@ -82,7 +82,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 				m_pDataSourceMgr			= pDataSourceMgr;
 				m_pfilterClause = new TallalorFilterClause();
 				// The filter leaves out rows whose CompoundID equals the empty string literal.
-				m_pfilterClause.AddFilter(CompoundInfo.ATTR_CMPROW_COMPOUND_ID, OperatorType.OPERATOR_TYPE_NOTEQUAL, "''" /*Empty value*/, ClauseCombinationOperator.BINARY_AND);
+				m_pfilterClause.AddFilter(CompoundInfo.ATTR_CMPROW_COMPOUND_ID, OperatorType.NOT_EQUAL, "''" /*Empty value*/, ClauseCombinationOperator.AND);
                 m_dataViewCompounds = new System.Data.DataView();
                 m_dataViewSummaryView = new System.Data.DataView();
                 m_pdataViewerObject = m_pDataSourceMgr.GetCompoundsView(m_pfilterClause);
@@ -102,7 +102,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 				// Cleared before the filter is added again, or each call would stack another copy
 				// of the same condition.
 				m_pfilterClause.ClearFilter();
-                m_pfilterClause.AddFilter(CompoundInfo.ATTR_CMPROW_COMPOUND_ID, OperatorType.OPERATOR_TYPE_NOTEQUAL, "''" /*Empty Value*/, ClauseCombinationOperator.BINARY_AND);
+                m_pfilterClause.AddFilter(CompoundInfo.ATTR_CMPROW_COMPOUND_ID, OperatorType.NOT_EQUAL, "''" /*Empty Value*/, ClauseCombinationOperator.AND);
 				return LoadCompounds(m_pfilterClause);
 			}
 			catch(Exception exp)

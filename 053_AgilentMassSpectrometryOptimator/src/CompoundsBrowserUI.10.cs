@@ -7,13 +7,14 @@ using System.Windows.Forms;
 
 //Infragistics
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle; // System.Windows.Forms names a ColumnStyle too
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabControl;
 
 //Agilent
 using Agilent.MassSpectrometry.Optimator.DataSourceManager;
-using Agilent.MassSpectrometry.DataAccess.Utility;
+// using Agilent.MassSpectrometry.DataAccess.Utility; (no type of it is used here, and no part or registry holds it)
 using Agilent.MassSpectrometry.Optimator.Shared;
 
 namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
@@ -87,7 +88,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 							!string.IsNullOrEmpty(listSearchText[cntBox].Trim()))
 						{
 							filter.ClearFilter();
-							ClauseCombinationOperator combineOperator = ClauseCombinationOperator.None;
+							ClauseCombinationOperator combineOperator = ClauseCombinationOperator.NONE;
 
 							foreach (UltraGridRow rw in selectedRows)
 							{
@@ -115,10 +116,10 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 
 												if (!ckMatchExactWord.Checked)
 												{
-													valueFilter.AddFilter(searchColKey, OperatorType.Like, "'%" + escapedValue + "'", ClauseCombinationOperator.None);
-													valueFilter.AddFilter(searchColKey, OperatorType.Like, "'" + escapedValue + "%'", ClauseCombinationOperator.Or);
-													valueFilter.AddFilter(searchColKey, OperatorType.Like, "'" + escapedValue + "'", ClauseCombinationOperator.Or);
-													valueFilter.AddFilter(searchColKey, OperatorType.Like, "'%" + escapedValue + "%'", ClauseCombinationOperator.Or);
+													valueFilter.AddFilter(searchColKey, OperatorType.LIKE, "'%" + escapedValue + "'", ClauseCombinationOperator.NONE);
+													valueFilter.AddFilter(searchColKey, OperatorType.LIKE, "'" + escapedValue + "%'", ClauseCombinationOperator.OR);
+													valueFilter.AddFilter(searchColKey, OperatorType.LIKE, "'" + escapedValue + "'", ClauseCombinationOperator.OR);
+													valueFilter.AddFilter(searchColKey, OperatorType.LIKE, "'%" + escapedValue + "%'", ClauseCombinationOperator.OR);
 												}
 												else
 												{
@@ -126,10 +127,10 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 													// ';' separators or at either end of the list, so
 													// "ab" matches "x;ab" or "ab;y" or "ab" but not
 													// "abc".
-													valueFilter.AddFilter(searchColKey, OperatorType.Like, "'%;" + escapedValue + "'", ClauseCombinationOperator.None);
-													valueFilter.AddFilter(searchColKey, OperatorType.Like, "'" + escapedValue + ";%'", ClauseCombinationOperator.Or);
-													valueFilter.AddFilter(searchColKey, OperatorType.Like, "'" + escapedValue + "'", ClauseCombinationOperator.Or);
-													valueFilter.AddFilter(searchColKey, OperatorType.Like, "'%;" + escapedValue + ";%'", ClauseCombinationOperator.Or);
+													valueFilter.AddFilter(searchColKey, OperatorType.LIKE, "'%;" + escapedValue + "'", ClauseCombinationOperator.NONE);
+													valueFilter.AddFilter(searchColKey, OperatorType.LIKE, "'" + escapedValue + ";%'", ClauseCombinationOperator.OR);
+													valueFilter.AddFilter(searchColKey, OperatorType.LIKE, "'" + escapedValue + "'", ClauseCombinationOperator.OR);
+													valueFilter.AddFilter(searchColKey, OperatorType.LIKE, "'%;" + escapedValue + ";%'", ClauseCombinationOperator.OR);
 												}
 
 												// The first value joins the outer filter with the
@@ -142,7 +143,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 												}
 												else
 												{
-													filter.AddFilter(valueFilter, ClauseCombinationOperator.And);
+													filter.AddFilter(valueFilter, ClauseCombinationOperator.AND);
 												}
 												valueCount++;
 											}
@@ -160,11 +161,11 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 										{
 											if (ckMatchExactWord.Checked)
 											{
-												filter.AddFilter(searchColKey, OperatorType.Equal, "'" + searchValue.Replace("'", "''") + "'", combineOperator);
+												filter.AddFilter(searchColKey, OperatorType.EQUAL, "'" + searchValue.Replace("'", "''") + "'", combineOperator);
 											}
 											else
 											{
-												filter.AddFilter(searchColKey, OperatorType.Like, "'%" + searchValue.Replace("'", "''") + "%'", combineOperator);
+												filter.AddFilter(searchColKey, OperatorType.LIKE, "'%" + searchValue.Replace("'", "''") + "%'", combineOperator);
 											}
 										}
 										else if (decimal.TryParse(searchValue, out numericValue))
@@ -174,8 +175,8 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 											decimal upperBound = lowerBound + 1;
 
 											ITallalorFilterClause rangeFilter = new TallalorFilterClause();
-											rangeFilter.AddFilter(searchColKey, OperatorType.LessThan, upperBound.ToString(), ClauseCombinationOperator.None);
-											rangeFilter.AddFilter(searchColKey, OperatorType.GreaterThanOrEqual, lowerBound.ToString(), ClauseCombinationOperator.And);
+											rangeFilter.AddFilter(searchColKey, OperatorType.LESSTHAN, upperBound.ToString(), ClauseCombinationOperator.NONE);
+											rangeFilter.AddFilter(searchColKey, OperatorType.GREATERTHAN_EQUAL, lowerBound.ToString(), ClauseCombinationOperator.AND);
 											filter.AddFilter(rangeFilter, combineOperator);
 										}
 										else
@@ -184,13 +185,13 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 											// a clause comparing against int.MinValue as text, so
 											// the column still takes part in the OR chain without
 											// matching ordinary rows.
-											filter.AddFilter(searchColKey, OperatorType.Equal, "'" + int.MinValue.ToString() + "'", combineOperator);
+											filter.AddFilter(searchColKey, OperatorType.EQUAL, "'" + int.MinValue.ToString() + "'", combineOperator);
 										}
 
 										// Only the first column clause uses None; every later
 										// column is ORed, so a term is found if any selected
 										// column matches.
-										combineOperator = ClauseCombinationOperator.Or;
+										combineOperator = ClauseCombinationOperator.OR;
 									}
 								}
 							}
@@ -320,12 +321,12 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 				m_uiCreationFilterForSummaryView.RemoveAllMergedCellCheckBoxes();
 				m_uiCreationFilterForSummaryView.AddColumnForMergingCheckboxCells(ultraGridSummaryView.DisplayLayout.Bands[0].Columns["MethodRowSelector"]);
 
-				if (m_OptimizerAppMode == OPTIMIZER_APPMODE.SCREENER_ASAP_AMT)
+				if (m_OptimizerAppMode == OPTIMIZER_APPMODE.PEPTIDE)
 				{
 					ultraGridSummaryView.DisplayLayout.Bands[0].Columns[OPTCMPINFO_COMPOUND_NAME].Header.Caption = Properties.Resource.HDR_SEQUENCENAME;
 					ultraGridSummaryView.DisplayLayout.Bands[0].Columns[OPTCMPINFO_FORMULA].Header.Caption = Properties.Resource.HDR_SEQUENCE;
 				}
-                if (m_OptimizerAppMode != OPTIMIZER_APPMODE.SCREENER_ASAP_AMT)
+                if (m_OptimizerAppMode != OPTIMIZER_APPMODE.PEPTIDE)
                 {
                     ultraGridSummaryView.DisplayLayout.Bands[0].Columns["PrecursorIonCharge"].Hidden = true;
                     ultraGridSummaryView.DisplayLayout.Bands[0].Columns["ProductIonName"].Hidden = true;

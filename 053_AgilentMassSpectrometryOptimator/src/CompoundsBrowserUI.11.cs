@@ -239,7 +239,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     SteppedRange ranges = m_voyagerAdaptor.InstrumentMassRange;
                     // Online, the instrument mass range is applied only in DesktopMSOptMode. Other
                     // modes keep whatever Globals already holds.
-                    if (m_OptimizerAppMode == OPTIMIZER_APPMODE.DesktopMSOptMode)
+                    if (m_OptimizerAppMode == OPTIMIZER_APPMODE.SMALL_MOLECULE)
                     {
                         Globals.MAX_MASS = ranges.high;
                         Globals.MIN_MASS = ranges.low;
@@ -263,7 +263,8 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 				{
 					try
 					{
-						var machineKey = Microsoft.Win32.RegistryKey.OpenRemoteBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, "");
+						// The local machine hive (Mono has no OpenRemoteBaseKey, which gave it for an empty machine name).
+						var machineKey = Microsoft.Win32.Registry.LocalMachine;
 						var accKey = machineKey.OpenSubKey(@"SOFTWARE\Agilent\MassHunter\Workstation\Acq");
 						sOptimatorInstallHome = (string)accKey.GetValue("HOME");
 					}
@@ -532,8 +533,8 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 }
 
                 cmbPolarity.Items.Clear();
-                cmbPolarity.Items.Add(Globals.GetPolarity(IonPolarity.POSITIVE));
-                cmbPolarity.Items.Add(Globals.GetPolarity(IonPolarity.NEGATIVE));
+                cmbPolarity.Items.Add(Globals.GetPolarity(IonPolarity.Positive));
+                cmbPolarity.Items.Add(Globals.GetPolarity(IonPolarity.Negative));
                 // Positive polarity is selected by default.
                 cmbPolarity.SelectedIndex = 0;
 
@@ -555,9 +556,9 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
             {
                 List<string> lstProjects = new List<string>();
 
-                DataTable compoundTable = AgtDataAccessManager.Instance().GetDataAccess("Project").GetDataSet().Tables[0];
+                DataTable compoundTable = TallalorDataAccessManager.Instance().GetDataAccess("Project").GetDataSet().Tables[0];
                 DataRow[] projectRows;
-                if (projectType == Agilent.MassSpectrometry.Optimator.Shared.OPTIMIZER_APPMODE.DesktopMSPepOptMode)
+                if (projectType == Agilent.MassSpectrometry.Optimator.Shared.OPTIMIZER_APPMODE.PEPTIDE)
                 {
                     projectRows = compoundTable.Select(@"ProjectType = 'Peptide' OR ProjectType = 'Study'");
                 }
@@ -597,7 +598,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
             List<string> retList = new List<string>();
             try
             {
-                DataTable methodTable = AgtDataAccessManager.Instance().GetDataAccess("Method").GetDataSet().Tables[0];
+                DataTable methodTable = TallalorDataAccessManager.Instance().GetDataAccess("Method").GetDataSet().Tables[0];
                 for (int index = methodTable.Rows.Count - 1; index >= 0; index--)
                 {
                     FileInfo methodInfo = new FileInfo(methodTable.Rows[index]["MethodName"].ToString());
@@ -646,7 +647,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 
         private static List<string> GetGroupList()
         {
-            DataTable compoundTable = AgtDataAccessManager.Instance().GetDataAccess("Compound").GetDataSet().Tables[0];
+            DataTable compoundTable = TallalorDataAccessManager.Instance().GetDataAccess("Compound").GetDataSet().Tables[0];
             // GroupName cells may hold several values separated by ';'. They are split into one
             // list entry per value.
             List<string> retList = SharedGlobals.SplitValues(compoundTable, "GroupName", ';', true);
@@ -655,7 +656,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 
         private static List<string> GetModelList()
         {
-            DataTable compoundTable = AgtDataAccessManager.Instance().GetDataAccess("CompoundResult").GetDataSet().Tables[0];
+            DataTable compoundTable = TallalorDataAccessManager.Instance().GetDataAccess("CompoundResult").GetDataSet().Tables[0];
             // InstrumentModel comes from the result table, not the compound table, and is split on
             // ';' the same way.
             List<string> retList = SharedGlobals.SplitValues(compoundTable, "InstrumentModel", ';', true);

@@ -8,7 +8,7 @@ using Infragistics.Win.UltraWinGrid;
 using Agilent.MassSpectrometry.Optimator.Shared;
 using Agilent.MassSpectrometry.Optimator.DataSourceManager;
 using System.Drawing;
-using Agilent.MassHunter.Quantitative.Optimization.DataAccess;
+// using Agilent.MassHunter.Quantitative.Optimization.DataAccess; (no type of it is used here, and no part or registry holds it)
 
 namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 {
@@ -135,10 +135,10 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
             try
             {
                 Microsoft.Win32.RegistryKey RegKey;
-                // The local machine hive is opened through OpenRemoteBaseKey with an empty machine
-                // name. If the key or value is missing, the exception is caught and the empty
-                // string is returned.
-                Microsoft.Win32.RegistryKey hkCU = Microsoft.Win32.RegistryKey.OpenRemoteBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, "");
+                // The local machine hive (Mono has no OpenRemoteBaseKey, which gave it for an empty
+                // machine name). If the key or value is missing, the exception is caught and the
+                // empty string is returned.
+                Microsoft.Win32.RegistryKey hkCU = Microsoft.Win32.Registry.LocalMachine;
                 RegKey = hkCU.OpenSubKey(@"SOFTWARE\Agilent\MassHunter");
                 CustomerHome = (string)RegKey.GetValue("CustomerHome");
             }
@@ -240,12 +240,12 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 
                 string methodsInProjectString = "";
                 //Get project view to build method's DataView instance to be used for drop down list
-                IAgtDataSourceManager dataManager = new AgtDataSourceManager();
-                IAgtFilterClause filter = new AgtFilterClause();
+                ITallalorDataSourceManager dataManager = new TallalorDataSourceManager();
+                ITallalorFilterClause filter = new TallalorFilterClause();
                 // Single quotes are doubled so that the project name can be embedded in the quoted
                 // filter literal.
-                filter.AddFilter("ProjectName", OperatorType.Equal, "'" + projectName.Replace("'", "''") + "'", ClauseCombinationOperator.OperatorAND);
-                IAgtDataViewerObject view = dataManager.GetProjectView(filter);
+                filter.AddFilter("ProjectName", OperatorType.EQUAL, "'" + projectName.Replace("'", "''") + "'", ClauseCombinationOperator.AND);
+                ITallalorDataViewerObject view = dataManager.GetProjectView(filter);
                 DataView tempProjectView = view.GetDataView();
                 if (tempProjectView != null)
                 {
@@ -254,7 +254,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     methodsInProjectString = tempProjectView[0]["MethodList"].ToString();
                 }
 
-                List<string> methodsInProject = this.ExtractList(methodsInProjectString, ',');
+                List<string> methodsInProject = ExtractList(methodsInProjectString, ',');
                 string methodListString = "";
                 if (methodsInProject.Count > 0)
                 {
@@ -278,7 +278,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 filter.ClearFilter();
                 // ClearFilter drops the project clause, so the method query filters by method ID
                 // only.
-                filter.AddFilter(OPTCMPINFO_METHODID, OperatorType.In, methodListString, ClauseCombinationOperator.OperatorAND);
+                filter.AddFilter(OPTCMPINFO_METHODID, OperatorType.IN, methodListString, ClauseCombinationOperator.AND);
 
                 view = dataManager.GetMethodView(filter);
                 DataView tempMethodView = null;
@@ -467,7 +467,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 {
                     // The new column order is saved to the settings and cached in
                     // m_arrGridColumnSequenceImportList so it can be restored later.
-                    this.SetConfigDefaultSettingValue("ColumnSequenceImportList", newColSequence);
+                    SetConfigDefaultSettingValue("ColumnSequenceImportList", newColSequence);
                     m_arrGridColumnSequenceImportList = SharedGlobals.SplitString(newColSequence, @","[0]);
                 }
             }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using Agilent.MassSpectrometry.DataAnalysis;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle; // System.Windows.Forms names a ColumnStyle too
 using Infragistics.Win;
 using System.IO;
 
@@ -722,7 +723,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
             {
                 row = e.Rows[i];
                 //Name cannot be null ; used to store values before updation inorder to undo
-                if (row.Band.Index == (int)BAND.OPTCMPDS)
+                if (row.Band.Index == (int)BAND.BAND_0)
                 {
                     string compName = row.Cells[OPTCMPINFO_COMPOUND_NAME].Text.ToLower();
                     if(m_mapCompNameVsGridRowIndexes.ContainsKey(compName) && m_mapCompNameVsGridRowIndexes[compName].Contains(row.Index))
@@ -744,7 +745,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
             {
 
                 UltraGridCell cell = ultraGrid.ActiveCell;
-                if (cell != null && cell.Band.Index == (int)BAND.METHODS && cell.Column.Key == "MethodName" && cell.IsInEditMode)
+                if (cell != null && cell.Band.Index == (int)BAND.BAND_1 && cell.Column.Key == "MethodName" && cell.IsInEditMode)
                 {
                     //To open the dropdown when a cell is activated in the combo
                      SendKeys.Send("{F4}");

@@ -27,7 +27,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 // palceHolder stays NONE until the first clause is added, then becomes AND. Each
                 // block checks the flag before adding, so only the first clause has no joining
                 // operator.
-                ClauseCombinationOperator palceHolder = ClauseCombinationOperator.COMBINATION_NONE;
+                ClauseCombinationOperator palceHolder = ClauseCombinationOperator.NONE;
                 bool bIsAnyClauseAddded = false;
                 ITallalorFilterClause otherFilters = new TallalorFilterClause();
                 otherFilters.ClearFilter();
@@ -36,11 +36,11 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 {
                     if (bIsAnyClauseAddded == true)
                     {
-                        palceHolder = ClauseCombinationOperator.COMBINATION_AND;
+                        palceHolder = ClauseCombinationOperator.AND;
                     }
                     // This compares with a far-past date literal, so it keeps only rows that have
                     // a DateOptimized value.
-                    otherFilters.AddFilter("DateOptimized", OperatorType.OPERATOR_LARGER_THAN, "#1-1-1#", palceHolder);                    
+                    otherFilters.AddFilter("DateOptimized", OperatorType.GREATERTHAN, "#1-1-1#", palceHolder);                    
                     bIsAnyClauseAddded = true;
                 }
 
@@ -48,7 +48,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 {
                     if (bIsAnyClauseAddded == true)
                     {
-                        palceHolder = ClauseCombinationOperator.COMBINATION_AND;
+                        palceHolder = ClauseCombinationOperator.AND;
                     }
                     // Adding date ranges
                     string fromDate = "'" + dtpFromDate.Value.Year + "-" + dtpFromDate.Value.Month + "-" + dtpFromDate.Value.Day + " 0:0:0'";
@@ -56,17 +56,17 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     // days are included whole. Month and day are not zero-padded, for example
                     // '2024-3-5 0:0:0'.
                     string toDate = "'" + dtpToDate.Value.Year + "-" + dtpToDate.Value.Month + "-" + dtpToDate.Value.Day + " 23:59:59'";
-                    otherFilters.AddFilter("DateOptimized", OperatorType.OPERATOR_EQUAL_OR_LARGER_THAN, fromDate, palceHolder);
+                    otherFilters.AddFilter("DateOptimized", OperatorType.GREATERTHAN_EQUAL, fromDate, palceHolder);
                     bIsAnyClauseAddded = true;
 
                     // This is always true here because the flag was just set. The upper date bound
                     // is therefore always ANDed.
                     if (bIsAnyClauseAddded == true)
                     {
-                        palceHolder = ClauseCombinationOperator.COMBINATION_AND;
+                        palceHolder = ClauseCombinationOperator.AND;
                     }
                     
-                    otherFilters.AddFilter("DateOptimized", OperatorType.OPERATOR_EQUAL_OR_LESS_THAN, toDate, palceHolder);
+                    otherFilters.AddFilter("DateOptimized", OperatorType.LESSTHAN_EQUAL, toDate, palceHolder);
                 }
 
                 // Prepare group name string
@@ -91,7 +91,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     ITallalorFilterClause clGroupName = new TallalorFilterClause();
                     if (bIsAnyClauseAddded == true)
                     {
-                        palceHolder = ClauseCombinationOperator.COMBINATION_AND;
+                        palceHolder = ClauseCombinationOperator.AND;
                     }
 
                     // Single quotes are doubled so the value stays inside the quoted SQL-style
@@ -104,16 +104,16 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     string sGroupNameExt = "'%;" + sGroupName + "'";
 
                     // Add clauses
-                    clGroupName.AddFilter("GroupName", OperatorType.OPERATOR_LIKE, sGroupNameExt, ClauseCombinationOperator.COMBINATION_NONE);
+                    clGroupName.AddFilter("GroupName", OperatorType.LIKE, sGroupNameExt, ClauseCombinationOperator.NONE);
 
                     sGroupNameExt = "'" + sGroupName + ";%'";
-                    clGroupName.AddFilter("GroupName", OperatorType.OPERATOR_LIKE, sGroupNameExt, ClauseCombinationOperator.COMBINATION_OR);
+                    clGroupName.AddFilter("GroupName", OperatorType.LIKE, sGroupNameExt, ClauseCombinationOperator.OR);
 
                     sGroupNameExt = "'" + sGroupName + "'";
-                    clGroupName.AddFilter("GroupName", OperatorType.OPERATOR_LIKE, sGroupNameExt, ClauseCombinationOperator.COMBINATION_OR);
+                    clGroupName.AddFilter("GroupName", OperatorType.LIKE, sGroupNameExt, ClauseCombinationOperator.OR);
 
                     sGroupNameExt = "'%;" + sGroupName + ";%'";
-                    clGroupName.AddFilter("GroupName", OperatorType.OPERATOR_LIKE, sGroupNameExt, ClauseCombinationOperator.COMBINATION_OR);
+                    clGroupName.AddFilter("GroupName", OperatorType.LIKE, sGroupNameExt, ClauseCombinationOperator.OR);
 
 
                     otherFilters.AddFilter(clGroupName, palceHolder);
@@ -124,7 +124,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 {
                     if (bIsAnyClauseAddded == true)
                     {
-                        palceHolder = ClauseCombinationOperator.COMBINATION_AND;
+                        palceHolder = ClauseCombinationOperator.AND;
                     }
 
                     string sModelName = ultraComboModel.Text.Trim();
@@ -140,7 +140,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                         sModelName = "('" + sModelName.Replace("'", "''") + "')";
                     }
 
-                    otherFilters.AddFilter("InstrumentModel", OperatorType.OPERATOR_IN, sModelName, palceHolder);
+                    otherFilters.AddFilter("InstrumentModel", OperatorType.IN, sModelName, palceHolder);
 
                     bIsAnyClauseAddded = true;
                 }
@@ -151,7 +151,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 
                     if (bIsAnyClauseAddded == true)
                     {
-                        palceHolder = ClauseCombinationOperator.COMBINATION_AND;
+                        palceHolder = ClauseCombinationOperator.AND;
                     }
 
                     string sProjectName = ultraComboProjectName.Text.Trim();
@@ -164,7 +164,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     {
                         sProjectName = "('" + sProjectName.Replace("'", "''") + "')";
                     }
-                    otherFilters.AddFilter("ProjectName", OperatorType.OPERATOR_IN, sProjectName, palceHolder);
+                    otherFilters.AddFilter("ProjectName", OperatorType.IN, sProjectName, palceHolder);
                     bIsAnyClauseAddded = true;
                 }
                 else
@@ -172,12 +172,12 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     // Restric focus to open projects
                     if (bIsAnyClauseAddded == true)
                     {
-                        palceHolder = ClauseCombinationOperator.COMBINATION_AND;
+                        palceHolder = ClauseCombinationOperator.AND;
                     }
                     // With no project filter, the search is always limited to the comma-separated
                     // list in m_projectListCommaSeperated, so the ProjectName clause is always
                     // present. If that list is empty, the parentheses are empty.
-                    otherFilters.AddFilter("ProjectName", OperatorType.OPERATOR_IN, "(" + m_projectListCommaSeperated + ")", palceHolder);
+                    otherFilters.AddFilter("ProjectName", OperatorType.IN, "(" + m_projectListCommaSeperated + ")", palceHolder);
                     bIsAnyClauseAddded = true;
                 }
 
@@ -186,11 +186,11 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 {
                     if (bIsAnyClauseAddded == true)
                     {
-                        palceHolder = ClauseCombinationOperator.COMBINATION_AND;
+                        palceHolder = ClauseCombinationOperator.AND;
                     }
                     string sMethodName = "'%" + ultraComboMethod.Text.Trim().Replace("'", "''") + "'";
                     
-                    otherFilters.AddFilter("MethodName", OperatorType.OPERATOR_LIKE, sMethodName, palceHolder);
+                    otherFilters.AddFilter("MethodName", OperatorType.LIKE, sMethodName, palceHolder);
                     bIsAnyClauseAddded = true;
                 }
 
@@ -199,12 +199,12 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 {
                     if (bIsAnyClauseAddded == true)
                     {
-                        palceHolder = ClauseCombinationOperator.COMBINATION_AND;
+                        palceHolder = ClauseCombinationOperator.AND;
                     }
 
                     string sPolarity = "'" + cmbPolarity.Text.Replace("'", "''") + "'";
 
-                    otherFilters.AddFilter("Polarity", OperatorType.OPERATOR_EQUAL, sPolarity, palceHolder);
+                    otherFilters.AddFilter("Polarity", OperatorType.EQUAL, sPolarity, palceHolder);
                     bIsAnyClauseAddded = true;
                 }
 
@@ -214,7 +214,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 if (grpSearchCompounds.Enabled == true)
                 {
                     ITallalorFilterClause searchClause = new TallalorFilterClause();
-                    ClauseCombinationOperator enumSelectedClauseBetweenClauses = ClauseCombinationOperator.COMBINATION_NONE;
+                    ClauseCombinationOperator enumSelectedClauseBetweenClauses = ClauseCombinationOperator.NONE;
                     List<string> arrListSerchText = new List<string>();
                     int countForMultiValueColumns = 0;
                     for (int j = 0; j < txtSearchText.Lines.Length; j++)
@@ -269,16 +269,16 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                             // substring. The last pattern, '%word%', already
                                             // covers the other three, so any substring match
                                             // passes.
-                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_LIKE, clause, ClauseCombinationOperator.COMBINATION_NONE);
+                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.LIKE, clause, ClauseCombinationOperator.NONE);
 
                                             clause = "'" + exactWords + "%'";
-                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_LIKE, clause, ClauseCombinationOperator.COMBINATION_OR);
+                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.LIKE, clause, ClauseCombinationOperator.OR);
 
                                             clause = "'" + exactWords + "'";
-                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_LIKE, clause, ClauseCombinationOperator.COMBINATION_OR);
+                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.LIKE, clause, ClauseCombinationOperator.OR);
 
                                             clause = "'%" + exactWords + "%'";
-                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_LIKE, clause, ClauseCombinationOperator.COMBINATION_OR);
+                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.LIKE, clause, ClauseCombinationOperator.OR);
 
                                             // The first word of a line takes
                                             // enumSelectedClauseBetweenClauses. Later words of the
@@ -290,7 +290,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                             }
                                             else
                                             {
-                                                searchClause.AddFilter(cols, ClauseCombinationOperator.COMBINATION_AND);
+                                                searchClause.AddFilter(cols, ClauseCombinationOperator.AND);
                                             }
 
                                             ++countForMultiValueColumns;
@@ -325,16 +325,16 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                             // entry. The entry can be last ('%;w'), first ('w;%'),
                                             // the only one ('w') or in the middle ('%;w;%'). So
                                             // "hello" does not match "helloworld".
-                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_LIKE, clause, ClauseCombinationOperator.COMBINATION_NONE);
+                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.LIKE, clause, ClauseCombinationOperator.NONE);
 
                                             clause = "'" + exactWords + ";%'";
-                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_LIKE, clause, ClauseCombinationOperator.COMBINATION_OR);
+                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.LIKE, clause, ClauseCombinationOperator.OR);
 
                                             clause = "'" + exactWords + "'";
-                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_LIKE, clause, ClauseCombinationOperator.COMBINATION_OR);
+                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.LIKE, clause, ClauseCombinationOperator.OR);
 
                                             clause = "'%;" + exactWords + ";%'";
-                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_LIKE, clause, ClauseCombinationOperator.COMBINATION_OR);
+                                            cols.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.LIKE, clause, ClauseCombinationOperator.OR);
 
                                             if (countForMultiValueColumns == 0)
                                             {
@@ -342,7 +342,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                             }
                                             else
                                             {
-                                                searchClause.AddFilter(cols, ClauseCombinationOperator.COMBINATION_AND);
+                                                searchClause.AddFilter(cols, ClauseCombinationOperator.AND);
                                             }
                                             ++countForMultiValueColumns;
                                         }
@@ -354,7 +354,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                 // operator, which is NONE only for the first clause in
                                 // searchClause. Words split by ';' within one line are ANDed, and
                                 // separate lines are ORed.
-                                enumSelectedClauseBetweenClauses = ClauseCombinationOperator.COMBINATION_OR;
+                                enumSelectedClauseBetweenClauses = ClauseCombinationOperator.OR;
                             } // end of each search text
 
 
@@ -377,11 +377,11 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 
                                     if (ckMatchExactWord.Checked == true)
                                     {
-                                        searchClause.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_EQUAL, "'" + arrListSerchText[j].Trim().Replace("'", "''") + "'", enumSelectedClauseBetweenClauses);
+                                        searchClause.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.EQUAL, "'" + arrListSerchText[j].Trim().Replace("'", "''") + "'", enumSelectedClauseBetweenClauses);
                                     }
                                     else
                                     {
-                                        searchClause.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_LIKE, "'%" + arrListSerchText[j].Trim().Replace("'", "''") + "%'", enumSelectedClauseBetweenClauses);
+                                        searchClause.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.LIKE, "'%" + arrListSerchText[j].Trim().Replace("'", "''") + "%'", enumSelectedClauseBetweenClauses);
                                     }
                                 }
                                 else if (decimal.TryParse(arrListSerchText[j].Trim(), out decimal result))
@@ -392,26 +392,26 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                     //
                                     //                search string: 1.45
                                     //                  Coulmn Name           |                 Converted to 
-                                    //            AvgPrecursorIntensity       |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.OPERATOR_LESS_THAN, 2
-                                    //                                        |                   , ClauseCombinationOperator.COMBINATION_NONE);
-                                    //                                        |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.OPERATOR_EQUAL_OR_LARGER_THAN, 1
-                                    //                                        |                   , ClauseCombinationOperator.COMBINATION_AND);
+                                    //            AvgPrecursorIntensity       |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.LESSTHAN, 2
+                                    //                                        |                   , ClauseCombinationOperator.NONE);
+                                    //                                        |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.GREATERTHAN_EQUAL, 1
+                                    //                                        |                   , ClauseCombinationOperator.AND);
                                     //                                        |
                                     //                                        |
                                     //                search string: 0
                                     //                  Coulmn Name           |                 Converted to 
-                                    //            AvgPrecursorIntensity       |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.OPERATOR_LESS_THAN, 1
-                                    //                                        |                   , ClauseCombinationOperator.COMBINATION_NONE);
-                                    //                                        |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.OPERATOR_EQUAL_OR_LARGER_THAN, 0
-                                    //                                        |                   , ClauseCombinationOperator.COMBINATION_AND);
+                                    //            AvgPrecursorIntensity       |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.LESSTHAN, 1
+                                    //                                        |                   , ClauseCombinationOperator.NONE);
+                                    //                                        |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.GREATERTHAN_EQUAL, 0
+                                    //                                        |                   , ClauseCombinationOperator.AND);
                                     //                                        |
                                     //                                        |
                                     //                search string: 1
                                     //                  Coulmn Name           |                 Converted to 
-                                    //            AvgPrecursorIntensity       |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.OPERATOR_LESS_THAN, 2
-                                    //                                        |                   , ClauseCombinationOperator.COMBINATION_NONE);
-                                    //                                        |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.OPERATOR_EQUAL_OR_LARGER_THAN, 1
-                                    //                                        |                   , ClauseCombinationOperator.COMBINATION_AND);
+                                    //            AvgPrecursorIntensity       |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.LESSTHAN, 2
+                                    //                                        |                   , ClauseCombinationOperator.NONE);
+                                    //                                        |  TallalorFilterClause.AddFilter("AvgPrecursorIntensity", OperatorType.GREATERTHAN_EQUAL, 1
+                                    //                                        |                   , ClauseCombinationOperator.AND);
 
 
                                     decimal nearInt = decimal.Round(result, 0, MidpointRounding.AwayFromZero);
@@ -425,20 +425,20 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                     // The upper bound is added first with COMBINATION_NONE and the
                                     // lower bound is ANDed to it, so the pair acts as one grouped
                                     // range inside searchClause.
-                                    innerFilter.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_LESS_THAN, string.Empty + nearIntPlusOne, ClauseCombinationOperator.COMBINATION_NONE);
-                                    innerFilter.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_EQUAL_OR_LARGER_THAN, string.Empty + nearInt, ClauseCombinationOperator.COMBINATION_AND);
+                                    innerFilter.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.LESSTHAN, string.Empty + nearIntPlusOne, ClauseCombinationOperator.NONE);
+                                    innerFilter.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.GREATERTHAN_EQUAL, string.Empty + nearInt, ClauseCombinationOperator.AND);
                                     searchClause.AddFilter(innerFilter, enumSelectedClauseBetweenClauses);
                                 }
                                 else
                                 {
                                     // match recrod for min int ~ never result as min int is a junk number
-                                    searchClause.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.OPERATOR_EQUAL, "'" + System.Int32.MinValue.ToString() + "'", enumSelectedClauseBetweenClauses);
+                                    searchClause.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.EQUAL, "'" + System.Int32.MinValue.ToString() + "'", enumSelectedClauseBetweenClauses);
                                 }
 
                                 // After the first clause has gone into searchClause, every later
                                 // search text and column is ORed in. A row matches if any selected
                                 // column matches any search line.
-                                enumSelectedClauseBetweenClauses = ClauseCombinationOperator.COMBINATION_OR;
+                                enumSelectedClauseBetweenClauses = ClauseCombinationOperator.OR;
                             }// end of each search text
                         }// end of !m_arrMultiValueColumns.Contains()
                     }// end of each column
@@ -447,7 +447,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     // clause. Otherwise the other filters stand alone.
                     if (!searchClause.IsEmpty())
                     {
-                        otherFilters.AddFilter(searchClause, ClauseCombinationOperator.COMBINATION_AND);
+                        otherFilters.AddFilter(searchClause, ClauseCombinationOperator.AND);
                     }
                 }
 

@@ -651,7 +651,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 }
 
                 //For CompoundsBrowser, Charge
-                if (OptimizerApplicationMode != OPTIMIZER_APPMODE.SEQUENCE_COMPOUNDS)
+                if (OptimizerApplicationMode != OPTIMIZER_APPMODE.PEPTIDE)
                 {
                     if (mapColKeyToVisibleStatus.ContainsKey("PrecursorIonCharge"))
                     {
@@ -679,7 +679,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 //even though they have the same column key name
                 //For Sequence, rename the column caption
                 Dictionary<string, List<string>> mapColKeyToColumnCaption = m_mapColKeyVsColCaption;
-                if (OptimizerApplicationMode == OPTIMIZER_APPMODE.SEQUENCE_COMPOUNDS)
+                if (OptimizerApplicationMode == OPTIMIZER_APPMODE.PEPTIDE)
                 {
                     for (int index = mapColKeyToColumnCaption[OPTCMPINFO_COMPOUND_NAME].Count - 1; index >= 0; index--)
                     {

@@ -8,7 +8,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
 
-using AgtOptDataSourceManager;
+// using AgtOptDataSourceManager; (no type of it is used here, and no part or registry holds it)
 using Agilent.MassSpectrometry.Optimator.Optimizer;
 using Agilent.MassSpectrometry.Optimator.Shared;
 using Agilent.MassSpectrometry.Optimator.CompoundsBrowser.Properties;
@@ -120,7 +120,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 // NO_ERROR is not excluded from the else branch of the next test. A valid row is
                 // painted white here and then again in that branch, which also reads
                 // invalidFields, so a null invalidFields throws there and is silently swallowed.
-                if (validation == Globals.RECORD_VALIDATION.NO_ERROR)
+                if (validation == Globals.RECORD_VALIDATION.VALID_RECORD)
                 {
                     gridRow.Appearance.BackColor = Color.White;
                     for (int i = columnsInBand.Count - 1; i >= 0; i--)
@@ -923,13 +923,13 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 // ProjectType is not among the elements that CreateConfigurationFile writes. A
                 // missing or other value falls back to SCAN mode.
                 settingValue = GetConfigDefaultSettingValue("ProjectType");
-                if (string.Compare(OPTIMIZER_APPMODE.MRM.ToString(), settingValue, true) == 0)
+                if (string.Compare(OPTIMIZER_APPMODE.PEPTIDE.ToString(), settingValue, true) == 0)
                 {
-                    m_OptimizerAppMode = OPTIMIZER_APPMODE.MRM;
+                    m_OptimizerAppMode = OPTIMIZER_APPMODE.PEPTIDE;
                 }
                 else
                 {
-                    m_OptimizerAppMode = OPTIMIZER_APPMODE.SCAN;
+                    m_OptimizerAppMode = OPTIMIZER_APPMODE.NONE;
                 }
 
                 settingValue = "";

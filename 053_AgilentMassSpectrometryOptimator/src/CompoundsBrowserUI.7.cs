@@ -6,8 +6,8 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 
-using TallalorOptDataAccessManager;
-using TallalorOptDataSourceManager;
+// using TallalorOptDataAccessManager; (no type of it is used here, and no part or registry holds it)
+// using TallalorOptDataSourceManager; (no type of it is used here, and no part or registry holds it)
 
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinGrid;
@@ -15,7 +15,7 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using Agilent.MassSpectrometry.Optimator.Shared;
 using Agilent.MassSpectrometry.Optimator.Optimizer;
-using Agilent.MassSpectrometry.MassCalculator;
+// using Agilent.MassSpectrometry.MassCalculator; (no type of it is used here, and no part or registry holds it)
 
 
 namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser

@@ -216,12 +216,12 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     return false;
                 }
 
-                // Create a new Agilent.MassSpectrometry.Optimator.DataSourceManager.AgtDataSourceManager object
+                // Create a new Agilent.MassSpectrometry.Optimator.DataSourceManager.TallalorDataSourceManager object
                 if (m_pDataSourceMgr != null)
                 {
                     m_pDataSourceMgr = null;
                 }
-                m_pDataSourceMgr = new Agilent.MassSpectrometry.Optimator.DataSourceManager.AgtDataSourceManager();
+                m_pDataSourceMgr = new Agilent.MassSpectrometry.Optimator.DataSourceManager.TallalorDataSourceManager();
 
                 // Validation runs before the path is set, so an invalid file leaves the stored
                 // database path and read-only flag unchanged.
@@ -248,9 +248,9 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 {
                     // The summary grid is bound only when it has no columns yet; on later opens
                     // only the compound info is rebuilt.
-                    IAgtFilterClause filter = new AgtFilterClause();
+                    ITallalorFilterClause filter = new TallalorFilterClause();
                     filter.ClearFilter();
-                    filter.AddFilter("ProjectName", OperatorType.Not, "'?'", ClauseCombinationOperator.None);
+                    filter.AddFilter("ProjectName", OperatorType.NOT_EQUAL, "'?'", ClauseCombinationOperator.NONE);
                     m_compoundInfo.LoadCompounds(filter);
 
                     ultraGridSummaryView.DataSource = m_compoundInfo.SummaryView;
@@ -319,7 +319,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                             break;
                         case System.Windows.Forms.DialogResult.No:
                             SetConfigDefaultSettingValue("ProjectType", "None");
-                            m_OptimizerAppMode = OPTIMIZER_APPMODE.COMPOUND;
+                            m_OptimizerAppMode = OPTIMIZER_APPMODE.NONE;
                             break;
                     }
 

@@ -1,7 +1,7 @@
 using Agilent.MassSpectrometry.Optimator.DataSourceManager;
 using Agilent.MassSpectrometry.Optimator.Optimizer;
 using Agilent.MassSpectrometry.Optimator.Shared;
-using qqqUtil;
+// using qqqUtil; (no type of it is used here, and no part or registry holds it)
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,9 +14,9 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
 using Agilent.MassSpectrometry.Optimator.CompoundsBrowser.Properties;
 using System.Diagnostics;
-using UtilityCSharp;
+// using UtilityCSharp; (no type of it is used here, and no part or registry holds it)
 using Infragistics.Win.UltraWinTabControl;
-using Core;
+// using Core; (no type of it is used here, and no part or registry holds it)
 
 
 namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
@@ -98,7 +98,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                             // The path is read back from the data source manager
                                             // after the open, so the stored default is the
                                             // database that is open now.
-                                            this.SetConfigDefaultSettingValue("DefaultDatabase", m_pDataSourceMgr.GetDatabasePath());
+                                            SetConfigDefaultSettingValue("DefaultDatabase", m_pDataSourceMgr.GetDatabasePath());
 
                                             this.m_mapMainMenuItems[CONTEXT_MENU_ITEMS.SET_DEFAULT_DATABASE.ToString()].Enabled = false;
                                             this.m_mapMainMenuItems[CONTEXT_MENU_ITEMS.SET_DEFAULT_DATABASE.ToString()].Checked = true;
@@ -146,7 +146,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                     {
                                         if (DialogResult.Yes == MessageBox.Show(Resource.MSG_SET_DEFAULT_DB_YN, Resource.MSG_TITLE_OPTIMATOR, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                                         {
-                                            this.SetConfigDefaultSettingValue("DefaultDatabase", m_pDataSourceMgr.GetDatabasePath());
+                                            SetConfigDefaultSettingValue("DefaultDatabase", m_pDataSourceMgr.GetDatabasePath());
 
                                             this.m_mapMainMenuItems[CONTEXT_MENU_ITEMS.SET_DEFAULT_DATABASE.ToString()].Enabled = false;
                                             this.m_mapMainMenuItems[CONTEXT_MENU_ITEMS.SET_DEFAULT_DATABASE.ToString()].Checked = true;
@@ -331,7 +331,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                 {
                                     if (DialogResult.Yes == MessageBox.Show(Resource.MSG_SET_DEFAULT_DB_YN, Resource.MSG_TITLE_OPTIMATOR, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                                     {
-                                        this.SetConfigDefaultSettingValue("DefaultDatabase", m_pDataSourceMgr.GetDatabasePath());
+                                        SetConfigDefaultSettingValue("DefaultDatabase", m_pDataSourceMgr.GetDatabasePath());
 
                                         m_tooButtonSetDefaultDatabase.Tag = true;
                                         m_mapToolbarItems[CONTEXT_MENU_ITEMS.SET_DEFAULT_DATABASE.ToString()].SharedProps.Enabled = false;

@@ -11,11 +11,11 @@ using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinGrid;
 using System.IO;
 using Agilent.MassSpectrometry.Optimator.Optimizer;
-using Agilent.MassSpectrometry.DataAccessManager;
+// using Agilent.MassSpectrometry.DataAccessManager; (no type of it is used here, and no part or registry holds it)
 using Agilent.MassSpectrometry.Optimator.CompoundsBrowser.Properties;
 using Agilent.MassSpectrometry.Optimator.Shared;
 using System.Transactions;
-using Agilent.XMLExpressionParser;
+// using Agilent.XMLExpressionParser; (no type of it is used here, and no part or registry holds it)
 
 namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 {

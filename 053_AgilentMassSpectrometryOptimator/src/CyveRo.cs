@@ -28,7 +28,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 		public CyveRo()
 		{
 			m_browserMode = COMPOUNDS_BROWSER_MODE.READONLY;
-			m_optimatorMode = OPTIMATOR_MODE.ENUM_PROJECT_OPTIMIZER;
+			m_optimatorMode = OPTIMATOR_MODE.ONLINE;
 			m_helpfile = "";
 		}
 
@@ -145,11 +145,11 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 // the last value written.
                 switch (m_OptimizerAppMode)
                 {
-                    case OPTIMIZER_APPMODE.OPTIMIZER_MODE_NONUCLEOTIDES:
+                    case OPTIMIZER_APPMODE.NONE:
                         CompoundsBrowserUI.SetConfigDefaultSettingValue("ProjectType", "None");
                         break;
 
-                    case OPTIMIZER_APPMODE.OPTIMIZER_MODE_PEPTIDE:
+                    case OPTIMIZER_APPMODE.PEPTIDE:
                         CompoundsBrowserUI.SetConfigDefaultSettingValue("ProjectType", "Peptide");
                         break;
 

@@ -14,6 +14,7 @@ using Infragistics.Win.UltraWinGrid;
 using Agilent.MassSpectrometry.DataAnalysis.AcqDataReader;
 
 using System.Runtime.InteropServices;
+using Filesystem = Agilent.MassSpectrometry.Workflow.Utility.Filesystem;
 
 namespace Agilent.MassSpectrometry.QQQ.UI
 {
@@ -1331,7 +1332,8 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                     row = (DataSet.DynamicMRMMethodRow)dataSet.DynamicMRMMethod.Rows[loc];
                 }
 
-                if (loc == mrmCount - 1)
+                // Every row is placed once the skipping has run to the last row and found it placed.
+                if (row.MethodID != 0)
                     break;
 
                 int count = 1;

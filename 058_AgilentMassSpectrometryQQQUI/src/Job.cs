@@ -1,13 +1,11 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
+using WindowWrapper = Agilent.MassSpectrometry.Workflow.Utility.WindowWrapper;
 
 namespace Agilent.MassSpectrometry.QQQ.UI
 {
-    /// <summary>
-    /// Job Event handler
-    /// </summary>
-    internal delegate void JobEvent(string str, int iPercentage);
+    // The JobEvent delegate is declared in Enums.cs (a repeat of it stood here).
     
 
     /// <summary>

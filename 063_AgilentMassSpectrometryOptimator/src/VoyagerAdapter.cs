@@ -641,7 +641,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 else
                 {
                     // bRunRequested is set just before the worklist is handed to the engine. It is
-                    // never cleared in this class.
+                    // cleared when the engine ends the run (m_WCM_OnExecutionComplete).
                     bRunRequested = true;
                     m_wklEngine.RunWorklist(pWDM);
                 }
@@ -1173,7 +1173,8 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         /// <summary>
         /// Sets the system paths and the MS model. Online it also reaches the engines and the QQQ driver
         /// (GetQQQDriver), keeps the driver's starting mode, the device information and the instrument mass
-        /// range, and gets the worklist engine from the launcher.
+        /// range, and gets the worklist engine from the launcher. It handles the driver's scans, the MS's state
+        /// changes and the end of the worklist runs it requests.
         /// </summary>
         private void InitAdapter(bool offline)
         {
@@ -1187,13 +1188,31 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
             if (pDriver == null)
                 throw new OptimizerException("The QQQ driver is not available.");
             m_oldMode = pDriver.DriverMode;
+            pDriver.OnDataAtomAvailable += pDriver_OnDataAtomAvailable;
+            pDDIMO.OnChange += pDDIMO_NotifyChanged;
             pDevInfo = pDriver as AGTQQQDEVICEINFOLib.IAgtQqQInfo;
             m_instMassRange = GetInstrumentMassRange();
 
             object obj = null;
             m_engLauncher.GetEngine("WklsEng", ref obj);
             m_wklEngine = obj as AgtVoyWklsEngLib.IAgtVoyWklsEng;
+            m_WCM = obj as AgtVoyWklsEngLib.AgtVoyWklsEng;
+            m_WCM.OnExecutionComplete += m_WCM_OnExecutionComplete;
             bEnginesRunning = true;
+        }
+
+        /// <summary>
+        /// The worklist engine has ended the requested run: it is no longer requested, and one that ended in an
+        /// error is the acquisition run error the optimization reports.
+        /// </summary>
+        void m_WCM_OnExecutionComplete(AgtVoyWklsEngLib.EnumWklRunResultState enumRunState, object hrResultVal, string bstrErrorMsg)
+        {
+            if (enumRunState == AgtVoyWklsEngLib.EnumWklRunResultState.ERS_COMPLETE_ERROR)
+            {
+                m_errorInAcqRun = ERROR_IN_OPTZN;
+                bErrorInAcqRun = true;
+            }
+            bRunRequested = false;
         }
 
         /// <summary>

@@ -353,6 +353,11 @@ namespace DalneRix
         public virtual extern string InstrumentName { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
 
         /// <summary>
+        /// The driver's scan data atoms (_ITallalorQqQDriverEvents_Event).
+        /// </summary>
+        public virtual extern event _ITallalorQqQDriverEvents_OnDataAtomAvailableEventHandler OnDataAtomAvailable;
+
+        /// <summary>
         /// The members from here on implement the IPersistFile interface from AGTQQQDEVICEINFOLib.
         /// They carry no DispId because they are called through that interface's vtable, not by
         /// dispatch. Their order must match that interface's declaration.

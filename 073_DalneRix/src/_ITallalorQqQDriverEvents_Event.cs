@@ -1,6 +1,6 @@
-// The driver's event interface, which the type library's import holds and the part's files lack. Its members stay
-// undeclared: its provider implements it with add_/remove_ methods (_ITallalorQqQDriverEvents_EventProvider) and the
-// coclass not at all, which only an imported assembly, not C#, binds to events.
+// The driver's event interface, which the type library's import holds and the part's files lack: the events its callers
+// handle (the scan data atoms the optimizer's adapter buffers). Its provider implements them with add_/remove_ methods
+// (_ITallalorQqQDriverEvents_EventProvider), joined to the events in the provider's other file.
 namespace DalneRix
 {
     using System.Runtime.InteropServices;
@@ -10,5 +10,6 @@ namespace DalneRix
     [TypeLibType(TypeLibTypeFlags.FHidden)]
     public interface _ITallalorQqQDriverEvents_Event
     {
+        event _ITallalorQqQDriverEvents_OnDataAtomAvailableEventHandler OnDataAtomAvailable;
     }
 }

@@ -4,10 +4,10 @@ namespace CalveRa {
     
     /// <summary>
     /// The event interface of HpChemIfc.IChemNotifySink, which the type library's import holds and the part's files
-    /// lack. The source interface declares no member the part or its callers use, so neither does this.
+    /// lack: that type library's (OnChange, a value changed at a location).
     /// </summary>
     [ComVisible(false)]
     [TypeLibType(TypeLibTypeFlags.FHidden)]
-    public interface IChemNotifySink_Event {
+    public interface IChemNotifySink_Event : HpChemIfc.IChemNotifySink_Event {
     }
 }

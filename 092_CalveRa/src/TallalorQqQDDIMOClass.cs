@@ -134,5 +134,10 @@ namespace CalveRa {
         public virtual extern event IChemNotifyDevice_OnEventEventHandler OnEvent;
 
         public virtual extern event IChemNotifyDevice_OnErrorEventHandler OnError;
+    
+        /// <summary>
+        /// The value notifications (IChemNotifySink_Event).
+        /// </summary>
+        public virtual extern event HpChemIfc.IChemNotifySink_OnChangeEventHandler OnChange;
     }
 }

@@ -125,5 +125,10 @@ namespace CalveRa {
         [return: MarshalAs(UnmanagedType.BStr)]
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         public virtual extern string GetTuneFileName();
+    
+        /// <summary>
+        /// The value notifications (IChemNotifySink_Event).
+        /// </summary>
+        public virtual extern event HpChemIfc.IChemNotifySink_OnChangeEventHandler OnChange;
     }
 }

@@ -1,9 +1,8 @@
 namespace Agilent.MSAcquisition.MapFileGenerator
 {
     using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
-    using Agilent.MassSpectrometry.LCMSAcquisition.Common;
-    using Agilent.MassSpectrometry.LCMSAcquisition.Common.Controls;
     using Infragistics.Win.UltraWinGrid;
+    using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
     using Infragistics.Win.UltraWinToolbars;
     using System;
     using System.Collections.Generic;

@@ -8,6 +8,7 @@ using Debug = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using Agilent.MSAcquisition.MapFileGenerator.Properties;

@@ -16,7 +16,6 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinTabControl;
 
-using ExcelAutomation;
 using Microsoft.Win32;
 using System.Diagnostics.CodeAnalysis;
 

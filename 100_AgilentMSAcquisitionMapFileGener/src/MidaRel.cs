@@ -15,7 +15,6 @@ using Agilent.MassSpectrometry.LCMSAcquisition;
 using Microsoft.Win32;
 using System.Xml;
 
-using Agilent.MassSpectrometry.ConfigUtility;
 using TraceMe = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe;
 
 

@@ -9,12 +9,11 @@ using System.Globalization;
 using System.Collections.Generic;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinTabControl;
-using Agilent.MassSpectrometry.DataAccess.SDK;
 using Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 using Agilent.MSAcquisition.MapFileGenerator.Properties;
-using up = Agilent.MassSpectrometry.UserPreferences;
 using TallalorVoyTrace = Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace;
 
 

@@ -126,7 +126,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BralaLix
             eAborted = 200,
             // The names the logical instrument (014) uses for these states.
             DeviceIsUnknown = eUnknown,
-            RunNotInitialized = 210,
+            RunNotInitialized = eUnknown,
             DeviceNotReady = 211,
             DeviceRunStateStandby = eRStandby,
             PreRun = eRPrerun,

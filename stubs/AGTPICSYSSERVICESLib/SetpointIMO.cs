@@ -1,7 +1,7 @@
 // Stand-in for the system services' set-point instrument method object (IMO, a COM object): the set-point of one
 // device in a method, values addressed by location strings (in any case) such as reg[setpoint].obj[1].ndr[Flow]. A method folder
 // keeps each device's set-point in a file *.stg: <Setpoint><Value Location="...">text</Value>...</Setpoint>; a value marked Type="Double",
-// "Int" or "Bool" is read back as a VARIANT of that type, any other as text.
+// "Int" or "Bool" (or set as such a VARIANT) is read back as a VARIANT of that type, any other as text.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,6 +71,9 @@ namespace AGTPICSYSSERVICESLib
         public void Set(int cookie, string location, string format, int wait, ref object pValue)
         {
             Put(location, Convert.ToString(pValue, System.Globalization.CultureInfo.InvariantCulture));
+            string type = pValue is double ? "Double" : pValue is int ? "Int" : pValue is bool ? "Bool" : null;
+            if (type != null) types[location] = type;
+            else types.Remove(location);
         }
 
         public void Add(int cookie, string location, string type, int bAfter)

@@ -16,14 +16,16 @@ namespace AGTPICWORKLISTLib
         {
             var columns = (samples ?? new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>>())
                 .SelectMany(s => s.Keys).Distinct().ToList();
-            new XDocument(new XElement("Worklist", new XElement("WorklistInfo",
+            // Written without a byte order mark: the worklist pane reads the file twice through one reader, rewinding only the stream.
+            using (var writer = new System.IO.StreamWriter(bstrFile, false, new System.Text.UTF8Encoding(false)))
+                new XDocument(new XElement("Worklist", new XElement("WorklistInfo",
                 new XElement("AttributeInformation", columns.Select((c, i) => new XElement("Attributes",
                     new XElement("AttributeID", i), new XElement("SystemName", c), new XElement("HeaderName", c),
                     new XElement("AttributeType", 2), new XElement("ReorderID", i), new XElement("ShowHideStatus", 1)))),
                 new XElement("JobDataList", (samples ?? Enumerable.Empty<System.Collections.Generic.Dictionary<string, string>>()).Select(s =>
                     new XElement("JobData", new XElement("SampleInfo", columns.Select((c, i) => new XElement("SampleDataArray",
                         new XElement("AttributeID", i), new XElement("DataValue", s.ContainsKey(c) ? s[c] : string.Empty))))))))))
-                .Save(bstrFile);
+                .Save(writer);
         }
     }
 }

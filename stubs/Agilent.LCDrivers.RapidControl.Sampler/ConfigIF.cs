@@ -10,6 +10,12 @@ namespace Agilent.LCDrivers.RapidControl.Sampler
         {
         }
 
+        /// <summary>As the engine creates it from the module catalog: the module type stays that of the configuration it is given.</summary>
+        public ConfigIF()
+            : this(null)
+        {
+        }
+
         protected override RCKeyValueBase[] DefineKeys(string containerID)
         {
             return SamplerKeys.Define(containerID, ModuleType);

@@ -1,7 +1,8 @@
 // Stand-in for the worklist editor ActiveX control (continued): a new worklist from the template it was last given, the
 // worklist's data manager, shut-down, and the editing entries it offers its host's menu (IDynamicMenu): Add Sample (a
 // blank sample row) and Add Multiple Samples, which creates the add-multiple-samples dialog as COM would, from the class
-// registered under its CLSID (InprocServer32: the Class in the CodeBase assembly), and adds a row for each sample chosen.
+// registered under its CLSID (InprocServer32: the Class in the CodeBase assembly), offering the values last confirmed,
+// and adds a row for each sample chosen.
 using System;
 using System.Data;
 using System.Globalization;
@@ -22,6 +23,9 @@ namespace AgtPicWorklistUIOcx
         const string AddMultipleSamplesClsid = "{28496895-0486-4ed2-B58A-8FDE04D22DB5}", MultipleSamplesInfoClsid = "{671B8B4C-62BD-49fa-B2A9-D1B230D73760}";
 
         string template, file;
+
+        /// <summary>The add-multiple-samples values last confirmed, offered again the next time.</summary>
+        object multipleSamplesInfo;
 
         /// <summary>A new worklist from the template last opened as one.</summary>
         public void New()
@@ -72,26 +76,36 @@ namespace AgtPicWorklistUIOcx
         {
             if (Samples == null || running || !grid.AllowUserToAddRows)
                 return;
-            if (pPaneDynMenu.m_dispName == AddSampleMenu)
+            // The host hands back either the entry's display name or its own command name for it (the worklist pane, 110: WKLP.*).
+            if (pPaneDynMenu.m_dispName == AddSampleMenu || pPaneDynMenu.m_dispName == "WKLP.AddSample")
             {
                 Samples.Rows.Add(Samples.NewRow());
                 dirty = true;
             }
-            else if (pPaneDynMenu.m_dispName == AddMultipleSamplesMenu)
+            else if (pPaneDynMenu.m_dispName == AddMultipleSamplesMenu || pPaneDynMenu.m_dispName == "WKLP.AddMultipleSamples")
                 AddMultipleSamples();
         }
 
         /// <summary>Shows the add-multiple-samples dialog; on OK adds each sample (times its replicates) with its name, position, method and data file.</summary>
         void AddMultipleSamples()
         {
-            dynamic info = CreateRegistered(MultipleSamplesInfoClsid);
+            dynamic info = multipleSamplesInfo;
+            if (info == null)
+            {
+                // The values offered the first time: names and data files counted from 1 in 3 digits, one replicate, the method's injection volume.
+                info = CreateRegistered(MultipleSamplesInfoClsid);
+                info.SampleAppendCounter = info.DataFileAppendCounter = true;
+                info.SampleNameNoofDigits = info.DataFileNoOfDigits = 3;
+                info.SampleNameStartValue = info.SampleNameStep = info.DataFileStartValue = info.DataFileStep = info.NumberofReplicates = 1;
+                info.InjectionVolume = -1.0;
+            }
             dynamic dialog = CreateRegistered(AddMultipleSamplesClsid);
             dialog.Init(AddMultipleSamplesMenu.TrimEnd('.'), false, info, false, string.Empty);
             int ok;
             dialog.ShowAddMultipleSamplesDialog(out ok);
             if (ok == 0)
                 return;
-            info = dialog.AddMultipleSampleInfo;
+            info = multipleSamplesInfo = dialog.AddMultipleSampleInfo;
             string prefix = dialog.GetPlateTrayPrefix() ?? string.Empty;
             int replicates = Math.Max(1, (int)info.NumberofReplicates);
             for (int i = 0; i < (int)info.NumberofSamples; i++)

@@ -1,6 +1,6 @@
 // Stand-in for the acquisition engine (a COM server that commands the instrument): a connected, idle engine with no
-// instrument attached. It keeps what it is told (loaded method, method info, settings, device configuration and
-// resource properties, commands) and raises NotifyMsgChanges when a method is loaded or a single sample has run. The
+// instrument attached. It keeps what it is told (loaded method with its device method files and method info, settings, device
+// configuration and resource properties, commands) and raises NotifyMsgChanges when a method is loaded or a single sample has run. The
 // modules of the instrument configuration report idle readings as their actuals (or the status values the engine was told),
 // the devices of the device image configuration an idle status.
 using System;
@@ -37,6 +37,28 @@ namespace AgtVoyAcgEngLib
             methodPath = bstrMethodPath;
             pbRCMethodMigrated = false;
             pbPretreatMigrated = false;
+            // Each configured module takes the method (and pretreatment) file the folder holds for it, as the method pane writes them.
+            foreach (string id in Directory.Exists(methodPath) ? ConfiguredModules().Keys : Enumerable.Empty<string>())
+                foreach (var kind in new[] { Tuple.Create("", CommonEnum.MethodType.eMethod, eventTypes.eDeviceMethodUpdated, "Method"),
+                    Tuple.Create("_Pretreatment", CommonEnum.MethodType.ePretreatment, eventTypes.eDevicePretreatmentUpdated, "Pretreatment") })
+                {
+                    string file = Path.Combine(methodPath, id + kind.Item1 + ".xml");
+                    if (!File.Exists(file))
+                        continue;
+                    methodSettings[Key(id, kind.Item2)] = File.ReadAllText(file);
+                    Notify(kind.Item4, (int)kind.Item3, methodSettings[Key(id, kind.Item2)], id);
+                }
+            // The method's properties (info.xml) become its method info, as the method info reader reads them (kept where it can't).
+            Agilent.MassSpectrometry.LCMSAcquisition.DravoVia.IDravoViaRW reader = new Agilent.MassSpectrometry.LCMSAcquisition.DravoVia.DravoViaRW();
+            try
+            {
+                if (File.Exists(Path.Combine(methodPath, "info.xml")))
+                {
+                    reader.LoadMethodInfo(methodPath);
+                    methodInfo = reader.GetMethodInfo();
+                }
+            }
+            catch (Agilent.MassSpectrometry.LCMSAcquisition.BravaTro.TallalorVoyException) { }
             Notify("Method", (int)eventTypes.eMethodUpdated, methodPath);
         }
 
@@ -86,10 +108,12 @@ namespace AgtVoyAcgEngLib
             displayInfo = new string[0];
         }
 
-        /// <summary>The configured devices that have been sent no method settings yet.</summary>
+        /// <summary>The modules of the instrument configuration whose method file (&lt;DevID&gt;.xml, as the method pane writes it)
+        /// the method folder lacks: all of them for a folder that does not exist yet.</summary>
         public void GetDevicesWithNoMethodSetPoint(string bstrMethodPath, out Array deviceIds, out Array settingsTypes)
         {
-            string[] ids = configSettings.Keys.Where(id => !methodSettings.Keys.Any(k => k.StartsWith(id + "|", StringComparison.Ordinal))).ToArray();
+            string[] files = Directory.Exists(bstrMethodPath) ? Directory.GetFiles(bstrMethodPath, "*.xml").Select(Path.GetFileNameWithoutExtension).ToArray() : new string[0];
+            string[] ids = ConfiguredModules().Keys.Where(id => !files.Contains(id, StringComparer.OrdinalIgnoreCase)).ToArray();
             deviceIds = ids;
             settingsTypes = ids.Select(id => CommonEnum.MethodType.eMethod).ToArray();
         }
@@ -210,8 +234,20 @@ namespace AgtVoyAcgEngLib
                 resourceProperties[bstrDeviceId + "|" + bstrResourceName + "|" + propertyNames.GetValue(i)] = propertyValues.GetValue(i);
         }
 
-        /// <summary>No sampler device is attached, so there is no device driver object.</summary>
-        public object GetSCICDDIMO(string bstrDeviceId) { return null; }
+        QqQInstrument.QqQDDIMO qqq;
+
+        /// <summary>The device driver object of a SCIC device: the triple quadrupole's (device type 443, stubs/QqQInstrument); no sampler
+        /// or other device is attached, so none for others.</summary>
+        public object GetSCICDDIMO(string bstrDeviceId)
+        {
+            if (!bstrDeviceId.StartsWith("443_"))
+                return null;
+            return qqq ?? (qqq = new QqQInstrument.QqQDDIMO(bstrDeviceId));
+        }
+
+        /// <summary>Runs a sample's method (folder) into its data file on the devices that acquire: the QQQ, once handed out
+        /// (GetSCICDDIMO); false when no device acquired it.</summary>
+        public bool RunSample(string methodPath, string dataFile) { return qqq != null && qqq.Acquire(methodPath, dataFile); }
 
         SIGNALBUFFERSERVICELib.SignalBufferClass signalBuffer;
 

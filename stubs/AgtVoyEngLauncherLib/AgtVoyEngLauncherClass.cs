@@ -1,4 +1,4 @@
-// Stand-in for the engine launcher (a COM server that starts the instrument's engines and hands them out by name): one engine of each kind per process, created on first request; it reports engine states and shuts the engines down.
+// Stand-in for the engine launcher (a COM server that starts the instrument's engines and hands them out by name): one engine of each kind per process, created on first request; it reports engine states and shuts the engines down; its worklist engine runs samples through its acquisition engine.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -98,7 +98,14 @@ namespace AgtVoyEngLauncherLib
                 case "AcqEng":
                     return new AgtVoyAcgEngLib.AgtVoyAcqEngClass();
                 case "WklsEng":
-                    return new AgtVoyWklsEngLib.AgtVoyWklsEngClass();
+                    // The worklist engine runs its samples through the acquisition engine's devices, once it runs.
+                    return new AgtVoyWklsEngLib.AgtVoyWklsEngClass { AcquireSample = (method, dataFile) =>
+                    {
+                        object acqEng;
+                        lock (engines)
+                            engines.TryGetValue("AcqEng", out acqEng);
+                        return acqEng != null && ((AgtVoyAcgEngLib.AgtVoyAcqEngClass)acqEng).RunSample(method, dataFile);
+                    } };
             }
             throw new ArgumentException("The launcher has no engine named " + engineName + ".", "bstrEngineName");
         }

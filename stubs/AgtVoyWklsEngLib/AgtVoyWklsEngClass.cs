@@ -1,6 +1,8 @@
 // Stand-in for the worklist engine (a COM server that runs worklists on the instrument): a connected, idle engine with
 // no instrument attached. A worklist (or a single sample) it is told to run stays running (no sample is acquired) until
 // it is aborted or paused, which ends the execution with that result; it tells the start and the end of each execution.
+// Where a device acquires the worklist's samples (AcquireSample, joined by the launcher to the acquisition engine), the
+// worklist runs them in turn on the engine's own thread and then completes (fails where an acquisition fails).
 
 namespace AgtVoyWklsEngLib
 {
@@ -24,7 +26,32 @@ namespace AgtVoyWklsEngLib
             IAgtVoyWklsEngEvents_OnRunStartEventHandler handler = OnRunStart;
             if (handler != null)
                 handler(0);
+            var worklist = pWorklistDataManager as AGTPICWORKLISTLib.IAgtPicWklDataManager;
+            System.Func<string, string, bool> acquire = AcquireSample;
+            if (acquire != null && worklist != null)
+                System.Threading.ThreadPool.QueueUserWorkItem(delegate
+                {
+                    try
+                    {
+                        int jobs = worklist.GetJobCount(1);
+                        for (int job = 1; job <= jobs; job++)
+                        {
+                            AGTPICWORKLISTLib.SWkl_SampleInfo sample = worklist.get_Sample(1, job);
+                            if (!acquire(sample.m_bstrAcqMethod, sample.m_bstrDataFileName))
+                                return;
+                        }
+                        if (jobs > 0)
+                            End(EnumWklRunResultState.Normal);
+                    }
+                    catch (System.Exception)
+                    {
+                        End(EnumWklRunResultState.Failed);
+                    }
+                });
         }
+
+        /// <summary>Acquires a sample's method (folder) into its data file on a device, telling whether one acquired it.</summary>
+        public System.Func<string, string, bool> AcquireSample;
 
         public void RunWorklistEx2(object pWorklistDataManager, bool bLockedMode, object pCompliance, object pSecurity) { RunWorklist(pWorklistDataManager); }
 
@@ -71,17 +98,21 @@ namespace AgtVoyWklsEngLib
         string runningSampleInfo;
 
         /// <summary>Runs one sample (batch 1, job 1, a sample job): it stays running, its sample information the
-        /// current acquisition's, until it is aborted.</summary>
+        /// current acquisition's, until it is aborted. The sample starts on the engine's own thread after the call
+        /// returns, which tells its start from there.</summary>
         public void RunSampleEx2(string bstrSampleInfoXml, string bstrRunExecInfoXml, bool bLockedMode, object pCompliance, object pSecurity)
         {
             if (running != null)
                 throw new System.InvalidOperationException("A worklist is already running.");
             running = runningSampleInfo = bstrSampleInfoXml ?? string.Empty;
             pauseStatus = EnumPauseStatus.NotPaused;
-            if (OnRunStart != null)
-                OnRunStart(1);
-            if (OnJobRunStart != null)
-                OnJobRunStart(1, 1, EnumJobType.Sample);
+            System.Threading.ThreadPool.QueueUserWorkItem(delegate
+            {
+                if (OnRunStart != null)
+                    OnRunStart(1);
+                if (OnJobRunStart != null)
+                    OnJobRunStart(1, 1, EnumJobType.Sample);
+            });
         }
 
         /// <summary>The running job: 0 when idle, 1 (a sample job) while a run goes on.</summary>

@@ -1,5 +1,5 @@
-// Stand-in for a workbook of the spreadsheet program: reads the first worksheet of an Open XML workbook (.xlsx/.xlsm;
-// shared strings, inline strings and numbers) or of a comma-separated text file, and saves it as comma-separated text.
+// Stand-in for a workbook of the spreadsheet program: reads the worksheets of an Open XML workbook (.xlsx/.xlsm; shared
+// strings, inline strings and numbers) or a comma-separated text file (one sheet), and saves the first as comma-separated text.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,7 +34,7 @@ namespace Microsoft.Office.Interop.Excel
                 {
                     using (ZipArchive archive = new ZipArchive(stream, ZipArchiveMode.Read))
                     {
-                        ReadFirstSheet(archive);
+                        ReadSheets(archive);
                     }
                 }
                 else
@@ -53,6 +53,8 @@ namespace Microsoft.Office.Interop.Excel
 
         public string FullName { get; private set; }
 
+        public Sheets Worksheets { get; } = new Sheets();
+
         static XDocument Load(ZipArchive archive, string path)
         {
             ZipArchiveEntry entry = archive.GetEntry(path);
@@ -66,7 +68,7 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        void ReadFirstSheet(ZipArchive archive)
+        void ReadSheets(ZipArchive archive)
         {
             XDocument book = Load(archive, "xl/workbook.xml");
             XDocument bookRels = Load(archive, "xl/_rels/workbook.xml.rels");
@@ -74,37 +76,40 @@ namespace Microsoft.Office.Interop.Excel
             {
                 throw new InvalidDataException("The file is not a workbook.");
             }
-            string relId = (string)book.Descendants(Main + "sheet").First().Attribute(Rel + "id");
-            string target = (string)bookRels.Descendants(PackageRel + "Relationship").First(r => (string)r.Attribute("Id") == relId).Attribute("Target");
-            string sheetPath = target.StartsWith("/") ? target.TrimStart('/') : "xl/" + target;
-
             XDocument shared = Load(archive, "xl/sharedStrings.xml");
             List<string> strings = shared == null ? new List<string>()
                 : shared.Root.Elements(Main + "si").Select(si => string.Concat(si.Descendants(Main + "t").Select(t => t.Value))).ToList();
-
-            foreach (XElement row in Load(archive, sheetPath).Descendants(Main + "row"))
+            foreach (XElement sheet in book.Descendants(Main + "sheet"))
             {
-                List<string> cells = new List<string>();
-                foreach (XElement c in row.Elements(Main + "c"))
+                string relId = (string)sheet.Attribute(Rel + "id");
+                string target = (string)bookRels.Descendants(PackageRel + "Relationship").First(r => (string)r.Attribute("Id") == relId).Attribute("Target");
+                string sheetPath = target.StartsWith("/") ? target.TrimStart('/') : "xl/" + target;
+                List<List<string>> sheetRows = Worksheets.Count == 0 ? rows : new List<List<string>>();
+                foreach (XElement row in Load(archive, sheetPath).Descendants(Main + "row"))
                 {
-                    int column = ColumnIndex((string)c.Attribute("r"), cells.Count);
-                    while (cells.Count < column)
+                    List<string> cells = new List<string>();
+                    foreach (XElement c in row.Elements(Main + "c"))
                     {
-                        cells.Add(string.Empty);
+                        int column = ColumnIndex((string)c.Attribute("r"), cells.Count);
+                        while (cells.Count < column)
+                        {
+                            cells.Add(string.Empty);
+                        }
+                        string type = (string)c.Attribute("t");
+                        string value = (string)c.Element(Main + "v") ?? string.Empty;
+                        if (type == "s")
+                        {
+                            value = strings[int.Parse(value)];
+                        }
+                        else if (type == "inlineStr")
+                        {
+                            value = string.Concat(c.Descendants(Main + "t").Select(t => t.Value));
+                        }
+                        cells.Add(value);
                     }
-                    string type = (string)c.Attribute("t");
-                    string value = (string)c.Element(Main + "v") ?? string.Empty;
-                    if (type == "s")
-                    {
-                        value = strings[int.Parse(value)];
-                    }
-                    else if (type == "inlineStr")
-                    {
-                        value = string.Concat(c.Descendants(Main + "t").Select(t => t.Value));
-                    }
-                    cells.Add(value);
+                    sheetRows.Add(cells);
                 }
-                rows.Add(cells);
+                Worksheets.Add(new Worksheet((string)sheet.Attribute("name"), sheetRows));
             }
         }
 

@@ -41,6 +41,12 @@ namespace SCICDeviceDriver
                 setpoints[resourceName] = param1;
             else if (opcode == ACQ_OpCodes.ACQO_UpdateSetpoint && setpoints.ContainsKey(resourceName))
                 param1 = setpoints[resourceName];
+            else if (opcode == ACQ_OpCodes.ACQO_InitializeRun)
+            {
+                // Readied for a run, the idle device reports its not-ready state: none.
+                object ready = 0;
+                Set(0, "actual.ndr[nrdystate]", "VARIANT", 0, ref ready);
+            }
             if (OnOpcodeDone != null)
                 OnOpcodeDone(resourceName, opcode);
             return 0;

@@ -15,6 +15,26 @@ namespace Tests.P004
             return doc.SelectNodes(DMRMJobBase.xpathScanSegments);
         }
 
+        /// <summary>The job's log: the job writes it after it has closed its window, so it may come a moment later.</summary>
+        static string Log(string home)
+        {
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    string text = File.ReadAllText(home + "temp\\mstools.log");
+                    if (text.Length > 0 || i == 50)
+                        return text;
+                }
+                catch (IOException)
+                {
+                    if (i == 50)
+                        throw;
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+        }
+
         [Fact]
         public void MRM2DMRMJob_SplitsTransitionsIntoDynamicMrmSegments()
         {
@@ -47,7 +67,7 @@ namespace Tests.P004
             XmlNode a = doc.SelectNodes(DMRMJobBase.xpathScanSegments)[0];
             Assert.Equal("A", a.SelectSingleNode("scanElements/scanElement/compoundName").InnerText);
             Assert.Equal("4.2", a["scheduledTime"].InnerText);
-            Assert.Contains("Compound Updated: A", File.ReadAllText(home + "temp\\mstools.log"));
+            Assert.Contains("Compound Updated: A", Log(home));
         }
 
         [Fact]

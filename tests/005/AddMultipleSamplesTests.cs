@@ -28,13 +28,8 @@ namespace Tests.P005
         [Fact]
         public void TheDialogTakesTheSamplePositionsChosenOnThePlateOfTheSelectedTray()
         {
-            using (var p = new WorklistPane())
+            using (var p = Pane())
             {
-                TestUtil.WriteBoth(p.Home + "/Configuration\\System\\Core\\SampleContainerInfo.xml",
-                    File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../052_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/Core/SampleContainerInfo.xml")));
-                // Created as its caller (the worklist editor) creates it: by its COM registration.
-                Register(typeof(TallalorAddMultipleSamples));
-                Register(typeof(MultipleSamplesInfo));
                 var info = (ITallalorVoyMultipleSamplesInfo)CreateRegistered(typeof(MultipleSamplesInfo));
                 var samples = (ITallalorAddMultipleSamples)CreateRegistered(typeof(TallalorAddMultipleSamples));
                 samples.Init("Add Multiple Samples", false, info, false, string.Empty);
@@ -54,6 +49,51 @@ namespace Tests.P005
                     Assert.True(((Control)TestUtil.Get(dialog, "SampleGroupBox")).Enabled);
                 }
                 finally { dialog.Dispose(); }
+            }
+        }
+
+        /// <summary>The worklist pane, with the plates of the sample containers' configuration and the dialog registered as COM registers it.</summary>
+        static WorklistPane Pane()
+        {
+            var p = new WorklistPane();
+            TestUtil.WriteBoth(p.Home + "/Configuration\\System\\Core\\SampleContainerInfo.xml",
+                File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../052_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/Core/SampleContainerInfo.xml")));
+            Register(typeof(TallalorAddMultipleSamples));
+            Register(typeof(MultipleSamplesInfo));
+            Directory.CreateDirectory(Path.Combine(p.Home, "methods"));
+            Directory.CreateDirectory(Path.Combine(p.Home, "data"));
+            return p;
+        }
+
+        [Fact]
+        public void OkAddsTheChosenSamplesToTheWorklistThroughThePanesMenu()
+        {
+            using (var p = Pane())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                bool clicked = false;
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                        if (f.GetType().Name == "AddMultipleSamples" && !clicked)
+                        {
+                            clicked = true;
+                            var plate = (TITERPLATEOcx.TiterPlateControl)((TITERPLATEOcx.AxHost)TestUtil.Get(f, "axTiterPlateControl1")).GetOcx();
+                            plate.SelectWells(new Point(0, 0), new Point(1, 0), false);
+                            ((TextBox)TestUtil.Get(f, "txtSampleName")).Text = "Std";
+                            ((TextBox)TestUtil.Get(f, "txtDataFilePath")).Text = p.Home;
+                            f.BeginInvoke(new Action(((Button)TestUtil.Get(f, "btnOk")).PerformClick));
+                        }
+                        else if (f.GetType().Name == "AddMultipleSamples" || f.GetType().Name == "MessageBoxForm")
+                            // The dialog still open after OK (a check failed), or an error message, is closed so the test ends.
+                            f.Close();
+                };
+                timer.Start();
+                p.Command("WKLP.AddMultipleSamples");
+                var rows = p.Editor.Samples.Rows.Cast<DataRow>().Skip(1).ToList();
+                Assert.Equal(new[] { "Std001", "Std002" }, rows.Select(r => r["SampleName"]));
+                Assert.Equal(2, rows.Select(r => (string)r["SamplePosition"]).Distinct().Count());
+                Assert.Equal(new[] { "001.d", "002.d" }.Select(d => Path.Combine(p.Home, d)), rows.Select(r => r["DataFile"]));
             }
         }
 

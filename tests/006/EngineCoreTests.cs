@@ -8,6 +8,7 @@ using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.BrameVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
+using Agilent.LCDrivers.RapidControl.Sampler;
 using Xunit;
 using Driver = SCICDeviceDriver.SCICDeviceDriver;
 
@@ -45,18 +46,24 @@ namespace Tests.P006
             {
                 Homes();
                 string root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../..");
-                foreach (string[] f in new[] { new[] { "014_AgilentMassSpectrometryLCMSAcqui", "RunPriorityList.xml" }, new[] { "107_AgilentMassSpectrometryLCMSAcqui", "DataSignalReOrder.xml" } })
-                    TestUtil.Write(Path.Combine(home, "Configuration", "system", "LI", f[1]), File.ReadAllText(Path.Combine(root, f[0], "config", "Configuration", "system", "LI", f[1])));
+                TestUtil.Write(Path.Combine(home, "Configuration", "system", "LI", "DataSignalReOrder.xml"),
+                    File.ReadAllText(Path.Combine(root, "107_AgilentMassSpectrometryLCMSAcqui", "config", "Configuration", "system", "LI", "DataSignalReOrder.xml")));
+                // The sampler injects (its driver named in the catalog by its path: the test host copies each assembly to a folder of its own).
+                TestUtil.Write(Path.Combine(home, "Configuration", "system", "LI", "RunPriorityList.xml"), "<?xml version=\"1.0\"?><RunPriorityList><Module>ALS_1</Module></RunPriorityList>");
                 TestUtil.Write(Path.Combine(home, "Configuration", "system", "SCICDeviceImageConfig.xml"), "<SCICDeviceImageConfig><DeviceList><Device><Name>G1367_1</Name>" +
                     "<StatusXML><Item><Actual>Temperature</Actual><LocationStrings><LocationString>actual.ndr[Temp]</LocationString></LocationStrings></Item></StatusXML>" +
                     "</Device></DeviceList></SCICDeviceImageConfig>");
-                TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes><DeviceModuleType><Name>Pump</Name>" +
-                    "<ModuleType><Name>Pump</Name><Priority>2</Priority><Technique>LC</Technique></ModuleType></DeviceModuleType></DeviceModuleTypes></instrType></InstrTypes>");
+                TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes><DeviceModuleType><Name>ALS</Name>" +
+                    "<ModuleType><Name>ALS</Name><ControlIFObj>Agilent.LCDrivers.RapidControl.Sampler.ControlIF</ControlIFObj><ControlIFAsm>" + typeof(ControlIF).Assembly.Location + "</ControlIFAsm>" +
+                    string.Concat(new[] { "Config", "Process" }.Select(i => "<" + i + "IFObj>Agilent.LCDrivers.RapidControl.Sampler." + i + "IF</" + i + "IFObj><" + i + "IFAsm>" +
+                        typeof(ControlIF).Assembly.Location + "</" + i + "IFAsm>")) +
+                    "<Priority>2</Priority><isSampler>true</isSampler><Technique>LC</Technique></ModuleType></DeviceModuleType></DeviceModuleTypes></instrType></InstrTypes>");
                 TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes><DeviceType><Name>G1367</Name><Technique>LC</Technique>" +
                     "<Priority>1</Priority><isSampler>false</isSampler><NoInjectionSupported>false</NoInjectionSupported><DeviceDriverIMOTypeID>1367</DeviceDriverIMOTypeID>" +
                     "</DeviceType></DeviceTypes></AllSCICDeviceTypes>");
                 TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList><VoyModule><DevID>G1367_1</DevID><DevName>G1367</DevName>" +
-                    "<OrdinalNumber>1</OrdinalNumber><isRCDevice>false</isRCDevice></VoyModule></VoyModuleList></instrDevice>" +
+                    "<OrdinalNumber>1</OrdinalNumber><isRCDevice>false</isRCDevice></VoyModule><VoyModule><DevID>ALS_1</DevID><DevName>ALS</DevName>" +
+                    "<OrdinalNumber>1</OrdinalNumber><isRCDevice>true</isRCDevice></VoyModule></VoyModuleList></instrDevice>" +
                     "<instrumentInfo><isVirtual>false</isVirtual><InstrName>Instrument 1</InstrName></instrumentInfo><instrType>LC</instrType></InstrConfig>");
                 // The device object as the engine makes it: its set-point type and configuration.
                 foreach (string[] v in new[] { new[] { "reg[setpoint].ObjType", "85" }, new[] { "reg[configuration].obj[1].ndr[ComponentModel]", "G1367" },
@@ -97,13 +104,18 @@ namespace Tests.P006
             device = engine.Device;
         }
 
-        /// <summary>A method folder: the detector's set-point (its wavelength given) and the method information.</summary>
+        /// <summary>A method folder: the detector's set-point (its wavelength given), the sampler's method and pretreatment, and the method information.</summary>
         static string Method(string wavelength)
         {
             string method = Path.Combine(TestUtil.TempDir(), "run.m");
             Directory.CreateDirectory(method);
             if (wavelength != null)
                 File.WriteAllText(Path.Combine(method, "dad.stg"), Setpoint(wavelength).ToString());
+            string sampler, pretreatment;
+            new ProcessIF().GetDefaultMethodSettings(out sampler);
+            new ProcessIF().GetDefaultPretreatSettings(out pretreatment);
+            File.WriteAllText(Path.Combine(method, "ALS_1.xml"), sampler);
+            File.WriteAllText(Path.Combine(method, "ALS_1_Pretreatment.xml"), pretreatment);
             File.WriteAllText(Path.Combine(method, "info.xml"), "<?xml version=\"1.0\"?><Properties><Version>B.05.00</Version>" +
                 "<PreRunScript><ProjectName /><ProcedureName /><InParameter /><DisplayString /></PreRunScript>" +
                 "<PostRunScript><ProjectName /><ProcedureName /><InParameter /><DisplayString /></PostRunScript>" +
@@ -170,7 +182,7 @@ namespace Tests.P006
         {
             Assert.Equal(1, core.OnSetMethodMetaDataSetting(new[] { "G1367_1" }, new[] { "<MethodMetaData><UseInjectorProgram>0</UseInjectorProgram></MethodMetaData>" }));
             string[] meta;
-            core.OnGetMethodMetaDataSetting(new[] { "G1367_1", "ALS_1" }, out meta);
+            core.OnGetMethodMetaDataSetting(new[] { "G1367_1", "VWD_1" }, out meta);
             Assert.Contains("UseInjectorProgram", meta[0]);
             Assert.Equal(string.Empty, meta[1]);
 
@@ -185,7 +197,79 @@ namespace Tests.P006
         }
 
         [Fact]
-        public void ReadsTheActualsOfADeviceAndAbortsTheRun()
+        public void TheSamplersSettingsDownloadedAreUploadedBack()
+        {
+            string method, pretreatment;
+            new ProcessIF().GetDefaultMethodSettings(out method);
+            new ProcessIF().GetDefaultPretreatSettings(out pretreatment);
+            var types = new[] { (int)CommonEnum.MethodType.eMethod, (int)CommonEnum.MethodType.ePretreatment };
+            Assert.Equal(1, core.OnDownloadMethodSettings(new[] { "ALS_1", "ALS_1" }, types, new[] { method, pretreatment }));
+            string[] uploaded;
+            core.OnUploadMethodSettings(new[] { "ALS_1", "ALS_1" }, types, out uploaded);
+            Assert.Equal(new[] { method, pretreatment }, uploaded);
+            string read;
+            core.OnGetPretreatmentSetting("ALS_1", out read);
+            Assert.Equal(pretreatment, read);
+        }
+
+        /// <summary>The sampler's driver (control interface) as the core made it.</summary>
+        ControlIF Sampler
+        {
+            get { return (ControlIF)((List<DeviceObj>)TestUtil.Get(core, "devList")).Single(o => o.sResourceName == "ALS_1").ControlIF; }
+        }
+
+        [Fact]
+        public void ANewConfigurationReachesTheSampler()
+        {
+            string config;
+            new ConfigIF().GetDefaultConfigSettings(out config);
+            Assert.Equal(1, core.SetConfigSettings(new[] { "ALS_1" }, new[] { config }));
+            Assert.Contains("DownloadConfigSettings", Sampler.Operations);
+            object[] scic;
+            core.GetConfigedSCICDevices(out scic);
+            Assert.Same(device, scic.Single());
+        }
+
+        static string Field(string name, string value)
+        {
+            return "<Field><Name>" + name + "</Name><DisplayName>" + name + "</DisplayName><Value>" + value + "</Value><DataType>8</DataType><Units /><FieldType>SYSTEM</FieldType></Field>";
+        }
+
+        [Fact]
+        public void RunsASampleOnTheDevices()
+        {
+            bool missing, inconsistent;
+            Assert.Equal(1, core.OnLoadMethod(Method("254"), false, out missing, out inconsistent));
+            // The data file as the engine's mass spectrometer makes it.
+            string data = Path.Combine(TestUtil.TempDir(), "s1.d");
+            Directory.CreateDirectory(Path.Combine(data, "AcqData"));
+            var run = System.Threading.Tasks.Task.Run(() => core.RunSingleSample("<SampleInfo>" + Field("Sample Name", "s1") + Field("Data File", data) +
+                Field("Sample Position", "P1-A1") + Field("Inj Vol (µl)", "2") + Field("Barcode", "") +
+                Field("Method", "run.m") + Field("Override DA Method", "") + Field("Comment", "") + Field("Method Type", "Acquisition Only") + "</SampleInfo>",
+                "<ExecInfo>" + string.Concat(new[] { "OperatorName=user", "RunType=0", "ReadyTimeOut=0.5", "AutoIncr=0", "OverWriteDataFile=1" }
+                .Select(p => "<Param><Name>" + p.Split('=')[0] + "</Name><Value>" + p.Split('=')[1] + "</Value></Param>")) + "</ExecInfo>", "", "user"));
+            Assert.True(run.Wait(30000));
+            Assert.NotNull(LastEvent(e => EventType(e) == (int)eventTypes.RUN_STARTED_EVENT, 10000));
+            // Prepared on the devices, then the sampler (its driver made from the catalog) injects: the logical instrument's run thread.
+            ControlIF sampler = Sampler;
+            for (int waited = 0; waited < 10000 && !sampler.Operations.Contains("PerformInjection P1-A1"); waited += 50)
+                Thread.Sleep(50);
+            Assert.True(Told("ACQO_InitializeRun"));
+            Assert.Contains("InitializeDeviceForRun", sampler.Operations);
+            Assert.Equal("PerformInjection P1-A1", sampler.Operations.Last());
+            // Stopped by the user: the run completes.
+            core.Abort(false, "user");
+            Assert.NotNull(LastEvent(e => EventType(e) == (int)CommonEnum.EventType.CONSTANT_RUN_STATE, 10000));
+            bool running;
+            core.IsRunning(out running);
+            Assert.False(running);
+            // The run's method is kept in the data file.
+            Assert.True(File.Exists(Path.Combine(data, "AcqData", "run.m", "info.xml")));
+            Assert.True(File.Exists(Path.Combine(data, "AcqData", "run.m", "85_1.stg")));
+        }
+
+        [Fact]
+        public void ReadsTheActualsOfADeviceCommandsItAndAbortsTheRun()
         {
             object temperature = "37.5";
             device.Set(0, "actual.ndr[Temp]", "VARIANT", 0, ref temperature);
@@ -195,6 +279,8 @@ namespace Tests.P006
             string[] values;
             Assert.Equal(1, core.GetActualValues("G1367_1", new[] { "Temperature" }, out values));
             Assert.NotNull(values);
+            core.DoDirectCommand("G1367_1", "<ControlList><UVLampOn /></ControlList>");
+            Assert.True(Told("ACQO_SendExtendedCommand"));
 
             core.Abort(false, "user");
             Assert.True(Told("ACQO_AbortRun"));

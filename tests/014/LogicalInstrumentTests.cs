@@ -3,7 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
+using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin;
+using Agilent.LCDrivers.RapidControl.DataHelper;
+using Agilent.LCDrivers.RapidControl.Sampler;
+using Agilent.RapidControl.DataInterfaces;
 using Xunit;
 using Driver = SCICDeviceDriver.SCICDeviceDriver;
 using OpCode = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.OpCode;
@@ -24,12 +28,16 @@ namespace Tests.P014
             string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../..");
             TestUtil.Write(Path.Combine(home, "Configuration", "system", "LI", "DataSignalReOrder.xml"),
                 File.ReadAllText(Path.Combine(shipped, "107_AgilentMassSpectrometryLCMSAcqui/config/Configuration/system/LI/DataSignalReOrder.xml")));
+            // The modules that inject, in the order they are asked: the autosampler.
             TestUtil.Write(Path.Combine(home, "Configuration", "system", "LI", "RunPriorityList.xml"),
-                File.ReadAllText(Path.Combine(shipped, "014_AgilentMassSpectrometryLCMSAcqui/config/Configuration/system/LI/RunPriorityList.xml")));
+                "<?xml version=\"1.0\"?><RunPriorityList><Module>G1329_1</Module></RunPriorityList>");
             TestUtil.Write(Path.Combine(home, "Configuration", "system", "SCICDeviceImageConfig.xml"),
                 "<SCICDeviceImageConfig><DeviceList><Device><Name>G1367_1</Name><StatusXML>" +
                 "<Item><Actual>Temperature</Actual><LocationStrings><LocationString>actual.ndr[Temp]</LocationString></LocationStrings></Item>" +
                 "</StatusXML></Device></DeviceList></SCICDeviceImageConfig>");
+            // The instrument's configuration, read for the modules' sample columns when a run starts: the modules are the ones handed in.
+            TestUtil.SetRegistry(@"SOFTWARE\Agilent\MassHunter", "CustomerHome", home);
+            TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList /></instrDevice><instrType>LC</instrType></InstrConfig>");
             parser = new OpcodeParser();
         }
 
@@ -47,10 +55,19 @@ namespace Tests.P014
             return parser.DoOperation(string.Empty, op, ref p1, ref p2, ref p3, ref p4);
         }
 
-        void Init()
+        /// <summary>The SCIC detector, and the LC modules given (as the engine core makes their device objects).</summary>
+        void Init(params DeviceObj[] lc)
         {
-            object devices = new List<DeviceObj> { new DeviceObj { sDeviceName = "G1367", sResourceName = "G1367_1", typeID = 1367, OrderNumber = 1, IsRCDevice = false, IChemDastaAccess = driver } };
+            var list = new List<DeviceObj> { new DeviceObj { sDeviceName = "G1367", sResourceName = "G1367_1", typeID = 1367, OrderNumber = 1, IsRCDevice = false, IChemDastaAccess = driver } };
+            list.AddRange(lc);
+            object devices = list;
             Do(OpCode.LI_INITIALIZATION, ref devices);
+        }
+
+        /// <summary>An LC autosampler driven through its RC driver.</summary>
+        static DeviceObj Sampler(ControlIF control)
+        {
+            return new DeviceObj { sDeviceName = "ALS", sResourceName = "G1329_1", OrderNumber = 2, IsRCDevice = true, ControlIF = control };
         }
 
         [Fact]
@@ -104,6 +121,80 @@ namespace Tests.P014
             Do(OpCode.LI_ABORT, ref none);
             Assert.Contains(driver.Operations, o => o.EndsWith("ACQO_SetDataFilePath"));
             Assert.Contains(driver.Operations, o => o.EndsWith("ACQO_AbortRun"));
+        }
+
+        [Fact]
+        public void APreparedRunInjectsTheSampleOnStart()
+        {
+            var sampler = new ControlIF();
+            Init(Sampler(sampler));
+            object path = Path.Combine(home, "run1.d");
+            Do(OpCode.LI_SET_DATA_FILE_PATH, ref path);
+            object runParameters = new SortedList<string, string> { { "RunType", "0" }, { "ReadyTimeOut", "0.5" } }, p3 = new SortedList<string, string> { { "Sample Name", "s1" } }, p4 = null;
+            object msParameters = new SortedList<string, string>();
+            parser.DoOperation(string.Empty, OpCode.LI_DO_RUN_PARAMETER, ref runParameters, ref msParameters, ref p3, ref p4);
+            object injection = new InjectionInfoHelper { Injectors = new IRCInjectorType[] { new InjectorType { Injection = new InjectionType { InjectionVial = "P1-A1", InjectionVolume = 2 } } } };
+            Do(OpCode.LI_STARTRUN_WITH_INJECTION_INFO, ref injection, false);
+            var method = new InstrumentMethod();
+            method.ModuleMethods.Add(new ModuleMethod("ALS", "G1329_1", "<Method Volume=\"2\"/>", 1));
+            object run = method;
+            Do(OpCode.LI_PREPARERUN, ref run);
+            object none = null;
+            Do(OpCode.LI_STARTRUN, ref none);
+            for (int waited = 0; waited < 10000 && !sampler.Operations.Contains("PerformInjection P1-A1"); waited += 100)
+                System.Threading.Thread.Sleep(100);
+            // Initialized for the run, the run's method downloaded, then the injection.
+            Assert.Equal(new[] { "InitializeDeviceForRun", "DownloadSettings", "SystemIsReadyForRun", "PerformInjection P1-A1" }, sampler.Operations.Skip(2));
+            object uploaded = null;
+            Do(OpCode.LI_UPLOAD_METHOD, ref uploaded, 1);
+            Assert.Equal("<Method Volume=\"2\"/>", uploaded);
+        }
+
+        [Fact]
+        public void APretreatmentDownloadedIsUploadedBack()
+        {
+            Init(Sampler(new ControlIF()));
+            object pretreatment = "<Pretreatment><Draw Volume=\"1\"/></Pretreatment>";
+            Do(OpCode.LI_DOWNLOAD_PRETREATMENT, ref pretreatment);
+            object uploaded = null;
+            Do(OpCode.LI_UPLOAD_PRETREATMENT, ref uploaded);
+            Assert.Equal(pretreatment, uploaded);
+        }
+
+        [Fact]
+        public void ActualsAreReadFromTheModules()
+        {
+            Init();
+            // The detector's table of actuals: one, its value at actual.ndr[Temp].
+            foreach (var cell in new Dictionary<string, object> { { "tabhdr[NumberOfRows]", 1 }, { "tabcell[1,DisplayName]", "Temperature" }, { "tabcell[1,LabelText]", "Temp." },
+                { "tabcell[1,Unit]", "C" }, { "tabcell[1,Location]", "actual.ndr[Temp]" }, { "tabcell[1,EnumText]", "" }, { "tabcell[1,EnumValues]", "" }, { "tabcell[1,Format]", "" } })
+            {
+                object v = cell.Value;
+                driver.Set(0, "capabilities.ndr[ActualCap]." + cell.Key, "VARIANT", 0, ref v);
+            }
+            object value = "37.5";
+            driver.Set(0, "actual.ndr[Temp]", "VARIANT", 0, ref value);
+            object items = null;
+            Do(OpCode.LI_GET_DEVICE_ACTUALITEMS, ref items);
+            Assert.Contains("Temperature", (string)items);
+            object names = new[] { "Temperature" };
+            object values = null, p3 = null, p4 = null;
+            parser.DoOperation(string.Empty, OpCode.LI_GET_DEVICE_ACTUALVALUES, ref names, ref values, ref p3, ref p4);
+            Assert.Equal(new[] { "37.5" }, (string[])values);
+        }
+
+        [Fact]
+        public void ResourcePropertiesAreReadAtTheirLocations()
+        {
+            Init();
+            object temperature = "37.5";
+            driver.Set(0, "actual.ndr[Temp]", "VARIANT", 0, ref temperature);
+            object item = "G1367_1", ids = new[] { "actual.ndr[Temp]", "actual.ndr[None]" }, values = null, p4 = null;
+            parser.DoOperation("G1367_1", OpCode.LI_WPT_GET_DEVICE_RESOURCE_PROPERTY, ref item, ref ids, ref values, ref p4);
+            // A location the device does not know reads as nothing.
+            Assert.Equal(new object[] { "37.5", null }, (object[])values);
+            // A module that is not there is refused.
+            Assert.ThrowsAny<Exception>(() => parser.DoOperation("VWD_1", OpCode.LI_WPT_GET_DEVICE_RESOURCE_PROPERTY, ref item, ref ids, ref values, ref p4));
         }
 
         [Fact]

@@ -28,6 +28,7 @@ namespace Tests.P032
                 .CreateInstance("Agilent.MassSpectrometry.LCMSAcquisition.CybeVo.TallalorVoyMethodMigratorControl");
             pane.Init(null);
             host = new Form();
+            host.Disposed += delegate { ((TallalorVoyMethodMigratorControl)pane).Cleanup(); }; // (as its container does)
             host.Controls.Add((Control)pane);
             host.Show();
             return pane;
@@ -53,6 +54,30 @@ namespace Tests.P032
             Assert.Equal("The path is not valid.", ((Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaErrorProvider)TestUtil.Get(pane, "m_errorProvider"))
                 .GetError(Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.NotificationType.Error, (Control)TestUtil.Get(pane, "txtMethodPath")));
             Assert.False(Directory.Exists(Path.Combine(setup.Root, "Out")));
+        }
+
+        [Fact]
+        public void StartMigrationMigratesTheChosenMethodWithItsBackupAndLog()
+        {
+            string source = setup.Method(setup.Root, "Old.m", "154_1", MigrationSetup.Pump("G1312A", 0.3));
+            string output = Path.Combine(setup.Root, "Out"), backup = Path.Combine(setup.Root, "Backup");
+            var pane = Pane();
+            SetText(pane, "txtMethodPath", source);
+            SetText(pane, "txtOutputPath", output);
+            ((Infragistics.Win.UltraWinEditors.UltraCheckEditor)TestUtil.Get(pane, "ucbBackup")).Checked = true;
+            SetText(pane, "txtBackupPath", backup);
+            string details = null;
+            ((TallalorVoyMethodMigratorControl)pane).CommandCompleted += (s, ok, d) => details = d;
+            setup.AnswerDialogs(host);
+
+            object result; string error;
+            Assert.True(pane.ExecuteCommand("StartMigration", null, out result, out error));
+
+            Assert.True(MigrationSetup.WaitFor(() => details != null));
+            Assert.Equal("Migration completed successfully.", details);
+            Assert.Contains("0.3</Key>", MigrationSetup.Xml(Path.Combine(output, "Old.m", "BinPump_1.xml")));
+            Assert.True(File.Exists(Path.Combine(backup, "Old.m", "154_1.stg")));
+            Assert.Contains("Migrating method for device : BinPump - (G1312A)", ((RichTextBox)TestUtil.Get(pane, "rtxtLog")).Text);
         }
 
         [Fact]
@@ -144,8 +169,7 @@ namespace Tests.P032
             host.Dispose();
 
             pane = Pane();
-            // (the pane keeps the path as its check left it: without the leading separator, which the code trims)
-            Assert.Equal(source.TrimStart('/'), ((TextBox)TestUtil.Get(pane, "txtMethodPath")).Text);
+            Assert.Equal(source, ((TextBox)TestUtil.Get(pane, "txtMethodPath")).Text);
             Assert.True(((RadioButton)TestUtil.Get(pane, "rdbInPlaceMigration")).Checked);
         }
     }

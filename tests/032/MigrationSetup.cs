@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -62,7 +63,13 @@ namespace Tests.P032
                 "<Value Location=\"reg[setpoint].obj[1].ndr[FPTimetable].tabcell[1,Pressure]\" Type=\"Double\">-1</Value></Setpoint>";
         }
 
-        /// <summary>Answers (closes) every window the code opens beside the given ones, noting its text, until Dispose.</summary>
+        /// <summary>Done to each window before it is answered (e.g. a file name typed).</summary>
+        public Action<Form> Fill = f => { };
+
+        /// <summary>
+        /// Answers every window the code opens beside the given ones, noting its text, until Dispose: presses its default
+        /// button (OK, Save), or closes it.
+        /// </summary>
         public void AnswerDialogs(params Form[] own)
         {
             dismisser = new Timer { Interval = 100 };
@@ -70,8 +77,10 @@ namespace Tests.P032
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !own.Contains(f) && f.Visible).ToList())
                 {
-                    Messages.Add(string.Join(" ", new[] { f.Text }.Concat(f.Controls.Cast<Control>().Select(c => c.Text))));
-                    f.Close();
+                    var message = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance); // (a message box's text)
+                    Messages.Add(string.Join(" ", new[] { f.Text, message == null ? "" : message.GetValue(f) }.Concat(f.Controls.Cast<Control>().Select(c => c.Text))));
+                    Fill(f);
+                    if (f.AcceptButton != null) f.AcceptButton.PerformClick(); else f.Close();
                 }
             };
             dismisser.Start();

@@ -68,7 +68,7 @@ namespace Tests.P037
         /// Runs a job in an application domain whose program is VelveZa.exe (any program of bin/ would do): the estimator
         /// runs inside a host program and loads a module's driver from beside the program's exe. Returns what the job left.
         /// </summary>
-        static string InHostProgram(CrossAppDomainDelegate job, string input)
+        internal static string InHostProgram(CrossAppDomainDelegate job, string input)
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain host = AppDomain.CreateDomain("host", null, new AppDomainSetup { ApplicationBase = bin });

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Agilent.MassSpectrometry.Optimator;
+using Tests.P056;
 using Tests.P063;
 using Xunit;
 
@@ -36,16 +38,28 @@ namespace Tests.P055
         }
 
         [Fact]
-        public void StartOptimizationWithoutTheStudySchemaEndsTheOperationInError()
+        public void StartOptimizationReadsTheStudyAndRunsItUpToTheAcquisition()
         {
             string home, error;
             IBravaTor executor = Start(out home);
-            string input = Path.Combine(home, "OptimizationInfo.xml");
-            File.WriteAllText(input, "<OptimizationInfo />");
-            Assert.False(executor.StartOptimization(input, out error));
-            Assert.Contains("StudyOperationStarted", events[0]);
-            Assert.Contains("StudyOperationEnded", events[events.Count - 1]);
-            Assert.Contains("Error", events[events.Count - 1]);
+            string db = OptimizerDatabase.Create();
+            // The study as the wizard's page (060) writes it: its parameters, one method and one compound.
+            string input = home + "OptimizationInfo.xml";
+            File.WriteAllText(input, "<OptimizationInfo><OptParams><InputFrom>StudySystem</InputFrom><OptimizerDatabasePath>" + db + "</OptimizerDatabasePath>"
+                + "<ProjectName>S1</ProjectName><ProjectType>Study</ProjectType><StudyName>S1</StudyName><OptimizerDataOutputPath>" + home + "out</OptimizerDataOutputPath>"
+                + "<AcqMethod>" + home + "methods/Template.m</AcqMethod><PositiveAdducts>+H</PositiveAdducts><NegativeAdducts>-H</NegativeAdducts><MinimumScanMassPercent>10</MinimumScanMassPercent><CellAccelVoltage>7</CellAccelVoltage><ChargeState>1</ChargeState>"
+                + "<FragmentorFrom>80</FragmentorFrom><FragmentorTo>160</FragmentorTo><CEFrom>10</CEFrom><CETo>30</CETo><SampleIntroductionMethod>ManualInfusion</SampleIntroductionMethod>"
+                + "<Methods><Method><MethodName>" + home + "methods/Template.m</MethodName><Polarity>Positive</Polarity><IonSource>ESI</IonSource><IonMode>ESI</IonMode></Method></Methods>"
+                + "<Compounds><Compound><CompoundName>Caffeine</CompoundName><Formula>C8H10N4O2</Formula><NominalMass>194.08</NominalMass><VialNumber>P1-A1</VialNumber></Compound></Compounds>"
+                + "</OptParams></OptimizationInfo>");
+            Assert.True(executor.StartOptimization(input, out error), error);
+            for (int i = 0; i < 300 && !events.Exists(e => e.Contains("StudyOperationEnded")); i++) System.Threading.Thread.Sleep(100);
+            // Optimized offline up to the acquisition, which needs the QQQ (the project is saved with a compound's results).
+            Assert.Contains("Caffeine", events[1]);
+            Assert.Contains("StudyOperationEnded", events[2]);
+            Assert.Contains("Phase 1 Optimization failed.", events[2]);
+            string run = Directory.GetDirectories(home + "out/S1", "S1_*").Single();
+            Assert.Single(Directory.GetDirectories(run, "Caffeine_Template_P1.m", SearchOption.AllDirectories));
             executor.Shutdown(out error);
         }
     }

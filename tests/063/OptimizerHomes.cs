@@ -61,12 +61,13 @@ namespace Tests.P063
                 + "<IonMode>Positive</IonMode><IonSource>ESI</IonSource><Comments /></Method></Methods>";
         }
 
-        /// <summary>A compound of method M1 at vial P1-A1; empty values are unknown.</summary>
+        /// <summary>A compound of method M1 at vial P1-A1, with the result fields an optimization fills; empty values are unknown.</summary>
         public static string Compound(string id, string name, string formula, string mass, string precursor = "", string fragmentor = "")
         {
             return "<Compound><RowID>" + id + "</RowID><CompoundID>" + id + "</CompoundID><CompoundName>" + name + "</CompoundName><Formula>" + formula
                 + "</Formula><NominalMass>" + mass + "</NominalMass><PrecursorIon>" + precursor + "</PrecursorIon><Fragmentor>" + fragmentor
-                + "</Fragmentor><ProductIon /><CollisionEnergy /><VialNumber>P1-A1</VialNumber><ProjectMethodID>M1</ProjectMethodID></Compound>";
+                + "</Fragmentor><ProductIon /><CollisionEnergy /><VialNumber>P1-A1</VialNumber><ProjectMethodID>M1</ProjectMethodID>"
+                + "<Abundance /><DateOptimized /><InstrumentID /><InstrumentModel /><Selected /><Flagged /></Compound>";
         }
 
         /// <summary>An optimizer initialized offline on new homes, with a caffeine run (adducts H+ and Na+, fragmentor 80 to 160 by 20, CE 10 to 30 by 10).</summary>
@@ -85,6 +86,19 @@ namespace Tests.P063
             data.SetCollisionEnergyRange(10, 30, 10, 0, 0, 0, true);
             data.SetCompoundsInfo("<Compounds>" + Compound("C1", "Caffeine", "C8H10N4O2", "194.08") + "</Compounds>", Methods(home));
             return optimizer;
+        }
+
+        /// <summary>Configures a triple quadrupole (device type 443, the QQQ stand-in behind the acquisition engine) and its driver files.</summary>
+        public static void AddQQQ(string home)
+        {
+            TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes /></instrType></InstrTypes>");
+            TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes><DeviceType><Name>QQQ</Name>"
+                + "<Technique>MS</Technique><Priority>10</Priority><isSampler>false</isSampler><NoInjectionSupported>false</NoInjectionSupported>"
+                + "<DeviceDriverIMOTypeID>443</DeviceDriverIMOTypeID></DeviceType></DeviceTypes></AllSCICDeviceTypes>");
+            File.WriteAllText(home + "instr/default/InstrConfig.xml", "<InstrConfig><instrDevice><VoyModuleList><VoyModule><DevID>QQQ_1</DevID><DevName>QQQ</DevName>"
+                + "<isRCDevice>false</isRCDevice></VoyModule></VoyModuleList></instrDevice><instrumentInfo><isVirtual>false</isVirtual><InstrName>I1</InstrName></instrumentInfo><instrType>LC</instrType></InstrConfig>");
+            File.WriteAllText(home + "instr/default/qqqdevicedriver.xml", "<QQQDeviceDriver><deviceInfoFile>qqqdeviceinfo.xml</deviceInfoFile></QQQDeviceDriver>");
+            File.WriteAllText(home + "instr/default/qqqdeviceinfo.xml", "<QQQDeviceInfo><SIMOverheadTime>5</SIMOverheadTime></QQQDeviceInfo>");
         }
 
         /// <summary>Makes the homes (model G6460A) and returns the customer home, ending with a separator.</summary>
@@ -109,6 +123,9 @@ namespace Tests.P063
             TestUtil.Write(templates + "AgtOptDynamicMRM_Template.xml", Method("DynamicMRM"));
             TestUtil.Write(templates + "TallalorOptPIScan_Template.xml", Method("ProductIon"));
             TestUtil.Write(templates + "Optimizer_Reports_Template.xml", ReportTemplate);
+            // The study schemas the executor (055) ships.
+            foreach (string xsd in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../055_AgilentMassSpectrometry/config/Schemas/QQQ/Optimizer"), "*.xsd"))
+                File.Copy(xsd, templates + Path.GetFileName(xsd));
             TestUtil.Write(templates + "options.xml", "<?xml version=\"1.0\"?><Options><Report><ResultsFullName /><DestinationFullName /><ReportFileDestination />"
                 + "<ReportPrinterDestination /></Report></Options>");
             TestUtil.Write(home + "methods/Template.m/192_1.xml", Method("MS2Scan").Replace("<version>", "<ionSource>ESI</ionSource><version>"));

@@ -13,14 +13,14 @@ namespace Tests.P063
 {
     /// <summary>
     /// The optimizer engine as its callers (the input wizard, the browser) start it: initialized offline on homes made in
-    /// temp folders, a compound list made here, then the run, its control and its results. No QQQ instrument stands behind
-    /// the acquisition engine, so a run ends where the first method would be acquired.
+    /// temp folders, a compound list made here, then the run, its control and its results. Offline no QQQ instrument stands
+    /// behind the acquisition engine, so a run ends where the first method would be acquired; online the QQQ stand-in acquires.
     /// </summary>
     [Collection("Registry")]
     public class OptimizerTests
     {
         /// <summary>Runs Optimize (or the ion breakdown profile) to its end; returns the status events, in order.</summary>
-        static List<OptimatorStatus> Run(Optimizer optimizer, bool ionBreakdownProfile, Action<Optimizer, OptimatorStatus> onStatus = null)
+        static List<OptimatorStatus> Run(Optimizer optimizer, bool ionBreakdownProfile, Action<Optimizer, OptimatorStatus> onStatus = null, int seconds = 30)
         {
             var events = new List<OptimatorStatus>();
             optimizer.OptimatorStatusEvent += (sender, e) =>
@@ -29,7 +29,7 @@ namespace Tests.P063
                 if (onStatus != null) onStatus(optimizer, e.pStatus);
             };
             if (ionBreakdownProfile) optimizer.IonBreakdownProfile(); else optimizer.Optimize();
-            for (int i = 0; i < 300 && (optimizer.IsOptimizationRunning || events.Count == 0); i++) Thread.Sleep(100);
+            for (int i = 0; i < seconds * 10 && (optimizer.IsOptimizationRunning || events.Count == 0); i++) Thread.Sleep(100);
             Assert.False(optimizer.IsOptimizationRunning);
             lock (events) return events.ToList();
         }
@@ -45,7 +45,7 @@ namespace Tests.P063
         }
 
         [Fact]
-        public void InitOfflineReadsTheConfigurationAndHomesAndInitOnlineNeedsTheQQQDriver()
+        public void InitOfflineReadsTheConfigurationAndHomesAndInitOnlineReachesTheQQQDriver()
         {
             string home;
             Optimizer optimizer = OptimizerHomes.Offline(out home);
@@ -56,11 +56,60 @@ namespace Tests.P063
             Assert.Equal(home, adapter.VoyagerCustomerHome);
             Assert.False(adapter.EnginesRunning);
 
-            // Online, the engines start and the instrument configuration is read: it names no QQQ, whose driver Init needs.
+            // Online, the engines start and the instrument configuration is read: Init needs a QQQ in it, whose driver gives the ranges.
             var online = new Optimizer();
             Assert.Throws<OptimizerException>(() => online.Init(OPTIMIZER_APPMODE.NONE));
-            Assert.NotNull(TestUtil.Get(online.GetVoyagerAdapter(), "m_AcqEngine"));
             Assert.Null(TestUtil.Get(online.GetVoyagerAdapter(), "pDriver"));
+            OptimizerHomes.AddQQQ(home);
+            online.Init(OPTIMIZER_APPMODE.NONE);
+            adapter = online.GetVoyagerAdapter();
+            Assert.True(adapter.EnginesRunning);
+            Assert.Equal(1400, adapter.InstrumentMassRange.high);
+            Assert.Equal(400, adapter.GetParamRange(AGTQQQSHAREDTYPESLib.MSParameterType.PARAM_FRAGMENTOR).high);
+            new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
+        }
+
+        [Fact]
+        public void OptimizeOnlineAcquiresEachPhaseOnTheQQQAndFindsTheBestFragmentorAndCollisionEnergy()
+        {
+            string home = OptimizerHomes.Create();
+            OptimizerHomes.AddQQQ(home);
+            var optimizer = new Optimizer();
+            try
+            {
+                optimizer.Init(OPTIMIZER_APPMODE.NONE);
+                IOptRunData data = optimizer.GetOptimatorRunDataObject();
+                data.ProjectName = "Caffeine run";
+                data.OptimatorDataPath = home + "out";
+                data.PolarityMode = IonPolarity.Positive;
+                data.SetAdductIons(new float[] { 1.007f }, new float[] { -1.007f });
+                data.SetChargeStates(new float[] { 1 });
+                data.SetFragmentorRange(100, 150, 10, 0, 0, 0, true);
+                data.SetCollisionEnergyRange(0, 40, 10, 0, 0, 0, true);
+                data.EnableFineCEOptimization = true;
+                // Caffeine's precursor and product ion are known: phase 1 sweeps the fragmentor, phase 3 the collision energy.
+                data.SetCompoundsInfo("<Compounds>" + OptimizerHomes.Compound("C1", "Caffeine", "C8H10N4O2", "194.08", "195.1")
+                    .Replace("<ProductIon />", "<ProductIon>138.1</ProductIon>") + "</Compounds>", OptimizerHomes.Methods(home));
+                List<OptimatorStatus> events = Run(optimizer, false, null, 90);
+                Assert.Equal(new[] { OPTIMATOR_STATUS_TYPE.BEGIN, OPTIMATOR_STATUS_TYPE.NEW_COMPOUND_BEGIN, OPTIMATOR_STATUS_TYPE.PROGRESS_UPDATE,
+                    OPTIMATOR_STATUS_TYPE.PROGRESS_UPDATE, OPTIMATOR_STATUS_TYPE.PROGRESS_UPDATE, OPTIMATOR_STATUS_TYPE.RESULTS_READY,
+                    OPTIMATOR_STATUS_TYPE.ERROR }, events.Select(e => e.StatusType).ToArray());
+                // The report, the last step, needs the spreadsheet program's add-ins.
+                Assert.Contains("add-in", events.Last().ErrorText);
+
+                // The results, keyed by compound and precursor: the QQQ's signal is highest at fragmentor 120 and CE 20.
+                string xml;
+                float[,] precursorRamps, productRamps;
+                data.GetResults("M1", "C1|195.1", out xml, out precursorRamps, out productRamps);
+                var result = new XmlDocument();
+                result.LoadXml(xml);
+                Assert.Equal(new[] { "195.1", "120", "138.1", "20", "1000000" }, new[] { "PrecursorIon", "Fragmentor", "ProductIon", "CollisionEnergy", "Abundance" }
+                    .Select(n => result.SelectSingleNode("//Compound/" + n).InnerText).ToArray());
+            }
+            finally
+            {
+                new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
+            }
         }
 
         [Fact]

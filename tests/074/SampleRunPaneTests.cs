@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyContextInfo;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane;
+using Agilent.MassSpectrometry.LCMSAcquisition.BravaTro;
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
@@ -50,7 +51,7 @@ namespace Tests.P074
     }
 
     [Collection("Registry")]
-    public class SampleRunPaneTests : IDisposable
+    public partial class SampleRunPaneTests : IDisposable
     {
         static readonly Type G = typeof(PelriBex).Assembly.GetType("Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.Globals");
         const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
@@ -107,7 +108,7 @@ namespace Tests.P074
             return new ContextInfoProvider().GetAvailableContext(new[] { file }, new ComplianceHandler())[0];
         }
 
-        /// <summary>The pane as the console makes it: created, named, initialized, its commands routed to their owner, given the context, shown.</summary>
+        /// <summary>The pane as the console makes it: created, named, initialized, its commands routed to their owner, given the context, loaded, shown.</summary>
         SampleRunControl Pane(bool withSampler = false)
         {
             Instrument(withSampler);
@@ -117,6 +118,7 @@ namespace Tests.P074
             console.Init(new InitOptions { InstrumentMode = InstrumentMode.Online, ApplicationId = "Console" });
             pane.RequestExecution += (IVoyCommandInfo c, out string reason) => { pane.Execute(c, false, out reason); return true; };
             pane.SetContext(Context());
+            console.PerformLoadingOperations(null);
             var form = new Form { Size = new System.Drawing.Size(440, 680) };
             forms.Add(form);
             pane.Dock = DockStyle.Fill;
@@ -176,6 +178,173 @@ namespace Tests.P074
             string error;
             Assert.True(console.ExecuteCommand("NoEventMessages", new object[] { true }, out result, out error));
             Assert.True(Field<bool>(pane, "m_noEventMessages"));
+        }
+
+        /// <summary>Does what the user does; a dialog it opens is handed to <paramref name="answer"/>, each message box is read
+        /// and closed (Mono's box keeps its text in msgbox_text, the error dialog in m_MsgText).</summary>
+        List<string> Answering(Action act, Action<Form> answer = null)
+        {
+            var texts = new List<string>();
+            var seen = new List<Form>(forms);
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                    {
+                        if (box.GetType().Name != "MessageBoxForm" && !(box is SyvaTiaErrorDialog))
+                        {
+                            seen.Add(box);
+                            answer(box);
+                            continue;
+                        }
+                        texts.Add(box is SyvaTiaErrorDialog ? ((RichTextBox)TestUtil.Get(box, "m_MsgText")).Text : (string)TestUtil.Get(box, "msgbox_text"));
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                act();
+                for (int i = 0; i < 20; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
+            return texts;
+        }
+
+        /// <summary>The sample entered (its data folder a drive path: under Mono, a folder of that name in the working folder) and Run clicked.</summary>
+        List<string> Run(SampleRunControl pane)
+        {
+            Directory.CreateDirectory(@"C:\Data");
+            Field<TextBox>(pane, "txtSampleName").Text = "Blank 7";
+            Field<ComboBox>(pane, "cbSamplePosition").Text = "P1-A1";
+            Field<ComboBox>(pane, "cbInjectionVol").Text = "5";
+            Field<TextBox>(pane, "txtSampleDataFileName").Text = "Blank7";
+            Field<TextBox>(pane, "txtSampleDataPath").Text = @"C:\Data";
+            return Answering(Field<ToolStripButton>(pane, "tsbSampleRun").PerformClick);
+        }
+
+        [Fact]
+        public void RunSendsTheSampleToTheWorklistEngine()
+        {
+            var pane = Pane(true);
+            var states = new List<ExecutionState>();
+            pane.ExecutionStateChanged += (c, s) => states.Add(s.ExecutionState);
+
+            Assert.Empty(Run(pane));
+            object id;
+            string info;
+            engine.GetCurrentAcquisitionSampleInfo2(out id, out info);
+            Assert.Contains("Blank 7", info);
+            Assert.Contains("P1-A1", info);
+            Assert.Contains(@"C:\Data", info);
+            // The engine's start event, from its own thread, shows the acquisition status; the pane is locked while it runs.
+            Assert.Equal(new[] { ExecutionState.EXECUTION_STARTING, ExecutionState.EXECUTION_STARTING }, states.ToArray());
+            Assert.True(Field<GroupBox>(pane, "gbAcquisitionStatus").Visible);
+            Assert.False(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled);
+            Assert.True(Field<ToolStripButton>(pane, "tsbSampleStop").Enabled);
+            Assert.False(Field<TextBox>(pane, "txtSampleName").Enabled);
+        }
+
+        [Fact]
+        public void StopAbortsTheRunningSample()
+        {
+            var pane = Pane(true);
+            Run(pane);
+            var states = new List<ExecutionState>();
+            pane.ExecutionStateChanged += (c, s) => states.Add(s.ExecutionState);
+
+            Assert.Equal(new[] { "Worklist run aborted by user." }, Answering(Field<ToolStripButton>(pane, "tsbSampleStop").PerformClick));
+            Assert.False(engine.IsRunning());
+            Assert.Equal(new[] { ExecutionState.NotExecuting, ExecutionState.EXECUTION_COMPLETED }, states.ToArray());
+            Assert.False(Field<GroupBox>(pane, "gbAcquisitionStatus").Visible);
+            Assert.True(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled);
+            Assert.False(Field<ToolStripButton>(pane, "tsbSampleStop").Enabled);
+            Assert.True(Field<TextBox>(pane, "txtSampleName").Enabled);
+        }
+
+        /// <summary>Shows the sample's first hidden column again through the Add dialog; returns its name.</summary>
+        string ShowHiddenColumn(SampleRunControl pane)
+        {
+            string hidden = null;
+            Assert.Empty(Answering(Field<Button>(pane, "btnAddColumn").PerformClick, dialog =>
+            {
+                var list = Field<ListBox>(dialog, "lbColumnType");
+                var column = list.Items.OfType<ColumnInfo>().First();
+                hidden = column.Key;
+                list.SelectedItem = column;
+                Field<Button>(dialog, "btnOk").PerformClick();
+            }));
+            return hidden;
+        }
+
+        [Fact]
+        public void SampleColumnsAreAddedOrderedAndDeleted()
+        {
+            var pane = Pane();
+            var grid = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(pane, "ultraGridSampleView");
+            var info = Field<SampleInfoManager>(pane, "m_sampleInfoManager");
+            int rows = grid.Rows.Count;
+            // A hidden column of the sample shown again, then a column of the user's.
+            string hidden = ShowHiddenColumn(pane);
+            Assert.DoesNotContain(hidden, info.GetHiddenColumns());
+            Assert.Empty(Answering(Field<Button>(pane, "btnAddColumn").PerformClick, dialog =>
+            {
+                Field<TextBox>(dialog, "txtColumnName").Text = "Operator";
+                Field<TextBox>(dialog, "txtColumnValue").Text = "Ann";
+                Field<Button>(dialog, "btnOk").PerformClick();
+            }));
+            Assert.Contains("<DisplayName>Operator</DisplayName><Value>Ann</Value>", info.SampleInfoXml);
+            Assert.Equal(new object[] { hidden, "Operator" }, grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().Skip(rows).Select(r => r.Cells["Name"].Value));
+
+            var shown = grid.Rows[rows];
+            grid.ActiveRow = grid.Rows[rows + 1];
+            Field<Button>(pane, "btnUp").PerformClick();
+            Assert.Equal(rows + 1, shown.Index);
+
+            shown.Selected = true;
+            Assert.Empty(Answering(Field<Button>(pane, "btnDeleteColumn").PerformClick));
+            Assert.Equal(rows + 1, grid.Rows.Count);
+            Assert.Contains(hidden, info.GetHiddenColumns());
+        }
+
+        [Fact]
+        public void BrowsePutsTheChosenFolderInTheDataPath()
+        {
+            var pane = Pane();
+            Directory.CreateDirectory(@"C:\Data");
+            string opened = null;
+            // Mono's folder dialog: its form's owner is the dialog; the folder is chosen and the form confirmed as its OK button does.
+            Answering(Field<Button>(pane, "btnBrowse").PerformClick, form =>
+            {
+                var dialog = (FolderBrowserDialog)form.GetType().GetField("owner", All).GetValue(form);
+                opened = dialog.SelectedPath;
+                typeof(FolderBrowserDialog).GetField("selectedPath", All).SetValue(dialog, @"C:\Data");
+                form.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal(new PelriBex().GetDefaultAcqDataPath(), opened);
+            Assert.Equal(@"C:\Data", Field<TextBox>(pane, "txtSampleDataPath").Text);
+            Assert.Equal("", Field<ITallalorVoyErrorProvider>(pane, "m_agtVoyErrorProvider").GetError(NotificationType.Error, Field<TextBox>(pane, "txtSampleDataPath")));
+        }
+
+        [Fact]
+        public void ACellButtonPicksADataAnalysisMethod()
+        {
+            var pane = Pane();
+            Directory.CreateDirectory(home + "methods/DA.m/DaMethod");
+            var grid = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(pane, "ultraGridSampleView");
+            var row = grid.Rows[0];
+            grid.ActiveRow = row;
+            Assert.Empty(Answering(() => grid.PerformCellButtonClick(row.Cells["Parameter Value"]), dialog =>
+            {
+                var files = (Control)TestUtil.Get(dialog, "m_FileDlg");
+                var list = (ListView)TestUtil.Get(files, "tallalorFileDirListViewUC1");
+                list.Items.Cast<ListViewItem>().First(i => i.Text == "DA.m").Selected = true;
+                TestUtil.Call(list, "OnFileClick");
+                ((Button)TestUtil.Get(files, "btnOpen")).PerformClick();
+            }));
+            Assert.Equal(home + "methods/DA.m", row.Cells["Parameter Value"].Value);
         }
     }
 }

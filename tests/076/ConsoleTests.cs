@@ -246,6 +246,8 @@ namespace Tests.P076
                 H.Field<Button>(d, "btnOK").PerformClick();
             })));
         }
+        /// <summary>The console has taken the dialog's threshold (once the dialog's modal loop has returned).</summary>
+        static void Applied() { H.OnUi(f => Equals(H.Field<object>(H.Field<object>(f, "m_statusBarMgr"), "m_diskThreshold"), 1) ? "applied" : null); }
         static void Closed() { H.Result(Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == (string)H.Arg) ? null : "closed"); }
         static void SaveDisk() { H.OnUi(f => { TestUtil.Call(H.Field<object>(f, "m_statusBarMgr"), "SaveDiskSettings"); return Status(f, "lblDiskInfo").Text; }); }
 
@@ -258,6 +260,7 @@ namespace Tests.P076
                 host.Call(OpenDiskSettings);
                 Assert.NotNull(host.WaitFor(ChooseDisk));
                 Assert.NotNull(host.WaitFor(Closed, "DiskSettings"));
+                Assert.NotNull(host.WaitFor(Applied));
                 Assert.Matches(@"^/ \d+\.\d\d GB free$", host.Call(SaveDisk));
                 var disk = System.Xml.Linq.XElement.Load(Path.Combine(host.Customer, "appstore/_default/Console/DiskSettings.xml"));
                 Assert.Equal("/ 1", string.Join(" ", disk.Descendants("Value").Select(v => v.Value)));

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -20,7 +21,7 @@ namespace Tests.P086
 
         public void Dispose()
         {
-            if (form != null) form.Dispose();
+            if (form != null) { Pane.Cleanup(); form.Dispose(); }
             setup.Dispose();
         }
 
@@ -74,19 +75,66 @@ namespace Tests.P086
             Assert.False(Toolbar.Tools["btnSaveLog"].SharedProps.Enabled);
         }
 
-        [Fact]
-        public void StartMigrationButtonRunsThePaneCommandAndIsResetWhenItEnds()
+        /// <summary>Two methods of the older format in a folder, chosen in the pane with an output folder.</summary>
+        string ChooseTwoMethods()
         {
-            // (a source that does not exist: the pane ends the command at once, unsuccessful)
-            Start();
-            ((TextBox)TestUtil.Get(Pane, "txtMethodPath")).Text = Path.Combine(setup.Root, "Missing.m");
+            string tree = Path.Combine(setup.Root, "Methods"), output = Path.Combine(setup.Root, "Out");
+            setup.Method(tree, "A.m", "154_1", MigrationSetup.Pump("G1312A", 0.3));
+            setup.Method(tree, "B.m", "154_1", MigrationSetup.Pump("G1311A", 0.7));
+            ((TextBox)TestUtil.Get(Pane, "txtMethodPath")).Text = tree;
+            ((TextBox)TestUtil.Get(Pane, "txtOutputPath")).Text = output;
             setup.AnswerDialogs(form);
+            return output;
+        }
+
+        bool Idle() { return Toolbar.Tools["btnStartMigration"].SharedProps.Enabled; }
+
+        [Fact]
+        public void StartMigrationButtonMigratesTheChosenMethodsAndIsResetWhenItEnds()
+        {
+            Start();
+            string output = ChooseTwoMethods();
 
             Click("btnStartMigration");
 
-            Assert.True(Toolbar.Tools["btnStartMigration"].SharedProps.Enabled);
+            Assert.True(MigrationSetup.WaitFor(() => Idle() && setup.Messages.Count > 0));
+            Assert.Contains("0.3</Key>", MigrationSetup.Xml(Path.Combine(output, "A.m", "BinPump_1.xml")));
+            Assert.Contains("0.7</Key>", MigrationSetup.Xml(Path.Combine(output, "B.m", "QuatPump_1.xml")));
+            Assert.Contains("Migration completed successfully.", setup.Messages[0]);
             Assert.False(Toolbar.Tools["btnCancel"].SharedProps.Enabled);
-            Assert.True(Toolbar.Tools["btnCopyLog"].SharedProps.Enabled);
+            Assert.True(Toolbar.Tools["btnSaveLog"].SharedProps.Enabled);
+        }
+
+        [Fact]
+        public void CancelButtonStopsTheMigration()
+        {
+            Start();
+            ChooseTwoMethods();
+            // The user cancels when the log's first line shows (the migration waits on the window meanwhile).
+            var log = (RichTextBox)TestUtil.Get(Pane, "rtxtLog");
+            bool asked = false;
+            log.TextChanged += delegate { if (log.Text != "" && !asked) { asked = true; Click("btnCancel"); } };
+
+            Click("btnStartMigration");
+
+            Assert.True(MigrationSetup.WaitFor(() => setup.Messages.Any(m => m.Contains("The migration was cancelled."))));
+            Assert.Contains("Do you want to stop the migration?", setup.Messages[0]);
+            Assert.Empty(Directory.GetFiles(setup.Root, "*Pump_1.xml", SearchOption.AllDirectories));
+            Assert.True(Idle());
+        }
+
+        [Fact]
+        public void SaveLogButtonWritesThePanesLogToTheChosenFile()
+        {
+            Start();
+            ((RichTextBox)TestUtil.Get(Pane, "rtxtLog")).Text = "Migrating method: X\nOutput method: Y";
+            string file = Path.Combine(setup.Root, "migration.txt");
+            setup.Fill = f => f.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).ToList().ForEach(c => c.Text = file);
+            setup.AnswerDialogs(form);
+
+            Click("btnSaveLog");
+
+            Assert.Equal("Migrating method: X" + Environment.NewLine + "Output method: Y", File.ReadAllText(file));
         }
 
         [Fact]

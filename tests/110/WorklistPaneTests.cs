@@ -258,6 +258,64 @@ namespace Tests.P110
         }
 
         [Fact]
+        public void TheWorklistReportIsMadeFromTheWorklistInTheEditor()
+        {
+            // The report manager reads <entry assembly>ReportConfig.xml: the console's, which names the Worklist report this part
+            // ships in Reports/Worklist, is put where the manager looks in the test host (beside its own assembly, no entry assembly).
+            Assembly entry = Assembly.GetEntryAssembly() ?? typeof(Agilent.MassSpectrometry.Reporting.RdlReportManager).Assembly;
+            string config = Path.Combine(Path.GetDirectoryName(entry.Location), Path.GetFileNameWithoutExtension(entry.Location) + "ReportConfig.xml");
+            Assert.False(File.Exists(config));
+            // The report manager keeps the options chosen in the user's isolated storage (Mono: <ApplicationData>/.isolated-storage).
+            string store = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".isolated-storage");
+            string[] kept = Directory.Exists(store) ? Directory.GetFiles(store, "Worklist_*.setting", SearchOption.AllDirectories) : null;
+            using (var p = new WorklistPane())
+            using (var timer = new Timer { Interval = 100 })
+            try
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgtMassHunterAcquisitionReportConfig.xml"), config);
+                string pdf = Path.Combine(p.Home, "worklist.pdf"), worklist = p.MakeWorklist("reported");
+                p.Command("OpenWorklist", worklist);
+                string message = null;
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                        if (f.GetType().Name == "ReportOptionsUI")
+                        {
+                            ((RadioButton)TestUtil.Get(f, "rdoPdfFile")).Checked = true;
+                            ((TextBox)TestUtil.Get(f, "txtPdfFile")).Text = pdf;
+                            ((Button)TestUtil.Get(f, "btnOk")).PerformClick();
+                        }
+                        else if (f.GetType().Name == "MessageBoxForm")
+                        {
+                            // An error shown by the pane ends the test instead of waiting for a click.
+                            message = string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + f.Text;
+                            f.BeginInvoke(new Action(f.Close));
+                        }
+                };
+                timer.Start();
+                p.Command("GenerateReport");
+                for (int i = 0; i < 300 && message == null && (TestUtil.Get(p.Control, "m_reportManager") != null || !File.Exists(pdf)); i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
+                Assert.Null(message);
+                string text = File.ReadAllText(pdf);
+                Assert.Contains("(Worklist Report) Tj T* (" + worklist + ") Tj", text);
+                Assert.Contains("(GroupId  Column  Value) Tj T* (1  SampleName  S0) Tj", text);
+            }
+            finally
+            {
+                File.Delete(config);
+                if (kept == null && Directory.Exists(store))
+                    Directory.Delete(store, true);
+                else if (kept != null)
+                    foreach (string file in Directory.GetFiles(store, "Worklist_*.setting", SearchOption.AllDirectories).Except(kept))
+                        File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void TheContextsEditingActionsReachTheWorklistEditor()
         {
             using (var p = new WorklistPane())

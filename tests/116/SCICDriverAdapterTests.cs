@@ -113,6 +113,23 @@ namespace Tests.P116
         }
 
         [Fact]
+        public void ThePlateAssignmentIsReadFromTheConfiguration()
+        {
+            foreach (var cell in new Dictionary<string, object> { { "tabhdr[NumberOfRows]", 1 }, { "tabcell[1,Plate]", "P1" }, { "tabcell[1,Stack]", "1" },
+                { "tabcell[1,Tray]", "2" }, { "tabcell[1,TrayType]", "96Well" }, { "tabcell[1,NumRows]", "8" }, { "tabcell[1,NumCols]", "12" } })
+            {
+                object v = cell.Value;
+                driver.Set(0, "configuration.ndr[Wellplates]." + cell.Key, "VARIANT", 0, ref v);
+            }
+            adapter.LoadDeviceImageConigXML("G1367_1");
+            string response;
+            adapter.DoRequestResponse("ViewPlateAssignment", out response);
+            Assert.Contains("96Well", response);
+            adapter.DoRequestResponse("Unknown", out response);
+            Assert.Equal(string.Empty, response);
+        }
+
+        [Fact]
         public void DriverRunStatesAreConvertedToEngineEvents()
         {
             var states = new List<EDeviceRunStates>();

@@ -9,7 +9,6 @@ using Agilent.RapidControl.ConfigInterfaces;
 using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.ProcessInterfaces;
 using Agilent.RapidControl.UI.MethodInterfaces;
-using AgtVoyEngLauncherLib;
 using Xunit;
 
 namespace Tests.P120
@@ -42,6 +41,8 @@ namespace Tests.P120
     {
         public string Config, Settings = "<Method><Flow>1</Flow></Method>";
         public bool Dirty, ReadOnly;
+        public static FakeMethodUI Last;
+        public FakeMethodUI() { Last = this; }
         public event Agilent.RapidControl.Types.DirtyEventHandler DirtyEvent;
         public bool IsDirty() { return Dirty; }
         public void SetReadOnlyMode(bool readOnly) { ReadOnly = readOnly; }
@@ -54,9 +55,10 @@ namespace Tests.P120
         public event Agilent.RapidControl.Types.LogEntryEventHandler LogEntry { add { } remove { } }
     }
 
-    /// <summary>The pump driver's configuration and method process interfaces: its options, a method's settings, and the default ones.</summary>
-    public class FakeDriver : IRCProcessIFMethod, IRCConfigIFBase, IRCConfigOptions
+    /// <summary>The pump driver's configuration and method process interfaces: its options, a method's settings, the default ones, and its run time (none: no limit).</summary>
+    public class FakeDriver : IRCProcessIFMethod, IRCConfigIFBase, IRCConfigOptions, IRCProcessDeviceGroupRuntime
     {
+        public void GetDeviceRuntime(out double runtime, out string error) { runtime = 0; error = null; }
         public void SetConfigSettings(string s) { }
         public void GetDefaultConfigSettings(out string s) { s = "<p/>"; }
         public void GetConfigOptions(out IRCConfigOptions o) { o = this; }
@@ -74,12 +76,11 @@ namespace Tests.P120
     }
 
     [Collection("Registry")]
-    public class MethodPaneTests : IDisposable
+    public class MethodPaneTests
     {
         static readonly Type G = typeof(PelriBex).Assembly.GetType("Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.Globals");
         readonly string acqKey = (string)G.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null), baseKey = (string)G.GetField("MASSHUNTERBASEREGKEY").GetValue(null);
         readonly string install = TestUtil.TempDir(), customer = TestUtil.TempDir();
-        readonly List<Form> forms = new List<Form>();
 
         public MethodPaneTests()
         {
@@ -88,53 +89,122 @@ namespace Tests.P120
             TestUtil.SetRegistry(baseKey, "CustomerHome", customer);
             TestUtil.SetRegistry(@"SOFTWARE\Agilent\MassHunter", "CustomerHome", customer);
             TestUtil.SetRegistry(@"Software\Agilent\MassHunter\", "CustomerHome", customer); // the spelling the system helper reads
-            // An instrument with one pump, whose driver's method editor is the fake above.
+            // An instrument with one pump, whose driver's method editor is the fake above (in the tests' assembly, not its shadow copy).
+            string asm = new Uri(typeof(FakeMethodUI).Assembly.CodeBase).LocalPath;
             TestUtil.WriteBoth(Path.Combine(install, @"Configuration\System\AllRCDeviceModuleTypes.xml"), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" +
                 "<DeviceModuleType><Name>Pump</Name><ModuleType><Name>Pump</Name><AutoConfigID>PUMP</AutoConfigID><Priority>2</Priority><isSampler>false</isSampler>" +
-                "<Technique>LC</Technique><MethodUIAsm>" + typeof(FakeMethodUI).Assembly.Location + "</MethodUIAsm><MethodUIObj>" + typeof(FakeMethodUI).FullName +
-                "</MethodUIObj>" + string.Concat(new[] { "ProcessIF", "ConfigUI" }.Select(k => "<" + k + "Asm>" + typeof(FakeDriver).Assembly.Location + "</" + k + "Asm>")) +
+                "<Technique>LC</Technique><MethodUIAsm>" + asm + "</MethodUIAsm><MethodUIObj>" + typeof(FakeMethodUI).FullName +
+                "</MethodUIObj>" + string.Concat(new[] { "ProcessIF", "ConfigUI" }.Select(k => "<" + k + "Asm>" + asm + "</" + k + "Asm>")) +
                 "<ProcessIFObj>" + typeof(FakeDriver).FullName + "</ProcessIFObj><ConfigIFObj>" + typeof(FakeDriver).FullName + "</ConfigIFObj></ModuleType></DeviceModuleType></DeviceModuleTypes></instrType></InstrTypes>");
             TestUtil.WriteBoth(Path.Combine(customer, @"instr\default\InstrConfig.xml"), "<InstrConfig><instrDevice><VoyModuleList>" +
                 "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><ConfigXML>&lt;p/&gt;</ConfigXML></VoyModule></VoyModuleList></instrDevice>" +
                 "<instrumentInfo><DevConfigs /><InstrName>Instrument 1</InstrName><InstrID>LCMS</InstrID></instrumentInfo><instrType>LC</instrType></InstrConfig>");
+            // The data-analysis tabs: qualitative (043) and quantitative (115) analysis.
+            foreach (Type tab in new[] { typeof(Agilent.MassSpectrometry.LCMSAcquisition.RalveZo.MethodDAQualUI), typeof(Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec.MethodDAQuantUI) })
+                TestUtil.Write(Path.Combine(install, "Configuration", "DA_Operations", tab.Name, System.Globalization.CultureInfo.CurrentCulture.ToString(), tab.Name + ".xml"), "<DAOperation><Name>" + tab.Name +
+                    "</Name><MethodUI Enabled=\"Yes\"><DisplayName>" + tab.Name + "</DisplayName><AssemblyName>" + new Uri(tab.Assembly.CodeBase).LocalPath + "</AssemblyName><ClassName>" + tab.FullName + "</ClassName></MethodUI></DAOperation>");
             // The default method a new method starts from (part 120 ships it; found above the test's bin).
             for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
                 foreach (var part in d.GetDirectories("120_*"))
                     TestUtil.WriteBoth(Path.Combine(customer, @"methods\default.m", "info.xml"), File.ReadAllText(Path.Combine(part.FullName, "config/CustomerHome/methods/default.m/info.xml")));
-            new AgtVoyEngLauncherClass().ShutdownEngines(1);
         }
 
-        public void Dispose()
-        {
-            forms.ForEach(f => f.Dispose());
-            new AgtVoyEngLauncherClass().ShutdownEngines(1);
-        }
-
-        Control Show()
+        /// <summary>The method pane as the console's pane manager makes it (by assembly and class name), shown in the form and started.</summary>
+        static ITallalorVoyConsolePane Show(Form form)
         {
             var pane = (Control)Activator.CreateInstanceFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TelmeNix.dll"),
                 "Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.AcqMethodPane").Unwrap();
-            var form = new Form();
-            forms.Add(form);
             form.Controls.Add(pane);
             form.Show();
             ((ITallalorVoyConsolePane)pane).Init(new InitOptions());
             ((ITallalorVoyContext)pane).SetContext(new ContextInfo());
             Application.DoEvents();
-            return pane;
+            return (ITallalorVoyConsolePane)pane;
+        }
+
+        /// <summary>The command's answer (and its error) as the job leaves it.</summary>
+        static void Run(ITallalorVoyConsolePane pane, string command, params object[] parameters)
+        {
+            object result;
+            string error;
+            AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + pane.ExecuteCommand(command, parameters, out result, out error).ToString() + error + ";");
         }
 
         [Fact]
-        public void ANewMethodSavedUnderANameIsLoadedBackByTheConsolesCommand()
+        public void ANewMethodEditedAndSavedUnderANameHoldsItsInfoDeviceAndDataAnalysisMethods()
         {
-            var pane = (ITallalorVoyConsolePane)Show();
-            object result;
-            string error;
             string method = Path.Combine(customer, "methods", "iso.m");
-            Assert.True(pane.ExecuteCommand("NewAcquisitionMethod", null, out result, out error), error);
-            Assert.True(pane.ExecuteCommand("SaveAcquisitionMethod", new object[] { method }, out result, out error), error);
-            Assert.True(File.Exists(Path.Combine(method, "info.xml")), string.Join(",", Directory.GetFileSystemEntries(customer, "*", SearchOption.AllDirectories)));
-            Assert.True(pane.ExecuteCommand("MethodPane.LoadMethod", new object[] { method }, out result, out error), error);
+            Assert.Equal("True;True;", P037.RunTimeEstimatorTests.InHostProgram(NewEditSave, method));
+            Assert.Contains("<Flow>2</Flow>", File.ReadAllText(Path.Combine(method, "Pump_1.xml")));
+            Assert.All(new[] { "info.xml", "DaMethod/Qual/info.xml", "DaMethod/Quant/info.xml" }, f => Assert.True(File.Exists(Path.Combine(method, f)), f));
+        }
+
+        static void NewEditSave()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "NewAcquisitionMethod", null);
+                FakeMethodUI.Last.Edit("<Method><Flow>2</Flow></Method>");
+                Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
+            }
+        }
+
+        [Fact]
+        public void TheConsolesLoadCommandHandsAMethodsDeviceFileToItsEditor()
+        {
+            string method = Path.Combine(customer, "methods", "iso.m");
+            TestUtil.Write(Path.Combine(method, "info.xml"), File.ReadAllText(Path.Combine(customer, "methods", "default.m", "info.xml")));
+            TestUtil.Write(Path.Combine(method, "Pump_1.xml"), "<Method><Flow>3</Flow></Method>");
+            Assert.Equal("True;<Method><Flow>3</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Load, method));
+        }
+
+        static void Load()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakeMethodUI.Last.Settings);
+            }
+        }
+
+        [Fact]
+        public void TheReportOfAnEditedMethodIsWrittenWhereTheUserChose()
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory, config = Path.Combine(bin, "VelveZaReportConfig.xml"), pdf = Path.Combine(TestUtil.TempDir(), "method.pdf");
+            // The console's report configuration, under the name of the program that the pane runs in here.
+            File.Copy(Path.Combine(bin, "AgtMassHunterAcquisitionReportConfig.xml"), config, true);
+            try { Assert.Equal("True;", P037.RunTimeEstimatorTests.InHostProgram(Report, pdf)); }
+            finally { File.Delete(config); }
+            Assert.Contains("(Acquisition Method Report)", File.ReadAllText(pdf));
+        }
+
+        static void Report()
+        {
+            string pdf = (string)AppDomain.CurrentDomain.GetData("in");
+            using (var form = new Form())
+            using (var timer = new Timer { Interval = 500 })
+            {
+                var pane = Show(form);
+                FakeMethodUI.Last.Edit("<Method><Flow>2</Flow></Method>");
+                // The report options dialog, once shown: PDF output to the test's file, then OK.
+                timer.Tick += (s, e) =>
+                {
+                    Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReportOptionsUI");
+                    if (d == null)
+                        return;
+                    timer.Stop();
+                    ((RadioButton)TestUtil.Get(d, "rdoPdfFile")).Checked = true;
+                    ((TextBox)TestUtil.Get(d, "txtPdfFile")).Text = pdf;
+                    ((Button)TestUtil.Get(d, "btnOk")).PerformClick();
+                };
+                timer.Start();
+                Run(pane, "GenerateReport");
+                for (int i = 0; i < 300 && !File.Exists(pdf); i++)
+                    System.Threading.Thread.Sleep(100);
+                System.Threading.Thread.Sleep(500);
+            }
         }
     }
 }

@@ -593,7 +593,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                 bool valid = true;
                 // Only direct children of the panel are checked, so an error icon on a nested
                 // control is only seen if the error provider reports it for the child.
-                foreach (Control panelControl in samplePositionPanel.Controls)
+                // The children are read first: asking the error provider about a control adds its icon window next to
+                // the control (Mono does), which a walk of the live list would then visit, without end.
+                foreach (Control panelControl in samplePositionPanel.Controls.Cast<Control>().ToArray())
                 {
                     if (m_errorProvider.GetError(NotificationType.Icon, panelControl).Length > 0)
                     {
@@ -623,7 +625,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
             try
             {
                 bool valid = true;
-                foreach (Control panelControl in sampleInfoPanel.Controls)
+                // The children are read first: asking the error provider about a control adds its icon window next to
+                // the control (Mono does), which a walk of the live list would then visit, without end.
+                foreach (Control panelControl in sampleInfoPanel.Controls.Cast<Control>().ToArray())
                 {
                     if (m_errorProvider.GetError(NotificationType.Icon, panelControl).Length > 0)
                     {

@@ -470,7 +470,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BravaTro
                         icon = MessageBoxIcon.Warning;
                     else if (message.UserMessageType == UserMessageType.Information)
                         icon = MessageBoxIcon.Information;
-                    dr = MessageBox.Show(owner, message.Message, title, MessageBoxButtons.OK, icon, MessageBoxDefaultButton.Button1, options);
+                    // An owner without a window (a process with no main window) is the same as none.
+                    dr = MessageBox.Show(owner != null && owner.Handle != IntPtr.Zero ? owner : null, message.Message, title, MessageBoxButtons.OK, icon, MessageBoxDefaultButton.Button1, options);
                 }
             }
             catch (Exception subException)

@@ -1509,7 +1509,7 @@ namespace Agilent.MassSpectrometry.Optimator
                     returnValue.CERange = new Range(flCEStart, flCEStop);
                 }
 
-                if (float.TryParse(dataSet.Tables["OptParams"].Rows[0]["CEStep"].ToString(), out flCEFineStep) && flCEFineStep > 0)
+                if (float.TryParse(dataSet.Tables["OptParams"].Rows[0]["CEFineStep"].ToString(), out flCEFineStep) && flCEFineStep > 0)
                 {
                     returnValue.SetFineCE(flCEFineStep, true);
                 }

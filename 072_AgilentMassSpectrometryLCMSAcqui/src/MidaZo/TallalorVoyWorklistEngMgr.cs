@@ -543,7 +543,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
                                 object data = result;
                                 object item = null;
                                 object opCode = null;
-                                instrComponent.DoOperation(resourceAddr, ACQ_OpCodes.ACQO_SaveSetpoints, ref retResult, ref data, ref item, ref opCode);
+                                instrComponent.DoOperation(resourceAddr, ACQ_OpCodes.ACQ_GET_RESULT, ref retResult, ref data, ref item, ref opCode);
                                 setPointImoChemDataAccess = retResult as IChemDataAccess;
 
                                 if(setPointImoChemDataAccess!=null)

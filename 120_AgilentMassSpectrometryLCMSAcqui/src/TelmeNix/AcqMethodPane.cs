@@ -1301,9 +1301,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 
                 if (string.Empty != methodPath)
                 {
-                    // Everything before the last backslash. Example: "D:\m\A.m" gives "D:\m". A
-                    // path with no backslash makes LastIndexOf return -1 and Substring throw.
-                    this.m_MethodSettings.LastMethodPath = methodPath.Substring(0, methodPath.LastIndexOf("\\", StringComparison.Ordinal));
+                    // Everything before the last folder separator. Example: "D:\m\A.m" gives "D:\m".
+                    this.m_MethodSettings.LastMethodPath = methodPath.Substring(0, methodPath.LastIndexOf(Path.DirectorySeparatorChar));
                 }
                 else
                 {
@@ -1671,8 +1670,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 }
 
                 this.m_MethodSettings.LoadedMethod = methodPath;
-                // Throws if methodPath has no backslash; see the example in LoadMethod.
-                this.m_MethodSettings.LastMethodPath = methodPath.Substring(0, methodPath.LastIndexOf("\\", StringComparison.Ordinal));
+                // The folder above the method; see the example in LoadMethod.
+                this.m_MethodSettings.LastMethodPath = methodPath.Substring(0, methodPath.LastIndexOf(Path.DirectorySeparatorChar));
                 this.m_MenuMgr.UpdateMRUMethods(this.m_MethodSettings.LoadedMethod);
                 this.EnableMRUMethodsMenu(true, true);
                 RaiseMRUUpdateEvent(this.m_MenuMgr.MRUMethods);

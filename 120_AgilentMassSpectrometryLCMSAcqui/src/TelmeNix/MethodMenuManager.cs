@@ -584,7 +584,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 PelriBex.IPelriBex helper = new PelriBex.PelriBex();
 
                 menuDisplayName = null;
-                string methodHome = System.IO.Path.Combine(helper.GetCustomerHome(), @"methods\");
+                char separator = System.IO.Path.DirectorySeparatorChar;
+                string methodHome = System.IO.Path.Combine(helper.GetCustomerHome(), "methods" + separator);
                 bool isDefaultDirectory = false;
                 // Ordinal comparison is case-sensitive, so a path with different casing than the
                 // methods folder gets the shortened form.
@@ -592,12 +593,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 if (!isDefaultDirectory)
                 {
                     string[] tokens = null;
-                    tokens = method.Split(new char[] { '\\' });
-                    // Expects at least two backslash-separated segments; a path with no backslash
+                    tokens = method.Split(new char[] { separator });
+                    // Expects at least two separated segments; a path with no separator
                     // throws IndexOutOfRangeException.
-                    menuDisplayName += tokens[0] + "\\" + tokens[1] + "\\...";   // for ex. T: \LCMS\..
-                    // The substring keeps the leading backslash before the file name.
-                    menuDisplayName += method.Substring(method.LastIndexOf("\\", StringComparison.Ordinal));
+                    menuDisplayName += tokens[0] + separator + tokens[1] + separator + "...";   // for ex. T: \LCMS\..
+                    // The substring keeps the leading separator before the file name.
+                    menuDisplayName += method.Substring(method.LastIndexOf(separator));
                 }
                 else
                 {

@@ -153,11 +153,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                     if (this.m_MenuMgr.MRUMethods.Count > 0)
                                     {
                                         this.m_LastUsedMethod = this.m_MenuMgr.MRUMethods[0];
-                                        // Keeps everything before the last backslash, e.g.
-                                        // "D:\Methods\A.m" gives "D:\Methods". An entry with no
-                                        // backslash makes LastIndexOf return -1 and Substring
-                                        // throw.
-                                        this.m_LastMethodPath = this.m_LastUsedMethod.Substring(0, this.m_LastUsedMethod.LastIndexOf(@"\", StringComparison.Ordinal));
+                                        // Keeps everything before the last folder separator, e.g.
+                                        // "D:\Methods\A.m" gives "D:\Methods".
+                                        this.m_LastMethodPath = this.m_LastUsedMethod.Substring(0, this.m_LastUsedMethod.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
                                     }
                                 }
                             }

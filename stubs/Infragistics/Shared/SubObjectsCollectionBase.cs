@@ -3,6 +3,8 @@ namespace Infragistics.Shared
 {
     public abstract class SubObjectsCollectionBase
     {
-        public abstract object[] All { get; }
+        public object[] All { get { return AllItems; } }
+
+        protected abstract object[] AllItems { get; }
     }
 }

@@ -15,6 +15,9 @@ namespace Infragistics.Win
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
         public Color BackColor2 { get; set; }
+        public Color BackColorDisabled { get; set; }
+        public Color BackColorDisabled2 { get; set; }
+        public Alpha BorderAlpha { get; set; }
         public Color BorderColor { get; set; }
         public Color BorderColor2 { get; set; }
         public Color BorderColor3DBase { get; set; }
@@ -24,10 +27,17 @@ namespace Infragistics.Win
         public VAlign TextVAlign { get; set; }
         public HAlign TextHAlign { get; set; }
 
+        /// <summary>TextHAlign by its name ("Right", "Center").</summary>
+        public string TextHAlignAsString
+        {
+            get { return TextHAlign.ToString(); }
+            set { TextHAlign = (HAlign)System.Enum.Parse(typeof(HAlign), value); }
+        }
+
         /// <summary>Back to the defaults: no colour, image or style of its own.</summary>
         public void Reset()
         {
-            foreach (var p in GetType().GetProperties().Where(p => p.CanWrite))
+            foreach (var p in GetType().GetProperties().Where(p => p.CanWrite && p.Name != nameof(TextHAlignAsString)))
                 p.SetValue(this, p.PropertyType.IsValueType ? System.Activator.CreateInstance(p.PropertyType) : null);
         }
     }

@@ -7,6 +7,7 @@ namespace Infragistics.Win
         Standard,
         WindowsXPCommand,
         WindowsVista,
-        XPThemed
+        XPThemed,
+        Office2003
     }
 }

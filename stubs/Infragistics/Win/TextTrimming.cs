@@ -4,6 +4,7 @@ namespace Infragistics.Win
     public enum TextTrimming
     {
         Default,
-        EllipsisCharacter
+        EllipsisCharacter,
+        EllipsisWord
     }
 }

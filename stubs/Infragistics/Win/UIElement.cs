@@ -71,5 +71,8 @@ namespace Infragistics.Win
                         return context;
             return null;
         }
+
+        /// <summary>Redraws the element's area (elements that know their control override it).</summary>
+        public virtual void Invalidate(bool recursive) { }
     }
 }

@@ -10,6 +10,7 @@ namespace Infragistics.Win
         FloatingSolid,
         Rounded,
         Rounded4,
-        WindowsVista
+        WindowsVista,
+        Raised
     }
 }

@@ -7,6 +7,7 @@ namespace Infragistics.Win
         Button,
         ButtonSoft,
         Flat,
-        WindowsVistaButton
+        WindowsVistaButton,
+        WindowsVista
     }
 }

@@ -13,6 +13,14 @@ namespace Infragistics.Win
             return item;
         }
 
+        /// <summary>Adds a value shown as the given text.</summary>
+        public ValueListItem Add(object dataValue, string displayText)
+        {
+            ValueListItem item = new ValueListItem(dataValue, displayText);
+            base.Add(item);
+            return item;
+        }
+
         public void AddRange(ValueListItem[] items)
         {
             foreach (var item in items)

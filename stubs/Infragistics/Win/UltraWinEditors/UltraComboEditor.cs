@@ -5,6 +5,7 @@ namespace Infragistics.Win.UltraWinEditors
     public class UltraComboEditor : System.Windows.Forms.ComboBox, System.ComponentModel.ISupportInitialize
     {
         public bool ShowOverflowIndicator { get; set; }
+        public new ComboEditorItemList Items { get { return new ComboEditorItemList(base.Items); } }
         public new DropDownStyle DropDownStyle
         {
             get { return base.DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDownList ? DropDownStyle.DropDownList : DropDownStyle.DropDown; }
@@ -35,10 +36,26 @@ namespace Infragistics.Win.UltraWinEditors
             }
         }
 
+        /// <summary>The shown text; a text that is not the chosen item's leaves no item chosen.</summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                base.Text = value;
+                if (!m_keepText && SelectedIndex >= 0 && GetItemText(SelectedItem) != value)
+                    SelectedIndex = -1;
+            }
+        }
+
+        string m_raisedText = string.Empty;
+
         protected override void OnTextChanged(System.EventArgs e)
         {
-            if (!m_keepText)
-                base.OnTextChanged(e);
+            if (m_keepText)
+                return;
+            m_raisedText = Text;
+            base.OnTextChanged(e);
         }
 
         /// <summary>Raised when another item is chosen (its Value changed).</summary>
@@ -50,6 +67,9 @@ namespace Infragistics.Win.UltraWinEditors
         {
             if (m_keepText)
                 return;
+            // choosing an item shows its text: a changed text is told (Mono does not always tell it here)
+            if (Text != m_raisedText)
+                OnTextChanged(e);
             base.OnSelectedIndexChanged(e);
             ValueChanged?.Invoke(this, e);
         }

@@ -13,5 +13,11 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         public UltraGridCell Cell { get; private set; }
+
+        /// <summary>The cell's area inside its one-pixel border.</summary>
+        public System.Drawing.Rectangle RectInsideBorders { get { var r = Rect; r.Inflate(-1, -1); return r; } }
+
+        /// <summary>Redraws the cell's area of its grid.</summary>
+        public override void Invalidate(bool recursive) { Cell.Row.Grid.Invalidate(Rect); }
     }
 }

@@ -12,6 +12,19 @@ namespace Infragistics.Win.UltraWinGrid
 
         int position;
 
+        /// <summary>The element where this region meets the row region: beside it, the grid's shown scroll bars.</summary>
+        public RowColRegionIntersectionUIElement GetUIElement(RowScrollRegion rowScrollRegion)
+        {
+            var area = new UIElement(grid.DisplayLayout.UIElement) { Rect = grid.ClientRectangle };
+            if (grid.HorizontalScroll.Visible)
+                area.ChildElements.Add(new ColScrollbarUIElement(area));
+            if (grid.VerticalScroll.Visible)
+                area.ChildElements.Add(new RowScrollbarUIElement(area));
+            var intersection = new RowColRegionIntersectionUIElement(area) { Rect = grid.ClientRectangle };
+            area.ChildElements.Add(intersection);
+            return intersection;
+        }
+
         public int Position
         {
             get { return grid == null ? position : -grid.AutoScrollPosition.X; }

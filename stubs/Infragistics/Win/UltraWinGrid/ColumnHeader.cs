@@ -5,5 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
         public string Caption { get; set; }
         public int VisiblePosition { get; set; }
+        public string ToolTipText { get; set; }
+        public Appearance Appearance { get; } = new Appearance();
     }
 }

@@ -7,6 +7,7 @@ namespace Infragistics.Win.UltraWinGrid
         Edit,
         DropDown,
         DropDownList,
-        CheckBox
+        CheckBox,
+        DropDownValidate
     }
 }

@@ -16,6 +16,9 @@ namespace Infragistics.Win.UltraWinGrid
 
         public bool Exists(string key) { return Contains(key); }
 
+        /// <summary>The position of the column of the key; -1 if there is none.</summary>
+        public int IndexOf(string key) { return Contains(key) ? IndexOf(this[key]) : -1; }
+
         protected override string GetKeyForItem(UltraGridColumn item) { return item.Key; }
 
         /// <summary>The band the columns belong to.</summary>
@@ -25,6 +28,23 @@ namespace Infragistics.Win.UltraWinGrid
         {
             base.InsertItem(index, item);
             item.Band = Band;
+        }
+
+        /// <summary>Adds a new column of the key (and header caption).</summary>
+        public UltraGridColumn Add(string key, string caption)
+        {
+            UltraGridColumn column = new UltraGridColumn(key);
+            column.Header.Caption = caption;
+            Add(column);
+            return column;
+        }
+
+        /// <summary>Inserts a new column of the key at the position.</summary>
+        public UltraGridColumn Insert(int index, string key)
+        {
+            UltraGridColumn column = new UltraGridColumn(key);
+            Insert(index, column);
+            return column;
         }
     }
 }

@@ -20,7 +20,9 @@ namespace Infragistics.Win.UltraWinGrid
         public int IndexOf(UltraGridRow row) { return Items.IndexOf(row); }
 
         /// <summary>The rows, in the order they are shown.</summary>
-        public override object[] All { get { return Items.ToArray(); } }
+        public new UltraGridRow[] All { get { return Items.ToArray(); } }
+
+        protected override object[] AllItems { get { return All; } }
 
         public void Move(UltraGridRow row, int newIndex)
         {

@@ -7,7 +7,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public SelectedRowsCollection Rows { get; private set; }
 
-        /// <summary>The grid selects rows only: no cell is selected on its own.</summary>
-        public System.Collections.Generic.IReadOnlyList<UltraGridCell> Cells { get; } = new UltraGridCell[0];
+        /// <summary>The cells selected on their own (by code: the mouse selects rows).</summary>
+        public System.Collections.Generic.List<UltraGridCell> Cells { get; } = new System.Collections.Generic.List<UltraGridCell>();
     }
 }

@@ -45,5 +45,8 @@ namespace Infragistics.Win.UltraWinGrid
         public IEnumerator<UltraGridRow> GetEnumerator() { return items.GetEnumerator(); }
 
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+
+        /// <summary>The selected rows as an array.</summary>
+        public UltraGridRow[] All { get { return items.ToArray(); } }
     }
 }

@@ -5,6 +5,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
         None,
         Ascending,
-        Descending
+        Descending,
+        Disabled
     }
 }

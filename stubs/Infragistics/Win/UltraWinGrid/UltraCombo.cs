@@ -44,5 +44,26 @@ namespace Infragistics.Win.UltraWinGrid
         public void EndInit()
         {
         }
+
+        public EmbeddableElementDisplayStyle DisplayStyle { get; set; }
+
+        /// <summary>Whether the combo's list is open.</summary>
+        public bool IsDroppedDown { get { return DroppedDown; } }
+
+        /// <summary>Opens or closes the list, as the keyboard does.</summary>
+        public bool PerformAction(UltraComboAction action)
+        {
+            DroppedDown = action == UltraComboAction.Dropdown;
+            return true;
+        }
+
+        /// <summary>Binds the combo to a list (the data member names a table of a data set).</summary>
+        public void SetDataBinding(object dataSource, string dataMember)
+        {
+            DataSource = ListBindingHelper.GetList(dataSource, dataMember ?? "");
+        }
+
+        /// <summary>The case typed text is changed to.</summary>
+        public CharacterCasing CharacterCasing { get; set; }
     }
 }

@@ -34,5 +34,12 @@ namespace Infragistics.Win.UltraWinGrid
             if (AfterCloseUp != null)
                 AfterCloseUp(this, new DropDownEventArgs());
         }
+
+        /// <summary>Binds the list to a data source (the data member names a table of a data set).</summary>
+        public void SetDataBinding(object dataSource, string dataMember)
+        {
+            DataMember = dataMember ?? "";
+            DataSource = dataSource;
+        }
     }
 }

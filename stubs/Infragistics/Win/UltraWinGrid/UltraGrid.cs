@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public UltraGrid()
         {
-            DisplayLayout = new UltraGridLayout();
+            DisplayLayout = new UltraGridLayout { Grid = this };
             // A grid has its first band before it is bound (its columns come with the binding).
             DisplayLayout.Bands.Add(new UltraGridBand("Band 0", -1) { Grid = this });
             Rows = new RowsCollection(this);
@@ -70,6 +70,14 @@ namespace Infragistics.Win.UltraWinGrid
         public event RowEventHandler AfterRowInsert;
         /// <summary>Raised before a cell's drop-down list opens (the grid opens none: never raised).</summary>
         public event CancelableCellEventHandler BeforeCellListDropDown;
+        /// <summary>Raised when an item of a cell's list is chosen.</summary>
+        public event CellEventHandler CellListSelect;
+        /// <summary>Raised when the ExitEditMode action ends editing.</summary>
+        public event EventHandler AfterExitEditMode;
+        /// <summary>Raised before cells are selected or unselected; cancelling keeps the selection.</summary>
+        public event BeforeSelectChangeEventHandler BeforeSelectChange;
+        /// <summary>Raised when the user has changed a column filter (the grid offers no filter UI: never raised).</summary>
+        public event AfterRowFilterChangedEventHandler AfterRowFilterChanged;
 
         public ColScrollRegion ActiveColScrollRegion { get { return new ColScrollRegion(this); } }
 
@@ -94,7 +102,7 @@ namespace Infragistics.Win.UltraWinGrid
             CellDataError?.Invoke(this, data);
             if (!data.RaiseErrorEvent)
                 return;
-            var report = new ErrorEventArgs(error.Message);
+            var report = new ErrorEventArgs(error.Message, new DataErrorInfo(cell));
             Error?.Invoke(this, report);
             if (!report.Cancel)
                 MessageBox.Show(this, error.Message);
@@ -136,18 +144,70 @@ namespace Infragistics.Win.UltraWinGrid
                 ClickCellButton(this, new CellEventArgs(cell));
         }
 
-        /// <summary>Performs a keyboard action: NextRow and PrevRow move the active row; EnterEditMode asks
-        /// BeforeEnterEditMode (cells are edited through their Value); ExitEditMode has nothing to end.</summary>
+        /// <summary>Performs a keyboard action: NextRow and PrevRow move the active row, AboveCell and BelowCell the active cell;
+        /// EnterEditMode asks BeforeEnterEditMode (cells are edited through their Value) and ExitEditMode ends it;
+        /// CopySelectionToClipboard copies the selected (or active) rows' shown cells as tab-separated text.</summary>
         public bool PerformAction(UltraGridAction action)
         {
             if (action == UltraGridAction.EnterEditMode)
             {
                 var before = new CancelEventArgs();
                 BeforeEnterEditMode?.Invoke(this, before);
+                EditMode = !before.Cancel;
                 return !before.Cancel;
             }
             if (action == UltraGridAction.ExitEditMode)
+            {
+                EditMode = false;
+                AfterExitEditMode?.Invoke(this, EventArgs.Empty);
                 return true;
+            }
+            if (action == UltraGridAction.Copy || action == UltraGridAction.Cut)
+            {
+                // the selected cells (else the active one) as tab-separated lines; Cut empties them
+                var cells = Selected.Cells.Count > 0 ? Selected.Cells.ToList() : ActiveCell == null ? new List<UltraGridCell>() : new List<UltraGridCell> { ActiveCell };
+                if (cells.Count == 0)
+                    return false;
+                Clipboard.SetText(string.Join("\r\n", cells.GroupBy(c => c.Row.Index).OrderBy(g => g.Key).Select(g => string.Join("\t", g.Select(c => c.Text)))));
+                if (action == UltraGridAction.Cut)
+                    foreach (var cell in cells)
+                        cell.Value = string.Empty;
+                return true;
+            }
+            if (action == UltraGridAction.Paste)
+            {
+                // the clipboard's lines and tabs into the cells from the active (else first selected) cell rightwards and down
+                var start = ActiveCell ?? Selected.Cells.FirstOrDefault();
+                if (start == null || !Clipboard.ContainsText())
+                    return false;
+                var columns = VisibleColumns().ToList();
+                string[] lines = Clipboard.GetText().Replace("\r\n", "\n").TrimEnd('\n').Split('\n');
+                for (int r = 0; r < lines.Length && start.Row.Index + r < Rows.Count; r++)
+                {
+                    string[] values = lines[r].Split('\t');
+                    for (int c = 0; c < values.Length && columns.IndexOf(start.Column) + c < columns.Count; c++)
+                        Rows[start.Row.Index + r].Cells[columns[columns.IndexOf(start.Column) + c].Key].Value = values[c];
+                }
+                return true;
+            }
+            if (action == UltraGridAction.CopySelectionToClipboard)
+            {
+                var rows = Selected.Rows.Count > 0 ? Selected.Rows.ToList() : ActiveRow == null ? new List<UltraGridRow>() : new List<UltraGridRow> { ActiveRow };
+                var text = string.Join("\r\n", rows.Select(r => string.Join("\t", r.Cells.Where(c => !c.Column.Hidden).Select(c => c.Text))));
+                if (text.Length > 0)
+                    Clipboard.SetText(text);
+                return text.Length > 0;
+            }
+            if (action == UltraGridAction.AboveCell || action == UltraGridAction.BelowCell)
+            {
+                if (ActiveCell == null)
+                    return false;
+                int at = ActiveCell.Row.Index + (action == UltraGridAction.BelowCell ? 1 : -1);
+                if (at < 0 || at >= Rows.Count)
+                    return false;
+                ActivateCell(Rows[at].Cells[ActiveCell.Column.Key]);
+                return true;
+            }
             int index = ActiveRow == null ? -1 : ActiveRow.Index;
             index += action == UltraGridAction.NextRow ? 1 : -1;
             if (index < 0 || index >= Rows.Count)
@@ -174,6 +234,15 @@ namespace Infragistics.Win.UltraWinGrid
         public event InitializeLayoutEventHandler InitializeLayout;
 
         public bool SyncWithCurrencyManager { get; set; }
+
+        string dataMember = "";
+
+        /// <summary>The list of DataSource to bind to (a table of a data set); setting it binds again.</summary>
+        public string DataMember
+        {
+            get { return dataMember; }
+            set { dataMember = value ?? ""; if (dataSource != null) DataBind(); }
+        }
         public UpdateMode UpdateMode { get; set; }
 
         /// <summary>Handed each header and cell element the grid builds when it draws (check boxes are added this way).</summary>
@@ -213,7 +282,26 @@ namespace Infragistics.Win.UltraWinGrid
             var bindingList = list as IBindingList;
             if (bindingList != null)
                 bindingList.ListChanged -= OnListChanged;
-            list = (IList)ListBindingHelper.GetList(DataSource);
+            IList bound = null;
+            try
+            {
+                bound = (IList)ListBindingHelper.GetList(DataSource, DataMember);
+            }
+            catch (ArgumentException)
+            {
+            }
+            if (bound == null)
+            {
+                // The member is not there yet (a binding source whose own source is set later): bound when it is.
+                var source = DataSource as BindingSource;
+                if (source != null)
+                {
+                    source.DataSourceChanged -= OnDataSourceChanged;
+                    source.DataSourceChanged += OnDataSourceChanged;
+                }
+                return;
+            }
+            list = bound;
             if (DisplayLayout.Bands.Count == 0)
                 DisplayLayout.Bands.Add(new UltraGridBand("Band 0", -1));
             Rows.Band.Grid = this;
@@ -225,7 +313,7 @@ namespace Infragistics.Win.UltraWinGrid
                 Rows.Band.Columns[property.Name].DataType = property.PropertyType;
             }
             Rows.Items.Clear();
-            var rows = list.Cast<object>().Select(o => new UltraGridRow(this, o)).ToList();
+            var rows = list.Cast<object>().Select(o => new UltraGridRow(this, o)).Where(Rows.Band.ColumnFilters.Passes).ToList();
             foreach (UltraGridColumn column in Rows.Band.Columns.Where(c => c.SortIndicator != SortIndicator.None && c.Property != null).Reverse())
                 rows = (column.SortIndicator == SortIndicator.Ascending ? rows.OrderBy(r => r.Cells[column.Key].Value) : rows.OrderByDescending(r => r.Cells[column.Key].Value)).ToList();
             Rows.Items.AddRange(rows);
@@ -237,6 +325,20 @@ namespace Infragistics.Win.UltraWinGrid
             if (InitializeLayout != null)
                 InitializeLayout(this, new InitializeLayoutEventArgs(DisplayLayout));
             UpdateView();
+        }
+
+        /// <summary>Tells BeforeRowsDeleted of rows about to be deleted; false when a handler cancels.</summary>
+        internal bool RaiseBeforeRowsDeleted(UltraGridRow[] rows, bool displayPrompt)
+        {
+            var before = new BeforeRowsDeletedEventArgs(rows, displayPrompt);
+            BeforeRowsDeleted?.Invoke(this, before);
+            return !before.Cancel;
+        }
+
+        void OnDataSourceChanged(object sender, EventArgs e)
+        {
+            ((BindingSource)sender).DataSourceChanged -= OnDataSourceChanged;
+            DataBind();
         }
 
         /// <summary>Removes the selected rows' items from the bound list.</summary>
@@ -302,6 +404,8 @@ namespace Infragistics.Win.UltraWinGrid
                 if (!Rows.Items.Any(r => Same(r.ListObject, items[i])))
                 {
                     var row = new UltraGridRow(this, items[i]);
+                    if (!Rows.Band.ColumnFilters.Passes(row))
+                        continue;
                     Rows.Items.Insert(Math.Min(i, Rows.Items.Count), row);
                     OnInitializeRow(row);
                 }
@@ -318,6 +422,13 @@ namespace Infragistics.Win.UltraWinGrid
             return viewA != null && viewB != null ? viewA.Row == viewB.Row : Equals(a, b);
         }
 
+        internal bool OnBeforeSelectChange()
+        {
+            var before = new BeforeSelectChangeEventArgs();
+            BeforeSelectChange?.Invoke(this, before);
+            return !before.Cancel;
+        }
+
         internal void OnSelectionChanged()
         {
             if (AfterSelectChange != null)
@@ -325,7 +436,7 @@ namespace Infragistics.Win.UltraWinGrid
             UpdateView();
         }
 
-        int RowHeight { get { return Font.Height + 6; } }
+        internal int RowHeight { get { return Font.Height + 6; } }
 
         UltraGridColumn[] VisibleColumns()
         {
@@ -377,7 +488,7 @@ namespace Infragistics.Win.UltraWinGrid
                         g.FillRectangle(brush, bounds);
                     using (var pen = new Pen(selected ? First(SystemColors.Highlight, band.SelectedRowAppearance.BorderColor, layout.SelectedRowAppearance.BorderColor) : SystemColors.ControlLight))
                         g.DrawRectangle(pen, bounds);
-                    TextRenderer.DrawText(g, Convert.ToString(cell.Value), Font, bounds, fore, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                    TextRenderer.DrawText(g, cell.Hidden ? "" : Convert.ToString(cell.Value), Font, bounds, fore, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
                 }
                 x += column.Width;
             }
@@ -465,6 +576,46 @@ namespace Infragistics.Win.UltraWinGrid
             UltraGridRow row = RowAt(e.Location);
             if (row != null && DoubleClickRow != null)
                 DoubleClickRow(this, new DoubleClickRowEventArgs(row));
+        }
+
+        /// <summary>Whether the active cell is being edited (EnterEditMode performed, ExitEditMode not yet).</summary>
+        internal bool EditMode { get; set; }
+
+        /// <summary>The element a cell was drawn as last; null if it was not drawn.</summary>
+        internal UIElement CellElement(UltraGridCell cell)
+        {
+            return elements.OfType<CellUIElement>().FirstOrDefault(e => e.Cell == cell);
+        }
+
+        /// <summary>Raised when a cell's value is changed through the grid (its Value set).</summary>
+        public event CellEventHandler CellChange;
+
+        internal void OnCellChange(UltraGridCell cell) { CellChange?.Invoke(this, new CellEventArgs(cell)); }
+
+        /// <summary>Raised when a cell is double-clicked.</summary>
+        public event DoubleClickCellEventHandler DoubleClickCell;
+
+        /// <summary>Double-clicks a cell, as the user does.</summary>
+        public void PerformCellDoubleClick(UltraGridCell cell) { DoubleClickCell?.Invoke(this, new DoubleClickCellEventArgs(cell)); }
+
+        /// <summary>Raised after the user changed the sort of a band (the grid sorts by code only: never raised).</summary>
+        public event BandEventHandler AfterSortChange;
+        /// <summary>Raised before the user moves a column (the grid offers no moving: never raised).</summary>
+        public event BeforeColPosChangedEventHandler BeforeColPosChanged;
+        /// <summary>Raised before the active cell changes; cancelling keeps it.</summary>
+        public event CancelEventHandler BeforeCellDeactivate;
+        /// <summary>Raised when the mouse enters a drawn element.</summary>
+        public event UIElementEventHandler MouseEnterElement;
+
+        UIElement hovered;
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            UIElement element = ElementAt(e.Location);
+            if (element != null && element != hovered)
+                MouseEnterElement?.Invoke(this, new UIElementEventArgs(element));
+            hovered = element;
         }
     }
 }

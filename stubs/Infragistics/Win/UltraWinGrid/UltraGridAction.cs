@@ -6,6 +6,12 @@ namespace Infragistics.Win.UltraWinGrid
         NextRow,
         PrevRow,
         EnterEditMode,
-        ExitEditMode
+        ExitEditMode,
+        CopySelectionToClipboard,
+        AboveCell,
+        BelowCell,
+        Cut,
+        Copy,
+        Paste
     }
 }

@@ -5,13 +5,19 @@ namespace Infragistics.Win.UltraWinGrid
     {
         public bool ColHeadersVisible { get; set; } = true;
         public bool HeaderVisible { get; set; }
+        public bool UseRowLayout { get; set; }
+        public int ColHeaderLines { get; set; } = 1;
         public UltraGridBand(string key, int parentIndex)
         {
             Key = key;
             Columns = new ColumnsCollection { Band = this };
             Index = parentIndex + 1;
             Override = new UltraGridOverride();
+            ColumnFilters = new ColumnFiltersCollection(this);
         }
+
+        /// <summary>The filters of the columns: rows whose cells fail them are not shown.</summary>
+        public ColumnFiltersCollection ColumnFilters { get; private set; }
 
         public string Key { get; private set; }
         public ColumnsCollection Columns { get; private set; }

@@ -14,17 +14,26 @@ namespace Infragistics.Win.UltraWinGrid
         public Appearance Appearance { get; set; } = new Appearance();
         public Appearance SelectedAppearance { get; set; } = new Appearance();
 
-        /// <summary>The row's value of the column's field (null while the column is bound to none).</summary>
+        /// <summary>A hidden cell is drawn empty.</summary>
+        public bool Hidden { get; set; }
+
+        object unbound;
+
+        /// <summary>The row's value of the column's field; a column bound to none (added by code) keeps the cell's own value,
+        /// its DefaultCellValue until one is set.</summary>
         public object Value
         {
-            get { return Column.Property == null ? null : Column.Property.GetValue(Row.ListObject); }
+            get { return Column.Property == null ? unbound ?? Column.DefaultCellValue : Column.Property.GetValue(Row.ListObject); }
             set
             {
                 if (!Row.Grid.OnBeforeCellUpdate(this, value))
                     return;
                 try
                 {
-                    Column.Property.SetValue(Row.ListObject, value);
+                    if (Column.Property == null)
+                        unbound = value;
+                    else
+                        Column.Property.SetValue(Row.ListObject, value);
                 }
                 catch (System.Exception error) when (error is System.FormatException || error is System.ArgumentException || error is System.InvalidCastException)
                 {
@@ -34,9 +43,14 @@ namespace Infragistics.Win.UltraWinGrid
                 var edited = Row.ListObject as System.ComponentModel.IEditableObject;
                 if (edited != null)
                     edited.EndEdit();
+                DataChanged = true;
+                Row.Grid.OnCellChange(this);
                 Row.Grid.OnAfterCellUpdate(this);
             }
         }
+
+        /// <summary>Whether the cell's value has been changed since the row was bound.</summary>
+        public bool DataChanged { get; private set; }
 
         /// <summary>The cell's own list of values (a drop-down grid or value list); null: none.</summary>
         public IValueList ValueList { get; set; }
@@ -54,5 +68,68 @@ namespace Infragistics.Win.UltraWinGrid
 
         /// <summary>The value as the cell shows it.</summary>
         public string Text { get { return System.Convert.ToString(Value); } }
+
+        /// <summary>The band of the cell's column.</summary>
+        public UltraGridBand Band { get { return Column.Band ?? Row.Band; } }
+
+        /// <summary>Sets the value; the grid's update events are raised only when asked (the flag).</summary>
+        public void SetValue(object value, bool fireInitializeRow)
+        {
+            if (Column.Property == null)
+                unbound = value;
+            else
+                Column.Property.SetValue(Row.ListObject, value);
+            var edited = Row.ListObject as System.ComponentModel.IEditableObject;
+            if (edited != null)
+                edited.EndEdit();
+        }
+
+        /// <summary>The grid edits through Value: the active cell counts as in edit mode once EnterEditMode was performed.</summary>
+        public bool IsInEditMode { get { return Row.Grid.ActiveCell == this && Row.Grid.EditMode; } }
+
+        public bool CanEnterEditMode { get { return Activation == Activation.AllowEdit && Column.CellActivation == Activation.AllowEdit; } }
+
+        public bool Selected
+        {
+            get { return Row.Grid.Selected.Cells.Contains(this); }
+            set
+            {
+                if (value == Selected || !Row.Grid.OnBeforeSelectChange())
+                    return;
+                if (!value) Row.Grid.Selected.Cells.Remove(this); else Row.Grid.Selected.Cells.Add(this);
+            }
+        }
+
+        public bool Activated
+        {
+            get { return Row.Grid.ActiveCell == this; }
+            set { if (value) Row.Grid.ActivateCell(this); else if (Row.Grid.ActiveCell == this) Row.Grid.ActiveCell = null; }
+        }
+
+        /// <summary>The cells of the column merged with this one: the adjacent rows the column's evaluator joins.</summary>
+        public UltraGridCell[] GetMergedCells()
+        {
+            var rows = Row.ParentCollection;
+            int index = rows.IndexOf(Row), first = index, last = index;
+            System.Func<UltraGridRow, UltraGridRow, bool> same = (a, b) => Column.MergedCellEvaluator != null
+                && Column.MergedCellEvaluator.ShouldCellsBeMerged(a, b, Column);
+            while (first > 0 && same(rows[first - 1], Row)) first--;
+            while (last < rows.Count - 1 && same(rows[last + 1], Row)) last++;
+            var merged = new UltraGridCell[last - first + 1];
+            for (int i = first; i <= last; i++)
+                merged[i - first] = rows[i].Cells[Column.Key];
+            return merged;
+        }
+
+        /// <summary>The element the cell was drawn as last (a new one over no area when not drawn yet).</summary>
+        public UIElement GetUIElement() { return Row.Grid.CellElement(this) ?? new CellUIElement(null, this); }
+
+        /// <summary>The edited text's selection (the whole text is selected).</summary>
+        public int SelStart { get; set; }
+        public int SelLength { get; set; }
+        public string SelText { get { return Text.Substring(System.Math.Min(SelStart, Text.Length), System.Math.Max(0, System.Math.Min(SelLength, Text.Length - SelStart))); } }
+
+        /// <summary>The editor the cell is edited with.</summary>
+        public EmbeddableEditorBase EditorResolved { get { return Column.Format != null && Column.Format.Length > 0 ? new EditorWithMask(this) : new EmbeddableEditorBase(this); } }
     }
 }

@@ -24,7 +24,10 @@ namespace Infragistics.Win.UltraWinGrid
         public override string ToString() { return Key; }
         public ColumnHeader Header { get; private set; }
         public int Width { get; set; }
+        public RowLayoutColumnInfo RowLayoutColumnInfo { get; } = new RowLayoutColumnInfo();
+        public DefaultableBoolean CellMultiLine { get; set; }
         public bool Hidden { get; set; }
+        public DefaultableBoolean AllowRowFiltering { get; set; }
         public Type DataType { get; set; }
         public SortIndicator SortIndicator { get; set; }
         public SortComparisonType SortComparisonType { get; set; }
@@ -48,5 +51,20 @@ namespace Infragistics.Win.UltraWinGrid
 
         /// <summary>The field of the bound rows the column shows (set on binding).</summary>
         internal PropertyDescriptor Property { get; set; }
+
+        public int MinWidth { get; set; }
+        public int MaxWidth { get; set; }
+
+        /// <summary>Whether the column shows a field of the bound rows (false for a column added by code).</summary>
+        public bool IsBound { get { return Property != null; } }
+
+        /// <summary>The value a new row's cell starts with.</summary>
+        public object DefaultCellValue { get; set; }
+
+        /// <summary>A column is read-only when its cells can't be edited or its field can't be set.</summary>
+        public bool IsReadOnly { get { return CellActivation != Activation.AllowEdit || (Property != null && Property.IsReadOnly); } }
+
+        public MergedCellStyle MergedCellStyle { get; set; }
+        public Appearance MergedCellAppearance { get; set; } = new Appearance();
     }
 }

@@ -34,6 +34,16 @@ namespace Infragistics.Win.UltraWinGrid
         public ScrollBounds ScrollBounds { get; set; }
         public ScrollStyle ScrollStyle { get; set; }
         public ViewStyleBand ViewStyleBand { get; set; }
+        public TabNavigation TabNavigation { get; set; }
+
+        internal UltraGrid Grid { get; set; }
+
+        /// <summary>The grid's rows.</summary>
+        public RowsCollection Rows { get { return Grid.Rows; } }
+
+        /// <summary>The grid's one row scroll region and one column scroll region.</summary>
+        public RowScrollRegion[] RowScrollRegions { get { return new[] { Grid.ActiveRowScrollRegion }; } }
+        public ColScrollRegion[] ColScrollRegions { get { return new[] { Grid.ActiveColScrollRegion }; } }
 
         /// <summary>Writes the first band's columns (key, width, hidden, position, sort) as XML.</summary>
         public void SaveAsXml(System.IO.Stream stream)

@@ -7,8 +7,14 @@ namespace Infragistics.Win.UltraWinGrid
         public SupportDataErrorInfo SupportDataErrorInfo { get; set; }
         public ColumnAutoSizeMode ColumnAutoSizeMode { get; set; }
         public DefaultableBoolean AllowUpdate { get; set; }
+        public Appearance ReadOnlyCellAppearance { get; set; }
+        public int MinRowHeight { get; set; }
         public DefaultableBoolean AllowDelete { get; set; }
         public DefaultableBoolean AllowRowFiltering { get; set; }
+        public DefaultableBoolean AllowGroupBy { get; set; }
+        public RowSizing RowSizing { get; set; }
+        public SelectType SelectTypeGroupByRow { get; set; }
+        public DefaultableBoolean WrapHeaderText { get; set; }
         public AllowAddNew AllowAddNew { get; set; }
         public Appearance ActiveCellAppearance { get; set; } = new Appearance();
         public Appearance ActiveRowAppearance { get; set; } = new Appearance();
@@ -44,5 +50,11 @@ namespace Infragistics.Win.UltraWinGrid
         public ShowInkButton ShowInkButton { get; set; }
         public int SummaryFooterSpacingAfter { get; set; }
         public int SummaryFooterSpacingBefore { get; set; }
+        public RowFilterAction RowFilterAction { get; set; }
+        public FilterEvaluationTrigger FilterEvaluationTrigger { get; set; }
+        public UIElementBorderStyle BorderStyleHeader { get; set; }
+        public AllowMultiCellOperation AllowMultiCellOperations { get; set; }
+        public AllowColSizing AllowColSizing { get; set; }
+        public Appearance RowAlternateAppearance { get; set; } = new Appearance();
     }
 }

@@ -19,6 +19,7 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridBand Band { get { return grid.Rows.Band; } }
         public int Index { get { return grid.Rows.IndexOf(this); } }
         public Activation Activation { get; set; }
+        public string ToolTipText { get; set; }
 
         /// <summary>Whether the row is left out of the rows shown (a drop-down's list).</summary>
         public bool Hidden { get; set; }
@@ -32,9 +33,11 @@ namespace Infragistics.Win.UltraWinGrid
 
         public int ListIndex { get { return grid.BoundList == null ? -1 : grid.BoundList.IndexOf(ListObject); } }
 
-        /// <summary>Removes the row and its item from the bound list.</summary>
+        /// <summary>Removes the row and its item from the bound list, unless a BeforeRowsDeleted handler cancels.</summary>
         public bool Delete(bool displayPrompt)
         {
+            if (!grid.RaiseBeforeRowsDeleted(new[] { this }, displayPrompt))
+                return false;
             if (grid.BoundList != null && grid.BoundList.Contains(ListObject))
                 grid.BoundList.Remove(ListObject);
             grid.Selected.Rows.Remove(this);
@@ -88,5 +91,15 @@ namespace Infragistics.Win.UltraWinGrid
             get { return grid.ActiveRow == this; }
             set { grid.ActiveRow = value ? this : null; }
         }
+
+        /// <summary>The grid binds flat lists: no row has child rows or a parent row.</summary>
+        public bool HasChild() { return false; }
+        public ChildBandsCollection ChildBands { get; } = new ChildBandsCollection();
+        public UltraGridRow ParentRow { get { return null; } }
+
+        /// <summary>Whether the row shows its child rows.</summary>
+        public bool IsExpanded { get; set; }
+        public void ExpandAll() { IsExpanded = true; }
+        public void CollapseAll() { IsExpanded = false; }
     }
 }

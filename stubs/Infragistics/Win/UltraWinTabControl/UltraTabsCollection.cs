@@ -10,6 +10,14 @@ namespace Infragistics.Win.UltraWinTabControl
         internal UltraTabControl Owner { get; set; }
 
         /// <summary>Adds a tab with a page of its own to the owning tab control.</summary>
+        /// <summary>Removes every tab with its page.</summary>
+        public new void Clear()
+        {
+            foreach (UltraTab tab in this)
+                Owner?.TabPages.Remove(tab.TabPage);
+            base.Clear();
+        }
+
         public UltraTab Add()
         {
             return Add(null, string.Empty);

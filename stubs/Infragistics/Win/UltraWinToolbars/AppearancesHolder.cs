@@ -1,8 +1,10 @@
-// Stand-in for the third-party UI suite's holder of a tool's appearance at one size.
+// Stand-in for the third-party UI suite's holder of a tool's appearance at one size (made when first asked for).
 namespace Infragistics.Win.UltraWinToolbars
 {
     public class AppearancesHolder
     {
-        public Appearance Appearance { get; set; }
+        Appearance appearance;
+
+        public Appearance Appearance { get { return appearance ?? (appearance = new Appearance()); } set { appearance = value; } }
     }
 }

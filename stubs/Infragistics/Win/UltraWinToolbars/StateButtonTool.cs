@@ -25,5 +25,7 @@ namespace Infragistics.Win.UltraWinToolbars
         }
 
         class CheckedState { public bool Value; }
+
+        public StateButtonToolbarDisplayStyle ToolbarDisplayStyle { get; set; }
     }
 }

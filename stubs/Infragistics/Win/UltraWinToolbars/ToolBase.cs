@@ -25,5 +25,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             shared = root.shared;
         }
+
+        public object Tag { get; set; }
     }
 }

@@ -46,5 +46,21 @@ namespace Infragistics.Win.UltraWinToolbars
         public IEnumerator<ToolBase> GetEnumerator() { return tools.GetEnumerator(); }
 
         IEnumerator IEnumerable.GetEnumerator() { return tools.GetEnumerator(); }
+
+        public void Add(ToolBase tool) { AddRange(new[] { tool }); }
+
+        public void Clear() { tools.Clear(); }
+
+        /// <summary>Places the manager's tool of the key in this list (a toolbar's), sharing its properties; null if the manager has none.</summary>
+        public ToolBase AddTool(string key)
+        {
+            ToolBase tool = manager == null ? null : manager.Tools.Find(key);
+            if (tool != null)
+            {
+                tools.Add(tool);
+                Added?.Invoke(this, EventArgs.Empty);
+            }
+            return tool;
+        }
     }
 }

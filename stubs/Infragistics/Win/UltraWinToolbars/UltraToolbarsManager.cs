@@ -18,6 +18,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         public event ToolClickEventHandler ToolClick;
         public event BeforeToolExitEditModeEventHandler BeforeToolExitEditMode;
+        public event ToolEventHandler ToolValueChanged;
 
         public ToolsCollection Tools { get; private set; }
         public Ribbon Ribbon { get; } = new Ribbon();
@@ -42,6 +43,11 @@ namespace Infragistics.Win.UltraWinToolbars
         protected virtual void OnToolClick(ToolBase tool)
         {
             ToolClick?.Invoke(this, new ToolClickEventArgs(tool));
+        }
+
+        internal void OnToolValueChanged(ToolBase tool)
+        {
+            ToolValueChanged?.Invoke(this, new ToolEventArgs(tool));
         }
 
         void ShowRibbon(UltraToolbarsDockArea area)
@@ -94,16 +100,33 @@ namespace Infragistics.Win.UltraWinToolbars
                 view = tool.Control ?? new Label();
             else if (tool is TextBoxTool)
             {
-                TextBox box = new TextBox { Width = 150 };
+                TextBoxTool root = (TextBoxTool)(Tools.Find(tool.Key) ?? tool);
+                TextBox box = new TextBox { Width = 150, Text = root.Text };
+                root.ToolValueChanged += (s, e) => box.Text = root.Text;
                 box.Validating += (s, e) =>
                 {
                     BeforeToolExitEditModeEventArgs args = new BeforeToolExitEditModeEventArgs(tool);
                     BeforeToolExitEditMode?.Invoke(this, args);
                     e.Cancel = args.Cancel;
                     if (!args.Cancel)
-                        ((TextBoxTool)tool).Text = box.Text;
+                        root.Text = box.Text;
                 };
                 view = box;
+            }
+            else if (tool is ComboBoxTool)
+            {
+                ComboBoxTool root = (ComboBoxTool)(Tools.Find(tool.Key) ?? tool);
+                ComboBox list = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 150 };
+                // the value list is usually given after the ribbon is shown: the items are read when the list opens
+                list.DropDown += (s, e) =>
+                {
+                    list.Items.Clear();
+                    if (root.ValueList != null)
+                        foreach (ValueListItem item in root.ValueList.ValueListItems)
+                            list.Items.Add(item);
+                };
+                list.SelectionChangeCommitted += (s, e) => root.Value = ((ValueListItem)list.SelectedItem).DataValue;
+                view = list;
             }
             else if (tool is StateButtonTool)
             {
@@ -133,7 +156,7 @@ namespace Infragistics.Win.UltraWinToolbars
             view.Name = tool.Key;
             if (!(tool is ControlContainerTool))
             {
-                EventHandler show = (s, e) => { view.Text = props.Caption ?? tool.Key; view.Enabled = props.Enabled; view.Visible = props.Visible; };
+                EventHandler show = (s, e) => { if (!(view is ComboBox || view is TextBox)) view.Text = props.Caption ?? tool.Key; view.Enabled = props.Enabled; view.Visible = props.Visible; };
                 props.Changed += show;
                 show(null, null);
             }
@@ -167,6 +190,49 @@ namespace Infragistics.Win.UltraWinToolbars
             props.Changed += show;
             show(null, null);
             return item;
+        }
+
+        /// <summary>The toolbars (rows of tools) the manager holds.</summary>
+        public UltraToolbarsCollection Toolbars { get { return toolbars ?? (toolbars = new UltraToolbarsCollection(this)); } }
+        UltraToolbarsCollection toolbars;
+        public ToolbarSettings ToolbarSettings { get; } = new ToolbarSettings();
+        public bool LockToolbars { get; set; }
+        public System.Drawing.Color ImageTransparentColor { get; set; }
+        public bool UseLargeImagesOnToolbar { get; set; }
+        public ToolbarStyle Style { get; set; }
+        public RuntimeCustomizationOptions RuntimeCustomizationOptions { get; set; }
+
+        /// <summary>Shows a toolbar as a tool strip in the form's top dock area, one button a tool (a click raises ToolClick),
+        /// kept in step with the tools placed on it; returns the strip (null without a top dock area).</summary>
+        internal ToolStrip ShowToolbar(UltraToolbar toolbar)
+        {
+            UltraToolbarsDockArea top = DockWithinContainer == null ? null : DockWithinContainer.Controls.OfType<UltraToolbarsDockArea>()
+                .FirstOrDefault(a => a.ToolbarsManager == this && a.DockedPosition == DockedPosition.Top);
+            if (top == null)
+                return null;
+            ToolStrip strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Name = toolbar.Key };
+            EventHandler fill = (s, e) =>
+            {
+                strip.Items.Clear();
+                foreach (ToolBase tool in toolbar.Tools)
+                    strip.Items.Add(ToolButton(tool));
+            };
+            toolbar.Tools.Added += fill;
+            fill(null, null);
+            top.Controls.Add(strip);
+            return strip;
+        }
+
+        ToolStripItem ToolButton(ToolBase tool)
+        {
+            Join(tool);
+            SharedProps props = tool.SharedProps;
+            ToolStripButton button = new ToolStripButton { Name = tool.Key };
+            button.Click += (s, e) => OnToolClick(tool);
+            EventHandler show = (s, e) => { button.Text = props.Caption ?? tool.Key; button.Enabled = props.Enabled; button.Visible = props.Visible; };
+            props.Changed += show;
+            show(null, null);
+            return button;
         }
     }
 }

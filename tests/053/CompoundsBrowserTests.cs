@@ -1,0 +1,247 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Agilent.MassSpectrometry.Optimator.CompoundsBrowser;
+using Agilent.MassSpectrometry.Optimator.Shared;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace Tests.P053
+{
+    [Collection("Registry")]
+    public class CompoundsBrowserTests : IDisposable
+    {
+        readonly string home;
+
+        /// <summary>The optimizer's homes (063) holding the optimizer database of 056's tests as the default one.</summary>
+        public CompoundsBrowserTests()
+        {
+            string tables = P056.OptimizerDatabase.Create();
+            home = P063.OptimizerHomes.Create();
+            // The browser spells the customer home's configuration folder with a capital: a link made outside the runtime (as 063's homes do).
+            using (var link = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ln", "-s configuration \"" + home + "Configuration\"") { UseShellExecute = false }))
+                link.WaitForExit();
+            string db = home + "Databases/Optimizer";
+            Directory.CreateDirectory(db);
+            var schemas = new DirectoryInfo(Root());
+            foreach (string file in Directory.GetFiles(Path.Combine(schemas.GetDirectories("068_*")[0].FullName, "config/Databases/Optimizer")).Concat(Directory.GetFiles(tables)))
+                File.Copy(file, Path.Combine(db, Path.GetFileName(file)));
+            // The browser's settings and column captions in the customer home's configuration, and the schema of the records handed
+            // back from the install home (the same folder here), as the part ships them.
+            foreach (string file in new[] { "OptCompoundBrowserConfig.xml", "OptMapping.csv" })
+                File.Copy(Path.Combine(schemas.GetDirectories("053_*")[0].FullName, "config/Configuration/Optimizer/" + file), home + "configuration/Optimizer/" + file);
+            File.Copy(Path.Combine(schemas.GetDirectories("053_*")[0].FullName, "config/Schemas/QQQ/Optimizer/CompoundsBrowser.xsd"), home + "Schemas/QQQ/Optimizer/CompoundsBrowser.xsd");
+        }
+
+        /// <summary>The project's root (this file's folder's parent's parent, where it was compiled).</summary>
+        static string Root([System.Runtime.CompilerServices.CallerFilePath] string file = "") { return Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(file))); }
+
+        public void Dispose()
+        {
+            // The settings file is kept loaded in a static of the browser.
+            typeof(CyveRo).Assembly.GetType("Agilent.MassSpectrometry.Optimator.CompoundsBrowser.CompoundsBrowserUI")
+                .GetField("m_xmlDocConfigFile", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        }
+
+        readonly System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+
+        /// <summary>Drives a dialog (not a message box) that the browser opens; null: answered as a message box.</summary>
+        Action<Form> dialog;
+
+        /// <summary>Runs the call while the browser it opens, once loaded, is driven by the action (the browser is closed after it;
+        /// the action asserts nothing, as the browser's own catch would take the failure); each message box on the way is noted
+        /// and answered Yes.</summary>
+        T WhileBrowser<T>(Func<T> call, Action<Form> action)
+        {
+            // Two timers: the answers go on while the action waits for a message box it opened.
+            var answer = new Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f.GetType().Name != "CompoundsBrowserUI");
+                if (box == null) return;
+                var text = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                if (text == null && dialog != null)
+                {
+                    dialog(box);
+                    return;
+                }
+                messages.Add(text == null ? box.Text : (string)text.GetValue(box));
+                box.DialogResult = DialogResult.Yes;
+            };
+            var drive = new Timer { Interval = 100 };
+            drive.Tick += (s, e) =>
+            {
+                // Once loaded: the compound table has been read (its filter noted).
+                Form browser = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && f.GetType().Name == "CompoundsBrowserUI");
+                if (browser == null || TestUtil.Get(browser, "m_lastRefreshFilter") == null) return;
+                drive.Stop();
+                try { action(browser); } finally { if (browser.Visible) browser.Close(); }
+            };
+            answer.Start();
+            drive.Start();
+            try { return call(); } finally { answer.Dispose(); drive.Dispose(); }
+        }
+
+        static UltraGrid Grid(Form form, string name) { return (UltraGrid)TestUtil.Get(form, name); }
+
+        static void Check(UltraGrid grid, int row) { grid.Rows[row].Cells["ProdIonRowSelector"].Value = true; }
+
+        static string[] Names(UltraGrid grid) { return grid.Rows.Select(r => r.Cells["CompoundName"].Text + " " + r.Cells["ProductIon"].Text).ToArray(); }
+
+        ICyveRo Browser(COMPOUNDS_BROWSER_MODE mode)
+        {
+            ICyveRo browser = new CyveRo();
+            browser.SetOptimatorMode(OPTIMATOR_MODE.OFFLINE);
+            browser.SetBrowserMode(mode);
+            return browser;
+        }
+
+        static T Control<T>(Form form, string name) { return (T)TestUtil.Get(form, name); }
+
+        [Fact]
+        public void ImportRecordsReturnsTheCheckedTransitionsAndTheDeletedOnes()
+        {
+            ICyveRo browser = Browser(COMPOUNDS_BROWSER_MODE.READWRITE);
+            string[] shown = null;
+            string xml = WhileBrowser(() => browser.ImportRecords(), form =>
+            {
+                UltraGrid summary = Grid(form, "ultraGridSummaryView");
+                shown = Names(summary);
+                summary.Rows[2].Selected = true;
+                TestUtil.Call(form, "DeleteSummaryTableRows");
+                Check(summary, 1);
+                TestUtil.Call(form, "btnImport_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal(new[] { "Caffeine 138", "Caffeine 110", "Theophylline " }, shown);
+            Assert.Contains("Are you sure you want to delete the selected record(s)?", messages);
+            var records = System.Xml.Linq.XDocument.Parse(xml).Root.Elements("Compound").ToList();
+            Assert.Equal(new[] { "Caffeine 110 28" }, records.Select(r => r.Element("CompoundName").Value + " " + r.Element("ProductIon").Value + " " + r.Element("CollisionEnergy").Value));
+            var deleted = System.Xml.Linq.XDocument.Parse(browser.GetDeletedRecords()).Root.Elements().ToList();
+            Assert.Equal(new[] { "C2" }, deleted.Select(r => r.Element("CompoundID").Value));
+        }
+
+        [Fact]
+        public void TheFilterShowsTheCompoundsOfThePolarity()
+        {
+            string[] negative = null, positive = null;
+            WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
+            {
+                Control<CheckBox>(form, "ckEnableFilter").Checked = true;
+                Control<CheckBox>(form, "ckPolarity").Checked = true;
+                ComboBox polarity = Control<ComboBox>(form, "cmbPolarity");
+                polarity.SelectedItem = polarity.Items.Cast<object>().First(i => i.ToString() == "Negative");
+                TestUtil.Call(form, "btnRefresh_Click", null, EventArgs.Empty);
+                negative = Names(Grid(form, "ultraGridSummaryView"));
+                polarity.SelectedItem = polarity.Items.Cast<object>().First(i => i.ToString() == "Positive");
+                TestUtil.Call(form, "btnRefresh_Click", null, EventArgs.Empty);
+                positive = Names(Grid(form, "ultraGridSummaryView"));
+            });
+            Assert.Empty(negative);
+            Assert.Equal(new[] { "Caffeine 138", "Caffeine 110" }, positive);
+        }
+
+        [Fact]
+        public void TheSearchIsKeptInTheSettingsForTheNextBrowser()
+        {
+            WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
+            {
+                Control<RichTextBox>(form, "txtSearchText").Text = "Caffeine";
+                Control<CheckBox>(form, "ckMatchExactWord").Checked = true;
+                Control<CheckBox>(form, "ckEnableFilter").Checked = false;
+            });
+            string restored = null;
+            WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
+            {
+                restored = Control<RichTextBox>(form, "txtSearchText").Text + " " + Control<CheckBox>(form, "ckMatchExactWord").Checked + " "
+                    + Control<CheckBox>(form, "ckEnableFilter").Checked;
+            });
+            Assert.Equal("Caffeine True False", restored);
+        }
+
+        [Fact]
+        public void TheImportListHandsBackTheCompoundsCollected()
+        {
+            int listed = 0;
+            string xml = WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
+            {
+                Check(Grid(form, "ultraGridSummaryView"), 0);
+                TestUtil.Call(form, "btnAddToImportList_Click", null, EventArgs.Empty);
+                listed = Grid(form, "ultraGridImportList").Rows.Count;
+                TestUtil.Call(form, "btnImportFrImportListTable_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal(1, listed);
+            Assert.Equal(new[] { "Caffeine 138" }, System.Xml.Linq.XDocument.Parse(xml).Root.Elements("Compound").Select(r => r.Element("CompoundName").Value + " " + r.Element("ProductIon").Value));
+        }
+
+        [Fact]
+        public void DeletionsAreSavedToTheDatabaseAndTheMassFollowsTheFormula()
+        {
+            string mass = null;
+            WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READWRITE).ImportRecords(), form =>
+            {
+                UltraGrid summary = Grid(form, "ultraGridSummaryView");
+                UltraGridCell formula = summary.Rows[2].Cells["Formula"];
+                formula.Value = "C7H8N4O2";
+                form.GetType().GetMethod("AutoFillMassCell", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(null, new object[] { formula, summary.Rows[2].Cells["NominalMass"] });
+                mass = summary.Rows[2].Cells["NominalMass"].Text;
+                summary.Rows[1].Selected = true;
+                TestUtil.Call(form, "DeleteSummaryTableRows");
+                TestUtil.Call(form, "SaveCurrentDatabase");
+            });
+            Assert.Equal("180.06", mass);
+            string saved = File.ReadAllText(home + "Databases/Optimizer/QQQOptMSMSResults.xml");
+            Assert.Contains("<ProductIon>138</ProductIon>", saved);
+            Assert.DoesNotContain("<ProductIon>110</ProductIon>", saved);
+        }
+
+        [Fact]
+        public void AnotherDatabaseIsOpenedAndMadeTheDefault()
+        {
+            string other = Path.Combine(TestUtil.TempDir(), "other");
+            Directory.CreateDirectory(other);
+            foreach (string file in Directory.GetFiles(home + "Databases/Optimizer"))
+                File.Copy(file, Path.Combine(other, Path.GetFileName(file)));
+            File.WriteAllText(Path.Combine(other, "QQQOptCompounds.xml"), "<QQQOptCompounds><Compound><CompoundID>C1</CompoundID><CompoundName>Paraxanthine</CompoundName></Compound></QQQOptCompounds>");
+            string[] shown = null;
+            bool opened = false;
+            ICyveRo browser = Browser(COMPOUNDS_BROWSER_MODE.READONLY);
+            WhileBrowser(() => browser.ImportRecords(), form =>
+            {
+                opened = (bool)TestUtil.Call(form, "OpenDatabase", other);
+                TestUtil.Call(form, "RefreshCompoundTable");
+                TestUtil.Call(form, "RefreshSummaryTable");
+                shown = Names(Grid(form, "ultraGridSummaryView"));
+                var menu = (System.Collections.Generic.Dictionary<string, ToolStripMenuItem>)TestUtil.Get(form, "m_mapMainMenuItems");
+                menu["SET_DEFAULT_DATABASE"].Checked = true;
+                TestUtil.Call(form, "menuItem_SetDefaultDatabase_Click", null, EventArgs.Empty);
+            });
+            Assert.True(opened);
+            Assert.Contains("Paraxanthine 138", shown);
+            Assert.Equal(other, browser.DefaultDatabasePath);
+        }
+
+        [Fact]
+        public void TheColumnsChosenInTheSelectorAreShown()
+        {
+            string offered = null;
+            dialog = selector =>
+            {
+                UltraGrid list = Grid(selector, "ultraGridValueList");
+                offered = string.Join(",", list.Rows.Where(r => (CheckState)r.Cells["RowSelector"].Value == CheckState.Unchecked).Select(r => r.Cells["Value"].Text));
+                list.Rows.First(r => r.Cells["Value"].Text == "Sequence").Cells["RowSelector"].Value = CheckState.Unchecked;
+                TestUtil.Call(selector, "btnOK_Click", null, EventArgs.Empty);
+            };
+            string[] hidden = null;
+            WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
+            {
+                TestUtil.Call(form, "ShowHideColumns");
+                hidden = Grid(form, "ultraGridSummaryView").DisplayLayout.Bands[0].Columns.Where(c => new[] { "CompoundName", "Formula", "ProductIon" }.Contains(c.Key) && c.Hidden).Select(c => c.Key).ToArray();
+            });
+            // The offered columns not shown, by the captions of the shipped mapping.
+            Assert.Equal("Accelerator Voltage,Date Optimized,Instrument Model,Ion Source", offered);
+            Assert.Equal(new[] { "Formula" }, hidden);
+        }
+    }
+}
