@@ -1,5 +1,5 @@
 // Stand-in for a new, empty instrument method object (IMO, a COM object) of the system services: values of any type kept
-// by location (in any case) once added or set, its type at "objtype", and tables whose rows are added at <table>.tabrow[n] and counted at
+// by location (in any case) once added or set, their keywords listed by location, its type at "objtype", and tables whose rows are added at <table>.tabrow[n] and counted at
 // <table>.tabhdr[NumberOfRows].
 using System;
 using System.Collections.Generic;
@@ -47,9 +47,12 @@ namespace AGTPICSYSSERVICESLib
             rows[table] = Math.Max(rows.TryGetValue(table, out int count) ? count : 0, int.Parse(row.Groups[2].Value));
         }
 
+        /// <summary>The keywords that follow the location (at "" the top ones, such as the signal set's reg), read from the values held.</summary>
         public IChemLocKeywords LocKeywords(string location)
         {
-            throw new COMException("The object holds no keywords at " + location, unchecked((int)0x80070057));
+            var keys = new SetpointIMO();
+            foreach (string key in values.Keys) keys.Put(key, string.Empty);
+            return keys.LocKeywords(location);
         }
     }
 }

@@ -85,15 +85,16 @@ namespace AGTPICSYSSERVICESLib
         public IChemLocKeywords LocKeywords(string location)
         {
             var keywords = new List<LocKeyword>();
+            string prefix = location.Length == 0 ? "" : location + ".";
             foreach (var pair in values)
             {
-                if (!pair.Key.StartsWith(location + ".", StringComparison.OrdinalIgnoreCase)) continue;
-                string segment = NextSegment(pair.Key.Substring(location.Length + 1));
+                if (!pair.Key.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)) continue;
+                string segment = NextSegment(pair.Key.Substring(prefix.Length));
                 int open = segment.IndexOf('[');
                 string keyword = open < 0 ? segment : segment.Substring(0, open);
                 string[] parameters = open < 0 ? new string[0] : segment.Substring(open + 1, segment.Length - open - 2).Split(',');
                 LocKeyword entry = keywords.FirstOrDefault(k => k.Keyword == keyword);
-                if (entry == null) keywords.Add(entry = new LocKeyword(location + "." + keyword, keyword));
+                if (entry == null) keywords.Add(entry = new LocKeyword(prefix + keyword, keyword));
                 entry.AddValues(parameters);
             }
             return new LocKeywords(location, keywords);

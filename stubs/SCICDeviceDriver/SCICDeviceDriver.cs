@@ -14,6 +14,9 @@ namespace SCICDeviceDriver
         readonly SetpointIMO values = new SetpointIMO();
         readonly Dictionary<string, object> setpoints = new Dictionary<string, object>();
 
+        /// <summary>The object last handed with ACQO_SetDataFilePath (the sample's data object, or the signal set that an ADC fills during a run).</summary>
+        public object DataObject;
+
         /// <summary>The operations told, as "resource opcode".</summary>
         public readonly List<string> Operations = new List<string>();
 
@@ -37,6 +40,8 @@ namespace SCICDeviceDriver
         {
             lock (Operations)
                 Operations.Add(resourceName + " " + opcode);
+            if (opcode == ACQ_OpCodes.ACQO_SetDataFilePath && param1 != null)
+                DataObject = param1;
             if (opcode == ACQ_OpCodes.ACQO_LoadSetpoint)
                 setpoints[resourceName] = param1;
             else if (opcode == ACQ_OpCodes.ACQO_UpdateSetpoint && setpoints.ContainsKey(resourceName))

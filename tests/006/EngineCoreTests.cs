@@ -28,7 +28,7 @@ namespace Tests.P006
         /// <summary>The host's engine core, one for all the tests (as the engine holds one), shut down after them.</summary>
         public class EngineCore : IDisposable
         {
-            static readonly string home = TestUtil.TempDir();
+            internal static readonly string home = TestUtil.TempDir();
             public readonly AgtVoyAcgEngCore Core = new AgtVoyAcgEngCore();
             public readonly Driver Device = new Driver();
 
@@ -91,6 +91,8 @@ namespace Tests.P006
                 // The homes are put back after each test: the engine shuts down against its own.
                 Homes();
                 Core.ShutDown();
+                // Shut down, the logical instrument has terminated the devices.
+                Assert.True(Device.Operations.Last().EndsWith(" ACQO_Terminate"), Device.Operations.Last());
             }
         }
 
@@ -105,7 +107,7 @@ namespace Tests.P006
         }
 
         /// <summary>A method folder: the detector's set-point (its wavelength given), the sampler's method and pretreatment, and the method information.</summary>
-        static string Method(string wavelength)
+        static string Method(string wavelength, string preRunScript = "")
         {
             string method = Path.Combine(TestUtil.TempDir(), "run.m");
             Directory.CreateDirectory(method);
@@ -117,7 +119,7 @@ namespace Tests.P006
             File.WriteAllText(Path.Combine(method, "ALS_1.xml"), sampler);
             File.WriteAllText(Path.Combine(method, "ALS_1_Pretreatment.xml"), pretreatment);
             File.WriteAllText(Path.Combine(method, "info.xml"), "<?xml version=\"1.0\"?><Properties><Version>B.05.00</Version>" +
-                "<PreRunScript><ProjectName /><ProcedureName /><InParameter /><DisplayString /></PreRunScript>" +
+                "<PreRunScript><ProjectName>" + preRunScript + "</ProjectName><ProcedureName>SCP_Pre</ProcedureName><InParameter /><DisplayString /></PreRunScript>" +
                 "<PostRunScript><ProjectName /><ProcedureName /><InParameter /><DisplayString /></PostRunScript>" +
                 "<Description>Run method</Description><EstimatedRunTime>1</EstimatedRunTime></Properties>");
             return method;
@@ -212,6 +214,46 @@ namespace Tests.P006
             Assert.Equal(pretreatment, read);
         }
 
+        [Fact]
+        public void TheDetectorsLoadedSetPointIsReadBack()
+        {
+            bool missing, inconsistent;
+            Assert.Equal(1, core.OnLoadMethod(Method("280"), false, out missing, out inconsistent));
+            object setpoint = new AGTPICSYSSERVICESLib.MethodIMO(85);
+            core.GetSCICSetPointIMO("G1367_1", ref setpoint);
+            Assert.Equal("280", ((HpChemIfc.IChemDataAccess)setpoint).Get("reg[setpoint].obj[1].ndr[Wavelength]", "VARIANT", 0));
+            // A set-point handed in goes down without its type: the adapter (116) refuses it.
+            Assert.ThrowsAny<Exception>(() => ((AgtVoyAcgEngCore)core).SetSCICSetPointsIMO("G1367_1", setpoint));
+        }
+
+        [Fact]
+        public void PreAndPostSequenceReachTheLogicalInstrument()
+        {
+            // The logical instrument takes both operations (its plain modules have no sequence phases; it refuses an operation it lacks).
+            core.DoPresequence();
+            core.DoPostsequence();
+        }
+
+        /// <summary>A module's configuration interface whose settings hold its display name.</summary>
+        class NamedConfig : Agilent.LCDrivers.RapidControl.RCDriverBase.RCKeyValueConfigIF
+        {
+            public NamedConfig() : base("ALS") { }
+
+            protected override Agilent.LCDrivers.RapidControl.RCDriverBase.RCKeyValueBase[] DefineKeys(string containerID)
+            {
+                return containerID == ConfigContainer ? new[] { Agilent.LCDrivers.RapidControl.RCDriverBase.RCKeys.String("DisplayName", "ALS") } : null;
+            }
+        }
+
+        [Fact]
+        public void AModuleStillNamedAfterItsTypeIsRenamedWithItsOrder()
+        {
+            string config, name;
+            ((AgtVoyAcgEngCore)core).HandleDisplayNameChange(new DeviceObj { sDeviceName = "ALS", OrderNumber = 2, ConfigIF = new NamedConfig() }, out config, out name);
+            Assert.Equal("ALS_2", name);
+            Assert.Contains("ALS_2", config);
+        }
+
         /// <summary>The sampler's driver (control interface) as the core made it.</summary>
         ControlIF Sampler
         {
@@ -238,8 +280,13 @@ namespace Tests.P006
         [Fact]
         public void RunsASampleOnTheDevices()
         {
+            // The method's pre-run script (in the customer home's scripts, run by part 070's script manager) notes the sample.
+            string scripts = Path.Combine(EngineCore.home, "Scripts", "Acq"), noted = Path.Combine(EngineCore.home, "pre.txt");
+            TestUtil.Write(Path.Combine(EngineCore.home, "configuration", "system", "default", "script_config.xml"), "<ScriptConfig><Timeout>30</Timeout></ScriptConfig>");
+            TestUtil.Write(Path.Combine(scripts, "pre.sh"), "#!/bin/sh\ncp \"$1/SCP_RunInfo.xml\" \"" + noted + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(scripts, "pre.sh")).WaitForExit();
             bool missing, inconsistent;
-            Assert.Equal(1, core.OnLoadMethod(Method("254"), false, out missing, out inconsistent));
+            Assert.Equal(1, core.OnLoadMethod(Method("254", "pre.sh"), false, out missing, out inconsistent));
             // The data file as the engine's mass spectrometer makes it.
             string data = Path.Combine(TestUtil.TempDir(), "s1.d");
             Directory.CreateDirectory(Path.Combine(data, "AcqData"));
@@ -249,6 +296,7 @@ namespace Tests.P006
                 "<ExecInfo>" + string.Concat(new[] { "OperatorName=user", "RunType=0", "ReadyTimeOut=0.5", "AutoIncr=0", "OverWriteDataFile=1" }
                 .Select(p => "<Param><Name>" + p.Split('=')[0] + "</Name><Value>" + p.Split('=')[1] + "</Value></Param>")) + "</ExecInfo>", "", "user"));
             Assert.True(run.Wait(30000));
+            Assert.Contains("SCP_Pre", File.ReadAllText(noted));
             Assert.NotNull(LastEvent(e => EventType(e) == (int)eventTypes.RUN_STARTED_EVENT, 10000));
             // Prepared on the devices, then the sampler (its driver made from the catalog) injects: the logical instrument's run thread.
             ControlIF sampler = Sampler;

@@ -34,7 +34,7 @@ namespace Tests.P014
             TestUtil.Write(Path.Combine(home, "Configuration", "system", "SCICDeviceImageConfig.xml"),
                 "<SCICDeviceImageConfig><DeviceList><Device><Name>G1367_1</Name><StatusXML>" +
                 "<Item><Actual>Temperature</Actual><LocationStrings><LocationString>actual.ndr[Temp]</LocationString></LocationStrings></Item>" +
-                "</StatusXML></Device></DeviceList></SCICDeviceImageConfig>");
+                "</StatusXML></Device><Device><Name>ADC_1</Name><StatusXML /></Device></DeviceList></SCICDeviceImageConfig>");
             // The instrument's configuration, read for the modules' sample columns when a run starts: the modules are the ones handed in.
             TestUtil.SetRegistry(@"SOFTWARE\Agilent\MassHunter", "CustomerHome", home);
             TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList /></instrDevice><instrType>LC</instrType></InstrConfig>");
@@ -148,6 +148,35 @@ namespace Tests.P014
             object uploaded = null;
             Do(OpCode.LI_UPLOAD_METHOD, ref uploaded, 1);
             Assert.Equal("<Method Volume=\"2\"/>", uploaded);
+        }
+
+        [Fact]
+        public void AnADCsSignalsAreSavedToTheDataFileWhenItsRawDataEnds()
+        {
+            var adc = new Driver();
+            Init(new DeviceObj { sDeviceName = "ADC", sResourceName = "ADC_1", typeID = 402, OrderNumber = 2, IsRCDevice = false, IChemDastaAccess = adc });
+            object path = Path.Combine(home, "run1.d");
+            Do(OpCode.LI_SET_DATA_FILE_PATH, ref path);
+            object runParameters = new SortedList<string, string> { { "RunType", "0" }, { "ReadyTimeOut", "0.5" } }, p3 = new SortedList<string, string> { { "Sample Name", "s1" } }, p4 = null;
+            object msParameters = new SortedList<string, string>();
+            parser.DoOperation(string.Empty, OpCode.LI_DO_RUN_PARAMETER, ref runParameters, ref msParameters, ref p3, ref p4);
+            object injection = new InjectionInfoHelper { Injectors = new IRCInjectorType[] { new InjectorType { Injection = new InjectionType { InjectionVial = "P1-A1" } } } };
+            Do(OpCode.LI_STARTRUN_WITH_INJECTION_INFO, ref injection, false);
+            object run = new InstrumentMethod(), none = null;
+            Do(OpCode.LI_PREPARERUN, ref run);
+            Do(OpCode.LI_STARTRUN, ref none);
+            Tests.P116.SCICDriverAdapterTests.Acquire(adc);
+            // The modules run and acquire, then their raw data ends.
+            foreach (var state in new[] { new object[] { "runstate", 7 }, new object[] { "rawdatastate", 2 }, new object[] { "rawdatastate", 0 } })
+                foreach (var d in new[] { driver, adc })
+                {
+                    object v = state[1];
+                    d.Set(0, "actual.ndr[" + state[0] + "]", "VARIANT", 0, ref v);
+                }
+            string data = Path.Combine((string)path, "LCData.txt");
+            for (int waited = 0; waited < 10000 && !(File.Exists(data) && File.ReadAllText(data).Contains("END")); waited += 100)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal(Tests.P116.SCICDriverAdapterTests.AdcData, File.ReadAllLines(data).Where(l => !l.StartsWith("CHROMATOGRAM")));
         }
 
         [Fact]

@@ -243,5 +243,74 @@ namespace Tests.P053
             Assert.Equal("Accelerator Voltage,Date Optimized,Instrument Model,Ion Source", offered);
             Assert.Equal(new[] { "Formula" }, hidden);
         }
+
+        /// <summary>Does a menu item's action (as menuItem_Click does).</summary>
+        static void Menu(Form form, string item)
+        {
+            Type items = form.GetType().GetNestedType("CONTEXT_MENU_ITEMS", System.Reflection.BindingFlags.NonPublic);
+            TestUtil.Call(form, "PerformAction", Enum.Parse(items, item));
+        }
+
+        [Fact]
+        public void CopiedRowsAndCutTextAreOnTheClipboardAndPasted()
+        {
+            string copied = null, cut = null, pasted = null;
+            WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READWRITE).ImportRecords(), form =>
+            {
+                UltraGrid summary = Grid(form, "ultraGridSummaryView");
+                summary.Rows[1].Selected = true;
+                form.ActiveControl = summary;
+                Menu(form, "COPY");
+                copied = Clipboard.GetText();
+                RichTextBox search = Control<RichTextBox>(form, "txtSearchText");
+                search.Text = "Theophylline";
+                form.ActiveControl = search;
+                search.SelectAll();
+                Menu(form, "CUT");
+                cut = Clipboard.GetText() + "|" + search.Text;
+                Menu(form, "PASTE");
+                pasted = search.Text;
+            });
+            Assert.Contains("Caffeine", copied);
+            Assert.Contains("110", copied);
+            Assert.DoesNotContain("138", copied);
+            Assert.Equal("Theophylline|", cut);
+            Assert.Equal("Theophylline", pasted);
+        }
+
+        [Fact]
+        public void SaveAsCopiesTheDatabaseAndOpensTheCopy()
+        {
+            string copy = Path.Combine(TestUtil.TempDir(), "copy");
+            dialog = save =>
+            {
+                // The file dialog's name box and Save button, held by the dialog behind the form.
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                object owner = save.GetType().GetField("owner", flags).GetValue(save);
+                ((Control)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(owner)).Text = copy;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(owner)).PerformClick();
+            };
+            string shown = null;
+            ICyveRo browser = Browser(COMPOUNDS_BROWSER_MODE.READWRITE);
+            // Mono's file dialog keeps its place and last folder in the user's settings (written by a finalizer): put back, unwritten.
+            string settings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".mono/mwf_config");
+            string kept = File.Exists(settings) ? File.ReadAllText(settings) : null;
+            try
+            {
+                WhileBrowser(() => browser.ImportRecords(), form =>
+                {
+                    Menu(form, "SAVEAS_DATABASE");
+                    shown = (string)Control<Label>(form, "lblCurrentDatabasePath").Tag;
+                });
+            }
+            finally
+            {
+                GC.SuppressFinalize(typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetField("Instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null));
+                if (kept == null) File.Delete(settings); else File.WriteAllText(settings, kept);
+            }
+            Assert.True(File.Exists(Path.Combine(copy, "QQQOptMSMSResults.xml")));
+            Assert.Equal(copy, shown);
+            Assert.Equal(copy, browser.DefaultDatabasePath);
+        }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
 using Agilent.MassSpectrometry.Optimator.Optimizer;
 using Agilent.MassSpectrometry.Optimator.Shared;
+using Microsoft.Win32;
 
 namespace Tests.P063
 {
@@ -18,6 +19,45 @@ namespace Tests.P063
         public static object Property(object target, string name) { return target.GetType().GetProperty(name, All).GetValue(target); }
 
         public static void SetField(object target, string name, object value) { target.GetType().GetField(name, All).SetValue(target, value); }
+
+        const string OfficeOptions = @"Software\Microsoft\Office\14.0\Excel\Options";
+
+        /// <summary>
+        /// The spreadsheet program the report needs, as installed: its options key (HKCU, with an add-in already listed as OPEN)
+        /// and the reporting add-ins in its add-in library (under a temp ApplicationData); disposing puts all back.
+        /// </summary>
+        public static IDisposable SpreadsheetProgram()
+        {
+            string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            // The first key of the options path that is missing now is removed with its subkeys afterwards.
+            string[] parts = OfficeOptions.Split('\\');
+            string created = Enumerable.Range(1, parts.Length).Select(n => string.Join("\\", parts.Take(n)))
+                .FirstOrDefault(k => { using (RegistryKey key = Registry.CurrentUser.OpenSubKey(k)) return key == null; });
+            object oldOpen = created != null ? null : Registry.GetValue(@"HKEY_CURRENT_USER\" + OfficeOptions, "OPEN", null);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", TestUtil.TempDir());
+            TestUtil.Write(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Microsoft/AddIns/MassHunter Reporting Acq.xlam", "");
+            TestUtil.Write(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Microsoft/AddIns/MassHunter Addin Loader.xla", "");
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(OfficeOptions))
+                key.SetValue("OPEN", "\"other.xla\"");
+            return new Restore(() =>
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+                if (created != null) Registry.CurrentUser.DeleteSubKeyTree(created, false);
+                else using (RegistryKey key = Registry.CurrentUser.OpenSubKey(OfficeOptions, true))
+                {
+                    key.DeleteValue("OPEN1", false);
+                    key.DeleteValue("OPEN2", false);
+                    if (oldOpen != null) key.SetValue("OPEN", oldOpen); else key.DeleteValue("OPEN", false);
+                }
+            });
+        }
+
+        sealed class Restore : IDisposable
+        {
+            readonly Action undo;
+            public Restore(Action undo) { this.undo = undo; }
+            public void Dispose() { undo(); }
+        }
 
         static readonly Type G = typeof(PelriBex).Assembly.GetType("Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.Globals");
 

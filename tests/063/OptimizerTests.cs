@@ -90,12 +90,14 @@ namespace Tests.P063
                 // Caffeine's precursor and product ion are known: phase 1 sweeps the fragmentor, phase 3 the collision energy.
                 data.SetCompoundsInfo("<Compounds>" + OptimizerHomes.Compound("C1", "Caffeine", "C8H10N4O2", "194.08", "195.1")
                     .Replace("<ProductIon />", "<ProductIon>138.1</ProductIon>") + "</Compounds>", OptimizerHomes.Methods(home));
-                List<OptimatorStatus> events = Run(optimizer, false, null, 90);
+                List<OptimatorStatus> events;
+                using (OptimizerHomes.SpreadsheetProgram())
+                    events = Run(optimizer, false, null, 90);
+                // The report, the last step, is handed to the spreadsheet program (its stand-in) before DONE.
                 Assert.Equal(new[] { OPTIMATOR_STATUS_TYPE.BEGIN, OPTIMATOR_STATUS_TYPE.NEW_COMPOUND_BEGIN, OPTIMATOR_STATUS_TYPE.PROGRESS_UPDATE,
                     OPTIMATOR_STATUS_TYPE.PROGRESS_UPDATE, OPTIMATOR_STATUS_TYPE.PROGRESS_UPDATE, OPTIMATOR_STATUS_TYPE.RESULTS_READY,
-                    OPTIMATOR_STATUS_TYPE.ERROR }, events.Select(e => e.StatusType).ToArray());
-                // The report, the last step, needs the spreadsheet program's add-ins.
-                Assert.Contains("add-in", events.Last().ErrorText);
+                    OPTIMATOR_STATUS_TYPE.DONE }, events.Select(e => e.StatusType).ToArray());
+                Assert.True(File.Exists(data.ReportLocation + "/MHOptimizer_Report.xml"));
 
                 // The results, keyed by compound and precursor: the QQQ's signal is highest at fragmentor 120 and CE 20.
                 string xml;

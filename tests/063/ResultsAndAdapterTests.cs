@@ -63,30 +63,20 @@ namespace Tests.P063
         }
 
         [Fact]
-        public void GenerateReportRegistersTheAddInsAndStartsTheSpreadsheetProgram()
+        public void GenerateReportRegistersTheAddInsAndHasTheSpreadsheetProgramPrintTheReport()
         {
             string home;
             Optimizer optimizer = OptimizerHomes.Offline(out home);
-            string addIns = TestUtil.TempDir(), oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            // The first key of the options path that is missing now is removed with its subkeys afterwards.
-            string[] parts = OfficeOptions.Split('\\');
-            string created = Enumerable.Range(1, parts.Length).Select(n => string.Join("\\", parts.Take(n)))
-                .FirstOrDefault(k => { using (RegistryKey key = Registry.CurrentUser.OpenSubKey(k)) return key == null; });
-            object oldOpen = created != null ? null : Registry.GetValue(@"HKEY_CURRENT_USER\" + OfficeOptions, "OPEN", null);
-            try
+            using (OptimizerHomes.SpreadsheetProgram())
             {
-                // The add-ins the report needs, in the spreadsheet program's add-in library.
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", addIns);
-                TestUtil.Write(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Microsoft/AddIns/MassHunter Reporting Acq.xlam", "");
-                TestUtil.Write(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Microsoft/AddIns/MassHunter Addin Loader.xla", "");
-                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(OfficeOptions))
-                    key.SetValue("OPEN", "\"other.xla\"");
-
                 object reports = TestUtil.Get(optimizer, "pReports");
                 reports.GetType().GetProperty("ReportsParentDirectory", BindingFlagsAll).SetValue(reports, home + "out");
                 TestUtil.Call(reports, "Init");
-                // The spreadsheet program itself (Excel.exe /p) is not on this machine.
-                Assert.ThrowsAny<Exception>(() => TestUtil.Call(reports, "GenerateReport"));
+                // The spreadsheet program (its stand-in) is told to print the reports folder on the report template.
+                Assert.Equal(home + "out/Reports", TestUtil.Call(reports, "GenerateReport"));
+                Assert.Equal("/p \"" + home + "out/Reports\" \"" + TestUtil.Call(optimizer.GetVoyagerAdapter(), "GetMHInstallHome")
+                    + "ReportTemplates\\QQQ\\Optimizer\\OptimizerReport.xlt\" (missing)",
+                    File.ReadAllText(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Microsoft/Excel/CommandLines.txt").Trim());
 
                 using (RegistryKey key = Registry.CurrentUser.OpenSubKey(OfficeOptions))
                 {
@@ -97,17 +87,6 @@ namespace Tests.P063
                 // The add-in's options: this report's XML and output.
                 string options = File.ReadAllText(home + "out/Reports/options.xml");
                 Assert.Contains("MHOptimizer_Report.xml</ResultsFullName>", options);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
-                if (created != null) Registry.CurrentUser.DeleteSubKeyTree(created, false);
-                else using (RegistryKey key = Registry.CurrentUser.OpenSubKey(OfficeOptions, true))
-                {
-                    key.DeleteValue("OPEN1", false);
-                    key.DeleteValue("OPEN2", false);
-                    if (oldOpen != null) key.SetValue("OPEN", oldOpen); else key.DeleteValue("OPEN", false);
-                }
             }
         }
 

@@ -92,6 +92,37 @@ namespace Tests.P116
                 driver.Operations.Where(o => !o.Contains("SendExtendedCommand")));
         }
 
+        /// <summary>The ADC fills the signal set handed to it for the run: one signal in register ADCSIG1.</summary>
+        internal static void Acquire(Driver adc)
+        {
+            foreach (var v in new Dictionary<string, object> { { "ndr[SignalId]", "ADC1A" }, { "ndr[SignalDesc]", "S1:Signal A" }, { "dataaxisattr[x,start]", 0.0 },
+                { "dataaxisattr[x,step]", 0.5 }, { "ndr[NumberOfPoints]", 2 }, { "dataaxisattr[y1,label]", "mV" }, { "datval[1,1:2]", new[] { 1.0, 2.0 } } })
+            {
+                object o = v.Value;
+                ((HpChemIfc.IChemDataAccess)adc.DataObject).Set(0, "reg[ADCSIG1].obj[1]." + v.Key, "VARIANT", 0, ref o);
+            }
+        }
+
+        internal static readonly string[] AdcData = { "DEVICE\tADC\tADC35900E\t1\t\t402", "SIGNAL\tADC1A\tSignal A\t0\t0.5\tmV\t1 2", "END" };
+
+        [Fact]
+        public void AnADCsSignalsAreWrittenToTheDataFileAfterItsRun()
+        {
+            adapter.DeviceName = "ADC_1";
+            adapter.SetInjectionInfo(new InjectionInfo { Injectors = new IRCInjectorType[] { new Injector { Injection = new Injection { InjectionVial = "P1-A1" } } } },
+                new SortedList<string, string>(), new SortedList<string, string> { { "Sample Name", "s1" } });
+            Acquire(driver);
+            var writer = new Agilent.MassSpectrometry.LCMSAcquisition.LCDataWriter();
+            writer.Open(home);
+            // Nothing is written before the run has started.
+            adapter.SaveDataToFile(writer);
+            object running = 7;
+            driver.Set(0, "actual.ndr[runstate]", "VARIANT", 0, ref running);
+            adapter.SaveDataToFile(writer);
+            writer.Close();
+            Assert.Equal(AdcData, File.ReadAllLines(Path.Combine(home, "LCData.txt")));
+        }
+
         [Fact]
         public void StatusIsReadAtTheConfiguredLocations()
         {

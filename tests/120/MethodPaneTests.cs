@@ -109,15 +109,24 @@ namespace Tests.P120
                     TestUtil.WriteBoth(Path.Combine(customer, @"methods\default.m", "info.xml"), File.ReadAllText(Path.Combine(part.FullName, "config/CustomerHome/methods/default.m/info.xml")));
         }
 
+        /// <summary>The logged-in user of a compliant system.</summary>
+        class Compliance : Agilent.MSAcquisition.Compliance.ITallalorCompliance
+        {
+            public void HasPrivileges(ref string[] privileges, ref bool[] assigned) { }
+            public void HasPrivilege(string privilege, ref bool assigned) { assigned = true; }
+            public bool ReAuthenticate(string privilege, ref string reason) { return true; }
+            public string GetUserName() { return "analyst"; }
+        }
+
         /// <summary>The method pane as the console's pane manager makes it (by assembly and class name), shown in the form and started.</summary>
-        static ITallalorVoyConsolePane Show(Form form)
+        static ITallalorVoyConsolePane Show(Form form, object compliance = null)
         {
             var pane = (Control)Activator.CreateInstanceFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TelmeNix.dll"),
                 "Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.AcqMethodPane").Unwrap();
             form.Controls.Add(pane);
             form.Show();
             ((ITallalorVoyConsolePane)pane).Init(new InitOptions());
-            ((ITallalorVoyContext)pane).SetContext(new ContextInfo());
+            ((ITallalorVoyContext)pane).SetContext(new ContextInfo { ComplianceObject = compliance });
             Application.DoEvents();
             return (ITallalorVoyConsolePane)pane;
         }
@@ -204,6 +213,75 @@ namespace Tests.P120
                 for (int i = 0; i < 300 && !File.Exists(pdf); i++)
                     System.Threading.Thread.Sleep(100);
                 System.Threading.Thread.Sleep(500);
+            }
+        }
+
+        [Fact]
+        public void ApplySendsTheEditedSettingsToTheInstrument()
+        {
+            Assert.Equal("True;<Method><Flow>7</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Apply, null));
+        }
+
+        static void Apply()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                FakeMethodUI.Last.Edit("<Method><Flow>7</Flow></Method>");
+                Run(pane, "ApplyAsAcquisitionMethod");
+                object engine = null;
+                new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().GetEngine("AcqEng", ref engine);
+                Array settings;
+                ((AgtVoyAcgEngLib.IAgtVoyAcqEng)engine).UploadMethodSettings(new[] { "Pump_1" }, new[] { Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.MethodType.eMethod }, out settings);
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + settings.GetValue(0).ToString());
+            }
+        }
+
+        [Fact]
+        public void WithComplianceOnSavingOverAMethodKeepsTheOldOneAsAVersionInItsAuditTrail()
+        {
+            TestUtil.SetRegistry(acqKey, "ComplianceOn", 1);
+            string method = Path.Combine(customer, "methods", "iso.m");
+            TestUtil.Write(Path.Combine(method, "info.xml"), File.ReadAllText(Path.Combine(customer, "methods", "default.m", "info.xml")));
+            TestUtil.Write(Path.Combine(method, "Pump_1.xml"), "<Method><Flow>3</Flow></Method>");
+            Assert.Equal("True;True;", P037.RunTimeEstimatorTests.InHostProgram(CompliantSave, method));
+            Assert.Contains("<Flow>3</Flow>", File.ReadAllText(Path.Combine(method, "Versions", "1", "Pump_1.xml")));
+            Assert.Contains("<Flow>2</Flow>", File.ReadAllText(Path.Combine(method, "Pump_1.xml")));
+            var trail = System.Xml.Linq.XElement.Load(Path.Combine(method, "Versions", "AuditTrail.xml")).Elements("AuditTrail");
+            Assert.Equal(new[] { "Current analyst", "1 " }, trail.Select(e => e.Element("Version").Value + " " + e.Element("UserName").Value));
+        }
+
+        static void CompliantSave()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form, new Compliance());
+                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                FakeMethodUI.Last.Edit("<Method><Flow>2</Flow></Method>");
+                Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
+            }
+        }
+
+        [Fact]
+        public void TheRecentMethodsListReopensAnEarlierMethod()
+        {
+            foreach (var m in new[] { "a.m", "b.m" })
+            {
+                TestUtil.Write(Path.Combine(customer, "methods", m, "info.xml"), File.ReadAllText(Path.Combine(customer, "methods", "default.m", "info.xml")));
+                TestUtil.Write(Path.Combine(customer, "methods", m, "Pump_1.xml"), "<Method><Flow>" + m + "</Flow></Method>");
+            }
+            Assert.Equal("True;True;True;<Method><Flow>a.m</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Recent, Path.Combine(customer, "methods")));
+        }
+
+        static void Recent()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "MethodPane.LoadMethod", Path.Combine((string)AppDomain.CurrentDomain.GetData("in"), "a.m"));
+                Run(pane, "MethodPane.LoadMethod", Path.Combine((string)AppDomain.CurrentDomain.GetData("in"), "b.m"));
+                Run(pane, "LoadAcquisitionMethod1");
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakeMethodUI.Last.Settings);
             }
         }
     }

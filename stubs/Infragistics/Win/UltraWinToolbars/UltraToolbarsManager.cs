@@ -117,14 +117,18 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 ComboBoxTool root = (ComboBoxTool)(Tools.Find(tool.Key) ?? tool);
                 ComboBox list = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 150 };
-                // the value list is usually given after the ribbon is shown: the items are read when the list opens
-                list.DropDown += (s, e) =>
+                // the value list is usually given after the ribbon is shown: the items are read when the list opens or the
+                // value changes, and the chosen one is shown
+                EventHandler fill = (s, e) =>
                 {
                     list.Items.Clear();
                     if (root.ValueList != null)
                         foreach (ValueListItem item in root.ValueList.ValueListItems)
                             list.Items.Add(item);
+                    list.SelectedItem = list.Items.Cast<ValueListItem>().FirstOrDefault(i => Equals(i.DataValue, root.Value));
                 };
+                list.DropDown += fill;
+                ToolValueChanged += (s, e) => { if (e.Tool == root) fill(s, e); };
                 list.SelectionChangeCommitted += (s, e) => root.Value = ((ValueListItem)list.SelectedItem).DataValue;
                 view = list;
             }
