@@ -248,7 +248,7 @@ namespace Tests.P076
         }
         /// <summary>The console has taken the dialog's threshold (once the dialog's modal loop has returned).</summary>
         static void Applied() { H.OnUi(f => Equals(H.Field<object>(H.Field<object>(f, "m_statusBarMgr"), "m_diskThreshold"), 1) ? "applied" : null); }
-        static void Closed() { H.Result(Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == (string)H.Arg) ? null : "closed"); }
+        static void Closed() { H.OnUi(f => Application.OpenForms.Cast<Form>().Any(d => d.GetType().Name == (string)H.Arg) ? null : "closed"); }
         static void SaveDisk() { H.OnUi(f => { TestUtil.Call(H.Field<object>(f, "m_statusBarMgr"), "SaveDiskSettings"); return Status(f, "lblDiskInfo").Text; }); }
 
         [Fact]

@@ -284,5 +284,34 @@ namespace Tests.P120
                 AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakeMethodUI.Last.Settings);
             }
         }
+        [Fact]
+        public void ResetPutsBackTheLoadedSettingsAfterAnUnsavedEdit()
+        {
+            string method = Path.Combine(customer, "methods", "iso.m");
+            TestUtil.Write(Path.Combine(method, "info.xml"), File.ReadAllText(Path.Combine(customer, "methods", "default.m", "info.xml")));
+            TestUtil.Write(Path.Combine(method, "Pump_1.xml"), "<Method><Flow>3</Flow></Method>");
+            Assert.Equal("True;<Method><Flow>3</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Reset, method));
+        }
+
+        static void Reset()
+        {
+            using (var form = new Form())
+            using (var timer = new Timer { Interval = 300 })
+            {
+                var pane = Show(form);
+                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                FakeMethodUI.Last.Edit("<Method><Flow>9</Flow></Method>");
+                // The confirmation box, once shown: Yes.
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
+                    if (box != null) { timer.Stop(); box.DialogResult = DialogResult.Yes; }
+                };
+                timer.Start();
+                string reason;
+                ((IVoyCommand)pane).Execute(new CommandInfo { CommandID = "MethodPane.ResetMethod" }, false, out reason); // the console's Reset menu command
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakeMethodUI.Last.Settings);
+            }
+        }
     }
 }
