@@ -1,7 +1,12 @@
 // Stand-in for the LC autosampler driver's control interface (outside code): a connected, idle, ready sampler that records what it is
 // told ("Operations"), keeps the method and pretreatment downloaded to it (handed back on upload), injects when asked
-// (running until aborted) and reports its state changes through the run control events.
+// (running until the stop time its method sets, then idle, its post time being off; without one until aborted) and reports its state changes
+// through the run control events.
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using System.Xml.Linq;
 using Agilent.RapidControl.ControlInterfaces;
 using Agilent.RapidControl.DataInterfaces;
 using Agilent.RapidControl.Types;
@@ -13,6 +18,7 @@ namespace Agilent.LCDrivers.RapidControl.Sampler
     {
         string method = string.Empty, pretreatment = string.Empty;
         EDeviceRunStates runState = EDeviceRunStates.Idle;
+        Timer runEnd;
 
         /// <summary>The operations told, with their argument where there is one ("PerformInjection P1-A1").</summary>
         public readonly List<string> Operations = new List<string>();
@@ -69,6 +75,25 @@ namespace Agilent.LCDrivers.RapidControl.Sampler
         {
             Told("StartRun");
             Run(EDeviceRunStates.Running);
+            EndAfterStopTime();
+        }
+
+        /// <summary>A run that its method gives a stop time (minutes) ends after it: the sampler goes idle (no post time).</summary>
+        void EndAfterStopTime()
+        {
+            var keys = string.IsNullOrEmpty(method) ? new XElement[0] : XElement.Parse(method).Elements("Key").ToArray();
+            string mode = keys.Where(k => (string)k.Attribute("ID") == "StopTime_Mode").Select(k => k.Value).FirstOrDefault();
+            if (mode == null || mode == "NoLimit")
+                return;
+            if (runEnd != null)
+                runEnd.Dispose();
+            double minutes = double.Parse(keys.First(k => (string)k.Attribute("ID") == "StopTime_Time").Value, CultureInfo.InvariantCulture);
+            runEnd = new Timer(_ =>
+            {
+                if (runState != EDeviceRunStates.Running)
+                    return;
+                Run(EDeviceRunStates.Idle);
+            }, null, (int)(minutes * 60000), Timeout.Infinite);
         }
 
         public void AbortRun()
@@ -94,6 +119,7 @@ namespace Agilent.LCDrivers.RapidControl.Sampler
             Told(operation + " " + injectionInfo.Injectors[0].Injection.InjectionVial);
             Run(EDeviceRunStates.eInjecting);
             Run(EDeviceRunStates.Running);
+            EndAfterStopTime();
         }
 
         public void DownloadPretreatSettings(string pretreatment)

@@ -46,11 +46,19 @@ namespace SCICDeviceDriver
                 setpoints[resourceName] = param1;
             else if (opcode == ACQ_OpCodes.ACQO_UpdateSetpoint && setpoints.ContainsKey(resourceName))
                 param1 = setpoints[resourceName];
+            else if (opcode == ACQ_OpCodes.ACQO_Initialize)
+            {
+                // Initialized, the device reports its run state: 0, the state the adapter takes for a connected device.
+                object online = 0;
+                Set(0, "actual.ndr[runstate]", "VARIANT", 0, ref online);
+            }
             else if (opcode == ACQ_OpCodes.ACQO_InitializeRun)
             {
-                // Readied for a run, the idle device reports its not-ready state: none.
+                // Readied for a run, the idle device reports its not-ready state: none; a plain device, it has no run of its own to
+                // acquire, so it reports its run's data done (raw data state 0) at once.
                 object ready = 0;
                 Set(0, "actual.ndr[nrdystate]", "VARIANT", 0, ref ready);
+                Set(0, "actual.ndr[rawdatastate]", "VARIANT", 0, ref ready);
             }
             if (OnOpcodeDone != null)
                 OnOpcodeDone(resourceName, opcode);

@@ -106,8 +106,9 @@ namespace Tests.P006
             device = engine.Device;
         }
 
-        /// <summary>A method folder: the detector's set-point (its wavelength given), the sampler's method and pretreatment, and the method information.</summary>
-        static string Method(string wavelength, string preRunScript = "")
+        /// <summary>A method folder: the detector's set-point (its wavelength given), the sampler's method (its stop time given, in minutes) and
+        /// pretreatment, and the method information (its pre- and post-run scripts given).</summary>
+        static string Method(string wavelength, string preRunScript = "", string postRunScript = "", string stopTime = null)
         {
             string method = Path.Combine(TestUtil.TempDir(), "run.m");
             Directory.CreateDirectory(method);
@@ -116,11 +117,13 @@ namespace Tests.P006
             string sampler, pretreatment;
             new ProcessIF().GetDefaultMethodSettings(out sampler);
             new ProcessIF().GetDefaultPretreatSettings(out pretreatment);
+            if (stopTime != null)
+                sampler = sampler.Replace(">NoLimit<", ">Set<").Replace("\"StopTime_Time\" Type=\"Double\">0<", "\"StopTime_Time\" Type=\"Double\">" + stopTime + "<");
             File.WriteAllText(Path.Combine(method, "ALS_1.xml"), sampler);
             File.WriteAllText(Path.Combine(method, "ALS_1_Pretreatment.xml"), pretreatment);
             File.WriteAllText(Path.Combine(method, "info.xml"), "<?xml version=\"1.0\"?><Properties><Version>B.05.00</Version>" +
                 "<PreRunScript><ProjectName>" + preRunScript + "</ProjectName><ProcedureName>SCP_Pre</ProcedureName><InParameter /><DisplayString /></PreRunScript>" +
-                "<PostRunScript><ProjectName /><ProcedureName /><InParameter /><DisplayString /></PostRunScript>" +
+                "<PostRunScript><ProjectName>" + postRunScript + "</ProjectName><ProcedureName>SCP_Post</ProcedureName><InParameter /><DisplayString /></PostRunScript>" +
                 "<Description>Run method</Description><EstimatedRunTime>1</EstimatedRunTime></Properties>");
             return method;
         }
@@ -277,17 +280,21 @@ namespace Tests.P006
             return "<Field><Name>" + name + "</Name><DisplayName>" + name + "</DisplayName><Value>" + value + "</Value><DataType>8</DataType><Units /><FieldType>SYSTEM</FieldType></Field>";
         }
 
-        [Fact]
-        public void RunsASampleOnTheDevices()
+        /// <summary>A script of the customer home's scripts (run by part 070's script manager) that notes the run it is given; returns the note's path.</summary>
+        static string Script(string name)
         {
-            // The method's pre-run script (in the customer home's scripts, run by part 070's script manager) notes the sample.
-            string scripts = Path.Combine(EngineCore.home, "Scripts", "Acq"), noted = Path.Combine(EngineCore.home, "pre.txt");
+            string script = Path.Combine(EngineCore.home, "Scripts", "Acq", name + ".sh"), noted = Path.Combine(EngineCore.home, name + ".txt");
             TestUtil.Write(Path.Combine(EngineCore.home, "configuration", "system", "default", "script_config.xml"), "<ScriptConfig><Timeout>30</Timeout></ScriptConfig>");
-            TestUtil.Write(Path.Combine(scripts, "pre.sh"), "#!/bin/sh\ncp \"$1/SCP_RunInfo.xml\" \"" + noted + "\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(scripts, "pre.sh")).WaitForExit();
-            bool missing, inconsistent;
-            Assert.Equal(1, core.OnLoadMethod(Method("254", "pre.sh"), false, out missing, out inconsistent));
-            // The data file as the engine's mass spectrometer makes it.
+            TestUtil.Write(script, "#!/bin/sh\ncp \"$1/SCP_RunInfo.xml\" \"" + noted + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+            return noted;
+        }
+
+        /// <summary>Runs the sample with the loaded method (run.m) into a new data file, as the engine's mass spectrometer makes it; returns the data file.</summary>
+        string RunSample()
+        {
+            lock (events)
+                events.Clear();
             string data = Path.Combine(TestUtil.TempDir(), "s1.d");
             Directory.CreateDirectory(Path.Combine(data, "AcqData"));
             var run = System.Threading.Tasks.Task.Run(() => core.RunSingleSample("<SampleInfo>" + Field("Sample Name", "s1") + Field("Data File", data) +
@@ -296,6 +303,17 @@ namespace Tests.P006
                 "<ExecInfo>" + string.Concat(new[] { "OperatorName=user", "RunType=0", "ReadyTimeOut=0.5", "AutoIncr=0", "OverWriteDataFile=1" }
                 .Select(p => "<Param><Name>" + p.Split('=')[0] + "</Name><Value>" + p.Split('=')[1] + "</Value></Param>")) + "</ExecInfo>", "", "user"));
             Assert.True(run.Wait(30000));
+            return data;
+        }
+
+        [Fact]
+        public void RunsASampleOnTheDevices()
+        {
+            // The method's pre-run script notes the sample.
+            string noted = Script("pre");
+            bool missing, inconsistent;
+            Assert.Equal(1, core.OnLoadMethod(Method("254", "pre.sh"), false, out missing, out inconsistent));
+            string data = RunSample();
             Assert.Contains("SCP_Pre", File.ReadAllText(noted));
             Assert.NotNull(LastEvent(e => EventType(e) == (int)eventTypes.RUN_STARTED_EVENT, 10000));
             // Prepared on the devices, then the sampler (its driver made from the catalog) injects: the logical instrument's run thread.
@@ -305,7 +323,7 @@ namespace Tests.P006
             Assert.True(Told("ACQO_InitializeRun"));
             Assert.Contains("InitializeDeviceForRun", sampler.Operations);
             Assert.Equal("PerformInjection P1-A1", sampler.Operations.Last());
-            // Stopped by the user: the run completes.
+            // Stopped by the user (the sampler's method sets no stop time): the run completes.
             core.Abort(false, "user");
             Assert.NotNull(LastEvent(e => EventType(e) == (int)CommonEnum.EventType.CONSTANT_RUN_STATE, 10000));
             bool running;
@@ -314,6 +332,20 @@ namespace Tests.P006
             // The run's method is kept in the data file.
             Assert.True(File.Exists(Path.Combine(data, "AcqData", "run.m", "info.xml")));
             Assert.True(File.Exists(Path.Combine(data, "AcqData", "run.m", "85_1.stg")));
+        }
+
+        [Fact]
+        public void ASampleRunEndsAfterItsStopTimeAndRunsThePostRunScript()
+        {
+            string noted = Script("post");
+            bool missing, inconsistent;
+            Assert.Equal(1, core.OnLoadMethod(Method("254", postRunScript: "post.sh", stopTime: "0.01"), false, out missing, out inconsistent));
+            string data = RunSample();
+            // The sampler's stop time over, its run ends: the run completes as succeeded, after the post-run script and the method saved.
+            XElement complete = LastEvent(e => EventType(e) == (int)CommonEnum.EventType.CONSTANT_RUN_STATE, 10000);
+            Assert.Equal((int)CommonEnum.RunState.STATE_FINISHED_OK, (int)complete.Element("EventState"));
+            Assert.Contains("SCP_Post", File.ReadAllText(noted));
+            Assert.True(File.Exists(Path.Combine(data, "AcqData", "run.m", "info.xml")));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using AGTPICWORKLISTLib;
 using Agilent.MassSpectrometry.Optimator;
 using Tests.P056;
 using Tests.P063;
@@ -16,13 +17,14 @@ namespace Tests.P055
 
         public void Dispose() { TestUtil.RestoreRegistry(); }
 
-        IBravaTor Start(out string home)
+        IBravaTor Start(out string home, bool online = false)
         {
             home = OptimizerHomes.Create();
+            if (online) OptimizerHomes.AddQQQ(home);
             var executor = new BravaTor();
             executor.NotifyChanged += msg => { lock (events) events.Add(msg); };
             string error;
-            Assert.True(((IBravaTor)executor).Initialize(false, out error), error);
+            Assert.True(((IBravaTor)executor).Initialize(online, out error), error);
             return executor;
         }
 
@@ -35,6 +37,45 @@ namespace Tests.P055
             Assert.True(executor.Initialize(false, out error));
             Assert.True(executor.StopOptimization(out error), error);
             Assert.True(executor.Shutdown(out error), error);
+        }
+
+        [Fact]
+        public void StartOptimizationOnTheQQQMakesEachSampleGroupsMethodFromTheTemplateAndPutsItInTheWorklist()
+        {
+            string home, error;
+            IBravaTor executor = Start(out home, true);
+            string db = OptimizerDatabase.Create();
+            // The study as the wizard's page (060) writes it: its parameters, one method and one compound.
+            // The study's worklist: one sample of group G1.
+            IAgtPicWklDataManager worklist = new AgtPicWklDataManagerClass();
+            worklist.Initialize();
+            worklist.CreateWorklist("");
+            SWkl_SampleInfo sample = worklist.GetSampleInfoDefaultValue();
+            sample.m_bstrSampleGroup = "G1";
+            worklist.AddSample(1, ref sample);
+            worklist.SaveWorklist(home + "study.wkl");
+            string input = home + "OptimizationInfo.xml";
+            File.WriteAllText(input, "<OptimizationInfo><OptParams><InputFrom>StudySystem</InputFrom><OptimizerDatabasePath>" + db + "</OptimizerDatabasePath>"
+                + "<ProjectName>S1</ProjectName><ProjectType>Study</ProjectType><StudyName>S1</StudyName><OptimizerDataOutputPath>" + home + "out</OptimizerDataOutputPath>"
+                + "<AcqMethod>" + home + "methods/Template.m</AcqMethod><PositiveAdducts>+H</PositiveAdducts><NegativeAdducts>-H</NegativeAdducts><MinimumScanMassPercent>10</MinimumScanMassPercent><CellAccelVoltage>7</CellAccelVoltage><ChargeState>1</ChargeState>"
+                + "<FragmentorFrom>80</FragmentorFrom><FragmentorTo>160</FragmentorTo><CEFrom>10</CEFrom><CETo>30</CETo><SampleIntroductionMethod>ManualInfusion</SampleIntroductionMethod><WorkListPath>" + home + "study.wkl</WorkListPath>"
+                + "<Methods><Method><MethodName>" + home + "methods/Template.m</MethodName><Polarity>Positive</Polarity><IonSource>ESI</IonSource><IonMode>ESI</IonMode></Method></Methods>"
+                + "<Compounds><Compound><CompoundName>Caffeine</CompoundName><Formula>C8H10N4O2</Formula><NominalMass>194.08</NominalMass><VialNumber>P1-A1</VialNumber><StudyGroups>G1</StudyGroups></Compound></Compounds>"
+                + "</OptParams></OptimizationInfo>");
+            using (OptimizerHomes.SpreadsheetProgram())
+            {
+                Assert.True(executor.StartOptimization(input, out error), error);
+                for (int i = 0; i < 900 && !events.Exists(e => e.Contains("StudyOperationEnded")); i++) System.Threading.Thread.Sleep(100);
+            }
+            new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
+            Assert.True(events.Last().Contains("Completed"), events.Last());
+            // The group's method, made from the template with the best transitions, is now the sample's method (the stand-in's
+            // product-ion scan shows its one peak at the scan's low end, so the compound's transition is the no-result one, 999 > 998).
+            string method = home + "out/S1/OptMethods/S1 - G1.m";
+            Assert.True(File.Exists(method + "/192_1.xml"));
+            SWkl_WorklistExecutionInfo info;
+            SWkl_JobData[] jobs = (SWkl_JobData[])new AgtPicWklDataManagerClass().LoadWorklist(home + "study.wkl", out info).m_pJobDataArray;
+            Assert.Equal(method, ((SWkl_SampleInfo[])jobs[0].m_pSampleInfo)[0].m_bstrAcqMethod);
         }
 
         [Fact]
