@@ -2,7 +2,8 @@
 // instrument attached. It keeps what it is told (loaded method with its device method files and method info, settings, device
 // configuration and resource properties, commands) and raises NotifyMsgChanges when a method is loaded or a single sample has run. The
 // modules of the instrument configuration report idle readings as their actuals (or the status values the engine was told),
-// the devices of the device image configuration an idle status.
+// the devices of the device image configuration an idle status. The drivers the module types name give the defaults of a device
+// method a method lacks and tell whether a method's settings are out of step with the module's configuration.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -42,12 +43,28 @@ namespace AgtVoyAcgEngLib
                 foreach (var kind in new[] { Tuple.Create("", CommonEnum.MethodType.eMethod, eventTypes.eDeviceMethodUpdated, "Method"),
                     Tuple.Create("_Pretreatment", CommonEnum.MethodType.ePretreatment, eventTypes.eDevicePretreatmentUpdated, "Pretreatment") })
                 {
-                    string file = Path.Combine(methodPath, id + kind.Item1 + ".xml");
-                    if (!File.Exists(file))
+                    string file = Path.Combine(methodPath, id + kind.Item1 + ".xml"), defaults = null;
+                    string[] inconsistency;
+                    if (kind.Item2 == CommonEnum.MethodType.eMethod && File.Exists(file) && Inconsistency(id, File.ReadAllText(file), out inconsistency))
+                        pbPretreatMigrated = true; // a method file out of step with the module's configuration
+                    if (kind.Item2 == CommonEnum.MethodType.eMethod && !File.Exists(file))
+                    {
+                        // A module whose method file the folder lacks: the method misses settings; asked to resolve them, the
+                        // engine takes the defaults of the module's driver (none when its module type names no driver).
+                        pbRCMethodMigrated |= !bResolveRCMethods;
+                        var driver = bResolveRCMethods ? Driver(id) as Agilent.RapidControl.ProcessInterfaces.IRCProcessIFMethod : null;
+                        if (driver != null)
+                            driver.GetDefaultMethodSettings(out defaults);
+                    }
+                    if (!File.Exists(file) && defaults == null)
                         continue;
-                    methodSettings[Key(id, kind.Item2)] = File.ReadAllText(file);
+                    methodSettings[Key(id, kind.Item2)] = defaults ?? File.ReadAllText(file);
                     Notify(kind.Item4, (int)kind.Item3, methodSettings[Key(id, kind.Item2)], id);
                 }
+            // Each configured module takes the method metadata file (<DevID>_MethodMetaData.xml) the folder holds for it.
+            foreach (string id in Directory.Exists(methodPath) ? ConfiguredModules().Keys : Enumerable.Empty<string>())
+                if (File.Exists(Path.Combine(methodPath, id + "_MethodMetaData.xml")))
+                    metaData[id] = File.ReadAllText(Path.Combine(methodPath, id + "_MethodMetaData.xml"));
             // The method's properties (info.xml) become its method info, as the method info reader reads them (kept where it can't).
             Agilent.MassSpectrometry.LCMSAcquisition.DravoVia.IDravoViaRW reader = new Agilent.MassSpectrometry.LCMSAcquisition.DravoVia.DravoViaRW();
             try
@@ -98,14 +115,52 @@ namespace AgtVoyAcgEngLib
             methodSettings = settings;
         }
 
-        /// <summary>Every device takes the settings it is sent, so none is out of step with a method.</summary>
+        /// <summary>The configured modules whose method file (&lt;DevID&gt;.xml) their driver finds out of step with the module's
+        /// configuration: ID, settings type, the driver's answer, the file's settings and the driver's account of what differs.</summary>
         public void GetDevicesInconsistent(string bstrMethodPath, out Array deviceIds, out Array settingsTypes, out Array inconsistencyResults, out Array methodSettings, out Array displayInfo)
         {
-            deviceIds = new string[0];
-            settingsTypes = new int[0];
-            inconsistencyResults = new int[0];
-            methodSettings = new string[0];
-            displayInfo = new string[0];
+            var found = new List<string[]>();
+            string[] inconsistency;
+            foreach (string id in Directory.Exists(bstrMethodPath) ? ConfiguredModules().Keys : Enumerable.Empty<string>())
+                if (File.Exists(Path.Combine(bstrMethodPath, id + ".xml")) && Inconsistency(id, File.ReadAllText(Path.Combine(bstrMethodPath, id + ".xml")), out inconsistency))
+                    found.Add(new[] { id, inconsistency[0], File.ReadAllText(Path.Combine(bstrMethodPath, id + ".xml")), inconsistency[1] });
+            deviceIds = found.Select(f => f[0]).ToArray();
+            settingsTypes = found.Select(f => CommonEnum.MethodType.eMethod).ToArray();
+            inconsistencyResults = found.Select(f => (Agilent.RapidControl.ProcessInterfaces.EConsistentMethod)Enum.Parse(typeof(Agilent.RapidControl.ProcessInterfaces.EConsistentMethod), f[1])).ToArray();
+            methodSettings = found.Select(f => f[2]).ToArray();
+            displayInfo = found.Select(f => f[3]).ToArray();
+        }
+
+        /// <summary>Whether the driver of a configured module finds its method settings out of step with the module's configuration
+        /// (its answer and account of what differs); a module whose driver can't tell is taken as in step.</summary>
+        static bool Inconsistency(string deviceId, string settings, out string[] inconsistency)
+        {
+            inconsistency = null;
+            var driver = Driver(deviceId) as Agilent.RapidControl.ProcessInterfaces.IRCProcessIFMethodResolution;
+            if (driver == null)
+                return false;
+            string account;
+            var answer = driver.IsConsistentMethod(settings, out account);
+            inconsistency = new[] { answer.ToString(), account };
+            return answer != Agilent.RapidControl.ProcessInterfaces.EConsistentMethod.Consistent;
+        }
+
+        /// <summary>The driver of a configured module (the process interface its RC module type names, beside the program when the name
+        /// is not rooted), set to the module's configuration; null when no RC module type names one.</summary>
+        static object Driver(string deviceId)
+        {
+            if (!File.Exists(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetAllRCDeviceXML()))
+                return null;
+            var config = new Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.FensaVanRW(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml());
+            Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.IVoyRCModuleType type;
+            config.GetRCConfigModuleType(deviceId, out type);
+            if (type == null || string.IsNullOrEmpty(type.ProcessIFAsm) || string.IsNullOrEmpty(type.ProcessIFObj))
+                return null;
+            object driver = Activator.CreateInstanceFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, type.ProcessIFAsm), type.ProcessIFObj).Unwrap();
+            string xml;
+            config.GetRCConfigXML(deviceId, out xml);
+            ((Agilent.RapidControl.ProcessInterfaces.IRCProcessIFBase)driver).SetConfigSettings(xml);
+            return driver;
         }
 
         /// <summary>The modules of the instrument configuration whose method file (&lt;DevID&gt;.xml, as the method pane writes it)

@@ -55,9 +55,34 @@ namespace Tests.P120
         public event Agilent.RapidControl.Types.LogEntryEventHandler LogEntry { add { } remove { } }
     }
 
-    /// <summary>The pump driver's configuration and method process interfaces: its options, a method's settings, the default ones, and its run time (none: no limit).</summary>
-    public class FakeDriver : IRCProcessIFMethod, IRCConfigIFBase, IRCConfigOptions, IRCProcessDeviceGroupRuntime
+    /// <summary>A pump's injector program (pretreatment) editor: a control that keeps the program it is handed.</summary>
+    public class FakePretreatUI : UserControl, Agilent.RapidControl.UI.PretreatInterfaces.IRCUIPretreatBase, Agilent.RapidControl.UI.PretreatInterfaces.IRCUIPretreatModifyState
     {
+        public string Settings;
+        public static FakePretreatUI Last;
+        bool dirty;
+        public FakePretreatUI() { Last = this; }
+        public event Agilent.RapidControl.Types.DirtyEventHandler DirtyEvent;
+        public bool IsDirty() { return dirty; }
+        public void SetReadOnlyMode(bool readOnly) { }
+        public void Edit(string settings) { Settings = settings; dirty = true; DirtyEvent?.Invoke(); }
+        public void SetConfigSettings(string s) { }
+        public void SetPretreatSettings(string s) { Settings = s; dirty = false; }
+        public void GetPretreatSettings(out string s) { s = Settings; }
+        public bool ValidatePretreatSettings() { return true; }
+        public void ShowHelp() { }
+    }
+
+    /// <summary>The pump driver's configuration and method process interfaces: its options, a method's settings, the default ones, and its run time (none: no limit).</summary>
+    public class FakeDriver : IRCProcessIFMethod, IRCConfigIFBase, IRCConfigOptions, IRCProcessDeviceGroupRuntime, IRCProcessIFMethodResolution
+    {
+        /// <summary>A flow of 99 is more than the configured pump gives: out of step with its configuration, resolved to 10.</summary>
+        public EConsistentMethod IsConsistentMethod(string s, out string inconsistencies)
+        {
+            inconsistencies = s.Contains("<Flow>99</Flow>") ? "Flow above the pump's maximum" : "";
+            return inconsistencies == "" ? EConsistentMethod.Consistent : EConsistentMethod.INCONSISTENT;
+        }
+        public void AutomaticallyResolveMethod(string s, out string resolved) { resolved = s.Replace("<Flow>99</Flow>", "<Flow>10</Flow>"); }
         public void GetDeviceRuntime(out double runtime, out string error) { runtime = 0; error = null; }
         public void SetConfigSettings(string s) { }
         public void GetDefaultConfigSettings(out string s) { s = "<p/>"; }
@@ -131,6 +156,32 @@ namespace Tests.P120
             return (ITallalorVoyConsolePane)pane;
         }
 
+        /// <summary>The customer's method iso.m: the default method's information and, unless null, the pump's flow.</summary>
+        string IsoMethod(string flow)
+        {
+            string method = Path.Combine(customer, "methods", "iso.m");
+            TestUtil.Write(Path.Combine(method, "info.xml"), File.ReadAllText(Path.Combine(customer, "methods", "default.m", "info.xml")));
+            if (flow != null)
+                TestUtil.Write(Path.Combine(method, "Pump_1.xml"), "<Method><Flow>" + flow + "</Flow></Method>");
+            return method;
+        }
+
+        /// <summary>Answers the boxes and dialogs the job opens over the form, in turn, with the given acts.</summary>
+        static Timer Answer(Form main, params Action<Form>[] acts)
+        {
+            int next = 0;
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Visible && !"answered".Equals(f.Tag));
+                if (d == null || next >= acts.Length) return;
+                d.Tag = "answered";
+                acts[next++](d);
+            };
+            timer.Start();
+            return timer;
+        }
+
         /// <summary>The command's answer (and its error) as the job leaves it.</summary>
         static void Run(ITallalorVoyConsolePane pane, string command, params object[] parameters)
         {
@@ -162,9 +213,7 @@ namespace Tests.P120
         [Fact]
         public void TheConsolesLoadCommandHandsAMethodsDeviceFileToItsEditor()
         {
-            string method = Path.Combine(customer, "methods", "iso.m");
-            TestUtil.Write(Path.Combine(method, "info.xml"), File.ReadAllText(Path.Combine(customer, "methods", "default.m", "info.xml")));
-            TestUtil.Write(Path.Combine(method, "Pump_1.xml"), "<Method><Flow>3</Flow></Method>");
+            string method = IsoMethod("3");
             Assert.Equal("True;<Method><Flow>3</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Load, method));
         }
 
@@ -241,9 +290,7 @@ namespace Tests.P120
         public void WithComplianceOnSavingOverAMethodKeepsTheOldOneAsAVersionInItsAuditTrail()
         {
             TestUtil.SetRegistry(acqKey, "ComplianceOn", 1);
-            string method = Path.Combine(customer, "methods", "iso.m");
-            TestUtil.Write(Path.Combine(method, "info.xml"), File.ReadAllText(Path.Combine(customer, "methods", "default.m", "info.xml")));
-            TestUtil.Write(Path.Combine(method, "Pump_1.xml"), "<Method><Flow>3</Flow></Method>");
+            string method = IsoMethod("3");
             Assert.Equal("True;True;", P037.RunTimeEstimatorTests.InHostProgram(CompliantSave, method));
             Assert.Contains("<Flow>3</Flow>", File.ReadAllText(Path.Combine(method, "Versions", "1", "Pump_1.xml")));
             Assert.Contains("<Flow>2</Flow>", File.ReadAllText(Path.Combine(method, "Pump_1.xml")));
@@ -287,9 +334,7 @@ namespace Tests.P120
         [Fact]
         public void ResetPutsBackTheLoadedSettingsAfterAnUnsavedEdit()
         {
-            string method = Path.Combine(customer, "methods", "iso.m");
-            TestUtil.Write(Path.Combine(method, "info.xml"), File.ReadAllText(Path.Combine(customer, "methods", "default.m", "info.xml")));
-            TestUtil.Write(Path.Combine(method, "Pump_1.xml"), "<Method><Flow>3</Flow></Method>");
+            string method = IsoMethod("3");
             Assert.Equal("True;<Method><Flow>3</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Reset, method));
         }
 
@@ -311,6 +356,135 @@ namespace Tests.P120
                 string reason;
                 ((IVoyCommand)pane).Execute(new CommandInfo { CommandID = "MethodPane.ResetMethod" }, false, out reason); // the console's Reset menu command
                 AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakeMethodUI.Last.Settings);
+            }
+        }
+
+        [Fact]
+        public void SaveAsWritesTheEditedMethodToTheFolderNamedInItsDialog()
+        {
+            string methods = Path.Combine(customer, "methods"), method = Path.Combine(methods, "iso.m");
+            TestUtil.Write(Path.Combine(method, "info.xml"), File.ReadAllText(Path.Combine(methods, "default.m", "info.xml")));
+            TestUtil.Write(Path.Combine(method, "Pump_1.xml"), "<Method><Flow>3</Flow></Method>");
+            Assert.Equal("True;True;", P037.RunTimeEstimatorTests.InHostProgram(SaveAs, method));
+            Assert.Contains("<Flow>4</Flow>", File.ReadAllText(Path.Combine(methods, "copy.m", "Pump_1.xml")));
+            Assert.Contains("<Flow>3</Flow>", File.ReadAllText(Path.Combine(method, "Pump_1.xml")));
+        }
+
+        static void SaveAs()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                FakeMethodUI.Last.Edit("<Method><Flow>4</Flow></Method>");
+                // The save dialog (part 122): the name "copy", then Save.
+                using (Answer(form, d =>
+                {
+                    var uc = (Control)TestUtil.Get(d, "m_FileDlg");
+                    ((ComboBox)TestUtil.Get(uc, "cmbFileName")).Text = "copy";
+                    TestUtil.Call(uc, "cmbFileName_TextUpdate", null, EventArgs.Empty);
+                    ((Button)TestUtil.Get(uc, "btnOpen")).PerformClick();
+                }))
+                    Run(pane, "SaveAsAcquisitionMethod");
+            }
+        }
+
+        [Fact]
+        public void LoadingAMethodThatLacksADevicesFileGivesTheDeviceItsDriverDefaultsOnceTheUserAgrees()
+        {
+            string method = IsoMethod(null);
+            Assert.Equal("True;<Method><Flow>0.5</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(LoadLacking, method));
+        }
+
+        static void LoadLacking()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                // The box naming the devices that take default settings: Yes.
+                using (Answer(form, box => box.DialogResult = DialogResult.Yes))
+                    Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakeMethodUI.Last.Settings);
+            }
+        }
+
+        [Fact]
+        public void LoadingAMethodOutOfStepWithTheInstrumentLetsTheUserResolveEachDevice()
+        {
+            string method = IsoMethod("99");
+            Assert.Equal("True;Flow above the pump's maximum <Method><Flow>0.5</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Resolve, method));
+        }
+
+        static void Resolve()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                string shown = null;
+                // The resolution dialog: the pump's tab shows what differs; its "set defaults", then Accept.
+                using (Answer(form, d =>
+                {
+                    Control tab = d.Controls.Find("txtInconsistencies", true)[0];
+                    shown = tab.Text + " ";
+                    while (tab.GetType().Name != "MethodResolutionControl") tab = tab.Parent;
+                    ((Button)TestUtil.Get(tab, "btnSetDefaults")).PerformClick();
+                    ((Button)TestUtil.Get(d, "btnAcceptChanges")).PerformClick();
+                }))
+                    Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                object engine = null;
+                new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().GetEngine("AcqEng", ref engine);
+                Array settings;
+                ((AgtVoyAcgEngLib.IAgtVoyAcqEng)engine).UploadMethodSettings(new[] { "Pump_1" }, new[] { Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.MethodType.eMethod }, out settings);
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + shown + settings.GetValue(0));
+            }
+        }
+
+        [Fact]
+        public void InLockedModeARunMakesTheEditorsReadOnlyUntilItEnds()
+        {
+            Assert.Equal("True False;False True", P037.RunTimeEstimatorTests.InHostProgram(LockedRun, null));
+        }
+
+        static void LockedRun()
+        {
+            using (var form = new Form())
+            {
+                var pane = (IVoyCommand)Show(form);
+                string reason;
+                pane.Execute(new CommandInfo { CommandID = "Console.LockedMode", Parameters = new object[] { true } }, false, out reason);
+                var run = new CommandInfo { CommandID = "SampleRunPane.RunSample" };
+                var newButton = (ToolStripButton)TestUtil.Get(pane, "newMethodTSButton");
+                foreach (var state in new[] { ExecutionState.Started, ExecutionState.Completed })
+                {
+                    pane.NotifyExecutionState(run, new CommandState { ExecutionState = state });
+                    AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + (state == ExecutionState.Completed ? ";" : "") + FakeMethodUI.Last.ReadOnly + " " + newButton.Enabled);
+                }
+            }
+        }
+
+        [Fact]
+        public void AMethodsInjectorProgramIsLoadedIntoItsEditorAndSavedAsEdited()
+        {
+            // The pump's module type names an injector program (pretreatment) editor too.
+            string catalog = Path.Combine(install, "Configuration", "System", "AllRCDeviceModuleTypes.xml");
+            TestUtil.WriteBoth(Path.Combine(install, @"Configuration\System\AllRCDeviceModuleTypes.xml"), File.ReadAllText(catalog).Replace("</MethodUIObj>", "</MethodUIObj><PretreatmentUIAsm>" +
+                new Uri(typeof(FakePretreatUI).Assembly.CodeBase).LocalPath + "</PretreatmentUIAsm><PretreatmentUIObj>" + typeof(FakePretreatUI).FullName + "</PretreatmentUIObj>"));
+            string method = IsoMethod("3");
+            TestUtil.Write(Path.Combine(method, "Pump_1_Pretreatment.xml"), "<Pretreatment><Step>draw</Step></Pretreatment>");
+            TestUtil.Write(Path.Combine(method, "Pump_1_MethodMetaData.xml"), "<MethodMetaData><PretreatmentSetting><Name>UseInjectorProgram</Name><Value>1</Value></PretreatmentSetting></MethodMetaData>");
+            Assert.Equal("True;<Pretreatment><Step>draw</Step></Pretreatment>True;", P037.RunTimeEstimatorTests.InHostProgram(Pretreat, method));
+            Assert.Contains("<Step>mix</Step>", File.ReadAllText(Path.Combine(method, "Pump_1_Pretreatment.xml")));
+        }
+
+        static void Pretreat()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakePretreatUI.Last.Settings);
+                FakePretreatUI.Last.Edit("<Pretreatment><Step>mix</Step></Pretreatment>");
+                Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
             }
         }
     }

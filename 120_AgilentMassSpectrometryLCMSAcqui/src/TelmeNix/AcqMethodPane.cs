@@ -3645,6 +3645,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             }
             finally
             {
+                m_IsStartup = false; // startup ends with Init: later loads are the user's
                 TallalorVoyTrace.TraceMe.Exit(1, methodName);
             }
         }
