@@ -332,6 +332,32 @@ namespace Tests.P120
             }
         }
         [Fact]
+        public void TheAuditTrailCommandStartsTheViewerOnTheLoadedMethod()
+        {
+            Assert.Equal("True;", P037.RunTimeEstimatorTests.InHostProgram(AuditTrail, IsoMethod("3")));
+            string viewer = null;
+            for (int i = 0; i < 100 && viewer == null; i++, System.Threading.Thread.Sleep(100))
+                viewer = Directory.GetDirectories("/proc").Where(d => File.Exists(d + "/cmdline")).FirstOrDefault(d =>
+                {
+                    try { string line = File.ReadAllText(d + "/cmdline"); return line.Contains("AgtAuditTrailViewer.exe") && line.Contains("iso.m"); }
+                    catch (IOException) { return false; }
+                });
+            Assert.NotNull(viewer);
+            System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(viewer))).Kill();
+        }
+
+        static void AuditTrail()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                string reason;
+                ((IVoyCommand)pane).Execute(new CommandInfo { CommandID = "MethodPane.LaunchAuditTrail" }, false, out reason); // the console's Tools > Audit Trail
+            }
+        }
+
+        [Fact]
         public void ResetPutsBackTheLoadedSettingsAfterAnUnsavedEdit()
         {
             string method = IsoMethod("3");

@@ -2324,7 +2324,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 
                     // create a process to run the Audit Trail Viewer if it exists
                     string assemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                    assemblyPath = Path.Combine(assemblyPath, "TallalorAuditTrailViewer.exe");
+                    assemblyPath = Path.Combine(assemblyPath, Globals.AUDITTRAIL_VIEWER_EXE);
                     if (File.Exists(assemblyPath))
                     {
                         startInfo.FileName = assemblyPath;
