@@ -48,9 +48,11 @@ namespace SCICDeviceDriver
                 param1 = setpoints[resourceName];
             else if (opcode == ACQ_OpCodes.ACQO_Initialize)
             {
-                // Initialized, the device reports its run state: 0, the state the adapter takes for a connected device.
+                // Initialized, the device reports its run state: 0, the state the adapter takes for a connected device; and, idle, its
+                // not-ready state: none.
                 object online = 0;
                 Set(0, "actual.ndr[runstate]", "VARIANT", 0, ref online);
+                Set(0, "actual.ndr[nrdystate]", "VARIANT", 0, ref online);
             }
             else if (opcode == ACQ_OpCodes.ACQO_InitializeRun)
             {

@@ -90,9 +90,11 @@ namespace Tests.P006
             {
                 // The homes are put back after each test: the engine shuts down against its own.
                 Homes();
+                var sampler = (ControlIF)((List<DeviceObj>)TestUtil.Get(Core, "devList")).Single(o => o.sResourceName == "ALS_1").ControlIF;
                 Core.ShutDown();
-                // Shut down, the logical instrument has terminated the devices.
+                // Shut down, the logical instrument has terminated the devices: the SCIC device and the sampler.
                 Assert.True(Device.Operations.Last().EndsWith(" ACQO_Terminate"), Device.Operations.Last());
+                Assert.Equal("TerminateDevice", sampler.Operations.Last());
             }
         }
 
@@ -290,18 +292,25 @@ namespace Tests.P006
             return noted;
         }
 
-        /// <summary>Runs the sample with the loaded method (run.m) into a new data file, as the engine's mass spectrometer makes it; returns the data file.</summary>
-        string RunSample()
+        /// <summary>Runs the sample into a new data file, as the engine's mass spectrometer makes it: alone with the loaded method (run.m), or as a
+        /// worklist's last sample with the method it names; returns the data file.</summary>
+        string RunSample(string method = "run.m", bool worklist = false)
         {
             lock (events)
                 events.Clear();
             string data = Path.Combine(TestUtil.TempDir(), "s1.d");
             Directory.CreateDirectory(Path.Combine(data, "AcqData"));
-            var run = System.Threading.Tasks.Task.Run(() => core.RunSingleSample("<SampleInfo>" + Field("Sample Name", "s1") + Field("Data File", data) +
-                Field("Sample Position", "P1-A1") + Field("Inj Vol (µl)", "2") + Field("Barcode", "") +
-                Field("Method", "run.m") + Field("Override DA Method", "") + Field("Comment", "") + Field("Method Type", "Acquisition Only") + "</SampleInfo>",
-                "<ExecInfo>" + string.Concat(new[] { "OperatorName=user", "RunType=0", "ReadyTimeOut=0.5", "AutoIncr=0", "OverWriteDataFile=1" }
-                .Select(p => "<Param><Name>" + p.Split('=')[0] + "</Name><Value>" + p.Split('=')[1] + "</Value></Param>")) + "</ExecInfo>", "", "user"));
+            string sample = "<SampleInfo>" + Field("Sample Name", "s1") + Field("Data File", data) + Field("Sample Position", "P1-A1") + Field("Inj Vol (µl)", "2") +
+                Field("Barcode", "") + Field("Method", method) + Field("Override DA Method", "") + Field("Comment", "") + Field("Method Type", "Acquisition Only") + "</SampleInfo>";
+            string exec = "<ExecInfo>" + string.Concat(new[] { "OperatorName=user", "RunType=0", "ReadyTimeOut=0.5", "AutoIncr=0", "OverWriteDataFile=1" }
+                .Select(p => "<Param><Name>" + p.Split('=')[0] + "</Name><Value>" + p.Split('=')[1] + "</Value></Param>")) + "</ExecInfo>";
+            var run = System.Threading.Tasks.Task.Run(() =>
+            {
+                if (worklist)
+                    core.RunWorklistSample(sample, exec, null, "user");
+                else
+                    core.RunSingleSample(sample, exec, "", "user");
+            });
             Assert.True(run.Wait(30000));
             return data;
         }
@@ -313,12 +322,13 @@ namespace Tests.P006
             string noted = Script("pre");
             bool missing, inconsistent;
             Assert.Equal(1, core.OnLoadMethod(Method("254", "pre.sh"), false, out missing, out inconsistent));
+            ControlIF sampler = Sampler;
+            int injections = sampler.Operations.Count(o => o == "PerformInjection P1-A1");
             string data = RunSample();
             Assert.Contains("SCP_Pre", File.ReadAllText(noted));
             Assert.NotNull(LastEvent(e => EventType(e) == (int)eventTypes.RUN_STARTED_EVENT, 10000));
             // Prepared on the devices, then the sampler (its driver made from the catalog) injects: the logical instrument's run thread.
-            ControlIF sampler = Sampler;
-            for (int waited = 0; waited < 10000 && !sampler.Operations.Contains("PerformInjection P1-A1"); waited += 50)
+            for (int waited = 0; waited < 10000 && sampler.Operations.Count(o => o == "PerformInjection P1-A1") == injections; waited += 50)
                 Thread.Sleep(50);
             Assert.True(Told("ACQO_InitializeRun"));
             Assert.Contains("InitializeDeviceForRun", sampler.Operations);
@@ -349,6 +359,23 @@ namespace Tests.P006
         }
 
         [Fact]
+        public void AWorklistSampleLoadsTheMethodItNamesAndEndsAfterItsStopTime()
+        {
+            // Nothing loaded by the host: the worklist's sample names its method, loaded for the run (the sampler's settings kept for the run's start).
+            string method = Method("254", stopTime: "0.01");
+            string data = RunSample(method, worklist: true);
+            string loaded;
+            core.GetLastMethodNameLoaded(out loaded);
+            Assert.Equal(method, loaded);
+            Assert.NotNull(LastEvent(e => EventType(e) == (int)eventTypes.WORKLIST_RUN_STARTED_EVENT, 0));
+            Assert.Null(LastEvent(e => EventType(e) == (int)eventTypes.RUN_STARTED_EVENT, 0));
+            XElement complete = LastEvent(e => EventType(e) == (int)CommonEnum.EventType.CONSTANT_RUN_STATE, 10000);
+            Assert.Equal((int)CommonEnum.RunState.STATE_FINISHED_OK, (int)complete.Element("EventState"));
+            // The method named is kept in the data file under its folder's name.
+            Assert.True(File.Exists(Path.Combine(data, "AcqData", "run.m", "info.xml")));
+        }
+
+        [Fact]
         public void ReadsTheActualsOfADeviceCommandsItAndAbortsTheRun()
         {
             object temperature = "37.5";
@@ -367,6 +394,32 @@ namespace Tests.P006
             bool running;
             core.IsRunning(out running);
             Assert.False(running);
+        }
+
+        [Fact]
+        public void AnswersARequestForADevicesRunStateAndTheInstrumentsStatus()
+        {
+            // The logical instrument answers a run state request itself, from the device's state; other requests go to the device.
+            string response;
+            core.DoRequestResponse("G1367_1", "RunState", out response);
+            Assert.Matches("^<RunState><State>[0-9]+</State></RunState>$", response);
+            // The instrument's status combines its devices' states: connected, ready and without error between runs.
+            var status = (ICombinedInstrumentStatus)core.GetInstrumentStatus();
+            Assert.DoesNotContain(status.StatusID, new[] { CombinedInstrumentStatus.Offline, CombinedInstrumentStatus.Error, CombinedInstrumentStatus.NotReady });
+            Assert.Equal(string.Empty, status.StatusReason);
+        }
+
+        [Fact]
+        public void ReadsADevicesResourcePropertiesAndRefusesAnUnknownDevice()
+        {
+            object temperature = "36.6";
+            device.Set(0, "actual.ndr[Temp]", "VARIANT", 0, ref temperature);
+            string[] ids = { "actual.ndr[Temp]" };
+            object[] values;
+            Assert.Equal(1, core.GetDeviceResourceProperty("G1367_1", "", ref ids, out values));
+            Assert.Equal("36.6", values.Single());
+            Assert.Equal(1, core.SetDeviceResourceProperty("G1367_1", "", ids, values));
+            Assert.Contains("VWD_1", Assert.ThrowsAny<Exception>(() => core.SetDeviceResourceProperty("VWD_1", "", ids, values)).Message);
         }
     }
 }
