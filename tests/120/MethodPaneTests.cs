@@ -242,23 +242,17 @@ namespace Tests.P120
         {
             string pdf = (string)AppDomain.CurrentDomain.GetData("in");
             using (var form = new Form())
-            using (var timer = new Timer { Interval = 500 })
             {
                 var pane = Show(form);
                 FakeMethodUI.Last.Edit("<Method><Flow>2</Flow></Method>");
                 // The report options dialog, once shown: PDF output to the test's file, then OK.
-                timer.Tick += (s, e) =>
+                using (Answer(form, d =>
                 {
-                    Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ReportOptionsUI");
-                    if (d == null)
-                        return;
-                    timer.Stop();
                     ((RadioButton)TestUtil.Get(d, "rdoPdfFile")).Checked = true;
                     ((TextBox)TestUtil.Get(d, "txtPdfFile")).Text = pdf;
                     ((Button)TestUtil.Get(d, "btnOk")).PerformClick();
-                };
-                timer.Start();
-                Run(pane, "GenerateReport");
+                }))
+                    Run(pane, "GenerateReport");
                 for (int i = 0; i < 300 && !File.Exists(pdf); i++)
                     System.Threading.Thread.Sleep(100);
                 System.Threading.Thread.Sleep(500);
@@ -367,20 +361,14 @@ namespace Tests.P120
         static void Reset()
         {
             using (var form = new Form())
-            using (var timer = new Timer { Interval = 300 })
             {
                 var pane = Show(form);
                 Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
                 FakeMethodUI.Last.Edit("<Method><Flow>9</Flow></Method>");
-                // The confirmation box, once shown: Yes.
-                timer.Tick += (s, e) =>
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
-                    if (box != null) { timer.Stop(); box.DialogResult = DialogResult.Yes; }
-                };
-                timer.Start();
                 string reason;
-                ((IVoyCommand)pane).Execute(new CommandInfo { CommandID = "MethodPane.ResetMethod" }, false, out reason); // the console's Reset menu command
+                // The confirmation box, once shown: Yes.
+                using (Answer(form, box => box.DialogResult = DialogResult.Yes))
+                    ((IVoyCommand)pane).Execute(new CommandInfo { CommandID = "MethodPane.ResetMethod" }, false, out reason); // the console's Reset menu command
                 AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakeMethodUI.Last.Settings);
             }
         }

@@ -5,13 +5,9 @@ namespace Infragistics.Win.UltraWinGrid
 {
     public class FilterCondition
     {
-        public FilterCondition(FilterComparisionOperator comparisionOperator, object compareValue)
-        {
-            ComparisionOperator = comparisionOperator;
-            CompareValue = compareValue;
-        }
+        /// <summary>The callers' one operator, Equals.</summary>
+        public FilterCondition(FilterComparisionOperator comparisionOperator, object compareValue) { CompareValue = compareValue; }
 
-        public FilterComparisionOperator ComparisionOperator { get; private set; }
         public object CompareValue { get; private set; }
 
         internal bool Passes(object value)

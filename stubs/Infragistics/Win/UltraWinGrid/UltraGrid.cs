@@ -592,11 +592,8 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal void OnCellChange(UltraGridCell cell) { CellChange?.Invoke(this, new CellEventArgs(cell)); }
 
-        /// <summary>Raised when a cell is double-clicked.</summary>
+        /// <summary>Raised when a cell is double-clicked (the grid takes no double-click: never raised).</summary>
         public event DoubleClickCellEventHandler DoubleClickCell;
-
-        /// <summary>Double-clicks a cell, as the user does.</summary>
-        public void PerformCellDoubleClick(UltraGridCell cell) { DoubleClickCell?.Invoke(this, new DoubleClickCellEventArgs(cell)); }
 
         /// <summary>Raised after the user changed the sort of a band (the grid sorts by code only: never raised).</summary>
         public event BandEventHandler AfterSortChange;
