@@ -220,15 +220,19 @@ namespace Tests.P006
         }
 
         [Fact]
-        public void TheDetectorsLoadedSetPointIsReadBack()
+        public void TheDetectorsSetPointIsReadBackAfterAMethodLoadAndAfterASet()
         {
             bool missing, inconsistent;
             Assert.Equal(1, core.OnLoadMethod(Method("280"), false, out missing, out inconsistent));
             object setpoint = new AGTPICSYSSERVICESLib.MethodIMO(85);
             core.GetSCICSetPointIMO("G1367_1", ref setpoint);
             Assert.Equal("280", ((HpChemIfc.IChemDataAccess)setpoint).Get("reg[setpoint].obj[1].ndr[Wavelength]", "VARIANT", 0));
-            // A set-point handed in goes down without its type: the adapter (116) refuses it.
-            Assert.ThrowsAny<Exception>(() => ((AgtVoyAcgEngCore)core).SetSCICSetPointsIMO("G1367_1", setpoint));
+            object wavelength = "254";
+            ((HpChemIfc.IChemDataAccess)setpoint).Set(0, "reg[setpoint].obj[1].ndr[Wavelength]", "VARIANT", 0, ref wavelength);
+            ((AgtVoyAcgEngCore)core).SetSCICSetPointsIMO("G1367_1", setpoint);
+            object readBack = new AGTPICSYSSERVICESLib.MethodIMO(85);
+            core.GetSCICSetPointIMO("G1367_1", ref readBack);
+            Assert.Equal("254", ((HpChemIfc.IChemDataAccess)readBack).Get("reg[setpoint].obj[1].ndr[Wavelength]", "VARIANT", 0));
         }
 
         [Fact]

@@ -384,15 +384,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                         return;
                     }
 
-                    // A null time table is ignored without error. A non-IChemDataAccess object is
-                    // passed on as null to O_SetSetPoint.
+                    // A null time table is ignored without error. A non-IChemDataAccess object makes
+                    // the Get below throw, so the error goes through the inner handler.
                     if (timeTableIF != null)
                     {
                         try
                         {
                             SCICObj = timeTableIF as HpChemIfc.IChemDataAccess;
-                            // CordID, outParam and retVal stay null; the results of the operation
-                            // are not inspected.
+                            // As on a method load, the set-point's "objtype", as text, tells the device its
+                            // type; outParam and retVal stay null, the results of the operation are not inspected.
+                            CordID = System.Convert.ToInt32(((HpChemIfc.IChemDataAccess)SCICObj).Get("objtype", "VARIANT", 0)).ToString();
                             logicalCotrl.DoOperation(sResource_ID, CommonEnum.OpCode.O_SetSetPoint,
                                                      ref SCICObj, ref CordID, ref outParam, ref retVal);
                         }
