@@ -44,8 +44,9 @@ namespace AgtVoyAcgEngLib
                     Tuple.Create("_Pretreatment", CommonEnum.MethodType.ePretreatment, eventTypes.eDevicePretreatmentUpdated, "Pretreatment") })
                 {
                     string file = Path.Combine(methodPath, id + kind.Item1 + ".xml"), defaults = null;
-                    string[] inconsistency;
-                    if (kind.Item2 == CommonEnum.MethodType.eMethod && File.Exists(file) && Inconsistency(id, File.ReadAllText(file), out inconsistency))
+                    Agilent.RapidControl.ProcessInterfaces.EConsistentMethod answer;
+                    string account;
+                    if (kind.Item2 == CommonEnum.MethodType.eMethod && File.Exists(file) && Inconsistency(id, File.ReadAllText(file), out answer, out account))
                         pbPretreatMigrated = true; // a method file out of step with the module's configuration
                     if (kind.Item2 == CommonEnum.MethodType.eMethod && !File.Exists(file))
                     {
@@ -119,29 +120,31 @@ namespace AgtVoyAcgEngLib
         /// configuration: ID, settings type, the driver's answer, the file's settings and the driver's account of what differs.</summary>
         public void GetDevicesInconsistent(string bstrMethodPath, out Array deviceIds, out Array settingsTypes, out Array inconsistencyResults, out Array methodSettings, out Array displayInfo)
         {
-            var found = new List<string[]>();
-            string[] inconsistency;
+            var found = new List<Tuple<string, Agilent.RapidControl.ProcessInterfaces.EConsistentMethod, string, string>>();
             foreach (string id in Directory.Exists(bstrMethodPath) ? ConfiguredModules().Keys : Enumerable.Empty<string>())
-                if (File.Exists(Path.Combine(bstrMethodPath, id + ".xml")) && Inconsistency(id, File.ReadAllText(Path.Combine(bstrMethodPath, id + ".xml")), out inconsistency))
-                    found.Add(new[] { id, inconsistency[0], File.ReadAllText(Path.Combine(bstrMethodPath, id + ".xml")), inconsistency[1] });
-            deviceIds = found.Select(f => f[0]).ToArray();
+            {
+                string file = Path.Combine(bstrMethodPath, id + ".xml");
+                Agilent.RapidControl.ProcessInterfaces.EConsistentMethod answer;
+                string account;
+                if (File.Exists(file) && Inconsistency(id, File.ReadAllText(file), out answer, out account))
+                    found.Add(Tuple.Create(id, answer, File.ReadAllText(file), account));
+            }
+            deviceIds = found.Select(f => f.Item1).ToArray();
             settingsTypes = found.Select(f => CommonEnum.MethodType.eMethod).ToArray();
-            inconsistencyResults = found.Select(f => (Agilent.RapidControl.ProcessInterfaces.EConsistentMethod)Enum.Parse(typeof(Agilent.RapidControl.ProcessInterfaces.EConsistentMethod), f[1])).ToArray();
-            methodSettings = found.Select(f => f[2]).ToArray();
-            displayInfo = found.Select(f => f[3]).ToArray();
+            inconsistencyResults = found.Select(f => f.Item2).ToArray();
+            methodSettings = found.Select(f => f.Item3).ToArray();
+            displayInfo = found.Select(f => f.Item4).ToArray();
         }
 
         /// <summary>Whether the driver of a configured module finds its method settings out of step with the module's configuration
         /// (its answer and account of what differs); a module whose driver can't tell is taken as in step.</summary>
-        static bool Inconsistency(string deviceId, string settings, out string[] inconsistency)
+        static bool Inconsistency(string deviceId, string settings, out Agilent.RapidControl.ProcessInterfaces.EConsistentMethod answer, out string account)
         {
-            inconsistency = null;
+            answer = Agilent.RapidControl.ProcessInterfaces.EConsistentMethod.Consistent;
+            account = null;
             var driver = Driver(deviceId) as Agilent.RapidControl.ProcessInterfaces.IRCProcessIFMethodResolution;
-            if (driver == null)
-                return false;
-            string account;
-            var answer = driver.IsConsistentMethod(settings, out account);
-            inconsistency = new[] { answer.ToString(), account };
+            if (driver != null)
+                answer = driver.IsConsistentMethod(settings, out account);
             return answer != Agilent.RapidControl.ProcessInterfaces.EConsistentMethod.Consistent;
         }
 
