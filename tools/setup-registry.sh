@@ -19,8 +19,10 @@ VERSION_KEY="$(const '050_*/src/CommonControls/LansaLio/Globals.cs' VersionFullP
 # Part 089: the product key its configuration dialog opens by default (the Acq key's sibling named by its resource IDS_DEFAULT_SOFTWARE).
 P089_KEY="${ACQ_KEY%\\*}\\$(sed -n '/"IDS_DEFAULT_SOFTWARE"/{n;s/.*<value>\(.*\)<\/value>.*/\1/p}' "$ROOT"/089_*/src/Properties/Resources.resx)"
 
-# ship PART SOURCE DEST [cp options]: copies a part's shipped file or folder into run/ when the part has it.
-ship() { local src; src=$(ls -d "$ROOT"/$1_*/config/$2 2>/dev/null | head -1 || true); [ -n "$src" ] || return 0; mkdir -p "$3"; cp -r ${4:-} "$src" "$3"; }
+# ship PART SOURCE DEST [-n]: copies a part's shipped file or folder into run/ when the part has it (-n: keeps the files there);
+# a folder of DEST that is a link (one of two names, below) takes the files into the folder it names.
+ship() { local src; src=$(ls -d "$ROOT"/$1_*/config/$2 2>/dev/null | head -1 || true); [ -n "$src" ] || return 0; mkdir -p "$3"
+  (cd "$(dirname "$src")" && tar cf - "$(basename "$src")") | tar xf - -C "$3" --keep-directory-symlink ${4:+--skip-old-files}; }
 
 mkdir -p "$RUN/InstallHome" "$RUN/CustomerHome/Instr/default" "$RUN/QuantHome" "$RUN/CustomerHome/Data"
 
@@ -66,7 +68,7 @@ if [ -f "$ROOT/bin/QuantConsole.exe" ]; then mkdir -p "$RUN/QuantHome/bin"; cp "
 
 # Part 001: the method export's template for the MS device, read from <Home>ReportTemplates\acquisitionmethod\xml\<UI language>\ (a backslash name,
 # which Mono takes literally in File.Exists and as separators when loading: both forms), for the invariant and English UI languages.
-for LNG in IVL ENU; do for T in "$RUN/InstallHome/ReportTemplates\\acquisitionmethod\\xml\\$LNG\\QTOF_export.xsl" "$RUN/InstallHome/ReportTemplates/acquisitionmethod/xml/$LNG/QTOF_export.xsl"; do
+for LNG in IVL ENU; do for T in "$RUN/InstallHome/ReportTemplates\\acquisitionmethod\\xml\\$LNG\\QTOF_export.xsl" "$RUN/InstallHome/ReportTemplates/acquisitionmethod/xml/ENU/QTOF_export.xsl"; do
   mkdir -p "$(dirname "$T")"; cp "$ROOT"/001_*/config/ReportTemplates/acquisitionmethod/xml/QTOF_export.xsl "$T"; done; done
 
 # Part 038: the preset chemical data dictionary, read from <CustomerHome>/ChemicalDataDictionary/preset/B.06.00, kept if present.
@@ -113,7 +115,6 @@ for D in "$ROOT"/043_*/config/Configuration/DA_Operations/* "$ROOT"/115_*/config
 
 # Part 105: the study creators, read from <CustomerHome>/Configuration\study_creators\ (one backslash-named folder under Mono: a link to the real one), in the folder of the installed UI language.
 L="$RUN/CustomerHome/Configuration\\study_creators\\"; [ -e "$L" ] || ln -s "$RUN/CustomerHome/Configuration/study_creators" "$L"
-for LNG in IVL ENU; do ship 090 Configuration/study_creators/StudyWizard/enu/StudyCreator.xml "$RUN/CustomerHome/Configuration/study_creators/StudyWizard/$LNG/" -n; done
 
 # Part 063: the optimizer's run parameters, read from <CustomerHome>configuration\Optimizer (lower case, as the code names it), and its method and report templates, read from <Home>Schemas\QQQ\Optimizer (replaced: they follow the build).
 ship 063 Configuration/Optimizer/. "$RUN/CustomerHome/configuration/Optimizer/"
@@ -143,6 +144,21 @@ mkdir -p "$RUN/CustomerHome/worklist_import"
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.
 SCFG="$RUN/CustomerHome/configuration/system/default/script_config.xml"
 [ -f "$SCFG" ] || { mkdir -p "$(dirname "$SCFG")"; echo "<ScriptConfig><Timeout>${SCRIPT_TIMEOUT:-300}</Timeout></ScriptConfig>" > "$SCFG"; }
+
+# Windows takes folder names whatever their case; Mono does not (MONO_IOMAP maps backslashes only). Folders made above under
+# names that differ only in case become one: the others' files move into the first (those already there kept), and each other
+# name becomes a link to it. The names the code uses beside the shipped one are links too, and so is the folder of Mono's UI
+# language (IVL) to the shipped language folder, so that a program that writes one and another that reads the other meet.
+one_folder() { local d="$1" t; for t in "$(dirname "$d")"/*; do
+  [ "$t" != "$d" ] && [ "${t,,}" = "${d,,}" ] || continue
+  if [ -d "$t" ] && [ ! -L "$t" ]; then cp -a -n "$t/." "$d/"; rm -rf "$t"; fi
+  [ -e "$t" ] || [ -L "$t" ] || ln -s "$(basename "$d")" "$t"; done; }
+while D=$(find "$RUN" -mindepth 1 -type d | LC_ALL=C sort -f | awk '{k=tolower($0)} k==p{print d; exit} {p=k; d=$0}') && [ -n "$D" ]; do one_folder "$D"; done
+link() { [ -d "$1/$2" ] && [ ! -L "$1/$2" ] && { cp -a -n "$1/$2/." "$1/$3/"; rm -rf "${1:?}/$2"; }; [ -e "$1/$2" ] || ln -s "$3" "$1/$2"; }
+mkdir -p "$RUN/CustomerHome/appstore"; link "$RUN/CustomerHome" AppStore appstore
+link "$RUN/InstallHome/schemas" Default default
+for C in "$RUN"/CustomerHome/Configuration/study_creators/*/; do for L in "$C"[Ee][Nn][Uu]; do [ -d "$L" ] && ! [ -L "$L" ] && link "${C%/}" IVL "$(basename "$L")"; done; done
+link "$RUN/InstallHome/ReportTemplates/acquisitionmethod/xml" IVL ENU
 
 # One line a value: key path <TAB> value name <TAB> s (string) | d (dword) <TAB> data
 VALUES="$ACQ_KEY	Home	s	$RUN/InstallHome

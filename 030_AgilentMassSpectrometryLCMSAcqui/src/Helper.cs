@@ -159,9 +159,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Extensions
             }
             else if (keyInfo is IRCKeyIdentificationString)
             {
-                // Any string is accepted as it is, so this branch never sets isValidValue and the
-                // method returns false with an empty error message and a value set.
+                // Any string is accepted as it is.
                 value = new StringValue() { ID = keyInfo.ID, Value = stringValue };
+                isValidValue = true;
             }
             else
             {

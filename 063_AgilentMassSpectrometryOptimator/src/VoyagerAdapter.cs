@@ -755,12 +755,12 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
             // Engines
             if (m_AcqEngine != null)
             {
-                Marshal.ReleaseComObject(m_AcqEngine);
+                if (Marshal.IsComObject(m_AcqEngine)) Marshal.ReleaseComObject(m_AcqEngine);
                 m_AcqEngine = null;
             }
             if (m_engLauncher != null)
             {
-                Marshal.ReleaseComObject(m_engLauncher);
+                if (Marshal.IsComObject(m_engLauncher)) Marshal.ReleaseComObject(m_engLauncher);
                 m_engLauncher = null;
             }
 

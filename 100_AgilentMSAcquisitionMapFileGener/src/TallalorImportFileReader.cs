@@ -265,7 +265,7 @@ namespace Agilent.MSAcquisition.MapFileGenerator
                 excelManager.UserControl = false;
                 excelManager.Workbooks.Close();
                 excelManager.Quit();
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelManager);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(excelManager)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelManager);
                 excelManager = null;
 
                 // A workbook where every sheet is empty gives null, so GetWorksheets reports 0.
@@ -385,16 +385,16 @@ namespace Agilent.MSAcquisition.MapFileGenerator
 
                     // Each cell Range is released inside the loop to keep COM references from
                     // building up across wide sheets.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(xlRange);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(xlRange)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlRange);
                 }
 
                 workbook.Close(false, excelFile, Type.Missing);
                 excelManager.UserControl = false;
                 excelManager.Workbooks.Close();
                 excelManager.Quit();
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelManager);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(workbook);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(worksheet); 
+                if (System.Runtime.InteropServices.Marshal.IsComObject(excelManager)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelManager);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(workbook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(workbook);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(worksheet)) System.Runtime.InteropServices.Marshal.ReleaseComObject(worksheet); 
                 excelManager = null;
 
                 return RemoveBlankColumnNames(worksheetsList);

@@ -1,6 +1,7 @@
 // Stand-in for the worklist data manager (a COM server), its jobs: a created worklist starts with the standard sample
-// columns; samples and scripts are added as jobs (IDs from 1, one batch), each sample with its run state, and the
-// worklist is saved as an XML file of its columns, execution information and jobs.
+// columns, which stay when it is closed (closing empties its jobs and execution information); samples and scripts are
+// added as jobs (IDs from 1, one batch), each sample with its run state, and the worklist is saved as an XML file of
+// its columns, execution information and jobs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -52,6 +53,7 @@ namespace AGTPICWORKLISTLib
         public void CreateWorklist(string templateFile)
         {
             CloseWorklist();
+            attributes.Clear(); orders.Clear(); shown.Clear(); widths.Clear();
             foreach (var column in SystemColumns)
             {
                 var info = new SWkl_AttributeInfo { m_bstrAttrSystemName = column.Item1, m_bstrAttrHeaderName = column.Item2, m_varDefaultDataValue = string.Empty };
@@ -65,7 +67,6 @@ namespace AGTPICWORKLISTLib
         public void CloseWorklist()
         {
             jobs.Clear();
-            attributes.Clear(); orders.Clear(); shown.Clear(); widths.Clear();
             WorklistExecutionInfo = default(SWkl_WorklistExecutionInfo);
         }
 

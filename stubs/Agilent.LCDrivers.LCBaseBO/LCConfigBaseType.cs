@@ -1,4 +1,5 @@
-// Stand-in for the LC base business objects' configuration base (outside code): the external contacts board flag and the LC capability.
+// Stand-in for the LC base business objects' configuration base (outside code): the external contacts board flag, the connection to the module
+// and the LC capability.
 using Agilent.DriverBase.DriverBaseBO;
 
 namespace Agilent.LCDrivers.LCBaseBO
@@ -23,6 +24,27 @@ namespace Agilent.LCDrivers.LCBaseBO
                     OnPropertyChanged("IsExternalContactsBoardInstalled");
                 }
             }
+        }
+
+        /// <summary>How the module is reached (connection type, host name or IP address), as its configuration XML keeps it.</summary>
+        public Serializer.ConnectionInfoType ConnectionInfo { get; set; }
+
+        protected override void OnCopyFrom(IBusinessObject src)
+        {
+            base.OnCopyFrom(src);
+            ConnectionInfo = ((LCConfigBaseType)src).ConnectionInfo;
+        }
+
+        protected override void OnCopyFromSerializer(object serObj)
+        {
+            base.OnCopyFromSerializer(serObj);
+            ConnectionInfo = ((Serializer.LCConfigBaseType)serObj).ConnectionInfo;
+        }
+
+        protected override void OnCopyToSerializer(object serObj)
+        {
+            base.OnCopyToSerializer(serObj);
+            ((Serializer.LCConfigBaseType)serObj).ConnectionInfo = ConnectionInfo;
         }
 
         public LCDeviceCapabilityBaseType LCDeviceCapability

@@ -1,5 +1,5 @@
-// Stand-in for the RC driver framework's auto-configuration resolver (outside code): writes the detected module's serial number into the
-// configuration; drivers add their options and configuration queries.
+// Stand-in for the RC driver framework's auto-configuration resolver (outside code): writes the detected module's serial number and, for an LC
+// module, the connection it answered at into the configuration; drivers add their options and configuration queries.
 using System;
 using Agilent.DriverBase.DriverBaseBO;
 
@@ -27,6 +27,9 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             var module = autoConfigResult.MainModuleConfigResult;
             if (module != null && !string.IsNullOrEmpty(module.SerialNumber))
                 config.SerialNumber = module.SerialNumber;
+            var lcConfig = config as Agilent.LCDrivers.LCBaseBO.LCConfigBaseType;
+            if (lcConfig != null && autoConfigResult.ConnectionInfo != null)
+                lcConfig.ConnectionInfo = autoConfigResult.ConnectionInfo;
         }
     }
 }

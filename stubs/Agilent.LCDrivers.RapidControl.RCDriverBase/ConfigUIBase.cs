@@ -1,11 +1,13 @@
 // Stand-in for the RC driver framework's configuration UI base (outside code): the configuration business object, made for the module type when the
-// control is made, and the settings the host hands in and takes back.
+// control is made, and the settings the host hands in, checks and takes back (the host's configuration control), with the driver's help.
+using System.Windows.Forms;
 using Agilent.DriverBase.DriverBaseBO;
 using Agilent.LCDrivers.LCBaseBO;
+using Agilent.RapidControl.UI.ConfigInterfaces;
 
 namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 {
-    public abstract class ConfigUIBase : DriverUIBase
+    public abstract class ConfigUIBase : DriverUIBase, IRCUIConfigControl
     {
         private IGenericLCConfigBO m_configBO;
 
@@ -34,6 +36,18 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
         {
             ValidateChildren();
             configSettings = ConfigBO.Serialize();
+        }
+
+        /// <summary>The controls' own checks of what the user typed.</summary>
+        public bool ValidateConfigSettings()
+        {
+            return ValidateChildren();
+        }
+
+        /// <summary>The topic of the driver's help file that the control named.</summary>
+        public void ShowHelp()
+        {
+            Help.ShowHelp(this, HelpFile, HelpNavigator.Topic, HelpTopic);
         }
 
         internal abstract void OnConfigSet();

@@ -81,8 +81,13 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             return UIBinding.Create(parent, dataMember);
         }
 
+        protected string HelpFile { get; private set; }
+        protected string HelpTopic { get; private set; }
+
         protected void InitHelp(HelpProvider helpProvider, string helpFile, string topic)
         {
+            HelpFile = helpFile;
+            HelpTopic = topic;
             UIBinding.InitHelp(helpProvider, helpFile, topic);
         }
 

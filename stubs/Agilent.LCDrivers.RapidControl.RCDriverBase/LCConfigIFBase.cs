@@ -9,7 +9,7 @@ using Agilent.RapidControl.DataInterfaces;
 
 namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 {
-    public abstract class LCConfigIFBase<TConfigBO> : DriverIFBase, IRCConfigIFBase, IRCConfigIFAutoCFGBase
+    public abstract class LCConfigIFBase<TConfigBO> : DriverIFBase, IRCConfigIFBase, IRCConfigIFAutoCFGBase, System.IDisposable
         where TConfigBO : class, IGenericLCConfigBO
     {
         private TConfigBO m_configBO;
@@ -72,6 +72,13 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
         protected virtual int[] GetKeySlots()
         {
             return null;
+        }
+
+        /// <summary>Lets go of the configuration the interface holds (a host disposes the interfaces it made).</summary>
+        public void Dispose()
+        {
+            m_configBO = null;
+            m_traceImpl = null;
         }
 
         protected virtual IAutoConfigResolver GetAutoConfigResolver()

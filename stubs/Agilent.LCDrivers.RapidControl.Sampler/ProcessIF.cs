@@ -1,16 +1,43 @@
 // Stand-in for the LC autosampler driver's process interface (outside code): its configuration and method resources (see SamplerKeys);
-// a method is consistent when it names only the sampler's keys.
+// a method is consistent when it names only the sampler's keys; a position ("P<plate>-<row letter><column>") must lie on its configured plates
+// and an injection volume within its limits (a bad one is refused without a text of its own, a malformed position with a FormatException).
 using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using Agilent.LCDrivers.RapidControl.RCDriverBase;
 using Agilent.RapidControl.ProcessInterfaces;
 
 namespace Agilent.LCDrivers.RapidControl.Sampler
 {
-    public class ProcessIF : RCKeyValueProcessIF, IRCProcessIFMethodResolution
+    public class ProcessIF : RCKeyValueProcessIF, IRCProcessIFMethodResolution, IRCProcessIFAutosampler
     {
         protected override RCKeyValueBase[] DefineKeys(string containerID)
         {
             return SamplerKeys.Define(containerID, null);
+        }
+
+        public bool ValidateVial(string deviceId, string vial, out string errorString)
+        {
+            Match position = Regex.Match(vial ?? string.Empty, "^P([0-9]+)-([A-Z])([0-9]+)$");
+            if (!position.Success)
+                throw new FormatException("Not a sample position: " + vial);
+            int plate = int.Parse(position.Groups[1].Value, CultureInfo.InvariantCulture), row = position.Groups[2].Value[0] - 'A' + 1,
+                column = int.Parse(position.Groups[3].Value, CultureInfo.InvariantCulture);
+            errorString = string.Empty;
+            return plate >= 1 && plate <= ConfigValue("Tray_PlateCount") && row <= ConfigValue("Tray_PlateRows") && column >= 1 && column <= ConfigValue("Tray_PlateColumns");
+        }
+
+        public bool ValidateInjectionVolume(string deviceId, double volume, string vial, out string errorString)
+        {
+            errorString = string.Empty;
+            return CheckSampleValue("InjectionVolume", volume).Length == 0;
+        }
+
+        /// <summary>An injection volume lies within the sampler's limits.</summary>
+        protected override string CheckSampleValue(string keyID, double value)
+        {
+            double minimum = ConfigValue("Capabilities_MinimumInjectionVolume"), maximum = ConfigValue("Capabilities_MaximumInjectionVolume");
+            return value >= minimum && value <= maximum ? string.Empty : string.Format(CultureInfo.InvariantCulture, "The injection volume must lie between {0} and {1} µL.", minimum, maximum);
         }
 
         public EConsistentMethod IsConsistentMethod(string methodSettings, out string inconsistencies)

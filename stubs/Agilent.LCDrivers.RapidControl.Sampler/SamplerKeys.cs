@@ -12,9 +12,13 @@ namespace Agilent.LCDrivers.RapidControl.Sampler
             switch (containerID)
             {
                 case RCKeyValueDriverIF.ConfigContainer:
-                    return ModuleConfig(moduleType).Concat(new RCKeyValueBase[] { Bool("Capabilities_IsSampleFlushOutFactorSupported", false) }).ToArray();
+                    return ModuleConfig(moduleType).Concat(new RCKeyValueBase[] { Bool("Capabilities_IsSampleFlushOutFactorSupported", false),
+                        Double("Capabilities_MinimumInjectionVolume", 0.1), Double("Capabilities_MaximumInjectionVolume", 100),
+                        Int("Tray_PlateCount", 2), Int("Tray_PlateRows", 8), Int("Tray_PlateColumns", 12) }).ToArray();
                 case RCKeyValueDriverIF.MethodContainer:
                     return MethodTimes().Concat(new RCKeyValueBase[] { Double("InjectionVolume", 1.0) }).ToArray();
+                case RCKeyValueDriverIF.SampleContainer:
+                    return new[] { Double("InjectionVolume", 1.0) };
                 case RCKeyValueDriverIF.PretreatmentContainer:
                     return new[] { Table("TimeTable", Kind("Draw", String("Volume_Mode", "Default"), Double("Volume_Value", 0), String("Source", string.Empty), String("Location", string.Empty)),
                                                     Kind("Inject"), Kind("Wait", Double("Time", 0)), Kind("Comment", String("Comment", string.Empty))) };

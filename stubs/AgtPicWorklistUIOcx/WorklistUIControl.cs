@@ -1,7 +1,7 @@
 // Stand-in for the worklist editor ActiveX control (registered under the ProgID agtpicworklistui.WorklistUIControl):
 // a grid of the worklist's samples, one row a sample and one column a child element of its Sample element in the
 // worklist file (an XML document, as the worklist data manager reads it). It opens templates and worklists, saves,
-// tells whether the worklist changed, is complete (consistent) and ready to run (its data files exist), offers the
+// tells whether the worklist changed, is complete (consistent) and ready to run (holds a sample), offers the
 // editing actions its context allows, and follows a run through the events its host forwards.
 using System;
 using System.Data;
@@ -123,11 +123,10 @@ namespace AgtPicWorklistUIOcx
                 && Samples.Rows.Cast<DataRow>().All(r => !string.IsNullOrWhiteSpace(r[DataFileColumn] as string));
         }
 
-        /// <summary>Ready to run when consistent, holding a sample, and each data file (a file or a data folder) exists.</summary>
+        /// <summary>Ready to run when consistent and holding a sample (the run makes the data files).</summary>
         public bool PreRunValidate()
         {
-            return IsConsistent() && Samples.Rows.Count > 0
-                && Samples.Rows.Cast<DataRow>().All(r => File.Exists((string)r[DataFileColumn]) || Directory.Exists((string)r[DataFileColumn]));
+            return IsConsistent() && Samples.Rows.Count > 0;
         }
 
         /// <summary>While a run goes on the worklist can't be edited; the status tells the last event and its parameters.</summary>

@@ -1,9 +1,10 @@
 // Stand-in for the acquisition engine (a COM server that commands the instrument): a connected, idle engine with no
 // instrument attached. It keeps what it is told (loaded method with its device method files and method info, settings, device
-// configuration and resource properties, commands) and raises NotifyMsgChanges when a method is loaded or a single sample has run. The
+// configuration and resource properties, commands) and raises NotifyMsgChanges when a method is loaded, device settings are downloaded or a single sample has run. The
 // modules of the instrument configuration report idle readings as their actuals (or the status values the engine was told),
 // the devices of the device image configuration an idle status. The drivers the module types name give the defaults of a device
-// method a method lacks and tell whether a method's settings are out of step with the module's configuration.
+// method a method lacks and tell whether a method's settings are out of step with the module's configuration. The configured MS
+// (a QQQ, or a Q-TOF/TOF: MSDevice) is handed out as its device object and runs the samples the worklist engine hands on.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -38,7 +39,14 @@ namespace AgtVoyAcgEngLib
             methodPath = bstrMethodPath;
             pbRCMethodMigrated = false;
             pbPretreatMigrated = false;
-            // Each configured module takes the method (and pretreatment) file the folder holds for it, as the method pane writes them.
+            // Each configured module takes the method metadata file (<DevID>_MethodMetaData.xml) the folder holds for it (none
+            // where it holds none: the previous method's metadata goes), before the devices are told of their settings.
+            metaData.Clear();
+            foreach (string id in Directory.Exists(methodPath) ? ConfiguredModules().Keys : Enumerable.Empty<string>())
+                if (File.Exists(Path.Combine(methodPath, id + "_MethodMetaData.xml")))
+                    metaData[id] = File.ReadAllText(Path.Combine(methodPath, id + "_MethodMetaData.xml"));
+            // Each configured module takes the method (and pretreatment) file the folder holds for it, as the method pane writes them
+            // (a module whose pretreatment file the folder lacks has none, and is told so).
             foreach (string id in Directory.Exists(methodPath) ? ConfiguredModules().Keys : Enumerable.Empty<string>())
                 foreach (var kind in new[] { Tuple.Create("", CommonEnum.MethodType.eMethod, eventTypes.eDeviceMethodUpdated, "Method"),
                     Tuple.Create("_Pretreatment", CommonEnum.MethodType.ePretreatment, eventTypes.eDevicePretreatmentUpdated, "Pretreatment") })
@@ -58,14 +66,17 @@ namespace AgtVoyAcgEngLib
                             driver.GetDefaultMethodSettings(out defaults);
                     }
                     if (!File.Exists(file) && defaults == null)
+                    {
+                        if (kind.Item2 == CommonEnum.MethodType.ePretreatment)
+                        {
+                            methodSettings.Remove(Key(id, kind.Item2));
+                            Notify(kind.Item4, (int)kind.Item3, string.Empty, id);
+                        }
                         continue;
+                    }
                     methodSettings[Key(id, kind.Item2)] = defaults ?? File.ReadAllText(file);
                     Notify(kind.Item4, (int)kind.Item3, methodSettings[Key(id, kind.Item2)], id);
                 }
-            // Each configured module takes the method metadata file (<DevID>_MethodMetaData.xml) the folder holds for it.
-            foreach (string id in Directory.Exists(methodPath) ? ConfiguredModules().Keys : Enumerable.Empty<string>())
-                if (File.Exists(Path.Combine(methodPath, id + "_MethodMetaData.xml")))
-                    metaData[id] = File.ReadAllText(Path.Combine(methodPath, id + "_MethodMetaData.xml"));
             // The method's properties (info.xml) become its method info, as the method info reader reads them (kept where it can't).
             Agilent.MassSpectrometry.LCMSAcquisition.DravoVia.IDravoViaRW reader = new Agilent.MassSpectrometry.LCMSAcquisition.DravoVia.DravoViaRW();
             try
@@ -101,10 +112,20 @@ namespace AgtVoyAcgEngLib
                 metaData[deviceIds.GetValue(i).ToString()] = Convert.ToString(metaDataSettings.GetValue(i));
         }
 
+        /// <summary>Keeps the settings sent to each device; the devices take them and tell the listeners of their method and
+        /// pretreatment settings.</summary>
         public void DownloadMethodSettings(Array deviceIds, Array settingsTypes, Array methodSettings)
         {
             for (int i = 0; i < deviceIds.Length; i++)
-                this.methodSettings[Key(deviceIds.GetValue(i), settingsTypes.GetValue(i))] = Convert.ToString(methodSettings.GetValue(i));
+            {
+                string id = deviceIds.GetValue(i).ToString(), settings = Convert.ToString(methodSettings.GetValue(i));
+                this.methodSettings[Key(id, settingsTypes.GetValue(i))] = settings;
+                var type = (CommonEnum.MethodType)Convert.ToInt32(settingsTypes.GetValue(i));
+                if (type == CommonEnum.MethodType.eMethod)
+                    Notify("Method", (int)eventTypes.eDeviceMethodUpdated, settings, id);
+                else if (type == CommonEnum.MethodType.ePretreatment)
+                    Notify("Pretreatment", (int)eventTypes.eDevicePretreatmentUpdated, settings, id);
+            }
         }
 
         /// <summary>The settings last downloaded for each device and settings type (empty where none were).</summary>
@@ -293,19 +314,70 @@ namespace AgtVoyAcgEngLib
         }
 
         QqQInstrument.QqQDDIMO qqq;
+        MSDevice ms;
 
-        /// <summary>The device driver object of a SCIC device: the triple quadrupole's (device type 443, stubs/QqQInstrument); no sampler
-        /// or other device is attached, so none for others.</summary>
+        /// <summary>The device driver object of a SCIC device: the triple quadrupole's (device type 443, stubs/QqQInstrument), and the
+        /// configured MS module's (the instrument configuration's module that is no RC device): the QQQ's where the instrument's MS
+        /// (ConfiguredMSDevice of InstrumentInfo.xml beside it) is a QQQ, else a Q-TOF's (442) or TOF's (427). No sampler or other
+        /// device is attached, so none for others.</summary>
         public object GetSCICDDIMO(string bstrDeviceId)
         {
-            if (!bstrDeviceId.StartsWith("443_"))
-                return null;
-            return qqq ?? (qqq = new QqQInstrument.QqQDDIMO(bstrDeviceId));
+            XElement module = ConfiguredMS();
+            if (module == null || (string)module.Element("DevID") != bstrDeviceId)
+                return bstrDeviceId.StartsWith("443_") ? qqq ?? (qqq = new QqQInstrument.QqQDDIMO(bstrDeviceId)) : null;
+            string file = Path.Combine(Path.GetDirectoryName(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml()), "InstrumentInfo.xml");
+            Func<string, string> key = name => File.Exists(file) ? XDocument.Load(file).Descendants("Key").Where(k => (string)k.Element("Name") == name).Select(k => (string)k.Element("Value")).FirstOrDefault() : null;
+            string technique = key("ConfiguredMSDevice") ?? "QTOF";
+            if (technique == "QQQ")
+                return qqq ?? (qqq = new QqQInstrument.QqQDDIMO(bstrDeviceId));
+            int type = technique == "TOF" ? 427 : 442;
+            return ms ?? (ms = new MSDevice(type, type.ToString(), key("ConfiguredMSModel") ?? (string)module.Element("DevName"), (string)module.Element("OrdinalNumber") ?? "1"));
         }
 
-        /// <summary>Runs a sample's method (folder) into its data file on the devices that acquire: the QQQ, once handed out
-        /// (GetSCICDDIMO); false when no device acquired it.</summary>
-        public bool RunSample(string methodPath, string dataFile) { return qqq != null && qqq.Acquire(methodPath, dataFile); }
+        /// <summary>The instrument configuration's MS module (its one module that is no RC device); null where it has none.</summary>
+        static XElement ConfiguredMS()
+        {
+            string path = Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml();
+            return File.Exists(path) ? XDocument.Load(path).Descendants("VoyModule").FirstOrDefault(m => (string)m.Element("isRCDevice") == "false") : null;
+        }
+
+        /// <summary>How long the configured MS acquires a sample.</summary>
+        public static TimeSpan RunTime = TimeSpan.FromSeconds(3);
+
+        /// <summary>Runs a sample's method (folder; the loaded method where none is named) into its data file on the devices that
+        /// acquire: the QQQ, once handed out (GetSCICDDIMO), for a QQQ method, else the configured MS, for the run's time. The data
+        /// file's AcqData folder is made and takes the method, as the engine saves it at the end of a run. False when no device
+        /// acquired it or the run was aborted (AbortRun).</summary>
+        public bool RunSample(string methodPath, string dataFile)
+        {
+            if (qqq != null && qqq.Acquire(methodPath, dataFile))
+                return true;
+            XElement module = ConfiguredMS();
+            object device = module == null ? null : GetSCICDDIMO((string)module.Element("DevID"));
+            if (device == null || string.IsNullOrEmpty(dataFile))
+                return false;
+            string method = string.IsNullOrEmpty(methodPath) ? this.methodPath : methodPath, acqData = Path.Combine(dataFile, "AcqData");
+            Directory.CreateDirectory(acqData);
+            if (Directory.Exists(method))
+                foreach (string file in Directory.GetFiles(method, "*", SearchOption.AllDirectories))
+                {
+                    string copy = Path.Combine(Path.Combine(acqData, Path.GetFileName(method)), file.Substring(method.Length).TrimStart('/', '\\'));
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.Copy(file, copy, true);
+                }
+            aborted.Reset();
+            return device == ms ? ms.Run(RunTime) : !aborted.WaitOne(RunTime); // the QQQ, for a method of none of its scans
+        }
+
+        readonly System.Threading.ManualResetEvent aborted = new System.Threading.ManualResetEvent(false);
+
+        /// <summary>Aborts the sample the configured MS is running.</summary>
+        public void AbortRun()
+        {
+            aborted.Set();
+            if (ms != null)
+                ms.Abort();
+        }
 
         SIGNALBUFFERSERVICELib.SignalBufferClass signalBuffer;
 

@@ -105,6 +105,13 @@ namespace AgtVoyEngLauncherLib
                         lock (engines)
                             engines.TryGetValue("AcqEng", out acqEng);
                         return acqEng != null && ((AgtVoyAcgEngLib.AgtVoyAcqEngClass)acqEng).RunSample(method, dataFile);
+                    }, AbortSample = () =>
+                    {
+                        object acqEng;
+                        lock (engines)
+                            engines.TryGetValue("AcqEng", out acqEng);
+                        if (acqEng != null)
+                            ((AgtVoyAcgEngLib.AgtVoyAcqEngClass)acqEng).AbortRun();
                     } };
             }
             throw new ArgumentException("The launcher has no engine named " + engineName + ".", "bstrEngineName");

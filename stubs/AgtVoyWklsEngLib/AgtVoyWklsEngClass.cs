@@ -1,8 +1,9 @@
 // Stand-in for the worklist engine (a COM server that runs worklists on the instrument): a connected, idle engine with
-// no instrument attached. A worklist (or a single sample) it is told to run stays running (no sample is acquired) until
-// it is aborted or paused, which ends the execution with that result; it tells the start and the end of each execution.
+// no instrument attached. A worklist (or a single sample) it is told to run stays running (where no device acquires its
+// samples) until it is aborted or paused, which ends the execution with that result; it tells the start and the end of each execution.
 // Where a device acquires the worklist's samples (AcquireSample, joined by the launcher to the acquisition engine), the
-// worklist runs them in turn on the engine's own thread and then completes (fails where an acquisition fails).
+// worklist runs them in turn on the engine's own thread and then completes (fails where an acquisition fails); so does a single
+// sample. An abort or pause ends the sample being acquired (AbortSample).
 
 namespace AgtVoyWklsEngLib
 {
@@ -36,6 +37,8 @@ namespace AgtVoyWklsEngLib
                         int jobs = worklist.GetJobCount(1);
                         for (int job = 1; job <= jobs; job++)
                         {
+                            if (!ReferenceEquals(running, pWorklistDataManager))
+                                return;
                             AGTPICWORKLISTLib.SWkl_SampleInfo sample = worklist.get_Sample(1, job);
                             if (!acquire(sample.m_bstrAcqMethod, sample.m_bstrDataFileName))
                                 return;
@@ -53,9 +56,17 @@ namespace AgtVoyWklsEngLib
         /// <summary>Acquires a sample's method (folder) into its data file on a device, telling whether one acquired it.</summary>
         public System.Func<string, string, bool> AcquireSample;
 
+        /// <summary>Ends the acquisition of the sample being acquired.</summary>
+        public System.Action AbortSample;
+
         public void RunWorklistEx2(object pWorklistDataManager, bool bLockedMode, object pCompliance, object pSecurity) { RunWorklist(pWorklistDataManager); }
 
-        public void AbortExecution() { End(EnumWklRunResultState.Abort); }
+        public void AbortExecution()
+        {
+            End(EnumWklRunResultState.Abort);
+            if (AbortSample != null)
+                AbortSample();
+        }
 
         public void AbortExecutionEx2(object pCompliance, object pSecurity) { AbortExecution(); }
 
@@ -68,6 +79,8 @@ namespace AgtVoyWklsEngLib
                 return;
             pauseStatus = EnumPauseStatus.PauseCompleted;
             End(EnumWklRunResultState.Paused);
+            if (AbortSample != null)
+                AbortSample();
         }
 
         public EnumPauseStatus GetPauseStatus() { return pauseStatus; }
@@ -97,9 +110,10 @@ namespace AgtVoyWklsEngLib
 
         string runningSampleInfo;
 
-        /// <summary>Runs one sample (batch 1, job 1, a sample job): it stays running, its sample information the
-        /// current acquisition's, until it is aborted. The sample starts on the engine's own thread after the call
-        /// returns, which tells its start from there.</summary>
+        /// <summary>Runs one sample (batch 1, job 1, a sample job), its sample information the current acquisition's: the
+        /// sample starts on the engine's own thread after the call returns, which tells its start from there, and is acquired
+        /// (its Method and Data File fields) by a device, then completes; where no device acquires it, it stays running until
+        /// it is aborted.</summary>
         public void RunSampleEx2(string bstrSampleInfoXml, string bstrRunExecInfoXml, bool bLockedMode, object pCompliance, object pSecurity)
         {
             if (running != null)
@@ -112,6 +126,22 @@ namespace AgtVoyWklsEngLib
                     OnRunStart(1);
                 if (OnJobRunStart != null)
                     OnJobRunStart(1, 1, EnumJobType.Sample);
+                System.Func<string, string, bool> acquire = AcquireSample;
+                string sample = runningSampleInfo, method = null, dataFile = null;
+                try
+                {
+                    foreach (System.Xml.Linq.XElement field in System.Xml.Linq.XElement.Parse(sample == string.Empty ? "<SampleInfo/>" : sample).Descendants("Field"))
+                        if ((string)field.Element("Name") == "Method")
+                            method = (string)field.Element("Value");
+                        else if ((string)field.Element("Name") == "Data File")
+                            dataFile = (string)field.Element("Value");
+                    if (acquire != null && acquire(method, dataFile) && ReferenceEquals(running, sample))
+                        End(EnumWklRunResultState.Normal);
+                }
+                catch (System.Exception)
+                {
+                    End(EnumWklRunResultState.Failed);
+                }
             });
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for the triple quadrupole's device-driver instrument object (the COM server behind 092's TallalorQqQDDIMOClass, device
-// 443_1 of the acquisition engine): a connected, idle QQQ. It answers its data locations with what it was set (not-ready 0: ready),
+// 443_1 of the acquisition engine): a connected, idle QQQ. It answers its data locations with what it was set (not-ready 0: ready; its object type 443),
 // telling each change, keeps the operations it is told and hands out its driver (QqQDriver) as its supplemental interface. Told to
 // acquire a method, it is a plain stand-in producing a synthetic signal: for a few seconds it cycles through the scan segments of
 // the method's 192_1.xml, each for its dwell time, and its driver hands on one scan per segment whose one peak, at the segment's
@@ -30,6 +30,7 @@ namespace QqQInstrument
         {
             supplemental[CalveRa.SuppIfcID.TYPEID_QQQDRIVER] = driver = new QqQDriver(deviceId);
             locations["actual.ndr[NRdystate]"] = 0;
+            locations["ObjType"] = 443;
         }
 
         /// <summary>Acquires the method (folder) for a few seconds, in the run state; false for a folder of no QQQ method.</summary>

@@ -86,13 +86,10 @@ namespace StudyEng
             {
                 return;
             }
-            ITallalorStudyEngEvents_NotifyChangedEventHandler handler = NotifyChanged;
-            if (handler == null)
-                return;
             foreach (string eventType in new[] { "QueueStatusChanged", "PendingStudyQueueUpdated", "CompletedStudyQueueUpdated" })
-                handler(new XElement("EventMessage", new XElement("EventType", eventType)).ToString(SaveOptions.DisableFormatting));
+                Tell(new XElement("EventMessage", new XElement("EventType", eventType)).ToString(SaveOptions.DisableFormatting));
             if (current != null)
-                handler(new XElement("EventMessage", new XElement("EventType", "StudyStarted"), new XElement("Parameters", new XElement("Parameter", current.Xml))).ToString(SaveOptions.DisableFormatting));
+                Tell(new XElement("EventMessage", new XElement("EventType", "StudyStarted"), new XElement("Parameters", new XElement("Parameter", current.Xml))).ToString(SaveOptions.DisableFormatting));
         }
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in for the study engine (a COM server that runs studies on the instrument): an idle engine with no instrument that keeps the pending and completed study queues, the current study, queue status, console lock and settings, and raises NotifyChanged for each change.
+// Stand-in for the study engine (a COM server that runs studies on the instrument): an idle engine with no instrument that keeps the pending and completed study queues, the current study, queue status, console lock and settings, and raises NotifyChanged for each change as the server's events reach a caller: on the message loop of the thread that listens, after the call has returned.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 using TelriVio;
@@ -22,7 +23,30 @@ namespace StudyEng
             "<AcquireDataInLockedMode>0</AcquireDataInLockedMode><StandbyScript><ExecuteScript>0</ExecuteScript><WaitTime>0</WaitTime><ScriptInfo>" +
             "<DisplayString /><EngineName /><ProjectName /><ModuleName /><ProcedureName /><InParameter /></ScriptInfo></StandbyScript></StudyEngineConfiguration>";
 
-        public event ITallalorStudyEngEvents_NotifyChangedEventHandler NotifyChanged;
+        /// <summary>Each listener with a window of the thread that joined, whose message loop hands it the events.</summary>
+        readonly List<KeyValuePair<ITallalorStudyEngEvents_NotifyChangedEventHandler, Control>> listeners = new List<KeyValuePair<ITallalorStudyEngEvents_NotifyChangedEventHandler, Control>>();
+
+        public event ITallalorStudyEngEvents_NotifyChangedEventHandler NotifyChanged
+        {
+            add
+            {
+                Control loop = new Control();
+                GC.KeepAlive(loop.Handle);
+                lock (listeners)
+                    listeners.Add(new KeyValuePair<ITallalorStudyEngEvents_NotifyChangedEventHandler, Control>(value, loop));
+            }
+            remove
+            {
+                lock (listeners)
+                {
+                    int i = listeners.FindLastIndex(l => l.Key == value);
+                    if (i < 0)
+                        return;
+                    listeners[i].Value.Dispose();
+                    listeners.RemoveAt(i);
+                }
+            }
+        }
 
         public void Initialize() { }
 
@@ -218,13 +242,18 @@ namespace StudyEng
         void Notify(string eventType, string parameter)
         {
             Save();
-            ITallalorStudyEngEvents_NotifyChangedEventHandler handler = NotifyChanged;
-            if (handler == null)
-                return;
             XElement message = new XElement("EventMessage", new XElement("EventType", eventType));
             if (parameter != null)
                 message.Add(new XElement("Parameters", new XElement("Parameter", parameter)));
-            handler(message.ToString(SaveOptions.DisableFormatting));
+            Tell(message.ToString(SaveOptions.DisableFormatting));
+        }
+
+        /// <summary>Posts the event to each listener's message loop: it arrives after the call that caused it has returned.</summary>
+        void Tell(string message)
+        {
+            lock (listeners)
+                foreach (KeyValuePair<ITallalorStudyEngEvents_NotifyChangedEventHandler, Control> listener in listeners)
+                    listener.Value.BeginInvoke(listener.Key, message);
         }
     }
 }

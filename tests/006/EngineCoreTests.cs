@@ -349,6 +349,25 @@ namespace Tests.P006
         }
 
         [Fact]
+        public void TheUserStopsARunningSample()
+        {
+            bool missing, inconsistent;
+            Assert.Equal(1, core.OnLoadMethod(Method("254"), false, out missing, out inconsistent));
+            ControlIF sampler = Sampler;
+            int injections = sampler.Operations.Count(o => o == "PerformInjection P1-A1");
+            RunSample();
+            for (int waited = 0; waited < 10000 && sampler.Operations.Count(o => o == "PerformInjection P1-A1") == injections; waited += 50)
+                Thread.Sleep(50);
+            // The sampler's method sets no stop time: the user's stop goes to the logical instrument, which stops the sampler's run.
+            core.StopRun();
+            Assert.Equal("AbortRun", sampler.Operations.Last());
+            Assert.NotNull(LastEvent(e => EventType(e) == (int)CommonEnum.EventType.CONSTANT_RUN_STATE, 10000));
+            bool running;
+            core.IsRunning(out running);
+            Assert.False(running);
+        }
+
+        [Fact]
         public void ASampleRunEndsAfterItsStopTimeAndRunsThePostRunScript()
         {
             string noted = Script("post");

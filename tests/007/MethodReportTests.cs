@@ -87,7 +87,7 @@ namespace Tests.P007
         }
 
         /// <summary>Hands the method and its two devices to the report's options control, as the method pane does.</summary>
-        static void SetMethod(IReportOptions options, string method, string detectorType)
+        static void SetMethod(IReportOptions options, string method, string detectorType, int imoType = 30)
         {
             var control = (MethodOptionsBase)options.AssociatedReport.GetReportOptionControl();
             IDravoViaRW rw = new DravoViaRW();
@@ -98,7 +98,7 @@ namespace Tests.P007
             var sampler = new DeviceInfo("ALS_1", samplerType, 1, new VoyModule { DevID = "ALS_1", DisplayName = "Sampler", ConfigXML = "<Config><VolumeUnit>uL</VolumeUnit></Config>" })
                 { MethodXml = "<Method><InjectionVolume>5</InjectionVolume></Method>", PretreatXml = "<Pretreat><Step>Draw</Step></Pretreat>" };
             object imos = null;
-            new UtilityClass().GetIMOsOfType(30, method, IMO_ACCESS_MODE_ENUM.IMO_ACCESS_READ_ONLY, ref imos);
+            new UtilityClass().GetIMOsOfType(imoType, method, IMO_ACCESS_MODE_ENUM.IMO_ACCESS_READ_ONLY, ref imos);
             var detector = new DeviceInfo("DAD_1", new DeviceType { DisplayName = "Diode Array Detector", SetpointIMOTypeID = detectorType }, 1)
                 { SPIMO = ((Array)imos).GetValue(0) };
             control.Devices = new[] { sampler, detector };
@@ -133,6 +133,39 @@ namespace Tests.P007
             Assert.Contains("Sampler    Pretreatment  Function  Draw", text);
             Assert.Contains("Section    Detector", text);
             Assert.Contains("Parameter  Detector  Wavelength  254", text);
+        }
+
+        [Fact]
+        public void MethodReportOfTheShippedInstrumentsMethodShowsTheMSSetPointsThroughTheShippedMapping()
+        {
+            // the MS device (set-point type 442) beside the sampler, exported with 001's shipped template and reported with
+            // the shipped report configuration and its mapping Config/442.xml
+            string method;
+            Setup(out method);
+            TestUtil.Write(Path.Combine(dir, "Configuration/System/AllSCICDeviceTypes.xml"),
+                "<AllSCICDeviceTypes><DeviceTypes><DeviceType><ModelNumber>QTOF</ModelNumber><DisplayName>Q-TOF MS</DisplayName><Name>QTOF</Name></DeviceType></DeviceTypes></AllSCICDeviceTypes>");
+            string template = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../001_AgilentMSAcquisition/config"), "QTOF_export.xsl", SearchOption.AllDirectories).Single();
+            TestUtil.WriteBoth(dir + "/ReportTemplates\\acquisitionmethod\\xml\\" + CultureInfo.InstalledUICulture.ThreeLetterWindowsLanguageName + "\\QTOF_export.xsl", File.ReadAllText(template));
+            File.Delete(Path.Combine(method, "dad.stg"));
+            TestUtil.Write(Path.Combine(method, "qtof.stg"), "<Setpoint><Value Location=\"ObjType\">442</Value><Value Location=\"reg[configuration].obj[1].ndr[ComponentModel]\">QTOF</Value>" +
+                "<Value Location=\"reg[configuration].obj[1].ndr[ComponentOrdinal]\">1</Value><Value Location=\"reg[setpoint].obj[1].ndr[GasTemp]\">325</Value></Setpoint>");
+            string pdf = Path.Combine(dir, "method.pdf");
+            IReportOptions options = new ReportOptionsProvider().CreateOptionsFromConfig("AcquisitionMethod",
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports", "MethodReportConfig.xml"), null, ReportOutput.Pdf, pdf);
+            SetMethod(options, method, "442", 442);
+
+            ((IRdlXmlProviderReport)options.AssociatedReport).GetSourceXmlProvider().SetXmlSourceFilePath(options, dir);
+            var manager = new RdlReportManager();
+            Exception error = null;
+            manager.Error += (o, e) => error = e;
+            manager.GenerateReport(options, false);
+
+            Assert.Null(error);
+            string text = Pdf(pdf);
+            Assert.Contains("Sampler      Injection Volume  5  uL", text);
+            Assert.Contains("Section    Q-TOF MS", text);
+            Assert.Contains("MS Set-points  Parameter  GasTemp", text);
+            Assert.Contains("MS Set-points  Value  325", text);
         }
 
         [Fact]

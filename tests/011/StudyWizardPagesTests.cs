@@ -30,9 +30,10 @@ namespace Tests.P011
             Instrument(Home);
             Creator = Path.Combine(dir, "Creator");
             Copy(Path.Combine(Root(), "090_Agilent", "config", "Configuration", "study_creators", "StudyWizard"), Creator);
+            Copy(Path.Combine(Root(), "060_AgilentMassSpectrometryOptimator", "config", "Configuration", "study_creators", "StudyWizard"), Creator);
         }
 
-        /// <summary>The study creator's folder as 090 ships it (the page configuration by UI language, the quantitation
+        /// <summary>The study creator's folder as 090 and 060 ship it (the creator entries, the page configurations by UI language, the quantitation
         /// scripts and report template), copied for the test: the pages keep their last settings in it.</summary>
         readonly string Creator;
 
@@ -89,7 +90,17 @@ namespace Tests.P011
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
-        Form Start(string studyType, string creator = null)
+        /// <summary>The shipped creator entry (StudyCreator.xml) of that display name, as the study submitter reads it.</summary>
+        System.Xml.Linq.XElement Entry(string displayName)
+        {
+            return System.Xml.Linq.XDocument.Load(Path.Combine(Creator, "enu", "StudyCreator.xml")).Descendants("StudyCreator")
+                .Single(e => (string)e.Element("DisplayName") == displayName);
+        }
+
+        /// <summary>Starts the wizard as the study submitter starts a shipped creator entry: its Name and its page configuration.</summary>
+        Form Start(System.Xml.Linq.XElement entry) { return Start((string)entry.Element("Name"), null, (string)entry.Element("InputParameter")); }
+
+        Form Start(string studyType, string creator = null, string configuration = "StudyWizardConfig.xml")
         {
             ui = new Thread(() =>
             {
@@ -98,7 +109,7 @@ namespace Tests.P011
                     wizard = new StudyWizard();
                     wizard.Initialize(studyType, studyType, creator ?? Creator);
                     string path = null;
-                    result = wizard.Start("StudyWizardConfig.xml", ref path);
+                    result = wizard.Start(configuration, ref path);
                     studyPath = path;
                 }
                 catch (Exception e) { failure = e; }
@@ -124,6 +135,18 @@ namespace Tests.P011
             Assert.Equal("Study and sample list", Text(form, "lblWizardTitle"));
             UserControl[] pages = On(form, () => (UserControl[])TestUtil.Get(form, "m_WizardPages"));
             Assert.Equal(new[] { "ImportWizardPage", "AcquisitionWizardPage", "QuantitationWizardPage", "WorklistWizardPage" }, pages.Select(p => p.GetType().Name));
+        }
+
+        /// <summary>The shipped optimizer entry opens the wizard on the optimizer's pages, for a study type they are written for.</summary>
+        [Fact]
+        public void TheShippedOptimizerEntryOpensTheOptimizerPages()
+        {
+            System.Xml.Linq.XElement entry = Entry("Optimizer Study Wizard");
+            Assert.Contains((string)entry.Element("Name"), new[] { "OptimizerOnly", "ADME" });
+            Form form = Start(entry);
+            Assert.Equal("Study and sample list", Text(form, "lblWizardTitle"));
+            UserControl[] pages = On(form, () => (UserControl[])TestUtil.Get(form, "m_WizardPages"));
+            Assert.Equal(new[] { "ImportWizardPage", "OptimizerInputWizard", "WorklistWizardPage" }, pages.Select(p => p.GetType().Name));
         }
 
         /// <summary>A field's value in each sample of a sample list.</summary>
@@ -201,7 +224,7 @@ namespace Tests.P011
                 "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>Method</InputColumn><MapColumnName>Method</MapColumnName><MapColumnDisplayName>Method</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
                 "</ColumnMappings></SampleList></MapInfo>");
             Directory.CreateDirectory(Path.Combine(dir, "Studies"));
-            Form form = Start("PKwithLIMS");
+            Form form = Start(Entry("Study Wizard"));
             Fill(form, 0, "txtImportFilePath", Path.Combine(dir, "Input"), "cboImportFile", "samples.csv", "txtMapFilePath", Path.Combine(dir, "Maps"), "cboMapFile", "map.xml",
                 "txtStudyFilePath", Path.Combine(dir, "Studies"), "cboStudyNameItem1", "Date", "STUDYNAME_ITEM1_ID", "DAT", "STUDYNAME_ITEM2_ID", "BLK", "cboSubmitter", "analyst");
             string message = Press(form, "btnNext");

@@ -25,8 +25,9 @@ namespace Tests.P020
             run = MethodComparatorTests.Method(Path.Combine(methods, "Run.m"), null, "Polarity", "Negative", "GasTemp", "350");
             MethodComparatorTests.Method(Path.Combine(run, "Versions", "1"), null, "Polarity", "Positive", "GasTemp", "300");
             MethodComparatorTests.Method(Path.Combine(run, "Versions", "2"), null, "Polarity", "Positive", "GasTemp", "325");
-            File.WriteAllText(Path.Combine(run, "Versions", "AuditTrail.xml"), "<MethodAuditTrail>" + Entry("1", "2024-03-01T10:00:00Z", "Created") +
-                Entry("2", "2024-03-02T11:00:00Z", "Gas temperature") + Entry("Current", "2024-03-03T12:00:00Z", "Negative mode") + "</MethodAuditTrail>");
+            // in the order the method pane (120) writes it: the first save's entry renamed to 2, then 1, then the new Current
+            File.WriteAllText(Path.Combine(run, "Versions", "AuditTrail.xml"), "<MethodAuditTrail>" + Entry("2", "2024-03-02T11:00:00Z", "Gas temperature") +
+                Entry("1", "2024-03-01T10:00:00Z", "Created") + Entry("Current", "2024-03-03T12:00:00Z", "Negative mode") + "</MethodAuditTrail>");
             MethodComparatorTests.Method(Path.Combine(methods, "Blank.m"), null);
             Directory.CreateDirectory(Path.Combine(methods, "notes.m"));
         }
@@ -38,12 +39,34 @@ namespace Tests.P020
 
         static void Show(string method, Action<AuditTrailViewer> act)
         {
+            // a message box (an error) is closed and its text kept: none is expected
+            string message = null;
+            using (var answer = new Timer { Interval = 50 })
             using (var viewer = new AuditTrailViewer { Method = method })
             {
+                answer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                    if (box == null)
+                        return;
+                    message = (string)TestUtil.Get(box, "msgbox_text");
+                    box.DialogResult = DialogResult.OK;
+                };
+                answer.Start();
                 viewer.Show();
                 Application.DoEvents();
                 act(viewer);
             }
+            Assert.Null(message);
+        }
+
+        static string Compared(AuditTrailViewer v)
+        {
+            var display = v.Controls.Find("txtComparisonDisplay", true).OfType<RichTextBox>().Single();
+            var watch = Stopwatch.StartNew();
+            while (!display.Text.Contains("Gas Temperature") && watch.Elapsed < TimeSpan.FromSeconds(30))
+                Application.DoEvents();
+            return display.Text;
         }
 
         static TreeView Tree(AuditTrailViewer v) { return (TreeView)TestUtil.Get(v, "objectTreeView"); }
@@ -89,14 +112,30 @@ namespace Tests.P020
             {
                 Select(v, "Run.m");
                 ((ToolStripMenuItem)TestUtil.Get(v, "cmpWithPrevVerMenuItem")).PerformClick();
-                var display = v.Controls.Find("txtComparisonDisplay", true).OfType<RichTextBox>().Single();
-                var watch = Stopwatch.StartNew();
-                while (!display.Text.Contains("Gas Temperature") && watch.Elapsed < TimeSpan.FromSeconds(30))
-                    Application.DoEvents();
-                Assert.Contains("version 2 (", display.Text);
-                Assert.Contains("version Current (", display.Text);
-                Assert.Contains("Changed Polarity from 'Positive' to 'Negative'", display.Text);
-                Assert.Contains("Changed Gas Temperature from 325 to 350", display.Text);
+                string text = Compared(v);
+                Assert.Contains("version 2 (", text);
+                Assert.Contains("version Current (", text);
+                Assert.Contains("Changed Polarity from 'Positive' to 'Negative'", text);
+                Assert.Contains("Changed Gas Temperature from 325 to 350", text);
+            });
+        }
+
+        [Fact]
+        public void ComparesTheSelectedVersionWithAnotherOnePickedInTheGrid()
+        {
+            Show("", v =>
+            {
+                Select(v, "Run.m");
+                ((ToolStripMenuItem)TestUtil.Get(v, "cmpWithAnotherVerMenuItem")).PerformClick();
+                // the user clicks version 1's row selector (the first row)
+                UltraGrid grid = Grid(v);
+                int rowHeight = grid.Font.Height + 6;
+                TestUtil.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 4, rowHeight + rowHeight / 2, 0));
+                Assert.Equal("1", grid.Selected.Rows.Single().Cells["Version"].Text);
+                string text = Compared(v);
+                Assert.Contains("version 1 (", text);
+                Assert.Contains("version Current (", text);
+                Assert.Contains("Changed Gas Temperature from 300 to 350", text);
             });
         }
     }

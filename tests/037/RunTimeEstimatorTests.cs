@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using System.Xml.Linq;
 using Agilent.MassSpectrometry.LCMSAcquisition.BralaLix;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator;
@@ -12,21 +11,6 @@ using Xunit;
 
 namespace Tests.P037
 {
-    /// <summary>The process interface of an RC pump named by the test catalog: its run time is the method's StopTime (min).</summary>
-    public class FakePumpDriver : IRCProcessIFMethod, IRCProcessDeviceGroupRuntime
-    {
-        string method;
-        public void SetConfigSettings(string configSettings) { }
-        public void GetDefaultMethodSettings(out string methodSettings) { methodSettings = "<Method><StopTime>1</StopTime></Method>"; }
-        public void SetMethodSettings(string methodSettings) { method = methodSettings; }
-
-        public void GetDeviceRuntime(out double runtime, out string errorMessage)
-        {
-            runtime = 60 * double.Parse(XElement.Parse(method).Element("StopTime").Value, System.Globalization.CultureInfo.InvariantCulture);
-            errorMessage = string.Empty;
-        }
-    }
-
     /// <summary>A device's set-point as the instrument hands it out: values by location, typed as VARIANTs.</summary>
     class Setpoint : HpChemIfc.IChemDataAccess
     {
@@ -40,21 +24,25 @@ namespace Tests.P037
 
     public class RunTimeEstimatorTests
     {
-        /// <summary>An instrument holding the RC pump BinPump_1 (its driver in this test assembly where it was built, not
-        /// its shadow copy); homes in a temporary folder, which is returned.</summary>
+        /// <summary>An instrument holding the RC binary pump BinPump_1 of the shipped catalog (its stand-in driver beside the program); homes in a
+        /// temporary folder, which is returned.</summary>
         static string Setup()
         {
             string dir = TestUtil.TempDir();
             Tests.P052.PlateAssignmentTests.SetHomes(dir);
-            TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" +
-                "<DeviceModuleType><Name>BinPump</Name><ModuleType><Name>BinPump</Name><Priority>1</Priority><isSampler>false</isSampler><isPump>true</isPump><Technique>LC</Technique>" +
-                "<ProcessIFAsm>" + new Uri(typeof(FakePumpDriver).Assembly.CodeBase).LocalPath + "</ProcessIFAsm><ProcessIFObj>" + typeof(FakePumpDriver).FullName + "</ProcessIFObj></ModuleType></DeviceModuleType>" +
-                "</DeviceModuleTypes></instrType></InstrTypes>");
+            TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "../../062_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/AllRCDeviceModuleTypes.xml")));
             TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes /></AllSCICDeviceTypes>");
             TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
-                "<VoyModule><DevID>BinPump_1</DevID><DevName>BinPump</DevName><ConfigXML>&lt;pump/&gt;</ConfigXML><isRCDevice>true</isRCDevice></VoyModule>" +
+                "<VoyModule><DevID>BinPump_1</DevID><DevName>BinPump</DevName><ConfigXML /><isRCDevice>true</isRCDevice></VoyModule>" +
                 "</VoyModuleList></instrDevice><instrumentInfo><DevConfigs /><isVirtual>false</isVirtual></instrumentInfo></InstrConfig>");
             return dir;
+        }
+
+        /// <summary>A pump method stopping after the given minutes.</summary>
+        static string StopAfter(string minutes)
+        {
+            return "<Settings><Key ID=\"StopTime_Mode\" Type=\"String\">Set</Key><Key ID=\"StopTime_Time\" Type=\"Double\">" + minutes + "</Key></Settings>";
         }
 
         static AgtVoyAcgEngLib.IAgtVoyAcqEng Engine()
@@ -88,7 +76,7 @@ namespace Tests.P037
         static void EstimateFromDevices()
         {
             // The loaded method has sent the pump a 5-minute program.
-            Engine().DownloadMethodSettings(new[] { "BinPump_1" }, new[] { CommonEnum.MethodType.eMethod }, new[] { "<Method><StopTime>5</StopTime></Method>" });
+            Engine().DownloadMethodSettings(new[] { "BinPump_1" }, new[] { CommonEnum.MethodType.eMethod }, new[] { StopAfter("5") });
             using (var estimator = new SampleRunTimeEstimator())
             {
                 double total;
@@ -120,7 +108,7 @@ namespace Tests.P037
         public void EstimateFromAMethodFolder()
         {
             string method = Path.Combine(Setup(), "M1.m");
-            TestUtil.Write(Path.Combine(method, "BinPump_1.xml"), "<Method><StopTime>12.5</StopTime></Method>");
+            TestUtil.Write(Path.Combine(method, "BinPump_1.xml"), StopAfter("12.5"));
             Assert.Equal("13.5 False", InHostProgram(EstimateFromMethod, method));
             using (var estimator = new SampleRunTimeEstimator())
             {

@@ -150,6 +150,40 @@ namespace Tests.P049
             }
         }
 
+        /// <summary>
+        /// Opens the recent box's list as a click on its arrow does, puts the mouse over the item, and clicks it; returns the
+        /// tooltip shown while the mouse was over it (null for none).
+        /// </summary>
+        internal static string OpenPointAndPick(ToolStripComboBox recent, int item)
+        {
+            const System.Reflection.BindingFlags Inner = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            ComboBox box = recent.ComboBox;
+            box.DroppedDown = true;
+            // Mono's drop-down list, a window of its own while it is open.
+            var list = (Control)typeof(ComboBox).GetField("listbox_ctrl", Inner).GetValue(box);
+            var at = new System.Drawing.Point(list.ClientSize.Width / 2, box.ItemHeight * item + box.ItemHeight / 2);
+            Cursor.Position = list.PointToScreen(at);
+            var tip = (Control)typeof(ToolTip).GetField("tooltip_window", Inner).GetValue(TestUtil.Get(recent, "m_toolTip"));
+            for (int i = 0; i < 100 && !tip.Visible; i++, Thread.Sleep(20))
+                Application.DoEvents();
+            string shown = tip.Visible ? tip.Text : null;
+            typeof(Control).GetMethod("OnMouseUp", Inner).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
+            return shown;
+        }
+
+        [Fact]
+        public void TheOpenRecentBoxShowsTheFullPathUnderTheMouseAndOpensThePickedWorklist()
+        {
+            string first = Utility.MakeWorklist(), second = Utility.MakeWorklist();
+            using (var u = new Utility(first, second))
+            {
+                Assert.Equal(second, OpenPointAndPick(u.Recent, 1));
+                Assert.Equal(second, TestUtil.Get(u.Form, "_worklistName"));
+                Assert.Equal("S0", u.Editor.Samples.Rows[0]["SampleName"]);
+                Assert.False(u.Recent.ComboBox.DroppedDown);
+            }
+        }
+
         [Fact]
         public void NewOpensTheDefaultTemplateAgain()
         {

@@ -85,7 +85,15 @@ namespace Tests.P053
 
         static UltraGrid Grid(Form form, string name) { return (UltraGrid)TestUtil.Get(form, name); }
 
-        static void Check(UltraGrid grid, int row) { grid.Rows[row].Cells["ProdIonRowSelector"].Value = true; }
+        /// <summary>Clicks a row's transition box (presses and lets go of the left button on its place).</summary>
+        static void Check(UltraGrid grid, int row)
+        {
+            grid.Refresh();
+            System.Drawing.Rectangle place = grid.Rows[row].Cells["ProdIonRowSelector"].GetUIElement().Rect;
+            var at = new MouseEventArgs(MouseButtons.Left, 1, place.X + place.Width / 2 + grid.AutoScrollPosition.X, place.Y + place.Height / 2 + grid.AutoScrollPosition.Y, 0);
+            TestUtil.Call(grid, "OnMouseDown", at);
+            TestUtil.Call(grid, "OnMouseUp", at);
+        }
 
         static string[] Names(UltraGrid grid) { return grid.Rows.Select(r => r.Cells["CompoundName"].Text + " " + r.Cells["ProductIon"].Text).ToArray(); }
 
@@ -119,6 +127,22 @@ namespace Tests.P053
             Assert.Equal(new[] { "Caffeine 110 28" }, records.Select(r => r.Element("CompoundName").Value + " " + r.Element("ProductIon").Value + " " + r.Element("CollisionEnergy").Value));
             var deleted = System.Xml.Linq.XDocument.Parse(browser.GetDeletedRecords()).Root.Elements().ToList();
             Assert.Equal(new[] { "C2" }, deleted.Select(r => r.Element("CompoundID").Value));
+        }
+
+        [Fact]
+        public void TwoTransitionsTickedByAClickOnTheirBoxesAreImported()
+        {
+            string ticked = null;
+            string xml = WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
+            {
+                UltraGrid summary = Grid(form, "ultraGridSummaryView");
+                Check(summary, 0);
+                Check(summary, 1);
+                ticked = string.Join(",", summary.Rows.Select(r => r.Cells["ProdIonRowSelector"].Text));
+                TestUtil.Call(form, "btnImport_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal("True,True,false", ticked);
+            Assert.Equal(new[] { "Caffeine 138", "Caffeine 110" }, System.Xml.Linq.XDocument.Parse(xml).Root.Elements("Compound").Select(r => r.Element("CompoundName").Value + " " + r.Element("ProductIon").Value));
         }
 
         [Fact]

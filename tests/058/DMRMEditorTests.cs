@@ -93,6 +93,35 @@ namespace Tests.P058
         }
 
         [Fact]
+        public void ViewDMRM_OpensTheEditorWhoseStatisticsGiveTheDwellAndCycleTimesInMilliseconds()
+        {
+            NewHome();
+            string method = QqqMethodFiles.NewMethodFolder(ThreeCompounds);
+            IDMRMEditor host = new DMRMEditor { FAIMSSupported = false };
+            System.Collections.Generic.Dictionary<string, string> statistics = null;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                // The user reads the statistics of the open editor, then closes it.
+                timer.Tick += (s, e) =>
+                {
+                    Form editor = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DMRMEditorForm" && f.Visible);
+                    if (editor == null || statistics != null)
+                        return;
+                    var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)TestUtil.Get(editor, "ultraGridStatistics");
+                    statistics = grid.Rows.ToDictionary(r => r.Cells["Name"].Text, r => r.Cells["Value"].Text);
+                    ((Button)TestUtil.Get(editor, "btnCancel")).PerformClick();
+                };
+                timer.Start();
+                Assert.Equal("", host.ViewDMRM(method, method));
+            }
+            // Two compounds share the 500 ms cycle at most (246.5 ms each), C has it alone (496.5 ms); cutting the
+            // shortest dwell to the 5 ms allowed would leave 500 - 2 * 241.5 ms.
+            Assert.Equal(246.5, double.Parse(statistics["Minimum dwell time (msec):"]));
+            Assert.Equal(496.5, double.Parse(statistics["Maximum dwell time (msec):"]));
+            Assert.Equal(17.0, double.Parse(statistics["Minimum cycle time (sec):"]));
+        }
+
+        [Fact]
         public void SettlingDelay_ComesFromTheInstrumentsHardwareParameters()
         {
             string home = NewHome();

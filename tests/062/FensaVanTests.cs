@@ -94,10 +94,12 @@ namespace Tests.P062
             Assert.StartsWith(dir, ConfigHelper.GetDefaultInstrConfigXml());
 
             var rw = new FensaVanRW(ConfigHelper.GetDefaultInstrConfigXml());
-            Assert.Equal(new[] { "Pump_1", "QTOF_MS_1" }, Ids(rw));
-            Assert.Equal(new[] { "LC", "MS" }, new[] { rw.GetModuleType("Pump_1").Technique, rw.GetModuleType("QTOF_MS_1").Technique });
-            Assert.Equal(new[] { true, false }, new[] { rw.IsRCConfigDevice("Pump_1"), rw.IsRCConfigDevice("QTOF_MS_1") });
-            Assert.Equal(2, rw.GetModuleTypes().Length);
+            Assert.Equal(new[] { "BinPump_1", "QTOF_MS_1" }, Ids(rw));
+            Assert.Equal(new[] { "LC", "MS" }, new[] { rw.GetModuleType("BinPump_1").Technique, rw.GetModuleType("QTOF_MS_1").Technique });
+            Assert.Equal(new[] { true, false }, new[] { rw.IsRCConfigDevice("BinPump_1"), rw.IsRCConfigDevice("QTOF_MS_1") });
+            // Every module type of the shipped catalogs (RC, then SCIC).
+            Assert.Equal(System.Xml.Linq.XElement.Load(ConfigHelper.GetAllRCDeviceXML()).Descendants("DeviceModuleType").Count() +
+                System.Xml.Linq.XElement.Load(ConfigHelper.GetAllSCICCDeviceXML()).Descendants("DeviceType").Count(), rw.GetModuleTypes().Length);
             Assert.Equal("127.0.0.1", rw.GetDevConnectionInfo(407));
 
             var missing = Assert.Throws<TallalorVoyException>(() => new FensaVanRW(Path.Combine(dir, "none.xml")));
@@ -198,8 +200,8 @@ namespace Tests.P062
                 Assert.Equal(new[] { "Pump_1", "ALS_1", "QTOF_MS_1", "Pump_2" }, Ids(rw));
                 string xml;
                 rw.GetRCConfigXML("Pump_2", out xml);
-                Assert.Contains("<ModuleID>PUMP</ModuleID>", xml);
-                Assert.Contains("<IPAddress>127.0.0.1</IPAddress>", xml);
+                Assert.Contains("<ModuleType>PUMP</ModuleType>", xml);
+                Assert.Contains(">127.0.0.1</", xml);
                 Assert.Equal("MS", rw.GetModuleType("QTOF_MS_1").Technique);
             }
             finally

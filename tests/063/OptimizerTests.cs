@@ -66,6 +66,8 @@ namespace Tests.P063
             Assert.True(adapter.EnginesRunning);
             Assert.Equal(1400, adapter.InstrumentMassRange.high);
             Assert.Equal(400, adapter.GetParamRange(AGTQQQSHAREDTYPESLib.MSParameterType.PARAM_FRAGMENTOR).high);
+            // its disposal releases the engines it holds (managed stand-ins, not COM wrappers, here)
+            online.Dispose();
             new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
         }
 

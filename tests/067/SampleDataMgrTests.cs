@@ -116,6 +116,47 @@ namespace Tests.P067
             Assert.Equal("signed-in", XDocument.Load(Path.Combine(acq, "Worklist.xml")).Root.Element("ExecutionInfo").Element("UserName").Value);
         }
 
+        [Fact]
+        public void AWorklistAfterSingleSamplesRecordsItsOwnSamples()
+        {
+            string home = Home();
+            IAgtVoySampleDataMgr m = Manager();
+            foreach (string name in new[] { "Single 1", "Single 2" })
+            {
+                m.SetSampleInfo("<SampleInfo>" + Field("Sample Name", name) + Field("Data File", Path.Combine(home, "Data", name + ".d")) +
+                    Field("Method Type", "Acquisition Only") + Field("Method", "") + Field("Override DA Method", "") + Field("Inj Vol (µl)", "-1") + "</SampleInfo>",
+                    "<ExecutionInfo><Parameter><Name>OperatorName</Name><Value>Ann</Value></Parameter></ExecutionInfo>");
+                m.JobRunStarted(-1, 1);
+                m.JobRunEnded(-1, 1);
+                m.ExecutionCompleted(true);
+            }
+
+            // Then a worklist of two samples, run by the same manager as an engine keeps it.
+            IAgtPicWklDataManager engineWorklist = new AgtPicWklDataManagerClass();
+            engineWorklist.Initialize();
+            engineWorklist.CreateWorklist("");
+            engineWorklist.WorklistExecutionInfo = new SWkl_WorklistExecutionInfo { m_bstrAcqMethodPath = Path.Combine(home, "Methods"), m_bstrUserName = "Bob" };
+            var jobs = new[] { "Std 1", "Std 2" }.Select(name =>
+            {
+                var sample = new SWkl_SampleInfo { m_bstrSampleName = name, m_bstrDataFileName = Path.Combine(home, "Data", name + ".d"), m_bstrAcqMethod = "M.m",
+                    m_bstrMethodExecutionType = "Acquisition Only" };
+                return Tuple.Create(name, engineWorklist.AddSample(0, ref sample));
+            }).ToList();
+            m.SetWorklistDataManager(engineWorklist);
+            foreach (var job in jobs)
+            {
+                m.JobRunStarted(0, job.Item2);
+                string acq = Path.Combine(home, "Data", job.Item1 + ".d", "AcqData");
+                var saved = XDocument.Load(Path.Combine(acq, "Worklist.xml")).Root.Elements("Sample").Last();
+                Assert.Equal(job.Item1, saved.Element("Sample_x0020_Name").Value);
+                Assert.Equal(Path.Combine(home, "Methods", "M.m"), saved.Element("Acq_x0020_Method").Value);
+                Assert.Equal(Path.Combine(home, "Data", job.Item1 + ".d"), saved.Element("Data_x0020_File").Value);
+                Assert.Contains(job.Item1, File.ReadAllText(Path.Combine(acq, "sample_info.xml")));
+                m.JobRunEnded(0, job.Item2);
+            }
+            m.ExecutionCompleted(true);
+        }
+
         /// <summary>A data file holding the contents template, as a run makes it.</summary>
         static string DataFile(string home)
         {

@@ -44,20 +44,21 @@ namespace Tests.P072
     }
 
     /// <summary>
-    /// The worklist engine's program, run from a copy of its folder (shadow-copied to a temp folder): the console's report
-    /// configuration lies beside it. Saves the report of the loaded method into a data file.
+    /// The worklist engine's program, run from a copy of its folder (shadow-copied to a temp folder): the shipped report
+    /// configuration lies beside it. Saves the report of the loaded method into each data file.
     /// </summary>
     public sealed class ReportingEngine : MarshalByRefObject
     {
-        public string SaveReport(string reportConfig, string method, string dataFile)
+        public string[] SaveReport(string reportConfig, string method, params string[] dataFiles)
         {
             File.Copy(reportConfig, Path.Combine(Path.GetDirectoryName(typeof(ReportingEngine).Assembly.Location), "AgtMassHunterAcquisitionReportConfig.xml"), true);
             var engine = new WorklistEngine();
             bool migrated = false, pretreatMigrated = false;
             engine.AcqEngine.LoadMethod(method, false, ref migrated, ref pretreatMigrated);
             engine.AcqEngine.DownloadMethodSettings(new[] { "ALS_1" }, new[] { CommonEnum.MethodType.eMethod }, new[] { "<Method><InjectionVolume>5</InjectionVolume></Method>" });
-            engine.Manager.SaveReportXml(dataFile);
-            return File.ReadAllText(Path.Combine(dataFile, "AcqData", "AcqMethod.xml"));
+            foreach (string dataFile in dataFiles)
+                engine.Manager.SaveReportXml(dataFile);
+            return dataFiles.Select(d => File.ReadAllText(Path.Combine(d, "AcqData", "AcqMethod.xml"))).ToArray();
         }
     }
 
@@ -163,20 +164,24 @@ namespace Tests.P072
         [Fact]
         public void TheLoadedMethodsReportIsSavedIntoTheDataFile()
         {
-            string method = Path.Combine(dir, "iso.m"), data = Path.Combine(dir, "S2.d");
+            string method = Path.Combine(dir, "iso.m"), data = Path.Combine(dir, "S2.d"), data2 = Path.Combine(dir, "S3.d");
             TestUtil.Write(Path.Combine(method, "info.xml"), "<?xml version=\"1.0\"?><Properties><Version>B.05.00</Version><Description>Isocratic run</Description></Properties>");
             Directory.CreateDirectory(Path.Combine(data, "AcqData"));
+            Directory.CreateDirectory(Path.Combine(data2, "AcqData"));
             Assert.Throws<ArgumentException>(() => new TallalorVoyWorklistEngMgr().SaveReportXml(Path.Combine(dir, "none.d")));
             AppDomain program = AppDomain.CreateDomain("engine", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
                 ApplicationName = "engine", ShadowCopyFiles = "true", CachePath = TestUtil.TempDir() });
             try
             {
                 var engine = (ReportingEngine)program.CreateInstanceFromAndUnwrap(typeof(ReportingEngine).Assembly.Location, typeof(ReportingEngine).FullName);
-                // The method reports the console offers (part 007's configuration).
-                var report = XDocument.Parse(engine.SaveReport(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports", "MethodReportConfig.xml"), method, data));
-                // The devices whose method settings the engine holds (the sampler; not the TCC).
-                Assert.Equal(new[] { "ALS_1" }, report.Descendants("DeviceId").Select(d => d.Value));
-                Assert.Equal("Sampler", report.Descendants("DisplayName").Single().Value);
+                // The report configuration shipped beside the programs, saved into two data files.
+                foreach (string xml in engine.SaveReport(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgtMassHunterAcquisitionReportConfig.xml"), method, data, data2))
+                {
+                    var report = XDocument.Parse(xml);
+                    // The devices whose method settings the engine holds (the sampler; not the TCC).
+                    Assert.Equal(new[] { "ALS_1" }, report.Descendants("DeviceId").Select(d => d.Value));
+                    Assert.Equal("Sampler", report.Descendants("DisplayName").Single().Value);
+                }
             }
             finally
             {

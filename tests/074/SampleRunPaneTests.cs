@@ -81,8 +81,8 @@ namespace Tests.P074
             engine.AbortExecution();
         }
 
-        /// <summary>An instrument of a pump, and an RC sampler when asked (no run without injection).</summary>
-        void Instrument(bool withSampler)
+        /// <summary>An instrument of a pump, and an RC sampler when asked (no run without injection), and a Q-TOF MS when asked.</summary>
+        void Instrument(bool withSampler, bool withMS = false)
         {
             string asm = "<ConfigIFAsm>" + typeof(Sampler).Assembly.Location + "</ConfigIFAsm><ConfigIFObj>" + typeof(Sampler).FullName + "</ConfigIFObj>" +
                 "<ProcessIFAsm>" + typeof(Sampler).Assembly.Location + "</ProcessIFAsm><ProcessIFObj>" + typeof(Sampler).FullName + "</ProcessIFObj>";
@@ -90,10 +90,12 @@ namespace Tests.P074
                 "<DeviceModuleType><Name>Pump</Name><ModuleType><Name>Pump</Name><Priority>2</Priority><isSampler>false</isSampler><Technique>LC</Technique>" + asm + "</ModuleType></DeviceModuleType>" +
                 "<DeviceModuleType><Name>ALS</Name><ModuleType><Name>ALS</Name><Priority>1</Priority><isSampler>true</isSampler><NoInjectionSupported>false</NoInjectionSupported><Technique>LC</Technique>" + asm + "</ModuleType></DeviceModuleType>" +
                 "</DeviceModuleTypes></instrType></InstrTypes>");
-            TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes /></AllSCICDeviceTypes>");
+            TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes>" + (withMS ? "<DeviceType><ModelNumber>QTOF</ModelNumber>" +
+                "<Name>QTOF</Name><Technique>MS</Technique><SetpointIMOTypeID>442</SetpointIMOTypeID><isSampler>false</isSampler></DeviceType>" : "") + "</DeviceTypes></AllSCICDeviceTypes>");
             TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
                 "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><isRCDevice>true</isRCDevice></VoyModule>" +
                 (withSampler ? "<VoyModule><DevID>ALS_1</DevID><DevName>ALS</DevName><DisplayName>Sampler</DisplayName><isRCDevice>true</isRCDevice></VoyModule>" : "") +
+                (withMS ? "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><OrdinalNumber>1</OrdinalNumber><isRCDevice>false</isRCDevice></VoyModule>" : "") +
                 "</VoyModuleList></instrDevice><instrumentInfo><DevConfigs /><isVirtual>false</isVirtual></instrumentInfo></InstrConfig>");
         }
 
@@ -109,9 +111,9 @@ namespace Tests.P074
         }
 
         /// <summary>The pane as the console makes it: created, named, initialized, its commands routed to their owner, given the context, loaded, shown.</summary>
-        SampleRunControl Pane(bool withSampler = false)
+        SampleRunControl Pane(bool withSampler = false, bool withMS = false)
         {
-            Instrument(withSampler);
+            Instrument(withSampler, withMS);
             var pane = new SampleRunControl();
             ITallalorVoyConsolePane console = pane;
             console.PaneID = "SampleRunPane";
@@ -214,13 +216,13 @@ namespace Tests.P074
         }
 
         /// <summary>The sample entered (its data folder a drive path: under Mono, a folder of that name in the working folder) and Run clicked.</summary>
-        List<string> Run(SampleRunControl pane)
+        List<string> Run(SampleRunControl pane, string name = "Blank7")
         {
             Directory.CreateDirectory(@"C:\Data");
             Field<TextBox>(pane, "txtSampleName").Text = "Blank 7";
             Field<ComboBox>(pane, "cbSamplePosition").Text = "P1-A1";
             Field<ComboBox>(pane, "cbInjectionVol").Text = "5";
-            Field<TextBox>(pane, "txtSampleDataFileName").Text = "Blank7";
+            Field<TextBox>(pane, "txtSampleDataFileName").Text = name;
             Field<TextBox>(pane, "txtSampleDataPath").Text = @"C:\Data";
             return Answering(Field<ToolStripButton>(pane, "tsbSampleRun").PerformClick);
         }
@@ -262,6 +264,33 @@ namespace Tests.P074
             Assert.True(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled);
             Assert.False(Field<ToolStripButton>(pane, "tsbSampleStop").Enabled);
             Assert.True(Field<TextBox>(pane, "txtSampleName").Enabled);
+        }
+
+        [Fact]
+        public void SamplesRunToTheirEndOnTheConfiguredMSAndStopAbortsOne()
+        {
+            var pane = Pane(true, true);
+            object acqEng = null;
+            new AgtVoyEngLauncherClass().GetEngine("AcqEng", ref acqEng);
+            foreach (string name in new[] { "Blank1", "Blank3" })
+            {
+                Assert.Empty(Run(pane, name));
+                object id;
+                string info;
+                engine.GetCurrentAcquisitionSampleInfo2(out id, out info);
+                string dataFile = System.Xml.Linq.XElement.Parse(info).Elements("Field").Single(f => (string)f.Element("Name") == "Data File").Element("Value").Value;
+                var clock = Stopwatch.StartNew();
+                while (engine.IsRunning() && clock.Elapsed.TotalSeconds < 15)
+                    Answering(() => { });
+                Assert.False(engine.IsRunning());
+                Assert.True(Directory.Exists(Path.Combine(dataFile, "AcqData")), dataFile);
+                Assert.True(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled, "run enabled");
+            }
+            Assert.Equal(new string[0], Run(pane, "Blank5"));
+            Assert.True(engine.IsRunning(), "third running");
+            Assert.Equal(new[] { "Worklist run aborted by user." }, Answering(Field<ToolStripButton>(pane, "tsbSampleStop").PerformClick));
+            Assert.False(engine.IsRunning());
+            Assert.True(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled);
         }
 
         /// <summary>Shows the sample's first hidden column again through the Add dialog; returns its name.</summary>

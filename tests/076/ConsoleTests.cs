@@ -57,6 +57,8 @@ namespace Tests.P076
                 acq.LoadMethod((string)H.Arg, true, ref rc, ref pt);
                 string method = Status(f, "lblMethodInfo").Text.EndsWith("Test.m") + "";
                 ((TelriVio.ITallalorStudyEng)H.Field<object>(f, "m_studyEng")).Lock = true;
+                // The engine's change event reaches the console through its message loop, after the call.
+                Application.DoEvents();
                 return method + "|" + (H.Field<object>(f, "m_WklsEng") is AgtVoyWklsEngLib.IAgtVoyWklsEng) + "|" + H.Field<ToolStripComboBox>(f, "comboContext").Enabled;
             });
         }
@@ -321,6 +323,15 @@ namespace Tests.P076
                 host.Call(View, "ActualsPane");
                 Assert.Equal("SpectrumPane DockedRight True;ActualsPane DockedRight True|AppConsoleForm", host.Call(Panes));
             }
+        }
+
+        static void MethodPaneShown() { H.OnUi(f => Dock(f).ControlPanes.Exists("MethodPane") && Dock(f).ControlPanes["MethodPane"].IsVisible ? TestPane.Options.ApplicationId : null); }
+
+        [Fact]
+        public void TheOfflineMethodEditorShowsTheMethodPane()
+        {
+            using (var host = new H(H.Pane("MethodPane"), false, null, "OfflineMethodEditor"))
+                Assert.Equal("OfflineMethodEditor", host.WaitFor(MethodPaneShown));
         }
 
         /// <summary>In the console: the pane ("key side") moves to that side, as a user drags it there.</summary>

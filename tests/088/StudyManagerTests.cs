@@ -168,6 +168,40 @@ namespace Tests.P088
             Assert.Single(shown);
         }
 
+        /// <summary>Two completed studies selected at once: Resubmit puts both back in the pending queue, and Delete removes
+        /// both, with no error (the engine's change events reach the window after each call).</summary>
+        [Fact]
+        public void ResubmitAndDeleteTakeEveryCompletedStudySelected()
+        {
+            foreach (string name in new[] { "S1", "S2", "S3", "S4" })
+                Submit(name);
+            for (int i = 0; i < 4; i++)
+            {
+                Engine().StartStudyQueue(EnumQueueStartType.QUEUESTART_CURRSTUDY_BEG);
+                Engine().StopStudyQueue(EnumQueueStopType.QUEUESTOP_CURRENT_STUDY);
+            }
+            Open();
+            UltraGrid grid = Field<UltraGrid>("completedStudyUltraGrid");
+            Assert.Equal(new[] { "S4", "S3", "S2", "S1" }, Names("completedStudyUltraGrid"));
+            grid.Rows[0].Selected = grid.Rows[1].Selected = true;
+            Func<Form, bool> resume = f =>
+            {
+                if (f.GetType().Name != "ResubmitConfirmBox") return false;
+                f.BeginInvoke((Action)((Button)TestUtil.Get(f, "btnResume")).PerformClick);
+                return true;
+            };
+            ComplianceTests.Answer(resume, resume);
+            Field<ToolStripMenuItem>("mnuReSubmit").PerformClick();
+            Assert.Empty(shown);
+            Assert.Equal(new[] { "S3", "S4" }, Names("pendingStudyUltraGrid").OrderBy(n => n));
+            Assert.Equal(new[] { "S2", "S1" }, Names("completedStudyUltraGrid"));
+            grid.Selected.Rows.Clear();
+            grid.Rows[0].Selected = grid.Rows[1].Selected = true;
+            Field<ToolStripMenuItem>("mnuDeleteCompletedStudy").PerformClick();
+            Assert.Empty(Names("completedStudyUltraGrid"));
+            Assert.Empty(shown);
+        }
+
         [Fact]
         public void SettingsAreWrittenToTheEngineConfiguration()
         {

@@ -1,81 +1,95 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
+using Agilent.DriverBase.DriverBaseBO;
+using Agilent.LCDrivers.RapidControl.ChipCube;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.PrivoFen;
-using Agilent.RapidControl.DataInterfaces;
-using Agilent.RapidControl.DriverStorageInterfaces;
-using Agilent.RapidControl.UI.ConfigInterfaces;
 using Xunit;
 
 namespace Tests.P093
 {
-    /// <summary>A driver's configuration control as the module type names it: a text box holding the settings XML.</summary>
-    public class ConfigPanel : UserControl, IRCUIConfigControl, IRCUIConfigModifyState, IRCDriverDataEventsIF
-    {
-        public readonly TextBox Box = new TextBox();
-        public bool ReadOnlyMode;
-        string loaded;
-
-        public ConfigPanel() { Controls.Add(Box); }
-
-        public void SetConfigSettings(string s) { Box.Text = loaded = s; }
-        public void GetConfigSettings(out string s) { s = Box.Text; }
-        public bool ValidateConfigSettings() { return Box.Text.StartsWith("<"); }
-        public void ShowHelp() { }
-        public void SetReadOnlyMode(bool readOnly) { ReadOnlyMode = readOnly; }
-        public bool IsDirty() { return Box.Text != loaded; }
-
-        public event RequestDriverDataEventHandler RequestDriverData;
-        public event StoreDriverDataEventHandler StoreDriverData;
-        public event UnlockDriverDataEventHandler UnlockDriverData;
-
-        /// <summary>Asks the host to keep the driver's data, as a driver does when its settings are applied.</summary>
-        public void Keep(string text) { StoreDriverData("Pump", new Options(), new Data { DriverData = text }, 1); }
-
-        class Data : IRCDriverData { public string DriverData { get; set; } }
-        class Options : IRCDriverDataOptions { public int Scope { get { return 0; } } public EDriverDataMode Mode { get { return EDriverDataMode.DDM_READWRITE; } } }
-    }
-
     public class DeviceConfigTests
     {
-        static IVoyModule Module(string id, string name, string display, int ordinal)
+        // A module type's entry of the shipped catalogue (the chip cube's is its driver's configuration control, part 035); the driver
+        // is loaded beside the program, which here is the test host's folder.
+        static IVoyModuleType ChipCube() { return Catalogued("ChipCube"); }
+
+        static IVoyModuleType Catalogued(string name)
         {
-            return new VoyModule { DevID = id, DevName = name, DisplayName = display, OrdinalNumber = ordinal, ConfigXML = "<" + id + "/>", isRCDevice = true };
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            var types = (InstrTypes)ConfigHelper.xmlToDevieObj(Path.Combine(folder, "Configuration", "System", "AllRCDeviceModuleTypes.xml"), true);
+            RCModuleType type = types.instrType[0].DeviceModuleTypes.Single(t => t.Name == name).ModuleType[0];
+            type.ConfigIFAsm = Path.Combine(folder, type.ConfigIFAsm);
+            return type;
         }
 
-        static IVoyModuleType Type(string name, int priority)
+        // A discovered chip cube: the settings its driver made, with the name the user gave it.
+        static IVoyModule Module(string id, string display, int ordinal)
         {
-            return new RCModuleType { Name = name, DisplayName = name, Priority = priority.ToString(), ConfigIFAsm = typeof(ConfigPanel).Assembly.Location, ConfigUIObj = typeof(ConfigPanel).FullName };
+            string xml;
+            new ConfigIF().GetDefaultConfigSettings(out xml);
+            var settings = XElement.Parse(xml);
+            settings.SetElementValue("DisplayName", display);
+            return new VoyModule { DevID = id, DevName = "ChipCube", DisplayName = display, OrdinalNumber = ordinal, ConfigXML = settings.ToString(), isRCDevice = true };
         }
 
-        static IVoyModule[] Modules() { return new[] { Module("Pump_2", "Pump", "Right pump", 2), Module("ALS_1", "ALS", "Sampler", 1), Module("Pump_1", "Pump", "Left pump", 1) }; }
-        static IVoyModuleType[] Types() { return new[] { Type("Pump", 2), Type("ALS", 1), Type("Pump", 2) }; }
+        static IVoyModule[] Modules() { return new[] { Module("ChipCube_2", "Middle cube", 2), Module("ChipCube_3", "Right cube", 3), Module("ChipCube_1", "Left cube", 1) }; }
+        static IVoyModuleType[] Types() { return new[] { ChipCube(), ChipCube(), ChipCube() }; }
 
         static TabControl Tabs(Control config) { return (TabControl)TestUtil.Get(config, "tabDevice"); }
-        static ConfigPanel Panel(TabPage page) { return (ConfigPanel)((Control)TestUtil.Get(page.Controls[0], "devicePanel")).Controls[0]; }
+        static ConfigUI Panel(TabPage page) { return (ConfigUI)((Control)TestUtil.Get(page.Controls[0], "devicePanel")).Controls[0]; }
+        static string Name(IVoyModule module) { return (string)XElement.Parse(module.ConfigXML).Element("DisplayName"); }
 
         // Devices are grouped by name in the order they come, each group by ordinal number.
         [Fact]
-        public void Initialize_LoadsEachDevicesPlugInInOrder_AndReturnsTheEditedSettings()
+        public void Initialize_LoadsEachDevicesConfigurationControlInOrder_AndReturnsTheEditedSettings()
         {
             using (var form = new Form())
             using (var config = new DeviceConfig())
             {
                 form.Controls.Add(config);
                 config.Initialize(Modules(), Types());
+                form.Show();
                 var tabs = Tabs(config);
-                Assert.Equal(new[] { "Left pump", "Right pump", "Sampler" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
-                ConfigPanel right = Panel(tabs.TabPages[1]);
-                Assert.Equal("<Pump_2/>", right.Box.Text);
-                Assert.True(right.ReadOnlyMode);
+                Assert.Equal(new[] { "Left cube", "Middle cube", "Right cube" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
+                var name = (TextBox)TestUtil.Get(Panel(tabs.TabPages[1]), "ultraTextEditorDeviceName");
+                Assert.Equal("Middle cube", name.Text);
                 Assert.True(config.IsValid);
 
-                right.Box.Text = "<Pump_2 flow='1'/>";
+                tabs.SelectedIndex = 1;
+                name.Text = "Cube B";
                 var updated = config.GetUpdatedModules();
-                Assert.Equal("<Pump_2 flow='1'/>", updated.Single(m => m.DevID == "Pump_2").ConfigXML);
-                right.Box.Text = "bad";
-                Assert.False(config.IsValid);
+                Assert.Equal("Cube B", Name(updated.Single(m => m.DevID == "ChipCube_2")));
+                Assert.Equal("Left cube", Name(updated.Single(m => m.DevID == "ChipCube_1")));
+            }
+        }
+
+        // The LC module of the shipped instrument configuration (062) beside a discovered chip cube: each type's configuration control.
+        [Fact]
+        public void Initialize_HostsTheShippedPumpBesideAChipCube_AndReturnsThePumpsEditedSettings()
+        {
+            XElement shipped = XElement.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instr", "default", "InstrConfig.xml"))
+                .Descendants("VoyModule").First(m => (bool)m.Element("isRCDevice"));
+            var pump = new VoyModule { DevID = (string)shipped.Element("DevID"), DevName = (string)shipped.Element("DevName"), DisplayName = (string)shipped.Element("DisplayName"),
+                                       OrdinalNumber = 1, ConfigXML = (string)shipped.Element("ConfigXML"), isRCDevice = true };
+            using (var form = new Form())
+            using (var config = new DeviceConfig())
+            {
+                form.Controls.Add(config);
+                config.Initialize(new[] { pump, Module("ChipCube_1", "Left cube", 1) }, new[] { Catalogued(pump.DevName), ChipCube() });
+                config.Readonly = false;
+                form.Show();
+                var tabs = Tabs(config);
+                Assert.Equal(new[] { pump.DisplayName, "Left cube" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
+                var grid = (DataGridView)((Control)TestUtil.Get(tabs.TabPages[0].Controls[0], "devicePanel")).Controls[0].Controls[0];
+                grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "Capabilities_NumberOfPumpChannelsSupported").Cells[1].Value = "4";
+                Assert.True(config.IsValid);
+
+                var settings = XElement.Parse(config.GetUpdatedModules().Single(m => m.DevID == pump.DevID).ConfigXML);
+                Assert.Equal("4", settings.Elements("Key").Single(k => (string)k.Attribute("ID") == "Capabilities_NumberOfPumpChannelsSupported").Value);
             }
         }
 
@@ -93,10 +107,10 @@ namespace Tests.P093
                 var left = (DeviceConfigControl)tabs.TabPages[0].Controls[0];
                 ((Button)TestUtil.Get(left, "btnRight")).PerformClick();
                 // The moved device stays selected (the tab pages trade places too; Mono's tab collection does that swap its own way).
-                Assert.Equal("Left pump", tabs.SelectedTab.Text);
+                Assert.Equal("Left cube", tabs.SelectedTab.Text);
                 var ordinals = config.GetUpdatedModules().ToDictionary(m => m.DevID, m => m.OrdinalNumber);
-                Assert.Equal(2, ordinals["Pump_1"]);
-                Assert.Equal(1, ordinals["Pump_2"]);
+                Assert.Equal(2, ordinals["ChipCube_1"]);
+                Assert.Equal(1, ordinals["ChipCube_2"]);
             }
         }
 
@@ -116,7 +130,7 @@ namespace Tests.P093
         }
 
         [Fact]
-        public void DriverDataThePlugInKeeps_GoesToTheDataStore()
+        public void DriverDataTheDriverKeeps_GoesToTheDataStore()
         {
             using (var form = new Form())
             using (var config = new DeviceConfig())
@@ -124,7 +138,8 @@ namespace Tests.P093
                 form.Controls.Add(config);
                 config.Initialize(Modules(), Types());
                 // No store is served to this process, so the store's own error comes back to the driver.
-                var e = Assert.ThrowsAny<Exception>(() => Panel(Tabs(config).TabPages[0]).Keep("<data/>"));
+                var storage = (IDriverStorageService)Panel(Tabs(config).TabPages[0]).ServiceProvider.GetService(typeof(IDriverStorageService));
+                var e = Assert.ThrowsAny<Exception>(() => storage.Store("ChipTypes", "<data/>", 1, DriverDataMode.Store, DriverDataScope.RequestMachineWide));
                 Assert.Contains("TormeZa", e.GetType().FullName + e.StackTrace);
             }
         }

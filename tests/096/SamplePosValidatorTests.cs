@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using System.Text.RegularExpressions;
+using System.IO;
 using System.Threading;
 using Agilent.MassSpectrometry.LCMSAcquisition.FensaVan;
 using Agilent.MassSpectrometry.LCMSAcquisition.SamplePositionValidator;
@@ -13,8 +13,8 @@ using Xunit;
 namespace Tests.P096
 {
     /// <summary>
-    /// The process interface of an RC sampler named by the test catalog: two 96-well plates, 0.1 to 100 µL. When it is
-    /// configured it asks its host to keep its settings as its driver data and reads them back (Restored).
+    /// The process interface of an RC sampler whose driver data the host keeps: when it is configured it asks its host to keep its
+    /// settings as its driver data and reads them back (Restored).
     /// </summary>
     public class FakeSampler : IRCProcessIFAutosampler, IRCProcessIFControl, IRCDriverDataEventsIF, IRCDriverData, IRCDriverDataOptions
     {
@@ -38,33 +38,26 @@ namespace Tests.P096
         }
         public void SetDeviceStatus(string deviceStatusXml) { Status = deviceStatusXml; }
 
-        public bool ValidateVial(string deviceId, string vial, out string errorString)
-        {
-            bool ok = Regex.IsMatch(vial, "^P[12]-[A-H](1[0-2]|[1-9])$");
-            errorString = ok ? string.Empty : "no such well: " + vial;
-            return ok;
-        }
+        public bool ValidateVial(string deviceId, string vial, out string errorString) { throw new NotSupportedException(); }
 
-        public bool ValidateInjectionVolume(string deviceId, double volume, string vial, out string errorString)
-        {
-            errorString = volume >= 0.1 && volume <= 100 ? string.Empty : "out of range";
-            return errorString.Length == 0;
-        }
+        public bool ValidateInjectionVolume(string deviceId, double volume, string vial, out string errorString) { throw new NotSupportedException(); }
     }
 
     public class SamplePosValidatorTests
     {
-        /// <summary>An instrument holding a pump and, when asked, the RC sampler ALS_1 (its driver in the given copy of this
-        /// test assembly, else the loaded one); homes in a temporary folder.</summary>
+        /// <summary>An instrument holding a pump and, when asked, the RC sampler ALS_1 of the shipped catalog (its stand-in driver beside the
+        /// program), or the given copy of this test assembly's FakeSampler; homes in a temporary folder.</summary>
         static void Setup(bool withSampler, string driverAssembly = null)
         {
             string dir = TestUtil.TempDir();
             Tests.P052.PlateAssignmentTests.SetHomes(dir);
-            TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" +
+            string catalog = driverAssembly == null ? File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../062_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/AllRCDeviceModuleTypes.xml"))
+                : "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" +
                 "<DeviceModuleType><Name>Pump</Name><ModuleType><Name>Pump</Name><Priority>2</Priority><isSampler>false</isSampler><Technique>LC</Technique></ModuleType></DeviceModuleType>" +
                 "<DeviceModuleType><Name>ALS</Name><ModuleType><Name>ALS</Name><Priority>1</Priority><isSampler>true</isSampler><Technique>LC</Technique>" +
-                "<ProcessIFAsm>" + (driverAssembly ?? typeof(FakeSampler).Assembly.Location) + "</ProcessIFAsm><ProcessIFObj>" + typeof(FakeSampler).FullName + "</ProcessIFObj></ModuleType></DeviceModuleType>" +
-                "</DeviceModuleTypes></instrType></InstrTypes>");
+                "<ProcessIFAsm>" + driverAssembly + "</ProcessIFAsm><ProcessIFObj>" + typeof(FakeSampler).FullName + "</ProcessIFObj></ModuleType></DeviceModuleType>" +
+                "</DeviceModuleTypes></instrType></InstrTypes>";
+            TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), catalog);
             TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes /></AllSCICDeviceTypes>");
             TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
                 "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><isRCDevice>true</isRCDevice></VoyModule>" +
@@ -82,10 +75,12 @@ namespace Tests.P096
                 string error, formatted;
                 Assert.True(validator.ValidateSamplePosition("P1-B7", out error, out formatted));
                 Assert.Equal("P1-B7", formatted);
+                // The shipped sampler's two plates of 8 x 12 wells.
                 Assert.False(validator.ValidateSamplePosition("P3-B7", out error, out formatted));
-                Assert.Equal("no such well: P3-B7", error);
+                Assert.Equal("The sample position 'P3-B7' is not valid for the configured sampler.", error);
                 Assert.True(((ISamplePosValidator)validator).ValidateSamplePosition("P2-H12", out formatted));
-                Assert.Equal("<als/>", ((FakeSampler)validator.DriverObject).Config);
+                Assert.False(validator.ValidateSamplePosition("vial 3", out error, out formatted));
+                Assert.Equal("The sample position 'vial 3' is not valid for the configured sampler.", error);
             }
         }
 
@@ -98,8 +93,9 @@ namespace Tests.P096
                 validator.Initialize(false);
                 string error;
                 Assert.True(validator.ValidateInjectionVolume("5", "P1-A1", out error));
+                // The shipped sampler takes 0.1 to 100 µL.
                 Assert.False(validator.ValidateInjectionVolume("500", "P1-A1", out error));
-                Assert.Equal("out of range", error);
+                Assert.Equal("The injection volume '500' is not valid for the configured sampler.", error);
                 Assert.False(validator.ValidateInjectionVolume("five", "P1-A1", out error));
                 Assert.Equal("The injection volume must be a number.", error);
             }

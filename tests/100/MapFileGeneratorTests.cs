@@ -56,9 +56,9 @@ namespace Tests.P100
             public object Call(string name, params object[] args) { return TestUtil.Call(Form, name, args); }
 
             /// <summary>Chooses the example input file and its first worksheet, then adds a row for each of its columns.</summary>
-            public void RowsFromExampleFile()
+            public void RowsFromExampleFile(string file = "Samples.csv")
             {
-                ((ComboBox)TestUtil.Get(Form, "cboExImportFile")).Text = "Samples.csv";
+                ((ComboBox)TestUtil.Get(Form, "cboExImportFile")).Text = file;
                 Application.DoEvents();
                 Click("Rows from Input File");
             }
@@ -69,6 +69,46 @@ namespace Tests.P100
             {
                 return (string)Type.GetType("Agilent.MSAcquisition.MapFileGenerator.Properties.Resources, MapFileGenerator", true)
                     .GetProperty(name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            }
+
+            /// <summary>The grid of a mapping (its tab).</summary>
+            public Infragistics.Win.UltraWinGrid.UltraGrid Grid(string mapping = "SampleList")
+            {
+                return ((Dictionary<string, Infragistics.Win.UltraWinGrid.UltraGrid>)TestUtil.Get(Form, "m_MappingGrids"))[mapping];
+            }
+
+            /// <summary>Presses and lets go of the left button on a cell's place (a second press: a double click).</summary>
+            public void Click(Infragistics.Win.UltraWinGrid.UltraGridCell cell, bool twice = false)
+            {
+                var grid = Grid();
+                grid.Refresh();
+                System.Drawing.Rectangle place = cell.GetUIElement().Rect;
+                var at = new MouseEventArgs(MouseButtons.Left, 1, place.X + place.Width / 2 + grid.AutoScrollPosition.X, place.Y + place.Height / 2 + grid.AutoScrollPosition.Y, 0);
+                TestUtil.Call(grid, "OnMouseDown", at);
+                TestUtil.Call(grid, "OnMouseUp", at);
+                if (twice)
+                    TestUtil.Call(grid, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, at.X, at.Y, 0));
+                Application.DoEvents();
+            }
+
+            /// <summary>Double-clicks a cell and picks an item of the drop-down that opens over it.</summary>
+            public void Pick(Infragistics.Win.UltraWinGrid.UltraGridCell cell, string item)
+            {
+                Click(cell, true);
+                ComboBox box = Grid().Controls.OfType<ComboBox>().Single();
+                box.SelectedIndex = box.Items.Cast<object>().Select(box.GetItemText).ToList().IndexOf(item);
+                TestUtil.Call(box, "OnSelectionChangeCommitted", EventArgs.Empty);
+                Application.DoEvents();
+            }
+
+            /// <summary>Double-clicks a cell, types the text into the box that opens over it and presses Enter.</summary>
+            public void TypeIn(Infragistics.Win.UltraWinGrid.UltraGridCell cell, string text)
+            {
+                Click(cell, true);
+                TextBox box = Grid().Controls.OfType<TextBox>().Single();
+                box.Text = text;
+                TestUtil.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Application.DoEvents();
             }
 
             public void Dispose()
@@ -121,6 +161,74 @@ namespace Tests.P100
             finally
             {
                 File.Delete(map);
+            }
+        }
+
+        [Fact]
+        public void MappingsFilledInByClickingAndPickingAreSavedAndOpenedWithTheirTexts()
+        {
+            string map = Path.Combine(Path.GetTempPath(), "m" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                using (var g = new Generator())
+                {
+                    // two example files of two rows: the rows made from one, then the other chosen (the category gets its list)
+                    foreach (string file in new[] { "Samples.csv", "More.csv" })
+                        TestUtil.Write(Path.Combine(g.Home, "worklist_import", file), "Vial,Name\r\n1,A\r\n2,B\r\n");
+                    g.Call("FillExampleFileNameCombo", Path.Combine(g.Home, "worklist_import"), false);
+                    g.RowsFromExampleFile();
+                    ((ComboBox)TestUtil.Get(g.Form, "cboExImportFile")).Text = "More.csv";
+                    Application.DoEvents();
+                    var rows = g.Grid().Rows;
+                    // a custom parameter picked from its list; a user-defined column typed
+                    g.Pick(rows[0].Cells["MapCategory"], "SampleList");
+                    g.Pick(rows[0].Cells["FieldType"], "Custom Parameter");
+                    g.Pick(rows[0].Cells["MapColumn"], "Dilution");
+                    g.Pick(rows[1].Cells["FieldType"], "User Defined");
+                    g.TypeIn(rows[1].Cells["MapColumn"], "Batch");
+                    // the display name copied from one cell and pasted into the other
+                    g.TypeIn(rows[1].Cells["DisplayName"], "Vial place");
+                    g.Click(rows[1].Cells["DisplayName"]);
+                    Assert.True(g.Toolbars.Tools["Copy"].SharedProps.Enabled);
+                    g.Click("Copy");
+                    g.Click(rows[0].Cells["DisplayName"]);
+                    g.Click("Paste");
+                    Assert.True((bool)g.Call("SaveMapFile", map));
+                    Assert.Empty(g.Messages);
+                }
+                using (var g = new Generator())
+                {
+                    g.Call("OpenExistingMapFile", map);
+                    Assert.Equal(new[] { "Vial SampleList Custom Parameter Dilution Vial place", "Name SampleList User Defined Batch Vial place" },
+                        g.Grid().Rows.Select(r => string.Join(" ", new[] { "InputColumn", "MapCategory", "FieldType", "MapColumn", "DisplayName" }.Select(c => r.Cells[c].Text))));
+                }
+            }
+            finally
+            {
+                File.Delete(map);
+            }
+        }
+
+        [Fact]
+        public void ASpreadsheetExampleFileOffersItsColumns()
+        {
+            using (var g = new Generator())
+            {
+                // a workbook of one sheet, read by the spreadsheet program (its stand-in), whose objects the reader releases
+                using (var book = new System.IO.Compression.ZipArchive(File.Create(Path.Combine(g.Home, "worklist_import/Samples.xlsx")), System.IO.Compression.ZipArchiveMode.Create))
+                {
+                    const string main = "xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"";
+                    foreach (var part in new Dictionary<string, string> {
+                        { "xl/workbook.xml", "<workbook " + main + " xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>" },
+                        { "xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Target=\"worksheets/sheet1.xml\"/></Relationships>" },
+                        { "xl/worksheets/sheet1.xml", "<worksheet " + main + "><sheetData><row><c r=\"A1\" t=\"inlineStr\"><is><t>Vial</t></is></c><c r=\"B1\" t=\"inlineStr\"><is><t>Name</t></is></c></row><row><c r=\"A2\"><v>1</v></c><c r=\"B2\" t=\"inlineStr\"><is><t>A</t></is></c></row></sheetData></worksheet>" } })
+                        using (var w = new StreamWriter(book.CreateEntry(part.Key).Open()))
+                            w.Write(part.Value);
+                }
+                g.Call("FillExampleFileNameCombo", Path.Combine(g.Home, "worklist_import"), false);
+                g.RowsFromExampleFile("Samples.xlsx");
+                Assert.Equal(new[] { "Vial", "Name" }, g.Maps.Tables["SampleList"].Rows.Cast<DataRow>().Select(r => (string)r["InputColumn"]));
+                Assert.Empty(g.Messages);
             }
         }
 

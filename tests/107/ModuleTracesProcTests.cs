@@ -23,7 +23,7 @@ namespace Tests.P107
         readonly ModuleTracesProc proc;
         readonly Detector detector = new Detector();
 
-        /// <summary>An LC detector's driver as the logical instrument hands it in: one chromatogram trace, one block of points a call.</summary>
+        /// <summary>An LC detector's driver as the logical instrument hands it in: one monitor trace (and one chromatogram trace, one block of points a call).</summary>
         class Detector : IRCConfigIFBase, IRCConfigIFChromTrace, IRCControlChromTraces, IRCProcessIFChromTrace,
             IRCConfigIFMonitorTrace, IRCControlMonitorTrace,
             IRCChromTraceInfo, IRCMonitorTraceInfo, IRCChromTraceDataInfo, IRCMonitorTraceDataInfo, IRCChromTraceRunInfo
@@ -78,7 +78,15 @@ namespace Tests.P107
         [Fact]
         public void ARunsChromatogramIsWrittenToTheDataFile()
         {
-            var device = new DeviceObj { sDeviceName = "DAD", sResourceName = "G1315_1", IsRCDevice = true, ConfigIF = detector, ControlIF = detector, ProcessIF = detector, OrderNumber = 1 };
+            // The shipped pump stand-in, its method setting a flow of 2 mL/min, 40 %B and a stop time of 0.05 min (3 s).
+            var control = new Agilent.LCDrivers.RapidControl.Pump.ControlIF();
+            string method;
+            new Agilent.LCDrivers.RapidControl.Pump.ProcessIF().GetDefaultMethodSettings(out method);
+            method = method.Replace(">NoLimit<", ">Set<").Replace("\"StopTime_Time\" Type=\"Double\">0<", "\"StopTime_Time\" Type=\"Double\">0.05<")
+                .Replace("\"Flow\" Type=\"Double\">1<", "\"Flow\" Type=\"Double\">2<").Replace("\"PumpChannel2_Percentage\" Type=\"Double\">0<", "\"PumpChannel2_Percentage\" Type=\"Double\">40<");
+            control.DownloadSettings(method, null);
+            var device = new DeviceObj { sDeviceName = "Pump", sResourceName = "Pump_1", IsRCDevice = true, ConfigIF = new Agilent.LCDrivers.RapidControl.Pump.ConfigIF(),
+                ControlIF = control, ProcessIF = new Agilent.LCDrivers.RapidControl.Pump.ProcessIF(), OrderNumber = 1 };
             Assert.True(proc.IInit(new List<DeviceObj> { device }));
             var rawStates = new List<CommonEnum.RawDataStates>();
             proc.GetOutgointEventHandler().FireRawDataEvent += rawStates.Add;
@@ -90,18 +98,19 @@ namespace Tests.P107
             writer.Open(dataFile);
             proc.SetDataFilePath(dataFile);
             proc.IStartRun(writer);
+            control.StartRun();
             bool ok = done.WaitOne(20000); Assert.True(ok);
             proc.IStopRun();
             writer.Close();
 
-            // The points are scaled by the trace's Y multiplier on their way to the file.
             string[] lines = File.ReadAllLines(Path.Combine(dataFile, LCDataWriter.FileName));
-            Assert.StartsWith("DEVICE\tDAD", lines[0]);
-            // Chromatogram traces are stored as signals: name, description, start and step in minutes (0.5 s apart), unit, values.
-            string[] signal = lines[1].Split('\t');
-            Assert.Equal(new[] { "SIGNAL", "DAD1 A", "0", "mAU", "2 4 6" }, new[] { signal[0], signal[2], signal[3], signal[5], signal[6] });
-            Assert.Equal(0.5 / 60, double.Parse(signal[4], System.Globalization.CultureInfo.InvariantCulture), 9);
-            Assert.Equal("END", lines[2]);
+            Assert.StartsWith("DEVICE\tPump", lines[0]);
+            // Chromatogram traces are stored as signals: name, description, start and step in minutes (1 s apart), unit, values (one a second of the run).
+            string[] flow = lines[1].Split('\t'), b = lines[2].Split('\t');
+            Assert.Equal(new[] { "SIGNAL", "Flow", "0", "mL/min", "2 2 2" }, new[] { flow[0], flow[2], flow[3], flow[5], flow[6] });
+            Assert.Equal(1.0 / 60, double.Parse(flow[4], System.Globalization.CultureInfo.InvariantCulture), 9);
+            Assert.Equal(new[] { "SIGNAL", "%B", "%", "40 40 40" }, new[] { b[0], b[2], b[5], b[6] });
+            Assert.Equal("END", lines[3]);
             Assert.Equal(CommonEnum.RawDataStates.eRawDataPending, rawStates.First());
             Assert.Contains(CommonEnum.RawDataStates.eRawDataNotAcquiring, rawStates);
         }

@@ -229,6 +229,21 @@ namespace Tests.P110
         }
 
         [Fact]
+        public void ANewWorklistRunsIntoTheDataFilesTheRunMakes()
+        {
+            using (var p = new WorklistPane())
+            {
+                p.Command("NoEventMessages", true);
+                string worklist = Path.Combine(p.Home, "new.wkl");
+                File.WriteAllText(worklist, WorklistPane.Worklist(Path.Combine(p.Home, "a.d"), Path.Combine(p.Home, "b.d")));
+                p.Command("OpenWorklist", worklist);
+                p.Execute("WorklistPane.RunWorklist");
+                Assert.True(p.Engine.IsRunning());
+                Assert.Equal("Running", p.Editor.RunStatus);
+            }
+        }
+
+        [Fact]
         public void TheConsoleGetsTheWorklistMenuAndTheRunStateOfOtherPanes()
         {
             using (var p = new WorklistPane())

@@ -36,25 +36,6 @@ namespace Tests.P120
         public bool IsAllowedPane(string paneId) { return true; }
     }
 
-    /// <summary>A pump's method editor named by the test's device catalog: a control that keeps the settings it is handed.</summary>
-    public class FakeMethodUI : UserControl, IRCUIMethodBase, IRCUIMethodModifyState
-    {
-        public string Config, Settings = "<Method><Flow>1</Flow></Method>";
-        public bool Dirty, ReadOnly;
-        public static FakeMethodUI Last;
-        public FakeMethodUI() { Last = this; }
-        public event Agilent.RapidControl.Types.DirtyEventHandler DirtyEvent;
-        public bool IsDirty() { return Dirty; }
-        public void SetReadOnlyMode(bool readOnly) { ReadOnly = readOnly; }
-        public void Edit(string settings) { Settings = settings; Dirty = true; DirtyEvent?.Invoke(); }
-        public void SetConfigSettings(string s) { Config = s; }
-        public void SetMethodSettings(string s) { Settings = s; Dirty = false; }
-        public void GetMethodSettings(out string s) { s = Settings; }
-        public bool ValidateMethodSettings() { return true; }
-        public void ShowHelp() { }
-        public event Agilent.RapidControl.Types.LogEntryEventHandler LogEntry { add { } remove { } }
-    }
-
     /// <summary>A pump's injector program (pretreatment) editor: a control that keeps the program it is handed.</summary>
     public class FakePretreatUI : UserControl, Agilent.RapidControl.UI.PretreatInterfaces.IRCUIPretreatBase, Agilent.RapidControl.UI.PretreatInterfaces.IRCUIPretreatModifyState
     {
@@ -73,33 +54,6 @@ namespace Tests.P120
         public void ShowHelp() { }
     }
 
-    /// <summary>The pump driver's configuration and method process interfaces: its options, a method's settings, the default ones, and its run time (none: no limit).</summary>
-    public class FakeDriver : IRCProcessIFMethod, IRCConfigIFBase, IRCConfigOptions, IRCProcessDeviceGroupRuntime, IRCProcessIFMethodResolution
-    {
-        /// <summary>A flow of 99 is more than the configured pump gives: out of step with its configuration, resolved to 10.</summary>
-        public EConsistentMethod IsConsistentMethod(string s, out string inconsistencies)
-        {
-            inconsistencies = s.Contains("<Flow>99</Flow>") ? "Flow above the pump's maximum" : "";
-            return inconsistencies == "" ? EConsistentMethod.Consistent : EConsistentMethod.INCONSISTENT;
-        }
-        public void AutomaticallyResolveMethod(string s, out string resolved) { resolved = s.Replace("<Flow>99</Flow>", "<Flow>10</Flow>"); }
-        public void GetDeviceRuntime(out double runtime, out string error) { runtime = 0; error = null; }
-        public void SetConfigSettings(string s) { }
-        public void GetDefaultConfigSettings(out string s) { s = "<p/>"; }
-        public void GetConfigOptions(out IRCConfigOptions o) { o = this; }
-        public void GetDefaultMethodSettings(out string s) { s = "<Method><Flow>0.5</Flow></Method>"; }
-        public void SetMethodSettings(string s) { }
-        public string UniqueStorageName { get; set; }
-        public bool HideExpectedTraceGraph { get; set; }
-        public bool EnablePDA { get; set; }
-        public bool EnableSEC { get; set; }
-        public bool SampleIdentification { get; set; }
-        public string SerialNumber { get; set; }
-        public string FirmwareRevision { get; set; }
-        public string ModuleID { get; set; }
-        public bool WantPrePostSequencePhases { get { return false; } }
-    }
-
     [Collection("Registry")]
     public class MethodPaneTests
     {
@@ -114,15 +68,11 @@ namespace Tests.P120
             TestUtil.SetRegistry(baseKey, "CustomerHome", customer);
             TestUtil.SetRegistry(@"SOFTWARE\Agilent\MassHunter", "CustomerHome", customer);
             TestUtil.SetRegistry(@"Software\Agilent\MassHunter\", "CustomerHome", customer); // the spelling the system helper reads
-            // An instrument with one pump, whose driver's method editor is the fake above (in the tests' assembly, not its shadow copy).
-            string asm = new Uri(typeof(FakeMethodUI).Assembly.CodeBase).LocalPath;
-            TestUtil.WriteBoth(Path.Combine(install, @"Configuration\System\AllRCDeviceModuleTypes.xml"), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" +
-                "<DeviceModuleType><Name>Pump</Name><ModuleType><Name>Pump</Name><AutoConfigID>PUMP</AutoConfigID><Priority>2</Priority><isSampler>false</isSampler>" +
-                "<Technique>LC</Technique><MethodUIAsm>" + asm + "</MethodUIAsm><MethodUIObj>" + typeof(FakeMethodUI).FullName +
-                "</MethodUIObj>" + string.Concat(new[] { "ProcessIF", "ConfigUI" }.Select(k => "<" + k + "Asm>" + asm + "</" + k + "Asm>")) +
-                "<ProcessIFObj>" + typeof(FakeDriver).FullName + "</ProcessIFObj><ConfigIFObj>" + typeof(FakeDriver).FullName + "</ConfigIFObj></ModuleType></DeviceModuleType></DeviceModuleTypes></instrType></InstrTypes>");
+            // An instrument with one pump, its driver the shipped catalog's (the stand-in beside the program).
+            TestUtil.WriteBoth(Path.Combine(install, @"Configuration\System\AllRCDeviceModuleTypes.xml"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "../../062_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/AllRCDeviceModuleTypes.xml")));
             TestUtil.WriteBoth(Path.Combine(customer, @"instr\default\InstrConfig.xml"), "<InstrConfig><instrDevice><VoyModuleList>" +
-                "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><ConfigXML>&lt;p/&gt;</ConfigXML></VoyModule></VoyModuleList></instrDevice>" +
+                "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><ConfigXML /></VoyModule></VoyModuleList></instrDevice>" +
                 "<instrumentInfo><DevConfigs /><InstrName>Instrument 1</InstrName><InstrID>LCMS</InstrID></instrumentInfo><instrType>LC</instrType></InstrConfig>");
             // The data-analysis tabs: qualitative (043) and quantitative (115) analysis.
             foreach (Type tab in new[] { typeof(Agilent.MassSpectrometry.LCMSAcquisition.RalveZo.MethodDAQualUI), typeof(Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec.MethodDAQuantUI) })
@@ -156,13 +106,46 @@ namespace Tests.P120
             return (ITallalorVoyConsolePane)pane;
         }
 
+        /// <summary>A pump method (the driver's settings) setting the flow.</summary>
+        static string PumpMethod(string flow)
+        {
+            return "<Settings><Key ID=\"Flow\" Type=\"Double\">" + flow + "</Key></Settings>";
+        }
+
+        /// <summary>The flow row of the pump's method editor (the driver's) on the pane's tab.</summary>
+        static DataGridViewRow FlowRow(object pane)
+        {
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(all));
+            Control editor = all((Control)pane).First(c => c.GetType().FullName == "Agilent.LCDrivers.RapidControl.Pump.MethodUI");
+            return ((DataGridView)editor.Controls["grid"]).Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "Flow");
+        }
+
+        /// <summary>The user types a flow into the pump's method editor.</summary>
+        static void EditFlow(object pane, string flow)
+        {
+            FlowRow(pane).Cells[1].Value = flow;
+        }
+
+        /// <summary>The flow the pump's method editor shows.</summary>
+        static string Flow(object pane)
+        {
+            return (string)FlowRow(pane).Cells[1].Value;
+        }
+
+        /// <summary>The flow of a pump method.</summary>
+        static string Flow(string method)
+        {
+            return System.Xml.Linq.XElement.Parse(method).Elements("Key").Single(k => (string)k.Attribute("ID") == "Flow").Value;
+        }
+
         /// <summary>The customer's method iso.m: the default method's information and, unless null, the pump's flow.</summary>
         string IsoMethod(string flow)
         {
             string method = Path.Combine(customer, "methods", "iso.m");
             TestUtil.Write(Path.Combine(method, "info.xml"), File.ReadAllText(Path.Combine(customer, "methods", "default.m", "info.xml")));
             if (flow != null)
-                TestUtil.Write(Path.Combine(method, "Pump_1.xml"), "<Method><Flow>" + flow + "</Flow></Method>");
+                TestUtil.Write(Path.Combine(method, "Pump_1.xml"), PumpMethod(flow));
             return method;
         }
 
@@ -195,7 +178,7 @@ namespace Tests.P120
         {
             string method = Path.Combine(customer, "methods", "iso.m");
             Assert.Equal("True;True;", P037.RunTimeEstimatorTests.InHostProgram(NewEditSave, method));
-            Assert.Contains("<Flow>2</Flow>", File.ReadAllText(Path.Combine(method, "Pump_1.xml")));
+            Assert.Equal("2", Flow(File.ReadAllText(Path.Combine(method, "Pump_1.xml"))));
             Assert.All(new[] { "info.xml", "DaMethod/Qual/info.xml", "DaMethod/Quant/info.xml" }, f => Assert.True(File.Exists(Path.Combine(method, f)), f));
         }
 
@@ -205,7 +188,7 @@ namespace Tests.P120
             {
                 var pane = Show(form);
                 Run(pane, "NewAcquisitionMethod", null);
-                FakeMethodUI.Last.Edit("<Method><Flow>2</Flow></Method>");
+                EditFlow(pane, "2");
                 Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
             }
         }
@@ -214,7 +197,7 @@ namespace Tests.P120
         public void TheConsolesLoadCommandHandsAMethodsDeviceFileToItsEditor()
         {
             string method = IsoMethod("3");
-            Assert.Equal("True;<Method><Flow>3</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Load, method));
+            Assert.Equal("True;3", P037.RunTimeEstimatorTests.InHostProgram(Load, method));
         }
 
         static void Load()
@@ -223,7 +206,7 @@ namespace Tests.P120
             {
                 var pane = Show(form);
                 Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
-                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakeMethodUI.Last.Settings);
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + Flow(pane));
             }
         }
 
@@ -244,7 +227,7 @@ namespace Tests.P120
             using (var form = new Form())
             {
                 var pane = Show(form);
-                FakeMethodUI.Last.Edit("<Method><Flow>2</Flow></Method>");
+                EditFlow(pane, "2");
                 // The report options dialog, once shown: PDF output to the test's file, then OK.
                 using (Answer(form, d =>
                 {
@@ -262,7 +245,7 @@ namespace Tests.P120
         [Fact]
         public void ApplySendsTheEditedSettingsToTheInstrument()
         {
-            Assert.Equal("True;<Method><Flow>7</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Apply, null));
+            Assert.Equal("True;7", P037.RunTimeEstimatorTests.InHostProgram(Apply, null));
         }
 
         static void Apply()
@@ -270,13 +253,13 @@ namespace Tests.P120
             using (var form = new Form())
             {
                 var pane = Show(form);
-                FakeMethodUI.Last.Edit("<Method><Flow>7</Flow></Method>");
+                EditFlow(pane, "7");
                 Run(pane, "ApplyAsAcquisitionMethod");
                 object engine = null;
                 new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().GetEngine("AcqEng", ref engine);
                 Array settings;
                 ((AgtVoyAcgEngLib.IAgtVoyAcqEng)engine).UploadMethodSettings(new[] { "Pump_1" }, new[] { Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.MethodType.eMethod }, out settings);
-                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + settings.GetValue(0).ToString());
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + Flow(settings.GetValue(0).ToString()));
             }
         }
 
@@ -286,8 +269,8 @@ namespace Tests.P120
             TestUtil.SetRegistry(acqKey, "ComplianceOn", 1);
             string method = IsoMethod("3");
             Assert.Equal("True;True;", P037.RunTimeEstimatorTests.InHostProgram(CompliantSave, method));
-            Assert.Contains("<Flow>3</Flow>", File.ReadAllText(Path.Combine(method, "Versions", "1", "Pump_1.xml")));
-            Assert.Contains("<Flow>2</Flow>", File.ReadAllText(Path.Combine(method, "Pump_1.xml")));
+            Assert.Equal("3", Flow(File.ReadAllText(Path.Combine(method, "Versions", "1", "Pump_1.xml"))));
+            Assert.Equal("2", Flow(File.ReadAllText(Path.Combine(method, "Pump_1.xml"))));
             var trail = System.Xml.Linq.XElement.Load(Path.Combine(method, "Versions", "AuditTrail.xml")).Elements("AuditTrail");
             Assert.Equal(new[] { "Current analyst", "1 " }, trail.Select(e => e.Element("Version").Value + " " + e.Element("UserName").Value));
         }
@@ -298,7 +281,7 @@ namespace Tests.P120
             {
                 var pane = Show(form, new Compliance());
                 Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
-                FakeMethodUI.Last.Edit("<Method><Flow>2</Flow></Method>");
+                EditFlow(pane, "2");
                 Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
             }
         }
@@ -309,9 +292,9 @@ namespace Tests.P120
             foreach (var m in new[] { "a.m", "b.m" })
             {
                 TestUtil.Write(Path.Combine(customer, "methods", m, "info.xml"), File.ReadAllText(Path.Combine(customer, "methods", "default.m", "info.xml")));
-                TestUtil.Write(Path.Combine(customer, "methods", m, "Pump_1.xml"), "<Method><Flow>" + m + "</Flow></Method>");
+                TestUtil.Write(Path.Combine(customer, "methods", m, "Pump_1.xml"), PumpMethod(m == "a.m" ? "1.5" : "2.5"));
             }
-            Assert.Equal("True;True;True;<Method><Flow>a.m</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Recent, Path.Combine(customer, "methods")));
+            Assert.Equal("True;True;True;1.5", P037.RunTimeEstimatorTests.InHostProgram(Recent, Path.Combine(customer, "methods")));
         }
 
         static void Recent()
@@ -322,9 +305,38 @@ namespace Tests.P120
                 Run(pane, "MethodPane.LoadMethod", Path.Combine((string)AppDomain.CurrentDomain.GetData("in"), "a.m"));
                 Run(pane, "MethodPane.LoadMethod", Path.Combine((string)AppDomain.CurrentDomain.GetData("in"), "b.m"));
                 Run(pane, "LoadAcquisitionMethod1");
-                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakeMethodUI.Last.Settings);
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + Flow(pane));
             }
         }
+        [Fact]
+        public void TheOpenRecentMethodsBoxShowsTheFullPathUnderTheMouseAndLoadsThePickedMethod()
+        {
+            string methods = Path.Combine(customer, "methods");
+            foreach (var m in new[] { "a.m", "b.m" })
+            {
+                TestUtil.Write(Path.Combine(methods, m, "info.xml"), File.ReadAllText(Path.Combine(methods, "default.m", "info.xml")));
+                TestUtil.Write(Path.Combine(methods, m, "Pump_1.xml"), PumpMethod(m == "a.m" ? "1.5" : "2.5"));
+            }
+            Assert.Equal("True;True;" + Path.Combine(methods, "a.m") + ";1.5", P037.RunTimeEstimatorTests.InHostProgram(PickRecent, methods));
+        }
+
+        static void PickRecent()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                // The pane fills a console-sized window, so that its toolbar holds the box (not its overflow menu).
+                form.Size = new System.Drawing.Size(1280, 800);
+                ((Control)pane).Dock = DockStyle.Fill;
+                string methods = (string)AppDomain.CurrentDomain.GetData("in");
+                Run(pane, "MethodPane.LoadMethod", Path.Combine(methods, "a.m"));
+                Run(pane, "MethodPane.LoadMethod", Path.Combine(methods, "b.m"));
+                // The method pane's recent box, as the user opens it on the toolbar: the mouse over its second entry, then a click.
+                string tip = P049.DAReprocessingTests.OpenPointAndPick((ToolStripComboBox)TestUtil.Get(pane, "mruMethodsTSComboBox"), 1);
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + tip + ";" + Flow(pane));
+            }
+        }
+
         [Fact]
         public void TheAuditTrailCommandStartsTheViewerOnTheLoadedMethod()
         {
@@ -355,7 +367,7 @@ namespace Tests.P120
         public void ResetPutsBackTheLoadedSettingsAfterAnUnsavedEdit()
         {
             string method = IsoMethod("3");
-            Assert.Equal("True;<Method><Flow>3</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Reset, method));
+            Assert.Equal("True;3", P037.RunTimeEstimatorTests.InHostProgram(Reset, method));
         }
 
         static void Reset()
@@ -364,12 +376,34 @@ namespace Tests.P120
             {
                 var pane = Show(form);
                 Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
-                FakeMethodUI.Last.Edit("<Method><Flow>9</Flow></Method>");
+                EditFlow(pane, "9");
                 string reason;
                 // The confirmation box, once shown: Yes.
                 using (Answer(form, box => box.DialogResult = DialogResult.Yes))
                     ((IVoyCommand)pane).Execute(new CommandInfo { CommandID = "MethodPane.ResetMethod" }, false, out reason); // the console's Reset menu command
-                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakeMethodUI.Last.Settings);
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + Flow(pane));
+            }
+        }
+
+        [Fact]
+        public void ResetAfterApplyPutsBackTheAppliedSettings()
+        {
+            Assert.Equal("True;True;7", P037.RunTimeEstimatorTests.InHostProgram(ApplyEditReset, IsoMethod("3")));
+        }
+
+        static void ApplyEditReset()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                EditFlow(pane, "7");
+                Run(pane, "ApplyAsAcquisitionMethod");
+                EditFlow(pane, "9");
+                string reason;
+                using (Answer(form, box => box.DialogResult = DialogResult.Yes))
+                    ((IVoyCommand)pane).Execute(new CommandInfo { CommandID = "MethodPane.ResetMethod" }, false, out reason);
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + Flow(pane));
             }
         }
 
@@ -378,10 +412,10 @@ namespace Tests.P120
         {
             string methods = Path.Combine(customer, "methods"), method = Path.Combine(methods, "iso.m");
             TestUtil.Write(Path.Combine(method, "info.xml"), File.ReadAllText(Path.Combine(methods, "default.m", "info.xml")));
-            TestUtil.Write(Path.Combine(method, "Pump_1.xml"), "<Method><Flow>3</Flow></Method>");
+            TestUtil.Write(Path.Combine(method, "Pump_1.xml"), PumpMethod("3"));
             Assert.Equal("True;True;", P037.RunTimeEstimatorTests.InHostProgram(SaveAs, method));
-            Assert.Contains("<Flow>4</Flow>", File.ReadAllText(Path.Combine(methods, "copy.m", "Pump_1.xml")));
-            Assert.Contains("<Flow>3</Flow>", File.ReadAllText(Path.Combine(method, "Pump_1.xml")));
+            Assert.Equal("4", Flow(File.ReadAllText(Path.Combine(methods, "copy.m", "Pump_1.xml"))));
+            Assert.Equal("3", Flow(File.ReadAllText(Path.Combine(method, "Pump_1.xml"))));
         }
 
         static void SaveAs()
@@ -390,7 +424,7 @@ namespace Tests.P120
             {
                 var pane = Show(form);
                 Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
-                FakeMethodUI.Last.Edit("<Method><Flow>4</Flow></Method>");
+                EditFlow(pane, "4");
                 // The save dialog (part 122): the name "copy", then Save.
                 using (Answer(form, d =>
                 {
@@ -407,7 +441,7 @@ namespace Tests.P120
         public void LoadingAMethodThatLacksADevicesFileGivesTheDeviceItsDriverDefaultsOnceTheUserAgrees()
         {
             string method = IsoMethod(null);
-            Assert.Equal("True;<Method><Flow>0.5</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(LoadLacking, method));
+            Assert.Equal("True;1", P037.RunTimeEstimatorTests.InHostProgram(LoadLacking, method));
         }
 
         static void LoadLacking()
@@ -418,7 +452,7 @@ namespace Tests.P120
                 // The box naming the devices that take default settings: Yes.
                 using (Answer(form, box => box.DialogResult = DialogResult.Yes))
                     Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
-                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakeMethodUI.Last.Settings);
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + Flow(pane));
             }
         }
 
@@ -426,7 +460,7 @@ namespace Tests.P120
         public void LoadingAMethodOutOfStepWithTheInstrumentLetsTheUserResolveEachDevice()
         {
             string method = IsoMethod("99");
-            Assert.Equal("True;Flow above the pump's maximum <Method><Flow>0.5</Flow></Method>", P037.RunTimeEstimatorTests.InHostProgram(Resolve, method));
+            Assert.Equal("True;The flow must lie between 0 and 5 mL/min. 1 1", P037.RunTimeEstimatorTests.InHostProgram(Resolve, method));
         }
 
         static void Resolve()
@@ -449,7 +483,7 @@ namespace Tests.P120
                 new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().GetEngine("AcqEng", ref engine);
                 Array settings;
                 ((AgtVoyAcgEngLib.IAgtVoyAcqEng)engine).UploadMethodSettings(new[] { "Pump_1" }, new[] { Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.MethodType.eMethod }, out settings);
-                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + shown + settings.GetValue(0));
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + shown + Flow(settings.GetValue(0).ToString()) + " " + Flow(pane));
             }
         }
 
@@ -471,18 +505,23 @@ namespace Tests.P120
                 foreach (var state in new[] { ExecutionState.Started, ExecutionState.Completed })
                 {
                     pane.NotifyExecutionState(run, new CommandState { ExecutionState = state });
-                    AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + (state == ExecutionState.Completed ? ";" : "") + FakeMethodUI.Last.ReadOnly + " " + newButton.Enabled);
+                    AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + (state == ExecutionState.Completed ? ";" : "") + FlowRow(pane).DataGridView.ReadOnly + " " + newButton.Enabled);
                 }
             }
+        }
+
+        /// <summary>The pump's module type names an injector program (pretreatment) editor too.</summary>
+        void InjectorProgramEditor()
+        {
+            string catalog = Path.Combine(install, "Configuration", "System", "AllRCDeviceModuleTypes.xml");
+            TestUtil.WriteBoth(Path.Combine(install, @"Configuration\System\AllRCDeviceModuleTypes.xml"), File.ReadAllText(catalog).Replace("</MethodUIObj>", "</MethodUIObj><PretreatmentUIAsm>" +
+                new Uri(typeof(FakePretreatUI).Assembly.CodeBase).LocalPath + "</PretreatmentUIAsm><PretreatmentUIObj>" + typeof(FakePretreatUI).FullName + "</PretreatmentUIObj>"));
         }
 
         [Fact]
         public void AMethodsInjectorProgramIsLoadedIntoItsEditorAndSavedAsEdited()
         {
-            // The pump's module type names an injector program (pretreatment) editor too.
-            string catalog = Path.Combine(install, "Configuration", "System", "AllRCDeviceModuleTypes.xml");
-            TestUtil.WriteBoth(Path.Combine(install, @"Configuration\System\AllRCDeviceModuleTypes.xml"), File.ReadAllText(catalog).Replace("</MethodUIObj>", "</MethodUIObj><PretreatmentUIAsm>" +
-                new Uri(typeof(FakePretreatUI).Assembly.CodeBase).LocalPath + "</PretreatmentUIAsm><PretreatmentUIObj>" + typeof(FakePretreatUI).FullName + "</PretreatmentUIObj>"));
+            InjectorProgramEditor();
             string method = IsoMethod("3");
             TestUtil.Write(Path.Combine(method, "Pump_1_Pretreatment.xml"), "<Pretreatment><Step>draw</Step></Pretreatment>");
             TestUtil.Write(Path.Combine(method, "Pump_1_MethodMetaData.xml"), "<MethodMetaData><PretreatmentSetting><Name>UseInjectorProgram</Name><Value>1</Value></PretreatmentSetting></MethodMetaData>");
@@ -499,6 +538,30 @@ namespace Tests.P120
                 AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakePretreatUI.Last.Settings);
                 FakePretreatUI.Last.Edit("<Pretreatment><Step>mix</Step></Pretreatment>");
                 Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
+            }
+        }
+
+        [Fact]
+        public void AMethodWithoutAnInjectorProgramShowsNoneAfterOneWithIt()
+        {
+            InjectorProgramEditor();
+            string method = IsoMethod("3"), plain = Path.Combine(customer, "methods", "plain.m");
+            TestUtil.Write(Path.Combine(method, "Pump_1_Pretreatment.xml"), "<Pretreatment><Step>draw</Step></Pretreatment>");
+            TestUtil.Write(Path.Combine(plain, "info.xml"), File.ReadAllText(Path.Combine(method, "info.xml")));
+            TestUtil.Write(Path.Combine(plain, "Pump_1.xml"), PumpMethod("4"));
+            Assert.Equal("True;<Pretreatment><Step>draw</Step></Pretreatment>True;[]", P037.RunTimeEstimatorTests.InHostProgram(LoadTwo, method + "|" + plain));
+        }
+
+        static void LoadTwo()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                string[] methods = ((string)AppDomain.CurrentDomain.GetData("in")).Split('|');
+                Run(pane, "MethodPane.LoadMethod", methods[0]);
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakePretreatUI.Last.Settings);
+                Run(pane, "MethodPane.LoadMethod", methods[1]);
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + "[" + FakePretreatUI.Last.Settings + "]");
             }
         }
     }

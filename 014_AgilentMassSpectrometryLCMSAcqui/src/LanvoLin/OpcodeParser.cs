@@ -230,6 +230,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                             m_LogHandler.Trace(src);
                             TraceMe.TracePrint(TraceMe.TR_ERROR, "OpcodeParser::DoOperation", src);
                             break;
+                        case CommonEnum.OpCode.STOP:
                         case CommonEnum.OpCode.LI_ABORT:
                             m_SyvaTiaControl.AbortRun();
                             break;

@@ -268,17 +268,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorMassHunterAcquisition
 			}
 		}
 		#region PInvoke deco
-		[DllImport("user32.dll", EntryPoint = "SendMessageW", CharSet = CharSet.Unicode)]
-		private static extern IntPtr SendMessageCb(IntPtr hWnd, int msg, IntPtr wp, ref COMBOBOXINFO lp);
-		[DllImport("user32.dll", EntryPoint = "SendMessageW", CharSet = CharSet.Unicode)]
-		private static extern IntPtr SendMessageRc(IntPtr hWnd, int msg, IntPtr wp, ref RECT lp);
-		[DllImport("user32.dll", EntryPoint = "SendMessage")]
-		private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
+		// user32's calls go to its stand-in (stubs/User32), which answers from Mono's WinForms.
+		private static IntPtr SendMessageCb(IntPtr hWnd, int msg, IntPtr wp, ref COMBOBOXINFO lp)
+		{ return User32.NativeMethods.SendMessage(hWnd, msg, wp, ref lp); }
+		private static IntPtr SendMessageRc(IntPtr hWnd, int msg, IntPtr wp, ref RECT lp)
+		{ return User32.NativeMethods.SendMessage(hWnd, msg, wp, ref lp); }
+		private static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp)
+		{ return User32.NativeMethods.SendMessage(hWnd, msg, wp, lp); }
 
 
-		[DllImport("user32.dll", SetLastError = true)]
-		private static extern int MapWindowPoints(IntPtr hwndFrom, IntPtr hwndTo,
-			ref RECT lpPoints, [MarshalAs(UnmanagedType.U4)] int cPoints);
+		private static int MapWindowPoints(IntPtr hwndFrom, IntPtr hwndTo,
+			ref RECT lpPoints, int cPoints)
+		{ return User32.NativeMethods.MapWindowPoints(hwndFrom, hwndTo, ref lpPoints, cPoints); }
 
 		/// <summary>
 		/// Field order and sizes must match the native structure. cbSize must be filled in before

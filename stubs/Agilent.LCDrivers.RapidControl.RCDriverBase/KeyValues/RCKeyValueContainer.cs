@@ -95,9 +95,11 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             return element;
         }
 
-        /// <summary>Takes the values of the settings XML; keys it does not name keep theirs, keys the container does not hold are refused.</summary>
+        /// <summary>Takes the values of the settings XML (none when empty); keys it does not name keep theirs, keys the container does not hold are refused.</summary>
         public void Load(string settings)
         {
+            if (string.IsNullOrEmpty(settings))
+                return;
             foreach (XElement element in XElement.Parse(settings).Elements("Key"))
             {
                 RCKeyValueBase own = Find((string)element.Attribute("ID"));

@@ -11,11 +11,19 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
         public const string ConfigContainer = "config";
         public const string MethodContainer = "method";
         public const string PretreatmentContainer = "pretreatment";
+        /// <summary>The keys each sample may set (a worklist's device columns), with their defaults.</summary>
+        public const string SampleContainer = "sample";
 
         private readonly Dictionary<string, RCKeyValueContainer> m_containers = new Dictionary<string, RCKeyValueContainer>();
 
         /// <summary>The keys (with their defaults) of the named container; null when the driver holds no such container.</summary>
         protected abstract RCKeyValueBase[] DefineKeys(string containerID);
+
+        /// <summary>The chromatogram traces the module records in a run (trace number n is element n - 1).</summary>
+        protected virtual RCTraceDescription[] DefineTraces()
+        {
+            return new RCTraceDescription[0];
+        }
 
         /// <summary>A container at its defaults, not the one the driver holds.</summary>
         protected RCKeyValueContainer NewContainer(string containerID)

@@ -7,7 +7,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public SelectedRowsCollection Rows { get; private set; }
 
-        /// <summary>The cells selected on their own (by code: the mouse selects rows).</summary>
+        /// <summary>The cells selected on their own (by code, or a click on a cell whose click action is CellSelect).</summary>
         public System.Collections.Generic.List<UltraGridCell> Cells { get; } = new System.Collections.Generic.List<UltraGridCell>();
     }
 }

@@ -39,10 +39,21 @@ namespace Infragistics.Win.UltraWinGrid
             grid.OnSelectionChanged();
         }
 
+        /// <summary>Makes the row the only selected one (a click on it): one change, raising the event once if any.</summary>
+        internal void Select(UltraGridRow row)
+        {
+            if (items.Count == 1 && items[0] == row)
+                return;
+            items.Clear();
+            items.Add(row);
+            grid.OnSelectionChanged();
+        }
+
         /// <summary>Drops rows that are no longer shown, without raising the event.</summary>
         internal void Keep(ICollection<UltraGridRow> shown) { items.RemoveAll(r => !shown.Contains(r)); }
 
-        public IEnumerator<UltraGridRow> GetEnumerator() { return items.GetEnumerator(); }
+        /// <summary>The rows selected when the walk begins: a change of the selection meanwhile (the grid re-made from its list) does not stop it.</summary>
+        public IEnumerator<UltraGridRow> GetEnumerator() { return new List<UltraGridRow>(items).GetEnumerator(); }
 
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 

@@ -1,5 +1,5 @@
-// Stand-in for the third-party UI suite's sorted columns of a grid band: adding a column sets its sort indicator, by which
-// the grid orders the rows when it binds.
+// Stand-in for the third-party UI suite's sorted columns of a grid band: adding a column sets its sort indicator and
+// sorts the grid's rows by it (as the grid does when it binds).
 namespace Infragistics.Win.UltraWinGrid
 {
     public class SortedColumnsCollection
@@ -22,6 +22,12 @@ namespace Infragistics.Win.UltraWinGrid
         {
             UltraGridColumn column = columns[key];
             column.SortIndicator = descending ? SortIndicator.Descending : SortIndicator.Ascending;
+            UltraGrid grid = columns.Band == null ? null : columns.Band.Grid;
+            if (grid != null)
+            {
+                grid.Sort();
+                grid.UpdateView();
+            }
             return column;
         }
     }

@@ -1,7 +1,9 @@
 // Stand-in for the third-party UI suite's data grid: a WinForms control bound to a list (DataSource + DataBind) that
-// keeps one row a list item in step with the list, shows the band's visible columns with a header, selects rows with
-// the mouse (Ctrl adds), raises the selection, activation and double-click events and deletes the selected rows; it hands
-// the header and cell elements it draws to a creation filter (check boxes) and merges cells by the columns' evaluators.
+// keeps one row a list item in step with the list (a list of plain values: one column "Value"), shows the band's visible
+// columns with a header (and row selectors when asked), acts on a click as the cell's click action says (selects the row
+// or the cell, toggles a check box or edits the cell in a text box or a drop-down of its value list), raises the selection,
+// activation and double-click events and deletes the selected rows; it hands the header and cell elements it draws to a
+// creation filter (check boxes) and merges cells by the columns' evaluators.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -68,7 +70,7 @@ namespace Infragistics.Win.UltraWinGrid
         public event CancelEventHandler BeforeEnterEditMode;
         /// <summary>Raised when a row was added through the grid's add row (the grid has none: never raised).</summary>
         public event RowEventHandler AfterRowInsert;
-        /// <summary>Raised before a cell's drop-down list opens (the grid opens none: never raised).</summary>
+        /// <summary>Raised before a cell's drop-down list opens.</summary>
         public event CancelableCellEventHandler BeforeCellListDropDown;
         /// <summary>Raised when an item of a cell's list is chosen.</summary>
         public event CellEventHandler CellListSelect;
@@ -151,15 +153,24 @@ namespace Infragistics.Win.UltraWinGrid
         {
             if (action == UltraGridAction.EnterEditMode)
             {
+                if (editor != null)
+                    return true;
                 var before = new CancelEventArgs();
                 BeforeEnterEditMode?.Invoke(this, before);
                 EditMode = !before.Cancel;
+                if (EditMode && ActiveCell != null && ActiveCell.CanEnterEditMode)
+                    OpenEditor(ActiveCell);
                 return !before.Cancel;
             }
             if (action == UltraGridAction.ExitEditMode)
             {
-                EditMode = false;
-                AfterExitEditMode?.Invoke(this, EventArgs.Empty);
+                if (editor != null)
+                    CloseEditor(true);
+                else
+                {
+                    EditMode = false;
+                    AfterExitEditMode?.Invoke(this, EventArgs.Empty);
+                }
                 return true;
             }
             if (action == UltraGridAction.Copy || action == UltraGridAction.Cut)
@@ -292,12 +303,13 @@ namespace Infragistics.Win.UltraWinGrid
             }
             if (bound == null)
             {
-                // The member is not there yet (a binding source whose own source is set later): bound when it is.
+                // The member is not there yet (a binding source whose own source is set later, or set while it is
+                // initialized, which resets its list only at EndInit): bound when its list is reset.
                 var source = DataSource as BindingSource;
                 if (source != null)
                 {
-                    source.DataSourceChanged -= OnDataSourceChanged;
-                    source.DataSourceChanged += OnDataSourceChanged;
+                    source.ListChanged -= OnDataSourceChanged;
+                    source.ListChanged += OnDataSourceChanged;
                 }
                 return;
             }
@@ -305,7 +317,10 @@ namespace Infragistics.Win.UltraWinGrid
             if (DisplayLayout.Bands.Count == 0)
                 DisplayLayout.Bands.Add(new UltraGridBand("Band 0", -1));
             Rows.Band.Grid = this;
-            foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(list))
+            Type itemType = ListBindingHelper.GetListItemType(list);
+            var properties = itemType == typeof(string) || itemType.IsPrimitive
+                ? new PropertyDescriptorCollection(new PropertyDescriptor[] { new ListItemValueDescriptor(itemType) }) : ListBindingHelper.GetListItemProperties(list);
+            foreach (PropertyDescriptor property in properties)
             {
                 if (!Rows.Band.Columns.Contains(property.Name))
                     Rows.Band.Columns.Add(new UltraGridColumn(property.Name));
@@ -314,9 +329,8 @@ namespace Infragistics.Win.UltraWinGrid
             }
             Rows.Items.Clear();
             var rows = list.Cast<object>().Select(o => new UltraGridRow(this, o)).Where(Rows.Band.ColumnFilters.Passes).ToList();
-            foreach (UltraGridColumn column in Rows.Band.Columns.Where(c => c.SortIndicator != SortIndicator.None && c.Property != null).Reverse())
-                rows = (column.SortIndicator == SortIndicator.Ascending ? rows.OrderBy(r => r.Cells[column.Key].Value) : rows.OrderByDescending(r => r.Cells[column.Key].Value)).ToList();
             Rows.Items.AddRange(rows);
+            Sort();
             rows.ForEach(OnInitializeRow);
             Selected.Rows.Keep(Rows.Items);
             bindingList = list as IBindingList;
@@ -327,6 +341,18 @@ namespace Infragistics.Win.UltraWinGrid
             UpdateView();
         }
 
+        /// <summary>Orders the rows by the columns with a sort indicator (the band's first such column first).</summary>
+        internal void Sort()
+        {
+            var rows = Rows.Items.ToList();
+            foreach (UltraGridColumn column in Rows.Band.Columns.Where(c => c.SortIndicator != SortIndicator.None && c.Property != null).Reverse())
+                rows = (column.SortIndicator == SortIndicator.Ascending ? rows.OrderBy(r => r.Cells[column.Key].Value) : rows.OrderByDescending(r => r.Cells[column.Key].Value)).ToList();
+            if (rows.SequenceEqual(Rows.Items))
+                return;
+            Rows.Items.Clear();
+            Rows.Items.AddRange(rows);
+        }
+
         /// <summary>Tells BeforeRowsDeleted of rows about to be deleted; false when a handler cancels.</summary>
         internal bool RaiseBeforeRowsDeleted(UltraGridRow[] rows, bool displayPrompt)
         {
@@ -335,9 +361,11 @@ namespace Infragistics.Win.UltraWinGrid
             return !before.Cancel;
         }
 
-        void OnDataSourceChanged(object sender, EventArgs e)
+        void OnDataSourceChanged(object sender, ListChangedEventArgs e)
         {
-            ((BindingSource)sender).DataSourceChanged -= OnDataSourceChanged;
+            if (e.ListChangedType != ListChangedType.Reset)
+                return;
+            ((BindingSource)sender).ListChanged -= OnDataSourceChanged;
             DataBind();
         }
 
@@ -395,7 +423,7 @@ namespace Infragistics.Win.UltraWinGrid
         public void EndInit() { }
 
         /// <summary>Keeps the rows in step with the list: rows of items gone are dropped, new items get a row at their
-        /// place in the list; the others keep their (possibly moved) order.</summary>
+        /// place in the list (the others keep their possibly moved order), then the rows are sorted.</summary>
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
             var items = list.Cast<object>().ToList();
@@ -409,6 +437,7 @@ namespace Infragistics.Win.UltraWinGrid
                     Rows.Items.Insert(Math.Min(i, Rows.Items.Count), row);
                     OnInitializeRow(row);
                 }
+            Sort();
             Selected.Rows.Keep(Rows.Items);
             if (activeRow != null && !Rows.Items.Contains(activeRow))
                 activeRow = null;
@@ -457,7 +486,7 @@ namespace Infragistics.Win.UltraWinGrid
                 BeginInvoke(new MethodInvoker(UpdateView));
                 return;
             }
-            AutoScrollMinSize = new Size(VisibleColumns().Sum(c => c.Width), (Rows.Count + 1) * RowHeight);
+            AutoScrollMinSize = new Size(RowSelectorWidth + VisibleColumns().Sum(c => c.Width), (Rows.Count + 1) * RowHeight);
             Invalidate();
         }
 
@@ -467,7 +496,13 @@ namespace Infragistics.Win.UltraWinGrid
             Graphics g = e.Graphics;
             g.TranslateTransform(AutoScrollPosition.X, AutoScrollPosition.Y);
             UltraGridOverride band = Rows.Band == null ? new UltraGridOverride() : Rows.Band.Override, layout = DisplayLayout.Override;
-            int x = 0;
+            int x = RowSelectorWidth;
+            for (int i = 0; x > 0 && i <= Rows.Count; i++)
+            {
+                var selector = new Rectangle(0, i * RowHeight, x, RowHeight);
+                g.FillRectangle(i > 0 && Rows[i - 1].Selected ? SystemBrushes.Highlight : SystemBrushes.Control, selector);
+                g.DrawRectangle(SystemPens.ControlDark, selector);
+            }
             foreach (UltraGridColumn column in VisibleColumns())
             {
                 var header = new Rectangle(x, 0, column.Width, RowHeight);
@@ -478,7 +513,7 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     UltraGridRow row = Rows[i];
                     UltraGridCell cell = row.Cells[column.Key];
-                    bool selected = row.Selected;
+                    bool selected = row.Selected || Selected.Cells.Contains(cell);
                     Color back = selected ? First(SystemColors.Highlight, band.SelectedRowAppearance.BackColor, layout.SelectedRowAppearance.BackColor)
                         : First(SystemColors.Window, cell.Appearance.BackColor, row.Appearance.BackColor, band.RowAppearance.BackColor, layout.RowAppearance.BackColor);
                     Color fore = selected ? First(SystemColors.HighlightText, band.SelectedRowAppearance.ForeColor, layout.SelectedRowAppearance.ForeColor)
@@ -488,7 +523,7 @@ namespace Infragistics.Win.UltraWinGrid
                         g.FillRectangle(brush, bounds);
                     using (var pen = new Pen(selected ? First(SystemColors.Highlight, band.SelectedRowAppearance.BorderColor, layout.SelectedRowAppearance.BorderColor) : SystemColors.ControlLight))
                         g.DrawRectangle(pen, bounds);
-                    TextRenderer.DrawText(g, cell.Hidden ? "" : Convert.ToString(cell.Value), Font, bounds, fore, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                    TextRenderer.DrawText(g, cell.Hidden ? "" : cell.Text, Font, bounds, fore, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
                 }
                 x += column.Width;
             }
@@ -509,7 +544,7 @@ namespace Infragistics.Win.UltraWinGrid
         void CreateElements()
         {
             elements.Clear();
-            int x = 0;
+            int x = RowSelectorWidth;
             foreach (UltraGridColumn column in VisibleColumns())
             {
                 var header = new HeaderUIElement(null, column.Header, Rows) { Rect = new Rectangle(x, 0, column.Width, RowHeight) };
@@ -561,11 +596,44 @@ namespace Infragistics.Win.UltraWinGrid
             UltraGridRow row = RowAt(e.Location);
             if (row == null || e.Button != MouseButtons.Left)
                 return;
+            UltraGridCell cell = CellAt(e.Location);
+            CellClickAction action = cell == null ? CellClickAction.RowSelect : ClickAction(cell.Column);
+            if (action == CellClickAction.CellSelect)
+            {
+                ActiveRow = row;
+                ActivateCell(cell);
+                if (DisplayLayout.Override.SelectTypeCell != SelectType.None && OnBeforeSelectChange())
+                {
+                    Selected.Rows.Clear();
+                    if ((ModifierKeys & Keys.Control) == 0 || DisplayLayout.Override.SelectTypeCell == SelectType.Single)
+                        Selected.Cells.Clear();
+                    if (!Selected.Cells.Contains(cell))
+                        Selected.Cells.Add(cell);
+                }
+                Invalidate();
+                return;
+            }
+            if (action == CellClickAction.Edit || action == CellClickAction.EditAndSelectText)
+            {
+                ActiveRow = row;
+                ActivateCell(cell);
+                if (!cell.CanEnterEditMode)
+                    return;
+                bool check;
+                if (cell.Column.Style == ColumnStyle.CheckBox || cell.Style == ColumnStyle.CheckBox || cell.Column.DataType == typeof(bool))
+                    cell.Value = !(bool.TryParse(cell.Text, out check) && check);
+                else
+                    PerformAction(UltraGridAction.EnterEditMode);
+                Invalidate();
+                return;
+            }
             if (DisplayLayout.Override.SelectTypeRow != SelectType.None)
             {
+                Selected.Cells.Clear();
                 if ((ModifierKeys & Keys.Control) == 0)
-                    Selected.Rows.Clear();
-                row.Selected = (ModifierKeys & Keys.Control) == 0 || !row.Selected;
+                    Selected.Rows.Select(row);
+                else
+                    row.Selected = !row.Selected;
             }
             ActiveRow = row;
         }
@@ -573,9 +641,134 @@ namespace Infragistics.Win.UltraWinGrid
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);
+            UltraGridCell cell = CellAt(e.Location);
+            if (cell != null)
+                DoubleClickCell?.Invoke(this, new DoubleClickCellEventArgs(cell));
             UltraGridRow row = RowAt(e.Location);
             if (row != null && DoubleClickRow != null)
                 DoubleClickRow(this, new DoubleClickRowEventArgs(row));
+        }
+
+        /// <summary>The width of the row selectors drawn before the first column (when the layout or band shows them).</summary>
+        internal int RowSelectorWidth
+        {
+            get
+            {
+                return DisplayLayout.Override.RowSelectors == DefaultableBoolean.True
+                    || (Rows.Band != null && Rows.Band.Override.RowSelectors == DefaultableBoolean.True) ? 16 : 0;
+            }
+        }
+
+        /// <summary>The cell at a point of the control; null on a header, a row selector or no row.</summary>
+        UltraGridCell CellAt(Point location)
+        {
+            UltraGridRow row = RowAt(location);
+            int x = location.X - AutoScrollPosition.X - RowSelectorWidth;
+            if (row == null || x < 0)
+                return null;
+            foreach (UltraGridColumn column in VisibleColumns())
+            {
+                if (x < column.Width)
+                    return row.Cells[column.Key];
+                x -= column.Width;
+            }
+            return null;
+        }
+
+        /// <summary>Where a cell is shown, in the control's coordinates.</summary>
+        Rectangle CellBounds(UltraGridCell cell)
+        {
+            int x = RowSelectorWidth + VisibleColumns().TakeWhile(c => c != cell.Column).Sum(c => c.Width);
+            return new Rectangle(x + AutoScrollPosition.X, (cell.Row.Index + 1) * RowHeight + AutoScrollPosition.Y, cell.Column.Width, RowHeight);
+        }
+
+        /// <summary>What a click on a cell of the column does: the column's action, else its band's, else the layout's.</summary>
+        CellClickAction ClickAction(UltraGridColumn column)
+        {
+            if (column.CellClickAction != CellClickAction.Default)
+                return column.CellClickAction;
+            if (Rows.Band != null && Rows.Band.Override.CellClickAction != CellClickAction.Default)
+                return Rows.Band.Override.CellClickAction;
+            return DisplayLayout.Override.CellClickAction;
+        }
+
+        /// <summary>The values of a value list with their display texts (a drop-down grid's rows: its value and display
+        /// members, else its first column).</summary>
+        internal static List<KeyValuePair<object, string>> ListItems(IValueList values)
+        {
+            var items = new List<KeyValuePair<object, string>>();
+            var valueList = values as ValueList;
+            var dropDown = values as UltraDropDown;
+            if (valueList != null)
+                items.AddRange(valueList.ValueListItems.Select(i => new KeyValuePair<object, string>(i.DataValue, i.ToString())));
+            else if (dropDown != null)
+            {
+                Func<UltraGridRow, string, object> member = (r, key) => string.IsNullOrEmpty(key) || !r.Band.Columns.Contains(key) ? r.Cells[0].Value : r.Cells[key].Value;
+                items.AddRange(dropDown.Rows.Select(r => new KeyValuePair<object, string>(member(r, dropDown.ValueMember), Convert.ToString(member(r, dropDown.DisplayMember ?? dropDown.ValueMember)))));
+            }
+            return items;
+        }
+
+        Control editor;
+        UltraGridCell editedCell;
+
+        /// <summary>Opens the editor over a cell: a drop-down of its (else its column's) value list, else a text box.</summary>
+        void OpenEditor(UltraGridCell cell)
+        {
+            editedCell = cell;
+            bool dropDown = false;
+            if ((cell.ValueList ?? cell.Column.ValueList) != null)
+            {
+                var before = new CancelableCellEventArgs(cell);
+                BeforeCellListDropDown?.Invoke(this, before);
+                var box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Value", Bounds = CellBounds(cell) };
+                foreach (var item in ListItems(cell.ValueList ?? cell.Column.ValueList))
+                    box.Items.Add(item);
+                box.SelectedIndex = box.Items.Cast<KeyValuePair<object, string>>().ToList().FindIndex(i => Convert.ToString(i.Key) == Convert.ToString(cell.Value));
+                box.SelectionChangeCommitted += (s, e) =>
+                {
+                    (cell.ValueList ?? cell.Column.ValueList).SelectedItemIndex = box.SelectedIndex;
+                    CellListSelect?.Invoke(this, new CellEventArgs(cell));
+                    CloseEditor(true);
+                };
+                editor = box;
+                dropDown = !before.Cancel;
+            }
+            else
+                editor = new TextBox { Text = cell.Text, Bounds = CellBounds(cell) };
+            editor.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)
+                    CloseEditor(e.KeyCode == Keys.Enter);
+            };
+            editor.Leave += (s, e) => CloseEditor(true);
+            Controls.Add(editor);
+            if (dropDown && IsHandleCreated)
+                ((ComboBox)editor).DroppedDown = true;
+            editor.Focus();
+            (editor as TextBox)?.SelectAll();
+        }
+
+        /// <summary>Closes the editor; committing sets the cell's Value to the text typed or the value picked, if changed.</summary>
+        void CloseEditor(bool commit)
+        {
+            Control closing = editor;
+            if (closing == null)
+                return;
+            editor = null;
+            UltraGridCell cell = editedCell;
+            var box = closing as ComboBox;
+            object value = box == null ? closing.Text : box.SelectedIndex < 0 ? null : ((KeyValuePair<object, string>)box.SelectedItem).Key;
+            EditMode = false;
+            Controls.Remove(closing);
+            if (IsHandleCreated)
+                BeginInvoke(new MethodInvoker(closing.Dispose));
+            else
+                closing.Dispose();
+            if (commit && (box == null || box.SelectedIndex >= 0) && Convert.ToString(value) != Convert.ToString(cell.Value))
+                cell.Value = value;
+            AfterExitEditMode?.Invoke(this, EventArgs.Empty);
+            Invalidate();
         }
 
         /// <summary>Whether the active cell is being edited (EnterEditMode performed, ExitEditMode not yet).</summary>
@@ -592,7 +785,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal void OnCellChange(UltraGridCell cell) { CellChange?.Invoke(this, new CellEventArgs(cell)); }
 
-        /// <summary>Raised when a cell is double-clicked (the grid takes no double-click: never raised).</summary>
+        /// <summary>Raised when a cell is double-clicked.</summary>
         public event DoubleClickCellEventHandler DoubleClickCell;
 
         /// <summary>Raised after the user changed the sort of a band (the grid sorts by code only: never raised).</summary>

@@ -38,7 +38,7 @@ namespace Infragistics.Win.UltraWinGrid
             return Grid.Rows.Items.Find(r => Equals(r.ListObject, item));
         }
 
-        /// <summary>The width of the row selectors before the first column: the grid draws none.</summary>
-        public int RowSelectorWidthResolved { get { return 0; } }
+        /// <summary>The width of the row selectors the grid draws before the first column.</summary>
+        public int RowSelectorWidthResolved { get { return Grid == null ? 0 : Grid.RowSelectorWidth; } }
     }
 }

@@ -1,4 +1,6 @@
 // Stand-in for the third-party UI suite's grid cell: the value of a column in a bound row, and how it is drawn.
+using System.Linq;
+
 namespace Infragistics.Win.UltraWinGrid
 {
     public class UltraGridCell
@@ -66,8 +68,16 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>The cell is as wide as its column.</summary>
         public int Width { get { return Column.Width; } }
 
-        /// <summary>The value as the cell shows it.</summary>
-        public string Text { get { return System.Convert.ToString(Value); } }
+        /// <summary>The value as the cell shows it: with a value list (the cell's, else its column's), the display text of its item.</summary>
+        public string Text
+        {
+            get
+            {
+                IValueList list = ValueList ?? Column.ValueList;
+                string value = System.Convert.ToString(Value);
+                return list == null ? value : UltraGrid.ListItems(list).Where(i => System.Convert.ToString(i.Key) == value).Select(i => i.Value).DefaultIfEmpty(value).First();
+            }
+        }
 
         /// <summary>The band of the cell's column.</summary>
         public UltraGridBand Band { get { return Column.Band ?? Row.Band; } }
@@ -84,7 +94,7 @@ namespace Infragistics.Win.UltraWinGrid
                 edited.EndEdit();
         }
 
-        /// <summary>The grid edits through Value: the active cell counts as in edit mode once EnterEditMode was performed.</summary>
+        /// <summary>The active cell is in edit mode once EnterEditMode was performed (its editor open), until it is left.</summary>
         public bool IsInEditMode { get { return Row.Grid.ActiveCell == this && Row.Grid.EditMode; } }
 
         public bool CanEnterEditMode { get { return Activation == Activation.AllowEdit && Column.CellActivation == Activation.AllowEdit; } }

@@ -44,16 +44,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 
         #region function declarations
         /// <summary>
-        /// Three SendMessageW imports that differ only in the type of the last argument, so each
-        /// struct is passed by reference.
+        /// Three SendMessageW calls that differ only in the type of the last argument, so each
+        /// struct is passed by reference. user32's calls go to its stand-in (stubs/User32), which answers from Mono's WinForms.
         /// </summary>
-        [DllImport("user32.dll", EntryPoint = "SendMessageW", CharSet = CharSet.Unicode)] private static extern IntPtr SendMessageCb(IntPtr hWnd, int msg, IntPtr wp, ref COMBOBOXINFO lp);
-        [DllImport("user32.dll", EntryPoint = "SendMessageW", CharSet = CharSet.Unicode)] private static extern IntPtr SendMessageRc(IntPtr hWnd, int msg, IntPtr wp, ref RECT lp);
-        [DllImport("user32.dll")] private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp);
+        private static IntPtr SendMessageCb(IntPtr hWnd, int msg, IntPtr wp, ref COMBOBOXINFO lp) { return User32.NativeMethods.SendMessage(hWnd, msg, wp, ref lp); }
+        private static IntPtr SendMessageRc(IntPtr hWnd, int msg, IntPtr wp, ref RECT lp) { return User32.NativeMethods.SendMessage(hWnd, msg, wp, ref lp); }
+        private static IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wp, IntPtr lp) { return User32.NativeMethods.SendMessage(hWnd, msg, wp, lp); }
         /// <summary>
         /// Converts cPoints points; 2 maps the two corners of a RECT, top-left and bottom-right.
         /// </summary>
-        [DllImport("user32.dll", SetLastError = true)] private static extern int MapWindowPoints(IntPtr hwndFrom, IntPtr hwndTo, ref RECT lpPoints, [MarshalAs(UnmanagedType.U4)] int cPoints);
+        private static int MapWindowPoints(IntPtr hwndFrom, IntPtr hwndTo, ref RECT lpPoints, int cPoints) { return User32.NativeMethods.MapWindowPoints(hwndFrom, hwndTo, ref lpPoints, cPoints); }
 
 
         #endregion

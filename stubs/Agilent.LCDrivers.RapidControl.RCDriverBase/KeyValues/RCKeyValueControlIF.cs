@@ -1,0 +1,192 @@
+// Stand-in for the RC driver framework's control interface of an LC module driver (outside code): a connected, idle, ready module that records
+// what it is told ("Operations"), keeps the method downloaded to it (handed back on upload), runs when started until the stop time its method
+// sets, then goes idle (its post time being off; without one until aborted), reports its state changes through the run control events, and
+// records its traces (each the value of a method key) while it runs.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using Agilent.RapidControl.ControlInterfaces;
+using Agilent.RapidControl.DataInterfaces;
+using Agilent.RapidControl.KeyValueInterfaces;
+using Agilent.RapidControl.Types;
+
+namespace Agilent.LCDrivers.RapidControl.RCDriverBase
+{
+    public abstract class RCKeyValueControlIF : RCKeyValueDriverIF, IRCControlRun, IRCControlMethodUpload, IRCControlDeviceControl,
+        IRCControlDeviceStatus, IRCControlDeviceActivityState, IRCControlIFBase
+    {
+        static readonly Dictionary<System.Reflection.Assembly, RCKeyValueControlIF> modules = new Dictionary<System.Reflection.Assembly, RCKeyValueControlIF>();
+
+        string method = string.Empty;
+        EDeviceRunStates runState = EDeviceRunStates.Idle;
+        Timer runEnd;
+        DateTime runStart, runStop;
+        readonly Dictionary<int, int> tracePointsGiven = new Dictionary<int, int>();
+
+        /// <summary>The operations told, with their argument where there is one ("PerformInjection P1-A1").</summary>
+        public readonly List<string> Operations = new List<string>();
+
+        protected RCKeyValueControlIF()
+        {
+            lock (modules)
+                modules[GetType().Assembly] = this;
+        }
+
+        /// <summary>The module that the driver (its assembly) drives: its control interface made last, or null.</summary>
+        internal static RCKeyValueControlIF Module(System.Reflection.Assembly driver)
+        {
+            lock (modules)
+            {
+                RCKeyValueControlIF module;
+                return modules.TryGetValue(driver, out module) ? module : null;
+            }
+        }
+
+        public event RunStateEventHandler SetDeviceRunState;
+        public event ReadyStateEventHandler SetDeviceReadyState;
+        public event ErrorStateEventHandler SetDeviceErrorState;
+        public event ConnectionStateEventHandler SetDeviceConnectionState;
+        public event DeviceNotificationEventHandler DeviceNotification;
+        public event LogErrorEventHandler LogError;
+
+        protected void Told(string operation)
+        {
+            lock (Operations)
+                Operations.Add(operation);
+        }
+
+        protected void Run(EDeviceRunStates state)
+        {
+            if (state == EDeviceRunStates.Running && runState != EDeviceRunStates.Running)
+            {
+                runStart = DateTime.Now;
+                lock (tracePointsGiven)
+                    tracePointsGiven.Clear();
+            }
+            else if (state != EDeviceRunStates.Running && runState == EDeviceRunStates.Running)
+                runStop = DateTime.Now;
+            runState = state;
+            if (SetDeviceRunState != null)
+                SetDeviceRunState(state);
+        }
+
+        public void InitializeDevice()
+        {
+            Told("InitializeDevice");
+            if (SetDeviceConnectionState != null)
+                SetDeviceConnectionState(EDeviceConnectionStates.Connected);
+            if (SetDeviceErrorState != null)
+                SetDeviceErrorState(EDeviceErrorStates.NoError);
+            if (SetDeviceReadyState != null)
+                SetDeviceReadyState(EDeviceReadyStates.Ready);
+            Run(EDeviceRunStates.Idle);
+        }
+
+        public void TerminateDevice() { Told("TerminateDevice"); }
+
+        public void InitializeDeviceForRun(IRCInitializeDeviceFlags flags)
+        {
+            Told("InitializeDeviceForRun");
+            Run(EDeviceRunStates.PreRun);
+        }
+
+        public bool IsDeviceInitializedForRun() { return true; }
+
+        public EDeviceReadyForInjection IsDeviceReadyForInjection() { return EDeviceReadyForInjection.dfiYes; }
+
+        public bool IsDeviceRunComplete() { return runState != EDeviceRunStates.Running; }
+
+        public void SystemIsReadyForRun() { Told("SystemIsReadyForRun"); }
+
+        public void StartRun()
+        {
+            Told("StartRun");
+            Run(EDeviceRunStates.Running);
+            EndAfterStopTime();
+        }
+
+        /// <summary>A run that its method gives a stop time (minutes) ends after it: the module goes idle (no post time).</summary>
+        protected void EndAfterStopTime()
+        {
+            RCKeyValueContainer settings = Method();
+            IRCKeyValue mode, minutes;
+            settings.GetResourceProperty("StopTime_Mode", out mode);
+            settings.GetResourceProperty("StopTime_Time", out minutes);
+            if (mode == null || ((IRCKeyValueString)mode).Value == "NoLimit")
+                return;
+            if (runEnd != null)
+                runEnd.Dispose();
+            runEnd = new Timer(_ =>
+            {
+                if (runState != EDeviceRunStates.Running)
+                    return;
+                Run(EDeviceRunStates.Idle);
+            }, null, (int)(((IRCKeyValueDouble)minutes).Value * 60000), Timeout.Infinite);
+        }
+
+        /// <summary>The method downloaded (the driver's defaults before any).</summary>
+        RCKeyValueContainer Method()
+        {
+            RCKeyValueContainer settings = NewContainer(MethodContainer);
+            if (!string.IsNullOrEmpty(method))
+                settings.Load(method);
+            return settings;
+        }
+
+        public void AbortRun()
+        {
+            Told("AbortRun");
+            Run(EDeviceRunStates.Idle);
+        }
+
+        public void DownloadSettings(string method, IRCDownloadInfo downloadInfo)
+        {
+            Told("DownloadSettings");
+            this.method = method;
+        }
+
+        public void UploadSettings(out string methodXml) { methodXml = method; }
+
+        public void DoDirectControl(string directControlStr) { Told("DoDirectControl " + directControlStr); }
+
+        public void DoRequestResponse(string requestStr, out string responseStr)
+        {
+            Told("DoRequestResponse " + requestStr);
+            responseStr = null;
+        }
+
+        public void GetDeviceStatus(out string statusXml)
+        {
+            statusXml = "<DeviceStatus><RunState>" + runState + "</RunState><ConnectionState>Connected</ConnectionState><ReadyState>Ready</ReadyState></DeviceStatus>";
+        }
+
+        public void SetDeviceActivityState(ERCDeviceActivityState state) { Told("SetDeviceActivityState " + state); }
+
+        public void DownloadConfigSettings(string configSettings) { Told("DownloadConfigSettings"); }
+
+        /// <summary>
+        /// The points of a trace (1-based) recorded since the last call in the current or last run: times in seconds from the run's start,
+        /// one every 1/SampleFreq s, each the value of the trace's method key; the end of the data once the run is over and all is given.
+        /// </summary>
+        internal void GetTraceData(int traceNumber, out double[] timeData, out double[] signalData, out IRCChromTraceDataInfo traceDataInfo)
+        {
+            RCTraceDescription trace = DefineTraces()[traceNumber - 1];
+            bool running = runState == EDeviceRunStates.Running;
+            double seconds = runStart == default(DateTime) ? 0 : ((running ? DateTime.Now : runStop) - runStart).TotalSeconds;
+            int total = (int)Math.Floor(seconds * trace.SampleFreq), given;
+            lock (tracePointsGiven)
+            {
+                tracePointsGiven.TryGetValue(traceNumber, out given);
+                tracePointsGiven[traceNumber] = total;
+            }
+            IRCKeyValue value;
+            Method().GetResourceProperty(trace.KeyID, out value);
+            double level = double.Parse(((RCKeyValueBase)value).Text, CultureInfo.InvariantCulture);
+            timeData = total > given ? Enumerable.Range(given, total - given).Select(i => i / trace.SampleFreq).ToArray() : null;
+            signalData = timeData == null ? null : timeData.Select(t => level).ToArray();
+            traceDataInfo = new RCChromTraceDataInfo(trace, !running && runStart != default(DateTime), given == 0 && total > 0);
+        }
+    }
+}
