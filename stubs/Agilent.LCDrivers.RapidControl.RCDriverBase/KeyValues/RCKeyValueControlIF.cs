@@ -168,7 +168,7 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 
         /// <summary>
         /// The points of a trace (1-based) recorded since the last call in the current or last run: times in seconds from the run's start,
-        /// one every 1/SampleFreq s, each the value of the trace's method key; the end of the data once the run is over and all is given.
+        /// one every 1/SampleFreq s (the first two at least together), each the value of the trace's method key; the end of the data once the run is over and all is given.
         /// </summary>
         internal void GetTraceData(int traceNumber, out double[] timeData, out double[] signalData, out IRCChromTraceDataInfo traceDataInfo)
         {
@@ -179,6 +179,9 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             lock (tracePointsGiven)
             {
                 tracePointsGiven.TryGetValue(traceNumber, out given);
+                // A running trace's first points go out two at least: its spacing is read from its first two.
+                if (running && given == 0 && total == 1)
+                    total = 0;
                 tracePointsGiven[traceNumber] = total;
             }
             IRCKeyValue value;
