@@ -110,6 +110,18 @@ namespace Tests.P007
             return File.ReadAllText(path);
         }
 
+        /// <summary>Generates the method folder's report with the report manager (no error raised) and gives the PDF's text.</summary>
+        string Generate(IReportOptions options, string pdf)
+        {
+            ((IRdlXmlProviderReport)options.AssociatedReport).GetSourceXmlProvider().SetXmlSourceFilePath(options, dir);
+            var manager = new RdlReportManager();
+            Exception error = null;
+            manager.Error += (o, e) => error = e;
+            manager.GenerateReport(options, false);
+            Assert.Null(error);
+            return Pdf(pdf);
+        }
+
         [Fact]
         public void MethodReportOfAMethodFolderHoldsTheDriversAndTheExportersSettings()
         {
@@ -119,14 +131,7 @@ namespace Tests.P007
             IReportOptions options = new ReportOptionsProvider().CreateOptionsFromConfig("AcquisitionMethod", config, null, ReportOutput.Pdf, pdf);
             SetMethod(options, method, "30");
 
-            ((IRdlXmlProviderReport)options.AssociatedReport).GetSourceXmlProvider().SetXmlSourceFilePath(options, dir);
-            var manager = new RdlReportManager();
-            Exception error = null;
-            manager.Error += (o, e) => error = e;
-            manager.GenerateReport(options, false);
-
-            Assert.Null(error);
-            string text = Pdf(pdf);
+            string text = Generate(options, pdf);
             Assert.Contains("(Acquisition Method Report)", text);
             Assert.Contains("iso.m  " + method + "  Isocratic run  5.0", text);
             Assert.Contains("Sampler      Injection Volume  5  uL", text);
@@ -154,14 +159,7 @@ namespace Tests.P007
                 Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports", "MethodReportConfig.xml"), null, ReportOutput.Pdf, pdf);
             SetMethod(options, method, "442", 442);
 
-            ((IRdlXmlProviderReport)options.AssociatedReport).GetSourceXmlProvider().SetXmlSourceFilePath(options, dir);
-            var manager = new RdlReportManager();
-            Exception error = null;
-            manager.Error += (o, e) => error = e;
-            manager.GenerateReport(options, false);
-
-            Assert.Null(error);
-            string text = Pdf(pdf);
+            string text = Generate(options, pdf);
             Assert.Contains("Sampler      Injection Volume  5  uL", text);
             Assert.Contains("Section    Q-TOF MS", text);
             Assert.Contains("MS Set-points  Parameter  GasTemp", text);
