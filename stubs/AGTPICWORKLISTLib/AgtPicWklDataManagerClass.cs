@@ -1,7 +1,7 @@
 // Stand-in for the worklist data manager (a COM server): it reads a worklist file (an XML document whose Sample
 // elements hold one sample each, their child elements the sample's columns) and holds its samples until it is shut down,
 // with the worklist's columns (attributes), to which callers add their own, and each column's order, visibility and width.
-// Each loaded sample is also a job of the worklist's one batch, with its acquisition method and whether it has run.
+// Each loaded sample is also a job of the worklist's one batch, with its name, acquisition method, data file and whether it has run.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,6 +44,7 @@ namespace AGTPICWORKLISTLib
             foreach (XElement sample in worklist.Root.Elements("Sample"))
                 jobs.Add(new Job { Type = EnumJobType.EnumJobTypeSample, Completed = (bool?)sample.Attribute("RunCompleted") ?? false,
                     Sample = new SWkl_SampleInfo { m_bstrAcqMethod = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Acq Method")) ?? string.Empty,
+                    m_bstrSampleName = Value(sample, "Sample Name"), m_bstrDataFileName = Value(sample, "Data File"),
                     m_bstrSamplePosition = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Position")) ?? string.Empty,
                     m_bstrSampleGroup = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Group")) ?? string.Empty } });
             // The columns the samples hold are the worklist's columns, shown in file order.
@@ -58,6 +59,13 @@ namespace AGTPICWORKLISTLib
             // The jobs as the loaded worklist hands them out, each with its ID.
             return new SWkl_JobInfo { m_pJobDataArray = Enumerable.Range(1, jobs.Count)
                 .Select(id => { SWkl_JobData job = get_Job(1, id); job.m_lJobID = id; return job; }).ToArray() };
+        }
+
+        /// <summary>A sample's value of a standard column: its element named as SaveWorklist writes it or, as the worklist editor
+        /// writes it, by the name without spaces (empty where it has neither).</summary>
+        static string Value(XElement sample, string column)
+        {
+            return (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName(column)) ?? (string)sample.Element(column.Replace(" ", "")) ?? string.Empty;
         }
 
         public EnumProcessingMode ProcessingMode { get; set; }

@@ -9,7 +9,7 @@ using Agilent.RapidControl.ProcessInterfaces;
 
 namespace Agilent.LCDrivers.RapidControl.Sampler
 {
-    public class ProcessIF : RCKeyValueProcessIF, IRCProcessIFMethodResolution, IRCProcessIFAutosampler
+    public class ProcessIF : RCKeyValueProcessIF, IRCProcessIFPretreat, IRCProcessIFMethodResolution, IRCProcessIFAutosampler
     {
         protected override RCKeyValueBase[] DefineKeys(string containerID)
         {

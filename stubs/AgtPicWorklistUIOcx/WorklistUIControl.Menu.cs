@@ -39,10 +39,13 @@ namespace AgtPicWorklistUIOcx
         /// <summary>A data manager holding the worklist as it stands in the control (edits included): its file when unchanged since opened or saved.</summary>
         public object GetWorklistDataManager()
         {
-            if (worklist == null)
-                return null;
+            return worklist == null ? null : Load(new AGTPICWORKLISTLib.AgtPicWklDataManagerClass());
+        }
+
+        /// <summary>The data manager given, loaded with the worklist as it stands in the control.</summary>
+        AGTPICWORKLISTLib.AgtPicWklDataManagerClass Load(AGTPICWORKLISTLib.AgtPicWklDataManagerClass manager)
+        {
             grid.EndEdit();
-            var manager = new AGTPICWORKLISTLib.AgtPicWklDataManagerClass();
             manager.Initialize();
             AGTPICWORKLISTLib.SWkl_WorklistExecutionInfo info;
             if (!dirty && file != null && File.Exists(file))
@@ -68,13 +71,13 @@ namespace AgtPicWorklistUIOcx
 
         public Array UpdatePaneDynMenu(bool bUpdate)
         {
-            int state = (int)(Samples != null && !running && grid.AllowUserToAddRows ? EnumDynMenuStatus.dmenuUnchecked : EnumDynMenuStatus.dmenuDisabled);
+            int state = (int)(Samples != null && !running && addable ? EnumDynMenuStatus.dmenuUnchecked : EnumDynMenuStatus.dmenuDisabled);
             return new[] { new SPaneDynMenu { m_dispName = AddSampleMenu, m_status = state }, new SPaneDynMenu { m_dispName = AddMultipleSamplesMenu, m_status = state } };
         }
 
         public void SelectPaneDynMenu(ref SPaneDynMenu pPaneDynMenu)
         {
-            if (Samples == null || running || !grid.AllowUserToAddRows)
+            if (Samples == null || running || !addable)
                 return;
             // The host hands back either the entry's display name or its own command name for it (the worklist pane, 110: WKLP.*).
             if (pPaneDynMenu.m_dispName == AddSampleMenu || pPaneDynMenu.m_dispName == "WKLP.AddSample")

@@ -1,8 +1,8 @@
 // Stand-in for the worklist editor ActiveX control (registered under the ProgID agtpicworklistui.WorklistUIControl):
 // a grid of the worklist's samples, one row a sample and one column a child element of its Sample element in the
 // worklist file (an XML document, as the worklist data manager reads it). It opens templates and worklists, saves,
-// tells whether the worklist changed, is complete (consistent) and ready to run (holds a sample), offers the
-// editing actions its context allows, and follows a run through the events its host forwards.
+// tells whether the worklist changed, is complete (consistent) and ready to run (holds a sample: the worklist engine's data
+// manager then takes it), offers the editing actions its context allows, and follows a run through the events its host forwards.
 using System;
 using System.Data;
 using System.IO;
@@ -10,6 +10,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using AGTPICAPPPLUGINIFCLib;
+using AGTPICDYNMENUBUTTONSTATUSBARLib;
 using AGTPICWORKLISTUILib;
 
 namespace AgtPicWorklistUIOcx
@@ -21,10 +22,12 @@ namespace AgtPicWorklistUIOcx
         const int OnExecutionComplete = 1, OnRunStart = 3, OnDAJobRunStart = 4, OnDAJobRunEnd = 5;
         const string DataFileColumn = "DataFile";
 
+        // Samples are added through the Add Sample entries (addable: the host's menu or the grid's right click), not by the grid's
+        // new row: Mono's grid, bound to the table, adds blank samples of its own from that row and fails on it.
         readonly DataGridView grid = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false };
         readonly Label status = new Label { Dock = DockStyle.Bottom, Height = 20 };
         DataSet worklist;
-        bool dirty, editable, running;
+        bool dirty, editable, running, addable;
 
         public WorklistUIControl()
         {
@@ -33,6 +36,18 @@ namespace AgtPicWorklistUIOcx
             grid.CellValueChanged += (s, e) => dirty = true;
             grid.UserDeletedRow += (s, e) => dirty = true;
             grid.UserAddedRow += (s, e) => dirty = true;
+            // A right click offers the editing entries of the host's menu (a host without such a menu, 049, adds samples here).
+            var menu = new ContextMenuStrip();
+            menu.Opening += (s, e) =>
+            {
+                menu.Items.Clear();
+                foreach (SPaneDynMenu entry in UpdatePaneDynMenu(true))
+                {
+                    SPaneDynMenu chosen = entry;
+                    menu.Items.Add(entry.m_dispName, null, (o, a) => SelectPaneDynMenu(ref chosen)).Enabled = entry.m_status != (int)EnumDynMenuStatus.dmenuDisabled;
+                }
+            };
+            grid.ContextMenuStrip = menu;
         }
 
         /// <summary>The samples shown, one row a sample (none before a worklist or template is opened).</summary>
@@ -123,10 +138,17 @@ namespace AgtPicWorklistUIOcx
                 && Samples.Rows.Cast<DataRow>().All(r => !string.IsNullOrWhiteSpace(r[DataFileColumn] as string));
         }
 
-        /// <summary>Ready to run when consistent and holding a sample (the run makes the data files).</summary>
+        /// <summary>Ready to run when valid (the message shown where not) and holding a sample (the run makes the data files); the
+        /// worklist engine's data manager, the console's worklist that it runs, then takes the worklist as it stands.</summary>
         public bool PreRunValidate()
         {
-            return IsConsistent() && Samples.Rows.Count > 0;
+            string message = null;
+            if (!ValidateWDM(true, ref message) || Samples.Rows.Count == 0)
+                return false;
+            object engine = null;
+            new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().GetEngine("WklsEng", ref engine);
+            Load((AGTPICWORKLISTLib.AgtPicWklDataManagerClass)((AgtVoyWklsEngLib.IAgtVoyWklsEng)engine).GetWorklistDataManager());
+            return true;
         }
 
         /// <summary>While a run goes on the worklist can't be edited; the status tells the last event and its parameters.</summary>
@@ -167,7 +189,7 @@ namespace AgtPicWorklistUIOcx
         public void SetContext(IApplicationContextInfo pContextInfo)
         {
             string[] actions = pContextInfo == null || pContextInfo.AllowedActions == null ? new string[0] : pContextInfo.AllowedActions.Cast<string>().ToArray();
-            grid.AllowUserToAddRows = actions.Contains("WKLP.AddSample");
+            addable = actions.Contains("WKLP.AddSample");
             grid.AllowUserToDeleteRows = actions.Contains("WKLP.DeleteRow");
             editable = actions.Contains("WKLP.CellReadWrite");
             grid.ReadOnly = !editable || running;

@@ -128,12 +128,19 @@ namespace AgtVoyAcgEngLib
             }
         }
 
-        /// <summary>The settings last downloaded for each device and settings type (empty where none were).</summary>
+        /// <summary>The settings last downloaded for each device and settings type; a device told no method holds its driver's
+        /// default method (empty where its module type names no driver, and for other settings types none were told).</summary>
         public void UploadMethodSettings(Array deviceIds, Array settingsTypes, out Array methodSettings)
         {
             string[] settings = new string[deviceIds.Length];
             for (int i = 0; i < settings.Length; i++)
+            {
                 settings[i] = Get(this.methodSettings, Key(deviceIds.GetValue(i), settingsTypes.GetValue(i)));
+                var driver = settings[i].Length == 0 && Convert.ToInt32(settingsTypes.GetValue(i)) == (int)CommonEnum.MethodType.eMethod ?
+                    Driver(deviceIds.GetValue(i).ToString()) as Agilent.RapidControl.ProcessInterfaces.IRCProcessIFMethod : null;
+                if (driver != null)
+                    driver.GetDefaultMethodSettings(out settings[i]);
+            }
             methodSettings = settings;
         }
 

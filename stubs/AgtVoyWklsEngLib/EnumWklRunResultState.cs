@@ -17,7 +17,7 @@ namespace AgtVoyWklsEngLib
         Stop = 4,
         wkrsStopped = Stop,
         ERS_CANCEL_BATCH = Stop,
-        wkrsNotStarted = 5,
+        wkrsNotStarted = Normal,
         wkrsSeqAcqError = 6,
         ERS_CANCEL_ACQUIRE = 7,
         ERS_CANCEL_ROW = 8

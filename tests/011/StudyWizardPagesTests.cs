@@ -102,11 +102,15 @@ namespace Tests.P011
 
         Form Start(string studyType, string creator = null, string configuration = "StudyWizardConfig.xml")
         {
+            Form shown = null;
             ui = new Thread(() =>
             {
                 try
                 {
                     wizard = new StudyWizard();
+                    // Acted on once shown: Mono lists the wizard as open and visible while its Load still loads the start page, and a
+                    // call made then runs on the caller's thread alongside it (the page's defaults then overwrite what the test set).
+                    ((Form)wizard).Shown += (s, e) => shown = (Form)s;
                     wizard.Initialize(studyType, studyType, creator ?? Creator);
                     string path = null;
                     result = wizard.Start(configuration, ref path);
@@ -117,7 +121,7 @@ namespace Tests.P011
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             for (int i = 0; i < 300 && form == null && ui.IsAlive; i++, Thread.Sleep(100))
-                form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is StudyWizard && f.Visible);
+                form = shown;
             Assert.True(form != null, failure?.ToString());
             return form;
         }

@@ -19,6 +19,8 @@ namespace Tests.P030
         {
             string home = TestUtil.TempDir(), shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../062_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System");
             TestUtil.SetRegistry((string)G.GetField("MASSHUNTERBASEREGKEY").GetValue(null), "CustomerHome", home);
+            // The key as part 062 spells it (Mono keeps one value cache per spelling of a key in a process).
+            TestUtil.SetRegistry(@"SOFTWARE\Agilent\MassHunter", "CustomerHome", home);
             TestUtil.SetRegistry((string)G.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null), "Home", home);
             TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), File.ReadAllText(Path.Combine(shipped, "AllRCDeviceModuleTypes.xml")));
             TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), File.ReadAllText(Path.Combine(shipped, "AllSCICDeviceTypes.xml")));
@@ -124,6 +126,7 @@ namespace Tests.P030
             // A pump whose driver has a string sample key.
             string home = TestUtil.TempDir(), asm = typeof(NoteDriver).Assembly.Location, type = typeof(NoteDriver).FullName;
             TestUtil.SetRegistry((string)G.GetField("MASSHUNTERBASEREGKEY").GetValue(null), "CustomerHome", home);
+            TestUtil.SetRegistry(@"SOFTWARE\Agilent\MassHunter", "CustomerHome", home);
             TestUtil.SetRegistry((string)G.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null), "Home", home);
             TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes><DeviceModuleType><Name>Pump</Name><ModuleType>" +
                 "<Name>Pump</Name><Priority>1</Priority><isSampler>false</isSampler><NoInjectionSupported>false</NoInjectionSupported><Technique>LC</Technique>" +

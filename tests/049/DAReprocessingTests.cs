@@ -130,7 +130,8 @@ namespace Tests.P049
             {
                 Assert.Equal(new[] { "SampleName", "DataFile", "DAMethod" }, u.Editor.Samples.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
                 Assert.Equal(1, u.Editor.Samples.Rows.Count);
-                Assert.True(u.Grid.AllowUserToAddRows && u.Grid.AllowUserToDeleteRows && !u.Grid.ReadOnly);
+                Assert.True(u.Editor.UpdatePaneDynMenu(true).Cast<AGTPICDYNMENUBUTTONSTATUSBARLib.SPaneDynMenu>().All(m => m.m_status != (int)AGTPICDYNMENUBUTTONSTATUSBARLib.EnumDynMenuStatus.dmenuDisabled)
+                    && u.Grid.AllowUserToDeleteRows && !u.Grid.ReadOnly);
                 Assert.False(u.Editor.IsDirty());
                 Assert.False(u.Button("toolStripButtonStop").Enabled);
             }

@@ -32,10 +32,13 @@ namespace Tests.P059
         public void CreatorsAreListedMovedAndWrittenBackExceptAlwaysEnabledOnes()
         {
             Form form = null;
-            var ui = new Thread(() => { form = new Form_study_Creator(); Application.Run(form); });
+            bool shown = false;
+            // Acted on once shown: Mono lists the form as open and visible while its Load still fills the lists, and a call made
+            // then runs on the caller's thread alongside it.
+            var ui = new Thread(() => { form = new Form_study_Creator(); form.Shown += (s, e) => shown = true; Application.Run(form); });
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
-            for (int i = 0; i < 300 && (form == null || !form.Visible || Items(form, "lstbox_available_study").Length == 0); i++) Thread.Sleep(100);
+            for (int i = 0; i < 300 && !shown; i++) Thread.Sleep(100);
 
             Assert.Equal(new[] { "Qual Study", "Quant Study", "Wizard Study" }, Items(form, "lstbox_available_study").OrderBy(s => s));
             Assert.Equal(new[] { "Quant Study", "Wizard Study" }, Items(form, "lst_enabled_study").OrderBy(s => s));

@@ -293,6 +293,24 @@ namespace Tests.P074
             Assert.True(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled);
         }
 
+        [Fact]
+        public void TheConsolesStopSampleRunEntryAbortsTheRunningSampleInTheShippedContext()
+        {
+            var pane = Pane(true, true);
+            // The console runs a pane's menu entry as the action of that name its context defines (the shipped contexts).
+            var context = new ContextInfoProvider().GetAvailableContext(new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "../../022_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/Core/contexts.xml") }, new ComplianceHandler())[0];
+            pane.SetContext(context);
+            Assert.Empty(Run(pane));
+            Assert.True(engine.IsRunning());
+            IContextActionInfo stop = context.GetActionInfo("SampleRunPane.Stop");
+            Assert.NotNull(stop);
+            string reason = null;
+            Assert.Equal(new[] { "Worklist run aborted by user." }, Answering(() => pane.Execute(new CommandInfo { CommandID = stop.ActionID,
+                CommandOwner = stop.OwnerID, Requester = "Console" }, stop.IsASynchronous, out reason)));
+            Assert.False(engine.IsRunning());
+        }
+
         /// <summary>Shows the sample's first hidden column again through the Add dialog; returns its name.</summary>
         string ShowHiddenColumn(SampleRunControl pane)
         {

@@ -327,11 +327,17 @@ namespace Tests.P076
 
         static void MethodPaneShown() { H.OnUi(f => Dock(f).ControlPanes.Exists("MethodPane") && Dock(f).ControlPanes["MethodPane"].IsVisible ? TestPane.Options.ApplicationId : null); }
 
+        static void Executed() { H.OnUi(f => TestPane.Executed); }
+
+        /// <summary>The offline method editor, as 020's View > Method starts it, shows the method pane with the method it names.</summary>
         [Fact]
-        public void TheOfflineMethodEditorShowsTheMethodPane()
+        public void TheOfflineMethodEditorShowsTheMethodPaneWithTheMethodItNames()
         {
-            using (var host = new H(H.Pane("MethodPane"), false, null, "OfflineMethodEditor"))
+            using (var host = new H(H.Pane("MethodPane"), false, null, "OfflineMethodEditor", "/Method=\"/data/M1.m\"", "/ReadOnly"))
+            {
                 Assert.Equal("OfflineMethodEditor", host.WaitFor(MethodPaneShown));
+                Assert.Equal("LoadAcquisitionMethod /data/M1.m", host.Call(Executed));
+            }
         }
 
         /// <summary>In the console: the pane ("key side") moves to that side, as a user drags it there.</summary>
@@ -341,13 +347,15 @@ namespace Tests.P076
             H.OnUi(f => { Dock(f).ControlPanes[arg[0]].RepositionToGroup(Dock(f).DockAreas.First(a => a.DockedLocation.ToString() == arg[1]), 0); return "moved"; });
         }
         static void SaveSettings() { H.OnUi(f => TestUtil.Call(H.Field<object>(f, "m_settingsManager"), "SaveConsoleSettings") ?? "saved"); }
-        static void Ask() { H.OnUi(f => f.BeginInvoke(new Action(() => Menu(f, (string)H.Arg))) != null); }
+        // The argument is read before the callback is queued: the domain's "arg" is the next call's by the time it runs.
+        static void Ask() { string id = (string)H.Arg; H.OnUi(f => f.BeginInvoke(new Action(() => Menu(f, id))) != null); }
         static void NameLayout()
         {
+            string name = (string)H.Arg;
             H.OnDialog("Layout", d => d.BeginInvoke(new Action(() =>
             {
                 // The name is typed, then the box is left (which completes the name), then the button clicked.
-                H.Field<ComboBox>(d, "cbLayout").Text = (string)H.Arg;
+                H.Field<ComboBox>(d, "cbLayout").Text = name;
                 d.ValidateChildren();
                 H.Field<Button>(d, "btnSave").PerformClick();
             })));

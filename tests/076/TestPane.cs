@@ -26,7 +26,10 @@ namespace Tests.P076
         {
             result = errMsg = null;
             if (command != "GetReportXmlPath")
+            {
+                Executed = command + (parameters == null ? "" : " " + string.Join(" ", parameters));
                 return true;
+            }
             var options = (IReportOptions)parameters[1];
             string path = Path.Combine(Path.GetTempPath(), PaneID + ".xml");
             File.WriteAllText(path, ReportXml);

@@ -229,17 +229,29 @@ namespace Tests.P110
         }
 
         [Fact]
-        public void ANewWorklistRunsIntoTheDataFilesTheRunMakes()
+        public void ANewWorklistTypedInTheEditorRunsToItsEndIntoTheDataFilesTheRunMakes()
         {
             using (var p = new WorklistPane())
             {
                 p.Command("NoEventMessages", true);
-                string worklist = Path.Combine(p.Home, "new.wkl");
-                File.WriteAllText(worklist, WorklistPane.Worklist(Path.Combine(p.Home, "a.d"), Path.Combine(p.Home, "b.d")));
-                p.Command("OpenWorklist", worklist);
+                // An instrument whose MS acquires the samples; the new worklist's sample and one added in the editor, each given its data file.
+                TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
+                    "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><isRCDevice>false</isRCDevice></VoyModule></VoyModuleList></instrDevice></InstrConfig>");
+                var add = new AGTPICDYNMENUBUTTONSTATUSBARLib.SPaneDynMenu { m_dispName = "WKLP.AddSample" };
+                p.Editor.SelectPaneDynMenu(ref add);
+                string[] dataFiles = { Path.Combine(p.Home, "a.d"), Path.Combine(p.Home, "b.d") };
+                for (int i = 0; i < dataFiles.Length; i++)
+                    p.Editor.Samples.Rows[i]["DataFile"] = dataFiles[i];
                 p.Execute("WorklistPane.RunWorklist");
-                Assert.True(p.Engine.IsRunning());
                 Assert.Equal("Running", p.Editor.RunStatus);
+                for (int i = 0; i < 150 && !p.States.Contains("WorklistPane.RunWorklist " + ExecutionState.Completed); i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
+                Assert.False(p.Engine.IsRunning());
+                Assert.Contains("WorklistPane.RunWorklist " + ExecutionState.Completed, p.States);
+                Assert.All(dataFiles, d => Assert.True(Directory.Exists(Path.Combine(d, "AcqData")), d));
             }
         }
 
@@ -336,10 +348,11 @@ namespace Tests.P110
             using (var p = new WorklistPane())
             {
                 var grid = (DataGridView)TestUtil.Get(p.Editor, "grid");
-                Assert.True(grid.AllowUserToAddRows && !grid.ReadOnly);
+                Func<bool> addable = () => p.Editor.UpdatePaneDynMenu(true).Cast<AGTPICDYNMENUBUTTONSTATUSBARLib.SPaneDynMenu>().All(m => m.m_status != (int)AGTPICDYNMENUBUTTONSTATUSBARLib.EnumDynMenuStatus.dmenuDisabled);
+                Assert.True(addable() && !grid.ReadOnly);
                 p.Context.Allowed = new string[0];
                 ((ITallalorVoyContext)p.Control).SetContext(p.Context);
-                Assert.False(grid.AllowUserToAddRows);
+                Assert.False(addable());
                 Assert.True(grid.ReadOnly);
             }
         }

@@ -194,5 +194,36 @@ namespace Tests.P121
             loader.GetDevicesWithNoMethod(method, Devices(), out devices, out types);
             Assert.Equal(new[] { "Pump_1", "DAD_1" }, devices);
         }
+
+        [Fact]
+        public void LoadsTheMethodOfAModuleWithoutPretreatment()
+        {
+            // The LC pump's driver, as the catalogue names it (the offline method editor loads through this loader): it keeps no
+            // pretreatment, so a method holding only its method file lacks nothing and loads with no pretreatment.
+            var pump = new Agilent.LCDrivers.RapidControl.Pump.ProcessIF();
+            string pumpMethod;
+            pump.GetDefaultMethodSettings(out pumpMethod);
+            string method = Method(pumpMethod);
+            File.Delete(Path.Combine(method, "Pump_1_Pretreatment.xml"));
+            var config = new Agilent.LCDrivers.RapidControl.Pump.ConfigIF();
+            config.SetConfigSettings("");
+            IRCConfigOptions options;
+            config.GetConfigOptions(out options);
+            var devices = new IDeviceObj[] { new DeviceObj { sResourceName = "Pump_1", IsRCDevice = true, ProcessIF = pump, ConfigOption = options, OrderNumber = 1 } };
+            var loader = new VoyMethodFile();
+            loader.Init();
+            string[] ids;
+            int[] types;
+            loader.GetDevicesWithNoMethod(method, devices, out ids, out types);
+            Assert.Empty(ids);
+            bool missing, inconsistent;
+            IMethodSet[] sets;
+            IDravoVia info;
+            loader.GetMethodFromFile(method, devices, true, out missing, out inconsistent, out sets, out info);
+
+            Assert.False(missing);
+            Assert.Contains("Flow", (string)sets[0].Method);
+            Assert.True(string.IsNullOrEmpty(sets[0].Pretreatment as string));
+        }
     }
 }

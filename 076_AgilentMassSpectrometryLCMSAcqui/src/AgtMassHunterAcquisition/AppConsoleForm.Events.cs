@@ -25,6 +25,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 
     public partial class AppConsoleForm : Form
     {
+        /// <summary>The method the command line names (/Method=), opened in the method pane at load; null for none.</summary>
+        internal string MethodToOpen { get; set; }
+
         private void AppConsoleForm_Load(object sender, EventArgs e)
         {
             const string CallerName = "AppConsoleForm.AppConsoleForm_Load";
@@ -85,6 +88,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                         string errmsg = string.Format(CultureInfo.CurrentCulture, Resources.Console_PerformLoadOperationFailed, this.m_paneMgr.PaneList[par.Key].DisplayName, ex.Message);
                         errorMessageList.Add(errmsg);
                     }
+                }
+
+                // A method handed on the command line (/Method=<path>, as 020's View > Method starts the
+                // offline method editor) is opened in the method pane.
+                IAgtVoyConsolePane methodPane;
+                if (MethodToOpen != null && m_paneMgr.PaneControlList.TryGetValue("MethodPane", out methodPane) && methodPane != null)
+                {
+                    object loaded;
+                    string loadMessage;
+                    methodPane.ExecuteCommand("LoadAcquisitionMethod", new object[] { MethodToOpen }, out loaded, out loadMessage);
                 }
 
                 // This runs after the panes have loaded, so that their state is already in place

@@ -77,6 +77,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
                 var dataAcqMode = "Console";
                 var isReadOnlyMode = false;
                 var disableTaskEventMessages = false;
+                string methodToOpen = null;
 
                 if (args != null && 0 < args.Length)
                 {
@@ -139,10 +140,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
                             {
                                 disableTaskEventMessages = true;
                             }
+
+                            if (arg.StartsWith("/Method=", StringComparison.OrdinalIgnoreCase))
+                            {
+                                methodToOpen = arg.Substring("/Method=".Length).Trim('"');
+                            }
                         }
                     }
 
                     var appConsoleForm = new AppConsoleForm(dataAcqMode, isReadOnlyMode, disableTaskEventMessages);
+                    appConsoleForm.MethodToOpen = methodToOpen;
 
                     if (appConsoleForm.ShouldProceed)
                     {

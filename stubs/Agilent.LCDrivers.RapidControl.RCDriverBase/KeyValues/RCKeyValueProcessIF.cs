@@ -10,7 +10,7 @@ using Agilent.RapidControl.SampleExtensionInterfaces;
 
 namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 {
-    public abstract class RCKeyValueProcessIF : RCKeyValueDriverIF, IRCProcessIFMethod, IRCProcessIFPretreat, IRCProcessIFSettings, IRCProcessDeviceGroupRuntime,
+    public abstract class RCKeyValueProcessIF : RCKeyValueDriverIF, IRCProcessIFMethod, IRCProcessIFSettings, IRCProcessDeviceGroupRuntime,
         IRCProcessIFSampleExtension, IRCProcessIFChromTrace
     {
         public void SetConfigSettings(string configSettings)
