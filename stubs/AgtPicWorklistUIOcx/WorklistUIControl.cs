@@ -35,7 +35,6 @@ namespace AgtPicWorklistUIOcx
             Controls.Add(status);
             grid.CellValueChanged += (s, e) => dirty = true;
             grid.UserDeletedRow += (s, e) => dirty = true;
-            grid.UserAddedRow += (s, e) => dirty = true;
             // A right click offers the editing entries of the host's menu (a host without such a menu, 049, adds samples here).
             var menu = new ContextMenuStrip();
             menu.Opening += (s, e) =>
