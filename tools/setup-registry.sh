@@ -38,7 +38,8 @@ for INSTR in "$RUN/CustomerHome/Instr/default/InstrumentInfo.xml" "$RUN/Customer
 XML
 done
 
-# Part 062: instrument configuration (an LC and an MS module) and the device-type catalogs it loads, kept if present.
+# Part 062: instrument configuration (an LC and an MS module: the Q-TOF, or the QQQ with MS_DEVICE=QQQ) and the device-type catalogs it loads, kept if present.
+if [ "${MS_DEVICE:-}" = QQQ ]; then ship 062 QQQ/instr/default/InstrConfig.xml "$RUN/CustomerHome/instr/default/" -n; fi
 ship 062 instr/default/InstrConfig.xml "$RUN/CustomerHome/instr/default/" -n
 for f in "$ROOT"/062_*/config/Configuration/System/*.xml; do ship 062 "Configuration/System/$(basename "$f")" "$RUN/InstallHome/Configuration/System/" -n; done
 
@@ -156,6 +157,8 @@ one_folder() { local d="$1" t; for t in "$(dirname "$d")"/*; do
 while D=$(find "$RUN" -mindepth 1 -type d | LC_ALL=C sort -f | awk '{k=tolower($0)} k==p{print d; exit} {p=k; d=$0}') && [ -n "$D" ]; do one_folder "$D"; done
 link() { [ -d "$1/$2" ] && [ ! -L "$1/$2" ] && { cp -a -n "$1/$2/." "$1/$3/"; rm -rf "${1:?}/$2"; }; [ -e "$1/$2" ] || ln -s "$3" "$1/$2"; }
 mkdir -p "$RUN/CustomerHome/appstore"; link "$RUN/CustomerHome" AppStore appstore
+# The customer's temporary folder: 004's and 058's jobs log to <CustomerHome>temp\mstools.log, 095, 026, 027 and 079 use <CustomerHome>Temp.
+mkdir -p "$RUN/CustomerHome/temp"; link "$RUN/CustomerHome" Temp temp
 link "$RUN/InstallHome/schemas" Default default
 for C in "$RUN"/CustomerHome/Configuration/study_creators/*/; do for L in "$C"[Ee][Nn][Uu]; do [ -d "$L" ] && ! [ -L "$L" ] && link "${C%/}" IVL "$(basename "$L")"; done; done
 link "$RUN/InstallHome/ReportTemplates/acquisitionmethod/xml" IVL ENU
@@ -167,7 +170,7 @@ $ACQ_KEY	ComplianceSupported	d	${COMPLIANCE_SUPPORTED:-0}
 $BASE_KEY	CustomerHome	s	$RUN/CustomerHome/
 $QUANT_KEY	Home	s	$RUN/QuantHome
 $VERSION_KEY	Version	s	1.0
-$VERSION_KEY	HardwareSeries	s	${HW_SERIES:-QTOF}
+$VERSION_KEY	HardwareSeries	s	${HW_SERIES:-${MS_DEVICE:-QTOF}}
 $VERSION_KEY	VersionNumber	s	1.0
 $VERSION_KEY	BuildNumber	s	B100
 $P089_KEY	Setup	d	1

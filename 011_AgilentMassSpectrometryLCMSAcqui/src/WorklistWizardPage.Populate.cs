@@ -9,8 +9,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
     {
         /// <summary>
         /// Fills the worklist editor with the study's samples ("StudySampleList", one SampleInfo a sample): each sample
-        /// becomes a worklist row whose columns are its fields (the field name without spaces, e.g. "Data File" as
-        /// DataFile). The rows are handed to the editor as a worklist file, which is removed once it is open.
+        /// becomes a worklist row whose columns are its fields (the field name XML-encoded, e.g. "Data File" as
+        /// Data_x0020_File). The rows are handed to the editor as a worklist file, which is removed once it is open.
         /// </summary>
         private void PopulateWorklistFile()
         {
@@ -41,7 +41,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                         {
                             continue;
                         }
-                        XmlElement column = worklist.CreateElement(XmlConvert.EncodeLocalName(name.InnerText.Replace(" ", string.Empty)));
+                        XmlElement column = worklist.CreateElement(XmlConvert.EncodeLocalName(name.InnerText));
                         column.InnerText = value == null ? string.Empty : value.InnerText;
                         sample.AppendChild(column);
                     }

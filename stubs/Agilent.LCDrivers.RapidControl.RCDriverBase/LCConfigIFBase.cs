@@ -54,7 +54,8 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 
         public void GetConfigOptions(out IRCConfigOptions configOptions)
         {
-            var options = new ConfigOptions();
+            // The module's identity (a host finds a saved module again by it); the driver adds its own options.
+            var options = new ConfigOptions { SerialNumber = ConfigBO.Config.SerialNumber, ModuleID = ConfigBO.Config.ModuleType };
             GetConfigOptions(options);
             configOptions = options;
         }

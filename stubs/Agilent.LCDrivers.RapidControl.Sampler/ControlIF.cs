@@ -1,5 +1,5 @@
 // Stand-in for the LC autosampler driver's control interface (outside code): a connected, idle, ready sampler (see RCKeyValueControlIF) that
-// also keeps the pretreatment downloaded to it (handed back on upload) and injects when asked, running from then on as when started.
+// also keeps the pretreatment downloaded to it (handed back on upload) and injects when asked, starting the LC system as a start does.
 using Agilent.LCDrivers.RapidControl.RCDriverBase;
 using Agilent.RapidControl.ControlInterfaces;
 using Agilent.RapidControl.DataInterfaces;
@@ -22,10 +22,9 @@ namespace Agilent.LCDrivers.RapidControl.Sampler
 
         void Inject(string operation, IRCInjectionInfo injectionInfo)
         {
-            Told(operation + " " + injectionInfo.Injectors[0].Injection.InjectionVial);
             Run(EDeviceRunStates.eInjecting);
-            Run(EDeviceRunStates.Running);
-            EndAfterStopTime();
+            StartSystem();
+            Told(operation + " " + injectionInfo.Injectors[0].Injection.InjectionVial);
         }
 
         public void DownloadPretreatSettings(string pretreatment)

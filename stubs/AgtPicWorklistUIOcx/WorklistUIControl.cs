@@ -20,7 +20,7 @@ namespace AgtPicWorklistUIOcx
     {
         /// <summary>The host's event types (NotifyEvents): execution complete, job start, run start, data-analysis job start and end.</summary>
         const int OnExecutionComplete = 1, OnRunStart = 3, OnDAJobRunStart = 4, OnDAJobRunEnd = 5;
-        const string DataFileColumn = "DataFile";
+        const string DataFileColumn = "Data File";
 
         // Samples are added through the Add Sample entries (addable: the host's menu or the grid's right click), not by the grid's
         // new row: Mono's grid, bound to the table, adds blank samples of its own from that row and fails on it.

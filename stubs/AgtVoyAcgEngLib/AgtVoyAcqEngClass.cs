@@ -4,7 +4,8 @@
 // modules of the instrument configuration report idle readings as their actuals (or the status values the engine was told),
 // the devices of the device image configuration an idle status. The drivers the module types name give the defaults of a device
 // method a method lacks and tell whether a method's settings are out of step with the module's configuration. The configured MS
-// (a QQQ, or a Q-TOF/TOF: MSDevice) is handed out as its device object and runs the samples the worklist engine hands on.
+// (a QQQ, or a Q-TOF/TOF: MSDevice) is handed out as its device object and runs the samples the worklist engine hands on; with
+// no MS configured, the LC modules run them for the method's time.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -338,7 +339,8 @@ namespace AgtVoyAcgEngLib
             if (technique == "QQQ")
                 return qqq ?? (qqq = new QqQInstrument.QqQDDIMO(bstrDeviceId));
             int type = technique == "TOF" ? 427 : 442;
-            return ms ?? (ms = new MSDevice(type, type.ToString(), key("ConfiguredMSModel") ?? (string)module.Element("DevName"), (string)module.Element("OrdinalNumber") ?? "1"));
+            return ms ?? (ms = new MSDevice(type, type.ToString(), key("ConfiguredMSModel") ?? (string)module.Element("DevName"), (string)module.Element("OrdinalNumber") ?? "1")
+                { LoadedMethod = () => methodPath });
         }
 
         /// <summary>The instrument configuration's MS module (its one module that is no RC device); null where it has none.</summary>
@@ -352,18 +354,21 @@ namespace AgtVoyAcgEngLib
         public static TimeSpan RunTime = TimeSpan.FromSeconds(3);
 
         /// <summary>Runs a sample's method (folder; the loaded method where none is named) into its data file on the devices that
-        /// acquire: the QQQ, once handed out (GetSCICDDIMO), for a QQQ method, else the configured MS, for the run's time. The data
-        /// file's AcqData folder is made and takes the method, as the engine saves it at the end of a run. False when no device
-        /// acquired it or the run was aborted (AbortRun).</summary>
+        /// acquire: the QQQ, once handed out (GetSCICDDIMO), for a QQQ method, else the configured MS, for the run's time, or, with
+        /// no MS configured, the LC modules, for the method's time (LCRunTime). The data file's AcqData folder is made and takes the
+        /// method, as the engine saves it at the end of a run. False when the run was aborted (AbortRun); a sample that no device
+        /// acquires (or that names no data file) fails.</summary>
         public bool RunSample(string methodPath, string dataFile)
         {
+            aborted.Reset();
             if (qqq != null && qqq.Acquire(methodPath, dataFile))
                 return true;
             XElement module = ConfiguredMS();
             object device = module == null ? null : GetSCICDDIMO((string)module.Element("DevID"));
-            if (device == null || string.IsNullOrEmpty(dataFile))
-                return false;
-            string method = string.IsNullOrEmpty(methodPath) ? this.methodPath : methodPath, acqData = Path.Combine(dataFile, "AcqData");
+            string method = string.IsNullOrEmpty(methodPath) ? this.methodPath : methodPath, acqData = Path.Combine(dataFile ?? "", "AcqData");
+            TimeSpan? lcTime = module == null ? LCRunTime(method) : null;
+            if ((device == null && lcTime == null) || string.IsNullOrEmpty(dataFile))
+                throw new InvalidOperationException("No device acquires the sample into a data file.");
             Directory.CreateDirectory(acqData);
             if (Directory.Exists(method))
                 foreach (string file in Directory.GetFiles(method, "*", SearchOption.AllDirectories))
@@ -372,8 +377,34 @@ namespace AgtVoyAcgEngLib
                     Directory.CreateDirectory(Path.GetDirectoryName(copy));
                     File.Copy(file, copy, true);
                 }
-            aborted.Reset();
+            if (device == null)
+                return !aborted.WaitOne(lcTime.Value);
             return device == ms ? ms.Run(RunTime) : !aborted.WaitOne(RunTime); // the QQQ, for a method of none of its scans
+        }
+
+        /// <summary>How long the configured LC modules run a method (folder): the longest stop time their drivers read in its settings
+        /// (the loaded method's as the engine holds them, another's from its &lt;DevID&gt;.xml, else the driver's defaults); no limit
+        /// where none sets one; null where no module is configured.</summary>
+        TimeSpan? LCRunTime(string method)
+        {
+            Dictionary<string, string[][]> modules = ConfiguredModules();
+            double longest = 0;
+            foreach (string id in modules.Keys)
+            {
+                object driver = Driver(id);
+                var runtime = driver as Agilent.RapidControl.ProcessInterfaces.IRCProcessDeviceGroupRuntime;
+                if (runtime == null || !(driver is Agilent.RapidControl.ProcessInterfaces.IRCProcessIFMethod))
+                    continue;
+                string file = Path.Combine(method ?? "", id + ".xml"), settings = method == methodPath || !File.Exists(file) ?
+                    Get(methodSettings, Key(id, CommonEnum.MethodType.eMethod)) : File.ReadAllText(file);
+                if (settings.Length > 0)
+                    ((Agilent.RapidControl.ProcessInterfaces.IRCProcessIFMethod)driver).SetMethodSettings(settings);
+                double seconds;
+                string error;
+                runtime.GetDeviceRuntime(out seconds, out error);
+                longest = Math.Max(longest, seconds);
+            }
+            return modules.Count == 0 ? (TimeSpan?)null : longest == 0 ? System.Threading.Timeout.InfiniteTimeSpan : TimeSpan.FromSeconds(longest);
         }
 
         readonly System.Threading.ManualResetEvent aborted = new System.Threading.ManualResetEvent(false);
@@ -412,7 +443,7 @@ namespace AgtVoyAcgEngLib
 
         public void GetPId(ref int plProcessId) { plProcessId = Process.GetCurrentProcess().Id; }
 
-        static string Key(object deviceId, object settingsType) { return deviceId + "|" + settingsType; }
+        static string Key(object deviceId, object settingsType) { return deviceId + "|" + Convert.ToInt32(settingsType); }
 
         static string Get(Dictionary<string, string> map, string key)
         {

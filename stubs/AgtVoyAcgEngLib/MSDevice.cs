@@ -1,8 +1,10 @@
 // Stand-in for the device-driver instrument object of the configured MS (Q-TOF 442, TOF 427) that the acquisition engine hands
 // out (GetSCICDDIMO): a connected, idle MS. It answers its data locations (its object type, its set-point type, model and ordinal,
-// run state idle) or what it was set, keeps the operations it is told, and runs a sample: in the run state for the run's time.
+// run state idle) or what it was set, keeps the operations it is told, answers its result (ACQ_GET_RESULT) with the set-point of the
+// loaded method, and runs a sample: in the run state for the run's time.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 
 namespace AgtVoyAcgEngLib
@@ -14,6 +16,9 @@ namespace AgtVoyAcgEngLib
 
         /// <summary>The operations the instrument was told, in order.</summary>
         public readonly List<INSTIFACETYPELIBLib.ACQ_OpCodes> Operations = new List<INSTIFACETYPELIBLib.ACQ_OpCodes>();
+
+        /// <summary>The method the engine has loaded, whose set-point (of the MS's type and ordinal) the MS takes.</summary>
+        public Func<string> LoadedMethod = () => null;
 
         public MSDevice(int objType, string setpointType, string model, string ordinal)
         {
@@ -56,6 +61,13 @@ namespace AgtVoyAcgEngLib
         {
             lock (Operations)
                 Operations.Add(opcode);
+            if (opcode == INSTIFACETYPELIBLib.ACQ_OpCodes.ACQ_GET_RESULT)
+            {
+                object setpoints = null;
+                new AGTPICSYSSERVICESLib.UtilityClass().GetIMOsOfType(Get("reg[setpoint].ObjType", "VARIANT", 0), LoadedMethod(), AGTPICSYSSERVICESLib.IMO_ACCESS_MODE_ENUM.IMO_ACCESS_READ_ONLY, ref setpoints);
+                param1 = ((Array)setpoints).Cast<HpChemIfc.IChemDataAccess>().FirstOrDefault(s => Convert.ToString(s.Get("reg[configuration].obj[1].ndr[ComponentOrdinal]", "VARIANT", 0)) ==
+                    Convert.ToString(Get("configuration.ndr[ComponentOrdinal]", "VARIANT", 0))) ?? param1;
+            }
             return 0;
         }
 

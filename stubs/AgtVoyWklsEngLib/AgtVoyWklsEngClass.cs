@@ -1,9 +1,9 @@
 // Stand-in for the worklist engine (a COM server that runs worklists on the instrument): a connected, idle engine with
-// no instrument attached. A worklist (or a single sample) it is told to run stays running (where no device acquires its
-// samples) until it is aborted or paused, which ends the execution with that result; it tells the start and the end of each execution.
-// Where a device acquires the worklist's samples (AcquireSample, joined by the launcher to the acquisition engine), the
-// worklist runs them in turn on the engine's own thread and then completes (fails where an acquisition fails); so does a single
-// sample. An abort or pause ends the sample being acquired (AbortSample).
+// no instrument attached. A worklist (or a single sample) it is told to run stays running (where no acquisition is joined) until
+// it is aborted or paused, which ends the execution with that result; it tells the start and the end of each execution.
+// Where the samples are acquired (AcquireSample, joined by the launcher to the acquisition engine), the worklist runs them in
+// turn on the engine's own thread and then completes (fails where an acquisition fails, as for a sample no device acquires);
+// so does a single sample. An abort or pause ends the sample being acquired (AbortSample).
 
 namespace AgtVoyWklsEngLib
 {
@@ -120,8 +120,11 @@ namespace AgtVoyWklsEngLib
                 throw new System.InvalidOperationException("A worklist is already running.");
             running = runningSampleInfo = bstrSampleInfoXml ?? string.Empty;
             pauseStatus = EnumPauseStatus.NotPaused;
+            string started = runningSampleInfo;
             System.Threading.ThreadPool.QueueUserWorkItem(delegate
             {
+                if (!ReferenceEquals(running, started)) // aborted before it started
+                    return;
                 if (OnRunStart != null)
                     OnRunStart(1);
                 if (OnJobRunStart != null)

@@ -1,5 +1,5 @@
 // Stand-in for the study engine's being one server for every program (a COM server outside the programs' processes):
-// when the setting STUDYENG_QUEUE_FILE names a file, each program's engine writes its queues, queue status and lock
+// when the setting STUDYENG_QUEUE_FILE names a file, each program's engine writes its queues, queue status, lock and settings
 // there after each change, and takes on the changes another program's engine writes, telling its listeners.
 using System;
 using System.IO;
@@ -34,14 +34,14 @@ namespace StudyEng
             return new XElement(name, studies.Where(s => s != null).Select(s => new XElement("Study", new XAttribute("Id", s.Id), new XAttribute("Folder", s.Folder))));
         }
 
-        /// <summary>Writes the queues, status and lock to the shared file.</summary>
+        /// <summary>Writes the queues, status, lock and settings to the shared file.</summary>
         void Save()
         {
             if (string.IsNullOrEmpty(sharedFile))
                 return;
             lock (sharedFile)
             {
-                written = new XElement("StudyEngine", new XAttribute("LastId", lastId), new XAttribute("Status", status), new XAttribute("Lock", locked),
+                written = new XElement("StudyEngine", new XAttribute("LastId", lastId), new XAttribute("Status", status), new XAttribute("Lock", locked), new XElement("Settings", settings),
                     Studies("Current", current), Studies("Pending", pending.ToArray()), Studies("Completed", completed.ToArray())).ToString();
                 File.WriteAllText(sharedFile, written);
             }
@@ -64,6 +64,7 @@ namespace StudyEng
                 lastId = (int)state.Attribute("LastId");
                 status = (EnumQueueStatus)Enum.Parse(typeof(EnumQueueStatus), (string)state.Attribute("Status"));
                 locked = (bool)state.Attribute("Lock");
+                settings = (string)state.Element("Settings") ?? settings;
                 current = read("Current").FirstOrDefault();
                 pending.Clear();
                 pending.AddRange(read("Pending"));

@@ -61,15 +61,28 @@ namespace StudyEng
 
         public void SetWklsEngDetails(object pUnknown) { }
 
-        public void SetStudyEngSettings(string bstrStudyEngSettingsXML) { settings = bstrStudyEngSettingsXML; }
+        public void SetStudyEngSettings(string bstrStudyEngSettingsXML)
+        {
+            settings = bstrStudyEngSettingsXML;
+            Save();
+        }
 
         public void GetStudyEngSettings(out string pbstrStudyEngSettingsXML) { pbstrStudyEngSettingsXML = settings; }
 
         /// <summary>Queues the study in the given folder with a new ID; its study XML is read from the folder.</summary>
         public void AddStudy(string bstrStudyFilePath)
         {
-            pending.Add(new StudyEntry((++lastId).ToString(), bstrStudyFilePath));
+            Queue(new StudyEntry((++lastId).ToString(), bstrStudyFilePath));
+        }
+
+        /// <summary>Adds the study to the pending queue; a queue that was empty can now be started, which the queue status tells.</summary>
+        void Queue(StudyEntry study)
+        {
+            bool wasEmpty = !Queued().Any();
+            pending.Add(study);
             Notify("PendingStudyQueueUpdated", null);
+            if (wasEmpty)
+                Notify("QueueStatusChanged", null);
         }
 
         public void DeleteStudy(string lStudyID)
@@ -177,9 +190,8 @@ namespace StudyEng
             StudyEntry study = Find(completed, lStudyID);
             study.Reload();
             completed.Remove(study);
-            pending.Add(study);
+            Queue(study);
             Notify("CompletedStudyQueueUpdated", null);
-            Notify("PendingStudyQueueUpdated", null);
         }
 
         public bool CanBeStarted() { return status != EnumQueueStatus.QUEUESTATUS_RUNNING && Queued().Any(); }

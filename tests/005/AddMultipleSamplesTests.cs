@@ -93,7 +93,7 @@ namespace Tests.P005
                 var rows = p.Editor.Samples.Rows.Cast<DataRow>().Skip(1).ToList();
                 Assert.Equal(new[] { "Std001", "Std002" }, rows.Select(r => r["SampleName"]));
                 Assert.Equal(2, rows.Select(r => (string)r["SamplePosition"]).Distinct().Count());
-                Assert.Equal(new[] { "001.d", "002.d" }.Select(d => Path.Combine(p.Home, d)), rows.Select(r => r["DataFile"]));
+                Assert.Equal(new[] { "001.d", "002.d" }.Select(d => Path.Combine(p.Home, d)), rows.Select(r => r["Data File"]));
             }
         }
 

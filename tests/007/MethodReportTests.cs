@@ -167,6 +167,26 @@ namespace Tests.P007
         }
 
         [Fact]
+        public void MethodReportShowsThePumpsSettingsAsItsDriverFormatsThem()
+        {
+            // the pump's driver stand-in, as 062's catalog names it, beside the detector
+            string method;
+            string config = Setup(out method);
+            string pdf = Path.Combine(dir, "method.pdf");
+            IReportOptions options = new ReportOptionsProvider().CreateOptionsFromConfig("AcquisitionMethod", config, null, ReportOutput.Pdf, pdf);
+            SetMethod(options, method, "30");
+            var control = (MethodOptionsBase)options.AssociatedReport.GetReportOptionControl();
+            var pumpType = new RCModuleType { DisplayName = "LC Pump", isRcDevice = true, ProcessIFAsm = typeof(Agilent.LCDrivers.RapidControl.Pump.ProcessIF).Assembly.Location,
+                ProcessIFObj = typeof(Agilent.LCDrivers.RapidControl.Pump.ProcessIF).FullName };
+            control.Devices = new[] { new DeviceInfo("Pump_1", pumpType, 1, new VoyModule { DevID = "Pump_1", DisplayName = "LC Pump", ConfigXML = "" })
+                { MethodXml = "<Settings><Key ID=\"Flow\" Type=\"Double\">2.5</Key></Settings>" }, control.Devices.Last() };
+
+            string text = Generate(options, pdf);
+            Assert.Contains("Pump      Flow  2.5  mL/min", text);
+            Assert.Contains("Parameter  Detector  Wavelength  254", text);
+        }
+
+        [Fact]
         public void MethodReportSavedInADataFileIsMadeFromItAndAFaultyOneIsReportedByEvent()
         {
             string method;

@@ -301,8 +301,8 @@ namespace Tests.P011
         [Fact]
         public void WorklistOnlyPageTakesAWorklistIntoTheStudy()
         {
-            TestUtil.Write(Path.Combine(dir, "Worklists", "run.wkl"), "<Worklist><Sample><SampleName>A</SampleName><SamplePosition>P1-A-01</SamplePosition><DataFile>a.d</DataFile></Sample>" +
-                "<Sample><SampleName>B</SampleName><SamplePosition>P1-A-02</SamplePosition><DataFile>b.d</DataFile></Sample></Worklist>");
+            TestUtil.Write(Path.Combine(dir, "Worklists", "run.wkl"), "<Worklist><Sample><SampleName>A</SampleName><SamplePosition>P1-A-01</SamplePosition><Data_x0020_File>a.d</Data_x0020_File></Sample>" +
+                "<Sample><SampleName>B</SampleName><SamplePosition>P1-A-02</SamplePosition><Data_x0020_File>b.d</Data_x0020_File></Sample></Worklist>");
             Directory.CreateDirectory(Path.Combine(dir, "Studies"));
             Form form = Start("WorklistOnly", PagesCreator("WorklistOnlyWizardPage", "WorklistWizardPage"));
             Fill(form, 0, "txtWorklistFilePath", Path.Combine(dir, "Worklists"), "cboWorklists", "run.wkl", "txtStudyFilePath", Path.Combine(dir, "Studies"),
@@ -328,7 +328,7 @@ namespace Tests.P011
         [Fact]
         public void WorklistQuantPageAddsTheQuantitationOfTheWorklist()
         {
-            TestUtil.Write(Path.Combine(dir, "Worklists", "run.wkl"), "<Worklist><Sample><SampleName>A</SampleName><SamplePosition>P1-A-01</SamplePosition><DataFile>a.d</DataFile></Sample></Worklist>");
+            TestUtil.Write(Path.Combine(dir, "Worklists", "run.wkl"), "<Worklist><Sample><SampleName>A</SampleName><SamplePosition>P1-A-01</SamplePosition><Data_x0020_File>a.d</Data_x0020_File></Sample></Worklist>");
             TestUtil.Write(Path.Combine(dir, "QuantMethods", "quant.xml"), "<QuantMethod />");
             Directory.CreateDirectory(Path.Combine(dir, "Studies"));
             Form form = Start("WorklistOnly", PagesCreator("WorklistOnlyWizardPage", "WorklistWizardPage", "WorklistQuantWizardPage"));

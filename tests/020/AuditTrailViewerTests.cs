@@ -121,6 +121,30 @@ namespace Tests.P020
         }
 
         [Fact]
+        public void ComparesThePumpsFlowOfTwoVersionsAsThePumpsDriverListsIt()
+        {
+            // the pump's driver stand-in (as 062's catalog names it) in place of 095's test driver; a method saved three times
+            var pump = typeof(Agilent.LCDrivers.RapidControl.Pump.ProcessIF);
+            string home = Path.GetDirectoryName(methods), catalog = home + "/Configuration/System/AllRCDeviceModuleTypes.xml";
+            TestUtil.WriteBoth(home + "/Configuration\\System\\AllRCDeviceModuleTypes.xml", File.ReadAllText(catalog)
+                .Replace(typeof(PumpAuditDriver).Assembly.Location, pump.Assembly.Location).Replace(typeof(PumpAuditDriver).FullName, pump.FullName));
+            string lc = Path.Combine(methods, "Lc.m");
+            foreach (var version in new[] { new[] { lc, "3.5", "350" }, new[] { Path.Combine(lc, "Versions", "1"), "1.5", "300" }, new[] { Path.Combine(lc, "Versions", "2"), "2.5", "325" } })
+            {
+                MethodComparatorTests.Method(version[0], null, "GasTemp", version[2]);
+                File.WriteAllText(Path.Combine(version[0], "Pump_1.xml"), "<Settings><Key ID=\"Flow\" Type=\"Double\">" + version[1] + "</Key></Settings>");
+            }
+            File.WriteAllText(Path.Combine(lc, "Versions", "AuditTrail.xml"), "<MethodAuditTrail>" + Entry("2", "2024-03-02T11:00:00Z", "Flow") +
+                Entry("1", "2024-03-01T10:00:00Z", "Created") + Entry("Current", "2024-03-03T12:00:00Z", "Flow") + "</MethodAuditTrail>");
+            Show("", v =>
+            {
+                Select(v, "Lc.m");
+                ((ToolStripMenuItem)TestUtil.Get(v, "cmpWithPrevVerMenuItem")).PerformClick();
+                Assert.Contains("Changed Flow from 2.5 to 3.5", Compared(v));
+            });
+        }
+
+        [Fact]
         public void ComparesTheSelectedVersionWithAnotherOnePickedInTheGrid()
         {
             Show("", v =>

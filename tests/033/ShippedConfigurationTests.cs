@@ -48,6 +48,9 @@ namespace Tests.P033
                 Tuple.Create("m_CollTechniques", (object)new System.Collections.Generic.Dictionary<long, string>()) })
                 form.GetType().GetField(field.Item1, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, field.Item2);
             TestUtil.Call(form, "ReadTechniqueInfoFiles");
+            // As Load does, an MS is offered only where a technique file names it.
+            foreach (string ms in new[] { "QTOF", "QQQ", "TOF" })
+                Field<RadioButton>(form, "radioButton" + (ms == "QQQ" ? "QqQ" : ms)).Enabled = Field<bool>(form, "m_Enable" + ms);
             Assert.True((bool)TestUtil.Call(form, "InitializeUI"));
             return form;
         }
@@ -86,6 +89,38 @@ namespace Tests.P033
             }
             Assert.Equal("Bench B", (string)XElement.Load(Path.Combine(dir, "Instr/default/InstrConfig.xml")).Descendants("InstrName").Single());
             Assert.Equal(new[] { "false", "true" }, new[] { (string)Device("MSQQQ_1").Element("Configured"), (string)Device("LC_1").Element("Configured") });
+        }
+
+        [Fact]
+        public void TheShippedQqqConfigurationOpensWithTheQqqChosenAndItsModuleOfTheQqqsType()
+        {
+            // What tools/setup-registry.sh copies with MS_DEVICE=QQQ.
+            File.Copy(Shipped + "QQQ/instr/default/InstrConfig.xml", Path.Combine(dir, "Instr/default/InstrConfig.xml"), true);
+            using (var form = Open())
+                Assert.True(Field<RadioButton>(form, "radioButtonQqQ").Checked && !Field<RadioButton>(form, "radioButtonQTOF").Checked);
+            var rw = new FensaVanRW(ConfigHelper.GetDefaultInstrConfigXml());
+            Assert.Equal(new[] { "443" }, rw.GetConfiguredModule().Where(m => !m.isRCDevice).Select(m => ((IVoySCICModuleType)rw.GetModuleType(m.DevID)).DeviceDriverIMOTypeID));
+        }
+
+        [Fact]
+        public void ConfigureInstrument_RefusesTheShippedQtofWhoseDriverCannotBeCreatedWithAMessage()
+        {
+            var texts = new System.Collections.Generic.List<string>();
+            using (var form = Open())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                Assert.True(Field<RadioButton>(form, "radioButtonQTOF").Checked && Field<RadioButton>(form, "radioButtonQTOF").Enabled);
+                // The Q-TOF's driver is created by ProgID, which Mono lacks: the message box it shows is answered.
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null) { texts.Add((string)TestUtil.Get(box, "msgbox_text")); box.DialogResult = DialogResult.OK; }
+                };
+                timer.Start();
+                Assert.False((bool)TestUtil.Call(form, "ConfigureInstrument", 442L));
+            }
+            Assert.Contains("Unable to instantiate device driver: Type Id = 442", Assert.Single(texts));
+            Assert.Equal("true", (string)Device("MSQTOF_1").Element("Configured"));
         }
     }
 }

@@ -123,6 +123,36 @@ namespace Tests.P035
         }
 
         [Fact]
+        public void Config_UI_lays_out_its_controls_and_hands_on_an_edited_name_and_injection_volume()
+        {
+            using (var form = new Form())
+            {
+                var ui = m_host.Serve(new ConfigUI());
+                ui.SetConfigSettings(ConfigXml("CHIP-A"));
+                form.Controls.Add(ui);
+                form.Show();
+                var controls = new List<Control> { ui };
+                for (int i = 0; i < controls.Count; i++)
+                    controls.AddRange(controls[i].Controls.Cast<Control>());
+                foreach (var c in controls.Skip(1).Where(c => c.Visible))
+                {
+                    // Each control is the one found at its own centre, and shows its caption (a bound one shows data).
+                    var centre = new System.Drawing.Point(c.Left + c.Width / 2, c.Top + c.Height / 2);
+                    Assert.Same(c, c.Parent.GetChildAtPoint(centre, GetChildAtPointSkip.Invisible));
+                    if (c.Parent != ui && !(c is TextBoxBase) && !(c is ComboBox) && c.DataBindings.Count == 0)
+                        Assert.False(c.Text == "", c.Name + " shows no caption");
+                }
+
+                Field<UltraTextEditor>(ui, "ultraTextEditorDeviceName").Text = "Cube A";
+                Field<UltraNumericEditor>(ui, "tallalorNumericEditorInjectionPathVolume").Text = "12";
+                string back;
+                ui.GetConfigSettings(out back);
+                Assert.Contains("<DisplayName>Cube A</DisplayName>", back);
+                Assert.Contains("<InjectionPathVolume>12</InjectionPathVolume>", back);
+            }
+        }
+
+        [Fact]
         public void Control_connects_the_module_merges_changes_and_sends_commands()
         {
             var controlIF = Connected("CHIP-A");

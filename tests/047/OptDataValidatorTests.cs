@@ -94,7 +94,7 @@ namespace Tests.P047
             // is not set, so its minimum scan mass (0) is checked, and is below the instrument's mass range.
             List<string> errors;
             Assert.False(validator.ValidateProject(db, "P1", out errors));
-            Assert.Equal(new[] { "{0} is invalid mass. FYI - the valid range is [1, 4500]." }, errors);
+            Assert.Equal(new[] { "Invalid mass. The mass must be within the instrument's mass range." }, errors);
         }
 
         [Fact]

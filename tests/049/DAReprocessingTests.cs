@@ -70,7 +70,7 @@ namespace Tests.P049
             /// <summary>A worklist file of one sample per data file given.</summary>
             public static string Worklist(params string[] dataFiles)
             {
-                return "<Worklist>" + string.Concat(dataFiles.Select((d, i) => "<Sample><SampleName>" + (d == "" ? "" : "S" + i) + "</SampleName><DataFile>" + d + "</DataFile><DAMethod /></Sample>")) + "</Worklist>";
+                return "<Worklist>" + string.Concat(dataFiles.Select((d, i) => "<Sample><SampleName>" + (d == "" ? "" : "S" + i) + "</SampleName><Data_x0020_File>" + d + "</Data_x0020_File><DAMethod /></Sample>")) + "</Worklist>";
             }
 
             /// <summary>A worklist file in a temp folder of its own, with its sample's data folder.</summary>
@@ -128,7 +128,7 @@ namespace Tests.P049
         {
             using (var u = new Utility())
             {
-                Assert.Equal(new[] { "SampleName", "DataFile", "DAMethod" }, u.Editor.Samples.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+                Assert.Equal(new[] { "SampleName", "Data File", "DAMethod" }, u.Editor.Samples.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
                 Assert.Equal(1, u.Editor.Samples.Rows.Count);
                 Assert.True(u.Editor.UpdatePaneDynMenu(true).Cast<AGTPICDYNMENUBUTTONSTATUSBARLib.SPaneDynMenu>().All(m => m.m_status != (int)AGTPICDYNMENUBUTTONSTATUSBARLib.EnumDynMenuStatus.dmenuDisabled)
                     && u.Grid.AllowUserToDeleteRows && !u.Grid.ReadOnly);

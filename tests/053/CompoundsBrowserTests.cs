@@ -130,6 +130,26 @@ namespace Tests.P053
         }
 
         [Fact]
+        public void ARowClickedOnItsRowSelectorIsDeletedByDeleteRows()
+        {
+            string[] left = null;
+            WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READWRITE).ImportRecords(), form =>
+            {
+                UltraGrid summary = Grid(form, "ultraGridSummaryView");
+                summary.Refresh();
+                // A click at the left edge of the second row, then Edit > Delete Rows.
+                var at = new MouseEventArgs(MouseButtons.Left, 1, 3, summary.Rows[1].Cells["CompoundName"].GetUIElement().Rect.Y + 3 + summary.AutoScrollPosition.Y, 0);
+                TestUtil.Call(summary, "OnMouseDown", at);
+                TestUtil.Call(summary, "OnMouseUp", at);
+                form.ActiveControl = summary;
+                Menu(form, "DELETE_ROW");
+                left = Names(summary);
+            });
+            Assert.Contains("Are you sure you want to delete the selected record(s)?", messages);
+            Assert.Equal(new[] { "Caffeine 138", "Theophylline " }, left);
+        }
+
+        [Fact]
         public void TwoTransitionsTickedByAClickOnTheirBoxesAreImported()
         {
             string ticked = null;

@@ -118,7 +118,7 @@ namespace Tests.P058
             // shortest dwell to the 5 ms allowed would leave 500 - 2 * 241.5 ms.
             Assert.Equal(246.5, double.Parse(statistics["Minimum dwell time (msec):"]));
             Assert.Equal(496.5, double.Parse(statistics["Maximum dwell time (msec):"]));
-            Assert.Equal(17.0, double.Parse(statistics["Minimum cycle time (sec):"]));
+            Assert.Equal(17.0, double.Parse(statistics["Minimum cycle time (msec):"]));
         }
 
         [Fact]
@@ -212,6 +212,25 @@ namespace Tests.P058
             {
                 Assert.Equal("7", ((Control)TestUtil.Get(editor, "txtMinDwell")).Text);
                 Assert.Equal(2, ((ComboBox)TestUtil.Get(editor, "cmbSplitBy")).SelectedIndex);
+            }
+        }
+
+        [Fact]
+        public void TheBottomButtonsAreInsideTheWindow()
+        {
+            NewHome();
+            using (Form editor = NewEditor())
+            {
+                editor.Show();
+                Application.DoEvents();
+                var panel = (Control)TestUtil.Get(editor, "pnlBottom");
+                foreach (string name in new[] { "btnSplitMethod", "btnAddCompounds", "btnResetDefault", "btnCancel" })
+                {
+                    var button = (Button)TestUtil.Get(editor, name);
+                    System.Drawing.Rectangle shown = button.RectangleToScreen(button.ClientRectangle);
+                    Assert.True(panel.RectangleToScreen(panel.ClientRectangle).Contains(shown) && editor.RectangleToScreen(editor.ClientRectangle).Contains(shown), name);
+                }
+                editor.Close();
             }
         }
 

@@ -93,6 +93,17 @@ namespace Tests.P063
         const System.Reflection.BindingFlags BindingFlagsAll = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
 
         [Fact]
+        public void OnlineOnTheShippedInstrumentWithoutAQqqTheDriverIsNotAvailable()
+        {
+            string home = OptimizerHomes.Create(), shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../062_AgilentMassSpectrometryLCMSAcqui/config/");
+            TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetAllRCDeviceXML(), File.ReadAllText(shipped + "Configuration/System/AllRCDeviceModuleTypes.xml"));
+            TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetAllSCICCDeviceXML(), File.ReadAllText(shipped + "Configuration/System/AllSCICDeviceTypes.xml"));
+            File.Copy(shipped + "instr/default/InstrConfig.xml", home + "instr/default/InstrConfig.xml", true);
+            var error = Assert.Throws<OptimizerException>(() => new Optimizer().Init(Agilent.MassSpectrometry.Optimator.Shared.OPTIMIZER_APPMODE.NONE));
+            Assert.Equal("The QQQ driver is not available.", error.Message.Trim());
+        }
+
+        [Fact]
         public void TheAdapterPutsTheInstrumentInStandbyAndChecksVialsMethodsAndWorklists()
         {
             string home = OptimizerHomes.Create();

@@ -190,6 +190,45 @@ namespace Tests.P072
         }
 
         [Fact]
+        public void TheReportOfAPumpAndQtofMethodHoldsBothDevicesSettings()
+        {
+            // The pump's driver stand-in (as 062's catalog names it) and the Q-TOF whose device object the engine hands out.
+            var pump = typeof(Agilent.LCDrivers.RapidControl.Pump.ProcessIF);
+            TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes><DeviceModuleType><Name>Pump</Name><ModuleType><Name>Pump</Name>" +
+                "<DisplayName>LC Pump</DisplayName><ProcessIFObj>" + pump.FullName + "</ProcessIFObj><ProcessIFAsm>" + pump.Assembly.Location + "</ProcessIFAsm><Priority>1</Priority>" +
+                "<isSampler>false</isSampler><Technique>LC</Technique></ModuleType></DeviceModuleType></DeviceModuleTypes></instrType></InstrTypes>");
+            TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes><DeviceType><ModelNumber>QTOF</ModelNumber><DisplayName>Q-TOF MS</DisplayName>" +
+                "<Name>QTOF</Name><SetpointIMOTypeID>442</SetpointIMOTypeID><Technique>MS</Technique></DeviceType></DeviceTypes></AllSCICDeviceTypes>");
+            TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
+                "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><DisplayName>LC Pump</DisplayName><OrdinalNumber>1</OrdinalNumber><ConfigXML /><isRCDevice>true</isRCDevice></VoyModule>" +
+                "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><DisplayName>Q-TOF MS</DisplayName><OrdinalNumber>1</OrdinalNumber><isRCDevice>false</isRCDevice></VoyModule>" +
+                "</VoyModuleList></instrDevice></InstrConfig>");
+            string template = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../001_AgilentMSAcquisition/config"), "QTOF_export.xsl", SearchOption.AllDirectories).Single();
+            TestUtil.WriteBoth(dir + "/ReportTemplates\\acquisitionmethod\\xml\\" + System.Globalization.CultureInfo.InstalledUICulture.ThreeLetterWindowsLanguageName + "\\QTOF_export.xsl", File.ReadAllText(template));
+            string method = Path.Combine(dir, "grad.m"), data = Path.Combine(dir, "S4.d");
+            TestUtil.Write(Path.Combine(method, "info.xml"), "<?xml version=\"1.0\"?><Properties><Version>B.05.00</Version><PreRunScript><ProjectName /><ProcedureName /><InParameter />" +
+                "<DisplayString /></PreRunScript><PostRunScript><ProjectName /><ProcedureName /><InParameter /><DisplayString /></PostRunScript><Description>Gradient</Description></Properties>");
+            TestUtil.Write(Path.Combine(method, "Pump_1.xml"), "<Settings><Key ID=\"Flow\" Type=\"Double\">2.5</Key></Settings>");
+            TestUtil.Write(Path.Combine(method, "442_1.stg"), "<Setpoint><Value Location=\"ObjType\">442</Value><Value Location=\"reg[configuration].obj[1].ndr[ComponentModel]\">QTOF</Value>" +
+                "<Value Location=\"reg[configuration].obj[1].ndr[ComponentOrdinal]\">1</Value><Value Location=\"reg[setpoint].obj[1].ndr[GasTemp]\">325</Value></Setpoint>");
+            Directory.CreateDirectory(Path.Combine(data, "AcqData"));
+            AppDomain program = AppDomain.CreateDomain("engine", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                ApplicationName = "engine", ShadowCopyFiles = "true", CachePath = TestUtil.TempDir() });
+            try
+            {
+                var engine = (ReportingEngine)program.CreateInstanceFromAndUnwrap(typeof(ReportingEngine).Assembly.Location, typeof(ReportingEngine).FullName);
+                string xml = engine.SaveReport(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgtMassHunterAcquisitionReportConfig.xml"), method, data).Single();
+                Func<string, XDocument> devices = name => XDocument.Parse(XDocument.Parse(xml).Descendants(name).Single().Value);
+                Assert.Contains("Flow=2.5", devices("RCDevicesXml").Descendants("Section").Select(s => (string)s.Element("ParameterName") + "=" + (string)s.Element("ParameterValue")));
+                Assert.Contains("325", devices("SCICDevicesXml").Descendants("Value").Select(v => v.Value));
+            }
+            finally
+            {
+                AppDomain.Unload(program);
+            }
+        }
+
+        [Fact]
         public void TheSampleInfoXmlHoldsTheSystemColumnsThenTheAddedOnes()
         {
             var columns = new[]

@@ -81,13 +81,17 @@ namespace Tests.P074
             engine.AbortExecution();
         }
 
-        /// <summary>An instrument of a pump, and an RC sampler when asked (no run without injection), and a Q-TOF MS when asked.</summary>
-        void Instrument(bool withSampler, bool withMS = false)
+        /// <summary>An instrument of a pump (its process interface the test sampler's, or the one given), and an RC sampler when asked (no run
+        /// without injection), and a Q-TOF MS when asked.</summary>
+        void Instrument(bool withSampler, bool withMS = false, Type pump = null)
         {
             string asm = "<ConfigIFAsm>" + typeof(Sampler).Assembly.Location + "</ConfigIFAsm><ConfigIFObj>" + typeof(Sampler).FullName + "</ConfigIFObj>" +
                 "<ProcessIFAsm>" + typeof(Sampler).Assembly.Location + "</ProcessIFAsm><ProcessIFObj>" + typeof(Sampler).FullName + "</ProcessIFObj>";
+            pump = pump ?? typeof(Sampler);
             TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes>" +
-                "<DeviceModuleType><Name>Pump</Name><ModuleType><Name>Pump</Name><Priority>2</Priority><isSampler>false</isSampler><Technique>LC</Technique>" + asm + "</ModuleType></DeviceModuleType>" +
+                "<DeviceModuleType><Name>Pump</Name><ModuleType><Name>Pump</Name><Priority>2</Priority><isSampler>false</isSampler><Technique>LC</Technique>" +
+                asm.Replace(typeof(Sampler).Assembly.Location + "</ProcessIFAsm>", pump.Assembly.Location + "</ProcessIFAsm>").Replace(typeof(Sampler).FullName + "</ProcessIFObj>", pump.FullName + "</ProcessIFObj>") +
+                "</ModuleType></DeviceModuleType>" +
                 "<DeviceModuleType><Name>ALS</Name><ModuleType><Name>ALS</Name><Priority>1</Priority><isSampler>true</isSampler><NoInjectionSupported>false</NoInjectionSupported><Technique>LC</Technique>" + asm + "</ModuleType></DeviceModuleType>" +
                 "</DeviceModuleTypes></instrType></InstrTypes>");
             TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes>" + (withMS ? "<DeviceType><ModelNumber>QTOF</ModelNumber>" +
@@ -111,9 +115,9 @@ namespace Tests.P074
         }
 
         /// <summary>The pane as the console makes it: created, named, initialized, its commands routed to their owner, given the context, loaded, shown.</summary>
-        SampleRunControl Pane(bool withSampler = false, bool withMS = false)
+        SampleRunControl Pane(bool withSampler = false, bool withMS = false, Type pump = null)
         {
-            Instrument(withSampler, withMS);
+            Instrument(withSampler, withMS, pump);
             var pane = new SampleRunControl();
             ITallalorVoyConsolePane console = pane;
             console.PaneID = "SampleRunPane";
@@ -266,6 +270,43 @@ namespace Tests.P074
             Assert.True(Field<TextBox>(pane, "txtSampleName").Enabled);
         }
 
+        /// <summary>Runs a sample to its end (15 s at most): the run over, its data file made and Run enabled again.</summary>
+        void RunToItsEnd(SampleRunControl pane, string name)
+        {
+            Assert.Empty(Run(pane, name));
+            object id;
+            string info;
+            engine.GetCurrentAcquisitionSampleInfo2(out id, out info);
+            string dataFile = System.Xml.Linq.XElement.Parse(info).Elements("Field").Single(f => (string)f.Element("Name") == "Data File").Element("Value").Value;
+            var clock = Stopwatch.StartNew();
+            while (engine.IsRunning() && clock.Elapsed.TotalSeconds < 15)
+                Answering(() => { });
+            Assert.False(engine.IsRunning());
+            Assert.True(Directory.Exists(Path.Combine(dataFile, "AcqData")), dataFile);
+            Assert.True(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled, "run enabled");
+        }
+
+        [Fact]
+        public void SamplesRunToTheirEndOnTheLCModulesAloneForTheirMethodsTime()
+        {
+            var pane = Pane(true, pump: typeof(Agilent.LCDrivers.RapidControl.Pump.ProcessIF));
+            object acqEng = null;
+            new AgtVoyEngLauncherClass().GetEngine("AcqEng", ref acqEng);
+            var types = new[] { (int)Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.MethodType.eMethod };
+            // The method applied to the engine: the pump stops after 0.02 min.
+            ((AgtVoyAcgEngLib.AgtVoyAcqEngClass)acqEng).DownloadMethodSettings(new[] { "Pump_1" }, types,
+                new[] { "<Settings><Key ID=\"StopTime_Mode\" Type=\"String\">Set</Key><Key ID=\"StopTime_Time\" Type=\"Double\">0.02</Key></Settings>" });
+            try
+            {
+                RunToItsEnd(pane, "Blank1");
+                RunToItsEnd(pane, "Blank3");
+            }
+            finally
+            {
+                ((AgtVoyAcgEngLib.AgtVoyAcqEngClass)acqEng).DownloadMethodSettings(new[] { "Pump_1" }, types, new[] { "" });
+            }
+        }
+
         [Fact]
         public void SamplesRunToTheirEndOnTheConfiguredMSAndStopAbortsOne()
         {
@@ -273,19 +314,7 @@ namespace Tests.P074
             object acqEng = null;
             new AgtVoyEngLauncherClass().GetEngine("AcqEng", ref acqEng);
             foreach (string name in new[] { "Blank1", "Blank3" })
-            {
-                Assert.Empty(Run(pane, name));
-                object id;
-                string info;
-                engine.GetCurrentAcquisitionSampleInfo2(out id, out info);
-                string dataFile = System.Xml.Linq.XElement.Parse(info).Elements("Field").Single(f => (string)f.Element("Name") == "Data File").Element("Value").Value;
-                var clock = Stopwatch.StartNew();
-                while (engine.IsRunning() && clock.Elapsed.TotalSeconds < 15)
-                    Answering(() => { });
-                Assert.False(engine.IsRunning());
-                Assert.True(Directory.Exists(Path.Combine(dataFile, "AcqData")), dataFile);
-                Assert.True(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled, "run enabled");
-            }
+                RunToItsEnd(pane, name);
             Assert.Equal(new string[0], Run(pane, "Blank5"));
             Assert.True(engine.IsRunning(), "third running");
             Assert.Equal(new[] { "Worklist run aborted by user." }, Answering(Field<ToolStripButton>(pane, "tsbSampleStop").PerformClick));

@@ -325,6 +325,19 @@ namespace Tests.P076
             }
         }
 
+        /// <summary>A QQQ configured: the console adds the shipped pane list of that technique to the core panes and shows them.</summary>
+        [Fact]
+        public void WithAQqqConfiguredTheConsoleShowsItsPanes()
+        {
+            using (var host = new H(H.Pane("MethodPane"), false, h =>
+            {
+                TestUtil.Write(h.Install + "/Configuration/System/QQQ/App_Panelist.xml", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                    "../../076_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/QQQ/App_Panelist.xml")));
+                TestUtil.WriteBoth(h.Customer + @"/Instr\default\InstrumentInfo.xml", "<Application_Keys><Key><Name>ConfiguredMSDevice</Name><Value>QQQ</Value></Key></Application_Keys>");
+            }))
+                Assert.Equal("Console", host.WaitFor(MethodPaneShown));
+        }
+
         static void MethodPaneShown() { H.OnUi(f => Dock(f).ControlPanes.Exists("MethodPane") && Dock(f).ControlPanes["MethodPane"].IsVisible ? TestPane.Options.ApplicationId : null); }
 
         static void Executed() { H.OnUi(f => TestPane.Executed); }

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinToolbars;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtStudyInfoRW;
 using TelriVio;
 using Tests.P106;
@@ -46,11 +47,7 @@ namespace Tests.P088
         public void Dispose()
         {
             closer.Dispose();
-            if (window != null)
-            {
-                window.GetType().GetField("m_bShowCloseDialog", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(window, false);
-                window.Dispose();
-            }
+            Close();
             ITallalorStudyEng engine = Engine();
             engine.StopStudyQueue(EnumQueueStopType.QUEUESTOP_CURRENT_STUDY);
             engine.Lock = false;
@@ -63,6 +60,14 @@ namespace Tests.P088
                         if (completed) engine.DeleteCompletedStudy(ids.GetValue(i).ToString()); else engine.DeleteStudy(ids.GetValue(i).ToString());
             }
             Directory.Delete(home, true);
+        }
+
+        void Close()
+        {
+            if (window == null)
+                return;
+            window.GetType().GetField("m_bShowCloseDialog", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(window, false);
+            window.Dispose();
         }
 
         static ITallalorStudyEng Engine()
@@ -168,8 +173,8 @@ namespace Tests.P088
             Assert.Single(shown);
         }
 
-        /// <summary>Two completed studies selected at once: Resubmit puts both back in the pending queue, and Delete removes
-        /// both, with no error (the engine's change events reach the window after each call).</summary>
+        /// <summary>Two completed studies selected at once: Resubmit puts both back in the pending queue, which makes Start
+        /// available again, and Delete removes both, with no error (the engine's change events reach the window after each call).</summary>
         [Fact]
         public void ResubmitAndDeleteTakeEveryCompletedStudySelected()
         {
@@ -195,6 +200,7 @@ namespace Tests.P088
             Assert.Empty(shown);
             Assert.Equal(new[] { "S3", "S4" }, Names("pendingStudyUltraGrid").OrderBy(n => n));
             Assert.Equal(new[] { "S2", "S1" }, Names("completedStudyUltraGrid"));
+            Assert.True(Field<UltraToolbarsManager>("ultraToolbarsManager1").Tools["Start"].SharedProps.Enabled);
             grid.Selected.Rows.Clear();
             grid.Rows[0].Selected = grid.Rows[1].Selected = true;
             Field<ToolStripMenuItem>("mnuDeleteCompletedStudy").PerformClick();
@@ -215,6 +221,28 @@ namespace Tests.P088
             Assert.Contains("<StopQueueOnStudyError>0</StopQueueOnStudyError>", settings);
         }
 
+        /// <summary>The engine as the README starts it keeps its state in a file: two settings ticked come back after a restart.</summary>
+        [Fact]
+        public void SettingsComeBackAfterARestart()
+        {
+            Environment.SetEnvironmentVariable("STUDYENG_QUEUE_FILE", Path.Combine(home, "StudyEngQueue.xml"));
+            try
+            {
+                new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
+                Open();
+                Field<CheckBox>("chkStopQOnError").Checked = Field<CheckBox>("chkLockConsole").Checked = true;
+                Close();
+                new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
+                Open();
+                Assert.True(Field<CheckBox>("chkStopQOnError").Checked && Field<CheckBox>("chkLockConsole").Checked);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("STUDYENG_QUEUE_FILE", null);
+                new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
+            }
+        }
+
         [Fact]
         public void TheLockButtonLocksTheEngine()
         {
@@ -226,26 +254,28 @@ namespace Tests.P088
             Assert.Empty(shown);
         }
 
+        /// <summary>Edit Worklist opens the study's worklist, here as the worklist data manager saves it (081's studies), and OK saves a cell edited in the editor.</summary>
         [Fact]
-        public void EditWorklistOpensTheStudyWorklistInTheEditor()
+        public void EditWorklistSavesACellEditedInTheStudyWorklist()
         {
-            const string worklist = "<Worklist><Sample><SampleName>Blank</SampleName><SamplePosition>P1-A1</SamplePosition><Method>m.m</Method><DataFile>d.d</DataFile></Sample></Worklist>";
+            const string worklist = "<Worklist><Sample><Sample_x0020_Name>Blank</Sample_x0020_Name><Acq_x0020_Method>m.m</Acq_x0020_Method><Data_x0020_File>d.d</Data_x0020_File></Sample></Worklist>";
             string folder = Submit("S1", worklist);
             TestUtil.WriteBoth(home + "/Worklist Templates\\default.wkt", worklist);
             Open();
             Field<UltraGrid>("pendingStudyUltraGrid").Rows[0].Selected = true;
-            Form editor = null;
             ComplianceTests.Answer(f =>
             {
-                if (f.GetType().Name != "frmEditWorklist") return false;
-                editor = f;
-                f.BeginInvoke((Action)((Button)TestUtil.Get(f, "btnCancel")).PerformClick);
+                DataGridView grid = f.GetType().Name == "frmEditWorklist" ? (DataGridView)TestUtil.Get(TestUtil.Get(f, "agtPicWklUI"), "grid") : null;
+                if (grid == null || grid.Rows.Count == 0) return false;
+                grid.Rows[0].Cells["Sample Name"].Value = "Edited";
+                ((Button)TestUtil.Get(f, "btnOK")).PerformClick();
+                // The editor stays open where OK refused the worklist.
+                f.Close();
                 return true;
             });
             Field<ToolStripMenuItem>("editWklstFrmPendingStudy").PerformClick();
-            Assert.NotNull(editor);
-            Assert.Equal(Path.Combine(folder, "system", "worklist.wkl"), TestUtil.Get(editor, "m_worklistPath"));
             Assert.Empty(shown);
+            Assert.Contains("<Sample_x0020_Name>Edited</Sample_x0020_Name>", File.ReadAllText(Path.Combine(folder, "system", "worklist.wkl")));
         }
 
         [Fact]

@@ -59,6 +59,9 @@ namespace Tests.P110
             Set((string)G.GetField("MASSHUNTERBASEREGKEY").GetValue(null), "CustomerHome", Home + "/");
             Set(@"SOFTWARE\Classes\agtpicworklistui.WorklistUIControl\CLSID", "", typeof(AgtPicWorklistUIOcx.WorklistUIControl).GUID.ToString("B"));
             TestUtil.WriteBoth(Home + "/Worklist Templates\\default.wkt", Worklist(""));
+            // An instrument whose MS acquires the samples.
+            TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
+                "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><isRCDevice>false</isRCDevice></VoyModule></VoyModuleList></instrDevice></InstrConfig>");
             Link("appstore\\_default\\Console\\");
             if (recentWorklists.Length > 0)
                 File.WriteAllText(Settings, "<ApplicationSettings><Version>1.0</Version><OnlineSettings><Setting Key=\"MRUWorklists\">"
@@ -107,7 +110,7 @@ namespace Tests.P110
         /// <summary>A worklist file of one sample per data file given.</summary>
         public static string Worklist(params string[] dataFiles)
         {
-            return "<Worklist>" + string.Concat(dataFiles.Select((d, i) => "<Sample><SampleName>" + (d == "" ? "" : "S" + i) + "</SampleName><SamplePosition /><Method /><DataFile>" + d + "</DataFile></Sample>")) + "</Worklist>";
+            return "<Worklist>" + string.Concat(dataFiles.Select((d, i) => "<Sample><SampleName>" + (d == "" ? "" : "S" + i) + "</SampleName><SamplePosition /><Method /><Data_x0020_File>" + d + "</Data_x0020_File></Sample>")) + "</Worklist>";
         }
 
         /// <summary>A worklist file in the customer home, with its sample's data folder.</summary>
@@ -234,14 +237,12 @@ namespace Tests.P110
             using (var p = new WorklistPane())
             {
                 p.Command("NoEventMessages", true);
-                // An instrument whose MS acquires the samples; the new worklist's sample and one added in the editor, each given its data file.
-                TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
-                    "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><isRCDevice>false</isRCDevice></VoyModule></VoyModuleList></instrDevice></InstrConfig>");
+                // The new worklist's sample and one added in the editor, each given its data file.
                 var add = new AGTPICDYNMENUBUTTONSTATUSBARLib.SPaneDynMenu { m_dispName = "WKLP.AddSample" };
                 p.Editor.SelectPaneDynMenu(ref add);
                 string[] dataFiles = { Path.Combine(p.Home, "a.d"), Path.Combine(p.Home, "b.d") };
                 for (int i = 0; i < dataFiles.Length; i++)
-                    p.Editor.Samples.Rows[i]["DataFile"] = dataFiles[i];
+                    p.Editor.Samples.Rows[i]["Data File"] = dataFiles[i];
                 p.Execute("WorklistPane.RunWorklist");
                 Assert.Equal("Running", p.Editor.RunStatus);
                 for (int i = 0; i < 150 && !p.States.Contains("WorklistPane.RunWorklist " + ExecutionState.Completed); i++)

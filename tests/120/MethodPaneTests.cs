@@ -194,6 +194,32 @@ namespace Tests.P120
         }
 
         [Fact]
+        public void AFlowTypedAndEndedByEnterIsSaved()
+        {
+            string method = Path.Combine(customer, "methods", "iso.m");
+            P037.RunTimeEstimatorTests.InHostProgram(TypeEnterSave, method);
+            Assert.Equal("2", Flow(File.ReadAllText(Path.Combine(method, "Pump_1.xml"))));
+        }
+
+        static void TypeEnterSave()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "NewAcquisitionMethod", null);
+                DataGridViewCell flow = FlowRow(pane).Cells[1];
+                DataGridView grid = flow.DataGridView;
+                // The user types a flow into its cell and presses Enter (the pane applies the method on Enter), then saves.
+                grid.CurrentCell = flow;
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "2";
+                var enter = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
+                grid.EditingControl.PreProcessMessage(ref enter);
+                Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
+            }
+        }
+
+        [Fact]
         public void TheConsolesLoadCommandHandsAMethodsDeviceFileToItsEditor()
         {
             string method = IsoMethod("3");
@@ -219,6 +245,7 @@ namespace Tests.P120
             try { Assert.Equal("True;", P037.RunTimeEstimatorTests.InHostProgram(Report, pdf)); }
             finally { File.Delete(config); }
             Assert.Contains("(Acquisition Method Report)", File.ReadAllText(pdf));
+            Assert.Contains("Pump      Flow  2  mL/min", File.ReadAllText(pdf));
         }
 
         static void Report()

@@ -20,6 +20,11 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             m_keys = keys.Select(k => k.Copy()).ToList();
         }
 
+        internal IEnumerable<RCKeyValueBase> Keys
+        {
+            get { return m_keys; }
+        }
+
         private RCKeyValueBase Find(string id)
         {
             return m_keys.FirstOrDefault(k => k.ID == id);

@@ -1,7 +1,8 @@
 // Stand-in for the RC driver framework's control interface of an LC module driver (outside code): a connected, idle, ready module that records
 // what it is told ("Operations"), keeps the method downloaded to it (handed back on upload), runs when started until the stop time its method
 // sets, then goes idle (its post time being off; without one until aborted), reports its state changes through the run control events, and
-// records its traces (each the value of a method key) while it runs.
+// records its traces (each the value of a method key) while it runs. The modules prepared for a run are one LC system: a start (or an
+// injection) starts them all, and the modules that set no stop time stop with the last that sets one.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,6 +19,9 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
         IRCControlDeviceStatus, IRCControlDeviceActivityState, IRCControlIFBase
     {
         static readonly Dictionary<System.Reflection.Assembly, RCKeyValueControlIF> modules = new Dictionary<System.Reflection.Assembly, RCKeyValueControlIF>();
+
+        /// <summary>The modules of the LC system prepared for a run or running.</summary>
+        static readonly List<RCKeyValueControlIF> system = new List<RCKeyValueControlIF>();
 
         string method = string.Empty;
         EDeviceRunStates runState = EDeviceRunStates.Idle;
@@ -68,6 +72,11 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             else if (state != EDeviceRunStates.Running && runState == EDeviceRunStates.Running)
                 runStop = DateTime.Now;
             runState = state;
+            lock (system)
+                if (state == EDeviceRunStates.PreRun && !system.Contains(this))
+                    system.Add(this);
+                else if (state == EDeviceRunStates.Idle)
+                    system.Remove(this);
             if (SetDeviceRunState != null)
                 SetDeviceRunState(state);
         }
@@ -84,7 +93,12 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             Run(EDeviceRunStates.Idle);
         }
 
-        public void TerminateDevice() { Told("TerminateDevice"); }
+        public void TerminateDevice()
+        {
+            Told("TerminateDevice");
+            lock (system)
+                system.Remove(this);
+        }
 
         public void InitializeDeviceForRun(IRCInitializeDeviceFlags flags)
         {
@@ -102,27 +116,49 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 
         public void StartRun()
         {
+            StartSystem();
             Told("StartRun");
-            Run(EDeviceRunStates.Running);
-            EndAfterStopTime();
         }
 
-        /// <summary>A run that its method gives a stop time (minutes) ends after it: the module goes idle (no post time).</summary>
-        protected void EndAfterStopTime()
+        /// <summary>The modules of the LC system in the given state.</summary>
+        RCKeyValueControlIF[] Modules(EDeviceRunStates state)
+        {
+            lock (system)
+                return system.Where(m => m.runState == state).ToArray();
+        }
+
+        /// <summary>The start signal of the LC system (this module started, or injecting): it and every module prepared for the run run.</summary>
+        protected void StartSystem()
+        {
+            foreach (RCKeyValueControlIF module in new[] { this }.Concat(Modules(EDeviceRunStates.PreRun)).Distinct())
+            {
+                module.Run(EDeviceRunStates.Running);
+                module.EndAfterStopTime();
+            }
+        }
+
+        /// <summary>A run that its method gives a stop time (minutes) ends after it: the module goes idle (no post time); the last such end
+        /// ends the run of the system's modules that set none.</summary>
+        void EndAfterStopTime()
         {
             RCKeyValueContainer settings = Method();
             IRCKeyValue mode, minutes;
             settings.GetResourceProperty("StopTime_Mode", out mode);
             settings.GetResourceProperty("StopTime_Time", out minutes);
-            if (mode == null || ((IRCKeyValueString)mode).Value == "NoLimit")
-                return;
             if (runEnd != null)
                 runEnd.Dispose();
+            runEnd = null;
+            if (mode == null || ((IRCKeyValueString)mode).Value == "NoLimit")
+                return;
             runEnd = new Timer(_ =>
             {
                 if (runState != EDeviceRunStates.Running)
                     return;
                 Run(EDeviceRunStates.Idle);
+                RCKeyValueControlIF[] running = Modules(EDeviceRunStates.Running);
+                if (running.All(m => m.runEnd == null))
+                    foreach (RCKeyValueControlIF module in running)
+                        module.Run(EDeviceRunStates.Idle);
             }, null, (int)(((IRCKeyValueDouble)minutes).Value * 60000), Timeout.Infinite);
         }
 
@@ -168,7 +204,7 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 
         /// <summary>
         /// The points of a trace (1-based) recorded since the last call in the current or last run: times in seconds from the run's start,
-        /// one every 1/SampleFreq s (the first two at least together), each the value of the trace's method key; the end of the data once the run is over and all is given.
+        /// one every 1/SampleFreq s (the first two at least together), each the value of the trace's method key; the end of the data once the module is idle (its run over, or stopped before it ran) and all is given.
         /// </summary>
         internal void GetTraceData(int traceNumber, out double[] timeData, out double[] signalData, out IRCChromTraceDataInfo traceDataInfo)
         {
@@ -189,7 +225,7 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             double level = double.Parse(((RCKeyValueBase)value).Text, CultureInfo.InvariantCulture);
             timeData = total > given ? Enumerable.Range(given, total - given).Select(i => i / trace.SampleFreq).ToArray() : null;
             signalData = timeData == null ? null : timeData.Select(t => level).ToArray();
-            traceDataInfo = new RCChromTraceDataInfo(trace, !running && runStart != default(DateTime), given == 0 && total > 0);
+            traceDataInfo = new RCChromTraceDataInfo(trace, runState == EDeviceRunStates.Idle, given == 0 && total > 0);
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the RC driver framework's key-value editor of an LC module driver (outside code): a control showing the keys of one of the
 // driver's resources (its method or its configuration), one row each ("grid": the key and its value; a table shows its number of entries),
-// whose values the user edits: a value of the key's type is taken into the resource, another is marked on its row.
+// whose values the user edits (Enter or leaving the cell ends the edit): a value of the key's type is taken into the resource, another is marked on its row.
 using System.Linq;
 using System.Windows.Forms;
 using Agilent.RapidControl.KeyValueInterfaces;
@@ -61,6 +61,14 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             }
             m_dirty = true;
             OnTaken();
+        }
+
+        /// <summary>Enter ends the edit of a value (the value typed is taken), then goes on to the host.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, System.Windows.Forms.Keys keyData)
+        {
+            if (keyData == System.Windows.Forms.Keys.Return && m_grid.IsCurrentCellInEditMode)
+                m_grid.EndEdit();
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         public bool IsDirty()

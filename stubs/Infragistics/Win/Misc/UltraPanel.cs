@@ -1,4 +1,4 @@
-// Stand-in for the third-party UI suite's panel: a WinForms panel whose child controls sit in its client area.
+// Stand-in for the third-party UI suite's panel: a WinForms panel whose child controls sit in its client area, which has the panel's size.
 namespace Infragistics.Win.Misc
 {
     public class UltraPanel : System.Windows.Forms.Panel
@@ -10,5 +10,13 @@ namespace Infragistics.Win.Misc
         }
 
         public System.Windows.Forms.Panel ClientArea { get; private set; }
+
+        /// <summary>The client area takes the panel's size at once (its children, added before, keep their place from its edges).</summary>
+        protected override void OnSizeChanged(System.EventArgs e)
+        {
+            if (ClientArea != null)
+                ClientArea.Size = ClientSize;
+            base.OnSizeChanged(e);
+        }
     }
 }

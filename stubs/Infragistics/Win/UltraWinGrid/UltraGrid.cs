@@ -1,6 +1,6 @@
 // Stand-in for the third-party UI suite's data grid: a WinForms control bound to a list (DataSource + DataBind) that
 // keeps one row a list item in step with the list (a list of plain values: one column "Value"), shows the band's visible
-// columns with a header (and row selectors when asked), acts on a click as the cell's click action says (selects the row
+// columns with a header (and row selectors unless turned off), acts on a click as the cell's click action says (selects the row
 // or the cell, toggles a check box or edits the cell in a text box or a drop-down of its value list), raises the selection,
 // activation and double-click events and deletes the selected rows; it hands the header and cell elements it draws to a
 // creation filter (check boxes) and merges cells by the columns' evaluators.
@@ -649,13 +649,13 @@ namespace Infragistics.Win.UltraWinGrid
                 DoubleClickRow(this, new DoubleClickRowEventArgs(row));
         }
 
-        /// <summary>The width of the row selectors drawn before the first column (when the layout or band shows them).</summary>
+        /// <summary>The width of the row selectors drawn before the first column (shown unless the band, else the layout, turns them off).</summary>
         internal int RowSelectorWidth
         {
             get
             {
-                return DisplayLayout.Override.RowSelectors == DefaultableBoolean.True
-                    || (Rows.Band != null && Rows.Band.Override.RowSelectors == DefaultableBoolean.True) ? 16 : 0;
+                DefaultableBoolean band = Rows.Band == null ? DefaultableBoolean.Default : Rows.Band.Override.RowSelectors;
+                return (band == DefaultableBoolean.Default ? DisplayLayout.Override.RowSelectors : band) == DefaultableBoolean.False ? 0 : 16;
             }
         }
 
