@@ -43,7 +43,7 @@ namespace AGTPICWORKLISTLib
             jobs.Clear();
             foreach (XElement sample in worklist.Root.Elements("Sample"))
                 jobs.Add(new Job { Type = EnumJobType.EnumJobTypeSample, Completed = (bool?)sample.Attribute("RunCompleted") ?? false,
-                    Sample = new SWkl_SampleInfo { m_bstrAcqMethod = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Acq Method")) ?? string.Empty,
+                    Sample = new SWkl_SampleInfo { m_bstrAcqMethod = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Acq Method")) ?? (string)sample.Element("Method") ?? string.Empty,
                     m_bstrSampleName = Value(sample, "Sample Name"), m_bstrDataFileName = Value(sample, "Data File"),
                     m_bstrSamplePosition = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Position")) ?? string.Empty,
                     m_bstrSampleGroup = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Group")) ?? string.Empty } });

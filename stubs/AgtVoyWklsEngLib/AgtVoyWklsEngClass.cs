@@ -10,6 +10,7 @@ namespace AgtVoyWklsEngLib
     public class AgtVoyWklsEngClass : AgtVoyWklsEng
     {
         object running;
+        int runs; // the number of the latest run: a run's own thread ends only that run (not one started after it was aborted or paused)
         EnumPauseStatus pauseStatus = EnumPauseStatus.NotPaused;
 
         public event IAgtVoyWklsEngEvents_NotifyChangeEventHandler NotifyChange;
@@ -23,6 +24,7 @@ namespace AgtVoyWklsEngLib
             if (running != null)
                 throw new System.InvalidOperationException("A worklist is already running.");
             running = pWorklistDataManager;
+            int run = ++runs;
             pauseStatus = EnumPauseStatus.NotPaused;
             IAgtVoyWklsEngEvents_OnRunStartEventHandler handler = OnRunStart;
             if (handler != null)
@@ -37,18 +39,19 @@ namespace AgtVoyWklsEngLib
                         int jobs = worklist.GetJobCount(1);
                         for (int job = 1; job <= jobs; job++)
                         {
-                            if (!ReferenceEquals(running, pWorklistDataManager))
+                            if (!Runs(run))
                                 return;
                             AGTPICWORKLISTLib.SWkl_SampleInfo sample = worklist.get_Sample(1, job);
                             if (!acquire(sample.m_bstrAcqMethod, sample.m_bstrDataFileName))
                                 return;
                         }
-                        if (jobs > 0)
+                        if (jobs > 0 && Runs(run))
                             End(EnumWklRunResultState.Normal);
                     }
                     catch (System.Exception)
                     {
-                        End(EnumWklRunResultState.Failed);
+                        if (Runs(run))
+                            End(EnumWklRunResultState.Failed);
                     }
                 });
         }
@@ -120,10 +123,10 @@ namespace AgtVoyWklsEngLib
                 throw new System.InvalidOperationException("A worklist is already running.");
             running = runningSampleInfo = bstrSampleInfoXml ?? string.Empty;
             pauseStatus = EnumPauseStatus.NotPaused;
-            string started = runningSampleInfo;
+            int run = ++runs;
             System.Threading.ThreadPool.QueueUserWorkItem(delegate
             {
-                if (!ReferenceEquals(running, started)) // aborted before it started
+                if (!Runs(run)) // aborted before it started
                     return;
                 if (OnRunStart != null)
                     OnRunStart(1);
@@ -138,12 +141,13 @@ namespace AgtVoyWklsEngLib
                             method = (string)field.Element("Value");
                         else if ((string)field.Element("Name") == "Data File")
                             dataFile = (string)field.Element("Value");
-                    if (acquire != null && acquire(method, dataFile) && ReferenceEquals(running, sample))
+                    if (acquire != null && acquire(method, dataFile) && Runs(run))
                         End(EnumWklRunResultState.Normal);
                 }
                 catch (System.Exception)
                 {
-                    End(EnumWklRunResultState.Failed);
+                    if (Runs(run))
+                        End(EnumWklRunResultState.Failed);
                 }
             });
         }
@@ -157,6 +161,9 @@ namespace AgtVoyWklsEngLib
 
         /// <summary>The running job's index in its batch (-1 when idle).</summary>
         public int GetCurrentJobIndex(ref object pvJobID) { return running == null ? -1 : 0; }
+
+        /// <summary>Whether the given run is the one going on.</summary>
+        bool Runs(int run) { return run == runs && running != null; }
 
         void End(EnumWklRunResultState result)
         {

@@ -243,6 +243,10 @@ namespace Tests.P110
                 string[] dataFiles = { Path.Combine(p.Home, "a.d"), Path.Combine(p.Home, "b.d") };
                 for (int i = 0; i < dataFiles.Length; i++)
                     p.Editor.Samples.Rows[i]["Data File"] = dataFiles[i];
+                // The second sample names its method, which its data file takes.
+                string method = Path.Combine(p.Home, "M2.m");
+                TestUtil.Write(Path.Combine(method, "info.xml"), "<Properties />");
+                p.Editor.Samples.Rows[1]["Method"] = method;
                 p.Execute("WorklistPane.RunWorklist");
                 Assert.Equal("Running", p.Editor.RunStatus);
                 for (int i = 0; i < 150 && !p.States.Contains("WorklistPane.RunWorklist " + ExecutionState.Completed); i++)
@@ -253,6 +257,7 @@ namespace Tests.P110
                 Assert.False(p.Engine.IsRunning());
                 Assert.Contains("WorklistPane.RunWorklist " + ExecutionState.Completed, p.States);
                 Assert.All(dataFiles, d => Assert.True(Directory.Exists(Path.Combine(d, "AcqData")), d));
+                Assert.True(File.Exists(Path.Combine(dataFiles[1], "AcqData", "M2.m", "info.xml")));
             }
         }
 
