@@ -167,9 +167,8 @@ namespace AgtVoyWklsEngLib
 
         void End(EnumWklRunResultState result)
         {
-            if (running == null)
+            if (System.Threading.Interlocked.Exchange(ref running, null) == null) // ended once, by whichever thread comes first
                 return;
-            running = null;
             IAgtVoyWklsEngEvents_OnExecutionCompleteEventHandler handler = OnExecutionComplete;
             if (handler != null)
                 handler(result, 0, string.Empty);

@@ -57,6 +57,8 @@ namespace Tests.P110
             string acq = (string)G.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null);
             Set(acq, "Home", Home);
             Set((string)G.GetField("MASSHUNTERBASEREGKEY").GetValue(null), "CustomerHome", Home + "/");
+            // The key as part 062 spells it, whose instrument configuration the engine reads (Mono keeps one value cache per spelling of a key in a process).
+            Set(@"SOFTWARE\Agilent\MassHunter", "CustomerHome", Home + "/");
             Set(@"SOFTWARE\Classes\agtpicworklistui.WorklistUIControl\CLSID", "", typeof(AgtPicWorklistUIOcx.WorklistUIControl).GUID.ToString("B"));
             TestUtil.WriteBoth(Home + "/Worklist Templates\\default.wkt", Worklist(""));
             // An instrument whose MS acquires the samples.
