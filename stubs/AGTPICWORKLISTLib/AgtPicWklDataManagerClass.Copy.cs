@@ -20,7 +20,7 @@ namespace AGTPICWORKLISTLib
             using (var writer = new System.IO.StreamWriter(bstrFile, false, new System.Text.UTF8Encoding(false)))
                 new XDocument(new XElement("Worklist", new XElement("WorklistInfo",
                 new XElement("AttributeInformation", columns.Select((c, i) => new XElement("Attributes",
-                    new XElement("AttributeID", i), new XElement("SystemName", c), new XElement("HeaderName", c),
+                    new XElement("AttributeID", i), new XElement("SystemName", c), new XElement("HeaderName", System.Xml.XmlConvert.DecodeName(c)),
                     new XElement("AttributeType", 2), new XElement("ReorderID", i), new XElement("ShowHideStatus", 1)))),
                 new XElement("JobDataList", (samples ?? Enumerable.Empty<System.Collections.Generic.Dictionary<string, string>>()).Select(s =>
                     new XElement("JobData", new XElement("SampleInfo", columns.Select((c, i) => new XElement("SampleDataArray",

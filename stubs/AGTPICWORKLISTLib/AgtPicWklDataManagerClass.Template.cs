@@ -24,12 +24,12 @@ namespace AGTPICWORKLISTLib
             WorklistExecutionInfo = worklistExecutionInfo;
         }
 
-        /// <summary>A sample with every text column empty and a dilution of 1.</summary>
+        /// <summary>A sample with every text column empty (its method type acquisition only) and a dilution of 1.</summary>
         public SWkl_SampleInfo GetSampleInfoDefaultValue()
         {
             string e = string.Empty;
             return new SWkl_SampleInfo { m_bstrSampleID = e, m_bstrSampleName = e, m_bstrSamplePosition = e, m_bstrAcqMethod = e, m_bstrDAMethod = e,
-                m_bstrDataFileName = e, m_bstrMethodExecutionType = e, m_bstrSampleType = e, m_bstrCalibLevelName = e, m_bstrDescription = e,
+                m_bstrDataFileName = e, m_bstrMethodExecutionType = "Acquisition Only", m_bstrSampleType = e, m_bstrCalibLevelName = e, m_bstrDescription = e,
                 m_dDilutionFactor = 1 };
         }
     }

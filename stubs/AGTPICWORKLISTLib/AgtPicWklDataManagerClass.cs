@@ -39,12 +39,14 @@ namespace AGTPICWORKLISTLib
                 .Select(s => s.Elements().ToDictionary(c => c.Name.LocalName, c => c.Value)).ToList();
             pWorklistExecutionInfo = new SWkl_WorklistExecutionInfo { lSampleCount = samples.Count,
                 m_bstrAcqMethodPath = (string)worklist.Root.Elements("ExecutionInfo").Elements("AcqMethodPath").FirstOrDefault() ?? string.Empty };
-            // Each sample is a job of the worklist's batch, with its acquisition method and whether it has run.
+            // Each sample is a job of the worklist's batch, with its acquisition method (acquired only where it names no method type)
+            // and whether it has run.
             jobs.Clear();
             foreach (XElement sample in worklist.Root.Elements("Sample"))
                 jobs.Add(new Job { Type = EnumJobType.EnumJobTypeSample, Completed = (bool?)sample.Attribute("RunCompleted") ?? false,
                     Sample = new SWkl_SampleInfo { m_bstrAcqMethod = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Acq Method")) ?? (string)sample.Element("Method") ?? string.Empty,
                     m_bstrSampleName = Value(sample, "Sample Name"), m_bstrDataFileName = Value(sample, "Data File"),
+                    m_bstrMethodExecutionType = Value(sample, "Method Type") == string.Empty ? "Acquisition Only" : Value(sample, "Method Type"),
                     m_bstrSamplePosition = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Position")) ?? string.Empty,
                     m_bstrSampleGroup = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Group")) ?? string.Empty } });
             // The columns the samples hold are the worklist's columns, shown in file order.

@@ -1,5 +1,5 @@
 // Stand-in for the RC driver framework's LC method editor base (outside code): takes the configuration, status and method settings, keeps their
-// business objects and hands the edited method back as XML.
+// business objects and hands the edited method back as XML; tells the host of an edit (dirty until the next method settings) and takes its read-only mode.
 using Agilent.DriverBase.DriverBaseBO;
 using Agilent.LCDrivers.LCBaseBO;
 using Agilent.RapidControl.UI.MethodInterfaces;
@@ -7,9 +7,9 @@ using Infragistics.Win.UltraWinExplorerBar;
 
 namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 {
-    public abstract class LCMethodUIBase : MethodUIBase, IRCUIMethodBase
+    public abstract class LCMethodUIBase : MethodUIBase, IRCUIMethodBase, IRCUIMethodModifyState
     {
-        private bool m_configSet;
+        private bool m_configSet, m_dirty, m_taking;
 
         protected LCMethodUIBase(string moduleType)
             : base(moduleType)
@@ -28,15 +28,41 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             ConfigBO = configBO;
             MethodBO = (IGenericLCMethodBO)((IMethodBOService)BOService).Create(configBO.Config);
             StatusBO = (IGenericLCStatusBO)((IStatusBOService)BOService).Create(configBO);
+            ((BusinessObject)MethodBO.Method).ObjectChanged += (s, e) => Edited();
             bool first = !m_configSet;
             m_configSet = true;
+            m_taking = true;
             OnConfigChanged(first);
+            m_taking = m_dirty = false;
         }
 
         public void SetMethodSettings(string methodSettings)
         {
+            m_taking = true;
             MethodBO.Deserialize(methodSettings);
             OnConfigChanged(false);
+            m_taking = m_dirty = false;
+        }
+
+        /// <summary>A change of the method the user made (not one taken from the host) makes the editor dirty.</summary>
+        private void Edited()
+        {
+            if (m_taking)
+                return;
+            m_dirty = true;
+            DirtyEvent?.Invoke();
+        }
+
+        public event Agilent.RapidControl.Types.DirtyEventHandler DirtyEvent;
+
+        public bool IsDirty()
+        {
+            return m_dirty;
+        }
+
+        public void SetReadOnlyMode(bool readOnly)
+        {
+            ReadOnly = readOnly;
         }
 
         public void GetMethodSettings(out string methodSettings)

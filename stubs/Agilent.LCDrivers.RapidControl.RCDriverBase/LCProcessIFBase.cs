@@ -1,5 +1,5 @@
 // Stand-in for the RC driver framework's process interface of an LC driver (outside code): holds the configuration and the method under a data
-// lock, gives the default method and takes the host's method settings.
+// lock, gives the default method and takes the host's method settings; the method's run time is its stop time.
 using System.Threading;
 using Agilent.DriverBase.DriverBaseBO;
 using Agilent.LCDrivers.LCBaseBO;
@@ -7,7 +7,7 @@ using Agilent.RapidControl.ProcessInterfaces;
 
 namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 {
-    public abstract class LCProcessIFBase<TConfigBO, TMethodBO> : DriverIFBase, IRCProcessIFMethod
+    public abstract class LCProcessIFBase<TConfigBO, TMethodBO> : DriverIFBase, IRCProcessIFMethod, IRCProcessDeviceGroupRuntime
         where TConfigBO : class, IGenericLCConfigBO
         where TMethodBO : class, IGenericLCMethodBO
     {
@@ -72,6 +72,17 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             {
                 m_dataLock.ExitWriteLock();
             }
+        }
+
+        /// <summary>The method's stop time in seconds; 0 when it sets none (no limit).</summary>
+        public void GetDeviceRuntime(out double runtime, out string errorMessage)
+        {
+            using (new Agilent.DriverBase.DriverLibrary.LockedReadAccess(m_dataLock))
+            {
+                var method = (LCMethodBaseType)MethodBO.Method;
+                runtime = method.StopTimeSpecified ? method.StopTime * 60 : 0;
+            }
+            errorMessage = string.Empty;
         }
     }
 }

@@ -56,8 +56,7 @@ namespace AgtPicWorklistUIOcx
             string copy = Path.Combine(Path.GetTempPath(), "worklistui_" + Guid.NewGuid().ToString("N") + ".wkl");
             try
             {
-                using (Stream stream = File.Create(copy))
-                    worklist.WriteXml(stream);
+                Write(copy);
                 manager.LoadWorklist(copy, out info);
                 return manager;
             }

@@ -121,10 +121,20 @@ namespace AgtPicWorklistUIOcx
             if (worklist == null)
                 throw new COMException("No worklist is open.", unchecked((int)0x80004005));
             grid.EndEdit();
-            using (Stream stream = File.Create(bstrWorklistFile))
-                worklist.WriteXml(stream);
+            Write(bstrWorklistFile);
             dirty = false;
             file = bstrWorklistFile;
+        }
+
+        /// <summary>Writes the worklist with each column of each sample: an empty cell as an empty element (a null one would be left out, its column lost when no sample has a value).</summary>
+        void Write(string path)
+        {
+            foreach (DataRow row in Samples.Rows)
+                foreach (DataColumn column in Samples.Columns)
+                    if (row.RowState != DataRowState.Deleted && row.IsNull(column))
+                        row[column] = string.Empty;
+            using (Stream stream = File.Create(path))
+                worklist.WriteXml(stream);
         }
 
         public bool IsDirty() { return dirty; }

@@ -355,21 +355,18 @@ namespace AgtVoyAcgEngLib
 
         /// <summary>Runs a sample's method (folder; the loaded method where none is named) into its data file on the devices that
         /// acquire: the QQQ, once handed out (GetSCICDDIMO), for a QQQ method, else the configured MS, for the run's time, or, with
-        /// no MS configured, the LC modules, for the method's time (LCRunTime). The data file's AcqData folder is made and takes the
-        /// method, as the engine saves it at the end of a run. False when the run was aborted (AbortRun); a sample that no device
-        /// acquires (or that names no data file) fails.</summary>
+        /// no MS configured, the LC modules, for the method's time (LCRunTime). The data file's AcqData folder (made by the sample data
+        /// manager) takes the method, as the engine saves it at the end of a run. False when the run was aborted (AbortRun); a sample
+        /// that no device acquires (or that names no data file) fails.</summary>
         public bool RunSample(string methodPath, string dataFile)
         {
             aborted.Reset();
-            if (qqq != null && qqq.Acquire(methodPath, dataFile))
-                return true;
             XElement module = ConfiguredMS();
             object device = module == null ? null : GetSCICDDIMO((string)module.Element("DevID"));
             string method = string.IsNullOrEmpty(methodPath) ? this.methodPath : methodPath, acqData = Path.Combine(dataFile ?? "", "AcqData");
             TimeSpan? lcTime = module == null ? LCRunTime(method) : null;
-            if ((device == null && lcTime == null) || string.IsNullOrEmpty(dataFile))
+            if ((device == null && lcTime == null && qqq == null) || string.IsNullOrEmpty(dataFile))
                 throw new InvalidOperationException("No device acquires the sample into a data file.");
-            Directory.CreateDirectory(acqData);
             if (Directory.Exists(method))
                 foreach (string file in Directory.GetFiles(method, "*", SearchOption.AllDirectories))
                 {
@@ -377,6 +374,8 @@ namespace AgtVoyAcgEngLib
                     Directory.CreateDirectory(Path.GetDirectoryName(copy));
                     File.Copy(file, copy, true);
                 }
+            if (qqq != null && qqq.Acquire(method, dataFile))
+                return true;
             if (device == null)
                 return !aborted.WaitOne(lcTime.Value);
             return device == ms ? ms.Run(RunTime) : !aborted.WaitOne(RunTime); // the QQQ, for a method of none of its scans

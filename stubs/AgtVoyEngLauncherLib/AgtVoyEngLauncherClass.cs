@@ -112,6 +112,12 @@ namespace AgtVoyEngLauncherLib
                             engines.TryGetValue("AcqEng", out acqEng);
                         if (acqEng != null)
                             ((AgtVoyAcgEngLib.AgtVoyAcqEngClass)acqEng).AbortRun();
+                    }, AcquisitionEngine = () =>
+                    {
+                        object acqEng;
+                        lock (engines)
+                            engines.TryGetValue("AcqEng", out acqEng);
+                        return acqEng;
                     } };
             }
             throw new ArgumentException("The launcher has no engine named " + engineName + ".", "bstrEngineName");

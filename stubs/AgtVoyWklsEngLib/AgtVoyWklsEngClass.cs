@@ -3,7 +3,10 @@
 // it is aborted or paused, which ends the execution with that result; it tells the start and the end of each execution.
 // Where the samples are acquired (AcquireSample, joined by the launcher to the acquisition engine), the worklist runs them in
 // turn on the engine's own thread and then completes (fails where an acquisition fails, as for a sample no device acquires);
-// so does a single sample. An abort or pause ends the sample being acquired (AbortSample).
+// so does a single sample. An abort or pause ends the sample being acquired (AbortSample). Each run drives the project's sample
+// data manager (067), which makes each sample's data file, and the worklist engine's manager (072, given the acquisition engine).
+using IAgtVoySampleDataMgr = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr.IAgtVoySampleDataMgr;
+using TallalorVoyWorklistEngMgr = Agilent.MassSpectrometry.LCMSAcquisition.MidaZo.TallalorVoyWorklistEngMgr;
 
 namespace AgtVoyWklsEngLib
 {
@@ -36,15 +39,22 @@ namespace AgtVoyWklsEngLib
                 {
                     try
                     {
+                        var data = DataManager();
+                        var manager = Manager();
+                        data.SetWorklistDataManager(worklist);
                         int jobs = worklist.GetJobCount(1);
                         for (int job = 1; job <= jobs; job++)
                         {
                             if (!Runs(run))
                                 return;
                             AGTPICWORKLISTLib.SWkl_SampleInfo sample = worklist.get_Sample(1, job);
-                            if (!acquire(sample.m_bstrAcqMethod, sample.m_bstrDataFileName))
+                            if (!Job(data, manager, 0, job, sample.m_bstrAcqMethod, sample.m_bstrDataFileName))
+                            {
+                                data.ExecutionCompleted(false);
                                 return;
+                            }
                         }
+                        data.ExecutionCompleted(true);
                         if (jobs > 0 && Runs(run))
                             End(EnumWklRunResultState.Normal);
                     }
@@ -61,6 +71,46 @@ namespace AgtVoyWklsEngLib
 
         /// <summary>Ends the acquisition of the sample being acquired.</summary>
         public System.Action AbortSample;
+
+        /// <summary>The acquisition engine, handed to the worklist engine's manager at a run's start.</summary>
+        public System.Func<object> AcquisitionEngine;
+
+        static IAgtVoySampleDataMgr DataManager()
+        {
+            IAgtVoySampleDataMgr data = new Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr.AgtVoySampleDataMgr();
+            data.Initialize();
+            return data;
+        }
+
+        TallalorVoyWorklistEngMgr Manager()
+        {
+            var manager = new TallalorVoyWorklistEngMgr();
+            Record(() => manager.Init(AcquisitionEngine == null ? null : AcquisitionEngine()));
+            return manager;
+        }
+
+        /// <summary>What the manager could not do (no data store running, say) goes to the engine's log; the sample still runs.</summary>
+        static void Record(System.Action call)
+        {
+            try { call(); }
+            catch (System.Exception e) { System.Diagnostics.Trace.TraceWarning("Worklist engine manager: " + e.Message); }
+        }
+
+        /// <summary>One sample job: the sample data manager makes its data file, the manager saves the devices' values and the
+        /// loaded method's report into it, a device acquires it (acquiring, then acquired) and the job ends; false when stopped.</summary>
+        bool Job(IAgtVoySampleDataMgr data, TallalorVoyWorklistEngMgr manager, int batch, int job, string method, string dataFile)
+        {
+            data.JobRunStarted(batch, job);
+            Record(() => manager.SaveDataFileInfo(dataFile, "Start"));
+            Record(() => manager.SaveReportXml(dataFile));
+            data.SetAcquisitionTime(dataFile, System.DateTime.UtcNow);
+            data.SetAcquisitionState(dataFile, 1);
+            if (!AcquireSample(method, dataFile))
+                return false;
+            data.SetAcquisitionState(dataFile, 2);
+            data.JobRunEnded(batch, job);
+            return true;
+        }
 
         public void RunWorklistEx2(object pWorklistDataManager, bool bLockedMode, object pCompliance, object pSecurity) { RunWorklist(pWorklistDataManager); }
 
@@ -132,16 +182,21 @@ namespace AgtVoyWklsEngLib
                     OnRunStart(1);
                 if (OnJobRunStart != null)
                     OnJobRunStart(1, 1, EnumJobType.Sample);
-                System.Func<string, string, bool> acquire = AcquireSample;
                 string sample = runningSampleInfo, method = null, dataFile = null;
                 try
                 {
+                    if (AcquireSample == null)
+                        return;
                     foreach (System.Xml.Linq.XElement field in System.Xml.Linq.XElement.Parse(sample == string.Empty ? "<SampleInfo/>" : sample).Descendants("Field"))
                         if ((string)field.Element("Name") == "Method")
                             method = (string)field.Element("Value");
                         else if ((string)field.Element("Name") == "Data File")
                             dataFile = (string)field.Element("Value");
-                    if (acquire != null && acquire(method, dataFile) && Runs(run))
+                    var data = DataManager();
+                    data.SetSampleInfo(sample, bstrRunExecInfoXml);
+                    bool acquired = Job(data, Manager(), -1, 1, method, dataFile);
+                    data.ExecutionCompleted(acquired);
+                    if (acquired && Runs(run))
                         End(EnumWklRunResultState.Normal);
                 }
                 catch (System.Exception)

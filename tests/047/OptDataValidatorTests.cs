@@ -126,6 +126,7 @@ namespace Tests.P047
             Assert.Equal("Compound name is Empty.", error);
             Assert.True(validator.ValidateFormula("C8H10N4O2", out error));
             Assert.False(validator.ValidateFormula("C8H10[N4O2", out error));
+            Assert.Equal("C8H10[N4O2 is not a valid formula.", error);
             Assert.True(validator.ValidateMass(194.08f, out error));
             Assert.False(validator.ValidateMass(1500, out error));
             Assert.True(validator.ValidateAdducts("+H, +Na, 22.99", out error));

@@ -168,6 +168,8 @@ namespace Tests.P063
                 File.Copy(xsd, templates + Path.GetFileName(xsd));
             TestUtil.Write(templates + "options.xml", "<?xml version=\"1.0\"?><Options><Report><ResultsFullName /><DestinationFullName /><ReportFileDestination />"
                 + "<ReportPrinterDestination /></Report></Options>");
+            // The contents template the sample data manager (067) copies into each data file the worklist engine's runs make.
+            TestUtil.WriteBoth(Path.Combine(new PelriBex().GetSchemasCoreFolder(), "Contents_Example.xml"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schemas/core/Contents_Example.xml")));
             TestUtil.Write(home + "methods/Template.m/192_1.xml", Method("MS2Scan").Replace("<version>", "<ionSource>ESI</ionSource><version>"));
             // An instrument of no modules: no QQQ driver behind the acquisition engine, no sampler.
             File.WriteAllText(home + "instr/default/InstrConfig.xml", "<InstrConfig><instrDevice><VoyModuleList /></instrDevice>"

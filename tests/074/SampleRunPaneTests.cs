@@ -67,6 +67,8 @@ namespace Tests.P074
             string schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schemas/default/wklst_column.xsd"));
             TestUtil.Write(home + "schemas/default/wklst_column.xsd", schema);
             TestUtil.Write(home + "schemas/Default/wklst_column.xsd", schema);
+            // The data file's contents template the sample data manager (067) copies into each data file.
+            TestUtil.WriteBoth(Path.Combine(new PelriBex().GetSchemasCoreFolder(), "Contents_Example.xml"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schemas/core/Contents_Example.xml")));
             object e = null;
             new AgtVoyEngLauncherClass().GetEngine("WklsEng", ref e);
             engine = (IAgtVoyWklsEng)e;
@@ -219,15 +221,15 @@ namespace Tests.P074
             return texts;
         }
 
-        /// <summary>The sample entered (its data folder a drive path: under Mono, a folder of that name in the working folder) and Run clicked.</summary>
+        /// <summary>The sample entered (its data folder a drive path, rooted here as the sample data manager needs) and Run clicked.</summary>
         List<string> Run(SampleRunControl pane, string name = "Blank7")
         {
-            Directory.CreateDirectory(@"C:\Data");
+            Directory.CreateDirectory(home + @"C:\Data");
             Field<TextBox>(pane, "txtSampleName").Text = "Blank 7";
             Field<ComboBox>(pane, "cbSamplePosition").Text = "P1-A1";
             Field<ComboBox>(pane, "cbInjectionVol").Text = "5";
             Field<TextBox>(pane, "txtSampleDataFileName").Text = name;
-            Field<TextBox>(pane, "txtSampleDataPath").Text = @"C:\Data";
+            Field<TextBox>(pane, "txtSampleDataPath").Text = home + @"C:\Data";
             return Answering(Field<ToolStripButton>(pane, "tsbSampleRun").PerformClick);
         }
 
@@ -271,7 +273,7 @@ namespace Tests.P074
         }
 
         /// <summary>Runs a sample to its end (15 s at most): the run over, its data file made and Run enabled again.</summary>
-        void RunToItsEnd(SampleRunControl pane, string name)
+        string RunToItsEnd(SampleRunControl pane, string name)
         {
             Assert.Empty(Run(pane, name));
             object id;
@@ -281,9 +283,11 @@ namespace Tests.P074
             var clock = Stopwatch.StartNew();
             while (engine.IsRunning() && clock.Elapsed.TotalSeconds < 15)
                 Answering(() => { });
+            Answering(() => { }); // the run's end reaching the pane
             Assert.False(engine.IsRunning());
             Assert.True(Directory.Exists(Path.Combine(dataFile, "AcqData")), dataFile);
             Assert.True(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled, "run enabled");
+            return dataFile;
         }
 
         [Fact]
@@ -320,6 +324,19 @@ namespace Tests.P074
             Assert.Equal(new[] { "Worklist run aborted by user." }, Answering(Field<ToolStripButton>(pane, "tsbSampleStop").PerformClick));
             Assert.False(engine.IsRunning());
             Assert.True(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled);
+        }
+
+        [Fact]
+        public void AQQQMethodsSampleIsAcquiredIntoItsDataFileHoldingTheMethod()
+        {
+            var pane = Pane(true);
+            object acqEng = null;
+            new AgtVoyEngLauncherClass().GetEngine("AcqEng", ref acqEng);
+            ((AgtVoyAcgEngLib.AgtVoyAcqEngClass)acqEng).GetSCICDDIMO("443_1"); // the QQQ handed out, as to the console's panes
+            string method = home + "methods/Q.m";
+            TestUtil.Write(method + "/192_1.xml", "<Method><scanSegment><index>1</index><dwell>5</dwell></scanSegment></Method>");
+            Field<SampleInfoManager>(pane, "m_sampleInfoManager").AddOrUpdateSampleInfoField("Method", method, "SYSTEM", "8", false);
+            Assert.True(File.Exists(Path.Combine(RunToItsEnd(pane, "Q1"), "AcqData/Q.m/192_1.xml")));
         }
 
         [Fact]

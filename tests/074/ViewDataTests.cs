@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -22,6 +23,21 @@ namespace Tests.P074
             // An acquired data file: the data analysis program is looked for under its home.
             TestUtil.Write(home + "data/Blank7.d/AcqData/Contents.xml", "<Contents><AcqStatus>2</AcqStatus></Contents>");
             Assert.Equal(new[] { "Unable to start the data analysis program. Please check the installation." }, view());
+        }
+
+        [Fact]
+        public void ViewDataTakesTheDataFileASampleRunMade()
+        {
+            var pane = Pane(true, true);
+            string acq = (string)G.GetField("MASSHUNTER_WORKSTATION_ACQ").GetValue(null);
+            TestUtil.SetRegistry(acq.Substring(0, acq.LastIndexOf('\\')) + "\\Qual", "Home", home + "qual");
+            string data = RunToItsEnd(pane, "Blank2");
+            Assert.Equal("2", System.Xml.Linq.XDocument.Load(data + "/AcqData/Contents.xml").Root.Element("AcqStatus").Value);
+            // The data file viewed in the pane of the console's next start.
+            var next = Pane(true, true);
+            Field<TextBox>(next, "txtSampleDataPath").Text = Path.GetDirectoryName(data);
+            Field<TextBox>(next, "txtSampleDataFileName").Text = Path.GetFileName(data);
+            Assert.Equal(new[] { "Unable to start the data analysis program. Please check the installation." }, Answering(Field<Button>(next, "btnViewData").PerformClick));
         }
     }
 }

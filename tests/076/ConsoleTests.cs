@@ -353,6 +353,21 @@ namespace Tests.P076
             }
         }
 
+        static void WorklistPaneShown() { H.OnUi(f => Dock(f).ControlPanes.Exists("WorklistPane") && Dock(f).ControlPanes["WorklistPane"].IsVisible ? TestPane.Options.ApplicationId : null); }
+        static void WorklistCommand() { H.OnUi(f => { Menu(f, "WorklistPane.Act"); return TestPane.Executed; }); }
+
+        /// <summary>The worklist editor mode shows the worklist pane, and the pane's menu commands reach it.</summary>
+        [Fact]
+        public void TheWorklistEditorShowsTheWorklistPaneAndRunsItsCommands()
+        {
+            using (var host = new H(H.Pane("WorklistPane"), false, h => TestUtil.Write(h.Install + "/Configuration/System/Core/contexts.xml", File.ReadAllText(Path.Combine(
+                AppDomain.CurrentDomain.BaseDirectory, "../../022_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/Core/contexts.xml"))), "WklstEditor"))
+            {
+                Assert.Equal("WklstEditor", host.WaitFor(WorklistPaneShown));
+                Assert.Equal("WorklistPane.Act", host.Call(WorklistCommand));
+            }
+        }
+
         /// <summary>In the console: the pane ("key side") moves to that side, as a user drags it there.</summary>
         static void Move()
         {

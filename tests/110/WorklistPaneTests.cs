@@ -65,6 +65,8 @@ namespace Tests.P110
             TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
                 "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><isRCDevice>false</isRCDevice></VoyModule></VoyModuleList></instrDevice></InstrConfig>");
             Link("appstore\\_default\\Console\\");
+            // The contents template the sample data manager (067) copies into each data file the run makes.
+            TestUtil.WriteBoth(Path.Combine(new PelriBex().GetSchemasCoreFolder(), "Contents_Example.xml"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schemas/core/Contents_Example.xml")));
             if (recentWorklists.Length > 0)
                 File.WriteAllText(Settings, "<ApplicationSettings><Version>1.0</Version><OnlineSettings><Setting Key=\"MRUWorklists\">"
                     + string.Concat(recentWorklists.Select(w => "<Value>" + w + "</Value>")) + "</Setting></OnlineSettings><OfflineSettings/></ApplicationSettings>");
@@ -203,6 +205,25 @@ namespace Tests.P110
                 p.Command("SaveWorklist", file);
                 Assert.Equal("Blank 1", (string)XDocument.Load(file).Root.Element("Sample").Element("SampleName"));
                 Assert.Equal(file, TestUtil.Get(p.Control, "m_CurrentWklst"));
+            }
+        }
+
+        [Fact]
+        public void AColumnEmptyInEverySampleIsKeptWhenTheWorklistIsSavedAndOpenedAgain()
+        {
+            using (var p = new WorklistPane())
+            {
+                // The new worklist's sample replaced by one added in the editor, given its data file but no position.
+                var add = new AGTPICDYNMENUBUTTONSTATUSBARLib.SPaneDynMenu { m_dispName = "WKLP.AddSample" };
+                p.Editor.SelectPaneDynMenu(ref add);
+                p.Editor.Samples.Rows.RemoveAt(0);
+                p.Editor.Samples.Rows[0]["Data File"] = Path.Combine(p.Home, "a.d");
+                string file = Path.Combine(p.Home, "positions.wkl");
+                p.Command("SaveWorklist", file);
+                p.Command("NewWorklist");
+                p.Command("OpenWorklist", file);
+                Assert.Equal(Path.Combine(p.Home, "a.d"), p.Editor.Samples.Rows[0]["Data File"]);
+                Assert.True(p.Editor.Samples.Columns.Contains("SamplePosition"));
             }
         }
 

@@ -537,6 +537,51 @@ namespace Tests.P120
             }
         }
 
+        [Fact]
+        public void AChipCubesMethodValueEditedOnItsTabIsSavedAndBackOnReopening()
+        {
+            // The instrument of the pump and a chip cube as discovery configures it (its configuration from 035's driver).
+            string chip;
+            new Agilent.LCDrivers.RapidControl.ChipCube.ConfigIF().GetConfigSettings(out chip);
+            TestUtil.WriteBoth(Path.Combine(customer, @"instr\default\InstrConfig.xml"), "<InstrConfig><instrDevice><VoyModuleList>" +
+                "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><ConfigXML /></VoyModule><VoyModule><DevID>ChipCube_1</DevID><DevName>ChipCube</DevName><ConfigXML>" +
+                System.Security.SecurityElement.Escape(chip) + "</ConfigXML><isRCDevice>true</isRCDevice></VoyModule></VoyModuleList></instrDevice>" +
+                "<instrumentInfo><DevConfigs /><InstrName>Instrument 1</InstrName><InstrID>LCMS</InstrID></instrumentInfo><instrType>LC</instrType></InstrConfig>");
+            string method = Path.Combine(customer, "methods", "chip.m");
+            Assert.Equal("True;True;True;True", P037.RunTimeEstimatorTests.InHostProgram(ChipEditSaveReopen, method));
+            Assert.Contains("<UseGradientDelayReduction>true<", File.ReadAllText(Path.Combine(method, "ChipCube_1.xml")));
+        }
+
+        /// <summary>The gradient delay reduction box of the chip cube's method editor, its tab opened by the user.</summary>
+        static Infragistics.Win.UltraWinEditors.UltraCheckEditor GradientDelayReduction(object pane)
+        {
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(all));
+            Control box = all((Control)pane).Single(c => c.Name == "ultraCheckEditorUseGradientDelayReduction"), page = box;
+            while (!(page is TabPage))
+                page = page.Parent;
+            ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+            Application.DoEvents();
+            return (Infragistics.Win.UltraWinEditors.UltraCheckEditor)box;
+        }
+
+        static void ChipEditSaveReopen()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "NewAcquisitionMethod", null);
+                GradientDelayReduction(pane).Checked = true;
+                Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
+            }
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + GradientDelayReduction(pane).Checked.ToString());
+            }
+        }
+
         /// <summary>The pump's module type names an injector program (pretreatment) editor too.</summary>
         void InjectorProgramEditor()
         {

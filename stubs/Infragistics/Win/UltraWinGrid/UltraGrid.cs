@@ -523,7 +523,11 @@ namespace Infragistics.Win.UltraWinGrid
                         g.FillRectangle(brush, bounds);
                     using (var pen = new Pen(selected ? First(SystemColors.Highlight, band.SelectedRowAppearance.BorderColor, layout.SelectedRowAppearance.BorderColor) : SystemColors.ControlLight))
                         g.DrawRectangle(pen, bounds);
-                    TextRenderer.DrawText(g, cell.Hidden ? "" : cell.Text, Font, bounds, fore, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                    Image image = cell.Hidden ? null : cell.Value as Image;
+                    if (image != null) // an image cell draws its image (centred across when the column's cell appearance says so)
+                        g.DrawImage(image, x + (column.CellAppearance.ImageHAlign == HAlign.Center ? (column.Width - image.Width) / 2 : 0), bounds.Y + (RowHeight - image.Height) / 2, image.Width, image.Height);
+                    else
+                        TextRenderer.DrawText(g, cell.Hidden ? "" : cell.Text, Font, bounds, fore, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
                 }
                 x += column.Width;
             }
