@@ -10,9 +10,16 @@ namespace Tests.P003
         internal static Process StartSleeper(string dir, string name)
         {
             string exe = Path.Combine(dir, name);
-            File.Copy("/bin/sleep", exe);
-            Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
-            return Process.Start(exe, "60");
+            if (!File.Exists(exe))
+            {
+                File.Copy("/bin/sleep", exe);
+                Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+            }
+            var process = Process.Start(exe, "60");
+            // A process takes its name only once it runs the program: a kill by name before that misses it.
+            for (int i = 0; i < 100 && Array.TrueForAll(Process.GetProcessesByName(name), p => p.Id != process.Id); i++)
+                System.Threading.Thread.Sleep(100);
+            return process;
         }
 
         [Fact]
@@ -21,7 +28,7 @@ namespace Tests.P003
             string dir = TestUtil.TempDir();
             string name = "zzkill" + Guid.NewGuid().ToString("N").Substring(0, 6);
             var first = StartSleeper(dir, name);
-            var second = Process.Start(Path.Combine(dir, name), "60");
+            var second = StartSleeper(dir, name);
 
             string text = TestUtil.RunMain("Kill_Process.Program, KillProcess", name + ".exe");
 
