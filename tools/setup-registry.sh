@@ -38,8 +38,9 @@ for INSTR in "$RUN/CustomerHome/Instr/default/InstrumentInfo.xml" "$RUN/Customer
 XML
 done
 
-# Part 062: instrument configuration (an LC and an MS module: the Q-TOF, or the QQQ with MS_DEVICE=QQQ) and the device-type catalogs it loads, kept if present.
-if [ "${MS_DEVICE:-}" = QQQ ]; then ship 062 QQQ/instr/default/InstrConfig.xml "$RUN/CustomerHome/instr/default/" -n; fi
+# Part 062: instrument configuration (an LC and an MS module: the Q-TOF, or the QQQ with MS_DEVICE=QQQ, with the QQQ's device driver
+# and device information files) and the device-type catalogs it loads, kept if present.
+if [ "${MS_DEVICE:-}" = QQQ ]; then ship 062 QQQ/instr/default/. "$RUN/CustomerHome/instr/default/" -n; fi
 ship 062 instr/default/InstrConfig.xml "$RUN/CustomerHome/instr/default/" -n
 for f in "$ROOT"/062_*/config/Configuration/System/*.xml; do ship 062 "Configuration/System/$(basename "$f")" "$RUN/InstallHome/Configuration/System/" -n; done
 

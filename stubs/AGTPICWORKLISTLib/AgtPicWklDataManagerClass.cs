@@ -47,8 +47,7 @@ namespace AGTPICWORKLISTLib
                     Sample = new SWkl_SampleInfo { m_bstrAcqMethod = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Acq Method")) ?? (string)sample.Element("Method") ?? string.Empty,
                     m_bstrSampleName = Value(sample, "Sample Name"), m_bstrDataFileName = Value(sample, "Data File"),
                     m_bstrMethodExecutionType = Value(sample, "Method Type") == string.Empty ? "Acquisition Only" : Value(sample, "Method Type"),
-                    m_bstrSamplePosition = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Position")) ?? string.Empty,
-                    m_bstrSampleGroup = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Sample Group")) ?? string.Empty } });
+                    m_bstrSamplePosition = Value(sample, "Sample Position"), m_bstrSampleGroup = Value(sample, "Sample Group") } });
             // The columns the samples hold are the worklist's columns, shown in file order.
             foreach (string column in samples.SelectMany(c => c.Keys).Distinct().ToList())
             {

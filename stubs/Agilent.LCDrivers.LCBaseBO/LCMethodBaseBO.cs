@@ -1,7 +1,8 @@
 // Stand-in for the LC base business objects' method business object (outside code): creates a method for
-// a configuration, checks and corrects it, and writes it to and reads it from XML.
+// a configuration, checks it (its values against its limits) and corrects it, and writes it to and reads it from XML.
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Agilent.DriverBase.DriverBaseBO;
 
 namespace Agilent.LCDrivers.LCBaseBO
@@ -61,6 +62,41 @@ namespace Agilent.LCDrivers.LCBaseBO
 
         protected virtual void DoPlausibilityCheck(IValidationContext context, List<BOValidationError> errors, TMethod method)
         {
+            CheckLimits(method, string.Empty, errors);
+        }
+
+        /// <summary>
+        /// Each number of a part (unless marked NoLimitCheck, or its "...Specified" says it is not set) against the same number of the part's
+        /// lower and upper limit, then the parts it holds; an error carries its path ("StopTime_StopTimeValue"), the value, the limits, the
+        /// unit (its "..._Unit") and the driver's text for it.
+        /// </summary>
+        private void CheckLimits(MethodPart part, string path, List<BOValidationError> errors)
+        {
+            if (part == null || part.LowerLimit == null || part.UpperLimit == null)
+                return;
+            var type = part.GetType();
+            foreach (var property in type.GetProperties())
+            {
+                var specified = type.GetProperty(property.Name + "Specified");
+                if (property.GetIndexParameters().Length > 0 || property.IsDefined(typeof(NoLimitCheckAttribute), true)
+                    || property.DeclaringType == typeof(MethodPart) || property.DeclaringType == typeof(BusinessObject)
+                    || (specified != null && !(bool)specified.GetValue(part, null)))
+                    continue;
+                if (typeof(MethodPart).IsAssignableFrom(property.PropertyType))
+                    CheckLimits((MethodPart)property.GetValue(part, null), path + property.Name + "_", errors);
+                else if (property.PropertyType == typeof(double) || property.PropertyType == typeof(int))
+                {
+                    double[] values = { System.Convert.ToDouble(property.GetValue(part, null)), System.Convert.ToDouble(property.GetValue(part.LowerLimit, null)),
+                        System.Convert.ToDouble(property.GetValue(part.UpperLimit, null)) };
+                    if (values[0] >= values[1] && values[0] <= values[2])
+                        continue;
+                    var unit = type.GetProperty(property.Name + "_Unit");
+                    var error = new BOValidationError(property.Name, path + property.Name, values, null, part, m_method);
+                    error.Unit = unit == null ? string.Empty : (string)unit.GetValue(part, null);
+                    error.Message = GetLimitErrorText(error);
+                    errors.Add(error);
+                }
+            }
         }
 
         protected virtual void DoPlausibilityCheck(IValidationContext context, List<BOValidationError> errors, TimeTableEntryBaseType ttEntry, int idx)

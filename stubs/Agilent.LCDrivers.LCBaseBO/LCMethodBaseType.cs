@@ -1,4 +1,4 @@
-// Stand-in for the LC base business objects' method base (outside code): stop time and post time and their XML copy,
+// Stand-in for the LC base business objects' method base (outside code): its stop time and post time parts and their XML copy,
 // and the method's external contact settings.
 using Agilent.DriverBase.DriverBaseBO;
 
@@ -6,86 +6,63 @@ namespace Agilent.LCDrivers.LCBaseBO
 {
     public abstract class LCMethodBaseType : MethodBaseType, ILCMethod
     {
-        private double m_stopTime;
-        private bool m_stopTimeSpecified;
-        private double m_postTime;
-        private bool m_postTimeSpecified;
+        private readonly StopTimeParams m_stopTime;
+        private readonly PostTimeParams m_postTime;
 
         protected LCMethodBaseType(IMethodConfiguration configuration, DataType type)
             : base(configuration, type)
         {
+            m_stopTime = new StopTimeParams(this, type);
+            m_postTime = new PostTimeParams(this, type);
+            RegisterNestedObject(m_stopTime);
+            RegisterNestedObject(m_postTime);
         }
 
         protected LCMethodBaseType(IMethodConfiguration configuration, LCMethodBaseType lower, LCMethodBaseType upper, LCMethodBaseType fullDefault, LCMethodBaseType defaultData)
             : base(configuration, lower, upper, fullDefault, defaultData)
         {
+            m_stopTime = new StopTimeParams(this, lower.StopTime, upper.StopTime, fullDefault.StopTime, defaultData.StopTime);
+            m_postTime = new PostTimeParams(this, lower.PostTime, upper.PostTime, fullDefault.PostTime, defaultData.PostTime);
+            RegisterNestedObject(m_stopTime);
+            RegisterNestedObject(m_postTime);
         }
 
         /// <summary>The external contact settings of the method (contacts board installed).</summary>
         public System.ComponentModel.BindingList<ChangeExternalContacts> ExtContacts { get; } = new System.ComponentModel.BindingList<ChangeExternalContacts>();
 
-        public double StopTime
+        /// <summary>The method's own stop time (an editor bound to it changes the method).</summary>
+        public StopTimeParams StopTime
         {
             get { return m_stopTime; }
-            set { if (m_stopTime != value) { m_stopTime = value; OnPropertyChanged("StopTime"); } }
         }
 
-        /// <summary>False means no stop time limit.</summary>
-        public bool StopTimeSpecified
-        {
-            get { return m_stopTimeSpecified; }
-            set { if (m_stopTimeSpecified != value) { m_stopTimeSpecified = value; OnPropertyChanged("StopTimeSpecified"); } }
-        }
-
-        public double PostTime
+        public PostTimeParams PostTime
         {
             get { return m_postTime; }
-            set { if (m_postTime != value) { m_postTime = value; OnPropertyChanged("PostTime"); } }
-        }
-
-        /// <summary>False means post time off.</summary>
-        public bool PostTimeSpecified
-        {
-            get { return m_postTimeSpecified; }
-            set { if (m_postTimeSpecified != value) { m_postTimeSpecified = value; OnPropertyChanged("PostTimeSpecified"); } }
         }
 
         protected override void OnCopyFrom(IBusinessObject src)
         {
             base.OnCopyFrom(src);
             var source = (LCMethodBaseType)src;
-            StopTime = source.StopTime;
-            StopTimeSpecified = source.StopTimeSpecified;
-            PostTime = source.PostTime;
-            PostTimeSpecified = source.PostTimeSpecified;
+            m_stopTime.CopyFrom(source.StopTime);
+            m_postTime.CopyFrom(source.PostTime);
         }
 
         protected override void OnCopyFromSerializer(object serObj)
         {
             base.OnCopyFromSerializer(serObj);
             var ser = (Serializer.LCMethodBaseType)serObj;
-            StopTimeSpecified = ser.StopTime != null && ser.StopTime.StopTimeMode == Serializer.StopTimeModeEnum.StopTime_Set;
-            StopTime = StopTimeSpecified && ser.StopTime.StopTimeValueSpecified ? ser.StopTime.StopTimeValue : 0.0;
-            PostTimeSpecified = ser.PostTime != null && ser.PostTime.PostTimeMode == Serializer.PostTimeMode.PostTime_Set;
-            PostTime = PostTimeSpecified && ser.PostTime.PostTimeValueSpecified ? ser.PostTime.PostTimeValue : 0.0;
+            m_stopTime.CopyFromSerializer(ser.StopTime ?? new Serializer.StopTimeParams());
+            m_postTime.CopyFromSerializer(ser.PostTime ?? new Serializer.PostTimeParams());
         }
 
         protected override void OnCopyToSerializer(object serObj)
         {
             base.OnCopyToSerializer(serObj);
             var ser = (Serializer.LCMethodBaseType)serObj;
-            ser.StopTime = new Serializer.StopTimeParams
-            {
-                StopTimeMode = StopTimeSpecified ? Serializer.StopTimeModeEnum.StopTime_Set : Serializer.StopTimeModeEnum.StopTime_NoLimit,
-                StopTimeValue = StopTime,
-                StopTimeValueSpecified = StopTimeSpecified
-            };
-            ser.PostTime = new Serializer.PostTimeParams
-            {
-                PostTimeMode = PostTimeSpecified ? Serializer.PostTimeMode.PostTime_Set : Serializer.PostTimeMode.PostTime_Off,
-                PostTimeValue = PostTime,
-                PostTimeValueSpecified = PostTimeSpecified
-            };
+            ser.StopTime = (Serializer.StopTimeParams)m_stopTime.CopyToSerializer();
+            ser.PostTime = (Serializer.PostTimeParams)m_postTime.CopyToSerializer();
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the RC driver framework's LC method editor base (outside code): takes the configuration, status and method settings, keeps their
-// business objects and hands the edited method back as XML; tells the host of an edit (dirty until the next method settings) and takes its read-only mode.
+// business objects and hands the edited method back as XML (a method whose values lie outside their limits is refused, with the driver's
+// message); tells the host of an edit (dirty until the next method settings) and takes its read-only mode.
 using Agilent.DriverBase.DriverBaseBO;
 using Agilent.LCDrivers.LCBaseBO;
 using Agilent.RapidControl.UI.MethodInterfaces;
@@ -71,9 +72,18 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             methodSettings = MethodBO.Serialize();
         }
 
+        /// <summary>Takes the edited values, then checks the method (its values against their limits): errors are shown and logged, and it is not valid.</summary>
         public bool ValidateMethodSettings()
         {
-            return Validate();
+            if (!Validate())
+                return false;
+            var errors = MethodBO.CheckPlausibility(null);
+            if (errors.Count == 0)
+                return true;
+            string text = string.Join(System.Environment.NewLine, errors.ConvertAll(e => e.Message).ToArray());
+            OnLogEntry(text, text);
+            System.Windows.Forms.MessageBox.Show(this, text, ModuleType, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+            return false;
         }
 
         /// <summary>The editor has no help file of its own here.</summary>

@@ -1,15 +1,29 @@
-// Stand-in for the LC drivers' shared UI controls (outside code): the base of the controls that show a method value they are handed.
+// Stand-in for the LC drivers' shared UI controls (outside code): the base of the controls that edit a method time they are handed (its stop or
+// post time): a caption, the time's mode and its minutes (editable while the mode sets them), bound to the handed object, so an edit changes the method.
+using System;
 using System.Windows.Forms;
 
 namespace Agilent.LCDrivers.RapidControl.UIControls
 {
     public class ValueUserCtrl : UserControl, System.ComponentModel.ISupportInitialize
     {
-        private readonly Label m_label = new Label { Dock = DockStyle.Fill, AutoSize = false };
+        private readonly ComboBox m_mode = new ComboBox { Name = "mode", DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true };
+        private readonly TextBox m_value = new TextBox { Name = "value" };
+        private readonly BindingSource m_source = new BindingSource();
+        private readonly string m_modeProperty, m_valueProperty;
 
-        public ValueUserCtrl()
+        protected ValueUserCtrl(string caption, string modeProperty, string valueProperty)
         {
-            Controls.Add(m_label);
+            m_modeProperty = modeProperty;
+            m_valueProperty = valueProperty;
+            // A mode is shown by its last word ("StopTime_NoLimit": NoLimit).
+            m_mode.Format += (s, e) => e.Value = e.ListItem.ToString().Substring(e.ListItem.ToString().LastIndexOf('_') + 1);
+            // A mode picked is the method's at once (a combo box tells no change of its selected item to its binding); the minutes are
+            // editable while the mode sets them.
+            m_mode.SelectedIndexChanged += (s, e) => ModeChanged();
+            var panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = false };
+            panel.Controls.AddRange(new Control[] { new Label { Name = "caption", Text = caption, AutoSize = true }, m_mode, m_value });
+            Controls.Add(panel);
         }
 
         public object Data { get; private set; }
@@ -17,7 +31,28 @@ namespace Agilent.LCDrivers.RapidControl.UIControls
         public void SetData(object data)
         {
             Data = data;
-            m_label.Text = data == null ? string.Empty : data.ToString();
+            m_mode.DataBindings.Clear();
+            m_value.DataBindings.Clear();
+            if (data == null)
+                return;
+            m_mode.DataSource = Enum.GetValues(data.GetType().GetProperty(m_modeProperty).PropertyType);
+            m_source.DataSource = data;
+            m_mode.DataBindings.Add("SelectedItem", m_source, m_modeProperty, true, DataSourceUpdateMode.OnPropertyChanged);
+            m_value.DataBindings.Add("Text", m_source, m_valueProperty, true, DataSourceUpdateMode.OnPropertyChanged);
+            ShowMode();
+        }
+
+        private void ModeChanged()
+        {
+            if (m_mode.DataBindings.Count == 0)
+                return;
+            m_mode.DataBindings[0].WriteValue();
+            ShowMode();
+        }
+
+        private void ShowMode()
+        {
+            m_value.Enabled = (bool)Data.GetType().GetProperty(m_valueProperty + "Specified").GetValue(Data, null);
         }
 
         public void BeginInit()

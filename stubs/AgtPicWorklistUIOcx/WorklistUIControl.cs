@@ -1,8 +1,9 @@
 // Stand-in for the worklist editor ActiveX control (registered under the ProgID agtpicworklistui.WorklistUIControl):
 // a grid of the worklist's samples, one row a sample and one column a child element of its Sample element in the
 // worklist file (an XML document, as the worklist data manager reads it). It opens templates and worklists, saves,
-// tells whether the worklist changed, is complete (consistent) and ready to run (holds a sample: the worklist engine's data
-// manager then takes it), offers the editing actions its context allows, and follows a run through the events its host forwards.
+// tells whether the worklist changed, is complete (consistent: else it says which row and column are not filled in) and
+// ready to run (holds a sample: the worklist engine's data manager then takes it), offers the editing actions its context
+// allows, and follows a run through the events its host forwards.
 using System;
 using System.Data;
 using System.IO;
@@ -66,10 +67,8 @@ namespace AgtPicWorklistUIOcx
         /// <summary>Valid when consistent and no two samples write the same data file; the message tells what is wrong.</summary>
         public bool ValidateWDM(bool bShowMessage, ref string bstrMessage)
         {
-            bstrMessage = string.Empty;
-            if (!IsConsistent())
-                bstrMessage = "Each sample of the worklist must name its data file.";
-            else
+            bstrMessage = Unfilled() ?? string.Empty;
+            if (bstrMessage.Length == 0)
             {
                 string repeated = Samples.Rows.Cast<DataRow>().GroupBy(r => ((string)r[DataFileColumn]).Trim(), StringComparer.OrdinalIgnoreCase)
                     .Where(g => g.Count() > 1).Select(g => g.Key).FirstOrDefault();
@@ -139,12 +138,25 @@ namespace AgtPicWorklistUIOcx
 
         public bool IsDirty() { return dirty; }
 
-        /// <summary>Consistent when a worklist is open and each of its samples names its data file.</summary>
+        /// <summary>Consistent when a worklist is open and each of its samples names its data file; else the user is told what is not filled in.</summary>
         public bool IsConsistent()
         {
+            string unfilled = Unfilled();
+            if (unfilled != null)
+                MessageBox.Show(unfilled, "Worklist", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return unfilled == null;
+        }
+
+        /// <summary>The first row and column not filled in (no worklist, or a sample naming no data file); null when none.</summary>
+        string Unfilled()
+        {
             grid.EndEdit();
-            return Samples != null && Samples.Columns.Contains(DataFileColumn)
-                && Samples.Rows.Cast<DataRow>().All(r => !string.IsNullOrWhiteSpace(r[DataFileColumn] as string));
+            if (Samples == null)
+                return "No worklist is open.";
+            if (!Samples.Columns.Contains(DataFileColumn))
+                return "The worklist has no " + DataFileColumn + " column to fill in.";
+            int row = Samples.Rows.Cast<DataRow>().ToList().FindIndex(r => string.IsNullOrWhiteSpace(r[DataFileColumn] as string));
+            return row < 0 ? null : "Row " + (row + 1) + ": the column " + DataFileColumn + " is not filled in.";
         }
 
         /// <summary>Ready to run when valid (the message shown where not) and holding a sample (the run makes the data files); the

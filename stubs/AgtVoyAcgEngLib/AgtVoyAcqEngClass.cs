@@ -195,12 +195,15 @@ namespace AgtVoyAcgEngLib
             return driver;
         }
 
-        /// <summary>The modules of the instrument configuration whose method file (&lt;DevID&gt;.xml, as the method pane writes it)
-        /// the method folder lacks: all of them for a folder that does not exist yet.</summary>
+        /// <summary>The modules of the instrument configuration whose method file (&lt;DevID&gt;.xml, as the method pane writes it; for
+        /// a QQQ MS its set-point file, 192_&lt;ordinal&gt;.xml, of the QQQ's set-point type 192) the method folder lacks: all of them
+        /// for a folder that does not exist yet.</summary>
         public void GetDevicesWithNoMethodSetPoint(string bstrMethodPath, out Array deviceIds, out Array settingsTypes)
         {
             string[] files = Directory.Exists(bstrMethodPath) ? Directory.GetFiles(bstrMethodPath, "*.xml").Select(Path.GetFileNameWithoutExtension).ToArray() : new string[0];
-            string[] ids = ConfiguredModules().Keys.Where(id => !files.Contains(id, StringComparer.OrdinalIgnoreCase)).ToArray();
+            XElement ms = ConfiguredMS();
+            string[] ids = ConfiguredModules().Keys.Where(id => !files.Contains(ms != null && (string)ms.Element("DevID") == id && GetSCICDDIMO(id) is QqQInstrument.QqQDDIMO ?
+                "192_" + ((string)ms.Element("OrdinalNumber") ?? "1") : id, StringComparer.OrdinalIgnoreCase)).ToArray();
             deviceIds = ids;
             settingsTypes = ids.Select(id => CommonEnum.MethodType.eMethod).ToArray();
         }
@@ -375,7 +378,7 @@ namespace AgtVoyAcgEngLib
                     File.Copy(file, copy, true);
                 }
             if (qqq != null && qqq.Acquire(method, dataFile))
-                return true;
+                return !aborted.WaitOne(0);
             if (device == null)
                 return !aborted.WaitOne(lcTime.Value);
             return device == ms ? ms.Run(RunTime) : !aborted.WaitOne(RunTime); // the QQQ, for a method of none of its scans
@@ -408,12 +411,14 @@ namespace AgtVoyAcgEngLib
 
         readonly System.Threading.ManualResetEvent aborted = new System.Threading.ManualResetEvent(false);
 
-        /// <summary>Aborts the sample the configured MS is running.</summary>
+        /// <summary>Aborts the sample the configured MS (or the QQQ) is running.</summary>
         public void AbortRun()
         {
             aborted.Set();
             if (ms != null)
                 ms.Abort();
+            if (qqq != null)
+                qqq.Abort();
         }
 
         SIGNALBUFFERSERVICELib.SignalBufferClass signalBuffer;

@@ -4,7 +4,8 @@
 // Where the samples are acquired (AcquireSample, joined by the launcher to the acquisition engine), the worklist runs them in
 // turn on the engine's own thread and then completes (fails where an acquisition fails, as for a sample no device acquires);
 // so does a single sample. An abort or pause ends the sample being acquired (AbortSample). Each run drives the project's sample
-// data manager (067), which makes each sample's data file, and the worklist engine's manager (072, given the acquisition engine).
+// data manager (067), which makes each sample's data file, and the worklist engine's manager (072, given the acquisition engine,
+// which loads each sample's method before the sample runs).
 using IAgtVoySampleDataMgr = Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr.IAgtVoySampleDataMgr;
 using TallalorVoyWorklistEngMgr = Agilent.MassSpectrometry.LCMSAcquisition.MidaZo.TallalorVoyWorklistEngMgr;
 
@@ -96,10 +97,15 @@ namespace AgtVoyWklsEngLib
             catch (System.Exception e) { System.Diagnostics.Trace.TraceWarning("Worklist engine manager: " + e.Message); }
         }
 
-        /// <summary>One sample job: the sample data manager makes its data file, the manager saves the devices' values and the
-        /// loaded method's report into it, a device acquires it (acquiring, then acquired) and the job ends; false when stopped.</summary>
+        /// <summary>One sample job: the acquisition engine loads the sample's method (where it names one), the sample data manager
+        /// makes its data file, the manager saves the devices' values and the loaded method's report into it, a device acquires it
+        /// (acquiring, then acquired) and the job ends; false when stopped.</summary>
         bool Job(IAgtVoySampleDataMgr data, TallalorVoyWorklistEngMgr manager, int batch, int job, string method, string dataFile)
         {
+            var engine = AcquisitionEngine == null ? null : AcquisitionEngine() as AgtVoyAcgEngLib.IAgtVoyAcqEng;
+            bool migrated = false, pretreatMigrated = false;
+            if (engine != null && !string.IsNullOrEmpty(method))
+                engine.LoadMethod(method, true, ref migrated, ref pretreatMigrated);
             data.JobRunStarted(batch, job);
             Record(() => manager.SaveDataFileInfo(dataFile, "Start"));
             Record(() => manager.SaveReportXml(dataFile));
@@ -114,11 +120,14 @@ namespace AgtVoyWklsEngLib
 
         public void RunWorklistEx2(object pWorklistDataManager, bool bLockedMode, object pCompliance, object pSecurity) { RunWorklist(pWorklistDataManager); }
 
+        /// <summary>Ends the sample being acquired (its run's thread no longer ends the run), then tells the end (whose listeners
+        /// may wait on the user).</summary>
         public void AbortExecution()
         {
-            End(EnumWklRunResultState.Abort);
+            runs++;
             if (AbortSample != null)
                 AbortSample();
+            End(EnumWklRunResultState.Abort);
         }
 
         public void AbortExecutionEx2(object pCompliance, object pSecurity) { AbortExecution(); }

@@ -2,9 +2,9 @@
 // 443_1 of the acquisition engine): a connected, idle QQQ. It answers its data locations with what it was set (not-ready 0: ready; its object type 443),
 // telling each change, keeps the operations it is told and hands out its driver (QqQDriver) as its supplemental interface. Told to
 // acquire a method, it is a plain stand-in producing a synthetic signal: for a few seconds it cycles through the scan segments of
-// the method's 192_1.xml, each for its dwell time, and its driver hands on one scan per segment whose one peak, at the segment's
-// ms2LowMz, has an abundance computed from the segment's fragmentor and collision energy (highest at 120 V and 20 V). It writes
-// no data file.
+// the method's 192_1.xml, each for its dwell time (until it is aborted), and its driver hands on one scan per segment whose one
+// peak, at the segment's ms2LowMz, has an abundance computed from the segment's fragmentor and collision energy (highest at 120 V
+// and 20 V). It writes no data file.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,9 +33,12 @@ namespace QqQInstrument
             locations["ObjType"] = 443;
         }
 
-        /// <summary>Acquires the method (folder) for a few seconds, in the run state; false for a folder of no QQQ method.</summary>
+        readonly System.Threading.ManualResetEvent aborted = new System.Threading.ManualResetEvent(false);
+
+        /// <summary>Acquires the method (folder) for a few seconds (less when aborted), in the run state; false for a folder of no QQQ method.</summary>
         public bool Acquire(string methodPath, string dataFile)
         {
+            aborted.Reset();
             string file = methodPath == null ? null : Path.Combine(methodPath, "192_1.xml");
             if (file == null || !File.Exists(file))
                 return false;
@@ -48,12 +51,13 @@ namespace QqQInstrument
             };
             Change(0, "actual.ndr[RunState]", (int)INSTIFACETYPELIBLib.ACQ_ResourceState.ACQRS_RUN);
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.ElapsedMilliseconds < 4000 && segments.Length > 0)
+            while (clock.ElapsedMilliseconds < 4000 && segments.Length > 0 && !aborted.WaitOne(0))
                 foreach (XElement segment in segments)
                 {
                     float mz = value(segment, "ms2LowMz"), fragmentor = value(segment, "fragmentor"), ce = value(segment, "collisionEnergy");
                     int abundance = (int)(1e6 / (1 + Math.Pow((fragmentor - 120) / 40, 2)) / (1 + Math.Pow((ce - 20) / 10, 2)));
-                    System.Threading.Thread.Sleep(Math.Max(1, (int)value(segment, "dwell")));
+                    if (aborted.WaitOne(Math.Max(1, (int)value(segment, "dwell"))))
+                        break;
                     driver.Scan((int)value(segment, "index"), clock.ElapsedMilliseconds, mz, abundance, fragmentor, ce);
                 }
             Change(0, "actual.ndr[RunState]", (int)INSTIFACETYPELIBLib.ACQ_ResourceState.ACQRS_IDLE);
@@ -93,7 +97,8 @@ namespace QqQInstrument
 
         void HpChemIfc.IChemDataAccess.Add(int cookie, string location, string type, int bAfter) { throw NotCalled(); }
         HpChemIfc.IChemLocKeywords HpChemIfc.IChemDataAccess.LocKeywords(string location) { throw NotCalled(); }
-        void INSTIFACETYPELIBLib.IChemInstrumentComponent.Abort() { throw NotCalled(); }
+        /// <summary>Ends a running acquisition at once.</summary>
+        public void Abort() { aborted.Set(); }
         void INSTIFACETYPELIBLib.IChemInstrumentComponent.Reset() { throw NotCalled(); }
         DateTime INSTIFACETYPELIBLib.IChemInstrumentComponent.GetEstimatedDuration(string resourceName, INSTIFACETYPELIBLib.ACQ_OpCodes opcode, out DateTime pOptimistic, out DateTime pPessimistic) { throw NotCalled(); }
     }

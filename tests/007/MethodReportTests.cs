@@ -187,6 +187,29 @@ namespace Tests.P007
         }
 
         [Fact]
+        public void MethodReportListsAChipCubesMethodValuesUnderItsDriversNames()
+        {
+            // the chip cube's driver (035), its configuration as discovery makes it and its default method with a flush volume
+            string method, chip, defaults;
+            string config = Setup(out method);
+            string pdf = Path.Combine(dir, "method.pdf");
+            IReportOptions options = new ReportOptionsProvider().CreateOptionsFromConfig("AcquisitionMethod", config, null, ReportOutput.Pdf, pdf);
+            SetMethod(options, method, "30");
+            var control = (MethodOptionsBase)options.AssociatedReport.GetReportOptionControl();
+            new Agilent.LCDrivers.RapidControl.ChipCube.ConfigIF().GetConfigSettings(out chip);
+            var driver = new Agilent.LCDrivers.RapidControl.ChipCube.ProcessIF();
+            driver.SetConfigSettings(chip);
+            driver.GetDefaultMethodSettings(out defaults);
+            var chipType = new RCModuleType { DisplayName = "Chip Cube", isRcDevice = true, ProcessIFAsm = driver.GetType().Assembly.Location, ProcessIFObj = driver.GetType().FullName };
+            control.Devices = new[] { new DeviceInfo("ChipCube_1", chipType, 1, new VoyModule { DevID = "ChipCube_1", DisplayName = "Chip Cube", ConfigXML = chip })
+                { MethodXml = defaults.Replace("<SampleFlushVolume>0<", "<SampleFlushVolume>250<") } };
+
+            string text = Generate(options, pdf);
+            Assert.Contains("Sample flush volume  250", text);
+            Assert.Contains("Stop time stop time value  10", text);
+        }
+
+        [Fact]
         public void MethodReportSavedInADataFileIsMadeFromItAndAFaultyOneIsReportedByEvent()
         {
             string method;

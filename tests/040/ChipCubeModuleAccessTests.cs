@@ -191,7 +191,7 @@ namespace Tests.P040
             var moduleAccess = Connected("CHIP-A");
             var configBO = NewConfig("CHIP-A");
             var method = ((ChipCubeMethodBO)((IMethodBOService)Services.Service).Create(configBO.Config)).Method;
-            method.StopTime = 12;
+            method.StopTime.StopTimeValue = 12;
             method.CarryOverReduction.SolventComposition[1].Percentage = 30;
             var entry = (ChangeInnerValvePositionType)method.Timetable.CreateInstruction(typeof(ChangeInnerValvePositionType));
             entry.Time = 1.5;
@@ -207,7 +207,7 @@ namespace Tests.P040
             Assert.Equal(new[] { "AT:DEL", "AT:VIP 1.50,1" }, sent.Skip(sent.IndexOf("AT:DEL")).ToArray());
 
             var uploaded = (ChipCubeMethod)moduleAccess.UploadMethod(new[] { "STPT 20.00", "AT:VOP 3.00,2", "AT:VIP 2.00,0" });
-            Assert.Equal(20.0, uploaded.StopTime);
+            Assert.Equal(20.0, uploaded.StopTime.StopTimeValue);
             Assert.Equal(new[] { 2.0, 3.0 }, uploaded.Timetable.TimetableEntry.Select(e => e.Time).ToArray());
             Assert.Equal(2, ((ChangeOuterValvePositionType)uploaded.Timetable.TimetableEntry[1]).Position);
 

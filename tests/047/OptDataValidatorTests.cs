@@ -95,6 +95,13 @@ namespace Tests.P047
             List<string> errors;
             Assert.False(validator.ValidateProject(db, "P1", out errors));
             Assert.Equal(new[] { "Invalid mass. The mass must be within the instrument's mass range." }, errors);
+
+            // With the cut-off set, the minimum scan mass is a percentage, checked against 0 to 100.
+            db = OptimizerDatabase.Create();
+            File.WriteAllText(Path.Combine(db, "QQQOptProject.xml"), OptimizerDatabase.Project.Replace("<MethodList>",
+                "<MinLowMassCutOffChecked>1</MinLowMassCutOffChecked><MinLowMassInPercentage>150</MinLowMassInPercentage><MethodList>"));
+            Assert.False(validator.ValidateProject(db, "P1", out errors));
+            Assert.Equal(new[] { "Error configuring QQQ device. Minimum scan mass is invalid. The valid percentage is [0, 100]." }, errors);
         }
 
         [Fact]
@@ -124,6 +131,8 @@ namespace Tests.P047
             Assert.True(validator.ValidateCompoundName("Caffeine", out error));
             Assert.False(validator.ValidateCompoundName(" ", out error));
             Assert.Equal("Compound name is Empty.", error);
+            Assert.False(validator.ValidateCompoundName("A/B", out error));
+            Assert.Equal("A/B is an invalid compound name: it must not contain any of \\ / : * ? < > | \" '", error);
             Assert.True(validator.ValidateFormula("C8H10N4O2", out error));
             Assert.False(validator.ValidateFormula("C8H10[N4O2", out error));
             Assert.Equal("C8H10[N4O2 is not a valid formula.", error);
@@ -143,9 +152,13 @@ namespace Tests.P047
         {
             Assert.True(validator.ValidateFragRange(80, 160, out error));
             Assert.False(validator.ValidateFragRange(40, 160, out error));
+            Assert.Equal("Fragmentor starts from 40, which is less than the instrument's minimum of 50.", error);
+            Assert.False(validator.ValidateFragRange(80, 300, out error));
+            Assert.Equal("Fragmentor ends at 300, which exceeds the instrument's maximum of 250.", error);
             Assert.False(validator.ValidateFragRange(160, 80, out error));
             Assert.Equal("Fragmentor starts from shall be less than Fragmentor ends at.", error);
             Assert.False(validator.ValidateFragStepSize(2, out error));
+            Assert.Equal("The fragmentor step should be at least 5.", error);
             Assert.True(validator.ValidateFixedFrag(120, out error));
             Assert.False(validator.ValidateFixedFrag(300, out error));
             Assert.Equal("300 - Invalid Fragmentor Voltage which is out of method range [50-250].", error);
@@ -156,6 +169,7 @@ namespace Tests.P047
             Assert.False(validator.ValidateCERange(40, 10, out error));
             Assert.True(validator.ValidateFixedCellAccelV(7, out error));
             Assert.False(validator.ValidateFixedCellAccelV(9, out error));
+            Assert.Equal("9 - Invalid Cell Accelerator Voltage which is out of range [0-8].", error);
             Assert.False(validator.ValidateDwellTime(-1, out error));
             Assert.False(validator.ValidateMinAbundance(-1, out error));
             Assert.True(validator.ValidateIonSource(MSSourceType.ESI_TBA_Source.ToString(), out error));

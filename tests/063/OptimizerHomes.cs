@@ -128,7 +128,10 @@ namespace Tests.P063
             return optimizer;
         }
 
-        /// <summary>Configures a triple quadrupole (device type 443, the QQQ stand-in behind the acquisition engine) and its driver files.</summary>
+        /// <summary>The QQQ's instrument folder that tools/setup-registry.sh copies with MS_DEVICE=QQQ (062's config/QQQ).</summary>
+        public static readonly string ShippedQQQ = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../062_AgilentMassSpectrometryLCMSAcqui/config/QQQ/instr/default/");
+
+        /// <summary>Configures a triple quadrupole (device type 443, the QQQ stand-in behind the acquisition engine) and its shipped driver files.</summary>
         public static void AddQQQ(string home)
         {
             TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes /></instrType></InstrTypes>");
@@ -137,8 +140,8 @@ namespace Tests.P063
                 + "<DeviceDriverIMOTypeID>443</DeviceDriverIMOTypeID></DeviceType></DeviceTypes></AllSCICDeviceTypes>");
             File.WriteAllText(home + "instr/default/InstrConfig.xml", "<InstrConfig><instrDevice><VoyModuleList><VoyModule><DevID>QQQ_1</DevID><DevName>QQQ</DevName>"
                 + "<isRCDevice>false</isRCDevice></VoyModule></VoyModuleList></instrDevice><instrumentInfo><isVirtual>false</isVirtual><InstrName>I1</InstrName></instrumentInfo><instrType>LC</instrType></InstrConfig>");
-            File.WriteAllText(home + "instr/default/qqqdevicedriver.xml", "<QQQDeviceDriver><deviceInfoFile>qqqdeviceinfo.xml</deviceInfoFile></QQQDeviceDriver>");
-            File.WriteAllText(home + "instr/default/qqqdeviceinfo.xml", "<QQQDeviceInfo><SIMOverheadTime>5</SIMOverheadTime></QQQDeviceInfo>");
+            foreach (string file in new[] { "qqqdevicedriver.xml", "qqqdeviceinfo.xml" })
+                File.Copy(ShippedQQQ + file, home + "instr/default/" + file, true);
         }
 
         /// <summary>Makes the homes (model G6460A) and returns the customer home, ending with a separator.</summary>

@@ -104,6 +104,28 @@ namespace Tests.P063
         }
 
         [Fact]
+        public void OnlineOnTheShippedQqqSetUpTheOptimizerTakesTheSimOverheadTimeOfItsDeviceInformation()
+        {
+            string home = OptimizerHomes.Create(), shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../062_AgilentMassSpectrometryLCMSAcqui/config/");
+            TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetAllRCDeviceXML(), File.ReadAllText(shipped + "Configuration/System/AllRCDeviceModuleTypes.xml"));
+            TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetAllSCICCDeviceXML(), File.ReadAllText(shipped + "Configuration/System/AllSCICDeviceTypes.xml"));
+            // What tools/setup-registry.sh copies with MS_DEVICE=QQQ.
+            foreach (string file in Directory.GetFiles(OptimizerHomes.ShippedQQQ))
+                File.Copy(file, home + "instr/default/" + Path.GetFileName(file), true);
+            var optimizer = new Optimizer();
+            try
+            {
+                optimizer.Init(Agilent.MassSpectrometry.Optimator.Shared.OPTIMIZER_APPMODE.NONE);
+                Assert.Equal(5f, OptimizerHomes.Property(optimizer.GetOptimatorRunDataObject(), "SIMOverheadTime"));
+            }
+            finally
+            {
+                optimizer.Dispose();
+                new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
+            }
+        }
+
+        [Fact]
         public void TheAdapterPutsTheInstrumentInStandbyAndChecksVialsMethodsAndWorklists()
         {
             string home = OptimizerHomes.Create();

@@ -340,6 +340,47 @@ namespace Tests.P074
         }
 
         [Fact]
+        public void StopEndsAQQQSampleWhoseDataFileKeepsTheStoppedState()
+        {
+            var pane = Pane(true);
+            object acqEng = null;
+            new AgtVoyEngLauncherClass().GetEngine("AcqEng", ref acqEng);
+            var qqq = (QqQInstrument.QqQDDIMO)((AgtVoyAcgEngLib.AgtVoyAcqEngClass)acqEng).GetSCICDDIMO("443_1");
+            Func<bool> acquiring = () => Equals(qqq.Get("actual.ndr[RunState]", "VARIANT", 0), (int)INSTIFACETYPELIBLib.ACQ_ResourceState.ACQRS_RUN);
+            string method = home + "methods/Q.m";
+            TestUtil.Write(method + "/192_1.xml", "<Method><scanSegment><index>1</index><dwell>5</dwell></scanSegment></Method>");
+            Field<SampleInfoManager>(pane, "m_sampleInfoManager").AddOrUpdateSampleInfoField("Method", method, "SYSTEM", "8", false);
+            Assert.Empty(Run(pane, "Q2"));
+            object id;
+            string info;
+            engine.GetCurrentAcquisitionSampleInfo2(out id, out info);
+            string data = System.Xml.Linq.XElement.Parse(info).Elements("Field").Single(f => (string)f.Element("Name") == "Data File").Element("Value").Value;
+            var clock = Stopwatch.StartNew();
+            while (!acquiring() && clock.Elapsed.TotalSeconds < 10)
+                Answering(() => { });
+            // Stop: the user reads the pane's message, closing it once the QQQ no longer acquires.
+            string told = null;
+            clock.Restart();
+            using (var timer = new Timer { Interval = 20 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box != null && !acquiring())
+                    {
+                        told = (string)TestUtil.Get(box, "msgbox_text") + " after " + clock.Elapsed.TotalSeconds.ToString("0") + " s";
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                Field<ToolStripButton>(pane, "tsbSampleStop").PerformClick();
+            }
+            Assert.Equal("Worklist run aborted by user. after 0 s", told);
+            Answering(() => { });
+            Assert.Equal("1", System.Xml.Linq.XDocument.Load(data + "/AcqData/Contents.xml").Root.Element("AcqStatus").Value);
+        }
+
+        [Fact]
         public void TheConsolesStopSampleRunEntryAbortsTheRunningSampleInTheShippedContext()
         {
             var pane = Pane(true, true);

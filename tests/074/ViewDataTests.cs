@@ -26,6 +26,15 @@ namespace Tests.P074
         }
 
         [Fact]
+        public void ViewDataAndTheSamplersBrowseAreEnabledAgainAfterASampleRun()
+        {
+            var pane = Pane(true, true);
+            RunToItsEnd(pane, "Blank4");
+            Assert.True(Field<Button>(pane, "btnViewData").Enabled, "View Data");
+            Assert.True(Field<Button>(pane, "btnBrowseVial").Enabled, "Browse...");
+        }
+
+        [Fact]
         public void ViewDataTakesTheDataFileASampleRunMade()
         {
             var pane = Pane(true, true);

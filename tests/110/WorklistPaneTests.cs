@@ -126,6 +126,32 @@ namespace Tests.P110
             return Path.Combine(Home, name + ".wkl");
         }
 
+        /// <summary>The new worklist's sample and one added in the editor, each given its data file (returned).</summary>
+        public string[] TwoSamples()
+        {
+            var add = new AGTPICDYNMENUBUTTONSTATUSBARLib.SPaneDynMenu { m_dispName = "WKLP.AddSample" };
+            Editor.SelectPaneDynMenu(ref add);
+            string[] dataFiles = { Path.Combine(Home, "a.d"), Path.Combine(Home, "b.d") };
+            for (int i = 0; i < dataFiles.Length; i++)
+                Editor.Samples.Rows[i]["Data File"] = dataFiles[i];
+            return dataFiles;
+        }
+
+        /// <summary>Runs the worklist in the editor (no event messages) and waits for its end.</summary>
+        public void RunToItsEnd()
+        {
+            Command("NoEventMessages", true);
+            Execute("WorklistPane.RunWorklist");
+            Assert.Equal("Running", Editor.RunStatus);
+            for (int i = 0; i < 150 && !States.Contains("WorklistPane.RunWorklist " + ExecutionState.Completed); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.False(Engine.IsRunning());
+            Assert.Contains("WorklistPane.RunWorklist " + ExecutionState.Completed, States);
+        }
+
         void Set(string key, string name, object value) { saved.Add(Tuple.Create(key, name, TestUtil.SetRegistry(key, name, value))); }
 
         void Link(string backslashed)
@@ -259,28 +285,71 @@ namespace Tests.P110
         {
             using (var p = new WorklistPane())
             {
-                p.Command("NoEventMessages", true);
-                // The new worklist's sample and one added in the editor, each given its data file.
-                var add = new AGTPICDYNMENUBUTTONSTATUSBARLib.SPaneDynMenu { m_dispName = "WKLP.AddSample" };
-                p.Editor.SelectPaneDynMenu(ref add);
-                string[] dataFiles = { Path.Combine(p.Home, "a.d"), Path.Combine(p.Home, "b.d") };
-                for (int i = 0; i < dataFiles.Length; i++)
-                    p.Editor.Samples.Rows[i]["Data File"] = dataFiles[i];
+                string[] dataFiles = p.TwoSamples();
                 // The second sample names its method, which its data file takes.
                 string method = Path.Combine(p.Home, "M2.m");
                 TestUtil.Write(Path.Combine(method, "info.xml"), "<Properties />");
                 p.Editor.Samples.Rows[1]["Method"] = method;
-                p.Execute("WorklistPane.RunWorklist");
-                Assert.Equal("Running", p.Editor.RunStatus);
-                for (int i = 0; i < 150 && !p.States.Contains("WorklistPane.RunWorklist " + ExecutionState.Completed); i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(100);
-                }
-                Assert.False(p.Engine.IsRunning());
-                Assert.Contains("WorklistPane.RunWorklist " + ExecutionState.Completed, p.States);
+                p.RunToItsEnd();
                 Assert.All(dataFiles, d => Assert.True(Directory.Exists(Path.Combine(d, "AcqData")), d));
                 Assert.True(File.Exists(Path.Combine(dataFiles[1], "AcqData", "M2.m", "info.xml")));
+            }
+        }
+
+        [Fact]
+        public void TheSamplesPositionsReachTheirDataFilesSampleInformationAndWorklist()
+        {
+            using (var p = new WorklistPane())
+            {
+                string[] dataFiles = p.TwoSamples(), positions = { "P1-C5", "P2-D7" };
+                for (int i = 0; i < 2; i++)
+                    p.Editor.Samples.Rows[i]["SamplePosition"] = positions[i];
+                p.RunToItsEnd();
+                for (int i = 0; i < 2; i++)
+                    foreach (string file in new[] { "sample_info.xml", "Worklist.xml" })
+                        Assert.Contains(">" + positions[i] + "<", File.ReadAllText(Path.Combine(dataFiles[i], "AcqData", file)));
+            }
+        }
+
+        [Fact]
+        public void EachSamplesMethodIsLoadedBeforeItRunsAndReportedInItsDataFile()
+        {
+            using (var p = new WorklistPane())
+            {
+                string[] dataFiles = p.TwoSamples(), methods = { "PumpA.m", "PumpB.m" };
+                for (int i = 0; i < 2; i++)
+                {
+                    Directory.CreateDirectory(Path.Combine(p.Home, methods[i]));
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../120_AgilentMassSpectrometryLCMSAcqui/config/CustomerHome/methods/default.m/info.xml"),
+                        Path.Combine(p.Home, methods[i], "info.xml"));
+                    p.Editor.Samples.Rows[i]["Method"] = Path.Combine(p.Home, methods[i]);
+                }
+                p.RunToItsEnd();
+                for (int i = 0; i < 2; i++)
+                    Assert.Equal(methods[i], (string)XDocument.Load(Path.Combine(dataFiles[i], "AcqData", "AcqMethod.xml")).Descendants("MethodName").Single());
+            }
+        }
+
+        [Fact]
+        public void SaveAsOfASampleWithoutItsDataFileSaysWhichRowAndColumnAreNotFilledIn()
+        {
+            using (var p = new WorklistPane())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                p.TwoSamples();
+                p.Editor.Samples.Rows[1]["Data File"] = "";
+                string message = null;
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    {
+                        message = message ?? (f.GetType().Name == "MessageBoxForm" ? (string)TestUtil.Get(f, "msgbox_text") : f.Text);
+                        f.BeginInvoke(new Action(f.Close));
+                    }
+                };
+                timer.Start();
+                p.Command("SaveAsWorklist");
+                Assert.Contains("Row 2: the column Data File is not filled in.", message);
             }
         }
 

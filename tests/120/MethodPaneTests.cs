@@ -484,6 +484,41 @@ namespace Tests.P120
         }
 
         [Fact]
+        public void LoadingAQQQMethodAsksNothingAboutTheQQQWhoseSettingsItHoldsIn192_1()
+        {
+            // The instrument's MS a QQQ, as 033 configures it (062's config/QQQ), of the shipped SCIC device types.
+            TestUtil.WriteBoth(Path.Combine(install, @"Configuration\System\AllSCICDeviceTypes.xml"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "../../062_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/AllSCICDeviceTypes.xml")));
+            TestUtil.WriteBoth(Path.Combine(customer, @"instr\default\InstrConfig.xml"), "<InstrConfig><instrDevice><VoyModuleList>" +
+                "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><ConfigXML /><isRCDevice>true</isRCDevice></VoyModule>" +
+                "<VoyModule><DevID>MSQQQ_1</DevID><DevName>MSQQQ</DevName><DisplayName>QQQ MS</DisplayName><OrdinalNumber>1</OrdinalNumber><isRCDevice>false</isRCDevice></VoyModule>" +
+                "</VoyModuleList></instrDevice><instrumentInfo><DevConfigs /><InstrName>Instrument 1</InstrName><InstrID>LCMS</InstrID></instrumentInfo><instrType>LC</instrType></InstrConfig>");
+            TestUtil.WriteBoth(Path.Combine(customer, @"instr\default\InstrumentInfo.xml"), "<Application_Keys><Key><Name>ConfiguredMSDevice</Name><Value>QQQ</Value></Key></Application_Keys>");
+            string method = IsoMethod("3");
+            TestUtil.Write(Path.Combine(method, "192_1.xml"), "<Method><scanSegment><index>1</index></scanSegment></Method>");
+            Assert.Equal("True;3", P037.RunTimeEstimatorTests.InHostProgram(LoadAsked, method));
+        }
+
+        static void LoadAsked()
+        {
+            using (var form = new Form())
+            {
+                ITallalorVoyConsolePane pane;
+                // The console keeps a pane whose Init fails (here making the QQQ's set-point editor, which needs COM by ProgID).
+                try { pane = Show(form); }
+                catch (NotImplementedException)
+                {
+                    pane = (ITallalorVoyConsolePane)form.Controls[0];
+                    ((ITallalorVoyContext)pane).SetContext(new ContextInfo());
+                }
+                string asked = "";
+                using (Answer(form, box => { asked = "asked;"; box.DialogResult = DialogResult.Yes; }))
+                    Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + asked + Flow(pane));
+            }
+        }
+
+        [Fact]
         public void LoadingAMethodOutOfStepWithTheInstrumentLetsTheUserResolveEachDevice()
         {
             string method = IsoMethod("99");
@@ -537,16 +572,21 @@ namespace Tests.P120
             }
         }
 
-        [Fact]
-        public void AChipCubesMethodValueEditedOnItsTabIsSavedAndBackOnReopening()
+        /// <summary>The instrument of the pump and a chip cube as discovery configures it (its configuration from 035's driver).</summary>
+        void ChipCubeInstrument()
         {
-            // The instrument of the pump and a chip cube as discovery configures it (its configuration from 035's driver).
             string chip;
             new Agilent.LCDrivers.RapidControl.ChipCube.ConfigIF().GetConfigSettings(out chip);
             TestUtil.WriteBoth(Path.Combine(customer, @"instr\default\InstrConfig.xml"), "<InstrConfig><instrDevice><VoyModuleList>" +
                 "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><ConfigXML /></VoyModule><VoyModule><DevID>ChipCube_1</DevID><DevName>ChipCube</DevName><ConfigXML>" +
                 System.Security.SecurityElement.Escape(chip) + "</ConfigXML><isRCDevice>true</isRCDevice></VoyModule></VoyModuleList></instrDevice>" +
                 "<instrumentInfo><DevConfigs /><InstrName>Instrument 1</InstrName><InstrID>LCMS</InstrID></instrumentInfo><instrType>LC</instrType></InstrConfig>");
+        }
+
+        [Fact]
+        public void AChipCubesMethodValueEditedOnItsTabIsSavedAndBackOnReopening()
+        {
+            ChipCubeInstrument();
             string method = Path.Combine(customer, "methods", "chip.m");
             Assert.Equal("True;True;True;True", P037.RunTimeEstimatorTests.InHostProgram(ChipEditSaveReopen, method));
             Assert.Contains("<UseGradientDelayReduction>true<", File.ReadAllText(Path.Combine(method, "ChipCube_1.xml")));
@@ -555,14 +595,7 @@ namespace Tests.P120
         /// <summary>The gradient delay reduction box of the chip cube's method editor, its tab opened by the user.</summary>
         static Infragistics.Win.UltraWinEditors.UltraCheckEditor GradientDelayReduction(object pane)
         {
-            Func<Control, IEnumerable<Control>> all = null;
-            all = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(all));
-            Control box = all((Control)pane).Single(c => c.Name == "ultraCheckEditorUseGradientDelayReduction"), page = box;
-            while (!(page is TabPage))
-                page = page.Parent;
-            ((TabControl)page.Parent).SelectedTab = (TabPage)page;
-            Application.DoEvents();
-            return (Infragistics.Win.UltraWinEditors.UltraCheckEditor)box;
+            return (Infragistics.Win.UltraWinEditors.UltraCheckEditor)OnChipTab(pane, "ultraCheckEditorUseGradientDelayReduction");
         }
 
         static void ChipEditSaveReopen()
@@ -579,6 +612,70 @@ namespace Tests.P120
                 var pane = Show(form);
                 Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
                 AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + GradientDelayReduction(pane).Checked.ToString());
+            }
+        }
+
+        /// <summary>The control of that name (within that named one) in the chip cube's method editor, its tab opened by the user.</summary>
+        static Control OnChipTab(object pane, string name, string within = null)
+        {
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(all));
+            Control box = all(within == null ? (Control)pane : OnChipTab(pane, within)).Single(c => c.Name == name), page = box;
+            while (!(page is TabPage))
+                page = page.Parent;
+            ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+            Application.DoEvents();
+            return box;
+        }
+
+        [Fact]
+        public void AChipCubesStopTimeSetOnItsTabIsSavedAndBackOnReopening()
+        {
+            ChipCubeInstrument();
+            string method = Path.Combine(customer, "methods", "chip.m");
+            Assert.Equal("Stop time (min);True;True;True;1", P037.RunTimeEstimatorTests.InHostProgram(ChipStopTime, method));
+            Assert.Contains("<StopTimeValue>1</StopTimeValue>", File.ReadAllText(Path.Combine(method, "ChipCube_1.xml")));
+        }
+
+        static void ChipStopTime()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                AppDomain.CurrentDomain.SetData("out", OnChipTab(pane, "caption", "stopTimeUserCtrl").Text + ";");
+                Run(pane, "NewAcquisitionMethod", null);
+                OnChipTab(pane, "value", "stopTimeUserCtrl").Text = "1";
+                Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
+            }
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + OnChipTab(pane, "value", "stopTimeUserCtrl").Text);
+            }
+        }
+
+        [Fact]
+        public void AChipCubesFlushVolumePastItsLimitGetsItsDriversMessageAndIsNotSaved()
+        {
+            ChipCubeInstrument();
+            string method = Path.Combine(customer, "methods", "chip.m");
+            Assert.Equal("True;True;Sample flush volume: 999999 is outside the limits 0 to 100000 ", P037.RunTimeEstimatorTests.InHostProgram(ChipFlushVolume, method));
+            Assert.False(File.Exists(Path.Combine(method, "ChipCube_1.xml")));
+        }
+
+        static void ChipFlushVolume()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "NewAcquisitionMethod", null);
+                ((Infragistics.Win.UltraWinEditors.UltraNumericEditor)OnChipTab(pane, "tallalorNumericEditorSampleFlushVolume")).Value = 999999.0;
+                // The driver's box: its text kept, then OK; the pane's box (the method is not consistent): OK.
+                string shown = null;
+                using (Answer(form, box => { shown = (string)TestUtil.Get(box, "msgbox_text"); box.DialogResult = DialogResult.OK; }, box => box.DialogResult = DialogResult.OK))
+                    Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + shown);
             }
         }
 

@@ -31,6 +31,7 @@ namespace Agilent.DriverBase.DriverBaseBO
             }
         }
 
+        [IncludeIntoReport(false)]
         public string ObjectID
         {
             get { return m_objectId; }

@@ -124,6 +124,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                     m_isConsoleWorklistRunning = false;
                     m_menuChanged = true;
                     ((IAgtVoyConsolePane)this).SetReadonlyMode(false);
+                    MakeControlsReadWrite();
 
                     // The run button is re-enabled only outside read-only mode. The stop button is
                     // always disabled, because there is no longer a run to stop.
