@@ -30,6 +30,8 @@ namespace Agilent.LCDrivers.RapidControl.UIControls
 
         public void SetData(object data)
         {
+            if (Data != null)
+                ((System.ComponentModel.INotifyPropertyChanged)Data).PropertyChanged -= DataChanged;
             Data = data;
             m_mode.DataBindings.Clear();
             m_value.DataBindings.Clear();
@@ -39,6 +41,18 @@ namespace Agilent.LCDrivers.RapidControl.UIControls
             m_source.DataSource = data;
             m_mode.DataBindings.Add("SelectedItem", m_source, m_modeProperty, true, DataSourceUpdateMode.OnPropertyChanged);
             m_value.DataBindings.Add("Text", m_source, m_valueProperty, true, DataSourceUpdateMode.OnPropertyChanged);
+            ((System.ComponentModel.INotifyPropertyChanged)data).PropertyChanged += DataChanged;
+            ShowMode();
+        }
+
+        // The time loaded anew (a method opened or new) is shown, as the binding source passes on no change of the object it holds; minutes
+        // being typed (the time's already) are left as typed.
+        private void DataChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            double shown;
+            m_mode.DataBindings[0].ReadValue();
+            if (!double.TryParse(m_value.Text, out shown) || !shown.Equals(Data.GetType().GetProperty(m_valueProperty).GetValue(Data, null)))
+                m_value.DataBindings[0].ReadValue();
             ShowMode();
         }
 

@@ -29,6 +29,7 @@ namespace TITERPLATEOcx
         {
             DoubleBuffered = true;
             BackColor = Color.White;
+            settings["DefaultSurfaceColor"] = AxHost.GetOleColorFromColor(Color.Gainsboro);
         }
 
         T Get<T>(string name) { object value; return settings.TryGetValue(name, out value) ? (T)value : default(T); }

@@ -101,7 +101,7 @@ namespace Tests.P047
             File.WriteAllText(Path.Combine(db, "QQQOptProject.xml"), OptimizerDatabase.Project.Replace("<MethodList>",
                 "<MinLowMassCutOffChecked>1</MinLowMassCutOffChecked><MinLowMassInPercentage>150</MinLowMassInPercentage><MethodList>"));
             Assert.False(validator.ValidateProject(db, "P1", out errors));
-            Assert.Equal(new[] { "Error configuring QQQ device. Minimum scan mass is invalid. The valid percentage is [0, 100]." }, errors);
+            Assert.Equal(new[] { "Minimum scan mass is invalid. The valid percentage is [0, 100]." }, errors);
         }
 
         [Fact]

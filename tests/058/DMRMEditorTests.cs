@@ -235,6 +235,29 @@ namespace Tests.P058
         }
 
         [Fact]
+        public void StatisticsGrid_ShowsNamesAndValuesWithoutHeaders_TheErrorOnlyAsTheRowsToolTip()
+        {
+            NewHome();
+            using (Form editor = NewEditor())
+            {
+                Option(editor, "MaximumConcurrentMRMs", 1);
+                Call(editor, "PopulateTable", QqqMethodFiles.NewMethodFolder(ThreeCompounds));
+                editor.Show();
+                var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)TestUtil.Get(editor, "ultraGridStatistics");
+                grid.Refresh();
+
+                // What is drawn along the first row, from the grid's top left corner across.
+                var drawn = Enumerable.Range(0, grid.ClientSize.Width).Select(x => grid.DisplayLayout.UIElement.ElementFromPoint(new System.Drawing.Point(x, 2)))
+                    .Where(e => e != null).Distinct().ToList();
+                Assert.Equal(new[] { "Name", "Value" }, drawn.Select(e => (e as Infragistics.Win.UltraWinGrid.CellUIElement)?.Cell.Column.Key ?? e.GetType().Name));
+                var concurrent = grid.Rows.Single(r => r.ToolTipText != null);
+                Assert.Equal("Concurrent MRMs should be at most 1!", concurrent.ToolTipText);
+                Assert.Equal("2", concurrent.Cells["Value"].Text);
+                editor.Close();
+            }
+        }
+
+        [Fact]
         public void Environment_ReadsTheInstalledQuantVersion()
         {
             string home = NewHome();

@@ -169,8 +169,8 @@ namespace Tests.P063
             // The study schemas the executor (055) ships.
             foreach (string xsd in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../055_AgilentMassSpectrometry/config/Schemas/QQQ/Optimizer"), "*.xsd"))
                 File.Copy(xsd, templates + Path.GetFileName(xsd));
-            TestUtil.Write(templates + "options.xml", "<?xml version=\"1.0\"?><Options><Report><ResultsFullName /><DestinationFullName /><ReportFileDestination />"
-                + "<ReportPrinterDestination /></Report></Options>");
+            // The report add-in's options template 063 ships.
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../063_AgilentMassSpectrometryOptimator/config/Schemas/QQQ/Optimizer/options.xml"), templates + "options.xml");
             // The contents template the sample data manager (067) copies into each data file the worklist engine's runs make.
             TestUtil.WriteBoth(Path.Combine(new PelriBex().GetSchemasCoreFolder(), "Contents_Example.xml"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schemas/core/Contents_Example.xml")));
             TestUtil.Write(home + "methods/Template.m/192_1.xml", Method("MS2Scan").Replace("<version>", "<ionSource>ESI</ionSource><version>"));

@@ -656,6 +656,43 @@ namespace Tests.P120
         }
 
         [Fact]
+        public void TheChipCubeTabViewedBeforeShowsTheStopAndPostTimeOfEachNewOrOpenedMethodAndSavesItsEdit()
+        {
+            ChipCubeInstrument();
+            string method = Path.Combine(customer, "methods", "chip.m");
+            Assert.Equal("True;True;True;Set 10 Off;True;Set 1 Set 2;True;True;Set 10 Off;", P037.RunTimeEstimatorTests.InHostProgram(ChipTimesFollowTheMethod, method));
+            Assert.Contains("<PostTimeValue>3</PostTimeValue>", File.ReadAllText(Path.Combine(method, "ChipCube_1.xml")));
+        }
+
+        static void ChipTimesFollowTheMethod()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "NewAcquisitionMethod", null);
+                OnChipTab(pane, "value", "stopTimeUserCtrl").Text = "1";
+                ((ComboBox)OnChipTab(pane, "mode", "postTimeUserCtrl")).SelectedIndex = 1;
+                OnChipTab(pane, "value", "postTimeUserCtrl").Text = "2";
+                Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
+            }
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                // Each time: the stop and post time the tab shows (the minutes while the box can be edited).
+                Func<string, string> shown = c => OnChipTab(pane, "mode", c).Text + (OnChipTab(pane, "value", c).Enabled ? " " + OnChipTab(pane, "value", c).Text : "");
+                Action times = () => AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + shown("stopTimeUserCtrl") + " " + shown("postTimeUserCtrl") + ";");
+                Run(pane, "NewAcquisitionMethod", null);
+                times();
+                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                times();
+                OnChipTab(pane, "value", "postTimeUserCtrl").Text = "3";
+                Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
+                Run(pane, "NewAcquisitionMethod", null);
+                times();
+            }
+        }
+
+        [Fact]
         public void AChipCubesFlushVolumePastItsLimitGetsItsDriversMessageAndIsNotSaved()
         {
             ChipCubeInstrument();

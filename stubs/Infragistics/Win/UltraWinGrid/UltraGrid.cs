@@ -1,9 +1,10 @@
 // Stand-in for the third-party UI suite's data grid: a WinForms control bound to a list (DataSource + DataBind) that
 // keeps one row a list item in step with the list (a list of plain values: one column "Value"), shows the band's visible
-// columns with a header (and row selectors unless turned off), acts on a click as the cell's click action says (selects the row
-// or the cell, toggles a check box or edits the cell in a text box or a drop-down of its value list), raises the selection,
-// activation and double-click events and deletes the selected rows; it hands the header and cell elements it draws to a
-// creation filter (check boxes) and merges cells by the columns' evaluators.
+// columns with a header (unless the band hides them) and row selectors (unless turned off), acts on a click as the cell's
+// click action says (selects the row or the cell, toggles a check box or edits the cell in a text box or a drop-down of its
+// value list), raises the selection, activation and double-click events and deletes the selected rows; it hands the header
+// and cell elements it draws to a creation filter (check boxes), merges cells by the columns' evaluators and shows a row's
+// tool tip text over the row.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -423,7 +424,8 @@ namespace Infragistics.Win.UltraWinGrid
         public void EndInit() { }
 
         /// <summary>Keeps the rows in step with the list: rows of items gone are dropped, new items get a row at their
-        /// place in the list (the others keep their possibly moved order), then the rows are sorted.</summary>
+        /// place in the list (the others keep their possibly moved order), then the rows are sorted (not when an item's values
+        /// changed: its row stays where it is shown).</summary>
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
             var items = list.Cast<object>().ToList();
@@ -437,7 +439,8 @@ namespace Infragistics.Win.UltraWinGrid
                     Rows.Items.Insert(Math.Min(i, Rows.Items.Count), row);
                     OnInitializeRow(row);
                 }
-            Sort();
+            if (e.ListChangedType != ListChangedType.ItemChanged)
+                Sort();
             Selected.Rows.Keep(Rows.Items);
             if (activeRow != null && !Rows.Items.Contains(activeRow))
                 activeRow = null;
@@ -467,6 +470,9 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal int RowHeight { get { return Font.Height + 6; } }
 
+        /// <summary>The height of the column headers over the rows (none when the band hides them).</summary>
+        int HeaderHeight { get { return Rows.Band == null || Rows.Band.ColHeadersVisible ? RowHeight : 0; } }
+
         UltraGridColumn[] VisibleColumns()
         {
             return Rows.Band == null ? new UltraGridColumn[0] : Rows.Band.Columns.Where(c => !c.Hidden).OrderBy(c => c.Header.VisiblePosition).ToArray();
@@ -475,7 +481,7 @@ namespace Infragistics.Win.UltraWinGrid
         internal void ScrollToRow(int index)
         {
             if (IsHandleCreated && index >= 0)
-                AutoScrollPosition = new Point(0, (index + 1) * RowHeight);
+                AutoScrollPosition = new Point(0, HeaderHeight + index * RowHeight);
         }
 
         /// <summary>Sizes the scroll area and repaints, on the control's thread.</summary>
@@ -486,7 +492,7 @@ namespace Infragistics.Win.UltraWinGrid
                 BeginInvoke(new MethodInvoker(UpdateView));
                 return;
             }
-            AutoScrollMinSize = new Size(RowSelectorWidth + VisibleColumns().Sum(c => c.Width), (Rows.Count + 1) * RowHeight);
+            AutoScrollMinSize = new Size(RowSelectorWidth + VisibleColumns().Sum(c => c.Width), HeaderHeight + Rows.Count * RowHeight);
             Invalidate();
         }
 
@@ -497,18 +503,21 @@ namespace Infragistics.Win.UltraWinGrid
             g.TranslateTransform(AutoScrollPosition.X, AutoScrollPosition.Y);
             UltraGridOverride band = Rows.Band == null ? new UltraGridOverride() : Rows.Band.Override, layout = DisplayLayout.Override;
             int x = RowSelectorWidth;
-            for (int i = 0; x > 0 && i <= Rows.Count; i++)
+            for (int i = HeaderHeight > 0 ? 0 : 1; x > 0 && i <= Rows.Count; i++)
             {
-                var selector = new Rectangle(0, i * RowHeight, x, RowHeight);
+                var selector = new Rectangle(0, HeaderHeight + (i - 1) * RowHeight, x, RowHeight);
                 g.FillRectangle(i > 0 && Rows[i - 1].Selected ? SystemBrushes.Highlight : SystemBrushes.Control, selector);
                 g.DrawRectangle(SystemPens.ControlDark, selector);
             }
             foreach (UltraGridColumn column in VisibleColumns())
             {
-                var header = new Rectangle(x, 0, column.Width, RowHeight);
-                g.FillRectangle(SystemBrushes.Control, header);
-                g.DrawRectangle(SystemPens.ControlDark, header);
-                TextRenderer.DrawText(g, column.Header.Caption ?? column.Key, Font, header, SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                var header = new Rectangle(x, 0, column.Width, HeaderHeight);
+                if (HeaderHeight > 0)
+                {
+                    g.FillRectangle(SystemBrushes.Control, header);
+                    g.DrawRectangle(SystemPens.ControlDark, header);
+                    TextRenderer.DrawText(g, column.Header.Caption ?? column.Key, Font, header, SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                }
                 for (int i = 0; i < Rows.Count; i++)
                 {
                     UltraGridRow row = Rows[i];
@@ -518,7 +527,7 @@ namespace Infragistics.Win.UltraWinGrid
                         : First(SystemColors.Window, cell.Appearance.BackColor, row.Appearance.BackColor, band.RowAppearance.BackColor, layout.RowAppearance.BackColor);
                     Color fore = selected ? First(SystemColors.HighlightText, band.SelectedRowAppearance.ForeColor, layout.SelectedRowAppearance.ForeColor)
                         : First(SystemColors.WindowText, cell.Appearance.ForeColor, row.Appearance.ForeColor, band.RowAppearance.ForeColor, layout.RowAppearance.ForeColor);
-                    var bounds = new Rectangle(x, (i + 1) * RowHeight, column.Width, RowHeight);
+                    var bounds = new Rectangle(x, HeaderHeight + i * RowHeight, column.Width, RowHeight);
                     using (var brush = new SolidBrush(back))
                         g.FillRectangle(brush, bounds);
                     using (var pen = new Pen(selected ? First(SystemColors.Highlight, band.SelectedRowAppearance.BorderColor, layout.SelectedRowAppearance.BorderColor) : SystemColors.ControlLight))
@@ -551,7 +560,7 @@ namespace Infragistics.Win.UltraWinGrid
             int x = RowSelectorWidth;
             foreach (UltraGridColumn column in VisibleColumns())
             {
-                var header = new HeaderUIElement(null, column.Header, Rows) { Rect = new Rectangle(x, 0, column.Width, RowHeight) };
+                var header = new HeaderUIElement(null, column.Header, Rows) { Rect = new Rectangle(x, 0, column.Width, HeaderHeight) };
                 column.Header.UIElement = header;
                 Create(header);
                 for (int first = 0, last; first < Rows.Count; first = last + 1)
@@ -560,7 +569,7 @@ namespace Infragistics.Win.UltraWinGrid
                         && column.MergedCellEvaluator.ShouldCellsBeMerged(Rows[last], Rows[last + 1], column); last++) { }
                     UltraGridCell cell = Rows[first].Cells[column.Key];
                     UIElement element = last > first ? (UIElement)new MergedCellUIElement(null, cell) : new CellUIElement(null, cell);
-                    element.Rect = new Rectangle(x, (first + 1) * RowHeight, column.Width, (last - first + 1) * RowHeight);
+                    element.Rect = new Rectangle(x, HeaderHeight + first * RowHeight, column.Width, (last - first + 1) * RowHeight);
                     Create(element);
                 }
                 x += column.Width;
@@ -581,7 +590,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         UltraGridRow RowAt(Point location)
         {
-            int index = (location.Y - AutoScrollPosition.Y) / RowHeight - 1;
+            int index = (location.Y - AutoScrollPosition.Y + RowHeight - HeaderHeight) / RowHeight - 1;
             return index >= 0 && index < Rows.Count ? Rows[index] : null;
         }
 
@@ -683,7 +692,7 @@ namespace Infragistics.Win.UltraWinGrid
         Rectangle CellBounds(UltraGridCell cell)
         {
             int x = RowSelectorWidth + VisibleColumns().TakeWhile(c => c != cell.Column).Sum(c => c.Width);
-            return new Rectangle(x + AutoScrollPosition.X, (cell.Row.Index + 1) * RowHeight + AutoScrollPosition.Y, cell.Column.Width, RowHeight);
+            return new Rectangle(x + AutoScrollPosition.X, HeaderHeight + cell.Row.Index * RowHeight + AutoScrollPosition.Y, cell.Column.Width, RowHeight);
         }
 
         /// <summary>What a click on a cell of the column does: the column's action, else its band's, else the layout's.</summary>
@@ -802,6 +811,7 @@ namespace Infragistics.Win.UltraWinGrid
         public event UIElementEventHandler MouseEnterElement;
 
         UIElement hovered;
+        ToolTip rowTip;
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
@@ -810,6 +820,15 @@ namespace Infragistics.Win.UltraWinGrid
             if (element != null && element != hovered)
                 MouseEnterElement?.Invoke(this, new UIElementEventArgs(element));
             hovered = element;
+            // the row under the mouse shows its tool tip text (also while the window is not the active one)
+            string tip = RowAt(e.Location)?.ToolTipText ?? "";
+            if (rowTip == null && tip.Length > 0)
+            {
+                rowTip = new ToolTip { ShowAlways = true };
+                Disposed += (s, a) => rowTip.Dispose();
+            }
+            if (rowTip != null && rowTip.GetToolTip(this) != tip)
+                rowTip.SetToolTip(this, tip);
         }
     }
 }
