@@ -89,7 +89,9 @@ namespace Tests.P107
                 ControlIF = control, ProcessIF = new Agilent.LCDrivers.RapidControl.Pump.ProcessIF(), OrderNumber = 1 };
             Assert.True(proc.IInit(new List<DeviceObj> { device }));
             var rawStates = new List<CommonEnum.RawDataStates>();
-            proc.GetOutgointEventHandler().FireRawDataEvent += rawStates.Add;
+            var notAcquiring = new ManualResetEvent(false);
+            // The run's end is told to the raw data's listeners after OnRunComplete.
+            proc.GetOutgointEventHandler().FireRawDataEvent += s => { rawStates.Add(s); if (s == CommonEnum.RawDataStates.eRawDataNotAcquiring) notAcquiring.Set(); };
             var done = new ManualResetEvent(false);
             proc.OnRunComplete += (s, e) => done.Set();
 
@@ -112,7 +114,7 @@ namespace Tests.P107
             Assert.Equal(new[] { "SIGNAL", "%B", "%", "40 40 40" }, new[] { b[0], b[2], b[5], b[6] });
             Assert.Equal("END", lines[3]);
             Assert.Equal(CommonEnum.RawDataStates.eRawDataPending, rawStates.First());
-            Assert.Contains(CommonEnum.RawDataStates.eRawDataNotAcquiring, rawStates);
+            Assert.True(notAcquiring.WaitOne(20000));
         }
 
         [Fact]
