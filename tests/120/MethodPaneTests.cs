@@ -629,38 +629,12 @@ namespace Tests.P120
         }
 
         [Fact]
-        public void AChipCubesStopTimeSetOnItsTabIsSavedAndBackOnReopening()
-        {
-            ChipCubeInstrument();
-            string method = Path.Combine(customer, "methods", "chip.m");
-            Assert.Equal("Stop time (min);True;True;True;1", P037.RunTimeEstimatorTests.InHostProgram(ChipStopTime, method));
-            Assert.Contains("<StopTimeValue>1</StopTimeValue>", File.ReadAllText(Path.Combine(method, "ChipCube_1.xml")));
-        }
-
-        static void ChipStopTime()
-        {
-            using (var form = new Form())
-            {
-                var pane = Show(form);
-                AppDomain.CurrentDomain.SetData("out", OnChipTab(pane, "caption", "stopTimeUserCtrl").Text + ";");
-                Run(pane, "NewAcquisitionMethod", null);
-                OnChipTab(pane, "value", "stopTimeUserCtrl").Text = "1";
-                Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
-            }
-            using (var form = new Form())
-            {
-                var pane = Show(form);
-                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
-                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + OnChipTab(pane, "value", "stopTimeUserCtrl").Text);
-            }
-        }
-
-        [Fact]
         public void TheChipCubeTabViewedBeforeShowsTheStopAndPostTimeOfEachNewOrOpenedMethodAndSavesItsEdit()
         {
             ChipCubeInstrument();
             string method = Path.Combine(customer, "methods", "chip.m");
-            Assert.Equal("True;True;True;Set 10 Off;True;Set 1 Set 2;True;True;Set 10 Off;", P037.RunTimeEstimatorTests.InHostProgram(ChipTimesFollowTheMethod, method));
+            Assert.Equal("Stop time (min);True;True;True;Set 10 Off;True;Set 1 Set 2;True;True;Set 10 Off;", P037.RunTimeEstimatorTests.InHostProgram(ChipTimesFollowTheMethod, method));
+            Assert.Contains("<StopTimeValue>1</StopTimeValue>", File.ReadAllText(Path.Combine(method, "ChipCube_1.xml")));
             Assert.Contains("<PostTimeValue>3</PostTimeValue>", File.ReadAllText(Path.Combine(method, "ChipCube_1.xml")));
         }
 
@@ -669,6 +643,7 @@ namespace Tests.P120
             using (var form = new Form())
             {
                 var pane = Show(form);
+                AppDomain.CurrentDomain.SetData("out", OnChipTab(pane, "caption", "stopTimeUserCtrl").Text + ";");
                 Run(pane, "NewAcquisitionMethod", null);
                 OnChipTab(pane, "value", "stopTimeUserCtrl").Text = "1";
                 ((ComboBox)OnChipTab(pane, "mode", "postTimeUserCtrl")).SelectedIndex = 1;
