@@ -668,6 +668,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                 // we cannot split selecteds because the methodID may be different
                 if (_splitMethodMap.Count > 1 && selected > 0)
                 {
+                    ultraGridScanSegments.ContextMenuStrip = new ContextMenuStrip(components);
                     foreach (KeyValuePair<string, int> kvp in _splitMethodMap)
                     {
                         if (kvp.Value != _currentMethodID)
@@ -677,6 +678,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                             ToolStripMenuItem menuItem = new ToolStripMenuItem(kvp.Key + " (MRMs = " + mrmCount.ToString() + ")");
                             menuItem.Name = kvp.Value.ToString();
                             menuItem.Click += new EventHandler(menuItem_MoveToSplitMethod_Click);
+                            ultraGridScanSegments.ContextMenuStrip.Items.Add(menuItem);
                         }
                     }
                 }

@@ -273,9 +273,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         public bool EnableFineCEOptimization
         {
             get { return bFineCEOpt; }
-            // The setter ignores the value passed in and always turns fine CE optimisation on, so
-            // it can never be turned off through this property.
-            set { bFineCEOpt = true; }
+            set { bFineCEOpt = value; }
         }
 
         // polarity mode for optimization

@@ -1504,6 +1504,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                                             maxCEList[i] = pCmpdInfo.CompInfo.collisionEnergy[i];
                                         }
                                         pResults.SetPhase2Results(maxIonList, maxCEList, maxAbund, numProdIons);
+                                        pResults.arrCERamp = new float[numProdIons, pOptRunData.arrCESteps.Length];
                                     }
                                     else
                                     {

@@ -1,15 +1,18 @@
 // Stand-in for the RC driver framework's configuration interface of an LC driver (outside code): the configuration business object, its XML,
-// options, licence key slots, auto-configuration and trace descriptions.
+// options, licence key slots, auto-configuration and trace descriptions; its "config" resources are the configuration's names (DisplayName,
+// SerialNumber, ModuleType, ModuleDisplayType) as string keys.
 using System.IO;
 using System.Xml.Serialization;
 using Agilent.DriverBase.DriverBaseBO;
 using Agilent.LCDrivers.LCBaseBO;
 using Agilent.RapidControl.ConfigInterfaces;
 using Agilent.RapidControl.DataInterfaces;
+using Agilent.RapidControl.KeyValueInterfaces;
+using Agilent.RapidControl.ResourceInterfaces;
 
 namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 {
-    public abstract class LCConfigIFBase<TConfigBO> : DriverIFBase, IRCConfigIFBase, IRCConfigIFAutoCFGBase, System.IDisposable
+    public abstract class LCConfigIFBase<TConfigBO> : DriverIFBase, IRCConfigIFBase, IRCConfigIFAutoCFGBase, IRCResourcesProvider, IRCResources, System.IDisposable
         where TConfigBO : class, IGenericLCConfigBO
     {
         private TConfigBO m_configBO;
@@ -44,6 +47,27 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
         public void GetConfigSettings(out string configSettings)
         {
             configSettings = ConfigBO.Serialize();
+        }
+
+        public void GetResourceInterface(string resourceID, out IRCResources resources)
+        {
+            resources = resourceID == "config" ? this : null;
+        }
+
+        public IRCResourceResult GetResourceProperty(string propertyID, out IRCKeyValue value)
+        {
+            var property = typeof(ConfigBaseType).GetProperty(propertyID);
+            value = property != null && property.PropertyType == typeof(string) ? new RCKeyValueString(propertyID, (string)property.GetValue(ConfigBO.Config, null)) : null;
+            return new RCResourceResult(value != null, value != null ? string.Empty : "No key " + propertyID);
+        }
+
+        public IRCResourceResult SetResourceProperty(IRCKeyValue value)
+        {
+            var property = typeof(ConfigBaseType).GetProperty(value.ID);
+            bool set = property != null && property.CanWrite && value is IRCKeyValueString;
+            if (set)
+                property.SetValue(ConfigBO.Config, ((IRCKeyValueString)value).Value, null);
+            return new RCResourceResult(set, set ? string.Empty : "Not a key of this container: " + value.ID);
         }
 
         /// <summary>The settings of a new configuration of the module type.</summary>

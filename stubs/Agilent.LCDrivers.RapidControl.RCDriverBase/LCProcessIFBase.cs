@@ -1,6 +1,7 @@
 // Stand-in for the RC driver framework's process interface of an LC driver (outside code): holds the configuration and the method under a data
 // lock, gives the default method and takes the host's method settings; the method's run time is its stop time. It formats the method as report
-// XML (as the key-value drivers do), each property named and valued by the driver's method business object.
+// XML (as the key-value drivers do), each property named and valued by the driver's method business object. A method whose values lie outside
+// their limits is not consistent (the driver's messages say which) and resolves to the default method.
 using System.Collections;
 using System.Threading;
 using System.Xml.Linq;
@@ -10,7 +11,8 @@ using Agilent.RapidControl.ProcessInterfaces;
 
 namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 {
-    public abstract class LCProcessIFBase<TConfigBO, TMethodBO> : DriverIFBase, IRCProcessIFMethod, IRCProcessDeviceGroupRuntime, IRCProcessIFFormatMethodSettingsXML
+    public abstract class LCProcessIFBase<TConfigBO, TMethodBO> : DriverIFBase, IRCProcessIFMethod, IRCProcessDeviceGroupRuntime, IRCProcessIFFormatMethodSettingsXML,
+        IRCProcessIFMethodResolution
         where TConfigBO : class, IGenericLCConfigBO
         where TMethodBO : class, IGenericLCMethodBO
     {
@@ -75,6 +77,25 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             {
                 m_dataLock.ExitWriteLock();
             }
+        }
+
+        public EConsistentMethod IsConsistentMethod(string methodSettings, out string inconsistencies)
+        {
+            TMethodBO method;
+            using (new Agilent.DriverBase.DriverLibrary.LockedReadAccess(m_dataLock))
+                method = (TMethodBO)((IMethodBOService)BOService).Create(ConfigBO.Config);
+            method.Deserialize(methodSettings);
+            // A loop, not a lambda: in this generic class one crashed Mono in a later AppDomain once the one that ran it was unloaded.
+            var messages = new System.Collections.Generic.List<string>();
+            foreach (var error in method.CheckPlausibility(null))
+                messages.Add(error.Message);
+            inconsistencies = string.Join(System.Environment.NewLine, messages.ToArray());
+            return inconsistencies.Length == 0 ? EConsistentMethod.Consistent : EConsistentMethod.INCONSISTENT;
+        }
+
+        public void AutomaticallyResolveMethod(string methodSettings, out string resolvedSettings)
+        {
+            GetDefaultMethodSettings(out resolvedSettings);
         }
 
         /// <summary>The method's stop time in seconds; 0 when it sets none (no limit).</summary>

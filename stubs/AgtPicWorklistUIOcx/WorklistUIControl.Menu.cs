@@ -102,7 +102,8 @@ namespace AgtPicWorklistUIOcx
                 info.InjectionVolume = -1.0;
             }
             dynamic dialog = CreateRegistered(AddMultipleSamplesClsid);
-            dialog.Init(AddMultipleSamplesMenu.TrimEnd('.'), false, info, false, string.Empty);
+            // The method type of the editor's samples: they name none, which their data manager reads as acquisition only.
+            dialog.Init(AddMultipleSamplesMenu.TrimEnd('.'), false, info, false, "Acquisition Only");
             int ok;
             dialog.ShowAddMultipleSamplesDialog(out ok);
             if (ok == 0)
@@ -113,9 +114,10 @@ namespace AgtPicWorklistUIOcx
             for (int i = 0; i < (int)info.NumberofSamples; i++)
             {
                 string name = info.SampleNamePrefix + (info.SampleAppendCounter ? Counter(info.SampleNameStartValue + i * info.SampleNameStep, info.SampleNameNoofDigits) : string.Empty);
-                string dataFile = info.DataFilePrefix + (info.DataFileAppendCounter ? Counter(info.DataFileStartValue + i * info.DataFileStep, info.DataFileNoOfDigits) : string.Empty) + ".d";
                 for (int r = 0; r < replicates; r++)
                 {
+                    // Each row added (each replicate) writes a data file of its own.
+                    string dataFile = info.DataFilePrefix + (info.DataFileAppendCounter ? Counter(info.DataFileStartValue + (i * replicates + r) * info.DataFileStep, info.DataFileNoOfDigits) : string.Empty) + ".d";
                     DataRow row = Samples.NewRow();
                     Set(row, "SampleName", name);
                     Set(row, "SamplePosition", prefix + dialog.GetSamplePositon(i));

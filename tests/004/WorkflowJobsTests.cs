@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using System.Xml;
 using Agilent.MassSpectrometry.Workflow.Utility;
+using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
 namespace Tests.P004
@@ -93,6 +96,37 @@ namespace Tests.P004
                 control.LoadCalibrationFile();
                 var dataSet = (DataSet)TestUtil.Get(control, "dataSet");
                 Assert.Equal("M.m", dataSet.DMRMCalibrationCurveHistory.Rows[0]["methodName"]);
+            }
+        }
+
+        [Fact]
+        public void CalibrationCurveBrowser_DeleteKey_AsksAndDeletesTheSelectedCurve()
+        {
+            QqqMethodFiles.NewCustomerHome();
+            var ds = new DataSet();
+            int a = ds.AddpCalibrationCurve("A.m");
+            ds.DMRMCalibrationCurve.AddDMRMCalibrationCurveRow(a, "A", 2.0, 2.5, 0.5);
+            ds.DMRMCalibrationCurve.AddDMRMCalibrationCurveRow(ds.AddpCalibrationCurve("B.m"), "B", 6.0, 6.1, 0.1);
+            ds.SaveCalibrationFile();
+            string asked = null;
+            using (var control = new CalibrationCurveControl())
+            using (var yes = new Timer { Interval = 150 })
+            {
+                control.LoadCalibrationFile();
+                var grid = (UltraGrid)TestUtil.Get(control, "ultraGrid_CalibrationHistory");
+                grid.Rows[0].Selected = true;
+                yes.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                    if (box != null) { asked = (string)TestUtil.Get(box, "msgbox_text"); box.DialogResult = DialogResult.Yes; }
+                };
+                yes.Start();
+                TestUtil.Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+
+                var dataSet = (DataSet)TestUtil.Get(control, "dataSet");
+                Assert.Contains("A.m", asked);
+                Assert.Equal("B.m", grid.Rows.Single().Cells["methodName"].Value);
+                Assert.Empty(dataSet.DMRMCalibrationCurve.Select(DataSet.CalibrationIDFilter(a)));
             }
         }
 

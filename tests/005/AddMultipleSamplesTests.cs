@@ -52,21 +52,51 @@ namespace Tests.P005
             }
         }
 
+        [Fact]
+        public void WellsOfAPlateAndVialsOfATrayTakeThatPlatesOrTraysPrefix()
+        {
+            using (var p = Pane())
+            {
+                var samples = (ITallalorAddMultipleSamples)CreateRegistered(typeof(TallalorAddMultipleSamples));
+                samples.Init("Add Multiple Samples", false, (ITallalorVoyMultipleSamplesInfo)CreateRegistered(typeof(MultipleSamplesInfo)), false, "Acquisition Only");
+                var dialog = (Form)TestUtil.Get(samples, "m_addMultipleSamples");
+                try
+                {
+                    dialog.Show();
+                    var trays = ((Infragistics.Win.UltraWinTree.UltraTree)TestUtil.Get(dialog, "trayPlateTree")).Nodes["SelectTray"].Nodes;
+                    var plate = (TITERPLATEOcx.TiterPlateControl)((TITERPLATEOcx.AxHost)TestUtil.Get(dialog, "axTiterPlateControl1")).GetOcx();
+                    // The whole catalogue (the box unticked): two wells of the first plate of the well plate tray, then two vials of the second vial tray.
+                    Func<Infragistics.Win.UltraWinTree.UltraTreeNode, IEnumerable<string>> positions = node =>
+                    {
+                        node.Selected = true;
+                        plate.SelectWells(new Point(0, 0), new Point(0, 1), false);
+                        return Enumerable.Range(0, 2).Select(i => samples.GetPlateTrayPrefix() + samples.GetSamplePositon(i));
+                    };
+                    Assert.Equal(new[] { "P1-A1", "P1-B1" }, positions(trays[1].Nodes[0]));
+                    Assert.Equal(new[] { "B5", "B6" }, positions(trays[0].Nodes[1]));
+                }
+                finally { dialog.Dispose(); }
+            }
+        }
+
         /// <summary>The worklist pane, with the plates of the sample containers' configuration and the dialog registered as COM registers it.</summary>
         static WorklistPane Pane()
         {
             var p = new WorklistPane();
             TestUtil.WriteBoth(p.Home + "/Configuration\\System\\Core\\SampleContainerInfo.xml",
                 File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../052_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/Core/SampleContainerInfo.xml")));
+            // The device catalogs, where the dialog looks for a configured sampler.
+            foreach (string catalog in new[] { "AllRCDeviceModuleTypes.xml", "AllSCICDeviceTypes.xml" })
+                TestUtil.WriteBoth(p.Home + "/Configuration\\System\\" + catalog, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../062_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System", catalog)));
             Register(typeof(TallalorAddMultipleSamples));
             Register(typeof(MultipleSamplesInfo));
-            Directory.CreateDirectory(Path.Combine(p.Home, "methods"));
+            TestUtil.Write(Path.Combine(p.Home, "methods/default.m/info.xml"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../120_AgilentMassSpectrometryLCMSAcqui/config/CustomerHome/methods/default.m/info.xml")));
             Directory.CreateDirectory(Path.Combine(p.Home, "data"));
             return p;
         }
 
         [Fact]
-        public void OkAddsTheChosenSamplesToTheWorklistThroughThePanesMenu()
+        public void OkAddsEachReplicateOfTheChosenSamplesWithTheChosenMethodAndADataFileOfItsOwn()
         {
             using (var p = Pane())
             using (var timer = new Timer { Interval = 100 })
@@ -81,6 +111,7 @@ namespace Tests.P005
                             var plate = (TITERPLATEOcx.TiterPlateControl)((TITERPLATEOcx.AxHost)TestUtil.Get(f, "axTiterPlateControl1")).GetOcx();
                             plate.SelectWells(new Point(0, 0), new Point(1, 0), false);
                             ((TextBox)TestUtil.Get(f, "txtSampleName")).Text = "Std";
+                            ((TextBox)TestUtil.Get(f, "txtNumberofReplicates")).Text = "2";
                             ((TextBox)TestUtil.Get(f, "txtDataFilePath")).Text = p.Home;
                             f.BeginInvoke(new Action(((Button)TestUtil.Get(f, "btnOk")).PerformClick));
                         }
@@ -91,9 +122,10 @@ namespace Tests.P005
                 timer.Start();
                 p.Command("WKLP.AddMultipleSamples");
                 var rows = p.Editor.Samples.Rows.Cast<DataRow>().Skip(1).ToList();
-                Assert.Equal(new[] { "Std001", "Std002" }, rows.Select(r => r["SampleName"]));
+                Assert.Equal(new[] { "Std001", "Std001", "Std002", "Std002" }, rows.Select(r => r["SampleName"]));
                 Assert.Equal(2, rows.Select(r => (string)r["SamplePosition"]).Distinct().Count());
-                Assert.Equal(new[] { "001.d", "002.d" }.Select(d => Path.Combine(p.Home, d)), rows.Select(r => r["Data File"]));
+                Assert.All(rows, r => Assert.Equal("default.m", Path.GetFileName((string)r["Method"])));
+                Assert.Equal(new[] { "001.d", "002.d", "003.d", "004.d" }.Select(d => Path.Combine(p.Home, d)), rows.Select(r => r["Data File"]));
             }
         }
 

@@ -65,10 +65,10 @@ namespace Tests.P052
             var groups = new SampleContainerInfoMgr().GetCurrentContainerGroup().OrderBy(g => g.ContainerGroupNumber.Value).ToArray();
             Assert.Equal(new[] { "Tray1", "VialTray1" }, groups.Select(g => g.ContainerGroupNumber.Value));
             // The plate tray holds its plate and the fixed 10-vial unit; the vial tray takes name and size from the catalogue.
-            Assert.Equal(new[] { "WellPlate96", "10 Vial Fixed Unit" }, groups[0].SampleContainers.Select(c => c.ContainerName.Value));
+            Assert.Equal(new[] { "WellPlate96", "10 x 2 mL Fixed Unit" }, groups[0].SampleContainers.Select(c => c.ContainerName.Value));
             Assert.Equal("P1", groups[0].SampleContainers[0].Location.Value);
             var vials = groups[1].SampleContainers.Single();
-            Assert.Equal(new[] { "VialTray2", "54 Vial Tray", "6", "9" }, new[] { vials.Location.Value, vials.ContainerName.Value, vials.Rows.Value, vials.Columns.Value });
+            Assert.Equal(new[] { "Tray B (T2)", "54 Vial Tray", "6", "9" }, new[] { vials.Location.Value, vials.ContainerName.Value, vials.Rows.Value, vials.Columns.Value });
         }
 
         [Fact]

@@ -69,6 +69,7 @@ namespace Tests.P055
             }
             new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
             Assert.True(events.Last().Contains("Completed"), events.Last());
+            Assert.Contains(events, e => e.Contains(">Optimization completed for 50 percent of compounds for method : " + home + "methods/Template.m<"));
             // The group's method, made from the template with the best transitions, is now the sample's method (the stand-in's
             // product-ion scan shows its one peak at the scan's low end, so the compound's transition is the no-result one, 999 > 998).
             string method = home + "out/S1/OptMethods/S1 - G1.m";

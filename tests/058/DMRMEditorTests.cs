@@ -180,6 +180,35 @@ namespace Tests.P058
         }
 
         [Fact]
+        public void SplitMethod_TheRowMenuMovesTheSelectedRowToAnotherSplitMethod()
+        {
+            NewHome();
+            using (Form editor = NewEditor())
+            {
+                Option(editor, "IsSplitMethod", true);
+                Option(editor, "SplitType", "splitType_EquallyTo");
+                Option(editor, "NumberofNewMethods", 2);
+                Call(editor, "PopulateTable", QqqMethodFiles.NewMethodFolder(ThreeCompounds));
+                editor.Show();
+                var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)TestUtil.Get(editor, "ultraGridScanSegments");
+                grid.Refresh();
+                Assert.Equal(new[] { "A", "C" }, grid.Rows.Select(r => r.Cells["CompoundName"].Text));
+
+                // The user selects A and right-clicks it: the menu offers the other split method, with its MRMs.
+                grid.Rows[0].Selected = true;
+                int rowHeight = grid.Font.Height + 6;
+                TestUtil.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 30, rowHeight * 3 / 2, 0));
+                ToolStripItem move = grid.ContextMenuStrip.Items.Cast<ToolStripItem>().Single();
+                Assert.Equal("Split Method 2 (MRMs = 1)", move.Text);
+                move.PerformClick();
+
+                Assert.Equal(2, Data(editor).DynamicMRMMethod.Rows.Cast<EditorData.DynamicMRMMethodRow>().Single(r => r.CompoundName == "A").MethodID);
+                Assert.Equal("1", (string)Data(editor).DynamicMRMStatistics.Rows[0]["Value"]);
+                editor.Close();
+            }
+        }
+
+        [Fact]
         public void AddCompounds_MergesAnotherMethod_WithoutRepeats()
         {
             NewHome();

@@ -71,6 +71,24 @@ namespace Tests.P063
             new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
         }
 
+        /// <summary>Runs the compounds online on the QQQ stand-in (fragmentor 100 to 150, CE 0 to 40), with fine CE optimization on or off.</summary>
+        static List<OptimatorStatus> RunOnline(Optimizer optimizer, string home, bool fineCE, out IOptRunData data, string compounds)
+        {
+            optimizer.Init(OPTIMIZER_APPMODE.NONE);
+            data = optimizer.GetOptimatorRunDataObject();
+            data.ProjectName = "Caffeine run";
+            data.OptimatorDataPath = home + "out";
+            data.PolarityMode = IonPolarity.Positive;
+            data.SetAdductIons(new float[] { 1.007f }, new float[] { -1.007f });
+            data.SetChargeStates(new float[] { 1 });
+            data.SetFragmentorRange(100, 150, 10, 0, 0, 0, true);
+            data.SetCollisionEnergyRange(0, 40, 10, 0, 0, 0, true);
+            data.EnableFineCEOptimization = fineCE;
+            data.SetCompoundsInfo("<Compounds>" + compounds + "</Compounds>", OptimizerHomes.Methods(home));
+            using (OptimizerHomes.SpreadsheetProgram())
+                return Run(optimizer, false, null, 90);
+        }
+
         [Fact]
         public void OptimizeOnlineAcquiresEachPhaseOnTheQQQAndFindsTheBestFragmentorAndCollisionEnergy()
         {
@@ -79,22 +97,10 @@ namespace Tests.P063
             var optimizer = new Optimizer();
             try
             {
-                optimizer.Init(OPTIMIZER_APPMODE.NONE);
-                IOptRunData data = optimizer.GetOptimatorRunDataObject();
-                data.ProjectName = "Caffeine run";
-                data.OptimatorDataPath = home + "out";
-                data.PolarityMode = IonPolarity.Positive;
-                data.SetAdductIons(new float[] { 1.007f }, new float[] { -1.007f });
-                data.SetChargeStates(new float[] { 1 });
-                data.SetFragmentorRange(100, 150, 10, 0, 0, 0, true);
-                data.SetCollisionEnergyRange(0, 40, 10, 0, 0, 0, true);
-                data.EnableFineCEOptimization = true;
                 // Caffeine's precursor and product ion are known: phase 1 sweeps the fragmentor, phase 3 the collision energy.
-                data.SetCompoundsInfo("<Compounds>" + OptimizerHomes.Compound("C1", "Caffeine", "C8H10N4O2", "194.08", "195.1")
-                    .Replace("<ProductIon />", "<ProductIon>138.1</ProductIon>") + "</Compounds>", OptimizerHomes.Methods(home));
-                List<OptimatorStatus> events;
-                using (OptimizerHomes.SpreadsheetProgram())
-                    events = Run(optimizer, false, null, 90);
+                IOptRunData data;
+                List<OptimatorStatus> events = RunOnline(optimizer, home, true, out data, OptimizerHomes.Compound("C1", "Caffeine", "C8H10N4O2", "194.08", "195.1")
+                    .Replace("<ProductIon />", "<ProductIon>138.1</ProductIon>"));
                 // The report, the last step, is handed to the spreadsheet program (its stand-in) before DONE.
                 Assert.Equal(new[] { OPTIMATOR_STATUS_TYPE.BEGIN, OPTIMATOR_STATUS_TYPE.NEW_COMPOUND_BEGIN, OPTIMATOR_STATUS_TYPE.PROGRESS_UPDATE,
                     OPTIMATOR_STATUS_TYPE.PROGRESS_UPDATE, OPTIMATOR_STATUS_TYPE.PROGRESS_UPDATE, OPTIMATOR_STATUS_TYPE.RESULTS_READY,
@@ -109,6 +115,35 @@ namespace Tests.P063
                 result.LoadXml(xml);
                 Assert.Equal(new[] { "195.1", "120", "138.1", "20", "1000000" }, new[] { "PrecursorIon", "Fragmentor", "ProductIon", "CollisionEnergy", "Abundance" }
                     .Select(n => result.SelectSingleNode("//Compound/" + n).InnerText).ToArray());
+            }
+            finally
+            {
+                new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
+            }
+        }
+
+        [Fact]
+        public void OptimizeOnlineWithKnownProductIonsAndFineCEOffKeepsTheirEnergiesForEachCompound()
+        {
+            string home = OptimizerHomes.Create();
+            OptimizerHomes.AddQQQ(home);
+            var optimizer = new Optimizer();
+            try
+            {
+                IOptRunData data;
+                List<OptimatorStatus> events = RunOnline(optimizer, home, false, out data,
+                    OptimizerHomes.Compound("C1", "Caffeine", "C8H10N4O2", "194.08", "195.1").Replace("<ProductIon /><CollisionEnergy />", "<ProductIon>138.1</ProductIon><CollisionEnergy>25</CollisionEnergy>")
+                    + OptimizerHomes.Compound("C2", "Theophylline", "C7H8N4O2", "180.06", "181.1").Replace("<ProductIon /><CollisionEnergy />", "<ProductIon>124.1</ProductIon><CollisionEnergy>15</CollisionEnergy>"));
+                Assert.Equal(OPTIMATOR_STATUS_TYPE.DONE, events.Last().StatusType);
+                Assert.Equal(2, events.Count(e => e.StatusType == OPTIMATOR_STATUS_TYPE.RESULTS_READY));
+                Assert.True(File.Exists(data.ReportLocation + "/MHOptimizer_Report.xml"));
+                string xml;
+                float[,] precursorRamps, productRamps;
+                data.GetResults("M1", "C2|181.1", out xml, out precursorRamps, out productRamps);
+                var result = new XmlDocument();
+                result.LoadXml(xml);
+                Assert.Equal("181.1 120 124.1 15", string.Join(" ", new[] { "PrecursorIon", "Fragmentor", "ProductIon", "CollisionEnergy" }
+                    .Select(n => result.SelectSingleNode("//Compound/" + n).InnerText)));
             }
             finally
             {

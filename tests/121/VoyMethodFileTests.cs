@@ -225,5 +225,36 @@ namespace Tests.P121
             Assert.Contains("Flow", (string)sets[0].Method);
             Assert.True(string.IsNullOrEmpty(sets[0].Pretreatment as string));
         }
+
+        [Fact]
+        public void LoadsAChipCubesMethodAndTellsOneOutsideItsLimits()
+        {
+            // The chip cube's driver, as the catalogue names it (the offline method editor loads through this loader), set to its configuration.
+            var config = new Agilent.LCDrivers.RapidControl.ChipCube.ConfigIF();
+            var chip = new Agilent.LCDrivers.RapidControl.ChipCube.ProcessIF();
+            string xml, chipMethod, method = Method(null), said;
+            config.GetConfigSettings(out xml);
+            chip.SetConfigSettings(xml);
+            chip.GetDefaultMethodSettings(out chipMethod);
+            File.WriteAllText(Path.Combine(method, "ChipCube_1.xml"), chipMethod.Replace("<StopTimeValue>10<", "<StopTimeValue>7<"), System.Text.Encoding.Unicode);
+            IRCConfigOptions options;
+            config.GetConfigOptions(out options);
+            var devices = new IDeviceObj[] { new DeviceObj { sResourceName = "ChipCube_1", IsRCDevice = true, ProcessIF = chip, ConfigOption = options, OrderNumber = 1 } };
+            var loader = new VoyMethodFile();
+            loader.Init();
+            bool missing, inconsistent;
+            IMethodSet[] sets;
+            IDravoVia info;
+            loader.GetMethodFromFile(method, devices, false, out missing, out inconsistent, out sets, out info);
+            Assert.Contains("<StopTimeValue>7<", (string)sets[0].Method);
+
+            // A flush volume past its limit: the driver's message, and the driver's default method in its place.
+            string wide = chipMethod.Replace("<SampleFlushVolume>0<", "<SampleFlushVolume>999999<");
+            EConsistentMethod code;
+            loader.TestMethod(chip, "ChipCube_1", ref wide, out said, out code, true);
+            Assert.Equal(EConsistentMethod.INCONSISTENT, code);
+            Assert.Contains("Sample flush volume: 999999 is outside the limits 0 to 100000", said);
+            Assert.Equal(chipMethod, wide);
+        }
     }
 }

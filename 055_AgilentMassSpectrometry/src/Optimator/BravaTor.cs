@@ -3462,16 +3462,12 @@ namespace Agilent.MassSpectrometry.Optimator
                             if (this.m_mapMethodIdVsMethodRowIndex.ContainsKey(args.pStatus.ActiveMethodID))
                             {
                                 strMessage = string.Format(Properties.Resource.MSG_COMP_OPTZN_COMPLETED_PERCENT_USING_METHOD,
-                                                        args.pStatus.ActiveCompoundName.Trim(),
-                                                        m_currentProjectInfo.ProjectName,
-                                                        m_currentProjectInfo.Methods.Rows[m_mapMethodIdVsMethodRowIndex[args.pStatus.ActiveMethodID]][Shared.Variables.COL_METHOD_NAME].ToString(),
-                                                        args.pStatus.CompoundProgressPercent);
+                                                        args.pStatus.CompoundProgressPercent,
+                                                        m_currentProjectInfo.Methods.Rows[m_mapMethodIdVsMethodRowIndex[args.pStatus.ActiveMethodID]][Shared.Variables.COL_METHOD_NAME].ToString());
                             }
                             else
                             {
                                 strMessage = string.Format(Properties.Resource.MSG_COMP_OPTZN_COMPLETED_PERCENT,
-                                                        args.pStatus.ActiveCompoundName.Trim(),
-                                                        m_currentProjectInfo.ProjectName,
                                                         args.pStatus.CompoundProgressPercent);
                             }
                             RaiseEvent("StatusChanged", strMessage, null);

@@ -1,5 +1,6 @@
 // Stand-in for the LC driver framework's configuration capability base (outside code): builds the
-// default configuration of the module type, then user configurations that start from it.
+// default configuration of the module type (displayed as that type unless its default says otherwise), then user
+// configurations that start from it.
 using System;
 
 namespace Agilent.DriverBase.DriverBaseBO
@@ -39,6 +40,8 @@ namespace Agilent.DriverBase.DriverBaseBO
                 m_default = CreateConfig(true, deviceCapability, null);
                 if (m_boAccess != null)
                     m_boAccess.LoadConfigDefault(m_default);
+                if (string.IsNullOrEmpty(m_default.ModuleDisplayType))
+                    m_default.ModuleDisplayType = m_moduleType;
             }
             var config = CreateConfig(false, deviceCapability, m_default);
             config.CopyFrom(m_default);

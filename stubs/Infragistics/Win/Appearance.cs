@@ -13,7 +13,10 @@ namespace Infragistics.Win
         public ImageBackgroundStretchMargins ImageBackgroundStretchMargins { get; set; }
 
         public Color ForeColor { get; set; }
-        public Color BackColor { get; set; }
+        Color backColor;
+        /// <summary>Told when the back colour changes (a grid row's redraws its grid).</summary>
+        internal System.Action Changed;
+        public Color BackColor { get { return backColor; } set { backColor = value; Changed?.Invoke(); } }
         public Color BackColor2 { get; set; }
         public Color BackColorDisabled { get; set; }
         public Color BackColorDisabled2 { get; set; }

@@ -56,9 +56,12 @@ namespace Infragistics.Win.UltraWinEditors
                 return;
             m_raisedText = Text;
             base.OnTextChanged(e);
+            // text typed in an editable box that is no chosen item's is its new Value
+            if (base.DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDown && (SelectedIndex < 0 || GetItemText(SelectedItem) != Text))
+                ValueChanged?.Invoke(this, e);
         }
 
-        /// <summary>Raised when another item is chosen (its Value changed).</summary>
+        /// <summary>Raised when another item is chosen or other text is typed (its Value changed).</summary>
         public event System.EventHandler ValueChanged;
 
         public bool AutoComplete { get; set; }

@@ -2,7 +2,7 @@
 // keeps one row a list item in step with the list (a list of plain values: one column "Value"), shows the band's visible
 // columns with a header (unless the band hides them) and row selectors (unless turned off), acts on a click as the cell's
 // click action says (selects the row or the cell, toggles a check box or edits the cell in a text box or a drop-down of its
-// value list), raises the selection, activation and double-click events and deletes the selected rows; it hands the header
+// value list), raises the selection, activation and double-click events and deletes the selected rows (also on Delete); it hands the header
 // and cell elements it draws to a creation filter (check boxes), merges cells by the columns' evaluators and shows a row's
 // tool tip text over the row.
 using System;
@@ -22,6 +22,8 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>The list the grid is bound to.</summary>
         internal IList BoundList { get { return list; } }
         UltraGridRow activeRow;
+        /// <summary>The rows of the bound list's items as the last binding made them, those filtered out too.</summary>
+        List<UltraGridRow> made = new List<UltraGridRow>();
 
         public UltraGrid()
         {
@@ -328,8 +330,11 @@ namespace Infragistics.Win.UltraWinGrid
                 Rows.Band.Columns[property.Name].Property = property;
                 Rows.Band.Columns[property.Name].DataType = property.PropertyType;
             }
+            // an item keeps its row (its appearance and tool tip), also through a filter that left it out
+            var old = made.Union(Rows.Items).ToList();
+            made = list.Cast<object>().Select(o => { var r = old.FirstOrDefault(m => m.ListObject == o); old.Remove(r); return r ?? new UltraGridRow(this, o); }).ToList();
             Rows.Items.Clear();
-            var rows = list.Cast<object>().Select(o => new UltraGridRow(this, o)).Where(Rows.Band.ColumnFilters.Passes).ToList();
+            var rows = made.Where(Rows.Band.ColumnFilters.Passes).ToList();
             Rows.Items.AddRange(rows);
             Sort();
             rows.ForEach(OnInitializeRow);
@@ -370,12 +375,12 @@ namespace Infragistics.Win.UltraWinGrid
             DataBind();
         }
 
-        /// <summary>Removes the selected rows' items from the bound list.</summary>
+        /// <summary>Removes the selected rows' items from the bound list (asking first unless BeforeRowsDeleted turns the prompt off).</summary>
         public void DeleteSelectedRows(bool displayPrompt)
         {
             var before = new BeforeRowsDeletedEventArgs(Selected.Rows.ToArray(), displayPrompt);
             BeforeRowsDeleted?.Invoke(this, before);
-            if (before.Cancel)
+            if (before.Cancel || before.DisplayPromptMsg && MessageBox.Show(this, string.Format("You have selected {0} row(s) for deletion.\nChoose Yes to delete the row(s) or No to exit.", before.Rows.Length), "Delete Rows", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
                 return;
             foreach (UltraGridRow row in Selected.Rows.ToArray())
                 list.Remove(row.ListObject);
@@ -563,12 +568,13 @@ namespace Infragistics.Win.UltraWinGrid
                 var header = new HeaderUIElement(null, column.Header, Rows) { Rect = new Rectangle(x, 0, column.Width, HeaderHeight) };
                 column.Header.UIElement = header;
                 Create(header);
+                header.ChildElements.Add(new UIElement(header) { Rect = header.Rect }); // its caption's text
                 for (int first = 0, last; first < Rows.Count; first = last + 1)
                 {
                     for (last = first; last + 1 < Rows.Count && column.MergedCellEvaluator != null
                         && column.MergedCellEvaluator.ShouldCellsBeMerged(Rows[last], Rows[last + 1], column); last++) { }
                     UltraGridCell cell = Rows[first].Cells[column.Key];
-                    UIElement element = last > first ? (UIElement)new MergedCellUIElement(null, cell) : new CellUIElement(null, cell);
+                    UIElement element = last > first ? (UIElement)new MergedCellUIElement(DisplayLayout.UIElement, cell) : new CellUIElement(DisplayLayout.UIElement, cell);
                     element.Rect = new Rectangle(x, HeaderHeight + first * RowHeight, column.Width, (last - first + 1) * RowHeight);
                     Create(element);
                 }
@@ -649,6 +655,15 @@ namespace Infragistics.Win.UltraWinGrid
                     row.Selected = !row.Selected;
             }
             ActiveRow = row;
+        }
+
+        /// <summary>Delete (unless a KeyDown handler took it) deletes the selected rows where the band's, else the layout's, override and the list allow it.</summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            DefaultableBoolean allow = Rows.Band == null || Rows.Band.Override.AllowDelete == DefaultableBoolean.Default ? DisplayLayout.Override.AllowDelete : Rows.Band.Override.AllowDelete;
+            if (e.KeyCode == Keys.Delete && !e.Handled && allow != DefaultableBoolean.False && Selected.Rows.Count > 0 && ((list as IBindingList)?.AllowRemove ?? !list.IsFixedSize))
+                DeleteSelectedRows(true);
         }
 
         protected override void OnMouseDoubleClick(MouseEventArgs e)

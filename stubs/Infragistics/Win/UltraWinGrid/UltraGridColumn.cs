@@ -26,7 +26,9 @@ namespace Infragistics.Win.UltraWinGrid
         public int Width { get; set; }
         public RowLayoutColumnInfo RowLayoutColumnInfo { get; } = new RowLayoutColumnInfo();
         public DefaultableBoolean CellMultiLine { get; set; }
-        public bool Hidden { get; set; }
+        bool hidden;
+        /// <summary>Whether the column is left out of the grid's view (a change redraws its grid).</summary>
+        public bool Hidden { get { return hidden; } set { hidden = value; Band?.Grid?.UpdateView(); } }
         public DefaultableBoolean AllowRowFiltering { get; set; }
         public Type DataType { get; set; }
         public SortIndicator SortIndicator { get; set; }

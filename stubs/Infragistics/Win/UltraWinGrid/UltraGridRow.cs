@@ -11,6 +11,7 @@ namespace Infragistics.Win.UltraWinGrid
             this.grid = grid;
             ListObject = listObject;
             Cells = new CellsCollection(this);
+            Appearance.Changed = grid.UpdateView;
         }
 
         public object ListObject { get; private set; }
