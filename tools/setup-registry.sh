@@ -160,6 +160,8 @@ link() { [ -d "$1/$2" ] && [ ! -L "$1/$2" ] && { cp -a -n "$1/$2/." "$1/$3/"; rm
 mkdir -p "$RUN/CustomerHome/appstore"; link "$RUN/CustomerHome" AppStore appstore
 # The customer's temporary folder: 004's and 058's jobs log to <CustomerHome>temp\mstools.log, 095, 026, 027 and 079 use <CustomerHome>Temp.
 mkdir -p "$RUN/CustomerHome/temp"; link "$RUN/CustomerHome" Temp temp
+# The data folder: 005 names it <CustomerHome>data, the others Data.
+link "$RUN/CustomerHome" data Data
 link "$RUN/InstallHome/schemas" Default default
 for C in "$RUN"/CustomerHome/Configuration/study_creators/*/; do for L in "$C"[Ee][Nn][Uu]; do [ -d "$L" ] && ! [ -L "$L" ] && link "${C%/}" IVL "$(basename "$L")"; done; done
 link "$RUN/InstallHome/ReportTemplates/acquisitionmethod/xml" IVL ENU

@@ -10,9 +10,10 @@ namespace Agilent.DataStoreServer
     static class Program
     {
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
-            Application.Run(new FrmStoreHost());
+            // ShowInTaskbar as Load sets it: under Mono, Load's change re-creates the handle and leaves the first window shown.
+            Application.Run(new FrmStoreHost { ShowInTaskbar = Array.Exists(args, a => a.TrimStart('/').Equals("ShowWindow", StringComparison.OrdinalIgnoreCase)) });
         }
     }
 }
