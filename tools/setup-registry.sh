@@ -78,8 +78,10 @@ ship 038 ChemicalDataDictionary "$RUN/CustomerHome/" -n
 # The code joins these folders with backslashes, which Mono takes as one literal name when writing: those names link to the real folders.
 for KIND in preset custom; do mkdir -p "$RUN/CustomerHome/ChemicalDataDictionary/$KIND/B.06.00"; L="$RUN/CustomerHome/ChemicalDataDictionary\\$KIND\\B.06.00"; [ -e "$L" ] || ln -s "$RUN/CustomerHome/ChemicalDataDictionary/$KIND/B.06.00" "$L"; done
 
-# Part 068: the optimizer database's table schemas, read from <CustomerHome>Databases/Optimizer (replaced: they follow the build).
-ship 068 Databases/Optimizer/. "$RUN/CustomerHome/Databases/Optimizer/"
+# Part 068: the optimizer database's table schemas, read from <CustomerHome>Databases/Optimizer (replaced: they follow the build), and its
+# empty tables, which make that folder the default database (kept if present).
+ship 068 Databases/Optimizer/. "$RUN/CustomerHome/Databases/Optimizer/" -n
+for f in "$ROOT"/068_*/config/Databases/Optimizer/*.xsd; do ship 068 "Databases/Optimizer/$(basename "$f")" "$RUN/CustomerHome/Databases/Optimizer/"; done
 
 # Part 049: the reprocessing utility's default worklist template, read from <CustomerHome>/Worklist Templates\DAReprocessing (real and backslash-named folders), kept if present.
 for D in "$RUN/CustomerHome/Worklist Templates/DAReprocessing" "$RUN/CustomerHome/Worklist Templates\\DAReprocessing"; do mkdir -p "$D"; cp -n "$ROOT"/049_*/config/DAReprocessing_default.wkt "$D/"; done
@@ -121,6 +123,12 @@ L="$RUN/CustomerHome/Configuration\\study_creators\\"; [ -e "$L" ] || ln -s "$RU
 # Part 063: the optimizer's run parameters, read from <CustomerHome>configuration\Optimizer (lower case, as the code names it), and its method and report templates, read from <Home>Schemas\QQQ\Optimizer (replaced: they follow the build).
 ship 063 Configuration/Optimizer/. "$RUN/CustomerHome/configuration/Optimizer/"
 ship 063 Schemas/QQQ/Optimizer/. "$RUN/InstallHome/Schemas/QQQ/Optimizer/"
+# Its report needs the spreadsheet program as installed for the user who runs it: the options key its add-ins are listed in (HKCU, which Mono
+# keeps in ~/.mono/registry; written below) and the add-ins it asks for by title in the user's add-in library, <ApplicationData>/Microsoft/AddIns
+# (empty files, which the add-in stand-in stubs/Microsoft.Office.Interop.Excel finds by name), kept if present.
+OFFICE_KEY="$(sed -n 's/.*Registry.CurrentUser.OpenSubKey(@"\([^"]*\)".*/\1/p' "$ROOT"/063_*/src/OptimizerReports.cs | head -1)"
+ADDINS="${XDG_CONFIG_HOME:-$HOME/.config}/Microsoft/AddIns"; mkdir -p "$ADDINS"
+sed -n 's/.*addIns\["\(.*\)"\].*/\1/p' "$ROOT"/063_*/src/OptimizerReports.cs | while read -r A; do ls "$ADDINS/$A".xla* >/dev/null 2>&1 || : > "$ADDINS/$A.xla"; done
 
 # Parts 107 and 014: the logical instrument's signal order and run priorities, read from <AcqHome>/Configuration/system/LI, kept if present.
 ship 107 Configuration/system/LI/DataSignalReOrder.xml "$RUN/InstallHome/Configuration/system/LI/" -n
@@ -166,7 +174,7 @@ link "$RUN/InstallHome/schemas" Default default
 for C in "$RUN"/CustomerHome/Configuration/study_creators/*/; do for L in "$C"[Ee][Nn][Uu]; do [ -d "$L" ] && ! [ -L "$L" ] && link "${C%/}" IVL "$(basename "$L")"; done; done
 link "$RUN/InstallHome/ReportTemplates/acquisitionmethod/xml" IVL ENU
 
-# One line a value: key path <TAB> value name <TAB> s (string) | d (dword) <TAB> data
+# One line a value: key path <TAB> value name <TAB> s (string) | d (dword) <TAB> data; or HKCU\<key path> alone: a key of the user's, made if missing.
 VALUES="$ACQ_KEY	Home	s	$RUN/InstallHome
 $ACQ_KEY	ComplianceOn	d	${COMPLIANCE_ON:-0}
 $ACQ_KEY	ComplianceSupported	d	${COMPLIANCE_SUPPORTED:-0}
@@ -183,7 +191,8 @@ SOFTWARE\\StudyWizardPages	Home	s	$ROOT/bin/
 SOFTWARE\\Classes\\CLSID\\{28496895-0486-4ed2-B58A-8FDE04D22DB5}\\InprocServer32	Class	s	Agilent.MassSpectrometry.LCMSAcquisition.TorroVo.TallalorAddMultipleSamples
 SOFTWARE\\Classes\\CLSID\\{28496895-0486-4ed2-B58A-8FDE04D22DB5}\\InprocServer32	CodeBase	s	$ROOT/bin/TorroVo.dll
 SOFTWARE\\Classes\\CLSID\\{671B8B4C-62BD-49fa-B2A9-D1B230D73760}\\InprocServer32	Class	s	Agilent.MassSpectrometry.LCMSAcquisition.TorroVo.MultipleSamplesInfo
-SOFTWARE\\Classes\\CLSID\\{671B8B4C-62BD-49fa-B2A9-D1B230D73760}\\InprocServer32	CodeBase	s	$ROOT/bin/TorroVo.dll"
+SOFTWARE\\Classes\\CLSID\\{671B8B4C-62BD-49fa-B2A9-D1B230D73760}\\InprocServer32	CodeBase	s	$ROOT/bin/TorroVo.dll
+HKCU\\$OFFICE_KEY"
 
 # Written and read back through Mono's own registry classes, so they land where Mono looks.
 TMP="$(mktemp -d)"; trap 'rm -rf "$TMP"' EXIT
@@ -192,6 +201,7 @@ using System; using Microsoft.Win32;
 class SetReg { static void Main() { string line;
   while ((line = Console.ReadLine()) != null) { if (line.Trim().Length == 0) continue;
     string[] f = line.Split('\t');
+    if (f[0].StartsWith("HKCU\\")) { Registry.CurrentUser.CreateSubKey(f[0].Substring(5)).Close(); Console.WriteLine(f[0]); continue; }
     using (RegistryKey k = Registry.LocalMachine.CreateSubKey(f[0]))
       if (f[2] == "d") k.SetValue(f[1], int.Parse(f[3]), RegistryValueKind.DWord); else k.SetValue(f[1], f[3]);
     using (RegistryKey k = Registry.LocalMachine.OpenSubKey(f[0]))

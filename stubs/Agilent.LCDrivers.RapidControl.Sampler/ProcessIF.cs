@@ -1,6 +1,6 @@
 // Stand-in for the LC autosampler driver's process interface (outside code): its configuration and method resources (see SamplerKeys);
 // a method is consistent when it names only the sampler's keys; a position ("P<plate>-<row letter><column>") must lie on its configured plates
-// and an injection volume within its limits (a bad one is refused without a text of its own, a malformed position with a FormatException).
+// and an injection volume within its limits (a bad one is refused with its limits' text, a malformed position with a FormatException).
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -29,8 +29,8 @@ namespace Agilent.LCDrivers.RapidControl.Sampler
 
         public bool ValidateInjectionVolume(string deviceId, double volume, string vial, out string errorString)
         {
-            errorString = string.Empty;
-            return CheckSampleValue("InjectionVolume", volume).Length == 0;
+            errorString = CheckSampleValue("InjectionVolume", volume);
+            return errorString.Length == 0;
         }
 
         /// <summary>An injection volume lies within the sampler's limits.</summary>

@@ -129,6 +129,61 @@ namespace Tests.P005
             }
         }
 
+        [Fact]
+        public void AnInjectionVolumeOutsideTheSamplersLimitsShowsTheSamplersTextAndKeepsTheDialog()
+        {
+            using (var p = Pane())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                // A sampler configured beside the MS: the catalog's autosampler, with its driver's default settings (0.1 to 100 µL).
+                TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
+                    "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><isRCDevice>false</isRCDevice></VoyModule>" +
+                    "<VoyModule><DevID>ALS_1</DevID><DevName>ALS</DevName><ConfigXML>&lt;Settings/&gt;</ConfigXML><isRCDevice>true</isRCDevice></VoyModule></VoyModuleList></instrDevice></InstrConfig>");
+                string error = null;
+                int oks = 0;
+                timer.Tick += (s, e) =>
+                {
+                    // The sampler's settings name no plates, which the dialog says as it opens: that message is closed first.
+                    var messages = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList();
+                    messages.ForEach(f => f.Close());
+                    if (messages.Count > 0)
+                        return;
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                        if (f.GetType().Name == "AddMultipleSamples" && oks < 2)
+                        {
+                            var volume = (Control)TestUtil.Get(f, "cboInjVol");
+                            if (oks++ == 0)
+                            {
+                                // Two wells of the catalogue's well plate tray.
+                                ((CheckBox)TestUtil.Get(f, "chkCurrentConfig")).Checked = false;
+                                ((Infragistics.Win.UltraWinTree.UltraTree)TestUtil.Get(f, "trayPlateTree")).Nodes["SelectTray"].Nodes[1].Nodes[0].Selected = true;
+                                ((TITERPLATEOcx.TiterPlateControl)((TITERPLATEOcx.AxHost)TestUtil.Get(f, "axTiterPlateControl1")).GetOcx()).SelectWells(new Point(0, 0), new Point(1, 0), false);
+                                ((TextBox)TestUtil.Get(f, "txtDataFilePath")).Text = p.Home;
+                                // "As Method" unchosen first, as typing over it does (Mono's combo box clears its text when its item is unchosen).
+                                ((ComboBox)volume).SelectedIndex = -1;
+                                volume.Text = "500";
+                            }
+                            else
+                            {
+                                // Still open after OK: the error the volume shows, then a volume within the limits.
+                                error = ((Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.SyvaTiaErrorProvider)TestUtil.Get(f, "m_errorProvider"))
+                                    .GetError(Agilent.MassSpectrometry.LCMSAcquisition.PelriBex.NotificationType.Icon, volume);
+                                volume.Text = "50";
+                            }
+                            f.BeginInvoke(new Action(((Button)TestUtil.Get(f, "btnOk")).PerformClick));
+                        }
+                        else if (f.GetType().Name == "AddMultipleSamples")
+                            // Still open after the second OK: closed so the test ends.
+                            f.Close();
+                };
+                timer.Start();
+                p.Command("WKLP.AddMultipleSamples");
+                Assert.Equal("The injection volume must lie between 0.1 and 100 µL.", error);
+                Assert.Equal(2, p.Editor.Samples.Rows.Count - 1);
+                Assert.Equal(50.0, ((ITallalorVoyMultipleSamplesInfo)TestUtil.Get(p.Editor, "multipleSamplesInfo")).InjectionVolume);
+            }
+        }
+
         static object CreateRegistered(Type type)
         {
             using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Classes\CLSID\" + type.GUID.ToString("B") + @"\InprocServer32"))

@@ -59,6 +59,26 @@ namespace Tests.P019
                             ((Button)form.Controls["btnOk"]).PerformClick();
                             return;
                         }
+                        if (action == "new")
+                        {
+                            // New, then a click on each of the new row's cells and the text typed into the box that opens there; OK saves.
+                            UltraGrid grid = Grid(form, "ugNonTaggedColumns");
+                            var before = grid.Rows.Cast<UltraGridRow>().ToList();
+                            ((Button)form.Controls["btnNew"]).PerformClick();
+                            UltraGridRow added = grid.Rows.Cast<UltraGridRow>().Single(r => !before.Contains(r));
+                            foreach (var typed in new[] { "ProductNumber:C18 column A", "Description:150 mm", "SerialNumber:123" })
+                            {
+                                grid.Refresh();
+                                System.Drawing.Rectangle place = added.Cells[typed.Split(':')[0]].GetUIElement().Rect;
+                                TestUtil.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, place.X + place.Width / 2 + grid.AutoScrollPosition.X, place.Y + place.Height / 2 + grid.AutoScrollPosition.Y, 0));
+                                TextBox box = grid.Controls.OfType<TextBox>().Single();
+                                box.Text = typed.Split(':')[1];
+                                TestUtil.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                                Application.DoEvents();
+                            }
+                            ((Button)form.Controls["btnOk"]).PerformClick();
+                            return;
+                        }
                         if (action == "hide")
                         {
                             // Show/Hide Columns: Hide All, then OK in the column chooser; only the columns it does not offer stay.
@@ -164,6 +184,19 @@ namespace Tests.P019
         {
             WithStore((config, console) => Assert.Equal(new[] { "DeviceID", "DeviceName", "DeviceSerialNumber", "Position", "SerialNumber", "IsDirty" },
                 console.ColumnSetup("hide")));
+        }
+
+        [Fact]
+        public void ANewColumnTypedIntoItsClickedCellsIsSavedOnOkAndListedAgain()
+        {
+            WithStore((config, console) =>
+            {
+                console.ColumnSetup("new");
+                var saved = XDocument.Parse(config.Client().GetData(DataStoreScope.Method, "ColumnSetupConfig")).Root.Elements("ColumnInfo")
+                    .Single(c => (string)c.Element("ProductNumber") == "C18 column A");
+                Assert.Equal("150 mm", (string)saved.Element("Description"));
+                Assert.Equal(new[] { "P-100/11/False", "P-200/22/False;C18 column A/123/False" }, console.ColumnSetup("list"));
+            });
         }
 
         [Fact]

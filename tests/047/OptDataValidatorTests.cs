@@ -75,6 +75,8 @@ namespace Tests.P047
         {
             string db = OptimizerDatabase.Create();
             Assert.True(validator.ValidateDatabaseName(db, out error));
+            // The default database as 068 ships it.
+            Assert.True(validator.ValidateDatabaseName(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../068_AgilentMassSpectrometryOptimator/config/Databases/Optimizer"), out error), error);
             Assert.False(validator.ValidateDatabaseName(qqq.Home, out error));
             Assert.Equal("Invalid database.", error);
             Assert.False(validator.ValidateDatabaseName(qqq.Home + "none", out error));

@@ -26,7 +26,7 @@ namespace Tests.P053
             Directory.CreateDirectory(db);
             var schemas = new DirectoryInfo(Root());
             foreach (string file in Directory.GetFiles(Path.Combine(schemas.GetDirectories("068_*")[0].FullName, "config/Databases/Optimizer")).Concat(Directory.GetFiles(tables)))
-                File.Copy(file, Path.Combine(db, Path.GetFileName(file)));
+                File.Copy(file, Path.Combine(db, Path.GetFileName(file)), true);
             // The browser's settings and column captions in the customer home's configuration, and the schema of the records handed
             // back from the install home (the same folder here), as the part ships them.
             foreach (string file in new[] { "OptCompoundBrowserConfig.xml", "OptMapping.csv" })

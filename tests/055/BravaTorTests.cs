@@ -28,6 +28,33 @@ namespace Tests.P055
             return executor;
         }
 
+        const string Caffeine = "<CompoundName>Caffeine</CompoundName><Formula>C8H10N4O2</Formula><NominalMass>194.08</NominalMass><VialNumber>P1-A1</VialNumber><StudyGroups>G1</StudyGroups>";
+        const string Theophylline = "<CompoundName>Theophylline</CompoundName><Formula>C7H8N4O2</Formula><NominalMass>180.06</NominalMass><VialNumber>P1-A2</VialNumber><StudyGroups>G2</StudyGroups>";
+
+        /// <summary>The study as the wizard's page (060) writes it: its parameters, the template method and the compounds (of groups
+        /// G1, G2...), and its worklist: one sample a group. Gives the study's file.</summary>
+        static string WriteStudy(string home, string db, params string[] compounds)
+        {
+            IAgtPicWklDataManager worklist = new AgtPicWklDataManagerClass();
+            worklist.Initialize();
+            worklist.CreateWorklist("");
+            for (int group = 1; group <= compounds.Length; group++)
+            {
+                SWkl_SampleInfo sample = worklist.GetSampleInfoDefaultValue();
+                sample.m_bstrSampleGroup = "G" + group;
+                worklist.AddSample(1, ref sample);
+            }
+            worklist.SaveWorklist(home + "study.wkl");
+            string input = home + "OptimizationInfo.xml";
+            File.WriteAllText(input, "<OptimizationInfo><OptParams><InputFrom>StudySystem</InputFrom><OptimizerDatabasePath>" + db + "</OptimizerDatabasePath>"
+                + "<ProjectName>S1</ProjectName><ProjectType>Study</ProjectType><StudyName>S1</StudyName><OptimizerDataOutputPath>" + home + "out</OptimizerDataOutputPath>"
+                + "<AcqMethod>" + home + "methods/Template.m</AcqMethod><PositiveAdducts>+H</PositiveAdducts><NegativeAdducts>-H</NegativeAdducts><MinimumScanMassPercent>10</MinimumScanMassPercent><CellAccelVoltage>7</CellAccelVoltage><ChargeState>1</ChargeState>"
+                + "<FragmentorFrom>80</FragmentorFrom><FragmentorTo>160</FragmentorTo><CEFrom>10</CEFrom><CETo>30</CETo><SampleIntroductionMethod>ManualInfusion</SampleIntroductionMethod><WorkListPath>" + home + "study.wkl</WorkListPath>"
+                + "<Methods><Method><MethodName>" + home + "methods/Template.m</MethodName><Polarity>Positive</Polarity><IonSource>ESI</IonSource><IonMode>ESI</IonMode></Method></Methods>"
+                + "<Compounds>" + string.Concat(compounds.Select(c => "<Compound>" + c + "</Compound>")) + "</Compounds></OptParams></OptimizationInfo>");
+            return input;
+        }
+
         [Fact]
         public void InitializeHandsOnTheAcquisitionAdapterOfItsOptimizerAndShutdownEndsIt()
         {
@@ -45,23 +72,7 @@ namespace Tests.P055
             string home, error;
             IBravaTor executor = Start(out home, true);
             string db = OptimizerDatabase.Create();
-            // The study as the wizard's page (060) writes it: its parameters, one method and one compound.
-            // The study's worklist: one sample of group G1.
-            IAgtPicWklDataManager worklist = new AgtPicWklDataManagerClass();
-            worklist.Initialize();
-            worklist.CreateWorklist("");
-            SWkl_SampleInfo sample = worklist.GetSampleInfoDefaultValue();
-            sample.m_bstrSampleGroup = "G1";
-            worklist.AddSample(1, ref sample);
-            worklist.SaveWorklist(home + "study.wkl");
-            string input = home + "OptimizationInfo.xml";
-            File.WriteAllText(input, "<OptimizationInfo><OptParams><InputFrom>StudySystem</InputFrom><OptimizerDatabasePath>" + db + "</OptimizerDatabasePath>"
-                + "<ProjectName>S1</ProjectName><ProjectType>Study</ProjectType><StudyName>S1</StudyName><OptimizerDataOutputPath>" + home + "out</OptimizerDataOutputPath>"
-                + "<AcqMethod>" + home + "methods/Template.m</AcqMethod><PositiveAdducts>+H</PositiveAdducts><NegativeAdducts>-H</NegativeAdducts><MinimumScanMassPercent>10</MinimumScanMassPercent><CellAccelVoltage>7</CellAccelVoltage><ChargeState>1</ChargeState>"
-                + "<FragmentorFrom>80</FragmentorFrom><FragmentorTo>160</FragmentorTo><CEFrom>10</CEFrom><CETo>30</CETo><SampleIntroductionMethod>ManualInfusion</SampleIntroductionMethod><WorkListPath>" + home + "study.wkl</WorkListPath>"
-                + "<Methods><Method><MethodName>" + home + "methods/Template.m</MethodName><Polarity>Positive</Polarity><IonSource>ESI</IonSource><IonMode>ESI</IonMode></Method></Methods>"
-                + "<Compounds><Compound><CompoundName>Caffeine</CompoundName><Formula>C8H10N4O2</Formula><NominalMass>194.08</NominalMass><VialNumber>P1-A1</VialNumber><StudyGroups>G1</StudyGroups></Compound></Compounds>"
-                + "</OptParams></OptimizationInfo>");
+            string input = WriteStudy(home, db, Caffeine);
             using (OptimizerHomes.SpreadsheetProgram())
             {
                 Assert.True(executor.StartOptimization(input, out error), error);
@@ -77,6 +88,70 @@ namespace Tests.P055
             SWkl_WorklistExecutionInfo info;
             SWkl_JobData[] jobs = (SWkl_JobData[])new AgtPicWklDataManagerClass().LoadWorklist(home + "study.wkl", out info).m_pJobDataArray;
             Assert.Equal(method, ((SWkl_SampleInfo[])jobs[0].m_pSampleInfo)[0].m_bstrAcqMethod);
+        }
+
+        [Fact]
+        public void AStudyOfCompoundsNamingTheirProductIonsStoresBothTransitionsInTheShippedDatabase()
+        {
+            string home, error;
+            IBravaTor executor = Start(out home, true);
+            // The default optimizer database as shipped, copied into the customer home as tools/setup-registry.sh does.
+            string db = Directory.CreateDirectory(home + "Databases/Optimizer").FullName;
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../068_AgilentMassSpectrometryOptimator/config/Databases/Optimizer")))
+                File.Copy(file, Path.Combine(db, Path.GetFileName(file)), true);
+            string input = WriteStudy(home, db, Caffeine + "<PrecursorIon>195.1</PrecursorIon><ProductIon>138.1</ProductIon><CollisionEnergy>25</CollisionEnergy>",
+                Theophylline + "<PrecursorIon>181.1</PrecursorIon><ProductIon>124.1</ProductIon><CollisionEnergy>15</CollisionEnergy>");
+            using (OptimizerHomes.SpreadsheetProgram())
+            {
+                Assert.True(executor.StartOptimization(input, out error), error);
+                for (int i = 0; i < 1800 && !events.Exists(e => e.Contains("StudyOperationEnded")); i++) System.Threading.Thread.Sleep(100);
+            }
+            new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
+            Assert.True(events.Last().Contains("Completed"), events.Last());
+            // Each compound's transition, its given ions with the collision energy (in the study's CE range) and fragmentor found for them.
+            var tables = new[] { "Compounds", "MSResults", "MSMSResults" }.ToDictionary(t => t, t => System.Xml.Linq.XDocument.Load(Path.Combine(db, "QQQOpt" + t + ".xml")).Root.Elements().ToList());
+            foreach (string[] t in new[] { new[] { "Caffeine", "195.1", "138.1" }, new[] { "Theophylline", "181.1", "124.1" } })
+            {
+                string id = tables["Compounds"].Single(c => (string)c.Element("CompoundName") == t[0]).Element("CompoundID").Value;
+                Assert.Contains(tables["MSMSResults"], r => (string)r.Element("CompoundID") == id && (string)r.Element("PrecursorIon") == t[1]
+                    && (string)r.Element("ProductIon") == t[2] && (double)r.Element("CollisionEnergy") >= 10 && (double)r.Element("CollisionEnergy") <= 30);
+                Assert.Contains(tables["MSResults"], r => (string)r.Element("CompoundID") == id && (double)r.Element("Fragmentor") >= 80);
+            }
+        }
+
+        [Fact]
+        public void AStudyReusesOnlyACompoundsOwnStoredResultAndAcquiresTheNewCompound()
+        {
+            string home, error;
+            IBravaTor executor = Start(out home, true);
+            // The database holds Caffeine's result for the study's method (195.1 > 138, fragmentor 110, CE 20); Theophylline has none.
+            string db = OptimizerDatabase.Create(), addIns = null;
+            try
+            {
+                File.WriteAllText(db + "/QQQOptMethod.xml", OptimizerDatabase.Methods.Replace("ESI pos", home + "methods/Template.m"));
+                File.WriteAllText(db + "/QQQOptMSMSResults.xml", "<QQQOptMSMSResults><MSMSResult><CompoundID>C1</CompoundID><ProjectMethodID>M1</ProjectMethodID>"
+                    + "<PrecursorIon>195.1</PrecursorIon><ProductIon>138</ProductIon><CollisionEnergy>20</CollisionEnergy><Abundance>5000</Abundance></MSMSResult></QQQOptMSMSResults>");
+                string input = WriteStudy(home, db, Caffeine, Theophylline);
+                using (OptimizerHomes.SpreadsheetProgram())
+                {
+                    addIns = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+                    Assert.True(executor.StartOptimization(input, out error), error);
+                    for (int i = 0; i < 900 && !events.Exists(e => e.Contains("StudyOperationEnded")); i++) System.Threading.Thread.Sleep(100);
+                }
+                Assert.True(events.Last().Contains("Completed"), events.Last());
+                Assert.Contains(events, e => e.Contains("Compound Caffeine of project S1 is already optimized"));
+                // Theophylline was acquired and its group's method holds its own transition; Caffeine's group's method holds the stored one.
+                Assert.NotEmpty(Directory.GetDirectories(home + "out/S1", "Theophylline_Template_P1.m", SearchOption.AllDirectories));
+                Assert.Contains("Theophylline", File.ReadAllText(home + "out/S1/OptMethods/S1 - G2.m/192_1.xml"));
+                Assert.Contains("Caffeine", File.ReadAllText(home + "out/S1/OptMethods/S1 - G1.m/192_1.xml"));
+            }
+            finally
+            {
+                new AgtVoyEngLauncherLib.AgtVoyEngLauncherClass().ShutdownEngines(1);
+                Directory.Delete(home, true);
+                Directory.Delete(db, true);
+                if (addIns != null) Directory.Delete(addIns, true);
+            }
         }
 
         [Fact]

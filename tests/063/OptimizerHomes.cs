@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Agilent.MassSpectrometry.LCMSAcquisition.PelriBex;
@@ -33,7 +34,10 @@ namespace Tests.P063
             string[] parts = OfficeOptions.Split('\\');
             string created = Enumerable.Range(1, parts.Length).Select(n => string.Join("\\", parts.Take(n)))
                 .FirstOrDefault(k => { using (RegistryKey key = Registry.CurrentUser.OpenSubKey(k)) return key == null; });
-            object oldOpen = created != null ? null : Registry.GetValue(@"HKEY_CURRENT_USER\" + OfficeOptions, "OPEN", null);
+            // The values the key holds (a report run by hand leaves OPEN, OPEN1...) are set aside and put back afterwards.
+            Dictionary<string, object> old = new Dictionary<string, object>();
+            if (created == null) using (RegistryKey key = Registry.CurrentUser.OpenSubKey(OfficeOptions, true))
+                foreach (string name in key.GetValueNames()) { old[name] = key.GetValue(name); key.DeleteValue(name); }
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", TestUtil.TempDir());
             TestUtil.Write(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Microsoft/AddIns/MassHunter Reporting Acq.xlam", "");
             TestUtil.Write(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Microsoft/AddIns/MassHunter Addin Loader.xla", "");
@@ -45,9 +49,8 @@ namespace Tests.P063
                 if (created != null) Registry.CurrentUser.DeleteSubKeyTree(created, false);
                 else using (RegistryKey key = Registry.CurrentUser.OpenSubKey(OfficeOptions, true))
                 {
-                    key.DeleteValue("OPEN1", false);
-                    key.DeleteValue("OPEN2", false);
-                    if (oldOpen != null) key.SetValue("OPEN", oldOpen); else key.DeleteValue("OPEN", false);
+                    foreach (string name in key.GetValueNames()) key.DeleteValue(name);
+                    foreach (KeyValuePair<string, object> value in old) key.SetValue(value.Key, value.Value);
                 }
             });
         }

@@ -95,7 +95,7 @@ namespace Tests.P096
                 Assert.True(validator.ValidateInjectionVolume("5", "P1-A1", out error));
                 // The shipped sampler takes 0.1 to 100 µL.
                 Assert.False(validator.ValidateInjectionVolume("500", "P1-A1", out error));
-                Assert.Equal("The injection volume '500' is not valid for the configured sampler.", error);
+                Assert.Equal("The injection volume must lie between 0.1 and 100 µL.", error);
                 Assert.False(validator.ValidateInjectionVolume("five", "P1-A1", out error));
                 Assert.Equal("The injection volume must be a number.", error);
             }

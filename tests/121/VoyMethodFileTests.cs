@@ -248,13 +248,22 @@ namespace Tests.P121
             loader.GetMethodFromFile(method, devices, false, out missing, out inconsistent, out sets, out info);
             Assert.Contains("<StopTimeValue>7<", (string)sets[0].Method);
 
-            // A flush volume past its limit: the driver's message, and the driver's default method in its place.
+            // A flush volume past its limit: the driver's message, and the method kept as it stands; loaded, it is inconsistent and listed,
+            // with the driver's answer and message, for the resolution dialog.
             string wide = chipMethod.Replace("<SampleFlushVolume>0<", "<SampleFlushVolume>999999<");
             EConsistentMethod code;
             loader.TestMethod(chip, "ChipCube_1", ref wide, out said, out code, true);
             Assert.Equal(EConsistentMethod.INCONSISTENT, code);
             Assert.Contains("Sample flush volume: 999999 is outside the limits 0 to 100000", said);
-            Assert.Equal(chipMethod, wide);
+            Assert.Contains("<SampleFlushVolume>999999<", wide);
+            File.WriteAllText(Path.Combine(method, "ChipCube_1.xml"), wide, System.Text.Encoding.Unicode);
+            loader.GetMethodFromFile(method, devices, false, out missing, out inconsistent, out sets, out info);
+            Assert.True(inconsistent);
+            string[] ids, settings, shown;
+            int[] types, codes;
+            loader.GetDevicesInconsistent(method, devices, out ids, out types, out codes, out settings, out shown);
+            Assert.Equal(new[] { "ChipCube_1", (int)EConsistentMethod.INCONSISTENT + "", said }, new[] { ids[0], codes[0] + "", shown[0] });
+            Assert.Contains("<SampleFlushVolume>999999<", settings[0]);
         }
     }
 }

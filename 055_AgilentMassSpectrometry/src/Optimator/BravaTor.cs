@@ -1682,7 +1682,7 @@ namespace Agilent.MassSpectrometry.Optimator
 
                 clause.ClearFilter();
                 clause.AddFilter(Shared.Variables.COL_PROJECT_TYPE, OperatorType.EQUAL, "'Study'", ClauseCombinationOperator.AND);
-                clause.AddFilter(Shared.Variables.COL_PROJECT_NAME, OperatorType.IN, "(" + sb.ToString().TrimEnd(",".ToCharArray()) + ")", ClauseCombinationOperator.NONE);
+                clause.AddFilter(Shared.Variables.COL_PROJECT_NAME, OperatorType.IN, "(" + sb.ToString().TrimEnd(",".ToCharArray()) + ")", ClauseCombinationOperator.AND);
                 dataViewerObjProjResults = dataSrcMgr.GetProjectView(clause);
                 dataViewerObjProjResults.GetDataView();
 
@@ -2252,7 +2252,7 @@ namespace Agilent.MassSpectrometry.Optimator
                     sbMethods = new StringBuilder(sbMethods.ToString().TrimEnd(",".ToCharArray()));
                     filter.ClearFilter();
                     filter.AddFilter(Shared.Variables.COL_PROJECT_NAME, OperatorType.IN, "(" + strListOfProjectsToLookForUpdate.ToString() + ")", ClauseCombinationOperator.AND);
-                    filter.AddFilter(DataBaseVariables.METHOD_NAME, OperatorType.IN, "(" + sbMethods.ToString() + ")", ClauseCombinationOperator.NONE);
+                    filter.AddFilter(DataBaseVariables.METHOD_NAME, OperatorType.IN, "(" + sbMethods.ToString() + ")", ClauseCombinationOperator.AND);
                     dataViewerObjMethodResults = db.GetMethodView(filter);
                     dvMethodResults = dataViewerObjMethodResults.GetDataView();
 
@@ -2686,7 +2686,7 @@ namespace Agilent.MassSpectrometry.Optimator
 
                                             for (int dbColIndex = m_dbProductCols.Count - 1; dbColIndex >= 0; dbColIndex--)
                                             {
-                                                if (m_inputCompCols.Contains(m_dbProductCols[dbColIndex]))
+                                                if (m_inputCompCols.Contains(m_dbProductCols[dbColIndex]) && !string.IsNullOrEmpty(dtProjectInfoComps.Rows[index][m_dbProductCols[dbColIndex]].ToString()))
                                                 {
                                                     drProductIon[m_dbProductCols[dbColIndex]] = dtProjectInfoComps.Rows[index][m_dbProductCols[dbColIndex]].ToString();
                                                 }
@@ -2705,7 +2705,7 @@ namespace Agilent.MassSpectrometry.Optimator
 
                                                 for (int dbColIndex = m_dbProductCols.Count - 1; dbColIndex >= 0; dbColIndex--)
                                                 {
-                                                    if (m_inputCompCols.Contains(m_dbProductCols[dbColIndex]))
+                                                    if (m_inputCompCols.Contains(m_dbProductCols[dbColIndex]) && !string.IsNullOrEmpty(dtProjectInfoComps.Rows[index][m_dbProductCols[dbColIndex]].ToString()))
                                                     {
                                                         drProductIon[m_dbProductCols[dbColIndex]] = dtProjectInfoComps.Rows[index][m_dbProductCols[dbColIndex]].ToString();
                                                     }
@@ -2821,7 +2821,7 @@ namespace Agilent.MassSpectrometry.Optimator
                 }
 
                 filter.AddFilter(Shared.DataBaseVariables.COMPOUND_NAME, OperatorType.EQUAL, "'" + EscapeFilterValue(compoundName) + "'", ClauseCombinationOperator.AND);
-                filter.AddFilter(Shared.DataBaseVariables.METHOD_NAME, OperatorType.EQUAL, "'" + EscapeFilterValue(methodName) + "'", ClauseCombinationOperator.NONE);
+                filter.AddFilter(Shared.DataBaseVariables.METHOD_NAME, OperatorType.EQUAL, "'" + EscapeFilterValue(methodName) + "'", ClauseCombinationOperator.AND);
                 dataViewerObjCompSummResults = db.GetCompoundsSummaryResultsView(filter);
 
                 DataView dvOutput = dataViewerObjCompSummResults.GetDataView();

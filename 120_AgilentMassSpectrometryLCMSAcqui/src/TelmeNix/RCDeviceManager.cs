@@ -1490,9 +1490,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     return;
                     }
 
-                // Method.ToString() throws if Method is null, unlike the string check used for
-                // Pretreatment.
-                if (!string.IsNullOrEmpty(methodSet.Method.ToString()))
+                if (!string.IsNullOrEmpty(methodSet.Method?.ToString()))
                     {
                     LoadDeviceSettings(deviceId, MethodType.eMethod, methodSet.Method.ToString(), string.Empty);
                     }

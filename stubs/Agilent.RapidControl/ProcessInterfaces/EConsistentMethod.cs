@@ -9,7 +9,7 @@ namespace Agilent.RapidControl.ProcessInterfaces
         NoMethodsAvailable,
         // The names the method pane (120) reads a driver's answer under: consistent, or not (inconsistent, mixed, incomplete, unsupported).
         CONSISTENT = Consistent,
-        INCONSISTENT,
+        INCONSISTENT = NoMethodsAvailable + 1,
         MIXED,
         INCOMPLETE,
         UnSupported

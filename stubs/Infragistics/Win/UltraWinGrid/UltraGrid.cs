@@ -478,7 +478,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>The height of the column headers over the rows (none when the band hides them).</summary>
         int HeaderHeight { get { return Rows.Band == null || Rows.Band.ColHeadersVisible ? RowHeight : 0; } }
 
-        UltraGridColumn[] VisibleColumns()
+        internal UltraGridColumn[] VisibleColumns()
         {
             return Rows.Band == null ? new UltraGridColumn[0] : Rows.Band.Columns.Where(c => !c.Hidden).OrderBy(c => c.Header.VisiblePosition).ToArray();
         }
@@ -616,7 +616,7 @@ namespace Infragistics.Win.UltraWinGrid
             if (row == null || e.Button != MouseButtons.Left)
                 return;
             UltraGridCell cell = CellAt(e.Location);
-            CellClickAction action = cell == null ? CellClickAction.RowSelect : ClickAction(cell.Column);
+            CellClickAction action = cell == null ? CellClickAction.RowSelect : ClickAction(cell);
             if (action == CellClickAction.CellSelect)
             {
                 ActiveRow = row;
@@ -710,14 +710,25 @@ namespace Infragistics.Win.UltraWinGrid
             return new Rectangle(x + AutoScrollPosition.X, HeaderHeight + cell.Row.Index * RowHeight + AutoScrollPosition.Y, cell.Column.Width, RowHeight);
         }
 
-        /// <summary>What a click on a cell of the column does: the column's action, else its band's, else the layout's.</summary>
-        CellClickAction ClickAction(UltraGridColumn column)
+        /// <summary>What a click on a cell does: its column's action, else its band's, else the layout's, else the grid's own
+        /// (edit a cell that can be updated, else select the row).</summary>
+        CellClickAction ClickAction(UltraGridCell cell)
         {
-            if (column.CellClickAction != CellClickAction.Default)
-                return column.CellClickAction;
+            if (cell.Column.CellClickAction != CellClickAction.Default)
+                return cell.Column.CellClickAction;
             if (Rows.Band != null && Rows.Band.Override.CellClickAction != CellClickAction.Default)
                 return Rows.Band.Override.CellClickAction;
-            return DisplayLayout.Override.CellClickAction;
+            if (DisplayLayout.Override.CellClickAction != CellClickAction.Default)
+                return DisplayLayout.Override.CellClickAction;
+            return CanUpdate(cell) ? CellClickAction.Edit : CellClickAction.RowSelect;
+        }
+
+        /// <summary>Whether a cell can be updated: its row, column and own activation allow editing, its field is not
+        /// read-only and the band's (else the layout's) AllowUpdate is not False.</summary>
+        internal bool CanUpdate(UltraGridCell cell)
+        {
+            DefaultableBoolean allow = Rows.Band == null || Rows.Band.Override.AllowUpdate == DefaultableBoolean.Default ? DisplayLayout.Override.AllowUpdate : Rows.Band.Override.AllowUpdate;
+            return allow != DefaultableBoolean.False && cell.Row.Activation == Activation.AllowEdit && cell.CanEnterEditMode && !cell.Column.IsReadOnly;
         }
 
         /// <summary>The values of a value list with their display texts (a drop-down grid's rows: its value and display
@@ -764,6 +775,8 @@ namespace Infragistics.Win.UltraWinGrid
             }
             else
                 editor = new TextBox { Text = cell.Text, Bounds = CellBounds(cell) };
+            // Enter and Escape are the editor's own keys (they don't reach the form's accept or cancel button).
+            editor.PreviewKeyDown += (s, e) => e.IsInputKey |= e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape;
             editor.KeyDown += (s, e) =>
             {
                 if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)

@@ -1,4 +1,6 @@
 // Stand-in for the third-party UI suite's grid band: the columns of one level of bound rows and its display settings.
+using System.Linq;
+
 namespace Infragistics.Win.UltraWinGrid
 {
     public class UltraGridBand
@@ -31,11 +33,17 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal UltraGrid Grid { get; set; }
 
-        /// <summary>Adds a new item to the bound list and gives its row.</summary>
+        /// <summary>Adds a new item to the bound list and gives its row, made the active row with its first shown cell that
+        /// can be updated the active cell.</summary>
         public UltraGridRow AddNew()
         {
             var item = ((System.ComponentModel.IBindingList)Grid.BoundList).AddNew();
-            return Grid.Rows.Items.Find(r => Equals(r.ListObject, item));
+            UltraGridRow row = Grid.Rows.Items.Find(r => Equals(r.ListObject, item));
+            if (row == null)
+                return null;
+            Grid.ActiveRow = row;
+            Grid.ActiveCell = Grid.VisibleColumns().Select(c => row.Cells[c.Key]).FirstOrDefault(Grid.CanUpdate);
+            return row;
         }
 
         /// <summary>The width of the row selectors the grid draws before the first column.</summary>
