@@ -3,8 +3,10 @@
 // and an injection volume within its limits (a bad one is refused with its limits' text, a malformed position with a FormatException).
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Agilent.LCDrivers.RapidControl.RCDriverBase;
+using Agilent.RapidControl.KeyValueInterfaces;
 using Agilent.RapidControl.ProcessInterfaces;
 
 namespace Agilent.LCDrivers.RapidControl.Sampler
@@ -24,7 +26,9 @@ namespace Agilent.LCDrivers.RapidControl.Sampler
             int plate = int.Parse(position.Groups[1].Value, CultureInfo.InvariantCulture), row = position.Groups[2].Value[0] - 'A' + 1,
                 column = int.Parse(position.Groups[3].Value, CultureInfo.InvariantCulture);
             errorString = string.Empty;
-            return plate >= 1 && plate <= ConfigValue("Tray_PlateCount") && row <= ConfigValue("Tray_PlateRows") && column >= 1 && column <= ConfigValue("Tray_PlateColumns");
+            // Its plates: the well plates its tray holds, numbered in the order they are present.
+            string[] plates = new[] { "Tray_Wellplate", "Tray_Wellplate2" }.Where(p => { IRCKeyValue id; Container(ConfigContainer).GetResourceProperty(p + "_Identifier", out id); return ((RCKeyValueBase)id).Text.Length > 0; }).ToArray();
+            return plate >= 1 && plate <= plates.Length && row <= ConfigValue(plates[plate - 1] + "_NumberOfRows") && column >= 1 && column <= ConfigValue(plates[plate - 1] + "_NumberOfColumns");
         }
 
         public bool ValidateInjectionVolume(string deviceId, double volume, string vial, out string errorString)

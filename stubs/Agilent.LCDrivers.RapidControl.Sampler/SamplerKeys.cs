@@ -14,7 +14,8 @@ namespace Agilent.LCDrivers.RapidControl.Sampler
                 case RCKeyValueDriverIF.ConfigContainer:
                     return ModuleConfig(moduleType).Concat(new RCKeyValueBase[] { Bool("Capabilities_IsSampleFlushOutFactorSupported", false),
                         Double("Capabilities_MinimumInjectionVolume", 0.1), Double("Capabilities_MaximumInjectionVolume", 100),
-                        Int("Tray_PlateCount", 2), Int("Tray_PlateRows", 8), Int("Tray_PlateColumns", 12) }).ToArray();
+                        String("Tray_Type", "WellPlateTray"), String("Tray_Wellplate_Identifier", "WellPlate96"), Int("Tray_Wellplate_NumberOfRows", 8), Int("Tray_Wellplate_NumberOfColumns", 12),
+                        String("Tray_Wellplate2_Identifier", "WellPlate96"), Int("Tray_Wellplate2_NumberOfRows", 8), Int("Tray_Wellplate2_NumberOfColumns", 12) }).ToArray();
                 case RCKeyValueDriverIF.MethodContainer:
                     return MethodTimes().Concat(new RCKeyValueBase[] { Double("InjectionVolume", 1.0) }).ToArray();
                 case RCKeyValueDriverIF.SampleContainer:

@@ -136,9 +136,7 @@ namespace Tests.P005
             using (var timer = new Timer { Interval = 100 })
             {
                 // A sampler configured beside the MS: the catalog's autosampler, with its driver's default settings (0.1 to 100 µL).
-                TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
-                    "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><isRCDevice>false</isRCDevice></VoyModule>" +
-                    "<VoyModule><DevID>ALS_1</DevID><DevName>ALS</DevName><ConfigXML>&lt;Settings/&gt;</ConfigXML><isRCDevice>true</isRCDevice></VoyModule></VoyModuleList></instrDevice></InstrConfig>");
+                ConfigureSampler("<Settings/>");
                 string error = null;
                 int oks = 0;
                 timer.Tick += (s, e) =>
@@ -181,6 +179,56 @@ namespace Tests.P005
                 Assert.Equal("The injection volume must lie between 0.1 and 100 µL.", error);
                 Assert.Equal(2, p.Editor.Samples.Rows.Count - 1);
                 Assert.Equal(50.0, ((ITallalorVoyMultipleSamplesInfo)TestUtil.Get(p.Editor, "multipleSamplesInfo")).InjectionVolume);
+            }
+        }
+
+        /// <summary>The catalog's autosampler configured beside the MS, with the given settings.</summary>
+        static void ConfigureSampler(string settings)
+        {
+            TestUtil.WriteBoth(Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
+                "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><isRCDevice>false</isRCDevice></VoyModule>" +
+                "<VoyModule><DevID>ALS_1</DevID><DevName>ALS</DevName><ConfigXML>" + System.Security.SecurityElement.Escape(settings) + "</ConfigXML><isRCDevice>true</isRCDevice></VoyModule></VoyModuleList></instrDevice></InstrConfig>");
+        }
+
+        [Fact]
+        public void CurrentConfigListsTheWellsOfThePlateTheSamplersSettingsName()
+        {
+            using (var p = Pane())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                // The settings as the sampler's driver keeps them: its well plate tray holding one 384 well plate.
+                ConfigureSampler("<Settings><Key ID=\"Tray_Type\" Type=\"String\">WellPlateTray</Key><Key ID=\"Tray_Wellplate_Identifier\" Type=\"String\">WellPlate384</Key>" +
+                    "<Key ID=\"Tray_Wellplate_NumberOfRows\" Type=\"Int\">16</Key><Key ID=\"Tray_Wellplate_NumberOfColumns\" Type=\"Int\">24</Key>" +
+                    "<Key ID=\"Tray_Wellplate2_Identifier\" Type=\"String\"></Key></Settings>");
+                var messages = new List<string>();
+                string trays = null;
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                        if (f.GetType().Name == "MessageBoxForm" || trays != null)
+                        {
+                            // A message, or the dialog still open after OK, is closed so the test ends.
+                            messages.Add(f.GetType().Name == "MessageBoxForm" ? (string)TestUtil.Get(f, "msgbox_text") : f.Text + " stayed open");
+                            f.Close();
+                        }
+                        else if (f.GetType().Name == "AddMultipleSamples")
+                        {
+                            var tree = ((Infragistics.Win.UltraWinTree.UltraTree)TestUtil.Get(f, "trayPlateTree")).Nodes["SelectTray"].Nodes;
+                            trays = string.Join("; ", tree.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>().Select(t => t.Text + ": " + string.Join(", ", t.Nodes.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>().Select(n => n.Text))));
+                            // The plate's last well, with a volume the sampler takes.
+                            ((TITERPLATEOcx.TiterPlateControl)((TITERPLATEOcx.AxHost)TestUtil.Get(f, "axTiterPlateControl1")).GetOcx()).SelectWells(new Point(23, 15), new Point(23, 15), false);
+                            ((TextBox)TestUtil.Get(f, "txtDataFilePath")).Text = p.Home;
+                            var volume = (ComboBox)TestUtil.Get(f, "cboInjVol");
+                            volume.SelectedIndex = -1;
+                            volume.Text = "5";
+                            f.BeginInvoke(new Action(((Button)TestUtil.Get(f, "btnOk")).PerformClick));
+                        }
+                };
+                timer.Start();
+                p.Command("WKLP.AddMultipleSamples");
+                Assert.Empty(messages);
+                Assert.StartsWith("Well Plate Tray: Plate Name : 'WellPlate384' , Pos : 'P1', ", trays);
+                Assert.Equal(new[] { "P1-P24" }, p.Editor.Samples.Rows.Cast<DataRow>().Skip(1).Select(r => (string)r["SamplePosition"]));
             }
         }
 

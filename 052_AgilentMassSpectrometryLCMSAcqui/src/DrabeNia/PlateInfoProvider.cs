@@ -111,7 +111,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
         }
 
         /// <summary>
-        /// The trays of an RC sampler from its configuration settings (elements named as in
+        /// The trays of an RC sampler from its configuration settings (keys, as its driver keeps them, or elements named as in
         /// Globals.RC_NET_RESOURCE_STRINGS_FOR_PLATE_INFO): tray 1 holds up to two well plates, tray 2 one, tray 3 none.
         /// A tray with no well plate is a vial tray.
         /// </summary>
@@ -172,7 +172,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
 
         static string Value(XmlDocument doc, string name)
         {
-            XmlNode node = doc.SelectSingleNode("//" + name);
+            XmlNode node = doc.SelectSingleNode("//" + name + " | //Key[@ID='" + name + "']");
             return node == null ? null : node.InnerText.Trim();
         }
 
