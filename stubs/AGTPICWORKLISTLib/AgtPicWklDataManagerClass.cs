@@ -1,9 +1,11 @@
 // Stand-in for the worklist data manager (a COM server): it reads a worklist file (an XML document whose Sample
 // elements hold one sample each, their child elements the sample's columns) and holds its samples until it is shut down,
 // with the worklist's columns (attributes), to which callers add their own, and each column's order, visibility and width.
-// Each loaded sample is also a job of the worklist's one batch, with its name, acquisition method, data file and whether it has run.
+// Each loaded sample is also a job of the worklist's one batch, with its name, acquisition method, data file, injection volume
+// (0 where it names none) and whether it has run.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -47,7 +49,8 @@ namespace AGTPICWORKLISTLib
                     Sample = new SWkl_SampleInfo { m_bstrAcqMethod = (string)sample.Element(System.Xml.XmlConvert.EncodeLocalName("Acq Method")) ?? (string)sample.Element("Method") ?? string.Empty,
                     m_bstrSampleName = Value(sample, "Sample Name"), m_bstrDataFileName = Value(sample, "Data File"),
                     m_bstrMethodExecutionType = Value(sample, "Method Type") == string.Empty ? "Acquisition Only" : Value(sample, "Method Type"),
-                    m_bstrSamplePosition = Value(sample, "Sample Position"), m_bstrSampleGroup = Value(sample, "Sample Group") } });
+                    m_bstrSamplePosition = Value(sample, "Sample Position"), m_bstrSampleGroup = Value(sample, "Sample Group"),
+                    m_dInjectionVolume = double.TryParse(Value(sample, "Injection Volume"), NumberStyles.Float, CultureInfo.InvariantCulture, out double volume) ? volume : 0 } });
             // The columns the samples hold are the worklist's columns, shown in file order.
             foreach (string column in samples.SelectMany(c => c.Keys).Distinct().ToList())
             {

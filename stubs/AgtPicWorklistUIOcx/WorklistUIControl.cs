@@ -107,7 +107,7 @@ namespace AgtPicWorklistUIOcx
                 throw new COMException("The file holds no worklist: " + file, unchecked((int)0x80004005));
             // A worklist without samples yet shows the standard columns.
             if (read.Tables["Sample"] == null)
-                foreach (string column in new[] { "SampleName", "SamplePosition", "Method", DataFileColumn })
+                foreach (string column in new[] { "SampleName", "SamplePosition", "Method", DataFileColumn, "InjectionVolume" })
                     (read.Tables["Sample"] ?? read.Tables.Add("Sample")).Columns.Add(column);
             worklist = read;
             grid.DataSource = Samples;

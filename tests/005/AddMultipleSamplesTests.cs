@@ -130,13 +130,16 @@ namespace Tests.P005
         }
 
         [Fact]
-        public void AnInjectionVolumeOutsideTheSamplersLimitsShowsTheSamplersTextAndKeepsTheDialog()
+        public void AnInjectionVolumeOutsideTheSamplersLimitsShowsTheSamplersTextAndOneWithinReachesTheRunsDataFiles()
         {
             using (var p = Pane())
             using (var timer = new Timer { Interval = 100 })
             {
                 // A sampler configured beside the MS: the catalog's autosampler, with its driver's default settings (0.1 to 100 µL).
                 ConfigureSampler("<Settings/>");
+                // A new worklist from the shipped template (no sample yet), as the console's pane starts one.
+                TestUtil.WriteBoth(p.Home + "/Worklist Templates\\default.wkt", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../081_WinFormGrid/config/Worklist Templates/default.wkt")));
+                p.Command("NewWorklist");
                 string error = null;
                 int oks = 0;
                 timer.Tick += (s, e) =>
@@ -177,8 +180,13 @@ namespace Tests.P005
                 timer.Start();
                 p.Command("WKLP.AddMultipleSamples");
                 Assert.Equal("The injection volume must lie between 0.1 and 100 µL.", error);
-                Assert.Equal(2, p.Editor.Samples.Rows.Count - 1);
-                Assert.Equal(50.0, ((ITallalorVoyMultipleSamplesInfo)TestUtil.Get(p.Editor, "multipleSamplesInfo")).InjectionVolume);
+                // A sample added by Add Sample, its volume left empty, then the run: each data file records its row's volume.
+                var add = new AGTPICDYNMENUBUTTONSTATUSBARLib.SPaneDynMenu { m_dispName = "WKLP.AddSample" };
+                p.Editor.SelectPaneDynMenu(ref add);
+                p.Editor.Samples.Rows[2]["Data File"] = Path.Combine(p.Home, "typed.d");
+                p.RunToItsEnd();
+                Assert.Equal(new[] { "50", "50", "0" }, p.Editor.Samples.Rows.Cast<DataRow>().Select(r => (string)System.Xml.Linq.XDocument.Load(Path.Combine((string)r["Data File"], "AcqData/sample_info.xml"))
+                    .Descendants("Field").Single(f => (string)f.Element("Name") == "Inj Vol (µl)").Element("Value")));
             }
         }
 

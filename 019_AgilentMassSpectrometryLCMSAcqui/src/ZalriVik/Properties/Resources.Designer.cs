@@ -456,7 +456,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Product number length can&apos;t be greater than 29 characters.
+        ///   Looks up a localized string similar to Product number length can&apos;t be greater than 12 characters.
         /// </summary>
         internal static string Product_Number_Length_Error {
             get {
@@ -465,7 +465,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Serial Number should be a numeric.
+        ///   Looks up a localized string similar to Serial Number must be given, not 0 and not one another column already has.
         /// </summary>
         internal static string Serial_Number_Error {
             get {
@@ -474,7 +474,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Serial Number length can&apos;t be greater than 29 characters.
+        ///   Looks up a localized string similar to Serial Number length can&apos;t be greater than 8 characters.
         /// </summary>
         internal static string Serial_Number_Length_Error {
             get {
