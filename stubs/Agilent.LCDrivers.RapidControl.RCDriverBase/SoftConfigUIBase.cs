@@ -1,7 +1,9 @@
 // Stand-in for the RC driver framework's soft configuration UI base (outside code): the options a user sets while the module runs; creates the
-// driver's bindings once the configuration is set and passes its requests to the host.
+// driver's bindings once the configuration is set and passes its requests to the host; with no host (080 hands it none), the module answers its
+// device state as a connected, idle one.
 using System;
 using System.Windows.Forms;
+using Agilent.DriverBase.DriverBaseBO;
 using Agilent.LabDeviceToolkit.IO.AgilentLC;
 
 namespace Agilent.LCDrivers.RapidControl.RCDriverBase
@@ -13,7 +15,7 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
         {
         }
 
-        /// <summary>The host's answer to a request (the control interface's DoRequestResponse); none: no answer.</summary>
+        /// <summary>The host's answer to a request (the control interface's DoRequestResponse); none: the module's own answer.</summary>
         public Func<IRequest, IResponse> RequestResponseHandler { get; set; }
 
         protected void Initialize(HelpProvider helpProvider, string helpFile, string topic)
@@ -34,6 +36,8 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
         {
             if (RequestResponseHandler != null)
                 OnReceivedResponse(RequestResponseHandler(request));
+            else if (request is CommonRequest_GetDeviceState)
+                OnReceivedResponse(new CommonResponse_ReturnDeviceState(request, new DeviceState(DeviceConnectionStates.Connected, DeviceRunStates.Ready)));
         }
 
         protected virtual void OnReceivedResponse(IResponse response)

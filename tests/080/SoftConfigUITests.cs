@@ -38,20 +38,18 @@ namespace Tests.P080
         const string UI = "Agilent.MassSpectrometry.LCMSAcquisition.PelviVo.SoftConfigUI";
         readonly string dir = TestUtil.TempDir();
         readonly AgtVoyEngLauncherClass launcher = new AgtVoyEngLauncherClass();
+        static readonly string Catalogue = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../062_AgilentMassSpectrometryLCMSAcqui/config/Configuration/System/AllRCDeviceModuleTypes.xml"));
 
-        /// <summary>An instrument of an RC pump, whose module type names this assembly's control for online configuration, and an MS.</summary>
+        /// <summary>An instrument of two chip cubes, whose module type the shipped catalogue gives part 035's online configuration control, and an MS.</summary>
         public SoftConfigUITests()
         {
             TestUtil.SetRegistry(Key, "CustomerHome", dir);
             TestUtil.SetRegistry(Key + @"\Workstation\Acq", "Home", dir);
-            TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), "<InstrTypes><instrType><Name>LC</Name><DeviceModuleTypes><DeviceModuleType><Name>Pump</Name><ModuleType>" +
-                "<Name>Pump</Name><Priority>1</Priority><isSampler>false</isSampler><NoInjectionSupported>false</NoInjectionSupported><Technique>LC</Technique>" +
-                "<OnlineConfigUIObj>" + typeof(OnlineConfigPanel).FullName + "</OnlineConfigUIObj><OnlineConfigUIAsm>" + typeof(OnlineConfigPanel).Assembly.Location + "</OnlineConfigUIAsm>" +
-                "</ModuleType></DeviceModuleType></DeviceModuleTypes></instrType></InstrTypes>");
+            TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), Catalogue);
             TestUtil.WriteBoth(ConfigHelper.GetAllSCICCDeviceXML(), "<AllSCICDeviceTypes><DeviceTypes><DeviceType><Name>QTOF</Name><Technique>MS</Technique><Priority>10</Priority>" +
                 "<isSampler>false</isSampler><NoInjectionSupported>false</NoInjectionSupported></DeviceType></DeviceTypes></AllSCICDeviceTypes>");
             TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
-                "<VoyModule><DevID>Pump_1</DevID><DevName>Pump</DevName><DisplayName>LC Pump</DisplayName><ConfigXML>&lt;p/&gt;</ConfigXML><isRCDevice>true</isRCDevice></VoyModule>" +
+                Cube(1) + Cube(2) +
                 "<VoyModule><DevID>QTOF_MS_1</DevID><DevName>QTOF</DevName><isRCDevice>false</isRCDevice></VoyModule></VoyModuleList></instrDevice>" +
                 "<instrumentInfo><isVirtual>false</isVirtual></instrumentInfo></InstrConfig>");
         }
@@ -63,10 +61,17 @@ namespace Tests.P080
                 f.Dispose();
         }
 
+        static string Cube(int n)
+        {
+            return "<VoyModule><DevID>ChipCube_" + n + "</DevID><DevName>ChipCube</DevName><DisplayName>Chip Cube " + n + "</DisplayName><ConfigXML>" + System.Security.SecurityElement.Escape(
+                "<ChipCubeConfig><DisplayName>Chip Cube " + n + "</DisplayName><ModuleType>G4240A</ModuleType><InjectionPathVolume>" + n + "</InjectionPathVolume></ChipCubeConfig>") + "</ConfigXML><isRCDevice>true</isRCDevice></VoyModule>";
+        }
+
         static OnlineConfigPanel Panel(TabPage page) { return (OnlineConfigPanel)page.Controls[0].Controls[0]; }
 
         // The console creates the menu plug-in from the assembly file and class name of its menu configuration, asks its menu, then
-        // opens it; a device's changed settings go to the acquisition engine on OK.
+        // opens it; each cube's tab holds part 035's control with the cube's settings; on OK a volume outside the control's limits
+        // gets the code's message and the dialog stays, a changed one goes to the acquisition engine.
         [Fact]
         public void AsTheConsolesMenuPlugIn_ItLoadsEachDevicesControl_AndSendsTheChangedSettingsToTheEngine()
         {
@@ -83,26 +88,42 @@ namespace Tests.P080
             launcher.GetEngine("AcqEng", ref engine);
             ui.Show();
             var tabs = (TabControl)TestUtil.Get(ui, "tabDevices");
-            Assert.Equal(new[] { "LC Pump" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
-            OnlineConfigPanel pump = Panel(tabs.TabPages[0]);
-            Assert.Equal("<p/>", pump.Box.Text);
-            Assert.False(pump.ReadOnlyMode);
+            Assert.Equal(new[] { "Chip Cube 1", "Chip Cube 2" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
+            Control cube = tabs.TabPages[1].Controls[0].Controls[0];
+            var volume = (TextBox)TestUtil.Get(cube, "tallalorNumericEditorInjectionPathVolume");
+            Assert.Equal("2", volume.Text);
+            Assert.True(((Control)TestUtil.Get(cube, "ultraComboEditorChipIds")).Enabled); // the cube answers its state as a connected one
 
-            var dirty = (List<string>)TestUtil.Call(ui, "GetDirtyDevices");
-            Assert.Empty(dirty);
-            pump.Box.Text = "<p flow='1'/>";
-            Assert.Equal(new[] { "Pump_1" }, (List<string>)TestUtil.Call(ui, "GetDirtyDevices"));
-
-            TestUtil.Call(ui, "btnOk_Click", ui, EventArgs.Empty);
             var told = (Dictionary<string, string>)TestUtil.Get(engine, "configSettings");
-            Assert.Equal("<p flow='1'/>", told["Pump_1"]);
+            var texts = new List<string>();
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null) { texts.Add((string)TestUtil.Get(box, "msgbox_text")); box.DialogResult = DialogResult.OK; }
+                };
+                timer.Start();
+                volume.Text = "20000";
+                TestUtil.Call(ui, "btnOk_Click", ui, EventArgs.Empty);
+                Assert.Equal(new[] { "Validation failed. Correct the settings of this device." }, texts);
+                Assert.True(ui.Visible);
+                Assert.False(told.ContainsKey("ChipCube_2"));
+
+                volume.Text = "5";
+                TestUtil.Call(ui, "btnOk_Click", ui, EventArgs.Empty);
+            }
+            Assert.Contains("<InjectionPathVolume>5</InjectionPathVolume>", told["ChipCube_2"]);
+            Assert.Contains("<InjectionPathVolume>1</InjectionPathVolume>", told["ChipCube_1"]);
             Assert.True(ui.IsDisposed || !ui.Visible);
         }
 
-        // While a worklist runs, the dialog opens read-only: each control is told so, and OK sends nothing.
+        // While a worklist runs, the dialog opens read-only: each control is told so (this panel stands for the cubes' control), and OK sends nothing.
         [Fact]
         public void InvokeMenuAction_WhileARunIsOn_OpensTheDialogReadOnly()
         {
+            TestUtil.WriteBoth(ConfigHelper.GetAllRCDeviceXML(), Catalogue.Replace("Agilent.LCDrivers.RapidControl.ChipCube.SoftConfigUI", typeof(OnlineConfigPanel).FullName)
+                .Replace("<OnlineConfigUIAsm>Agilent.LCDrivers.RapidControl.ChipCube.dll", "<OnlineConfigUIAsm>" + typeof(OnlineConfigPanel).Assembly.Location));
             object engine = null, wkls = null;
             launcher.GetEngine("AcqEng", ref engine);
             launcher.GetEngine("WklsEng", ref wkls);
@@ -123,7 +144,7 @@ namespace Tests.P080
             try { ui.InvokeMenuAction("SoftConfigUI", "Console"); }
             finally { Application.Idle -= idle; ((AgtVoyWklsEngLib.IAgtVoyWklsEng)wkls).AbortExecution(); }
             Assert.True(readOnly);
-            Assert.False(((Dictionary<string, string>)TestUtil.Get(engine, "configSettings")).ContainsKey("Pump_1"));
+            Assert.False(((Dictionary<string, string>)TestUtil.Get(engine, "configSettings")).ContainsKey("ChipCube_1"));
         }
 
         // Started on its own, the program shows the same dialog as its main window.
@@ -143,7 +164,7 @@ namespace Tests.P080
             Application.Idle += idle;
             try { typeof(Agilent.MassSpectrometry.LCMSAcquisition.PelviVo.SoftConfigUI).Assembly.GetType("Agilent.MassSpectrometry.LCMSAcquisition.PelviVo.Program").GetMethod("Main", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, null); }
             finally { Application.Idle -= idle; }
-            Assert.Equal(new[] { "Device Configuration: LC Pump" }, shown);
+            Assert.Equal(new[] { "Device Configuration: Chip Cube 1", "Device Configuration: Chip Cube 2" }, shown);
         }
     }
 }

@@ -35,6 +35,15 @@ namespace Infragistics.Win.UltraWinEditors
             }
         }
 
+        /// <summary>A number outside MinValue..MaxValue is refused.</summary>
+        protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
+        {
+            double number;
+            e.Cancel = double.TryParse(Text, NumberStyles.Float, CultureInfo.CurrentCulture, out number) &&
+                (MinValue != null && number < Convert.ToDouble(MinValue) || MaxValue != null && number > Convert.ToDouble(MaxValue));
+            base.OnValidating(e);
+        }
+
         protected override void OnValidated(EventArgs e)
         {
             double number;
