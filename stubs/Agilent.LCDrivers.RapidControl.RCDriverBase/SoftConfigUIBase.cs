@@ -1,7 +1,6 @@
 // Stand-in for the RC driver framework's soft configuration UI base (outside code): the options a user sets while the module runs; creates the
-// driver's bindings once the configuration is set and passes its requests to the host; with no host (080 hands it none), the module answers its
-// device state as a connected, idle one.
-using System;
+// driver's bindings once the configuration is set; no host answers its requests (080 hands it none): the module answers its device state as a
+// connected, idle one.
 using System.Windows.Forms;
 using Agilent.DriverBase.DriverBaseBO;
 using Agilent.LabDeviceToolkit.IO.AgilentLC;
@@ -14,9 +13,6 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             : base(moduleType)
         {
         }
-
-        /// <summary>The host's answer to a request (the control interface's DoRequestResponse); none: the module's own answer.</summary>
-        public Func<IRequest, IResponse> RequestResponseHandler { get; set; }
 
         protected void Initialize(HelpProvider helpProvider, string helpFile, string topic)
         {
@@ -34,9 +30,7 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
 
         protected void DoRequestResponse(IRequest request)
         {
-            if (RequestResponseHandler != null)
-                OnReceivedResponse(RequestResponseHandler(request));
-            else if (request is CommonRequest_GetDeviceState)
+            if (request is CommonRequest_GetDeviceState)
                 OnReceivedResponse(new CommonResponse_ReturnDeviceState(request, new DeviceState(DeviceConnectionStates.Connected, DeviceRunStates.Ready)));
         }
 
