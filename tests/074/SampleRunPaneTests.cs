@@ -138,19 +138,24 @@ namespace Tests.P074
 
         static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, All).GetValue(o); }
 
+        // The pane's next session loads what is kept; a data file without a folder (the column's default) as the name alone, with an empty path.
         [Fact]
-        public void SampleInformationIsKeptInTheAppstore()
+        public void SampleInformationIsKeptInTheAppstoreAndLoadedByTheNextPane()
         {
             Instrument(false);
             var manager = new SampleInfoManager(new PelriBex());
             manager.Initialize();
             manager.AddOrUpdateSampleInfoField("Sample Name", "Blank 7", "SYSTEM", "8", false);
+            manager.AddOrUpdateSampleInfoField("Data File", "Sample.d", "SYSTEM", "8", false);
             manager.SaveSampleInfo();
 
             Assert.Contains("Blank 7", File.ReadAllText(home + @"appstore\SampleInfo.xml"));
             var again = new SampleInfoManager(new PelriBex());
             again.Initialize();
             Assert.Equal("Blank 7", again.GetColumnValue(InfoType.SampleInfo, "Sample Name"));
+            var pane = Pane();
+            Assert.Equal("Sample.d", Field<TextBox>(pane, "txtSampleDataFileName").Text);
+            Assert.Equal("", Field<TextBox>(pane, "txtSampleDataPath").Text);
         }
 
         [Fact]

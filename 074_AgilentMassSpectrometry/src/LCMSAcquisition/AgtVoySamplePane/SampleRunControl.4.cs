@@ -668,9 +668,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 {
                     // The next "\" is the different at the section name only
                     txtSampleDataFileName.Text = dataFileName.Substring(dataFileName.LastIndexOf("\\", StringComparison.OrdinalIgnoreCase) + 1);
-                    // A ".d" with no "\" at all makes LastIndexOf return -1. Substring(0, -1) then
-                    // throws, and the catch block logs and rethrows it.
-                    txtSampleDataPath.Text = dataFileName.Substring(0, dataFileName.LastIndexOf("\\", StringComparison.OrdinalIgnoreCase));
+                    txtSampleDataPath.Text = dataFileName.Substring(0, Math.Max(lastSlashIndex, 0));
                 }
             }
             catch (Exception ex)
