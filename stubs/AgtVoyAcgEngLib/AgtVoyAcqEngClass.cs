@@ -208,12 +208,16 @@ namespace AgtVoyAcgEngLib
             settingsTypes = ids.Select(id => CommonEnum.MethodType.eMethod).ToArray();
         }
 
+        /// <summary>Keeps each device's settings in its module's ConfigXML of the instrument configuration, then tells of the update.</summary>
         public void SetConfigSettings(Array deviceIds, Array configSettings)
         {
+            string file = Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.ConfigHelper.GetDefaultInstrConfigXml();
+            var config = new Agilent.MassSpectrometry.LCMSAcquisition.FensaVan.FensaVanRW(file);
             for (int i = 0; i < deviceIds.Length; i++)
             {
                 string id = deviceIds.GetValue(i).ToString();
-                this.configSettings[id] = Convert.ToString(configSettings.GetValue(i));
+                this.configSettings[id] = config.GetModuleInfo(id).ConfigXML = Convert.ToString(configSettings.GetValue(i));
+                config.SaveInstrConfig(file);
                 Notify("Config", (int)eventTypes.eDeviceConfigUpdated, this.configSettings[id], id);
             }
         }

@@ -70,8 +70,8 @@ namespace Tests.P080
         static OnlineConfigPanel Panel(TabPage page) { return (OnlineConfigPanel)page.Controls[0].Controls[0]; }
 
         // The console creates the menu plug-in from the assembly file and class name of its menu configuration, asks its menu, then
-        // opens it; each cube's tab holds part 035's control with the cube's settings; on OK a volume outside the control's limits
-        // gets the code's message and the dialog stays, a changed one goes to the acquisition engine.
+        // opens it; each cube's tab holds part 035's control with the cube's settings (no chip type and no linked pump shown as 035 formats them); on OK a volume outside the control's limits
+        // gets the code's message and the dialog stays, a changed one and a chosen chip type go to the acquisition engine, which keeps them in InstrConfig.xml.
         [Fact]
         public void AsTheConsolesMenuPlugIn_ItLoadsEachDevicesControl_AndSendsTheChangedSettingsToTheEngine()
         {
@@ -92,7 +92,11 @@ namespace Tests.P080
             Control cube = tabs.TabPages[1].Controls[0].Controls[0];
             var volume = (TextBox)TestUtil.Get(cube, "tallalorNumericEditorInjectionPathVolume");
             Assert.Equal("2", volume.Text);
-            Assert.True(((Control)TestUtil.Get(cube, "ultraComboEditorChipIds")).Enabled); // the cube answers its state as a connected one
+            var chip = (ComboBox)TestUtil.Get(cube, "ultraComboEditorChipIds");
+            Assert.True(chip.Enabled); // the cube answers its state as a connected one
+            Assert.Equal(new[] { "", "N/A.", "N/A." }, new[] { chip, (ComboBox)TestUtil.Get(cube, "ultraComboEditorAnalyticalChipCube"), (ComboBox)TestUtil.Get(cube, "ultraComboEditorTrappingChipCube") }.Select(c => c.Text));
+            tabs.SelectedIndex = 1;
+            chip.SelectedIndex = chip.FindStringExact("CHIP-B - Analytical chip");
 
             var told = (Dictionary<string, string>)TestUtil.Get(engine, "configSettings");
             var texts = new List<string>();
@@ -114,8 +118,12 @@ namespace Tests.P080
                 TestUtil.Call(ui, "btnOk_Click", ui, EventArgs.Empty);
             }
             Assert.Contains("<InjectionPathVolume>5</InjectionPathVolume>", told["ChipCube_2"]);
+            Assert.Matches("<ChipTypeID>CHIP-B</ChipTypeID>\\s*<ChipName>Analytical chip</ChipName>\\s*<TypeOfUse>2</TypeOfUse>", told["ChipCube_2"]);
             Assert.Contains("<InjectionPathVolume>1</InjectionPathVolume>", told["ChipCube_1"]);
             Assert.True(ui.IsDisposed || !ui.Visible);
+            string saved; // the engine keeps them in the instrument configuration, which the dialog reads when it opens again
+            new FensaVanRW(ConfigHelper.GetDefaultInstrConfigXml()).GetRCConfigXML("ChipCube_2", out saved);
+            Assert.Equal(told["ChipCube_2"], saved);
         }
 
         // While a worklist runs, the dialog opens read-only: each control is told so (this panel stands for the cubes' control), and OK sends nothing.
