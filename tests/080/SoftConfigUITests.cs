@@ -89,6 +89,7 @@ namespace Tests.P080
             ui.Show();
             var tabs = (TabControl)TestUtil.Get(ui, "tabDevices");
             Assert.Equal(new[] { "Chip Cube 1", "Chip Cube 2" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
+            Assert.All(tabs.TabPages.Cast<TabPage>(), p => Assert.True(p.Controls[0].Controls[0].Enabled)); // each cube's settings loaded
             Control cube = tabs.TabPages[1].Controls[0].Controls[0];
             var volume = (TextBox)TestUtil.Get(cube, "tallalorNumericEditorInjectionPathVolume");
             Assert.Equal("2", volume.Text);
