@@ -244,6 +244,7 @@ namespace Tests.P074
             var pane = Pane(true);
             var states = new List<ExecutionState>();
             pane.ExecutionStateChanged += (c, s) => states.Add(s.ExecutionState);
+            Assert.False(Field<GroupBox>(pane, "gbAcquisitionStatus").Visible);
 
             Assert.Empty(Run(pane));
             object id;
@@ -255,6 +256,7 @@ namespace Tests.P074
             // The engine's start event, from its own thread, shows the acquisition status; the pane is locked while it runs.
             Assert.Equal(new[] { ExecutionState.EXECUTION_STARTING, ExecutionState.EXECUTION_STARTING }, states.ToArray());
             Assert.True(Field<GroupBox>(pane, "gbAcquisitionStatus").Visible);
+            Assert.Equal("A sample run is in progress.", Field<Label>(pane, "lblAcqStatus").Text);
             Assert.False(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled);
             Assert.True(Field<ToolStripButton>(pane, "tsbSampleStop").Enabled);
             Assert.False(Field<TextBox>(pane, "txtSampleName").Enabled);
@@ -292,6 +294,7 @@ namespace Tests.P074
             Assert.False(engine.IsRunning());
             Assert.True(Directory.Exists(Path.Combine(dataFile, "AcqData")), dataFile);
             Assert.True(Field<ToolStripButton>(pane, "tsbSampleRun").Enabled, "run enabled");
+            Assert.False(Field<GroupBox>(pane, "gbAcquisitionStatus").Visible);
             return dataFile;
         }
 
