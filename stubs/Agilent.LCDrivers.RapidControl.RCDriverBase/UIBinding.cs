@@ -19,7 +19,16 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             source.CurrencyManager.Bindings.CollectionChanged += (s, e) => { if (e.Action == CollectionChangeAction.Add) ParseReadOnlyMember((Binding)e.Element, source); };
             // Under Mono a member source stays on what its parent held when made (a type): it takes each object the parent gets,
             // and its controls re-read when the parent is put back to its type (its object may come again with new values).
-            parent.DataSourceChanged += (s, e) => { if (parent.Current != null) source.DataSource = parent.Current; else source.ResetBindings(false); };
+            // As .NET's, it re-reads its bindings whenever its object tells of a change of any member (Mono's re-reads none).
+            INotifyPropertyChanged current = null;
+            PropertyChangedEventHandler reread = (s, e) => source.ResetBindings(false);
+            parent.DataSourceChanged += (s, e) =>
+            {
+                if (parent.Current != null) source.DataSource = parent.Current; else source.ResetBindings(false);
+                if (current != null) current.PropertyChanged -= reread;
+                current = source.Current as INotifyPropertyChanged;
+                if (current != null) current.PropertyChanged += reread;
+            };
             return source;
         }
 

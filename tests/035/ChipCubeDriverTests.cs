@@ -191,6 +191,16 @@ namespace Tests.P035
                 Assert.Equal(method.UseGradientDelayReduction, check.Checked);
                 check.Checked = !method.UseGradientDelayReduction;
                 Assert.Equal(check.Checked, method.UseGradientDelayReduction);
+                var carryOver = Field<UltraCheckEditor>(methodUI, "ultraCheckEditorEnableCarryOverReduction");
+                var washCycles = Field<Control>(methodUI, "ultraNumericEditorWashCycles");
+                carryOver.Checked = true;
+                Assert.True(method.CarryOverReduction.Enabled && washCycles.Enabled);
+                carryOver.Checked = false;
+                Assert.False(washCycles.Enabled);
+                var channels = Field<UltraOptionSet>(methodUI, "ultraOptionSetChannelA");
+                Assert.True(((RadioButton)channels.Controls[0]).Checked); // Channel1, the method's
+                ((RadioButton)channels.Controls[1]).Checked = true; // Channel2
+                Assert.Equal((int)SelectedSolventChannelEnum.Channel2, method.CarryOverReduction.SolventComposition[0].SelectedSolventChannel);
                 string xml;
                 methodUI.GetMethodSettings(out xml);
                 Assert.Contains("UseGradientDelayReduction", xml);

@@ -24,7 +24,7 @@ namespace Infragistics.Win
         public void AddRange(ValueListItem[] items)
         {
             foreach (var item in items)
-                Add(item);
+                base.Add(item);
         }
     }
 }

@@ -16,8 +16,10 @@ namespace Infragistics.Win.UltraWinEditors
         public event EventHandler ValueChanged;
 
         public ValueListItemsCollection Items { get; } = new ValueListItemsCollection();
-        public string DisplayMember { get; set; }
-        public string ValueMember { get; set; }
+        private string m_displayMember;
+        private string m_valueMember;
+        public string DisplayMember { get { return m_displayMember; } set { m_displayMember = value; if (m_dataSource != null) DataSource = m_dataSource; } }
+        public string ValueMember { get { return m_valueMember; } set { m_valueMember = value; if (m_dataSource != null) DataSource = m_dataSource; } }
         public new UIElementBorderStyle BorderStyle { get; set; }
         public Appearance Appearance { get; set; } = new Appearance();
         public bool UseAppStyling { get; set; } = true;
@@ -32,7 +34,7 @@ namespace Infragistics.Win.UltraWinEditors
                 var list = value as IEnumerable;
                 if (list != null)
                     foreach (var item in list)
-                        Items.Add(new ValueListItem(Read(item, ValueMember), Convert.ToString(Read(item, DisplayMember))));
+                        Items.Add(Read(item, ValueMember), Convert.ToString(Read(item, DisplayMember)));
                 Rebuild();
             }
         }
@@ -46,10 +48,16 @@ namespace Infragistics.Win.UltraWinEditors
                     return;
                 m_value = value;
                 foreach (RadioButton button in Controls)
-                    button.Checked = Equals(((ValueListItem)button.Tag).DataValue, value);
+                    button.Checked = Same(((ValueListItem)button.Tag).DataValue, value);
                 if (ValueChanged != null)
                     ValueChanged(this, EventArgs.Empty);
             }
+        }
+
+        /// <summary>An item's value matches the bound one also as its number (an enum item for an int member).</summary>
+        private static bool Same(object dataValue, object value)
+        {
+            return Equals(dataValue, value) || (dataValue is Enum && value != null && value.GetType().IsPrimitive && Equals(Convert.ChangeType(dataValue, value.GetType()), value));
         }
 
         private static object Read(object item, string member)
@@ -65,8 +73,8 @@ namespace Infragistics.Win.UltraWinEditors
             Controls.Clear();
             foreach (var item in Items)
             {
-                var button = new RadioButton { Text = item.DisplayText, Tag = item, AutoSize = true, Checked = Equals(item.DataValue, m_value) };
-                button.CheckedChanged += (s, e) => { if (((RadioButton)s).Checked) Value = ((ValueListItem)((RadioButton)s).Tag).DataValue; };
+                var button = new RadioButton { Text = item.DisplayText, Tag = item, AutoSize = true, Checked = Same(item.DataValue, m_value) };
+                button.CheckedChanged += (s, e) => { if (((RadioButton)s).Checked && !Same(((ValueListItem)((RadioButton)s).Tag).DataValue, m_value)) Value = ((ValueListItem)((RadioButton)s).Tag).DataValue; };
                 Controls.Add(button);
             }
         }
