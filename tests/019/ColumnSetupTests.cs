@@ -79,6 +79,22 @@ namespace Tests.P019
                             ((Button)form.Controls["btnOk"]).PerformClick();
                             return;
                         }
+                        if (action == "increment")
+                        {
+                            // A click on the user column's increment cell, its drop-down's "valve position 1" picked; OK saves.
+                            UltraGrid grid = Grid(form, "ugNonTaggedColumns");
+                            UltraGridRow row = grid.Rows[0];
+                            grid.Refresh();
+                            System.Drawing.Rectangle place = row.Cells["IncrementCounter"].GetUIElement().Rect;
+                            TestUtil.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, place.X + place.Width / 2 + grid.AutoScrollPosition.X, place.Y + place.Height / 2 + grid.AutoScrollPosition.Y, 0));
+                            ComboBox box = grid.Controls.OfType<ComboBox>().Single();
+                            box.SelectedIndex = box.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains("'Position on valve 1'"));
+                            TestUtil.Call(box, "OnSelectionChangeCommitted", EventArgs.Empty);
+                            Application.DoEvents();
+                            rows = new[] { row.Cells["IncrementCounter"].Text, row.Cells["Tagged"].Text };
+                            ((Button)form.Controls["btnOk"]).PerformClick();
+                            return;
+                        }
                         if (action == "hide")
                         {
                             // Show/Hide Columns: Hide All, then OK in the column chooser; only the columns it does not offer stay.
@@ -196,6 +212,18 @@ namespace Tests.P019
                     .Single(c => (string)c.Element("ProductNumber") == "C18 column A");
                 Assert.Equal("150 mm", (string)saved.Element("Description"));
                 Assert.Equal(new[] { "P-100/11/False", "P-200/22/False;C18 column A/123/False" }, console.ColumnSetup("list"));
+            });
+        }
+
+        [Fact]
+        public void AnIncrementChoiceIsShownAndSavedAsItsValueOnOk()
+        {
+            WithStore((config, console) =>
+            {
+                Assert.Equal(new[] { "Increment When Valve Position changes to 'Position on valve 1'", "No" }, console.ColumnSetup("increment"));
+                var saved = XDocument.Parse(config.Client().GetData(DataStoreScope.Method, "ColumnSetupConfig")).Root.Elements("ColumnInfo")
+                    .Single(c => (string)c.Element("ProductNumber") == "P-200");
+                Assert.Equal("1", (string)saved.Element("IncrementCounter"));
             });
         }
 

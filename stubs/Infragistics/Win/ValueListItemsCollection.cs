@@ -13,6 +13,12 @@ namespace Infragistics.Win
             return item;
         }
 
+        /// <summary>Adds an item as it is (its value, text and tag kept).</summary>
+        public new void Add(ValueListItem item)
+        {
+            base.Add(item);
+        }
+
         /// <summary>Adds a value shown as the given text.</summary>
         public ValueListItem Add(object dataValue, string displayText)
         {
