@@ -56,6 +56,16 @@ namespace Tests.P019
                             length.Value = 250.0;
                             rows = rows.Concat(new[] { row.GetColumnError("ColumnLength") }).ToArray();
                             Grid(form, "ugNonTaggedColumns").Rows[0].Cells["SerialNumber"].Value = "77";
+                            // A click on its increment cell, the drop-down's "valve position 1" picked.
+                            UltraGrid grid = Grid(form, "ugNonTaggedColumns");
+                            grid.Refresh();
+                            System.Drawing.Rectangle place = length.Row.Cells["IncrementCounter"].GetUIElement().Rect;
+                            TestUtil.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, place.X + place.Width / 2 + grid.AutoScrollPosition.X, place.Y + place.Height / 2 + grid.AutoScrollPosition.Y, 0));
+                            ComboBox box = grid.Controls.OfType<ComboBox>().Single();
+                            box.SelectedIndex = box.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains("'Position on valve 1'"));
+                            TestUtil.Call(box, "OnSelectionChangeCommitted", EventArgs.Empty);
+                            Application.DoEvents();
+                            rows = rows.Concat(new[] { length.Row.Cells["IncrementCounter"].Text, length.Row.Cells["Tagged"].Text }).ToArray();
                             ((Button)form.Controls["btnOk"]).PerformClick();
                             return;
                         }
@@ -76,22 +86,6 @@ namespace Tests.P019
                                 TestUtil.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
                                 Application.DoEvents();
                             }
-                            ((Button)form.Controls["btnOk"]).PerformClick();
-                            return;
-                        }
-                        if (action == "increment")
-                        {
-                            // A click on the user column's increment cell, its drop-down's "valve position 1" picked; OK saves.
-                            UltraGrid grid = Grid(form, "ugNonTaggedColumns");
-                            UltraGridRow row = grid.Rows[0];
-                            grid.Refresh();
-                            System.Drawing.Rectangle place = row.Cells["IncrementCounter"].GetUIElement().Rect;
-                            TestUtil.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, place.X + place.Width / 2 + grid.AutoScrollPosition.X, place.Y + place.Height / 2 + grid.AutoScrollPosition.Y, 0));
-                            ComboBox box = grid.Controls.OfType<ComboBox>().Single();
-                            box.SelectedIndex = box.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains("'Position on valve 1'"));
-                            TestUtil.Call(box, "OnSelectionChangeCommitted", EventArgs.Empty);
-                            Application.DoEvents();
-                            rows = new[] { row.Cells["IncrementCounter"].Text, row.Cells["Tagged"].Text };
                             ((Button)form.Controls["btnOk"]).PerformClick();
                             return;
                         }
@@ -216,27 +210,17 @@ namespace Tests.P019
         }
 
         [Fact]
-        public void AnIncrementChoiceIsShownAndSavedAsItsValueOnOk()
-        {
-            WithStore((config, console) =>
-            {
-                Assert.Equal(new[] { "Increment When Valve Position changes to 'Position on valve 1'", "No" }, console.ColumnSetup("increment"));
-                var saved = XDocument.Parse(config.Client().GetData(DataStoreScope.Method, "ColumnSetupConfig")).Root.Elements("ColumnInfo")
-                    .Single(c => (string)c.Element("ProductNumber") == "P-200");
-                Assert.Equal("1", (string)saved.Element("IncrementCounter"));
-            });
-        }
-
-        [Fact]
         public void AnEditedColumnIsCheckedThenSavedToTheStoreOnOk()
         {
             WithStore((config, console) =>
             {
-                Assert.Equal(new[] { "Column Length value should be a numeric and should not be greater than 5 characters excluding the decimal point", "" }, console.ColumnSetup("edit"));
+                Assert.Equal(new[] { "Column Length value should be a numeric and should not be greater than 5 characters excluding the decimal point", "",
+                    "Increment When Valve Position changes to 'Position on valve 1'", "No" }, console.ColumnSetup("edit"));
                 var saved = XDocument.Parse(config.Client().GetData(DataStoreScope.Method, "ColumnSetupConfig")).Root.Elements("ColumnInfo")
                     .Single(c => (string)c.Element("ProductNumber") == "P-200");
                 Assert.Equal("250", (string)saved.Element("ColumnLength"));
                 Assert.Equal("77", (string)saved.Element("SerialNumber"));
+                Assert.Equal("1", (string)saved.Element("IncrementCounter"));
             });
         }
     }
