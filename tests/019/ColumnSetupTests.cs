@@ -66,6 +66,29 @@ namespace Tests.P019
                             TestUtil.Call(box, "OnSelectionChangeCommitted", EventArgs.Empty);
                             Application.DoEvents();
                             rows = rows.Concat(new[] { length.Row.Cells["IncrementCounter"].Text, length.Row.Cells["Tagged"].Text }).ToArray();
+                            // Clicked again: the list offers no "As firmware" for a user column; "Other" picked asks the positions
+                            // (shown as they are, then 3 typed and OK).
+                            TestUtil.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, place.X + place.Width / 2 + grid.AutoScrollPosition.X, place.Y + place.Height / 2 + grid.AutoScrollPosition.Y, 0));
+                            box = grid.Controls.OfType<ComboBox>().Single();
+                            rows = rows.Concat(new[] { string.Join("|", box.Items.Cast<object>().Select(i => i.ToString().Split(',')[0].TrimStart('['))) }).ToArray();
+                            var answer = new Thread(() =>
+                            {
+                                Form positions = null;
+                                for (int i = 0; i < 50 && positions == null; i++, Thread.Sleep(100))
+                                    positions = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is PositionUI && f.Visible);
+                                Thread.Sleep(200);
+                                positions?.Invoke(new Action(() =>
+                                {
+                                    rows = rows.Concat(new[] { "asked " + positions.Controls["txtPosition"].Text }).ToArray();
+                                    positions.Controls["txtPosition"].Text = "3";
+                                    ((Button)positions.Controls["btnOk"]).PerformClick();
+                                }));
+                            });
+                            answer.Start();
+                            box.SelectedIndex = box.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains("'Other'"));
+                            TestUtil.Call(box, "OnSelectionChangeCommitted", EventArgs.Empty);
+                            Application.DoEvents();
+                            answer.Join();
                             ((Button)form.Controls["btnOk"]).PerformClick();
                             return;
                         }
@@ -215,12 +238,12 @@ namespace Tests.P019
             WithStore((config, console) =>
             {
                 Assert.Equal(new[] { "Column Length value should be a numeric and should not be greater than 5 characters excluding the decimal point", "",
-                    "Increment When Valve Position changes to 'Position on valve 1'", "No" }, console.ColumnSetup("edit"));
+                    "Increment When Valve Position changes to 'Position on valve 1'", "No", "0|Always|1|2|More", "asked 1" }, console.ColumnSetup("edit"));
                 var saved = XDocument.Parse(config.Client().GetData(DataStoreScope.Method, "ColumnSetupConfig")).Root.Elements("ColumnInfo")
                     .Single(c => (string)c.Element("ProductNumber") == "P-200");
                 Assert.Equal("250", (string)saved.Element("ColumnLength"));
                 Assert.Equal("77", (string)saved.Element("SerialNumber"));
-                Assert.Equal("1", (string)saved.Element("IncrementCounter"));
+                Assert.Equal("3", (string)saved.Element("IncrementCounter"));
             });
         }
     }

@@ -27,12 +27,12 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>Raised when the list closes.</summary>
         public event DropDownEventHandler AfterCloseUp;
 
-        /// <summary>Picks a row (null for none) and closes the list, as a user's click does.</summary>
-        public void CloseUp(UltraGridRow row)
+        /// <summary>Picks a row (null for none) and closes the list, as a user's click does (owner: the grid whose cell shows it).</summary>
+        public void CloseUp(UltraGridRow row, UltraGrid owner = null)
         {
             SelectedRow = row;
             if (AfterCloseUp != null)
-                AfterCloseUp(this, new DropDownEventArgs());
+                AfterCloseUp(this, new DropDownEventArgs(owner));
         }
 
         /// <summary>Binds the list to a data source (the data member names a table of a data set).</summary>

@@ -750,25 +750,42 @@ namespace Infragistics.Win.UltraWinGrid
 
         Control editor;
         UltraGridCell editedCell;
+        string editedValue;
 
         /// <summary>Opens the editor over a cell: a drop-down of its (else its column's) value list, else a text box.</summary>
         void OpenEditor(UltraGridCell cell)
         {
             editedCell = cell;
+            editedValue = Convert.ToString(cell.Value);
             bool dropDown = false;
-            if ((cell.ValueList ?? cell.Column.ValueList) != null)
+            IValueList list = cell.ValueList ?? cell.Column.ValueList;
+            if (list != null)
             {
                 var before = new CancelableCellEventArgs(cell);
                 BeforeCellListDropDown?.Invoke(this, before);
                 var box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Value", Bounds = CellBounds(cell) };
-                foreach (var item in ListItems(cell.ValueList ?? cell.Column.ValueList))
-                    box.Items.Add(item);
+                // a drop-down grid offers the rows it shows (not its hidden ones)
+                var all = ListItems(list);
+                var offered = Enumerable.Range(0, all.Count).Where(i => !(list is UltraDropDown) || !((UltraDropDown)list).Rows[i].Hidden).ToList();
+                foreach (int i in offered)
+                    box.Items.Add(all[i]);
                 box.SelectedIndex = box.Items.Cast<KeyValuePair<object, string>>().ToList().FindIndex(i => Convert.ToString(i.Key) == Convert.ToString(cell.Value));
                 box.SelectionChangeCommitted += (s, e) =>
                 {
-                    (cell.ValueList ?? cell.Column.ValueList).SelectedItemIndex = box.SelectedIndex;
+                    list.SelectedItemIndex = offered[box.SelectedIndex];
                     CellListSelect?.Invoke(this, new CellEventArgs(cell));
-                    CloseEditor(true);
+                    var grid = list as UltraDropDown;
+                    if (grid == null)
+                    {
+                        CloseEditor(true);
+                        return;
+                    }
+                    // a drop-down grid, once its list has closed, tells of the row picked (the cell still in edit), then the pick is committed
+                    MethodInvoker closeUp = () => { grid.CloseUp(grid.SelectedRow, this); if (editor == box) CloseEditor(true); };
+                    if (IsHandleCreated)
+                        BeginInvoke(closeUp);
+                    else
+                        closeUp();
                 };
                 editor = box;
                 dropDown = !before.Cancel;
@@ -790,7 +807,8 @@ namespace Infragistics.Win.UltraWinGrid
             (editor as TextBox)?.SelectAll();
         }
 
-        /// <summary>Closes the editor; committing sets the cell's Value to the text typed or the value picked, if changed.</summary>
+        /// <summary>Closes the editor; committing sets the cell's Value to the text typed or the value picked, if changed (a Value
+        /// set by code while the editor was open is what the editor holds then, and stands).</summary>
         void CloseEditor(bool commit)
         {
             Control closing = editor;
@@ -806,7 +824,7 @@ namespace Infragistics.Win.UltraWinGrid
                 BeginInvoke(new MethodInvoker(closing.Dispose));
             else
                 closing.Dispose();
-            if (commit && (box == null || box.SelectedIndex >= 0) && Convert.ToString(value) != Convert.ToString(cell.Value))
+            if (commit && (box == null || box.SelectedIndex >= 0) && Convert.ToString(value) != Convert.ToString(cell.Value) && Convert.ToString(cell.Value) == editedValue)
                 cell.Value = value;
             AfterExitEditMode?.Invoke(this, EventArgs.Empty);
             Invalidate();
