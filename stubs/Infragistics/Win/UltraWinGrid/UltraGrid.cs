@@ -764,7 +764,7 @@ namespace Infragistics.Win.UltraWinGrid
                 var before = new CancelableCellEventArgs(cell);
                 BeforeCellListDropDown?.Invoke(this, before);
                 var box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Value", Bounds = CellBounds(cell) };
-                // a drop-down grid offers the rows it shows (not its hidden ones)
+                // A drop-down grid offers the rows it shows (not its hidden ones).
                 var all = ListItems(list);
                 var offered = Enumerable.Range(0, all.Count).Where(i => !(list is UltraDropDown) || !((UltraDropDown)list).Rows[i].Hidden).ToList();
                 foreach (int i in offered)
@@ -780,7 +780,7 @@ namespace Infragistics.Win.UltraWinGrid
                         CloseEditor(true);
                         return;
                     }
-                    // a drop-down grid, once its list has closed, tells of the row picked (the cell still in edit), then the pick is committed
+                    // A drop-down grid, once its list has closed, tells of the row picked (the cell still in edit), then the pick is committed.
                     MethodInvoker closeUp = () => { grid.CloseUp(grid.SelectedRow, this); if (editor == box) CloseEditor(true); };
                     if (IsHandleCreated)
                         BeginInvoke(closeUp);
