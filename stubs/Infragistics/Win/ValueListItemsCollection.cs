@@ -30,7 +30,7 @@ namespace Infragistics.Win
         public void AddRange(ValueListItem[] items)
         {
             foreach (var item in items)
-                base.Add(item);
+                Add(item);
         }
     }
 }

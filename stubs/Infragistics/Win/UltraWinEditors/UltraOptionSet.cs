@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinEditors
                 var list = value as IEnumerable;
                 if (list != null)
                     foreach (var item in list)
-                        Items.Add(Read(item, ValueMember), Convert.ToString(Read(item, DisplayMember)));
+                        Items.Add(new ValueListItem(Read(item, ValueMember), Convert.ToString(Read(item, DisplayMember))));
                 Rebuild();
             }
         }
