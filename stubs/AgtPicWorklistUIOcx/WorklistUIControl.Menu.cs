@@ -32,6 +32,7 @@ namespace AgtPicWorklistUIOcx
         {
             if (template == null)
                 throw new COMException("No worklist template was opened.", unchecked((int)0x80004005));
+            KeepOrDropChanges();
             LoadFile(template);
             file = null;
         }

@@ -3,7 +3,7 @@
 // worklist file (an XML document, as the worklist data manager reads it). It opens templates and worklists, saves,
 // tells whether the worklist changed, is complete (consistent: else it says which row and column are not filled in) and
 // ready to run (holds a sample: the worklist engine's data manager then takes it), offers the editing actions its context
-// allows, and follows a run through the events its host forwards.
+// allows, and follows a run through the events its host forwards. New and Open ask before they drop unsaved changes.
 using System;
 using System.Data;
 using System.IO;
@@ -94,7 +94,15 @@ namespace AgtPicWorklistUIOcx
 
         public void NewWorklistTemplate(string bstrTemplateFile) { LoadFile(bstrTemplateFile); template = bstrTemplateFile; file = null; }
 
-        public void Open(string bstrWorklistFile) { LoadFile(bstrWorklistFile); file = bstrWorklistFile; }
+        public void Open(string bstrWorklistFile) { KeepOrDropChanges(); LoadFile(bstrWorklistFile); file = bstrWorklistFile; }
+
+        /// <summary>Asks before unsaved changes are dropped; a No throws the user-cancelled code its host (110) looks for.</summary>
+        void KeepOrDropChanges()
+        {
+            grid.EndEdit();
+            if (dirty && MessageBox.Show("The worklist has changes that are not saved. Drop them?", "Worklist", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                throw new COMException("The unsaved worklist was kept.", unchecked((int)0x80041389));
+        }
 
         void LoadFile(string file)
         {

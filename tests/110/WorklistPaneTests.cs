@@ -188,14 +188,28 @@ namespace Tests.P110
     public class WorklistPaneTests
     {
         [Fact]
-        public void StartOpensTheDefaultTemplateAndNewWorklistStartsOverFromIt()
+        public void StartOpensTheDefaultTemplateAndNewWorklistStartsOverFromItOnceTheUnsavedRowsMayGo()
         {
             using (var p = new WorklistPane())
+            using (var timer = new Timer { Interval = 100 })
             {
                 Assert.Equal(1, p.Editor.Samples.Rows.Count);
-                p.Editor.Samples.Rows.Add(p.Editor.Samples.NewRow());
+                var add = new AGTPICDYNMENUBUTTONSTATUSBARLib.SPaneDynMenu { m_dispName = "WKLP.AddSample" };
+                p.Editor.SelectPaneDynMenu(ref add);
+                // The editor asks before it drops the unsaved row: No the first time (the row stays), Yes the next.
+                int asked = 0;
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                        box.DialogResult = asked++ == 0 ? DialogResult.No : DialogResult.Yes;
+                };
+                timer.Start();
+                p.Command("NewWorklist");
+                Assert.Equal(2, p.Editor.Samples.Rows.Count);
                 p.Command("NewWorklist");
                 Assert.Equal(1, p.Editor.Samples.Rows.Count);
+                Assert.Equal(2, asked);
                 Assert.Contains("WorklistPane.NewWorklist", p.Context.Asked);
             }
         }
