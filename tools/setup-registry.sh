@@ -146,9 +146,10 @@ ship 055 Schemas/QQQ/Optimizer/. "$RUN/InstallHome/Schemas/QQQ/Optimizer/"
 # Part 120: the default method a new method starts from, kept if present.
 ship 120 CustomerHome/methods/default.m "$RUN/CustomerHome/methods/" -n
 
-# The map file generator's study types and mappings, and the worklist columns it maps to (100), kept if present; the folder it offers example input files from.
+# The map file generator's study types and mappings (100), kept if present, and the worklist columns it maps to, which the study wizard's
+# pages (011) read too (replaced: they follow the build); the folder it offers example input files from.
 ship 100 configuration/system/default/MapGen_Config.xml "$RUN/CustomerHome/configuration/system/default/" -n
-ship 100 configuration/system/default/WklsColumns.xml "$RUN/CustomerHome/configuration/system/default/" -n
+ship 100 configuration/system/default/WklsColumns.xml "$RUN/CustomerHome/configuration/system/default/"
 mkdir -p "$RUN/CustomerHome/worklist_import"
 
 # Default script timeout in seconds (part 070 reads it when a script has no configuration of its own), kept if present.

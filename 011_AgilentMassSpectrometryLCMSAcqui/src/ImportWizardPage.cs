@@ -2522,7 +2522,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
           {
             foreach (XmlNode node in nodeList)
             {
-              string wklsSystemColumnName = node.InnerText;
+              string wklsSystemColumnName = node.SelectSingleNode("Name").InnerText;
               bool boolWklsSystemColumnMapped = true;
               boolWklsSystemColumnMapped = IsWorklistSystemColumnMapped(
                 m_SampleListWorksheetName, wklsSystemColumnName);

@@ -70,6 +70,21 @@ namespace Tests.P011
             // The worklist page starts its editor from the shipped blank template.
             TestUtil.WriteBoth(Path.Combine(dir, @"Worklist Templates\default.wkt"),
                 File.ReadAllText(Path.Combine(Root(), "011_AgilentMassSpectrometryLCMSAcqui", "config", "default.wkt")));
+            // The worklist's columns, shipped in 100's config.
+            TestUtil.WriteBoth(Path.Combine(dir, @"Configuration\system\default\WklsColumns.xml"), File.ReadAllText(WklsColumns));
+        }
+
+        static readonly string WklsColumns = Path.Combine(Root(), "100_AgilentMSAcquisitionMapFileGener", "config", "configuration", "system", "default", "WklsColumns.xml");
+
+        /// <summary>A map of the sample list's Name and Vial to the worklist's Sample Name and Sample Position as 100 saves it: a system
+        /// column by its Name in the shipped WklsColumns.xml, the column 100 shows by that display name.</summary>
+        static string MapAs100Makes()
+        {
+            var columns = System.Xml.Linq.XDocument.Load(WklsColumns).Descendants("StaticColumn");
+            Func<string, string, string> map = (input, shown) => "<ColumnMapping><Worksheet>&lt;CSV&gt;</Worksheet><InputColumn>" + input + "</InputColumn><MapColumnName>" +
+                (string)columns.Single(c => (string)c.Element("DisplayName") == shown).Element("Name") + "</MapColumnName><MapColumnDisplayName>" + shown +
+                "</MapColumnDisplayName><MapColumnDataType>8</MapColumnDataType><MapColumnUnits /><MapColumnFieldType>System</MapColumnFieldType><MapColumnDefaultValue /></ColumnMapping>";
+            return "<MapInfo><SampleList><ColumnMappings>" + map("Name", "Sample Name") + map("Vial", "Sample Position") + "</ColumnMappings></SampleList></MapInfo>";
         }
 
         /// <summary>The checkout, above the test's folder or this source file.</summary>
@@ -217,11 +232,11 @@ namespace Tests.P011
             Assert.Contains("s2.d", samples);
         }
 
-        /// <summary>Starts the wizard and goes past its import page with a sample list of two samples.</summary>
-        Form Import()
+        /// <summary>Starts the wizard and goes past its import page with a sample list of two samples (through the map given, else one made by hand).</summary>
+        Form Import(string map = null)
         {
             TestUtil.Write(Path.Combine(dir, "Input", "samples.csv"), "Name,File,Vial,Method,~peaknam1,~peakcon1\r\nBlank 1,b1.d,P1-A-01,,Caffeine,1\r\nStd 2,s2.d,P1-A-02,,Caffeine,1\r\n");
-            TestUtil.Write(Path.Combine(dir, "Maps", "map.xml"), "<MapInfo><SampleList><ColumnMappings>" +
+            TestUtil.Write(Path.Combine(dir, "Maps", "map.xml"), map ?? "<MapInfo><SampleList><ColumnMappings>" +
                 "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>Name</InputColumn><MapColumnName>Sample Name</MapColumnName><MapColumnDisplayName>Name</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
                 "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>File</InputColumn><MapColumnName>Data File</MapColumnName><MapColumnDisplayName>Data File</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
                 "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>Vial</InputColumn><MapColumnName>Sample Position</MapColumnName><MapColumnDisplayName>Position</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
@@ -254,14 +269,14 @@ namespace Tests.P011
             Assert.True(File.Exists(Path.Combine(methods[0], "info.xml")), methods[0]);
         }
 
-        /// <summary>The quantitation page turns the samples' compound columns into calibration levels, and on Finish the
+        /// <summary>Through a map made as 100 makes it, the quantitation page turns the samples' compound columns into calibration levels, and on Finish the
         /// worklist page saves the study's worklist: the study holds its acquisition and quantitation operations.</summary>
         [Fact]
         public void FinishSavesTheStudyWithItsWorklistAndQuantitation()
         {
             TestUtil.Write(Path.Combine(dir, "Methods", "Caffeine.m", "info.xml"), "<MethodInfo />");
             Directory.CreateDirectory(Path.Combine(dir, "Reference.d"));
-            Form form = Import();
+            Form form = Import(MapAs100Makes());
             Fill(form, 1, "txtAcqMethodPath", Path.Combine(dir, "Methods"));
             string message = Press(form, "btnNext");
             Assert.True(message == null, message);
@@ -279,8 +294,11 @@ namespace Tests.P011
             study.GetStudyOperations(out names, out inputs, out runTimes, out timeouts);
             Assert.Equal(new[] { "ACQUISITION", "QUANTITATION" }, names);
             Assert.Equal(60, timeouts[1]);
-            // The worklist holds the two samples; the quantitation scripts were copied into the study.
-            Assert.Equal(2, System.Xml.Linq.XDocument.Load(inputs[0].Replace('\\', '/')).Root.Elements("Sample").Count());
+            // The worklist holds the two samples, each with its position, the method chosen and a data file; the quantitation scripts were copied into the study.
+            var samples = System.Xml.Linq.XDocument.Load(inputs[0].Replace('\\', '/')).Root.Elements("Sample").ToList();
+            Assert.Equal(new[] { "Blank 1 P1-A-01", "Std 2 P1-A-02" }, samples.Select(e => (string)e.Element("Sample_x0020_Name") + " " + (string)e.Element("Sample_x0020_Position")));
+            Assert.All(samples, e => Assert.EndsWith("methods\\Caffeine.m", (string)e.Element("Method")));
+            Assert.All(samples, e => Assert.EndsWith(".d", (string)e.Element("Data_x0020_File")));
             Assert.True(File.Exists(Path.Combine(studyPath, "system", "GenerateMethodByInputFile.quant.script")));
         }
 
