@@ -111,6 +111,17 @@ namespace Tests.P100
                 Application.DoEvents();
             }
 
+            /// <summary>Clicks a cell once and types the text: its first key goes to the grid, the rest into the editor that opens, then Enter.</summary>
+            public void KeyIn(Infragistics.Win.UltraWinGrid.UltraGridCell cell, string text)
+            {
+                Click(cell);
+                TestUtil.Call(Grid(), "OnKeyPress", new KeyPressEventArgs(text[0]));
+                TextBox box = Grid().Controls.OfType<TextBox>().Single();
+                box.SelectedText = text.Substring(1);
+                TestUtil.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Application.DoEvents();
+            }
+
             public void Dispose()
             {
                 answer.Dispose();
@@ -180,12 +191,12 @@ namespace Tests.P100
                     ((ComboBox)TestUtil.Get(g.Form, "cboExImportFile")).Text = "More.csv";
                     Application.DoEvents();
                     var rows = g.Grid().Rows;
-                    // a custom parameter picked from its list; a user-defined column typed
+                    // a custom parameter picked from its list; a user-defined column typed into a cell clicked once
                     g.Pick(rows[0].Cells["MapCategory"], "SampleList");
                     g.Pick(rows[0].Cells["FieldType"], "Custom Parameter");
                     g.Pick(rows[0].Cells["MapColumn"], "Dilution");
                     g.Pick(rows[1].Cells["FieldType"], "User Defined");
-                    g.TypeIn(rows[1].Cells["MapColumn"], "Batch");
+                    g.KeyIn(rows[1].Cells["MapColumn"], "Blank");
                     // the display name copied from one cell and pasted into the other
                     g.TypeIn(rows[1].Cells["DisplayName"], "Vial place");
                     g.Click(rows[1].Cells["DisplayName"]);
@@ -199,7 +210,7 @@ namespace Tests.P100
                 using (var g = new Generator())
                 {
                     g.Call("OpenExistingMapFile", map);
-                    Assert.Equal(new[] { "Vial SampleList Custom Parameter Dilution Vial place", "Name SampleList User Defined Batch Vial place" },
+                    Assert.Equal(new[] { "Vial SampleList Custom Parameter Dilution Vial place", "Name SampleList User Defined Blank Vial place" },
                         g.Grid().Rows.Select(r => string.Join(" ", new[] { "InputColumn", "MapCategory", "FieldType", "MapColumn", "DisplayName" }.Select(c => r.Cells[c].Text))));
                 }
             }

@@ -807,8 +807,21 @@ namespace Infragistics.Win.UltraWinGrid
             (editor as TextBox)?.SelectAll();
         }
 
+        /// <summary>A Value set by code while the cell's text box is open is shown in it, and what it holds then is committed.</summary>
+        internal void ShowInEditor(UltraGridCell cell)
+        {
+            TextBox box = TextEditor(cell);
+            if (box == null)
+                return;
+            box.Text = cell.Text;
+            editedValue = Convert.ToString(cell.Value);
+        }
+
+        /// <summary>The text box a cell is edited in; null if it is not being edited in one.</summary>
+        internal TextBox TextEditor(UltraGridCell cell) { return cell == editedCell ? editor as TextBox : null; }
+
         /// <summary>Closes the editor; committing sets the cell's Value to the text typed or the value picked, if changed (a Value
-        /// set by code while the editor was open is what the editor holds then, and stands).</summary>
+        /// set by code while a drop-down was open stands).</summary>
         void CloseEditor(bool commit)
         {
             Control closing = editor;

@@ -46,6 +46,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (edited != null)
                     edited.EndEdit();
                 DataChanged = true;
+                Row.Grid.ShowInEditor(this);
                 Row.Grid.OnCellChange(this);
                 Row.Grid.OnAfterCellUpdate(this);
             }
@@ -134,9 +135,19 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>The element the cell was drawn as last (a new one over no area when not drawn yet).</summary>
         public UIElement GetUIElement() { return Row.Grid.CellElement(this) ?? new CellUIElement(null, this); }
 
-        /// <summary>The edited text's selection (the whole text is selected).</summary>
-        public int SelStart { get; set; }
-        public int SelLength { get; set; }
+        int selStart, selLength;
+
+        /// <summary>The edited text's selection: the text box's while the cell is edited in one.</summary>
+        public int SelStart
+        {
+            get { return Row.Grid.TextEditor(this)?.SelectionStart ?? selStart; }
+            set { selStart = value; var box = Row.Grid.TextEditor(this); if (box != null) box.SelectionStart = value; }
+        }
+        public int SelLength
+        {
+            get { return Row.Grid.TextEditor(this)?.SelectionLength ?? selLength; }
+            set { selLength = value; var box = Row.Grid.TextEditor(this); if (box != null) box.SelectionLength = value; }
+        }
         public string SelText { get { return Text.Substring(System.Math.Min(SelStart, Text.Length), System.Math.Max(0, System.Math.Min(SelLength, Text.Length - SelStart))); } }
 
         /// <summary>The editor the cell is edited with.</summary>
