@@ -1,5 +1,6 @@
 // Stand-in for the LC base business objects' method business object (outside code): creates a method for
 // a configuration, checks it (its values against its limits) and corrects it, and writes it to and reads it from XML.
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -67,12 +68,15 @@ namespace Agilent.LCDrivers.LCBaseBO
 
         /// <summary>
         /// Each number of a part (unless marked NoLimitCheck, or its "...Specified" says it is not set) against the same number of the part's
-        /// lower and upper limit, then the parts it holds; an error carries its path ("StopTime_StopTimeValue"), the value, the limits, the
-        /// unit (its "..._Unit") and the driver's text for it.
+        /// lower and upper limit (or those given), then the parts it holds, and each element of a list of parts against the same element of
+        /// the limits' lists; an error carries its path ("StopTime_StopTimeValue"), the value, the limits, the unit (its "..._Unit") and the
+        /// driver's text for it.
         /// </summary>
-        private void CheckLimits(MethodPart part, string path, List<BOValidationError> errors)
+        private void CheckLimits(MethodPart part, string path, List<BOValidationError> errors, MethodPart lower = null, MethodPart upper = null)
         {
-            if (part == null || part.LowerLimit == null || part.UpperLimit == null)
+            lower = lower ?? (part == null ? null : part.LowerLimit);
+            upper = upper ?? (part == null ? null : part.UpperLimit);
+            if (part == null || lower == null || upper == null)
                 return;
             var type = part.GetType();
             foreach (var property in type.GetProperties())
@@ -84,10 +88,16 @@ namespace Agilent.LCDrivers.LCBaseBO
                     continue;
                 if (typeof(MethodPart).IsAssignableFrom(property.PropertyType))
                     CheckLimits((MethodPart)property.GetValue(part, null), path + property.Name + "_", errors);
+                else if (typeof(IEnumerable<MethodPart>).IsAssignableFrom(property.PropertyType))
+                {
+                    IList[] lists = { (IList)property.GetValue(part, null), (IList)property.GetValue(lower, null), (IList)property.GetValue(upper, null) };
+                    for (int i = 0; i < lists.Min(l => l.Count); i++)
+                        CheckLimits((MethodPart)lists[0][i], path + property.Name + "_", errors, (MethodPart)lists[1][i], (MethodPart)lists[2][i]);
+                }
                 else if (property.PropertyType == typeof(double) || property.PropertyType == typeof(int))
                 {
-                    double[] values = { System.Convert.ToDouble(property.GetValue(part, null)), System.Convert.ToDouble(property.GetValue(part.LowerLimit, null)),
-                        System.Convert.ToDouble(property.GetValue(part.UpperLimit, null)) };
+                    double[] values = { System.Convert.ToDouble(property.GetValue(part, null)), System.Convert.ToDouble(property.GetValue(lower, null)),
+                        System.Convert.ToDouble(property.GetValue(upper, null)) };
                     if (values[0] >= values[1] && values[0] <= values[2])
                         continue;
                     var unit = type.GetProperty(property.Name + "_Unit");

@@ -10,7 +10,9 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
     {
         public static BindingSource Create(Type dataType)
         {
-            return new BindingSource { DataSource = dataType };
+            var source = new BindingSource { DataSource = dataType };
+            source.DataSourceChanged += RereadOnChange(source);
+            return source;
         }
 
         public static BindingSource Create(BindingSource parent, string dataMember)
@@ -19,17 +21,27 @@ namespace Agilent.LCDrivers.RapidControl.RCDriverBase
             source.CurrencyManager.Bindings.CollectionChanged += (s, e) => { if (e.Action == CollectionChangeAction.Add) ParseReadOnlyMember((Binding)e.Element, source); };
             // Under Mono a member source stays on what its parent held when made (a type): it takes each object the parent gets,
             // and its controls re-read when the parent is put back to its type (its object may come again with new values).
-            // As .NET's, it re-reads its bindings whenever its object tells of a change of any member (Mono's re-reads none).
-            INotifyPropertyChanged current = null;
-            PropertyChangedEventHandler reread = (s, e) => source.ResetBindings(false);
+            EventHandler follow = RereadOnChange(source);
             parent.DataSourceChanged += (s, e) =>
             {
                 if (parent.Current != null) source.DataSource = parent.Current; else source.ResetBindings(false);
+                follow(s, e);
+            };
+            return source;
+        }
+
+        /// <summary>As .NET's, a source re-reads its bindings whenever its object tells of a change of any member (Mono's re-reads none):
+        /// the handler returned moves that watch to the source's current object.</summary>
+        static EventHandler RereadOnChange(BindingSource source)
+        {
+            INotifyPropertyChanged current = null;
+            PropertyChangedEventHandler reread = (s, e) => source.ResetBindings(false);
+            return (s, e) =>
+            {
                 if (current != null) current.PropertyChanged -= reread;
                 current = source.Current as INotifyPropertyChanged;
                 if (current != null) current.PropertyChanged += reread;
             };
-            return source;
         }
 
         /// <summary>A control's change of a read-only member's value raises the binding's Parse handlers, as a .NET binding does (035 sets a

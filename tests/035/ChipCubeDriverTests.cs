@@ -195,6 +195,8 @@ namespace Tests.P035
                 var washCycles = Field<Control>(methodUI, "ultraNumericEditorWashCycles");
                 carryOver.Checked = true;
                 Assert.True(method.CarryOverReduction.Enabled && washCycles.Enabled);
+                Field<UltraNumericEditor>(methodUI, "tallalorNumericEditorSolventBPercentage").Value = 30.0;
+                Assert.Equal("70", Field<Control>(methodUI, "ultraLabelSolventAPercentage").Text); // solvent A follows B at once
                 carryOver.Checked = false;
                 Assert.False(washCycles.Enabled);
                 var channels = Field<UltraOptionSet>(methodUI, "ultraOptionSetChannelA");

@@ -233,6 +233,7 @@ namespace Tests.P121
             var config = new Agilent.LCDrivers.RapidControl.ChipCube.ConfigIF();
             var chip = new Agilent.LCDrivers.RapidControl.ChipCube.ProcessIF();
             string xml, chipMethod, method = Method(null), said;
+            config.ConfigBO.Config.SetNewChip("CHIP-A"); // a chip with carry-over reduction
             config.GetConfigSettings(out xml);
             chip.SetConfigSettings(xml);
             chip.GetDefaultMethodSettings(out chipMethod);
@@ -248,13 +249,15 @@ namespace Tests.P121
             loader.GetMethodFromFile(method, devices, false, out missing, out inconsistent, out sets, out info);
             Assert.Contains("<StopTimeValue>7<", (string)sets[0].Method);
 
-            // A flush volume past its limit: the driver's message, and the method kept as it stands; loaded, it is inconsistent and listed,
-            // with the driver's answer and message, for the resolution dialog.
-            string wide = chipMethod.Replace("<SampleFlushVolume>0<", "<SampleFlushVolume>999999<");
+            // A flush volume and solvent B's percentage past their limits: the driver's messages, and the method kept as it stands; loaded, it
+            // is inconsistent and listed, with the driver's answer and messages, for the resolution dialog.
+            string wide = chipMethod.Replace("<SampleFlushVolume>0<", "<SampleFlushVolume>999999<")
+                .Replace("<EnableCarryOverRedution>false<", "<EnableCarryOverRedution>true<").Replace("<Percentage>0<", "<Percentage>150<");
             EConsistentMethod code;
             loader.TestMethod(chip, "ChipCube_1", ref wide, out said, out code, true);
             Assert.Equal(EConsistentMethod.INCONSISTENT, code);
             Assert.Contains("Sample flush volume: 999999 is outside the limits 0 to 100000", said);
+            Assert.Contains("solvent composition percentage: 150 is outside the limits 0 to 100", said);
             Assert.Contains("<SampleFlushVolume>999999<", wide);
             File.WriteAllText(Path.Combine(method, "ChipCube_1.xml"), wide, System.Text.Encoding.Unicode);
             loader.GetMethodFromFile(method, devices, false, out missing, out inconsistent, out sets, out info);
