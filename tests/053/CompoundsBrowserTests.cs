@@ -186,21 +186,36 @@ namespace Tests.P053
         }
 
         [Fact]
-        public void TheSearchIsKeptInTheSettingsForTheNextBrowser()
+        public void TheSearchAndFiltersAreKeptForTheNextBrowser()
         {
+            // A second method, listed before "ESI pos"; the peptide projects (P1's) offered.
+            File.WriteAllText(home + "Databases/Optimizer/QQQOptMethod.xml", P056.OptimizerDatabase.Methods.Replace("</QQQOptMethod>",
+                "<Method><ProjectMethodID>M2</ProjectMethodID><ProjectName>P2</ProjectName><MethodName>APCI neg</MethodName></Method></QQQOptMethod>"));
+            string settings = home + "configuration/Optimizer/OptCompoundBrowserConfig.xml";
+            File.WriteAllText(settings, File.ReadAllText(settings).Replace("<MethodName />", "<MethodName /><ProjectType>Peptide</ProjectType>"));
+            string chosen = null;
             WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
             {
                 Control<RichTextBox>(form, "txtSearchText").Text = "Caffeine";
                 Control<CheckBox>(form, "ckMatchExactWord").Checked = true;
-                Control<CheckBox>(form, "ckEnableFilter").Checked = false;
+                Control<CheckBox>(form, "ckEnableFilter").Checked = true;
+                Control<CheckBox>(form, "ckMethod").Checked = true;
+                Control<UltraCombo>(form, "ultraComboMethod").SelectedItem = "ESI pos";
+                Control<CheckBox>(form, "ckProjectName").Checked = true;
+                Control<UltraCombo>(form, "ultraComboProjectName").SelectedItem = "P1";
+                TestUtil.Call(form, "btnRefresh_Click", null, EventArgs.Empty);
+                chosen = Control<UltraCombo>(form, "ultraComboMethod").Text + " " + Control<UltraCombo>(form, "ultraComboProjectName").Text + ": "
+                    + string.Join(",", Names(Grid(form, "ultraGridSummaryView")));
             });
             string restored = null;
             WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
             {
                 restored = Control<RichTextBox>(form, "txtSearchText").Text + " " + Control<CheckBox>(form, "ckMatchExactWord").Checked + " "
-                    + Control<CheckBox>(form, "ckEnableFilter").Checked;
+                    + Control<CheckBox>(form, "ckEnableFilter").Checked + " " + Control<UltraCombo>(form, "ultraComboMethod").Text + " "
+                    + Control<UltraCombo>(form, "ultraComboProjectName").Text + ": " + string.Join(",", Names(Grid(form, "ultraGridSummaryView")));
             });
-            Assert.Equal("Caffeine True False", restored);
+            Assert.Equal("ESI pos P1: Caffeine 138,Caffeine 110", chosen);
+            Assert.Equal("Caffeine True True " + chosen, restored);
         }
 
         [Fact]

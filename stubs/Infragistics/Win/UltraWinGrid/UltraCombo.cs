@@ -14,11 +14,17 @@ namespace Infragistics.Win.UltraWinGrid
         {
             DisplayLayout = new UltraGridLayout();
             DisplayLayout.Bands.Add(new UltraGridBand("Band 0", -1));
-            base.DropDownStyle = ComboBoxStyle.DropDownList;
         }
 
         public UltraGridLayout DisplayLayout { get; private set; }
-        public new UltraComboStyle DropDownStyle { get; set; }
+        UltraComboStyle style;
+
+        /// <summary>Editable (any text may be typed or set) unless DropDownList (only the list's rows).</summary>
+        public new UltraComboStyle DropDownStyle
+        {
+            get { return style; }
+            set { style = value; base.DropDownStyle = value == UltraComboStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown; }
+        }
         public Appearance Appearance { get; set; } = new Appearance();
         public bool UseAppStyling { get; set; } = true;
 
@@ -30,7 +36,14 @@ namespace Infragistics.Win.UltraWinGrid
 
         protected override void OnDataSourceChanged(System.EventArgs e)
         {
+            string text = Text;
             base.OnDataSourceChanged(e);
+            // An editable combo keeps its text through a new list, the row matching it (if any) selected.
+            if (style != UltraComboStyle.DropDownList)
+            {
+                SelectedIndex = FindStringExact(text);
+                Text = text;
+            }
             var band = DisplayLayout.Bands[0];
             foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(DataSource))
                 if (!band.Columns.Contains(property.Name))
