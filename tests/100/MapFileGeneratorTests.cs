@@ -151,6 +151,8 @@ namespace Tests.P100
             {
                 using (var g = new Generator())
                 {
+                    // a DDS map: sample rows and compound rows (on the compound tab) from the example file
+                    ((ComboBoxTool)g.Toolbars.Tools["StudyType"]).Text = "DDS";
                     g.RowsFromExampleFile();
                     DataTable rows = g.Maps.Tables["SampleList"];
                     Assert.Equal(new[] { "Vial", "Name" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["InputColumn"]));
@@ -159,14 +161,22 @@ namespace Tests.P100
                         r["FieldType"] = "User Defined";
                         r["MapColumn"] = r["DisplayName"] = "My " + r["InputColumn"];
                     }
+                    var tabs = (Infragistics.Win.UltraWinTabControl.UltraTabControl)TestUtil.Get(g.Form, "gridsTabControl");
+                    tabs.SelectedTab = tabs.Tabs["CompoundList"];
+                    g.Click("Rows from Input File");
+                    DataTable compounds = g.Maps.Tables["CompoundList"];
+                    compounds.Rows[0]["MapColumn"] = "Sample Position";
+                    compounds.Rows[1]["MapColumn"] = "Compound Name";
                     Assert.True((bool)g.Call("SaveMapFile", map));
                     Assert.Empty(g.Messages);
                 }
                 Assert.Contains("<InputColumn>Vial</InputColumn>", File.ReadAllText(map));
                 using (var g = new Generator())
                 {
+                    ((ComboBoxTool)g.Toolbars.Tools["StudyType"]).Text = "DDS";
                     g.Call("OpenExistingMapFile", map);
                     Assert.Equal(new[] { "My Vial", "My Name" }, g.Maps.Tables["SampleList"].Rows.Cast<DataRow>().Select(r => (string)r["MapColumn"]));
+                    Assert.Equal(new[] { "Vial Sample Position", "Name Compound Name" }, g.Maps.Tables["CompoundList"].Rows.Cast<DataRow>().Select(r => r["InputColumn"] + " " + r["MapColumn"]));
                 }
             }
             finally
