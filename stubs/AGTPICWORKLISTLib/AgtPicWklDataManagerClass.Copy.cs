@@ -12,6 +12,9 @@ namespace AGTPICWORKLISTLib
 
         public string GetWorklistNameLoaded() { return loadedFile ?? string.Empty; }
 
+        /// <summary>The worklist editor names the worklist it hands over through a copy by the worklist's own file (null: never saved).</summary>
+        public void SetWorklistNameLoaded(string file) { loadedFile = file; }
+
         public void SaveWorklistCopyAt(string bstrFile)
         {
             var columns = (samples ?? new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>>())

@@ -37,7 +37,7 @@ namespace AgtPicWorklistUIOcx
             file = null;
         }
 
-        /// <summary>A data manager holding the worklist as it stands in the control (edits included): its file when unchanged since opened or saved.</summary>
+        /// <summary>A data manager holding the worklist as it stands in the control (edits included), named by the worklist's own file (none when never saved).</summary>
         public object GetWorklistDataManager()
         {
             return worklist == null ? null : Load(new AGTPICWORKLISTLib.AgtPicWklDataManagerClass());
@@ -59,6 +59,7 @@ namespace AgtPicWorklistUIOcx
             {
                 Write(copy);
                 manager.LoadWorklist(copy, out info);
+                manager.SetWorklistNameLoaded(file);
                 return manager;
             }
             finally

@@ -414,6 +414,10 @@ namespace Tests.P110
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AgtMassHunterAcquisitionReportConfig.xml"), config);
                 string pdf = Path.Combine(p.Home, "worklist.pdf"), worklist = p.MakeWorklist("reported");
                 p.Command("OpenWorklist", worklist);
+                // A row added and not saved: the report still names the worklist's own file.
+                var add = new AGTPICDYNMENUBUTTONSTATUSBARLib.SPaneDynMenu { m_dispName = "WKLP.AddSample" };
+                p.Editor.SelectPaneDynMenu(ref add);
+                p.Editor.Samples.Rows[1]["SampleName"] = "S1";
                 string message = null;
                 timer.Tick += (s, e) =>
                 {
@@ -442,6 +446,7 @@ namespace Tests.P110
                 string text = File.ReadAllText(pdf);
                 Assert.Contains("(Worklist Report) Tj T* (" + worklist + ") Tj", text);
                 Assert.Contains("(GroupId  Column  Value) Tj T* (1  SampleName  S0) Tj", text);
+                Assert.Contains("SampleName  S1) Tj", text);
             }
             finally
             {
