@@ -166,6 +166,25 @@ namespace Tests.P053
         }
 
         [Fact]
+        public void SelectTransitionsShowsItsTicksAtOnceAndImportsThem()
+        {
+            string drawn = null;
+            string xml = WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
+            {
+                UltraGrid summary = Grid(form, "ultraGridSummaryView");
+                summary.Refresh();
+                // The ticks as the grid draws them next: Caffeine's transitions are its primary ones.
+                summary.Paint += (s, e) => drawn = string.Join(",", summary.Rows.Select(r => r.Cells["ProdIonRowSelector"].Text));
+                Control<RadioButton>(form, "rdoSelectPrimaryTransitions").Checked = true;
+                TestUtil.Call(form, "btnSelectTransitions_Click", null, EventArgs.Empty);
+                summary.Update();
+                TestUtil.Call(form, "btnImport_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal("True,True,False", drawn);
+            Assert.Equal(new[] { "Caffeine 138", "Caffeine 110" }, System.Xml.Linq.XDocument.Parse(xml).Root.Elements("Compound").Select(r => r.Element("CompoundName").Value + " " + r.Element("ProductIon").Value));
+        }
+
+        [Fact]
         public void TheFilterShowsTheCompoundsOfThePolarity()
         {
             string[] negative = null, positive = null;

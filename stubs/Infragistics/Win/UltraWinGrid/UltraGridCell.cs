@@ -83,7 +83,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>The band of the cell's column.</summary>
         public UltraGridBand Band { get { return Column.Band ?? Row.Band; } }
 
-        /// <summary>Sets the value; the grid's update events are raised only when asked (the flag).</summary>
+        /// <summary>Sets the value and redraws it; the grid's update events are raised only when asked (the flag).</summary>
         public void SetValue(object value, bool fireInitializeRow)
         {
             if (Column.Property == null)
@@ -93,6 +93,7 @@ namespace Infragistics.Win.UltraWinGrid
             var edited = Row.ListObject as System.ComponentModel.IEditableObject;
             if (edited != null)
                 edited.EndEdit();
+            Row.Grid.Invalidate();
         }
 
         /// <summary>The active cell is in edit mode once EnterEditMode was performed (its editor open), until it is left.</summary>
