@@ -203,9 +203,12 @@ namespace Tests.P035
                 Assert.True(((RadioButton)channels.Controls[0]).Checked); // Channel1, the method's
                 ((RadioButton)channels.Controls[1]).Checked = true; // Channel2
                 Assert.Equal((int)SelectedSolventChannelEnum.Channel2, method.CarryOverReduction.SolventComposition[0].SelectedSolventChannel);
+                var inner = Field<UltraCombo>(methodUI, "ultraComboInnerValvePosition");
+                inner.SelectedIndex = inner.FindStringExact("Analysis"); // picked in the drop-down
                 string xml;
                 methodUI.GetMethodSettings(out xml);
                 Assert.Contains("UseGradientDelayReduction", xml);
+                Assert.Contains("<InnerValvePosition>1</InnerValvePosition>", xml);
             }
             finally
             {

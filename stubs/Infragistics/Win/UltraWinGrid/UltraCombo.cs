@@ -34,6 +34,15 @@ namespace Infragistics.Win.UltraWinGrid
             set { SelectedValue = value; }
         }
 
+        /// <summary>Raised when the selected value changes (a binding of Value writes on it).</summary>
+        public event System.EventHandler ValueChanged;
+
+        protected override void OnSelectedValueChanged(System.EventArgs e)
+        {
+            base.OnSelectedValueChanged(e);
+            ValueChanged?.Invoke(this, e);
+        }
+
         protected override void OnDataSourceChanged(System.EventArgs e)
         {
             string text = Text;
