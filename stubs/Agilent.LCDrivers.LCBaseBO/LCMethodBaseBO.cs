@@ -91,7 +91,7 @@ namespace Agilent.LCDrivers.LCBaseBO
                 else if (typeof(IEnumerable<MethodPart>).IsAssignableFrom(property.PropertyType))
                 {
                     IList[] lists = { (IList)property.GetValue(part, null), (IList)property.GetValue(lower, null), (IList)property.GetValue(upper, null) };
-                    for (int i = 0; i < lists.Min(l => l.Count); i++)
+                    for (int i = 0; i < System.Math.Min(lists[0].Count, System.Math.Min(lists[1].Count, lists[2].Count)); i++)
                         CheckLimits((MethodPart)lists[0][i], path + property.Name + "_", errors, (MethodPart)lists[1][i], (MethodPart)lists[2][i]);
                 }
                 else if (property.PropertyType == typeof(double) || property.PropertyType == typeof(int))
