@@ -76,7 +76,7 @@ namespace Tests.P011
 
         static readonly string WklsColumns = Path.Combine(Root(), "100_AgilentMSAcquisitionMapFileGener", "config", "configuration", "system", "default", "WklsColumns.xml");
 
-        /// <summary>A map of the sample list's Name and Vial to the worklist's Sample Name and Sample Position as 100 saves it: a system
+        /// <summary>A map of the sample list's Name, Vial and File to the worklist's Sample Name, Sample Position and Data File as 100 saves it: a system
         /// column by its Name in the shipped WklsColumns.xml, the column 100 shows by that display name.</summary>
         static string MapAs100Makes()
         {
@@ -84,7 +84,7 @@ namespace Tests.P011
             Func<string, string, string> map = (input, shown) => "<ColumnMapping><Worksheet>&lt;CSV&gt;</Worksheet><InputColumn>" + input + "</InputColumn><MapColumnName>" +
                 (string)columns.Single(c => (string)c.Element("DisplayName") == shown).Element("Name") + "</MapColumnName><MapColumnDisplayName>" + shown +
                 "</MapColumnDisplayName><MapColumnDataType>8</MapColumnDataType><MapColumnUnits /><MapColumnFieldType>System</MapColumnFieldType><MapColumnDefaultValue /></ColumnMapping>";
-            return "<MapInfo><SampleList><ColumnMappings>" + map("Name", "Sample Name") + map("Vial", "Sample Position") + "</ColumnMappings></SampleList></MapInfo>";
+            return "<MapInfo><SampleList><ColumnMappings>" + map("Name", "Sample Name") + map("Vial", "Sample Position") + map("File", "Data File") + "</ColumnMappings></SampleList></MapInfo>";
         }
 
         /// <summary>The checkout, above the test's folder or this source file.</summary>
@@ -302,59 +302,21 @@ namespace Tests.P011
             Assert.True(File.Exists(Path.Combine(studyPath, "system", "GenerateMethodByInputFile.quant.script")));
         }
 
-        /// <summary>A creator folder whose configuration names the given pages of 011, in order.</summary>
-        string PagesCreator(params string[] pages)
-        {
-            string creator = Creator;
-            TestUtil.Write(Path.Combine(creator, System.Globalization.CultureInfo.InstalledUICulture.ThreeLetterWindowsLanguageName, "StudyWizardConfig.xml"),
-                "<StudyWizardConfiguration><StudyOperations><StudyOperation>ACQUISITION</StudyOperation><StudyOperation>QUANTITATION</StudyOperation></StudyOperations><WizardConfiguration><WizardPages>" +
-                string.Concat(pages.Select(p => "<WizardPage><Name>" + p + "</Name><Title>" + p + "</Title><AssemblyName>[HKEY_LOCAL_MACHINE\\" + Key + "]\\SolveRia.dll</AssemblyName>" +
-                    "<ClassName>Agilent.MassSpectrometry.LCMSAcquisition.SolveRia." + p + "</ClassName></WizardPage>")) +
-                "</WizardPages></WizardConfiguration></StudyWizardConfiguration>");
-            return creator;
-        }
-
-        /// <summary>A worklist-only study takes an existing worklist into the study (plates as assigned), which the
-        /// worklist page then opens and saves as the study's acquisition.</summary>
+        /// <summary>The shipped worklist study entry: a saved worklist of two samples picked, then the worklist page and the worklist quant page,
+        /// which takes the quant method into the study and adds the quantitation of the worklist's samples.</summary>
         [Fact]
-        public void WorklistOnlyPageTakesAWorklistIntoTheStudy()
+        public void TheWorklistEntryMakesTheStudyOfASavedWorklistWithItsQuantitation()
         {
             TestUtil.Write(Path.Combine(dir, "Worklists", "run.wkl"), "<Worklist><Sample><SampleName>A</SampleName><SamplePosition>P1-A-01</SamplePosition><Data_x0020_File>a.d</Data_x0020_File></Sample>" +
                 "<Sample><SampleName>B</SampleName><SamplePosition>P1-A-02</SamplePosition><Data_x0020_File>b.d</Data_x0020_File></Sample></Worklist>");
-            Directory.CreateDirectory(Path.Combine(dir, "Studies"));
-            Form form = Start("WorklistOnly", PagesCreator("WorklistOnlyWizardPage", "WorklistWizardPage"));
-            Fill(form, 0, "txtWorklistFilePath", Path.Combine(dir, "Worklists"), "cboWorklists", "run.wkl", "txtStudyFilePath", Path.Combine(dir, "Studies"),
-                "STUDYNAME_ITEM1_ID", "CTM", "cboStudyNameItem1", "Run", "STUDYNAME_ITEM2_ID", "BLK", "cboSubmitter", "analyst");
-            string message = Press(form, "btnNext");
-            Assert.True(message == null, message);
-            Assert.Equal("WorklistWizardPage", Text(form, "lblWizardTitle"));
-            message = Press(form, "btnFinish");
-            Assert.True(message == null, message);
-            ui.Join(10000);
-            Assert.Equal(StudyCreatorDlgResult.StudyCreatorDlgResult_OK, result);
-            IAgtStudyInfoRW study = new AgtStudyInfoRW();
-            study.LoadStudy(studyPath);
-            string[] names, inputs; double[] runTimes, timeouts;
-            study.GetStudyOperations(out names, out inputs, out runTimes, out timeouts);
-            Assert.Equal(new[] { "ACQUISITION" }, names);
-            var worklist = System.Xml.Linq.XDocument.Load(inputs[0].Replace('\\', '/'));
-            Assert.Equal(new[] { "P1-A-01", "P1-A-02" }, worklist.Root.Elements("Sample").Select(e => (string)e.Element("SamplePosition")));
-        }
-
-        /// <summary>After the worklist, the worklist quant page takes the quant method into the study and adds the
-        /// quantitation of the worklist's samples.</summary>
-        [Fact]
-        public void WorklistQuantPageAddsTheQuantitationOfTheWorklist()
-        {
-            TestUtil.Write(Path.Combine(dir, "Worklists", "run.wkl"), "<Worklist><Sample><SampleName>A</SampleName><SamplePosition>P1-A-01</SamplePosition><Data_x0020_File>a.d</Data_x0020_File></Sample></Worklist>");
             TestUtil.Write(Path.Combine(dir, "QuantMethods", "quant.xml"), "<QuantMethod />");
             Directory.CreateDirectory(Path.Combine(dir, "Studies"));
-            Form form = Start("WorklistOnly", PagesCreator("WorklistOnlyWizardPage", "WorklistWizardPage", "WorklistQuantWizardPage"));
+            Form form = Start(Entry("Worklist Study Wizard"));
             Fill(form, 0, "txtWorklistFilePath", Path.Combine(dir, "Worklists"), "cboWorklists", "run.wkl", "txtStudyFilePath", Path.Combine(dir, "Studies"),
                 "STUDYNAME_ITEM1_ID", "CTM", "cboStudyNameItem1", "Run", "STUDYNAME_ITEM2_ID", "BLK", "cboSubmitter", "analyst");
             Assert.Null(Press(form, "btnNext"));
             Assert.Null(Press(form, "btnNext"));
-            Assert.Equal("WorklistQuantWizardPage", Text(form, "lblWizardTitle"));
+            Assert.Equal("Quantitation", Text(form, "lblWizardTitle"));
             Fill(form, 2, "chkQuantAutomation", "True", "chkGenerateReport", "False", "txtMethodPath", Path.Combine(dir, "QuantMethods"), "cboMethodFile", "quant.xml");
             string message = Press(form, "btnFinish");
             Assert.True(message == null, message);
@@ -365,7 +327,33 @@ namespace Tests.P011
             string[] names, inputs; double[] runTimes, timeouts;
             study.GetStudyOperations(out names, out inputs, out runTimes, out timeouts);
             Assert.Equal(new[] { "ACQUISITION", "QUANTITATION" }, names);
+            Assert.Equal(new[] { "A", "B" }, System.Xml.Linq.XDocument.Load(inputs[0].Replace('\\', '/')).Root.Elements("Sample").Select(e => (string)e.Element("SampleName")));
             Assert.True(File.Exists(Path.Combine(studyPath, "system", "quant.xml")));
+        }
+
+        /// <summary>The shipped worklist import entry: a sample list read through a map made as 100 makes it, its plate assigned on the
+        /// acquisition page; the study's worklist holds each sample's name and assigned position.</summary>
+        [Fact]
+        public void TheWorklistImportEntryMakesTheWorklistOfTheSampleList()
+        {
+            TestUtil.Write(Path.Combine(dir, "Input", "samples.csv"), "Name,Vial,File\r\nBlank 1,P1-A-01,b1.d\r\nStd 2,P1-A-02,s2.d\r\n");
+            TestUtil.Write(Path.Combine(dir, "Maps", "map.xml"), MapAs100Makes());
+            Directory.CreateDirectory(Path.Combine(dir, "Studies"));
+            // The acquisition page hides its method group for an import, yet still takes the first method of <CustomerHome>/methods.
+            TestUtil.Write(Path.Combine(Home, "methods", "default.m", "info.xml"), "<MethodInfo />");
+            Form form = Start(Entry("Worklist Import Study Wizard"));
+            Fill(form, 0, "txtWorklistFilePath", Path.Combine(dir, "Input"), "cboWorklists", "samples.csv", "txtMapFilePath", Path.Combine(dir, "Maps"), "cboMapFile", "map.xml",
+                "txtStudyFilePath", Path.Combine(dir, "Studies"), "STUDYNAME_ITEM1_ID", "CTM", "cboStudyNameItem1", "Run", "STUDYNAME_ITEM2_ID", "BLK", "cboSubmitter", "analyst");
+            Assert.Null(Press(form, "btnNext"));
+            form.Invoke(new Action(() => ((System.Data.DataTable)TestUtil.Get(((UserControl[])TestUtil.Get(form, "m_WizardPages"))[1], "m_PlateAssignmentDataTable")).Rows[0][1] = "P2"));
+            Assert.Null(Press(form, "btnNext"));
+            Assert.Null(Press(form, "btnNext"));
+            string message = Press(form, "btnFinish");
+            Assert.True(message == null, message);
+            ui.Join(10000);
+            Assert.Equal(StudyCreatorDlgResult.StudyCreatorDlgResult_OK, result);
+            var samples = System.Xml.Linq.XDocument.Load(Path.Combine(studyPath, "system", "worklist.wkl")).Root.Elements("Sample");
+            Assert.Equal(new[] { "Blank 1 P2-A-01", "Std 2 P2-A-02" }, samples.Select(e => (string)e.Element("Sample_x0020_Name") + " " + (string)e.Element("Sample_x0020_Position")));
         }
     }
 }
