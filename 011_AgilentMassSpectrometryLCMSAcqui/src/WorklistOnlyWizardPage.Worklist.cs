@@ -8,7 +8,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         /// <summary>
         /// Brings the chosen worklist into a WorklistOnly study as "system\worklist.wkl" (the file the worklist page
         /// reopens): each sample's plate is replaced by the plate assigned to it, and with "generate data files in
-        /// study" its data file goes to the study's data folder. The WorklistInfo category then names that worklist.
+        /// study" its data file goes to the study's data folder; with "copy methods in study" its method folder is copied
+        /// (once) into the study's "system\methods" and the sample names the copy. The WorklistInfo category then names that worklist.
         /// </summary>
         private void UpdateStudyDataAccessorWorklistOnly(string sWorklistInfo, string studyFilePath)
         {
@@ -38,6 +39,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                     else if (name == "DataFile" && this.chkTrueStudy.Checked && column.InnerText.Length > 0)
                     {
                         column.InnerText = Path.Combine(Path.Combine(studyFilePath, "data"), Path.GetFileName(column.InnerText));
+                    }
+                    else if (name == "Method" && this.chkCopyMethods.Checked && column.InnerText.Length > 0)
+                    {
+                        string methodCopy = Path.Combine(Path.Combine(Path.Combine(studyFilePath, "system"), "methods"), Path.GetFileName(column.InnerText));
+                        if (!Directory.Exists(methodCopy))
+                        {
+                            CopyFolder(column.InnerText, methodCopy);
+                        }
+                        column.InnerText = methodCopy;
                     }
                 }
                 worklist.Save(studyWorklist);

@@ -307,8 +307,10 @@ namespace Tests.P011
         [Fact]
         public void TheWorklistEntryMakesTheStudyOfASavedWorklistWithItsQuantitation()
         {
-            TestUtil.Write(Path.Combine(dir, "Worklists", "run.wkl"), "<Worklist><Sample><SampleName>A</SampleName><SamplePosition>P1-A-01</SamplePosition><Data_x0020_File>a.d</Data_x0020_File></Sample>" +
-                "<Sample><SampleName>B</SampleName><SamplePosition>P1-A-02</SamplePosition><Data_x0020_File>b.d</Data_x0020_File></Sample></Worklist>");
+            string[] methods = { Path.Combine(dir, "Methods", "m1.m"), Path.Combine(dir, "Methods", "m2.m") };
+            foreach (string method in methods) TestUtil.Write(Path.Combine(method, "info.xml"), "<MethodInfo />");
+            TestUtil.Write(Path.Combine(dir, "Worklists", "run.wkl"), "<Worklist><Sample><SampleName>A</SampleName><SamplePosition>P1-A-01</SamplePosition><Method>" + methods[0] + "</Method><Data_x0020_File>a.d</Data_x0020_File></Sample>" +
+                "<Sample><SampleName>B</SampleName><SamplePosition>P1-A-02</SamplePosition><Method>" + methods[1] + "</Method><Data_x0020_File>b.d</Data_x0020_File></Sample></Worklist>");
             TestUtil.Write(Path.Combine(dir, "QuantMethods", "quant.xml"), "<QuantMethod />");
             Directory.CreateDirectory(Path.Combine(dir, "Studies"));
             Form form = Start(Entry("Worklist Study Wizard"));
@@ -327,8 +329,12 @@ namespace Tests.P011
             string[] names, inputs; double[] runTimes, timeouts;
             study.GetStudyOperations(out names, out inputs, out runTimes, out timeouts);
             Assert.Equal(new[] { "ACQUISITION", "QUANTITATION" }, names);
-            Assert.Equal(new[] { "A", "B" }, System.Xml.Linq.XDocument.Load(inputs[0].Replace('\\', '/')).Root.Elements("Sample").Select(e => (string)e.Element("SampleName")));
+            var samples = System.Xml.Linq.XDocument.Load(inputs[0].Replace('\\', '/')).Root.Elements("Sample").ToList();
+            Assert.Equal(new[] { "A", "B" }, samples.Select(e => (string)e.Element("SampleName")));
             Assert.True(File.Exists(Path.Combine(studyPath, "system", "quant.xml")));
+            // "Copy methods in study", ticked by default: each sample names its method's copy in the study.
+            Assert.Equal(new[] { "m1.m", "m2.m" }.Select(m => Path.Combine(studyPath, "system", "methods", m)), samples.Select(e => (string)e.Element("Method")));
+            Assert.All(samples, e => Assert.True(File.Exists(Path.Combine((string)e.Element("Method"), "info.xml"))));
         }
 
         /// <summary>The shipped worklist import entry: a sample list read through a map made as 100 makes it, its plate assigned on the
