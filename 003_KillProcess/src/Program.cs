@@ -43,11 +43,11 @@ namespace Kill_Process
                 // With no argument this throws, and the exception is printed by the catch below.
                 string argument = args[0];
                 string extensionname = ".exe";
-                bool matched = argument.EndsWith(extensionname);
+                bool matched = argument.EndsWith(extensionname, StringComparison.OrdinalIgnoreCase);
                 if (matched)
                 {
-                    // Replace removes every ".exe" in the name, not only the trailing one.
-                    myProcesses = System.Diagnostics.Process.GetProcessesByName(argument.Replace(extensionname, string.Empty));
+                    // Only the trailing extension is removed, whatever its case.
+                    myProcesses = System.Diagnostics.Process.GetProcessesByName(argument.Substring(0, argument.Length - extensionname.Length));
                 }
                 else
                 {
