@@ -492,6 +492,10 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
             if (!_bCalibrated)
             {
                 calibrationCurve();
+                if (!_bCalibrated)
+                {
+                    return;
+                }
             }
             for (int i = 0; i < listBox_Methods.Items.Count; ++i)
             {
