@@ -292,11 +292,9 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
                 case "DynamicMRM":
                     try
                     {
-                        // This guard requires a value that is both non-zero and below
-                        // double.Epsilon. Only tiny positive values pass it, so the update goes
-                        // ahead for ordinary values, including zero.
-                        if ((retTime != 0) && (retTimeWindow != 0)
-                            && (retTime < double.Epsilon) && (retTimeWindow < double.Epsilon))
+                        // A retention time of zero or less carries no retention information, so
+                        // the stored scheduling values are left as they are.
+                        if (retTime < double.Epsilon)
                         {
                             // no update in retention time information
                             break;
@@ -655,9 +653,8 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
             // check if it is a DMRM method
             XmlDocument methodXml = _smartLoadXML(method);
 
-            // If loading fails, the null document makes SelectSingleNode throw. The overload does
-            // not guard against null.
-            if (ConvertMRM2DMRM(methodXml))
+            // If loading fails, the null document is reported as a failed conversion.
+            if (methodXml != null && ConvertMRM2DMRM(methodXml))
             {
                 method = _smartSaveXML(methodXml,method);
                 return true;
