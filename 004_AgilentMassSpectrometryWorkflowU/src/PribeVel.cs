@@ -768,15 +768,15 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
                 if (v < double.Epsilon)
                     return;//ignore this 
 
-                QQQMADLY.ms1.up.offset = XmlHelper.GetNodeInt(xmlDoc, "//QQQHWParams/MADLY/ms1/upwards/offset");
-                QQQMADLY.ms1.up.gain = XmlHelper.GetNodeInt(xmlDoc, "//QQQHWParams/MADLY/ms1/upwards/gain");
-                QQQMADLY.ms1.down.offset = XmlHelper.GetNodeInt(xmlDoc, "//QQQHWParams/MADLY/ms1/downwards/offset");
-                QQQMADLY.ms1.down.gain = XmlHelper.GetNodeInt(xmlDoc, "//QQQHWParams/MADLY/ms1/downwards/gain");
+                QQQMADLY.ms1.up.offset = ReadCoeff(xmlDoc, "//QQQHWParams/MADLY/ms1/upwards/offset", 3500);
+                QQQMADLY.ms1.up.gain = ReadCoeff(xmlDoc, "//QQQHWParams/MADLY/ms1/upwards/gain", 0);
+                QQQMADLY.ms1.down.offset = ReadCoeff(xmlDoc, "//QQQHWParams/MADLY/ms1/downwards/offset", 3500);
+                QQQMADLY.ms1.down.gain = ReadCoeff(xmlDoc, "//QQQHWParams/MADLY/ms1/downwards/gain", 0);
 
-                QQQMADLY.ms2.up.offset = XmlHelper.GetNodeInt(xmlDoc, "//QQQHWParams/MADLY/ms2/upwards/offset");
-                QQQMADLY.ms2.up.gain = XmlHelper.GetNodeInt(xmlDoc, "//QQQHWParams/MADLY/ms2/upwards/gain");
-                QQQMADLY.ms2.down.offset = XmlHelper.GetNodeInt(xmlDoc, "//QQQHWParams/MADLY/ms2/downwards/offset");
-                QQQMADLY.ms2.down.gain = XmlHelper.GetNodeInt(xmlDoc, "//QQQHWParams/MADLY/ms2/downwards/gain");
+                QQQMADLY.ms2.up.offset = ReadCoeff(xmlDoc, "//QQQHWParams/MADLY/ms2/upwards/offset", 3500);
+                QQQMADLY.ms2.up.gain = ReadCoeff(xmlDoc, "//QQQHWParams/MADLY/ms2/upwards/gain", 0);
+                QQQMADLY.ms2.down.offset = ReadCoeff(xmlDoc, "//QQQHWParams/MADLY/ms2/downwards/offset", 3500);
+                QQQMADLY.ms2.down.gain = ReadCoeff(xmlDoc, "//QQQHWParams/MADLY/ms2/downwards/gain", 0);
             }
             catch
             {
@@ -786,6 +786,15 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
                 QQQMADLY.ms2.up.offset = 3500; QQQMADLY.ms2.up.gain = 0;
                 QQQMADLY.ms2.down.offset = 3500; QQQMADLY.ms2.down.gain = 0;
             } 
+        }
+
+        private static double ReadCoeff(XmlDocument xmlDoc, string xpath, double def)
+        {
+            string s = XmlHelper.GetNodeString(xmlDoc, xpath);
+            double d;
+            if (s.Length > 0 && Double.TryParse(s, out d))
+                return d;
+            return def;
         }
 
         public static double Calculate(double ms1From, double ms1To, double ms2From, double ms2To)
