@@ -357,6 +357,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                         specificControl = 2;
 
                         SampleInfoTabControl.Tabs[1].Selected = true;
+
+                        txtNumberofReplicates.TextChanged -= txtNumericTextBox_TextChanged;
+                        txtNumberofReplicates.TextChanged += txtNumericTextBox_TextChanged;
                         break;
 
                     case ControlSet.DataFile:
@@ -2018,7 +2021,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                         return;
                     }
 
-                    if (!ValidateMethod(Path.Combine(txtMethodPath.Text, cboMethodName.Text), EnumMethodType.AcqMethod))
+                    if (!ValidateMethod(Path.Combine(txtMethodPath.Text, cboMethodName.Text),
+                        string.Equals(m_partOfMethodToRun, "DA Only", StringComparison.OrdinalIgnoreCase) ? EnumMethodType.DAMethod : EnumMethodType.AcqMethod))
                     {
                         m_errorProvider.SetErrorIcon(NotificationType.Icon, cboMethodName, Resources.IDS_INVALID_ACQ_METHOD);
                     }
@@ -2382,9 +2386,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                 {
                     cboPlateTrayType.DropDownStyle = DropDownStyle.DropDownList;
                     string location = treeNode.Text;
-                    // The tray types offered are the distinct container names whose location
-                    // matches the selected node text, ignoring case, across every tray in the map.
-                    string[] trayType = m_locationContainerMap.Values.Where(t => t.Location.Value.Equals(location, StringComparison.OrdinalIgnoreCase)).Select(t => t.ContainerName.Value).Distinct().ToArray();
+                    // The tray types offered are the distinct container names whose location (or
+                    // name, when the location is empty) matches the selected node text, ignoring
+                    // case, across every tray in the map.
+                    string[] trayType = m_locationContainerMap.Values.Where(t => (string.IsNullOrEmpty(t.Location.Value) ? t.ContainerName.Value : t.Location.Value).Equals(location, StringComparison.OrdinalIgnoreCase)).Select(t => t.ContainerName.Value).Distinct().ToArray();
                     cboPlateTrayType.Items.Clear();
                     if ((trayType == null) || (trayType.Length <= 0)) // pass null value in the combo
                     {
@@ -2401,8 +2406,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                     }
 
                     // Selecting index 0 raises ValueChanged, which looks up and draws the
-                    // container. With no types the list is empty.
-                    cboPlateTrayType.SelectedIndex = 0;
+                    // container. With no types the list is empty and nothing is selected.
+                    if (cboPlateTrayType.Items.Count > 0)
+                    {
+                        cboPlateTrayType.SelectedIndex = 0;
+                    }
                 }
             }
             catch (Exception ex)
