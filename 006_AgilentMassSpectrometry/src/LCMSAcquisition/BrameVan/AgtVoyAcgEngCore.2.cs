@@ -757,11 +757,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                         //data for acquisition, but leave the pretreatment method meta data null.
                         if (psaMethodSettings[nItem] == null || psaMethodSettings[nItem].Equals(""))
                         {
-                            // The first null or empty setting returns at once, and later items are
-                            // not processed. The return value reflects only the earlier items.
-                            // Example: IDs A, B, C with B empty stores A, returns 1, and never
-                            // reaches C. An empty first item returns 0.
-                            return retcode;
+                            // A null or empty setting is skipped, and later items are still
+                            // processed. Example: IDs A, B, C with B empty stores A and C and
+                            // returns 1. If every item is empty, 0 is returned.
+                            continue;
                         }
                         for (int i = 0; i < mMethodMetaDataList.Count; i++)
                         {
