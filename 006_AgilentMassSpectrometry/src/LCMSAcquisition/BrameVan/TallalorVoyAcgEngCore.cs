@@ -166,11 +166,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                         key = item / 1000 * 1000; /// maek sure there no same key existed in the list
                     }
                     bool containKey = moduleList.ContainsKey(key);
-                    // A collision is resolved by a single bump with no re-check. In group mode a
-                    // third module in group 2000 gets 2001, which already exists, so Add throws.
+                    // A collision is resolved by bumping the key until it is free. In group mode a
+                    // third module in group 2000 gets 2002, since 2001 already exists.
                     // In full mode, 2350 twice gives 2350 and 2450, and a module already at 2450
-                    // would collide the same way.
-                    if (containKey)
+                    // moves the later one on to 2550.
+                    while (moduleList.ContainsKey(key))
                     {
                         //in  the case of sorting the group ID only, we will increase the priority by 1 decmial
                         //means incease by 1 in add it into the the list
