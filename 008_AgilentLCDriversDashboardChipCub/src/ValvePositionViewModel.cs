@@ -138,8 +138,8 @@ namespace Agilent.LCDrivers.Dashboard.ChipCube
     }
 
     /// <summary>
-    /// The m_sampleVisibility field is set directly and raises no change notification; only
-    /// SampleVisibilityReactor notifies. Any type-of-use other than 1, 2 or 5 leaves both values as
+    /// Both SampleVisibility and SampleVisibilityReactor raise change notification. Any
+    /// type-of-use other than 1, 2 or 5 leaves both values as
     /// they were.
     /// </summary>
     private void SetSampleVisibility(int typeOfUse, int innerValvePosition, int outerValvePosition, StatusChipLoadStateEnum statusChipLoadStateEnum, DeviceRunStates runStateEnum, bool isTrappingInProgress)
@@ -148,6 +148,7 @@ namespace Agilent.LCDrivers.Dashboard.ChipCube
       {
         m_sampleVisibility = Visibility.Collapsed;
         SampleVisibilityReactor = Visibility.Collapsed;
+        OnPropertyChanged("SampleVisibility");
         return;
       }
 
@@ -164,6 +165,7 @@ namespace Agilent.LCDrivers.Dashboard.ChipCube
           SetChipTypeOfUse5SampelVisibility(innerValvePosition, outerValvePosition, runStateEnum);
           break;
       }
+      OnPropertyChanged("SampleVisibility");
     }
 
     private void SetChipTypeOfUse1SampelVisibility(DeviceRunStates runStateEnum, bool isTrappingInProgress)
