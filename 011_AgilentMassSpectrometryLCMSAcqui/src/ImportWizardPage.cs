@@ -455,13 +455,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
       string functionName = "ImportWizardPage.CreateTempCSVFromExcel()";
       TraceMe.Entry((int)TryMe.TraceLevel.ID_HIGH_LEVEL, functionName);
       string csvFilename = string.Empty;
+      Microsoft.Office.Interop.Excel.ApplicationClass appClass = null;
 
       try
       {
         //Get full path of fileName
         csvFilename = Path.GetFullPath(filePath);
-        Microsoft.Office.Interop.Excel.ApplicationClass appClass =
-          new Microsoft.Office.Interop.Excel.ApplicationClass();
+        appClass = new Microsoft.Office.Interop.Excel.ApplicationClass();
 
         Microsoft.Office.Interop.Excel.Workbook workbook;
         // The workbook is opened read-only, so converting it never changes the source file.
@@ -511,6 +511,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
       }
       finally
       {
+        if (appClass != null)
+        {
+          appClass.Quit();
+          if (Marshal.IsComObject(appClass)) Marshal.ReleaseComObject(appClass);
+          appClass = null;
+        }
         TraceMe.Exit((int)TryMe.TraceLevel.ID_HIGH_LEVEL, functionName);
       }
       return csvFilename;
@@ -2290,7 +2296,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                       for (int index = columnNanmes.GetLowerBound(0); index <= columnNanmes.GetUpperBound(0); index++)
                       {
                         sStrMappedColumnName = columnNanmes[index];
-                        sFieldValue = arrayOfTokens[index];
+                        sFieldValue = index < arrayOfTokens.Length ? arrayOfTokens[index] : string.Empty;
 
                         sColumnDisplayName = string.Empty;
                         sColumnDefaultValue = string.Empty;
