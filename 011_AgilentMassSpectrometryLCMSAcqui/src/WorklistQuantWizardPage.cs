@@ -1705,6 +1705,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                         validationErrorString = "Template file path is invalid";
                         return false;
                     }
+
+                    this.txtTemplateFile.BackColor = System.Drawing.SystemColors.Window;
                 }
                 else
                 {
@@ -1948,6 +1950,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                     //Get the current selection path and 
                     //Update the method location path string and also
                     //update the method file list.
+                    this.txtMethodPath.BackColor = System.Drawing.SystemColors.Window;
                     this.txtMethodPath.Text = folderDlg.SelectedPath;
 
                     // Text is compared after assignment because setting the same text again does
@@ -2133,6 +2136,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 if (!this.chkGenerateReport.Checked)
                 {
                     m_ErrorProvide.ClearIcons(this.txtTemplateFile);
+                    this.txtTemplateFile.BackColor = System.Drawing.SystemColors.Control;
                 }
 
                 m_canSaveDirty = true;// Save is always enabled
