@@ -331,7 +331,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                         } //End-of-else process SCIC
                         else
                         {
-                            return;
+                            continue;
                         }
                         m_ControlDeviceList.Add(singleControlDevice);
                         m_StateHandler.AddDevice();
@@ -651,11 +651,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                 m_RunUnifiedControlIFEnableBits = m_UnifiedControlIFEnableBits;
                 m_RunControlIFEnableBits = m_ControlIFEnableBits;
                 m_currentMethodForRun = (InstrumentMethod)currentMethodForRun;
-                // The flag is set after Start. The monitor thread is started after the flag,
+                // The flag is set before Start. The monitor thread is started after the flag,
                 // because its loop exits as soon as m_RunThreadRunning is false.
+                m_RequestStartRun = false;
+                m_RunThreadRunning = true;
                 Thread t = new Thread(RunThreadFunc);
                 t.Start();
-                m_RunThreadRunning = true;
                 Thread tMonitor = new Thread(MonitorRunThreadFunc);
                 tMonitor.Start();
                 TraceMe.TracePrint(TraceSetGeneral, "TallalorVoyControl::DoOperationPrepareRun",
