@@ -1261,9 +1261,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
         /// <summary>
         /// Runs on whatever thread raises the direct-communication callback. Exceptions are traced
         /// and swallowed here, unlike the public methods, so a failing notification consumer never
-        /// propagates back into the device layer. The device number is only traced, not compared
-        /// with m_IdxInArray, so every event delivered to this subscriber is forwarded under this
-        /// device's resource name.
+        /// propagates back into the device layer. Only events whose device number matches
+        /// m_IdxInArray are forwarded under this device's resource name.
         /// </summary>
         private void UnifiedDirectDeviceCommunication_Callback(int deviceNum, string eventData)
         {
@@ -1273,7 +1272,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
             try
             {
                 TraceMe.TraceInfo(level, functionName, "Device number: " + deviceNum.ToString() + "Device Name: " + m_ResourceName + "Event Data: " + eventData);
-                m_StateHandlerObj.OnDeviceNotification(m_ResourceName, eventData);
+                if (deviceNum == m_IdxInArray)
+                {
+                    m_StateHandlerObj.OnDeviceNotification(m_ResourceName, eventData);
+                }
             }
             catch (Exception exp)
             {
