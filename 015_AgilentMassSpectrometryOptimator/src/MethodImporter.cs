@@ -137,7 +137,7 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
                 dtMethodInfo.Columns.Add("TriggerMRMThreshold");
 
                 // The voltage, threshold and trigger values below are declared outside the loop.
-                // An element without its own tag keeps the value from an earlier element.
+                // Each element clears the voltage and trigger values before reading its own tags.
                 string strPrecursorIon, strProductIon, strFragmentor, strCollisionEnergy, strRetentionTime, strmRTWindow;
                 string strCellAcceleratorVoltage = string.Empty;
                 string strIsPrimaryMRM = string.Empty;
@@ -182,6 +182,7 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
                                 strFragmentor = scanElementnode.SelectSingleNode("fragmentor").InnerText;
                                 strCollisionEnergy = scanElementnode.SelectSingleNode("collisionEnergy").InnerText;
 
+                                strCellAcceleratorVoltage = string.Empty;
                                 if (scanElementnode.SelectSingleNode("cellAccVoltage") != null)
                                 {
                                     strCellAcceleratorVoltage = scanElementnode.SelectSingleNode("cellAccVoltage").InnerText;//cell Accelerator
@@ -201,6 +202,7 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
                                     strIsTriggerMRM = scanElementnode.SelectSingleNode("isTriggerMRM").InnerText;//Trigger
                                 }
 
+                                strTriggerEntranceDelayTime = strTriggerDelayTime = strTriggerWindow = strTriggerMRMThreshold = string.Empty;
                                 if (scanElementnode.SelectSingleNode("triggerMRMInfo/triggerEntranceDelayTime") != null)
                                 {
                                     strTriggerEntranceDelayTime = scanElementnode.SelectSingleNode("triggerMRMInfo/triggerEntranceDelayTime").InnerText;
