@@ -373,7 +373,8 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
                         // redraw.
                         checkBoxUI.CheckState = result;
 
-                        // A new handler is attached on every redraw of the header.
+                        // The handler is detached first so each redraw leaves exactly one attached.
+                        checkBoxUI.ElementClick -= new UIElementEventHandler(CheckBoxUIElementClick);
                         checkBoxUI.ElementClick += new UIElementEventHandler(CheckBoxUIElementClick);
                         parent.ChildElements.Add(checkBoxUI);
 
@@ -445,8 +446,9 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
                         m_mapForCheckBoxUIElement.Add(cell, checkBoxUI);
                     }
                     
-                    // Here the handler is the single stored delegate, yet it is still added again
-                    // on every redraw of the cell.
+                    // Here the handler is the single stored delegate; it is detached first so a
+                    // redraw of the cell leaves exactly one attached.
+                    checkBoxUI.ElementClick -= m_elementEventHandler;
                     checkBoxUI.ElementClick += m_elementEventHandler;
 
                     if (!parent.ChildElements.Contains(checkBoxUI))
@@ -480,9 +482,10 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
             {
                 CheckBoxUIElement checkBoxUIElement = (CheckBoxUIElement)e.Element;
                 HeaderUIElement header = checkBoxUIElement.GetAncestor(typeof(HeaderUIElement)) as HeaderUIElement;
-                // A box inside a merged cell whose parent is not a CellUIElement finds no cell
-                // ancestor here, so the cell branch below does not run for it.
+                // A box inside a merged cell whose parent is not a CellUIElement is found through
+                // its MergedCellUIElement ancestor instead.
                 CellUIElement cellUIElement = checkBoxUIElement.GetAncestor(typeof(CellUIElement)) as CellUIElement;
+                MergedCellUIElement mergedCellUIElement = checkBoxUIElement.GetAncestor(typeof(MergedCellUIElement)) as MergedCellUIElement;
                 
                 if (header != null)
                 {
@@ -502,9 +505,9 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
                     }
                 }
 
-                if (cellUIElement != null)
+                if (cellUIElement != null || mergedCellUIElement != null)
                 {
-                    UltraGridCell cell = (UltraGridCell)cellUIElement.GetContext(typeof(UltraGridCell));
+                    UltraGridCell cell = cellUIElement != null ? (UltraGridCell)cellUIElement.GetContext(typeof(UltraGridCell)) : mergedCellUIElement.Cell;
                     // The new state is stored so later redraws in AfterCreateChildElements bring
                     // it back.
                     m_mapForMergeCellCheckBox[cell] = checkBoxUIElement.CheckState;
