@@ -142,11 +142,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                     }
 
                     int firstIndex = TXpath.IndexOf("DaMethod", 0);
+                    if (firstIndex < 0)
+                    {
+                        firstIndex = TXpath.IndexOf("info.xml", 0);
+                    }
                     if (firstIndex != 0)
                     {
                         defDir = TXpath.Substring(0, firstIndex);
                     }
                     TXpath = Path.Combine(defDir, "info.xml");
+                    xDocObj.Load(TXpath);
 
                     //Read the  information in method file
                     xDocObj.SelectSingleNode("//Properties");
@@ -1154,12 +1159,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
             try
             {
                 // Values passed through COM that do not implement ITallalorVoyScriptInfo become
-                // null. WriteToMethodXMLFile dereferences the script info objects, so null must
+                // empty script infos. WriteToMethodXMLFile dereferences the script info objects, so null must
                 // not reach it. The runtime is reset to 0 and written as 0.
                 IDravoVia dravoVia = new DravoVia();
                 dravoVia.MethodPath = methodPath;
-                dravoVia.PreRunScriptInfo = preRunScriptInfo as ITallalorVoyScriptInfo;
-                dravoVia.PostRunScriptInfo = postRunScriptInfo as ITallalorVoyScriptInfo;
+                dravoVia.PreRunScriptInfo = (preRunScriptInfo as ITallalorVoyScriptInfo) ?? new TallalorVoyScriptInfo();
+                dravoVia.PostRunScriptInfo = (postRunScriptInfo as ITallalorVoyScriptInfo) ?? new TallalorVoyScriptInfo();
                 dravoVia.MethodDescription = description;
                 dravoVia.EstimateSampleRuntime = 0;
 
@@ -1255,11 +1260,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                     switch (methodParam)
                     {
                         case EnumMethodParam.MU_PRERUN_SCRIPT:
-                            m_dravoVia.PreRunScriptInfo = varMethodParam as ITallalorVoyScriptInfo;
+                            m_dravoVia.PreRunScriptInfo = (varMethodParam as ITallalorVoyScriptInfo) ?? new TallalorVoyScriptInfo();
                             break;
 
                         case EnumMethodParam.MU_POSTRUN_SCRIPT:
-                            m_dravoVia.PostRunScriptInfo = varMethodParam as ITallalorVoyScriptInfo;
+                            m_dravoVia.PostRunScriptInfo = (varMethodParam as ITallalorVoyScriptInfo) ?? new TallalorVoyScriptInfo();
                             break;
 
                         case EnumMethodParam.MU_DESCRIPTION:
@@ -1393,9 +1398,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                         fileName = Path.Combine(methodPath2, "info.xml");
 
                         //Checking the file presence
-                        xDocObj.Load(fileName);
-
-                        if (null == xDocObj)
+                        if (!File.Exists(fileName))
                         {
                             CreateMethodXMLFile(fileName);
                         }
