@@ -881,12 +881,17 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                     throw new TallalorVoyException(userMessage, unchecked((int)0x80040FA1));
                 }
 
-                // Permission can only switch editing on here. A later context without the action
-                // does not switch it off again.
+                // Permission is read again on every context. Editing is switched on when the action
+                // is allowed and switched off again when a later context lacks it.
                 if (contextInfo.IsAllowedAction("MethodPane.EnablePropertiesUI"))
                 {
                     m_bEnableMethodPropertyTab = true;
                     EnableMethodPropertyTab(true);
+                }
+                else
+                {
+                    m_bEnableMethodPropertyTab = false;
+                    EnableMethodPropertyTab(false);
                 }
             }
             catch (Exception err)
