@@ -830,6 +830,26 @@ namespace Agilent.MSAcquisition.AgtAuditTrailViewer
             }
         }
 
+        /// <summary>
+        /// Orders version cells by number, with the checked-out entry last.
+        /// </summary>
+        private class VersionSortComparer : System.Collections.IComparer
+        {
+            public int Compare(object x, object y)
+            {
+                string textX = ((UltraGridCell)x).Text;
+                string textY = ((UltraGridCell)y).Text;
+                bool outX = string.Equals(textX, Resources.Checked_Out_Version_Name, StringComparison.OrdinalIgnoreCase);
+                bool outY = string.Equals(textY, Resources.Checked_Out_Version_Name, StringComparison.OrdinalIgnoreCase);
+                if (outX || outY) return outX.CompareTo(outY);
+                int verX;
+                int verY;
+                if (Int32.TryParse(textX, out verX) && Int32.TryParse(textY, out verY))
+                    return verX.CompareTo(verY);
+                return string.Compare(textX, textY, StringComparison.Ordinal);
+            }
+        }
+
         #endregion Non-Public Functions Ends Here
 
         #region Control Events
@@ -928,6 +948,8 @@ namespace Agilent.MSAcquisition.AgtAuditTrailViewer
                 ultraGrid.DataSource = m_DataSet.AuditTrail;
                 // An ascending sort on Version. The previous-version comparison depends on this
                 // order.
+                ultraGrid.DisplayLayout.Bands[0].Columns[m_DataSet.AuditTrail.VersionColumn.ColumnName].SortComparer =
+                    new VersionSortComparer();
                 ultraGrid.DisplayLayout.Bands[0].SortedColumns.Add(
                     m_DataSet.AuditTrail.VersionColumn.ColumnName, descending: false);
             }

@@ -352,7 +352,12 @@ namespace Infragistics.Win.UltraWinGrid
         {
             var rows = Rows.Items.ToList();
             foreach (UltraGridColumn column in Rows.Band.Columns.Where(c => c.SortIndicator != SortIndicator.None && c.Property != null).Reverse())
-                rows = (column.SortIndicator == SortIndicator.Ascending ? rows.OrderBy(r => r.Cells[column.Key].Value) : rows.OrderByDescending(r => r.Cells[column.Key].Value)).ToList();
+            {
+                // a column's SortComparer, when set, is given the two cells (as the suite's grid does)
+                Func<UltraGridRow, object> key = r => column.SortComparer == null ? r.Cells[column.Key].Value : r.Cells[column.Key];
+                IComparer<object> comparer = column.SortComparer == null ? Comparer<object>.Default : Comparer<object>.Create(column.SortComparer.Compare);
+                rows = (column.SortIndicator == SortIndicator.Ascending ? rows.OrderBy(key, comparer) : rows.OrderByDescending(key, comparer)).ToList();
+            }
             if (rows.SequenceEqual(Rows.Items))
                 return;
             Rows.Items.Clear();

@@ -33,6 +33,7 @@ namespace Infragistics.Win.UltraWinGrid
         public Type DataType { get; set; }
         public SortIndicator SortIndicator { get; set; }
         public SortComparisonType SortComparisonType { get; set; }
+        public System.Collections.IComparer SortComparer { get; set; }
         public DefaultableBoolean AllowGroupBy { get; set; }
         public AllowRowSummaries AllowRowSummaries { get; set; }
         public bool AutoEdit { get; set; }
