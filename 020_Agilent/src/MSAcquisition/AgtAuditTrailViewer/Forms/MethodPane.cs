@@ -129,9 +129,12 @@ namespace Agilent.MSAcquisition.AgtAuditTrailViewer.Forms
                 TraceMe.Entry(1, "MethodPane::ReleaseComObjects");
                 m_pMethodEditor.CloseMethod();
 
-                // ReleaseComObject throws ArgumentNullException when m_InstrMgr is null, and the
-                // exception is rethrown through the catch below.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_InstrMgr);
+                // The instrument manager is released only when one is held.
+                if (m_InstrMgr != null)
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_InstrMgr);
+                    m_InstrMgr = null;
+                }
                 m_pMethodEditor = null;
                 m_pMethodEditorContext = null;
                 if (m_MethodControl != null)
