@@ -370,6 +370,8 @@ namespace Agilent.ProteinTools.PeptideServer
                     var modInfo = new ModificationInfo();
                     modInfo.Name = mod;
                     modInfo.Mod = _dataDictionary.GetModification(mod);
+                    if (modInfo.Mod == null)
+                        continue;
                     modInfo.DeltaMass = modInfo.Mod.ModificationDeltaMass;
                     modInfo.DeltaAvgMass = modInfo.Mod.ModificationDeltaAvgMass;
                     // pyroGlu is kept out of the per-residue table. It is applied only through the
@@ -688,6 +690,7 @@ namespace Agilent.ProteinTools.PeptideServer
                         }
                         tw.WriteLine();
                     }
+                    Trace.WriteLineIf(ts.TraceWarning, tw.ToString());
                 }
             }
 
