@@ -32,9 +32,8 @@ namespace Agilent.ProteinTools.PeptideServer
                     Trace.WriteLineIf(ts.TraceVerbose, "arrDigestList is null");       
                     throw new ArgumentNullException("arrDigestList object is null");
                 }
-                // Every predicted modification name must exist in the data dictionary. The check
-                // below only traces a warning, but GetModification(sample).ModificationDeltaMass
-                // at 66 is read without a null test.
+                // A predicted modification name that is not in the data dictionary only traces a
+                // warning below and then yields no artifacts.
                 string[] arrSampleModMap = arrPredictedMods;
                 IModification[] arrModifications = _dataDictionary.GetAllModification();
                 foreach (string sampleMod in arrSampleModMap){
@@ -69,8 +68,16 @@ namespace Agilent.ProteinTools.PeptideServer
                             modificationInfo.AminoAcids.Add(dr["AASymbolSingleLetter"]);
                         }
                     }
-                    modificationInfo.DeltaMass = _dataDictionary.GetModification(sample).ModificationDeltaMass;
-                    modificationInfo.DeltaAvgMass = _dataDictionary.GetModification(sample).ModificationDeltaAvgMass;
+                    IModification sampleModification = _dataDictionary.GetModification(sample);
+                    if (sampleModification != null)
+                    {
+                        modificationInfo.DeltaMass = sampleModification.ModificationDeltaMass;
+                        modificationInfo.DeltaAvgMass = sampleModification.ModificationDeltaAvgMass;
+                    }
+                    else
+                    {
+                        modificationInfo.AminoAcids.Clear();
+                    }
                     modificationInfos.Add(sample, modificationInfo);
                 }
                 IPredictedModificationMaxLimit predModMaxLim = _dataDictionary.GetPredictedModificationMaxLimit();
