@@ -53,6 +53,7 @@ namespace Agilent.ProteinTools.PeptideServer
                         // another candidate.
                         SyntheticInformation newSynInfo = new SyntheticInformation();
                         newSynInfo.TheoreticalMass = synInfo.TheoreticalMass;
+                        newSynInfo.TheoreticalAvgMass = synInfo.TheoreticalAvgMass;
                         newSynInfo.Description = E_MATCH_MASS_SETS.BuildPept;
 
                         SyntheticSeqLocation ssl;
@@ -103,9 +104,10 @@ namespace Agilent.ProteinTools.PeptideServer
                         {
                             _dataDictionary.GetFormulaMass(aminoAcidFormula, out monoiMass, out avgMass, out aveMass);
                         }
-                        // Only the monoisotopic mass is reduced here. For example, a residue mass
+                        // Both masses are reduced here. For example, a residue mass
                         // of 71.04 taken from 1000.50 gives 928.46.
                         newSynInfo.TheoreticalMass -= monoiMass;
+                        newSynInfo.TheoreticalAvgMass -= avgMass;
 
                         // Trim affects only leading or trailing whitespace. Single-letter residue
                         // codes are removed by position, so i must index the original subSeq.
@@ -168,7 +170,9 @@ namespace Agilent.ProteinTools.PeptideServer
                                 double modAvgMass = _dataDictionary.GetModification(firstRemovedAAMod.ModificationName).ModificationDeltaAvgMass;
                                 newSynInfo.TheoreticalAvgMass -= modAvgMass;
                             }
+                        }
 
+                        {
                             //change the pos of rest of modification
                             for (int j = 0; j < newSynInfo.Modifications.Count; j++)
                             {
@@ -190,7 +194,7 @@ namespace Agilent.ProteinTools.PeptideServer
                                 }
                             }
                         }
-                        else
+                        if (!isFirstRemovedAA)
                         {
                             // Each link end is parsed the same way as a modification position. A
                             // "^" or "$" end stays at -1, so it can never equal i.
