@@ -93,12 +93,13 @@ namespace Agilent.ProteinTools.PeptideServer
                         }
 
                         synInfo.TheoreticalMass = synInfoIntact.TheoreticalMass + mass;
-                        string seq = synInfoIntact.SyntheticLocations[0].SubSequence;
-                        // The inserted letter always goes into the first chain's sequence, even
-                        // when the outer loop is on another chain; inserting at j + 1 places the
+                        synInfo.TheoreticalAvgMass = synInfoIntact.TheoreticalAvgMass + masso;
+                        string seq = synInfoIntact.SyntheticLocations[i].SubSequence;
+                        // The inserted letter goes into the current chain's sequence; inserting
+                        // at j + 1 places the
                         // copy right after the residue it duplicates. Example: "ACD" with j = 1
                         // gives "ACCD".
-                        synInfo.SyntheticLocations[0].SubSequence =  seq.Insert(j + 1, strLetter);
+                        synInfo.SyntheticLocations[i].SubSequence =  seq.Insert(j + 1, strLetter);
 
                         bool isExist = false;
                         SequenceModification seqModifition = null;
@@ -117,7 +118,7 @@ namespace Agilent.ProteinTools.PeptideServer
                                 // Convert.ToInt32 throws FormatException if the position text
                                 // after the chain letter is not numeric and not a terminal marker.
                                 var pos = Convert.ToInt32(seqPos) - 1;
-                                if (j == pos && synInfo.SyntheticLocations[i].ChainName == chId)
+                                if (j == pos && chId.StartsWith(id.Substring(0, 1)))
                                 {
                                     isExist = true;
                                     seqModifition = synInfo.Modifications[l];
@@ -126,7 +127,6 @@ namespace Agilent.ProteinTools.PeptideServer
                             }
                         }
                          
-                        if (isExist)
                         {
                             // Every numeric modification position after the insertion point is
                             // shifted. The stored text is 1-based, so the 0-based value plus 1
@@ -141,7 +141,7 @@ namespace Agilent.ProteinTools.PeptideServer
                                 if (seqPos != "$" && seqPos != "^")
                                 {
                                     var intpos = Convert.ToInt32(seqPos) - 1;
-                                    if (intpos > j && synInfo.SyntheticLocations[i].ChainName == chId)
+                                    if (intpos > j && chId.StartsWith(ty))
                                     {
                                         intpos = intpos + 1 + 1;
                                         string newpos = ty + intpos.ToString();
@@ -150,22 +150,26 @@ namespace Agilent.ProteinTools.PeptideServer
                                 }
                             }
                            //just offset the position, not change modification
-                            if (seqModifition != null)
+                            if (isExist && seqModifition != null)
                             {
-                                var position = seqModifition.ModificationPosition;
+                                var extraModif = new SequenceModification();
+                                extraModif.ModificationName = seqModifition.ModificationName;
+                                extraModif.ModificationPosition = seqModifition.ModificationPosition;
+                                extraModif.IsVariableModification = seqModifition.IsVariableModification;
+                                var position = extraModif.ModificationPosition;
                                 var type = position.Substring(0, 1);
                                 var seqPos = position.Substring(1);
                                 if (seqPos != "$" && seqPos != "^")
                                 {
                                     var intpos = Convert.ToInt32(seqPos) + 1;
                                     var newpos = type + intpos.ToString();
-                                    seqModifition.ModificationPosition = newpos;
+                                    extraModif.ModificationPosition = newpos;
                                 }
                                 
-                                // The same object is already in synInfo.Modifications, so adding
-                                // it again lists it twice. Its delta mass is also added once more
-                                // to the theoretical mass.
-                                synInfo.Modifications.Add(seqModifition);
+                                // A separate copy for the inserted residue is added to
+                                // synInfo.Modifications, and its delta mass is added to the
+                                // theoretical mass.
+                                synInfo.Modifications.Add(extraModif);
                                 
                                 var deltaMass = _dataDictionary.GetModification(seqModifition.ModificationName).ModificationDeltaMass;
                                 synInfo.TheoreticalMass = synInfo.TheoreticalMass + deltaMass;
@@ -249,7 +253,7 @@ namespace Agilent.ProteinTools.PeptideServer
                 /////////////////////////////////////////////////////////////////
                 IModification[] modifs = _dataDictionary.GetAllModification();
                 // Names missing from the modification table are only traced. They are still
-                // processed below, where GetModification is called with that name.
+                // skipped below, where GetModification returns null for that name.
                 foreach (string strPredictedMod in arrPredictedMods)
                 {
                     bool bFoundMod = false;
@@ -487,8 +491,11 @@ namespace Agilent.ProteinTools.PeptideServer
                             }
                         }
                     }
-                    double mass = _dataDictionary.GetModification(arrPredictedMods[loop]).ModificationDeltaMass;
-                    double massAvg = _dataDictionary.GetModification(arrPredictedMods[loop]).ModificationDeltaAvgMass; 
+                    IModification predictedModification = _dataDictionary.GetModification(arrPredictedMods[loop]);
+                    if (predictedModification == null)
+                        continue;
+                    double mass = predictedModification.ModificationDeltaMass;
+                    double massAvg = predictedModification.ModificationDeltaAvgMass; 
 
                     if ((enumMatchSetRule == E_MATCH_MASS_SETS.PredictProteinMods ||
                          enumMatchSetRule == E_MATCH_MASS_SETS.PredictProteinModsWithProteaseCut)
