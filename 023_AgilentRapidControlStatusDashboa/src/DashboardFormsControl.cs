@@ -82,11 +82,11 @@ namespace Agilent.RapidControl.StatusDashboard
             if (mEHost != null)
             {
                 System.Windows.FrameworkElement childFrameworkElement = mEHost.Child as System.Windows.FrameworkElement;
-                if (childFrameworkElement != null)
+                if (disposing && childFrameworkElement != null)
                 {
                     // The delegate is bound by method name on the ElementHost instance and throws
                     // if no such method exists. Removal works because delegates compare equal by
-                    // target and method. This step runs even when disposing is false.
+                    // target and method. This step runs only when disposing.
                     System.Windows.SizeChangedEventHandler handler = (System.Windows.SizeChangedEventHandler)
                         Delegate.CreateDelegate(typeof(System.Windows.SizeChangedEventHandler), mEHost, "childFrameworkElement_SizeChanged");
                     childFrameworkElement.SizeChanged -= handler;
@@ -110,13 +110,13 @@ namespace Agilent.RapidControl.StatusDashboard
 
             // After this point the forwarding members below throw NullReferenceException, because
             // m_statusDashboard is null.
-            if (m_statusDashboard is IDisposable)
+            if (disposing && m_statusDashboard is IDisposable)
             {
                 ((IDisposable)m_statusDashboard).Dispose();
             }
             m_statusDashboard = null;
 
-            if (m_controlForWinForms is IDisposable)
+            if (disposing && m_controlForWinForms is IDisposable)
             {
                 ((IDisposable)m_controlForWinForms).Dispose();
             }
