@@ -90,12 +90,12 @@ namespace Agilent.RapidControl.StatusDashboard
 
         private void InsertModule(int rowIndex, int colIndex, IModuleLayout module)
         {
-            // Adds rowIndex new rows, not only the missing ones. For example, from 1 row with
-            // rowIndex 2 the grid grows to 3 rows.
+            // Adds only the missing rows. For example, from 1 row with rowIndex 2 the grid grows
+            // to 3 rows.
             if (rowIndex > this.mModuleGrid.Count - 1)
             {
                 // resize the row list so that the specified row can be set
-                for (int i = 0; i < rowIndex; i++)
+                for (int i = this.mModuleGrid.Count; i <= rowIndex; i++)
                 {
                     this.mModuleGrid.Add(new List<IModuleLayout>(colIndex));
                 }
@@ -227,7 +227,11 @@ namespace Agilent.RapidControl.StatusDashboard
             {
                 IModuleLayout firstRowEntry = firstRow[i];
                 if (firstRowEntry == null)
+                {
+                    if (i == firstRow.Count - 1)
+                        InsertInNewColumn(newModule);
                     continue;
+                }
 
                 // Row 0 is kept in ascending ColumnWeight order. A lighter module takes the first
                 // column that holds a heavier entry.
@@ -245,8 +249,7 @@ namespace Agilent.RapidControl.StatusDashboard
                     break;
                 }
 
-                // The check sits after the comparisons, so a null in the last cell never triggers
-                // it. In that case the module is not inserted.
+                // The check sits after the comparisons. A null in the last cell is handled above.
                 if (i == firstRow.Count - 1)
                 { // last entry in row and nobody has a higher weight than we do
                     InsertInNewColumn(newModule);
