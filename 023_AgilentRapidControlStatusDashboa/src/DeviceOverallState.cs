@@ -31,13 +31,13 @@ namespace Agilent.RapidControl.StatusDashboard
             this.OnStateEnumChanged();
         }
         /// <summary>
-        /// Does not call OnStateEnumChanged directly. Setting StateEnum raises OnPropertyChanged
-        /// when the value differs from the default Unknown. If it is Unknown, StatusText and
-        /// StatusColor keep their defaults.
+        /// Calls OnStateEnumChanged directly, so StatusText and StatusColor are also set when the
+        /// merged state equals the default Unknown.
         /// </summary>
         public DeviceOverallState(IRCBasicStates deviceStates, IRCBasicStateInfos deviceStateInfo)
         {
             this.StateEnum = MergeSingleStates(deviceStates);
+            this.OnStateEnumChanged();
             this.StatusDescription = MergeSingleDescriptions(deviceStateInfo);
         }
 
@@ -279,13 +279,12 @@ namespace Agilent.RapidControl.StatusDashboard
             string result = String.Empty;
             if (moreThanOneConditionAvailable)
             {
-                // Each later error overwrites the one before, so only the last non-empty error
-                // info is kept.
+                // Each non-empty error info is added on its own line.
                 foreach (string info in deviceStateInfo.ErrorInfo)
                 {
                     if (!String.IsNullOrEmpty(info))
                     {
-                        result = String.Format("{0}: {1}", Resources.Resources.ErrorCondition, info);
+                        result += String.Format("{0}{1}: {2}", String.IsNullOrEmpty(result) ? String.Empty : Environment.NewLine, Resources.Resources.ErrorCondition, info);
                     }
                 }
                 foreach (string info in deviceStateInfo.NotReadyInfo)
