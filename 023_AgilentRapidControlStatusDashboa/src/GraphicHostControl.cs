@@ -21,10 +21,16 @@ namespace Agilent.RapidControl.StatusDashboard
     protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
     {
       base.OnPropertyChanged(e);
-      // Each new value is appended without removing the old one, so earlier dictionaries stay
-      // merged, and a null value is added as well.
-      if(e.Property == ExternalResourceDictionariesProperty)
-        Resources.MergedDictionaries.Add(ExternalResourceDictionaries);
+      // Each new value replaces the previous one among the merged dictionaries; a null value
+      // only removes the previous one.
+      if(e.Property == ExternalResourceDictionariesProperty) {
+        var oldDictionary = e.OldValue as ResourceDictionary;
+        if(oldDictionary != null)
+          Resources.MergedDictionaries.Remove(oldDictionary);
+        var newDictionary = e.NewValue as ResourceDictionary;
+        if(newDictionary != null)
+          Resources.MergedDictionaries.Add(newDictionary);
+      }
     }
   }
 }
