@@ -56,8 +56,8 @@ namespace Agilent.RapidControl.StatusDashboard
 
         private void PluginContainers_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Only Add and Remove are handled; on Remove the iconized entry stays in
-            // MinimizedPlugIns and only the minimize handler is detached.
+            // Only Add and Remove are handled; on Remove the iconized entry is taken out of
+            // MinimizedPlugIns and the minimize handler is detached.
             if (e.Action == NotifyCollectionChangedAction.Add)
             {
                 foreach (PluginViewModel pluginContainer in e.NewItems)
@@ -76,6 +76,11 @@ namespace Agilent.RapidControl.StatusDashboard
                     if (oldItem is PluginViewModel)
                     {
                         ((PluginViewModel)oldItem).TitleBarViewModel.MinimizePlugInContainerEvent -= TitleBarViewModel_MinimizePlugInContainerEvent;
+                        IconizedPlugInViewModel iconizedPlugIn = GetIconizedViewModel(((PluginViewModel)oldItem).TitleBarViewModel);
+                        if (iconizedPlugIn != null)
+                        {
+                            MinimizedPlugIns.Remove(iconizedPlugIn);
+                        }
                     }
                 }
             }
