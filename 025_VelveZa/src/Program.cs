@@ -11,8 +11,8 @@ namespace VelveZa
         /// <param name="args">Arguments passed to the exe on command line.</param>
         private static void Main(string[] args)
         {
-            // Any failure, such as a locked or missing directory, ends the program silently with
-            // no message.
+            // Any failure, such as a locked or missing directory, is reported on standard error
+            // and ends the program with a non-zero exit code.
             try
             {
                 // Check that both arguments are specified
@@ -44,7 +44,11 @@ namespace VelveZa
                     }
                 }
             }
-            catch { }
+            catch (System.Exception ex)
+            {
+                System.Console.Error.WriteLine(ex.Message);
+                System.Environment.ExitCode = 1;
+            }
         }
     }
 }
