@@ -773,7 +773,7 @@ namespace Agilent.MSAcquisition.DAAutomation
                   throw new ArgumentException(Resources.IDS_ERR_NODATAFILE);
               }
               // The listed Qual ProgramExecution entries run before QualAutomation.exe. Their
-              // errors are collected in ExecuteDAPrograms but do not stop this method.
+              // errors are collected in ExecuteDAPrograms and thrown from there.
               ExecuteDAPrograms(DataFilePath);
 
               // Get the DA Method Path for the data file.
@@ -1062,7 +1062,7 @@ namespace Agilent.MSAcquisition.DAAutomation
       /// Runs every ProgramExecution entry in the method's Qual info.xml in document order, with
       /// the data file path as the only argument. Each program's output is appended to the data
       /// file's log. A missing program throws ApplicationException. Errors from the programs are
-      /// gathered into errMessages, but that text is not returned or thrown.
+      /// gathered into errMessages and thrown as an ApplicationException after all have run.
       /// </summary>
       private void ExecuteDAPrograms(string DataFilePath)
       {
@@ -1073,9 +1073,15 @@ namespace Agilent.MSAcquisition.DAAutomation
           string methodSubFolderPath = Path.Combine(methodPath, "DAMethod");
 
           string errMessages = "Data Analysis failed for following operations: ";
+          bool bFoundError = false;
 
           try
           {
+              if (!File.Exists(Path.Combine(Path.Combine(methodSubFolderPath, DA_OPERATION), "info.xml")))
+              {
+                  return;
+              }
+
               int programCount = GetProgramExecutionCount(methodSubFolderPath, DA_OPERATION);
 
               if (programCount > 0)
@@ -1150,6 +1156,7 @@ namespace Agilent.MSAcquisition.DAAutomation
                       if (errMessage != null)
                       {
                           errMessages += Environment.NewLine + DA_OPERATION + ": " + errMessage;
+                          bFoundError = true;
                       }
 
                       #region Log
@@ -1161,6 +1168,10 @@ namespace Agilent.MSAcquisition.DAAutomation
 
                       #endregion
                   }
+              }
+              if (bFoundError)
+              {
+                  throw new ApplicationException(errMessages);
               }
           }
           catch (Exception)
@@ -1385,19 +1396,19 @@ namespace Agilent.MSAcquisition.DAAutomation
                                   string errorMessage = string.Empty;
 
                                   // Prepare for the 'analyze' automation.
-                                  bFoundError = !PrepareAndStartQuantAnalysis(m_ComplianceOn, DataFilePath, methodPath, out exitCode, out errorMessage);
+                                  bool bQuantError = !PrepareAndStartQuantAnalysis(m_ComplianceOn, DataFilePath, methodPath, out exitCode, out errorMessage);
 
                                   if ((int)RptGenErrors.USER_LOG_ON == exitCode)
                                   {
-                                      bFoundError = !PrepareAndStartQuantAnalysis(false, DataFilePath, methodPath, out exitCode, out errorMessage);
+                                      bQuantError = !PrepareAndStartQuantAnalysis(false, DataFilePath, methodPath, out exitCode, out errorMessage);
                                   }
 
-                                  // bFoundError is assigned rather than OR-ed here, so a failure
-                                  // recorded by an earlier operation can be reset to false and the
-                                  // error text dropped. The order of operations follows
-                                  // GetDirectories.
-                                  if (bFoundError)
+                                  // The Quant result is kept apart from bFoundError, so a failure
+                                  // recorded by an earlier operation is kept. The order of
+                                  // operations follows GetDirectories.
+                                  if (bQuantError)
                                   {
+                                      bFoundError = true;
                                       errMessages += Environment.NewLine + strActiveDAOperation + ": " + errorMessage;
                                   }
                                   else
@@ -1463,15 +1474,16 @@ namespace Agilent.MSAcquisition.DAAutomation
                                           if (bIssueRptGen)
                                           {
                                               int exitCode1 = 0;
-                                              bFoundError = !PrepareAndStartQuantReportGeneration(m_ComplianceOn, DataFilePath, reportTemplateFile, bPrintToDefPinter, bPublish, publishOption, out exitCode1, out errorMessage);
+                                              bool bRptError = !PrepareAndStartQuantReportGeneration(m_ComplianceOn, DataFilePath, reportTemplateFile, bPrintToDefPinter, bPublish, publishOption, out exitCode1, out errorMessage);
 
                                               if ((int)RptGenErrors.USER_LOG_ON == exitCode1)
                                               {
-                                                  bFoundError = !PrepareAndStartQuantReportGeneration(false, DataFilePath, reportTemplateFile, bPrintToDefPinter, bPublish, publishOption, out exitCode1, out errorMessage);
+                                                  bRptError = !PrepareAndStartQuantReportGeneration(false, DataFilePath, reportTemplateFile, bPrintToDefPinter, bPublish, publishOption, out exitCode1, out errorMessage);
                                               }
 
-                                              if (bFoundError)
+                                              if (bRptError)
                                               {
+                                                  bFoundError = true;
                                                   errMessages += Environment.NewLine + strActiveDAOperation + ": " + errorMessage;
                                               }
                                           }
