@@ -139,6 +139,10 @@ namespace Agilent.MassSpectrometry.GUI.Plot
           // above zero.
           newMax = ( newMax - minCoordinate ) * ( Math.Log(m_max,10) - Math.Log(min,10) ) / ( maxCoordinate - minCoordinate ) + Math.Log(min,10);
           newMax = Math.Pow(10,newMax);
+          // A maximum at or below the fixed minimum would invert or collapse the scale, so the
+          // move is ignored.
+          if ( newMax <= min )
+            return;
         }
         else {
           if ( isHorizontal ) {
