@@ -147,6 +147,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Extensions
                     //we need to track actual attribute internal name set by the WDM.
                     //some of those internal names maybe changed by the WDM. 
                     column.SystemName = newSystemName;
+                    if (!string.IsNullOrEmpty(newSystemName) && !_configuredColumnsMap.ContainsKey(newSystemName))
+                    {
+                        _configuredColumnsMap.Add(newSystemName, column);
+                    }
                     // The column is counted as added once AddAttribute returns; a failure there
                     // throws out of the method instead.
                     addedColumns.Add(column);
