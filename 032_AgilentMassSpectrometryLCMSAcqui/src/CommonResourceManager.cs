@@ -586,6 +586,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                     // through reflection does not coerce the value to the property type.
                     if (dynType == typeof(IRCKeyValueString))
                     {
+                        if (value == null)
+                            continue;
                         value = value.ToString();
                     }
                     else if (dynType == typeof(IRCKeyValueInt))
@@ -797,7 +799,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                 {
                     BResult = mVWDResMgr.SetMethodSettings(icda, moduleType, configResources, methodResources, methodItemValueMap, methodKeyVals);
                 }
-                else if (IsDeviceType(mValvesList, moduleType))
+                else if (IsDeviceType(mValvesList, moduleType)||(moduleType == string.Empty))
                 {
                     BResult = mValveResMgr.SetMethodSettings(icda, moduleType, configResources, methodResources, methodItemValueMap, methodKeyVals);
                 }
