@@ -110,10 +110,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                         // no handling for exception
                     }
                 }
-                if (m_arrExlcudedTypeIDs == null)
-                {
-                    m_arrExlcudedTypeIDs = new string[] { "191", "192", "176", "85", "195" };
-                }
+            }
+            if (m_arrExlcudedTypeIDs == null)
+            {
+                m_arrExlcudedTypeIDs = new string[] { "191", "192", "176", "85", "195" };
             }
 
             TraceMe.Exit(TraceInfo.FUNCTIONINFO, "CybeVoRW::CybeVoRW");
@@ -622,6 +622,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                         if (File.Exists(methodPath) == true)
                         {
                             methodName = Path.GetFileNameWithoutExtension(methodPath);
+                            methodPath = Path.GetDirectoryName(methodPath);
                             result = true;
                         }
                     }
@@ -640,7 +641,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                         if (0 > Array.IndexOf<string>(m_arrExlcudedTypeIDs, imoNameParts[0]))
                         {
                             // GetSetpointIMO is given methodPath, which in the file case is the
-                            // .stg file itself rather than its folder.
+                            // folder holding the .stg file.
                             m_objSysUtils.GetSetpointIMO(methodPath, Convert.ToInt32(imoNameParts[0]), Convert.ToInt32(imoNameParts[1]), IMO_ACCESS_MODE_ENUM.IMO_ACCESS_MODE_READONLY, out iMO);
                             iMOList.Add(iMO as IChemDataAccess);
                             ordinals.Add(Convert.ToInt32(imoNameParts[1]));
