@@ -140,16 +140,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                         Type type = rcIF.GetType(KeyValue.Datatype);
                         if (type == typeof(IRCKeyValueString))
                         {
-                            // String and int types are converted here. Because of the else-if
-                            // chain, keys with these types never reach the spectra or signal
-                            // checks below.
+                            // String and int types are converted here. Keys with these types
+                            // still go through the spectra and signal checks below.
                             NDRValue = icda.Get(icdakey, Globals.VARIANT, 0).ToString();
                         }
                         else if (type == typeof(IRCKeyValueInt))
                         {
                             NDRValue = Convert.ToInt32(icda.Get(icdakey, Globals.VARIANT, 0));
                         }
-                        else if (methodkey.Contains(Globals.SpectraAcquisition) == true)
+
+                        if (methodkey.Contains(Globals.SpectraAcquisition) == true)
                         {
                             //Spectra settings are skipped when the spectra acquisition mode is none or missing
                             if (methodkey != Globals.SpectraAcquisition_Mode)
