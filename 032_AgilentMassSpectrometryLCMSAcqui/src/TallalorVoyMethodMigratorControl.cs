@@ -1106,9 +1106,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
 
         private void OnCancelMigration()
         {
-            // The confirmation is shown only while m_MigrationCompleted is false. MigrationThread
-            // must already exist, which holds only after a migration has been started.
-            if (m_MigrationCompleted == false)
+            // The confirmation is shown only while m_MigrationCompleted is false and the
+            // migration worker exists and is still running.
+            if ((m_MigrationCompleted == false) && (MigrationThread != null) && MigrationThread.IsAlive)
             {
                 DialogResult result = MessageBox.Show(Resources.IDS_CONFIRM_STOP,
                                                         Resources.APP_TITLE,
@@ -1260,6 +1260,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                         {
                             m_methodPath = parameters[0].ToString();
                             m_outputPath = parameters[1].ToString();
+                            txtMethodPath.Text = m_methodPath;
+                            txtOutputPath.Text = m_outputPath;
                         }
                         // This runs synchronously on the calling thread, which must be the UI
                         // thread because the method shows message boxes and touches controls.
