@@ -80,6 +80,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                 // WriteResourceItems call as the scalar settings.
                 GetPositionTimeTable(icda, methodItemValueMap);
 
+                // Reads the configured number of valve positions before any position key is checked.
+                GetConfigDetails(configResources);
+
                 foreach (KeyValueMapping keyval in KeyVals)
                 {
                     // Reset for every key, so a false left by the previous key never carries into
@@ -133,9 +136,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
                             }
 
                             // A position key beyond the configured position count is left out.
-                            // mMaxPositions is set only by GetConfigDetails, which this method
-                            // never calls, so it stays 0 and every key containing Position2 to
-                            // Position9 is dropped. For example, a key containing "Position10"
+                            // mMaxPositions is set by GetConfigDetails, which is called before
+                            // the loop. For example, a key containing "Position10"
                             // also contains "Position1", but no branch tests Position1, so it
                             // still reaches the Position10 check. "Position11" and "Position12"
                             // behave the same way.
