@@ -85,8 +85,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
         }
 
         /// <summary>
-        /// Saves under an empty name. Failures are swallowed and the exception message is not
-        /// traced.
+        /// Saves under an empty name. Failures are traced and rethrown to the caller.
         /// </summary>
         public void VoySaveIMO(Object pIMO)
         {
@@ -98,9 +97,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                     m_objSysUtils.VoySaveDeviceDriverIMO("", pIMO);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                TraceMe.TracePrint(TraceMe.TR_FUNCTION, "", "CSysUtilsWrapper::VoySaveIMO");
+                TraceMe.TracePrint(TraceMe.TR_FUNCTION, "", "CSysUtilsWrapper::VoySaveIMO Exception:- " + ex.Message);
+                throw;
             }
             finally
             {
