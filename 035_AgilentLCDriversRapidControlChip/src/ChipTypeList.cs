@@ -226,15 +226,15 @@ namespace Agilent.LCDrivers.RapidControl.ChipCube
                     m_chipDefinitions.ChipTypeArray.Remove((ChipTypeDefinitionType)chip);
                 }
 
-                //delete from the grid too
+                //refresh the grid too
                 if (ChipUltraGrid.ActiveRow != null)
                 {
-                    // The index is captured before Delete, because ActiveRow changes once the row
-                    // is gone.
+                    // The index is captured before the refresh, because ActiveRow changes once the
+                    // rows are rebuilt.
                     int row = ChipUltraGrid.ActiveRow.Index;
-                    ChipUltraGrid.ActiveRow.Delete(false);
+                    bindingSource1.ResetBindings(false);
                     // After the first row is deleted, no row is reactivated.
-                    if (row > 0)
+                    if (row > 0 && row - 1 < ChipUltraGrid.Rows.Count)
                         ChipUltraGrid.Rows[row - 1].Activate();
 
                     // Raising Validated lets listeners react to the changed list.
