@@ -52,6 +52,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
         private DeviceIDAndDeviceNumMapper m_DeviceIDAndDeviceNumMapper;
         private System.Timers.Timer m_StatusTimer = null;
         private Dictionary<string, string> m_DeviceIDToStatusXml;
+        private readonly object m_StatusCacheLock = new object();
         private bool m_bGenerateReport = false;
         
         public ITallalorPicLogbookWrite ILogWrite = null;
@@ -442,6 +443,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
                         // Each device is queried in its own try block, so one failing device is
                         // logged and the rest of the list is still polled.
                         m_AcqEngine.GetDeviceStatus(m.DevID, ref statusXml);
+                        lock (m_StatusCacheLock)
+                        {
                         m_DeviceIDToStatusXml.TryGetValue(m.DevID, out prevStatusXml);
                         string devId = m.DevID;
                         // A status is pushed only when both the new and the cached XML are
@@ -512,6 +515,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
 						{
 							TallalorVoyTrace.TraceMe.TraceWarning(TallalorVoyTrace.TraceSectionEnum.TR_PUBLIC, METHOD_NAME, "DeviceID '{0}': Either null/empty(={1}) device status XML or previous status xml is same as current. It is not set on dashboard.", devId, String.IsNullOrEmpty(statusXml).ToString());
 						}
+                        }
                     }
                     catch (System.Exception e_)
                     {
@@ -847,8 +851,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
             try
             {
                 // The engine may raise this event off the UI thread. The call is then posted back
-                // to this same method on the UI thread, so the cache and the mapper are only
-                // changed on the UI thread.
+                // to this same method on the UI thread. The status poll also uses the cache and the
+                // mapper on the timer thread, so both sides take m_StatusCacheLock.
                 if (this.InvokeRequired)
                 {
                     OnNotifyMsgChanges_CallBack cb = new OnNotifyMsgChanges_CallBack(m_AcqEngine_NotifyMsgChanges);
@@ -902,7 +906,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
                                         // KeyNotFoundException is not expected here. This
                                         // assignment is also what seeds the cache that
                                         // UpdateStatusInfo compares against.
-                                        m_DeviceIDToStatusXml[targetDevID] = eventParamValue;
+                                        lock (m_StatusCacheLock)
+                                            m_DeviceIDToStatusXml[targetDevID] = eventParamValue;
                                     }
                                     catch (KeyNotFoundException keyEx)
                                     {
@@ -922,6 +927,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
                                     // EndConfiguration. Every ID equal to the target gets the new
                                     // settings, so a duplicate ID is updated at each of its
                                     // positions.
+                                    lock (m_StatusCacheLock)
+                                    {
                                     m_DeviceIDAndDeviceNumMapper.BeginConfiguration();
                                     for (int i = 0; i < devIDs.Length; i++)
                                     {
@@ -935,6 +942,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
                                         instNum++;
                                     }
                                     m_DeviceIDAndDeviceNumMapper.EndConfiguration();
+                                    }
 
                                     TallalorVoyTrace.TraceMe.TraceInfo(TallalorVoyTrace.TraceSectionEnum.TR_DEMONACQ,
                                         "InstrumentStatusControl.m_AcqEngine_NotifyMsgChanges", "Updating config setting in ISP finished...");
