@@ -313,18 +313,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel.RdlReports
                 newRow.SerialNo = deviceInfo.SerialNumber;
                 newRow.IsRCDevice = deviceInfo.isRCDevice;
 
-                bool isSampler;
+                bool isSampler = false;
                 // A value that does not parse leaves isSampler false, so the device is reported as
                 // not a sampler.
-                if (!bool.TryParse(moduleType.isSampler, out isSampler))
+                if (moduleType != null && !bool.TryParse(moduleType.isSampler, out isSampler))
                 {
                     TraceMe.TraceWarning(1, "InstrumentConfigXmlProvider.PopulateSCICCDeviceInfo", "DeviceId:" + deviceInfo.DevID + "- IVoySCICModuleType.isSampler string cannot be converted to boolean value.");
                 }
 
                 newRow.IsSampler = isSampler;
 
-                int deviceId;
-                if (this.TryGetSCICDeviceId(moduleType, out deviceId))
+                int deviceId = 0;
+                if (moduleType != null && this.TryGetSCICDeviceId(moduleType, out deviceId))
                 {
                     string hostNameOrIp = instCfgRw.GetDevConnectionInfo(deviceId);
                     if (string.IsNullOrEmpty(hostNameOrIp))
@@ -359,9 +359,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel.RdlReports
                     TraceMe.TraceWarning(1, "InstrumentConfigXmlProvider.PopulateSCICCDeviceInfo", "DeviceId:" + deviceInfo.DevID + "- Failed to obtain DDIMO TypeID.");
                 }
 
-                // deviceId is 0 whenever the type id could not be obtained, because both the early
-                // return and a failed int.TryParse set it to 0. In that case TypeID is written as
-                // "0".
+                // deviceId is 0 whenever the type id could not be obtained, because the initializer,
+                // the early return and a failed int.TryParse all set it to 0. In that case TypeID is
+                // written as "0".
                 newRow.TypeID = deviceId.ToString(CultureInfo.InvariantCulture);
                 if (instrumentInfo.isClusterController)
                 {
