@@ -673,7 +673,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator
                             int functionCode = Convert.ToInt32(setValue);
                             if (functionCode == (int)E.ACQIMOType.eStandardInjectionCode)
                             {
-                                setPointId = string.Format(CultureInfo.InvariantCulture, "setpoint.ndr[InjProgram].tabcell[{0},Param1]", currentRow);
+                                setPointId = string.Format(CultureInfo.InvariantCulture, "setpoint.ndr[InjProgram].tabcell[{0},Param1]", (currentRow + 1));
                                 setValue = chemDataAccess.Get(setPointId, "VARIANT", 0);
                                 int volume = Convert.ToInt32(setValue);
                                 modeTime = volume * 0d;
@@ -740,12 +740,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator
                         for (int currentRow = 0; currentRow < rows; currentRow++)
                         {
                             double modeTime = 0;
-                            string setPointId = string.Format(CultureInfo.InvariantCulture, "setpoint.ndr[InjProgram].tabcell[{0},FunctionCode]", currentRow);
+                            string setPointId = string.Format(CultureInfo.InvariantCulture, "setpoint.ndr[InjProgram].tabcell[{0},FunctionCode]", (currentRow + 1));
                             object setValue = chemDataAccess.Get(setPointId, "VARIANT", 0);
                             int functionCode = Convert.ToInt32(setValue);
                             if (functionCode == (int)E.ACQIMOType.eStandardInjectionCode)
                             {
-                                setPointId = string.Format(CultureInfo.InvariantCulture, "setpoint.ndr[InjProgram].tabcell[{0},Param1]", currentRow);
+                                setPointId = string.Format(CultureInfo.InvariantCulture, "setpoint.ndr[InjProgram].tabcell[{0},Param1]", (currentRow + 1));
                                 setValue = chemDataAccess.Get(setPointId, "VARIANT", 0);
                                 int volume = Convert.ToInt32(setValue);
                                 modeTime = volume * 0d;
