@@ -224,10 +224,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator
             {
                 foreach (WKTimeItem wkItem in m_jobRuntimeList)
                 {
-                    // isNoLimit is overwritten on every pass, so its final value comes only from
-                    // the last method in the list.
-                    double WKRuntime = GetRuntimeFromXmlFile(wkItem.MethodName, out isNoLimit);
-                    if(!isNoLimit)
+                    // isNoLimit stays true once any method in the list has no time limit.
+                    bool methodNoLimit;
+                    double WKRuntime = GetRuntimeFromXmlFile(wkItem.MethodName, out methodNoLimit);
+                    isNoLimit = isNoLimit || methodNoLimit;
+                    if(!methodNoLimit)
                     {
                         // A no-limit method adds nothing; for example, a 12.5 minute method
                         // repeated 4 times adds 50.
