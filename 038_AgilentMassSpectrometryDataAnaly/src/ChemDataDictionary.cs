@@ -962,8 +962,22 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
         AssemblyInformationalVersionAttribute assemblyInfoAttribute =
             Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), false)[0] as AssemblyInformationalVersionAttribute;
-        // The save path always uses the assembly's informational version folder.
-        string strDataSetCustom = strCustomerHome + customDDPath + assemblyInfoAttribute.InformationalVersion + Path.DirectorySeparatorChar + customDDFile;
+        // The save path uses the same version folder that LoadDataDictionary reads from.
+        string strDataSetCustom;
+        DirectoryInfo versionfolder = new DirectoryInfo(strCustomerHome + presetDDPath + "B.06.00");
+        DirectoryInfo versionfolder2 = new DirectoryInfo(strCustomerHome + presetDDPath + "B.05.00");
+        if (versionfolder.Exists)
+        {
+          strDataSetCustom = strCustomerHome + customDDPath + "B.06.00" + Path.DirectorySeparatorChar + customDDFile;
+        }
+        else if (versionfolder2.Exists)
+        {
+          strDataSetCustom = strCustomerHome + customDDPath + "B.05.00" + Path.DirectorySeparatorChar + customDDFile;
+        }
+        else
+        {
+          strDataSetCustom = strCustomerHome + customDDPath + assemblyInfoAttribute.InformationalVersion + Path.DirectorySeparatorChar + customDDFile;
+        }
 
         #region write custom.xsd and custom.xml
         string strSchemaCustom = strDataSetCustom + ".xsd";
@@ -1421,9 +1435,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
       // call, so callers share it.
       Modification modification = default(Modification);
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
-      // The cache lookup uses the name before trimming, while the table lookup and the cache key
-      // use the trimmed name.
-      if (_modificationCache != null && _modificationCache.TryGetValue(modName, out modification))
+      // The cache lookup, the table lookup and the cache key all use the trimmed name.
+      if (_modificationCache != null && _modificationCache.TryGetValue(modName.Trim(), out modification))
         return modification;
 
       if (mergedDataSet == null)
@@ -2370,6 +2383,9 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         mod1["LossFormula"] = newMod.ModificationLossFormula;
         mod1["GainFormula"] = newMod.ModificationGainFormula;
         mod1["Type"] = newMod.ModificationType;
+
+        if (_modificationCache != null)
+          _modificationCache.Remove(oldModName);
 
         String modSpe = newMod.ModificationSpecificity;
         // One ModAA row is added per character. A repeated letter in the specificity would violate
@@ -4060,9 +4076,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       AssemblyInformationalVersionAttribute assemblyInfoAttribute =
       Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), false)[0] as AssemblyInformationalVersionAttribute;
-      // Reads the custom file's timestamp in the assembly-version folder. A missing file yields
-      // the default time that File.GetLastWriteTime returns.
-      string custFile = CustomerHomePath + @"ChemicalDataDictionary\custom\" + assemblyInfoAttribute.InformationalVersion+ Path.DirectorySeparatorChar + @"datadictionarycustom_peptide.xml";
+      // Reads the custom file's timestamp in the version folder that load and save use. A missing
+      // file yields the default time that File.GetLastWriteTime returns.
+      string version = Directory.Exists(CustomerHomePath + @"ChemicalDataDictionary\preset\B.06.00") ? "B.06.00" :
+        Directory.Exists(CustomerHomePath + @"ChemicalDataDictionary\preset\B.05.00") ? "B.05.00" : assemblyInfoAttribute.InformationalVersion;
+      string custFile = CustomerHomePath + @"ChemicalDataDictionary\custom\" + version + Path.DirectorySeparatorChar + @"datadictionarycustom_peptide.xml";
       return File.GetLastWriteTime(custFile);
     }
     #endregion
