@@ -697,34 +697,36 @@ namespace Agilent.LCDrivers.ChipCube.ModuleAccess
 
         /// <summary>
         /// Runs on the async helper thread. It swaps m_chipTag under the lock, so
-        /// CreateConsolidatedStates never sees a half-built tag. The check after the lock reads the
-        /// field again without the lock.
+        /// CreateConsolidatedStates never sees a half-built tag. The check after the lock uses a
+        /// local copy of the tag taken under the lock.
         /// </summary>
         private void PrivateUploadChipTag()
         {
             string previousChipId;
+            ChipTagType chipTag;
             lock (m_chipTagLockObj)
             {
                 previousChipId = (m_chipTag != null) ? m_chipTag.ChipId : string.Empty;
                 m_chipTag = UploadChipTag();
+                chipTag = m_chipTag;
             }
 
             // Only a tag that was read successfully and maps to the unknown chip type causes an
             // eject. A null tag (no chip, or an unreadable tag) leaves the chip in place.
-            if (m_chipTag != null && ChipTypeDefinitionType.GetCurrentChipType(DeviceConfig.ChipTypeDefinitions, m_chipTag.ChipId).ChipId == ChipTypeDefinitionType.UnknownId)
+            if (chipTag != null && ChipTypeDefinitionType.GetCurrentChipType(DeviceConfig.ChipTypeDefinitions, chipTag.ChipId).ChipId == ChipTypeDefinitionType.UnknownId)
             {
                 EjectChip();
                 // The module ejects on every upload of an unknown chip but logs only when the chip
                 // id differs from the last one read. Repeated uploads of the same unknown chip
                 // therefore stay silent.
-                if (previousChipId != m_chipTag.ChipId)
+                if (previousChipId != chipTag.ChipId)
                 {
-                    string enMessage = string.Format(Resource.String_EjectUnknownChip, m_chipTag.ChipId);
+                    string enMessage = string.Format(Resource.String_EjectUnknownChip, chipTag.ChipId);
                     string localizedMessage = string.Empty;
                     string locMessageFormat = Resource.ResourceManager.GetString("String_EjectUnknownChip",
                         System.Globalization.CultureInfo.InvariantCulture);
                     if (!string.IsNullOrEmpty(locMessageFormat))
-                        localizedMessage = string.Format(locMessageFormat, m_chipTag.ChipId);
+                        localizedMessage = string.Format(locMessageFormat, chipTag.ChipId);
 
                     FireLogModuleEvent(LogModuleEventEventArgs.ModuleEventTypeEnum.Info, localizedMessage, enMessage, true, true);
                 }
