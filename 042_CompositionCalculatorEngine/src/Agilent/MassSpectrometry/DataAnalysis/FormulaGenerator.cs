@@ -383,10 +383,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             if (clusterZ == 0)
                 throw new Exception(); 
             int protonLossCount = clusterZ < 0 ? -clusterZ : clusterZ;
-            // Neutral mass = m/z * |z| - z * electron mass. For example, m/z 250.5 with z = 2
-            // gives 501 - 2 * electron mass. The first peak is taken as the lowest isotope.
+            // Neutral mass = m/z * |z| + z * electron mass, the ion being charged by electrons
+            // alone (as its species below). For example, m/z 250.5 with z = 2 gives 501 + 2 *
+            // electron mass. The first peak is taken as the lowest isotope.
             double lowestIsotopeMass = isotopeCluster[0].CentroidMZ * protonLossCount;
-            lowestIsotopeMass -= clusterZ * Constants.ElectronMass;
+            lowestIsotopeMass += clusterZ * Constants.ElectronMass;
             CompoundElectronState actualElectronState = CompoundElectronState.OddEvenIrrelavant;
             // If this check does not pass, electron state value does not matter in composition creation
             if (radicalCationOrAnion != RadicalCationOrAnion.NotHardRadicalCationOrAnion || parameters.RequiredElectronState != CompoundElectronState.OddEvenIrrelavant)
