@@ -179,8 +179,8 @@ namespace CompositionCalculatorEngine
                 {// This isn't quite right; doesn't take into account zeroed scores, and isotope rel abundance can be below threshold by the time we normalize, so the threshold is too low
                     // Inverts the weighted absolute score to get the lowest mass score that could
                     // still reach the kept threshold if intensity and spacing scored well, for
-                    // example mWt=iWt=sWt=1 and key 0.2 give (0.8*3 - 0.85 + 0.75) / 1 = 2.3.
-                    threshold = (nonMassComponentThreshold *(mWt + iWt + sWt) - iWt *0.85f + sWt * 0.75f) / mWt;
+                    // example mWt=iWt=sWt=1 and key 0.2 give (0.8*3 - 0.85 - 0.75) / 1 = 0.8.
+                    threshold = (nonMassComponentThreshold *(mWt + iWt + sWt) - iWt *0.85f - sWt * 0.75f) / mWt;
                 }
                 else
                 {
@@ -320,7 +320,7 @@ namespace CompositionCalculatorEngine
                 byte atomicNumber = PeriodicTable.GetAtomicNumber(chemicalElementName);
                 if (PeriodicTable.GetIsotopeCount(atomicNumber) == 1) continue;
 
-                float adjustment = element.MinCount + displacementRatio * (element.MinCount - element.MinCount);
+                float adjustment = element.MinCount + displacementRatio * (element.MaxCount - element.MinCount);
                 averageCount.Add(atomicNumber, adjustment);
             }
             IsotopePatternCalculator.IsotopePatternCalculatorAlgebra ipc = new IsotopePatternCalculator.IsotopePatternCalculatorAlgebra(
