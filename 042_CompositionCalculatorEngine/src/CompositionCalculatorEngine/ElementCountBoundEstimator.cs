@@ -246,8 +246,8 @@ namespace CompositionCalculatorEngine
                 return m.LowestIsotopeMass;
             }
             double mass = 0;
-            // Only average and monoisotopic masses are mapped here; any other choice, including
-            // LowestIsotopeMass, returns 0, and the mass divisions below depend on that result.
+            // Average, monoisotopic and lowest isotope masses are mapped here; any other choice
+            // returns 0, and the mass divisions below depend on that result.
             switch (massChoice)
             {
                 case MassIsotopeChoice.AverageMass:
@@ -255,6 +255,9 @@ namespace CompositionCalculatorEngine
                     break;
                 case MassIsotopeChoice.MonoisotopicMass:
                     mass = PeriodicTable.GetMonoisotopicMass(symbol);
+                    break;
+                case MassIsotopeChoice.LowestIsotopeMass:
+                    mass = Molecule.Parse(symbol).LowestIsotopeMass;
                     break;
             }
             return mass;
