@@ -378,9 +378,9 @@ namespace CompositionCalculatorEngine
                 return molecule;
 
             range = (range <= max) ? range : max;
-            // The atoms are added without multiplying by multimerNumber, although massDeficit is
-            // reduced by range × massRequired.
-            molecule.Add(Molecule.Parse(e.Element), range);
+            // The atoms are added in multimer units, and massDeficit is reduced by
+            // range × massRequired.
+            molecule.Add(Molecule.Parse(e.Element), multimerNumber * range);
             massDeficit -= range * massRequired;
 
             return molecule;
@@ -450,7 +450,7 @@ namespace CompositionCalculatorEngine
             }
             // The center is filled or emptied by 1. Center +=0.5. Other variables are +=0.25
             int index = FindCenterPeak(heights, centroid);
-            minHeightsSqr[index] += 0.5f;
+            minHeightsSqr[index] += halfRelativeIntensityAccuracy;
             errorToBeCorrected = 0.5f * halfRelativeIntensityAccuracy;
             for (int i = 0; i < length; i++)
             {
