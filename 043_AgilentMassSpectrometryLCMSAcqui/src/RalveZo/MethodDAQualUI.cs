@@ -347,6 +347,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
             {
                 // Exceptions here are only traced, not rethrown. When this runs through
                 // BeginInvoke, there is no caller left to receive them.
+                m_bLoadingMethod = false;
                 TraceMe.TraceException(2, strMethod, e.ToString());
             }
             finally
