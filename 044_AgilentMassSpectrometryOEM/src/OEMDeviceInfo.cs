@@ -172,7 +172,7 @@ namespace Agilent.MassSpectrometry.OEM
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(OEMDeviceInformation));
-                using (FileStream fs = new FileStream(xml, FileMode.Open))
+                using (FileStream fs = new FileStream(xml, FileMode.Open, FileAccess.Read))
                     data = (OEMDeviceInformation)serializer.Deserialize(fs);
                 if (data != null)
                 {
