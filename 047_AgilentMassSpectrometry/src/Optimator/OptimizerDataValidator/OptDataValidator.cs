@@ -628,8 +628,13 @@ namespace Agilent.MassSpectrometry.Optimator.OptimizerDataValidator
                     adduct = adductArray[i].Trim();
                     // A leading sign is stripped before the item is parsed: "+2" gives "2", and
                     // "-H2O" gives "H2O", which is then checked as a formula. An item that is
-                    // empty after trimming, as in "Na, ,K", makes adduct[0] throw, and the
-                    // exception is rethrown to the caller.
+                    // empty after trimming, as in "Na, ,K", is reported as an invalid adduct.
+                    if (adduct.Length == 0)
+                    {
+                        valid = false;
+                        errorMessage = OptimizerDataValidator.Properties.Resources.ERR_INVALID_ADDUCT;
+                        continue;
+                    }
                     if (adduct[0] == '+' || adduct[0] == '-')
                     {
                         adductStr = adduct.Remove(0, 1);
