@@ -412,8 +412,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                 }
                 else
                 {
-                    // The full strings are added unfiltered here, including null or empty entries.
-                    this.Items.AddRange(m_mruList);
+                    // The full strings are added here; null entries are added as empty strings so indexes match m_mruList.
+                    this.Items.AddRange(m_mruList.Select(s => s ?? string.Empty).ToArray());
                 }
             }
             catch (Exception ex)
