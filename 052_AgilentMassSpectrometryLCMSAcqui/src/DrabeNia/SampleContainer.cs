@@ -235,20 +235,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
 
             try
             {
-                // Each field must implement ICloneable; a null field or one that does not
-                // implement it throws before the copy is built, and the trace records the
-                // exception before rethrowing.
-                IAgtVoySampleContainer container = new SampleContainer(((ICloneable)m_location).Clone()
+                // Each non-null field must implement ICloneable; a null field stays null in the
+                // copy, and one that does not implement it throws before the copy is built, and
+                // the trace records the exception before rethrowing.
+                IAgtVoySampleContainer container = new SampleContainer(m_location == null ? null : ((ICloneable)m_location).Clone()
                                                                as IAgtVoyField,
-                                                               ((ICloneable)m_containerName).Clone()
+                                                               m_containerName == null ? null : ((ICloneable)m_containerName).Clone()
                                                                as IAgtVoyField,
-                                                               ((ICloneable)m_rows).Clone()
+                                                               m_rows == null ? null : ((ICloneable)m_rows).Clone()
                                                                as IAgtVoyField,
-                                                               ((ICloneable)m_columns).Clone()
+                                                               m_columns == null ? null : ((ICloneable)m_columns).Clone()
                                                                as IAgtVoyField,
-                                                               ((ICloneable)m_shape).Clone()
+                                                               m_shape == null ? null : ((ICloneable)m_shape).Clone()
                                                                as IAgtVoyField,
-                                                               ((ICloneable)m_isVial).Clone()
+                                                               m_isVial == null ? null : ((ICloneable)m_isVial).Clone()
                                                                as IAgtVoyField);
 
                 return container;
