@@ -135,8 +135,8 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 				m_dataViewCompounds = m_pdataViewerObject.GetDataView();
 				m_dataViewSummaryView = m_pdataViewerObjectSummaryView.GetDataView();
 
-				// Names are added, not replaced, so each call to LoadCompounds appends the columns
-				// again and can leave duplicates in the list.
+				// The list is cleared first, so each call to LoadCompounds replaces the column names.
+				m_columnNames.Clear();
 				foreach (DataColumn column in m_dataViewCompounds.Table.Columns)
 				{
 					m_columnNames.Add(column.ColumnName);
