@@ -326,8 +326,9 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     CellUIElement cellUIElement = (CellUIElement)selectedCell.GetUIElement();
                     int xpos = cellUIElement.RectInsideBorders.X;
                     int ypos = cellUIElement.RectInsideBorders.Y;
-                    m_contextmenuGrid.Left = xpos;
-                    m_contextmenuGrid.Top = ypos;
+                    System.Drawing.Point screenPos = ultraGrid.PointToScreen(new System.Drawing.Point(xpos, ypos));
+                    m_contextmenuGrid.Left = screenPos.X;
+                    m_contextmenuGrid.Top = screenPos.Y;
 
 
                 }
