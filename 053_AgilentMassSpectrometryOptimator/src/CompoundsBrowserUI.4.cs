@@ -414,10 +414,10 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                     //                                        |                   , ClauseCombinationOperator.AND);
 
 
-                                    decimal nearInt = decimal.Round(result, 0, MidpointRounding.AwayFromZero);
-                                    // Round half away from zero, then match the integer band
+                                    decimal nearInt = decimal.Floor(result);
+                                    // Round down to the integer below, then match the integer band
                                     // [nearInt, nearInt+1). For 1.45 that gives 1 <= col < 2; for
-                                    // 1.5 it gives 2 <= col < 3; for -1.5 it gives -2 <= col < -1.
+                                    // 1.7 it gives 1 <= col < 2; for -1.5 it gives -2 <= col < -1.
                                     // A fractional value is only matched to its band, never
                                     // exactly.
                                     decimal nearIntPlusOne = nearInt + 1;
