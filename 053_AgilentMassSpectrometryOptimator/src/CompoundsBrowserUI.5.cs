@@ -747,7 +747,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 //Convert Sequence table dictionary into master table dictionary
                 List<string> keys = new List<string>();
                 // Checked captions are mapped back to keys by their position in headers. Headers
-                // only holds keys that have at least one caption, and dictionary order is used for
+                // holds null for keys that have no caption, and dictionary order is used for
                 // both lists. A caption that is not found is returned as it is.
                 keys.AddRange(mapColKeyToColumnCaption.Keys);
 
@@ -757,6 +757,10 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     if (kvp.Value.Count > 0)
                     {
                         headers.Add(kvp.Value[kvp.Value.Count - 1]);
+                    }
+                    else
+                    {
+                        headers.Add(null);
                     }
                 }
 
