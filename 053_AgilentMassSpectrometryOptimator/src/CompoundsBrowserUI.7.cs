@@ -452,6 +452,8 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 				// This flag is cleared while writing so the after-cell-update handling does not
 				// react to these programmatic changes, and set again afterwards.
 				m_bRaiseEvent_ultraGridAfterCellUpdate = false;
+				try
+				{
 
 				if( m_mapCompNameVsGridRowIndexes.ContainsKey( compName ) )
 				{
@@ -461,7 +463,11 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 			        }
 				}
 				
-				m_bRaiseEvent_ultraGridAfterCellUpdate = true;
+				}
+				finally
+				{
+					m_bRaiseEvent_ultraGridAfterCellUpdate = true;
+				}
 			}
 			catch( Exception ) 
 			{
