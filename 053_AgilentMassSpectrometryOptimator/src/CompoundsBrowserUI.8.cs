@@ -348,11 +348,14 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 if (m_deletedRows.Count == 0)
                     return true;
                 DialogResult dialogResult = MessageBox.Show(Properties.Resource.MSG_SAVE_CHANGES_YNC, Properties.Resource.MSG_TITLE_OPTIMATOR, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
-                // Only Cancel stops the close. No is the default button, yet it still goes on to
-                // save.
+                // Only Cancel stops the close. No goes on closing without saving.
                 if (dialogResult == DialogResult.Cancel)
                 {
                     return false;
+                }
+                if (dialogResult == DialogResult.No)
+                {
+                    return true;
                 }
         
                 // A failed save is swallowed inside SaveCurrentDatabase, so this still returns
