@@ -230,6 +230,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                     // reduced by the number of rows already removed. With indices
                                     // 2 and 5, row 2 is deleted first, then row 4, which held the
                                     // old row 5.
+                                    rowsToDelete.Sort();
                                     int rowsDelCount = 0;
                                     foreach (int r in rowsToDelete)
                                     {
@@ -255,26 +256,25 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                     {
                                         foreach (DataRow rr in tempDeletedRows.Rows)
                                         {
-                                            if (r["CompoundList"].ToString().Trim().Contains(rr[OPTCMPINFO_COMPOUNDID].ToString().Trim()))
+                                            if (ListContainsCompoundId(r["CompoundList"].ToString(), rr[OPTCMPINFO_COMPOUNDID].ToString().Trim()))
                                             {
                                                 string deletedCompound = rr[OPTCMPINFO_COMPOUNDID].ToString().Trim();
 
                                                 if (r["CompoundList"].ToString().Length > 0)
                                                 {
-                                                    // The first occurrence of the ID is cut out. Commas
-                                                    // at either end are trimmed, and a doubled comma is
-                                                    // collapsed. Removing "7" from "3,7,9" gives "3,,9",
-                                                    // then "3,9". Removing "3" gives ",7,9", then "7,9".
-                                                    string comStr = r["CompoundList"].ToString().Trim().Remove(r["CompoundList"].ToString().Trim().IndexOf(deletedCompound), deletedCompound.Length).Trim(new char[] { ',' }).Replace(",,", ",");
+                                                    // The first entry equal to the ID is removed and
+                                                    // empty entries are dropped. Removing "7" from
+                                                    // "3,7,9" gives "3,9". Removing "3" gives "7,9".
+                                                    string comStr = RemoveCompoundIdFromList(r["CompoundList"].ToString(), deletedCompound);
                                                     svProj.Table.Rows[i1]["CompoundList"] = comStr;
                                                 }
 
                                                 // SelectedCompoundList is edited only when it also
                                                 // holds the ID. CompoundList is edited whenever the
                                                 // check above matches.
-                                                if (r["SelectedCompoundList"].ToString().Trim().Contains(deletedCompound))
+                                                if (ListContainsCompoundId(r["SelectedCompoundList"].ToString(), deletedCompound))
                                                 {
-                                                    string selcomStr = r["SelectedCompoundList"].ToString().Trim().Remove(r["SelectedCompoundList"].ToString().Trim().IndexOf(deletedCompound), deletedCompound.Length).Trim(new char[] { ',' }).Replace(",,", ",");
+                                                    string selcomStr = RemoveCompoundIdFromList(r["SelectedCompoundList"].ToString(), deletedCompound);
                                                     svProj.Table.Rows[i1]["SelectedCompoundList"] = selcomStr;
                                                 }
                                             }
@@ -326,7 +326,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                 // A Tag of true means the open database is already the default.
                                 // That choice is not undone here; the else branch only tells the
                                 // user.
-                                if (m_tooButtonSetDefaultDatabase == null ||
+                                if (m_tooButtonSetDefaultDatabase.Tag == null ||
                                         !(bool)m_tooButtonSetDefaultDatabase.Tag)
                                 {
                                     if (DialogResult.Yes == MessageBox.Show(Resource.MSG_SET_DEFAULT_DB_YN, Resource.MSG_TITLE_OPTIMATOR, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
@@ -736,6 +736,20 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 
         private void ValidatatingData_()
         {
+        }
+
+        private static bool ListContainsCompoundId(string list, string id)
+        {
+            return list.Split(',').Any(s => s.Trim() == id);
+        }
+
+        private static string RemoveCompoundIdFromList(string list, string id)
+        {
+            List<string> items = list.Trim().Split(',').ToList();
+            int idx = items.FindIndex(s => s.Trim() == id);
+            if (idx >= 0)
+                items.RemoveAt(idx);
+            return string.Join(",", items.Where(s => s.Trim().Length > 0).ToArray());
         }
         private void RefreshImportListTable()
         {
