@@ -281,6 +281,13 @@ namespace Agilent.MSAcquisition.ScriptUtility
                 doc.Load(XMLFile);
                 // This takes the first ScriptInfo element anywhere in the document.
                 XmlNode xmlNodeScriptInfo = doc.SelectSingleNode("//ScriptInfo");
+                if (xmlNodeScriptInfo == null)
+                {
+                    arrRunInfo = new string[0, 2];
+                    TraceMe.TraceWarning(1, METHOD_NAME,
+                        "Script XML file '{0}' does not contain script information.", XMLFile);
+                    return;
+                }
 
                 XmlNodeList nodeList = xmlNodeScriptInfo.ChildNodes;
                 int i = 0;
