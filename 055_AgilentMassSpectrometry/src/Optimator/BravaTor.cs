@@ -549,7 +549,7 @@ namespace Agilent.MassSpectrometry.Optimator
                                                             colName = dtTransitionsFromDb.Columns[dtColIndex].ColumnName;
                                                             if (m_dtTransNeetToDelete.Columns.Contains(colName))
                                                             {
-                                                                drInvalidTransToDelete[colName] = dtTransitionsFromDb.Rows[outIndex][colName];
+                                                                drInvalidTransToDelete[colName] = dvOutput[outIndex][colName];
                                                             }
                                                         }
                                                         drInvalidTransToDelete["ProjectType"] = dvProjectStudyResultView[0]["ProjectType"];
@@ -599,7 +599,7 @@ namespace Agilent.MassSpectrometry.Optimator
                     for (int index = dtCompounds.Rows.Count - 1; index >= 0; index--)
                     {
                         compName = dtCompounds.Rows[index]["CompoundName"].ToString();
-                        dv.RowFilter = "CompoundName= '" + compName + "'";
+                        dv.RowFilter = "CompoundName= '" + EscapeFilterValue(compName) + "'";
                         if (dv.Count > 0)
                         {
                             dtCompounds.Rows[index][Shared.Variables.COL_COMPOUND_ID] = dv[0][Shared.Variables.COL_COMPOUND_ID].ToString();
@@ -617,7 +617,14 @@ namespace Agilent.MassSpectrometry.Optimator
                     //start optimization
                     System.Threading.ThreadStart threadStart = new System.Threading.ThreadStart(delegate()
                     {
-                        this.StartOptimiztion(inputFilePath);
+                        try
+                        {
+                            this.StartOptimiztion(inputFilePath);
+                        }
+                        catch (Exception threadExcp)
+                        {
+                            RaiseEvent("StudyOperationEnded", "Error", threadExcp.Message);
+                        }
                     });
 
                     System.Threading.Thread thread = new System.Threading.Thread(threadStart);
@@ -729,7 +736,11 @@ namespace Agilent.MassSpectrometry.Optimator
                     }
                 }
 
-                this.NotifyChanged(m_xmlDocEventMsg.InnerXml);
+                NotifyChangedEventHandler handler = this.NotifyChanged;
+                if (handler != null)
+                {
+                    handler(m_xmlDocEventMsg.InnerXml);
+                }
             }
             catch (Exception excp)
             {
@@ -1882,7 +1893,7 @@ namespace Agilent.MassSpectrometry.Optimator
                         // The project row is looked up by name and type. If the other projects
                         // matched but this one did not, a new row is added.
                         dvProjResults.RowFilter = Shared.Variables.COL_PROJECT_NAME + " = '" + pProjectInfo.ProjectName + "' AND "
-                            + Shared.Variables.COL_PROJECT_TYPE + " = '" + pProjectInfo.ProjectType + "'";
+                            + Shared.Variables.COL_PROJECT_TYPE + " = '" + sProjType + "'";
                         if (dvProjResults.Count <= 0)
                         {
                             drProject = dvProjResults.AddNew();
@@ -1936,8 +1947,8 @@ namespace Agilent.MassSpectrometry.Optimator
                     dvAdductsResults = dataViewerObjAdductsResults.GetDataView();
 
                     //Filter out adducts which user adducts and don't have adducts
-                    List<string> lstInsertPositiveAdducts = new List<string>();
-                    List<string> lstInsertNegativeAdducts = new List<string>();
+                    List<string> lstInsertPositiveAdducts = new List<string>(pProjectInfo.PositiveAdducts);
+                    List<string> lstInsertNegativeAdducts = new List<string>(pProjectInfo.NegativeAdducts);
 
                     //Placeholders for add idsnew pairs
                     Dictionary<string, string> mapNewPositiveAdductVsID = new Dictionary<string, string>();
@@ -1954,17 +1965,17 @@ namespace Agilent.MassSpectrometry.Optimator
                             // the database lacks are inserted with new GUIDs and their computed
                             // mass.
                             mapNewPositiveAdductVsID.Add(dvAdductsResults[index][DataBaseVariables.ADDUCT_ID].ToString(), adductName);
-                            if (!pProjectInfo.PositiveAdducts.Contains(adductName))
+                            if (lstInsertPositiveAdducts.Contains(adductName))
                             {
-                                lstInsertPositiveAdducts.Add(adductName);
+                                lstInsertPositiveAdducts.RemoveAll(a => a == adductName);
                             }
                         }
                         else
                         {
                             mapNewNegativeAdductVsID.Add(dvAdductsResults[index][DataBaseVariables.ADDUCT_ID].ToString(), adductName);
-                            if (!pProjectInfo.NegativeAdducts.Contains(adductName))
+                            if (lstInsertNegativeAdducts.Contains(adductName))
                             {
-                                lstInsertNegativeAdducts.Add(adductName);
+                                lstInsertNegativeAdducts.RemoveAll(a => a == adductName);
                             }
                         }
                     }
@@ -2473,7 +2484,7 @@ namespace Agilent.MassSpectrometry.Optimator
                         dvComp.RowFilter = "MethodName = '" + invalidMethodName + "'";
                         if (dvComp.Count > 0)
                         {
-                            dvMethod.RowFilter = "CompoundName = '" + invalidCompName + "' AND "
+                            dvMethod.RowFilter = "CompoundName = '" + EscapeFilterValue(invalidCompName) + "' AND "
                                                + "ProjectMethodID = '" + dvComp[0]["ProjectMethodID"].ToString() + "'";
                             if (dvMethod.Count > 0 && IsValidTransition(dvMethod[0]))
                             {
@@ -2482,7 +2493,7 @@ namespace Agilent.MassSpectrometry.Optimator
                                 projName = m_dtTransNeetToDelete.Rows[inValidIndex]["ProjectName"].ToString();
                                 strFilter = string.Empty;
                                 strFilter = "ProjectName='" + projName + "'"
-                                            + " AND CompoundName='" + invalidCompName + "'"
+                                            + " AND CompoundName='" + EscapeFilterValue(invalidCompName) + "'"
                                             + " AND CompoundID='" + invalidCompId + "' ";
                                 dvCompResults.RowFilter = strFilter;
                                 if (dvCompResults.Count > 0)
@@ -2559,7 +2570,7 @@ namespace Agilent.MassSpectrometry.Optimator
                     // already present. With update enabled, existing ones are overwritten.
                     if (IsValidTransition(dtProjectInfoComps.Rows[index]))
                     {
-                        filterComp = "CompoundName ='" + compName + "'";
+                        filterComp = "CompoundName ='" + EscapeFilterValue(compName) + "'";
                         dvCompResults.RowFilter = filterComp;
                         if (dvCompResults.Count <= 0)
                         {
