@@ -249,6 +249,7 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
                 if (success) {
                     //delete the summary table rows first
                     DeleteSummaryTableRows();
+                    UpdateSummaryTableRows();
                     // now push the modifications made in the summary grid to the underlying tables
                     m_CompoundsDataAccessObj.Save();
                     m_MSDataAccessObj.Save();
