@@ -195,16 +195,15 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
                     {
                     }
 
-                    // Accepting locally before saving clears every pending state. If a data access
-                    // Save then throws, RejectChanges in the catch has nothing left to undo, and
-                    // the edits are not offered again on a later Save.
-                    m_DataSet.AcceptChanges();
+                    // Local changes are accepted only after every data access Save succeeds. If a
+                    // Save throws, RejectChanges in the catch undoes the pending local edits.
                     m_CompoundsDataAccessObj.Save();
                     m_MSDataAccessObj.Save();
                     m_MSMSDataAccessObj.Save();
                     m_ProjectCompoundInfoListObj.Save();
                     m_MethodDataAccessObj.Save();
                     m_CompoundsResultDataAccessObj.Save();
+                    m_DataSet.AcceptChanges();
                     return true;
                 }
                 else
@@ -425,12 +424,12 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
                 foreach (DataRow odrRow in rodrRows)
                 {
                     ITallalorFilterClause clause = new TallalorFilterClause();
-                    // The values are wrapped in single quotes and placed into the filter text as
-                    // they are.
-                    clause.AddFilter("CompoundID", OperatorType.EQUAL, "'" + odrRow["CompoundID", DataRowVersion.Original].ToString() + "'",
+                    // The values are wrapped in single quotes, with embedded single quotes
+                    // doubled, and placed into the filter text.
+                    clause.AddFilter("CompoundID", OperatorType.EQUAL, "'" + odrRow["CompoundID", DataRowVersion.Original].ToString().Replace("'", "''") + "'",
                         ClauseCombinationOperator.NONE);
 
-                    clause.AddFilter("ProjectName", OperatorType.NOT_EQUAL, "'" + odrRow["ProjectName", DataRowVersion.Original].ToString() + "'",
+                    clause.AddFilter("ProjectName", OperatorType.NOT_EQUAL, "'" + odrRow["ProjectName", DataRowVersion.Original].ToString().Replace("'", "''") + "'",
                         ClauseCombinationOperator.AND);
 
                     string sClause = clause.GetFilterString();
@@ -865,8 +864,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
                             // per row and the loop moves on.
                             for (iSearchCount = m_DataSet.Tables["CompoundResult"].Rows.Count - 1; iSearchCount >= 0; iSearchCount--)
                             {
-                                object ovCompoundID = m_DataSet.Tables["CompoundResult"].Rows[iSearchCount]["ProjectMethodID", DataRowVersion.Original];
-                                object ovProjectID = m_DataSet.Tables["CompoundResult"].Rows[iSearchCount]["CompoundID", DataRowVersion.Original];
+                                DataRowVersion ovVersion = m_DataSet.Tables["CompoundResult"].Rows[iSearchCount].RowState == DataRowState.Added ? DataRowVersion.Current : DataRowVersion.Original;
+                                object ovCompoundID = m_DataSet.Tables["CompoundResult"].Rows[iSearchCount]["ProjectMethodID", ovVersion];
+                                object ovProjectID = m_DataSet.Tables["CompoundResult"].Rows[iSearchCount]["CompoundID", ovVersion];
 
                                 if (ovProjectID.ToString() == Key[0].ToString() && ovCompoundID.ToString() == Key[1].ToString())
                                 {
