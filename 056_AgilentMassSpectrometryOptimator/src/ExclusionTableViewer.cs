@@ -27,12 +27,14 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
         /// </summary>
         public override bool Save()
         {
+            bool lockTaken = false;
             try
             {
                 if (!m_DataAccessObject.LockForSave())
                 {
                     return false;
                 }
+                lockTaken = true;
 
                 //////////////////////////////////////////////////////////////////////////////
                 //Delete rows
@@ -129,11 +131,11 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
                     modifiedTable.Clear();
                 }
 
-                /////////////////////////////////////////////////////////////////////////
-                m_DataTable.AcceptChanges();
-
                 ////Save All the changes
                 m_DataAccessObject.Save();
+
+                /////////////////////////////////////////////////////////////////////////
+                m_DataTable.AcceptChanges();
 
                 // The finally block releases the lock again, so it is released on every path,
                 // including this successful one.
@@ -154,7 +156,10 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
             }
             finally
             {
-                m_DataAccessObject.ReleaseForSave();
+                if (lockTaken)
+                {
+                    m_DataAccessObject.ReleaseForSave();
+                }
             }
         }
 
