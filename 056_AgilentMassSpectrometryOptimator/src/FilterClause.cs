@@ -23,8 +23,7 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
         private ArrayList m_ArrayList;
         private Dictionary<string, Object> m_mapFilterClauses;
         /// <summary>
-        /// Stores field name and value in upper case, so the generated expression always compares
-        /// against upper-case text.
+        /// Stores the field name in upper case and the value as given.
         /// </summary>
         private class FilterClause
         {
@@ -38,7 +37,7 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
             {
                 m_FieldName = FieldName.ToUpper();
                 m_OperType = OptType;
-                m_Value = Value.ToUpper();
+                m_Value = Value;
                 m_ClauseCombination = ClauseCombination;
             }
         }
@@ -103,9 +102,8 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
         }
         public bool DeleteFilter(string FieldName)
         {
-            // Entries are keyed by GUID, so looking them up by an upper-cased field name finds
-            // nothing for filters added through AddFilter.
-            string key = FieldName.ToUpper();
+            // Entries are keyed by GUID, so the key of the first clause on the field is looked up.
+            string key = FindFilterKey(FieldName);
             if (m_mapFilterClauses.ContainsKey(key))
             {
                 m_mapFilterClauses.Remove(key);
@@ -119,6 +117,17 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
         public bool DeleteFilter(TallalorFilterClause subFilter)
         {
             return false;
+        }
+
+        private string FindFilterKey(string FieldName)
+        {
+            string name = FieldName.ToUpper();
+            foreach (object key in m_ArrayList)
+            {
+                FilterClause fc = m_mapFilterClauses[key.ToString()] as FilterClause;
+                if (null != fc && fc.m_FieldName == name) return key.ToString();
+            }
+            return string.Empty;
         }
 
         /// <summary>Returns the next filter. Call StartFromFirstFilterClause()
@@ -143,6 +152,11 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
             {
                 //m_ArrayList[m_CurrentIndex].ToString() returns a key, m_mapFilterClauses[key] gets the value the key mapping.
                 FilterClause mapValue = m_mapFilterClauses[m_ArrayList[m_CurrentIndex].ToString()] as FilterClause;
+                if (null == mapValue)
+                {
+                    m_CurrentIndex++;
+                    return GetNextFilterClause(ref FieldName, ref OptType, ref Value, ref ClauseCombination);
+                }
                 FieldName = mapValue.m_FieldName;
                 OptType = mapValue.m_OperType;
                 Value = mapValue.m_Value;
@@ -175,7 +189,7 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
         public bool GetFilterClause(string FieldName, ref OperatorType OptType,
                                 ref string Value, ref ClauseCombinationOperator ClauseCombination)
         {
-            string key = FieldName.ToUpper();
+            string key = FindFilterKey(FieldName);
             if (m_mapFilterClauses.ContainsKey(key))
             {
                 if (m_mapFilterClauses[key] is TallalorFilterClause) return false;
@@ -195,7 +209,7 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
         /// <summary>Tests whether the filter clause exists or not.</summary>
         public bool HasFilterClause(string FieldName)
         {
-            return m_mapFilterClauses.ContainsKey(FieldName.ToUpper());
+            return m_mapFilterClauses.ContainsKey(FindFilterKey(FieldName));
         }
 
         /// <summary>Resets the pointer to the beginning.</summary>
@@ -332,10 +346,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
             }
             catch (Exception ex)
             {
-                // Any failure while building the string yields an empty string, which Select
-                // treats as no filter.
+                // Any failure while building the string is passed on to the caller.
                 Console.WriteLine(ex.Message);
-                return string.Empty;
+                throw;
             }
         }
         /// <summary>
