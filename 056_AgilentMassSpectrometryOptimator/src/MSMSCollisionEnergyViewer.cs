@@ -25,11 +25,13 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 		/// <returns></returns>
 		public override bool Save()
 		{
+			bool locked = false;
 			try
 			{
 				// Nothing is written back unless the shared data access object grants the save
 				// lock; false means the lock was refused.
-				if(m_DataAccessObject.LockForSave())
+				locked = m_DataAccessObject.LockForSave();
+				if(locked)
 				{				
 
 					// Deletes run before updates and additions so that a re-added key does not
@@ -40,9 +42,10 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 					
 					// Local changes are accepted only after the helpers have read them through
 					// GetChanges.
-					m_DataTable.AcceptChanges();
 					m_DataAccessObject.Save();
+					m_DataTable.AcceptChanges();
 					m_DataAccessObject.ReleaseForSave();
+					locked = false;
 					return true;
 				}
 				else
@@ -61,8 +64,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 			}
 			finally
 			{
-				// The save lock is released here on every path, on success as well.
-				m_DataAccessObject.ReleaseForSave();
+				// The save lock is released here if this viewer still holds it.
+				if(locked)
+					m_DataAccessObject.ReleaseForSave();
 			}
 		}
 
