@@ -31,7 +31,7 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
             {
                 m_FieldName = FieldName.ToUpper();
                 m_OperType = OptType;
-                m_Value = Value.ToUpper();
+                m_Value = Value;
                 m_ClauseCombination = ClauseCombination;
             }
         }
