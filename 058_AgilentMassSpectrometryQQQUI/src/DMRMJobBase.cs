@@ -177,9 +177,9 @@ namespace Agilent.MassSpectrometry.QQQ.UI
 
             case "DynamicMRM":
                 try{
-                    // When both time and window are zero the existing schedule is kept as it is,
-                    // and no change is logged.
-                    if(retTime<Double.Epsilon && retTimeWindow<Double.Epsilon) break;
+                    // A retention time of zero or less carries no retention information, so the
+                    // existing schedule is kept as it is, and no change is logged.
+                    if(retTime<Double.Epsilon) break;
 
                     double oldRT = XmlHelper.GetNodeDouble(node, "../../../scheduledTime");
                     if( Options.IsUpdateRetentionTime)
@@ -318,7 +318,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
         protected bool ConvertMRM2DMRM(ref string method)
         {
             XmlDocument methodDoc = _smartLoadXML(method);
-            if(ConvertMRM2DMRM(methodDoc)) {
+            if(methodDoc!=null && ConvertMRM2DMRM(methodDoc)) {
                 // The reference is replaced with the document's markup, so afterwards it holds XML
                 // text rather than a path.
                 method = _smartSaveXML(methodDoc, method);
@@ -369,7 +369,9 @@ namespace Agilent.MassSpectrometry.QQQ.UI
             // Selected again so the list includes the clones just appended.
             children = method.SelectNodes(xpathScanSegments);
             string polarity = String.Empty;
-            foreach (XmlNode n in children) {
+            List<XmlNode> segments = new List<XmlNode>();
+            foreach (XmlNode c in children) segments.Add(c);
+            foreach (XmlNode n in segments) {
                 // progress entry
                 cur += step;
                 if(cur<jobPercentMax) JobPercentage = (int)cur;
