@@ -97,7 +97,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
 				return value.ToString();
 			}
 
-			if( context.PropertyDescriptor.Name == "ShowSplitMethod" )
+			if( context.PropertyDescriptor.Name == "ShowSplitMethod" || destinationType == typeof(System.String) )
 			{
 				return value;
 			}
