@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 namespace Agilent.MassSpectrometry.QQQ.UI
@@ -48,14 +49,14 @@ namespace Agilent.MassSpectrometry.QQQ.UI
 				}
 
 				ms1.up.offset 	= XmlHelper.GetNodeInt(doc, @"//QQQHWParams/MADLY/ms1/upwards/offset");
-				ms1.up.gain 	= XmlHelper.GetNodeInt(doc, @"//QQQHWParams/MADLY/ms1/upwards/gain");
+				ms1.up.gain 	= GetNodeDouble(doc, @"//QQQHWParams/MADLY/ms1/upwards/gain");
 				ms1.down.offset = XmlHelper.GetNodeInt(doc, @"//QQQHWParams/MADLY/ms1/downwards/offset");
-				ms1.down.gain 	= XmlHelper.GetNodeInt(doc, @"//QQQHWParams/MADLY/ms1/downwards/gain");
+				ms1.down.gain 	= GetNodeDouble(doc, @"//QQQHWParams/MADLY/ms1/downwards/gain");
 
 				ms2.up.offset 	= XmlHelper.GetNodeInt(doc, @"//QQQHWParams/MADLY/ms2/upwards/offset");
-				ms2.up.gain 	= XmlHelper.GetNodeInt(doc, @"//QQQHWParams/MADLY/ms2/upwards/gain");
+				ms2.up.gain 	= GetNodeDouble(doc, @"//QQQHWParams/MADLY/ms2/upwards/gain");
 				ms2.down.offset = XmlHelper.GetNodeInt(doc, @"//QQQHWParams/MADLY/ms2/downwards/offset");
-				ms2.down.gain 	= XmlHelper.GetNodeInt(doc, @"//QQQHWParams/MADLY/ms2/downwards/gain");
+				ms2.down.gain 	= GetNodeDouble(doc, @"//QQQHWParams/MADLY/ms2/downwards/gain");
 			}
 			catch 
 			{
@@ -70,6 +71,17 @@ namespace Agilent.MassSpectrometry.QQQ.UI
 				ms2.down.gain = 0;
 			}
 			return;
+		}
+
+		private static double GetNodeDouble(XmlDocument doc, string xpath)
+		{
+			XmlNode node = doc.SelectSingleNode(xpath);
+			double value;
+			if (node == null || !Double.TryParse(node.InnerText, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+			{
+				return 0;
+			}
+			return value;
 		}
 
 		/// <summary>
