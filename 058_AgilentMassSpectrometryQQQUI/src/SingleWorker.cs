@@ -112,9 +112,17 @@ namespace Agilent.MassSpectrometry.QQQ.UI
         {
             Job job = (Job)data;
 
-            // An exception from Execute escapes the pool thread, so Finished does not run and a
-            // waiting dialog is never closed.
-            bool bResult = job.Execute();
+            // An exception from Execute counts as an unsuccessful job, so Finished still runs and a
+            // waiting dialog is closed.
+            bool bResult = false;
+            try
+            {
+                bResult = job.Execute();
+            }
+            catch (Exception)
+            {
+                bResult = false;
+            }
             job.Finished(bResult);
 
         }       // end of JobThreadProc        
