@@ -160,8 +160,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.StudyCreatorEnabler
                             // closes the form.
                             s_IndexInfo.Add(xvalue.InnerText, index_Row);
                             // Each row of s_StudInfo holds one study: column 0 the display name, 1
-                            // the help text, 2 the path of the XML file it came from; the grid has
-                            // 10 rows, so an eleventh study overflows it.
+                            // the help text, 2 the path of the XML file it came from; the grid
+                            // starts with 10 rows and doubles its rows when full.
+                            if (index_Row >= s_StudInfo.GetLength(0))
+                            {
+                                string[,] grown = new string[s_StudInfo.GetLength(0) * 2, s_StudInfo.GetLength(1)];
+                                Array.Copy(s_StudInfo, grown, s_StudInfo.Length);
+                                s_StudInfo = grown;
+                            }
                             s_StudInfo[index_Row, index_Column++] = xvalue.InnerText;
                             s_StudInfo[index_Row, index_Column++] = xnode.InnerText;
                             s_StudInfo[index_Row++, index_Column] = Path.Combine(fldr, Globals.AGTPIC_STUDYXMLFILE); // set the xml node path
