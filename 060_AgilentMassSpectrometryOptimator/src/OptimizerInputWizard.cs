@@ -1476,12 +1476,16 @@ namespace Agilent.MassSpectrometry.Optimator
             }
             else
             {
-                // Both columns are present, so the loop walks the mass nodes by index and uses the
-                // same index into the formula and compound-name node lists. This pairs a
-                // compound's cells by position, not by parent element.
-                for (int i = 0; i < opNominalMassNodes.Count; i++)
+                // Both columns are present, so the loop walks the compound-name nodes and reads
+                // the formula and mass from the same compound element. A missing cell counts as
+                // empty.
+                for (int i = 0; i < opCompoundNodes.Count; i++)
                 {
-                    if (string.IsNullOrEmpty(opFormulaNodes[i].InnerText) && string.IsNullOrEmpty(opNominalMassNodes[i].InnerText))
+                    XmlNode opFormulaNode = opCompoundNodes[i].ParentNode.SelectSingleNode("Formula");
+                    XmlNode opMassNode = opCompoundNodes[i].ParentNode.SelectSingleNode("NominalMass");
+                    string opFormulaText = (opFormulaNode == null) ? "" : opFormulaNode.InnerText;
+                    string opMassText = (opMassNode == null) ? "" : opMassNode.InnerText;
+                    if (string.IsNullOrEmpty(opFormulaText) && string.IsNullOrEmpty(opMassText))
                     {
                         opValidated = false;
                         errors.Add(string.Format(Resources.ERR_MASS_OR_FORMULA_REQUIRED, opCompoundNodes[i].InnerText.ToString()));
@@ -1490,15 +1494,15 @@ namespace Agilent.MassSpectrometry.Optimator
                     {
                         // A formula that fails validation is tolerated for peptide projects. This
                         // reads m_pProjectInfo, so a project must already have been loaded.
-                        if (string.IsNullOrEmpty(opFormulaNodes[i].InnerText) == false
-                            && SharedGlobals.ValidateFormula(opFormulaNodes[i].InnerText) == false
+                        if (string.IsNullOrEmpty(opFormulaText) == false
+                            && SharedGlobals.ValidateFormula(opFormulaText) == false
                             && m_pProjectInfo.ProjectType != OPTIMIZER_PROJECT_TYPE.PEPTIDE)
                         {
                             opValidated = false;
                             errors.Add(string.Format(Resources.ERR_INVALID_COMP_FORMULA, opCompoundNodes[i].InnerText.ToString()));
                         }
-                        if (string.IsNullOrEmpty(opNominalMassNodes[i].InnerText.ToString()) == false
-                            && (m_pDataValidator.ValidateMass(Convert.ToSingle(opNominalMassNodes[i].InnerText), out opErrMsg)) == false)
+                        if (string.IsNullOrEmpty(opMassText) == false
+                            && (m_pDataValidator.ValidateMass(Convert.ToSingle(opMassText), out opErrMsg)) == false)
                         {
                             opValidated = false;
                             errors.Add(string.Format(Resources.ERR_INVALID_COMP_MASS, opCompoundNodes[i].InnerText.ToString()));
