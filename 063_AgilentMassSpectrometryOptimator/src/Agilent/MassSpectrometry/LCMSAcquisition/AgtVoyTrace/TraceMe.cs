@@ -33,6 +33,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
                 EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z",
                 CharSet = CharSet.Unicode,
                 CallingConvention = CallingConvention.Cdecl)]
+    [return: MarshalAs(UnmanagedType.I1)]
     static private extern bool
         CTrace_CreateModuleId(ref int pVal);
 
@@ -40,6 +41,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
                 EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z",
                 CharSet = CharSet.Unicode,
                 CallingConvention = CallingConvention.Cdecl)]
+    [return: MarshalAs(UnmanagedType.I1)]
     static private extern bool
         CTrace_SetNameOfModule(int lModuleId, string newVal);
 
@@ -47,6 +49,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
                 EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ",
                 CharSet = CharSet.Unicode,
                 CallingConvention = CallingConvention.Cdecl)]
+    [return: MarshalAs(UnmanagedType.I1)]
     static private extern bool
         CTrace_IsTraceOn();
 
