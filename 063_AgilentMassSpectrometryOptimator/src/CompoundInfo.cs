@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using Agilent.MassSpectrometry.Optimator.Shared;
 
@@ -128,13 +129,13 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 tmpNode = xmlnodeComp.SelectSingleNode("NominalMass");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    m_CmpInfo.mz = Convert.ToSingle(tmpNode.InnerText);
+                    m_CmpInfo.mz = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
                 }
 
                 tmpNode = xmlnodeComp.SelectSingleNode("PrecursorIon");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    m_CmpInfo.precIon = Convert.ToSingle(tmpNode.InnerText);
+                    m_CmpInfo.precIon = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
                     m_CmpInfo.bKnownPrecursorIon = true;
                     // The key joins the compound ID and the precursor m/z with "|", such as
                     // "C12|180.5" for ID C12 and m/z 180.5. The same ID with different precursors
@@ -152,7 +153,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 tmpNode = xmlnodeComp.SelectSingleNode("Fragmentor");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    m_CmpInfo.fragmentor = Convert.ToSingle(tmpNode.InnerText);
+                    m_CmpInfo.fragmentor = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
                     m_CmpInfo.bKnownFragmentor = true;
                 }
 
@@ -161,7 +162,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 {
                     // The first product ion. Its collision energy goes at the same index in
                     // collisionEnergy, which keeps the two lists in step.
-                    m_CmpInfo.prodIons.Add(Convert.ToSingle(tmpNode.InnerText));
+                    m_CmpInfo.prodIons.Add(Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture));
                     m_CmpInfo.bKnownProductIons = true;
 
                     // A collision energy is read only when a product ion is present, so an energy
@@ -169,7 +170,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                     tmpNode = xmlnodeComp.SelectSingleNode("CollisionEnergy");
                     if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                     {
-                        m_CmpInfo.collisionEnergy.Add(Convert.ToSingle(tmpNode.InnerText));
+                        m_CmpInfo.collisionEnergy.Add(Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture));
                         m_CmpInfo.bKnownCollisionEnergy = true;
                     }
                     else
@@ -210,12 +211,12 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 tmpNode = xmlnodeComp.SelectSingleNode("RetentionTime");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    m_CmpInfo.rTime = Convert.ToSingle(tmpNode.InnerText);
+                    m_CmpInfo.rTime = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
                 }
                 tmpNode = xmlnodeComp.SelectSingleNode("RTWindow");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    m_CmpInfo.rtWindow = Convert.ToSingle(tmpNode.InnerText);
+                    m_CmpInfo.rtWindow = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
                 }
 
                 // Unlike the optional elements above, these two are read without a null check.
@@ -227,7 +228,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 tmpNode = xmlnodeComp.SelectSingleNode("CellAcceleratorVoltage");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    m_CmpInfo.cellAccelV = Convert.ToSingle(tmpNode.InnerText);
+                    m_CmpInfo.cellAccelV = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
                     m_CmpInfo.bKnownCellAccelV = true;
                 }
 
@@ -250,17 +251,17 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 tmpNode = xmlnodeComp.SelectSingleNode("TriggerMRMInfo/TriggerEntranceDelayTime");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    m_CmpInfo.triggerEntranceDelayTime = Convert.ToSingle(tmpNode.InnerText);
+                    m_CmpInfo.triggerEntranceDelayTime = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
                 }
                 tmpNode = xmlnodeComp.SelectSingleNode("TriggerMRMInfo/TriggerDelayTime");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    m_CmpInfo.triggerDelayTime = Convert.ToSingle(tmpNode.InnerText);
+                    m_CmpInfo.triggerDelayTime = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
                 }
                 tmpNode = xmlnodeComp.SelectSingleNode("TriggerMRMInfo/TriggerWindow");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    m_CmpInfo.triggerWindow = Convert.ToSingle(tmpNode.InnerText);
+                    m_CmpInfo.triggerWindow = Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture);
                 }
                 tmpNode = xmlnodeComp.SelectSingleNode("TriggerMRMInfo/TriggerMRMThreshold");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
@@ -301,13 +302,13 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 tmpNode = xmlnodeComp.SelectSingleNode("ProductIon");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    m_CmpInfo.prodIons.Add(Convert.ToSingle(tmpNode.InnerText));
+                    m_CmpInfo.prodIons.Add(Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture));
                     m_CmpInfo.bKnownProductIons = true;
 
                     tmpNode = xmlnodeComp.SelectSingleNode("CollisionEnergy");
                     if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                     {
-                        m_CmpInfo.collisionEnergy.Add(Convert.ToSingle(tmpNode.InnerText));
+                        m_CmpInfo.collisionEnergy.Add(Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture));
                         m_CmpInfo.bKnownCollisionEnergy = true;
                     }
                     else
