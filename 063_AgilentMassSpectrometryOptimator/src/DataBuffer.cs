@@ -70,13 +70,22 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                     return null;
                 }
 
-                // Several reader locks can be held at the same time, and Dequeue changes the
-                // queue. Concurrent Read calls therefore do not exclude each other; only Write and
-                // Clear do. A timeout of -1 waits forever.
-                rwLock.AcquireReaderLock(-1);
-                QQQData data = dBuffer.Dequeue();
-                rwLock.ReleaseReaderLock();
-                return data;
+                // Dequeue changes the queue, so the writer lock is taken and concurrent Read, Write
+                // and Clear calls exclude each other. A timeout of -1 waits forever.
+                rwLock.AcquireWriterLock(-1);
+                try
+                {
+                    if (dBuffer.Count <= 0)
+                    {
+                        return null;
+                    }
+                    QQQData data = dBuffer.Dequeue();
+                    return data;
+                }
+                finally
+                {
+                    rwLock.ReleaseWriterLock();
+                }
             }
             catch (Exception)
             {
