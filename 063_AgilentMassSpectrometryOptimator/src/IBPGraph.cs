@@ -59,8 +59,8 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 
 		private IBPPlotData plotData;
 		/// <summary>
-		/// Number of ions added; rows 0 to count-1 of dataGrid line up with ionSeries entries 0 to
-		/// count-1.
+		/// Number of ions added; each of the count rows of dataGrid holds in its Tag the index of its
+		/// ionSeries entry, whatever order the grid is sorted in.
 		/// </summary>
 		private int count;
 		private int curRowIndex; // to keep track of the current Row;
@@ -151,9 +151,8 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                     else
                     {
                         dataGrid.SelectedRows[0].Cells[Convert.ToInt32(GRID_INDEX.INDEX_NEW_CE)].Value = v1.ToString();
-                        // Uses curRowIndex from RowEnter rather than the selected row's index; the
-                        // two agree as long as selection follows row entry.
-                        ionSeries[curRowIndex].graphCE = v1;  // update the ion as well.
+                        // The row's Tag holds its ion index, which sorting does not change.
+                        ionSeries[(int)dataGrid.SelectedRows[0].Tag].graphCE = v1;  // update the ion as well.
                     }
 
                 }
@@ -239,6 +238,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 				this.dataGrid.Rows.Add(data);
 				// Colours the m/z cell to match the curve, so the row can be matched to its curve.
 				this.dataGrid.Rows[this.dataGrid.Rows.Count-1].Cells[0].Style.ForeColor = colr;
+				this.dataGrid.Rows[this.dataGrid.Rows.Count-1].Tag = count - 1;
                 
 			} 
 			catch (Exception ) 
@@ -433,7 +433,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 					dataGrid.Rows[k].Cells[j].Value = dataGrid.Rows[k].Cells[i].Value; 
 					// Parses the grid text back to a float, so the CE cell must hold a number that
 					// Convert.ToSingle can read.
-					ionSeries[k].graphCE = Convert.ToSingle(dataGrid.Rows[k].Cells[i].Value);
+					ionSeries[(int)dataGrid.Rows[k].Tag].graphCE = Convert.ToSingle(dataGrid.Rows[k].Cells[i].Value);
 				}
 			} 
 			catch (Exception ex) 
@@ -487,7 +487,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 (int)TRACE_LEVEL.LEVEL_APIS, strMethodName);
             try
             {
-                // Keeps the row index used by ClickPoint in selected-ion mode.
+                // Keeps the index of the row last entered.
                 curRowIndex = e.RowIndex;
             }
             catch (Exception ex)
