@@ -450,9 +450,9 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         {
             get
             {
-                // The directory name is generated on first read only when the field is an empty
-                // string. A null field is returned unchanged.
-                if (optRunDataDirectory == "")
+                // The directory name is generated on first read when the field is null or an
+                // empty string.
+                if (string.IsNullOrEmpty(optRunDataDirectory))
                     optRunDataDirectory = GenerateOptRunDirectory();
                 return optRunDataDirectory;
             }
