@@ -1887,10 +1887,13 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 {
                     thSt = new ThreadStart(ReadDataForFragmentorOptimization);
                     dataReaderThread = new Thread(thSt);
+                    m_ReadDataSuccessfully = false;
                     dataReaderThread.Start();
                     // The reader thread is joined at once, so the phase runs synchronously. Its
-                    // failure shows only as m_Exception, and this path does not rethrow it.
+                    // failure is stored in m_Exception and rethrown here.
                     dataReaderThread.Join();
+                    if (!m_ReadDataSuccessfully && !bAbort && !bStop)
+                        throw m_Exception;
                 }
             }
             catch (Exception ex)
@@ -2618,11 +2621,11 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                             float[] maxValue = new float[arrPrecIons.Length];
                             float[] maxSteps = new float[arrPrecIons.Length];
                             float[] arrCurSteps;
-                            int nCnt = pOptRunData.Methods.GetActiveMethodInfo().Compounds.Count;
+                            int nCnt = pMethodInfo.Compounds.Count;
                             Utilities.OpenDebugFile(activePhase, "", Path.Combine(pOptRunData.OptimatorRunDataDirectory, DIR_LOG));
                             for (int i = 0; i < nCnt; ++i)
                             {
-                                CompoundInfo cmpdInfo = pOptRunData.Methods.GetActiveMethodInfo().Compounds.GetCompoundInfo(i);
+                                CompoundInfo cmpdInfo = pMethodInfo.Compounds.GetCompoundInfo(i);
                                 if (!cmpdInfo.CompInfo.bKnownFragmentor)
                                 {
                                     // Compounds with an unknown precursor and no most-abundant
@@ -2911,6 +2914,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                             {
                                 for (i = 0; i < pResults.arrFragRamp.GetLength(0); i++)
                                 {
+                                    max = 0.0F;
                                     for (j = 0; j < pResults.arrFragRamp.GetLength(1); j++)
                                     {
                                         msg = arrPrecIons[i].ToString();
@@ -2969,6 +2973,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                                 maxSteps = new float[arrPrecIons.Length];
                                 for (i = 0; i < pResults.arrFragRamp.GetLength(0); i++)
                                 {
+                                    max = 0.0F;
                                     for (j = 0; j < pResults.arrFragRamp.GetLength(1); j++)
                                     {
                                         msg = arrPrecIons[i].ToString();
@@ -3309,7 +3314,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
             {
                 CompoundInfo cmpdInfo;
                 string strKey = pOptRunData.GetCmpdKeyForScanNo(pData.m_scanID);
-                cmpdInfo = pOptRunData.Methods.GetActiveMethodInfo().Compounds.GetCompoundInfo(strKey);
+                cmpdInfo = pMethodInfo.Compounds.GetCompoundInfo(strKey);
                 float[] arrSteps;
                 if (activePhase == OPTIMATOR_PHASE.MS2SIM_PHASE)
                 {
@@ -3800,7 +3805,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                         }
                     }
                     int cePosition = -1;
-                    if (arrIndex != -1)
+                    if (arrIndex != -1 && pResults.pArrMap[arrIndex].ContainsKey(pData.m_collisionEnergy))
                     {
                         TraceMe.TraceInfo(3, func,
                             "Key used for getting CE index: Product ion index-" + arrIndex.ToString() +
