@@ -248,6 +248,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                     // The reporting add-in is registered before the loader add-in, matching the
                     // order stated by the comments below.
                     EnableExcelAddIn(addInReports);
+                    ReleaseComObject(addInReports);
 
                     // Then Enable MassHunter Add-in Loader
                     AddIn addInLoader = addIns["MassHunter Addin Loader"];
@@ -293,6 +294,10 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 finally
                 {
                     // Free excel COM object
+                    if (pApp != null)
+                    {
+                        pApp.Quit();
+                    }
                     ReleaseComObject(pApp);
                 }
             }
