@@ -588,14 +588,17 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 				}
 
 				int size = arrIons.Length;
-				// arrSelectedProductIons is reallocated here, but the values go into
-				// arrFinalresults, which must already exist with at least size rows.
-				arrSelectedProductIons = new float[size, 3];
+				// The IBP values go into the final results, which the caller then writes out, and
+				// into arrIBPSelectedProductIons; the phase 2 selection is left as it is.
+				arrIBPSelectedProductIons = new float[size, 3];
 				for(int i = 0; i < size; i++)
 				{
 					arrFinalresults[i, MASS_INDEX] = arrIons[i];
 					arrFinalresults[i, CE_INDEX] = arrCEValues[i];
 					arrFinalresults[i, ABUND_INDEX] = arrAbundValues[i];
+					arrIBPSelectedProductIons[i, MASS_INDEX] = arrIons[i];
+					arrIBPSelectedProductIons[i, CE_INDEX] = arrCEValues[i];
+					arrIBPSelectedProductIons[i, ABUND_INDEX] = arrAbundValues[i];
 				}
 			}
 			catch (Exception e)
