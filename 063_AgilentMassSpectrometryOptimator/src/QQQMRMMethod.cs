@@ -85,18 +85,18 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
             // Get snodes from template in which to substitute
             XmlNode pElement;
                
-            // These use the current culture, unlike cellAccVoltage below, so the decimal separator
-            // in the XML follows the machine's locale.
-            string inputPrecIon = selectedPrecursor.ToString();
-            string inputFragmentor = selectedFragmentor.ToString();
+            // These use the invariant culture, like cellAccVoltage below, so the decimal separator
+            // in the XML does not depend on the machine's locale.
+            string inputPrecIon = selectedPrecursor.ToString(CultureInfo.InvariantCulture);
+            string inputFragmentor = selectedFragmentor.ToString(CultureInfo.InvariantCulture);
             string dwellTimeToUse = string.Empty;
             
             // A positive per-run constant overrides the configured dwell time. Zero or a negative
             // value falls back to the config.
             if(pOptRunData.DwellTimeConstant > 0)
-               dwellTimeToUse = pOptRunData.DwellTimeConstant.ToString();
+               dwellTimeToUse = pOptRunData.DwellTimeConstant.ToString(CultureInfo.InvariantCulture);
             else
-               dwellTimeToUse = Optimizer.pConfig.dwellTime.ToString();
+               dwellTimeToUse = Optimizer.pConfig.dwellTime.ToString(CultureInfo.InvariantCulture);
 
             //cmd-3-2
             int length = arrCESteps.GetLength(1);
@@ -125,13 +125,13 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                      pElement.InnerText = inputPrecIon;
 							
                      pElement = scanSegment.SelectSingleNode("scanElements/scanElement/ms2LowMz");
-                     pElement.InnerText = arrProductIons[i].ToString();
+                     pElement.InnerText = arrProductIons[i].ToString(CultureInfo.InvariantCulture);
 
                      pElement = scanSegment.SelectSingleNode("scanElements/scanElement/fragmentor");
                      pElement.InnerText = inputFragmentor;
 
                      pElement = scanSegment.SelectSingleNode("scanElements/scanElement/collisionEnergy");
-                     pElement.InnerText = arrCESteps[i,j].ToString();
+                     pElement.InnerText = arrCESteps[i,j].ToString(CultureInfo.InvariantCulture);
 
                      // Older templates may have no cellAccVoltage element, so it is only set when
                      // present.
