@@ -102,7 +102,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 						pElement.InnerText = compInfo.CompInfo.name;
 
 						pElement = scanSegment.SelectSingleNode("scanElements/scanElement/ms2LowMz");
-						pElement.InnerText = arrPrecIons[k].ToString();
+						pElement.InnerText = arrPrecIons[k].ToString(CultureInfo.InvariantCulture);
 
 						pElement = scanSegment.SelectSingleNode("scanElements/scanElement/dwell");
 						pElement.InnerText = dwellTimeToUse;
@@ -110,7 +110,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 						pElement = scanSegment.SelectSingleNode("scanElements/scanElement/fragmentor");
 						// Each fragmentor step becomes its own row for the same precursor. For
 						// example, 2 precursors × 5 steps gives 10 rows.
-						pElement.InnerText = frSteps[i].ToString();
+						pElement.InnerText = frSteps[i].ToString(CultureInfo.InvariantCulture);
 
 						pElement = scanSegment.SelectSingleNode("scanElements/scanElement/cellAccVoltage");
 						if (pElement != null)
