@@ -80,18 +80,18 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 
 
                     int _arraySize = (int)Math.Floor(((to - from) / _step) + 1);
-                    // The remainder is measured against the rounded step; a positive remainder
-                    // adds one slot for the partial last step.
+                    // The remainder is measured against the rounded step; a remainder that rounds
+                    // to a positive whole number adds one slot for the partial last step.
                     float _remainder = (float)(to - from) % _step;
                    
-                    if (_remainder > 0)
+                    if (Math.Round(_remainder, 0) > 0)
                     {
                         _arraySize++;
                     }
 
                     arrOut = new float[_arraySize];
                     int _arrayRun;
-                    if (_remainder > 0)
+                    if (Math.Round(_remainder, 0) > 0)
                     {
                         _arrayRun = _arraySize - 1;
                     }
