@@ -716,8 +716,10 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 
         void engineProcess_Exited(object sender, EventArgs e)
         {
-            // Throws a NullReferenceException if no handler is subscribed.
-            AfterWklEngineKilled();
+            // Nothing is raised if no handler is subscribed.
+            EventAfterWklEngineKilled handler = AfterWklEngineKilled;
+            if (handler != null)
+                handler();
         }
 
         #endregion Event Methods
@@ -872,11 +874,11 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 
                 m_engLauncher.GetEngineStates(out names, out enumIDs);
 
-                // Engines are started when any engine reports a state other than not-running, and
+                // Engines are started when any engine reports the not-running state, and
                 // the loop stops after the first such engine.
                 foreach (AgtVoyEngLauncherLib.EngineState currentstate in enumIDs)
                 {
-                    if (currentstate != AgtVoyEngLauncherLib.EngineState.ENGINE_NOT_RUNNING)
+                    if (currentstate == AgtVoyEngLauncherLib.EngineState.ENGINE_NOT_RUNNING)
                     {
                         //  Start the workstation specific engines
                         m_engLauncher.StartupEngines();
