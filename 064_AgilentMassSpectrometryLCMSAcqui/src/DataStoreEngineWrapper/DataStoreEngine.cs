@@ -205,13 +205,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DataStoreEngineWrapper
                     // process object instance. Hence it's ok to create a new Agilent.DataStoreServer.exe process.
 
                     // Create a Agilent.DataStoreServer.exe process object instance.
-                    this._dataStoreHostExeProcess = new Process();
+                    this._dataStoreHostExeProcess = null;
+                    Process hostProcess = new Process();
 
                     // Set the Process's StartInfo property.
-                    this._dataStoreHostExeProcess.StartInfo = DataStoreEngine.GetProcessStartInfo();
+                    hostProcess.StartInfo = DataStoreEngine.GetProcessStartInfo();
 
                     // Start the Agilent.DataStoreServer.exe process.
-                    this._dataStoreHostExeProcess.Start();
+                    hostProcess.Start();
+                    this._dataStoreHostExeProcess = hostProcess;
 
                     TraceMe.TracePrint(3, "DataStoreEngine.Initialize",
                                "Created new DataStoreServer's Agilent.DataStoreServer.exe process.");
@@ -570,8 +572,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DataStoreEngineWrapper
 
             try
             {
-                // Checks whether the DataStoreServer's Agilent.DataStoreServer.exe process is running or not.
-                if (this.IsEngineRunning == true)
+                // Checks whether the monitor timer exists or the DataStoreServer's Agilent.DataStoreServer.exe process is running.
+                if (this._tmrHostExeMonitor != null || this.IsEngineRunning == true)
                 {
                     // If we are here means that there is some running instance of Agilent.DataStoreServer.exe
                     // process owned by this process. Shut it down here.
