@@ -225,9 +225,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
                 if (_plugin != null)
                 {
                     _plugin.CurrentContextMenuCmd = "UpdatePlateAssignment";
-                    // Any exception thrown by the query on the pool thread escapes the try here
-                    // and is not traced by this handler.
-                    ThreadPool.QueueUserWorkItem(new WaitCallback(_plugin.QueryAcqEngine), null);
+                    // An exception thrown by the query on the pool thread is traced there and
+                    // not rethrown.
+                    TELBEZODashboardPlugin plugin = _plugin;
+                    ThreadPool.QueueUserWorkItem(new WaitCallback(delegate(object state)
+                    {
+                        try
+                        {
+                            plugin.QueryAcqEngine(state);
+                        }
+                        catch (Exception e2)
+                        {
+                            TraceMe.TraceException(TC_, sch, e2.ToString());
+                        }
+                    }), null);
                 }
             }
             catch (Exception e1)
