@@ -21,6 +21,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         private bool _isConfigurationFinalized;
         private bool _isConfigurationStarted;
         private bool _IsRunInProgress;
+        private HashSet<int> _runsInProgress;
 
         /// <summary>
         /// Keyed by device number; SetConfigSettings adds an entry only once per number, and
@@ -33,6 +34,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         {
             _plugins = new Dictionary<int, TELBEZODashboardPlugin>();
             _aggregatedStatusInformation = new AggregatedStatusInformation();
+            _runsInProgress = new HashSet<int>();
         }
 
         private void TELBEZOPlugIn_StatusChangedEvent(object sender, EventArgs e)
@@ -326,6 +328,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
                     //Create RuntimeChanged Event
                     if (plugin.StatusBarInformation.DeviceStates.RunState == EDeviceRunStates.INPROGRESS)
                     {
+                        _runsInProgress.Add(deviceId);
                         _IsRunInProgress = true;
                         // An elapsed time of 0 is sent as 0.1 for the first argument while a run
                         // is in progress, so that argument is never 0 during a run;
@@ -333,9 +336,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
                         RuntimeChangedEventArgs args = new RuntimeChangedEventArgs(RuntimeStateEnum.Unknown, TimeToCompleteModeEnum.Absolute, runtimeInSec == 0 ? 0.1 : runtimeInSec, runtimeInSec, plugin.DeviceId);
                         plugin.OnPluginRuntimeChangedEvent(args);
                     }
-                    else if (_IsRunInProgress)
+                    else if (_runsInProgress.Remove(deviceId))
                     {
-                        _IsRunInProgress = false;
+                        _IsRunInProgress = _runsInProgress.Count > 0;
                         RuntimeChangedEventArgs args = new RuntimeChangedEventArgs(RuntimeStateEnum.Unknown, TimeToCompleteModeEnum.Absolute, runtimeInSec, runtimeInSec, plugin.DeviceId);
                         plugin.OnPluginRuntimeChangedEvent(args);
                     } 
