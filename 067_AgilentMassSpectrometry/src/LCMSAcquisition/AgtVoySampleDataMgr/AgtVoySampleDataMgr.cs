@@ -1144,17 +1144,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                                         // sample fields on save.
                                         if(pSampleData.m_lAttributeID >= nSysDefCount )
                                         {
-                                            // The new array is grown to lCounti + 1, so its length
-                                            // follows the source index rather than the number of
-                                            // kept entries; any skipped lower indices stay as
-                                            // default structs.
-                                            System.Array.Resize(ref pNewSampleDataArray, (int)lCounti + 1);
+                                            // The new array grows by one for each kept entry.
+                                            int nNewIndex = (null == pNewSampleDataArray) ? 0 : pNewSampleDataArray.Length;
+                                            System.Array.Resize(ref pNewSampleDataArray, nNewIndex + 1);
                                             // Renumbers the kept entry from the system-defined
-                                            // count plus its source index. For example, with 20
-                                            // system attributes, the entry at index 3 gets id 23.
+                                            // count plus its position among kept entries. For
+                                            // example, with 20 system attributes, the first kept
+                                            // entry gets id 20.
                                             // This keeps ids from growing on every run.
-                                            pNewSampleDataArray[lCounti].m_lAttributeID = (int)nSysDefCount + (int)lCounti;
-                                            pNewSampleDataArray[lCounti].m_varDataValue = pSampleData.m_varDataValue;
+                                            pNewSampleDataArray[nNewIndex].m_lAttributeID = (int)nSysDefCount + nNewIndex;
+                                            pNewSampleDataArray[nNewIndex].m_varDataValue = pSampleData.m_varDataValue;
                                         }                
                                     }
                                     // This stays null when no entry qualifies, so the sample is
@@ -1266,9 +1265,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                     // The completed flag is set on the stored copy held by m_WklDM, using the ids
                     // saved when the sample was added at run start.
                     m_WklDM.set_SampleRunCompleted( m_CurrwklBatchId, m_CurrJobId, true);            
-                    // This call passes the caller's batch id, while the surrounding calls use
-                    // m_CurrwklBatchId.
-                    m_WklDM.set_AcqTimeForSample(wklBatchID, m_CurrJobId, strTime);
+                    // This call uses the same stored ids as the surrounding calls.
+                    m_WklDM.set_AcqTimeForSample(m_CurrwklBatchId, m_CurrJobId, strTime);
 
                     sampleInfo = m_WklDM.get_Sample( m_CurrwklBatchId, m_CurrJobId );  
                 }
@@ -1733,9 +1731,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
             }
             catch (Exception ex)
             {
-                // Failures are only traced here, so the expanded paths may keep values from the
-                // previous run.
+                // Failures are traced and the expanded paths are cleared, so no values from the
+                // previous run are kept.
                 Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace.TraceMe.TraceException(TR_MASK, FUNC_NAME, ex.Message);
+                m_ExpandedAcqMethod = string.Empty;
+                m_ExpandedDAMethod = string.Empty;
             }
             finally
             {
