@@ -36,8 +36,8 @@ namespace Agilent.MassHunter.LCMS.Acquisition.InstallationCustomActions
                 Regex regexInstallHome = new Regex(@"(/i|/InstallHome)=""[^""\r\n]*", RegexOptions.IgnoreCase);
                 Regex regexCustomerHome = new Regex(@"(/C|/CustomerHome)=""[^""\r\n]*", RegexOptions.IgnoreCase);
 
-                Match matchInstallHome = regexInstallHome.Match(Environment.CommandLine);
-                Match matchCustomerHome = regexCustomerHome.Match(Environment.CommandLine);
+                Match matchInstallHome = regexInstallHome.Match(commandLine);
+                Match matchCustomerHome = regexCustomerHome.Match(commandLine);
 
 
                 // Both switches are required; if either is absent, the config file is never
