@@ -112,6 +112,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
                             retryCount--;
                             continue; //Lock is help by another instance of driver, try again.
                         }
+                        try
+                        {
                         string xml = RCDataStoreObj.GetData(DataStoreScope.StrictlyLocal, "ColumnSetupConfig");
                         var dsCol = new DSColumnInfo();
                         var readStr = new StringReader(xml);
@@ -138,13 +140,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
                                         {
                                             int curposition = 0;
                                             bool result = Int32.TryParse(position, out curposition);
-                                            // Each entry adds one injection if it parses to a
-                                            // position held by any recorded valve, or if it is
+                                            // Each entry adds one injection if it parses to the
+                                            // position held by this row's recorded valve, or if it is
                                             // "Always". For example, the list "1,3,Always" with a
                                             // valve at position 3 adds 2. A position of 0 matches
                                             // only a valve whose recorded position is 0. Valves
                                             // that have a null position never match a number.
-                                            if (result && this._devicesWithPositions.Values.Contains(curposition))
+                                            if (result && this._devicesWithPositions[valveDeviceSerial] == curposition)
                                             {
                                                 increments++;
                                             }
@@ -165,7 +167,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MidaZo
                             }
                         }
                         RCDataStoreObj.StoreData(DataStoreScope.StrictlyLocal, "ColumnSetupConfig", dsCol.GetXml(), requiredLock.Value);
-                        RCDataStoreObj.ReleaseLock(DataStoreScope.StrictlyLocal, "ColumnSetupConfig", requiredLock.Value);
+                        }
+                        finally
+                        {
+                            RCDataStoreObj.ReleaseLock(DataStoreScope.StrictlyLocal, "ColumnSetupConfig", requiredLock.Value);
+                        }
                     }
                     catch (FaultException<Agilent.DataStore.DataStoreError> dse)
                     {
