@@ -16,6 +16,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
     /// </summary>
     public static class AgtVoyUtilities
     {
+        private static readonly Random s_random = new Random();
+
         #region public methods
 
         /// <summary>
@@ -329,10 +331,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
             TraceMe.Entry(TraceMe.TraceGroup.SAMPLE_PANE, "AgtVoyUtilities::RandomNumber");
             try
             {
-                // A new Random per call is seeded from the clock, so calls made close together can
-                // give the same values.
-                Random random = new Random();
-                return random.Next(min, max);
+                // One shared generator is used so that calls made close together give different values.
+                lock (s_random)
+                {
+                    return s_random.Next(min, max);
+                }
             }
             catch (Exception ex)
             {
@@ -351,12 +354,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
             try
             {
                 StringBuilder builder = new StringBuilder();
-                Random random = new Random();
-                for (int i = 0; i < size; i++)
+                Random random = s_random;
+                lock (random)
                 {
-                    // Maps a value in [0, 1) to a code from 65 to 90, which is 'A' to 'Z'.
-                    char ch = Convert.ToChar(Convert.ToInt32(Math.Floor(26 * random.NextDouble() + 65)));
-                    builder.Append(ch);
+                    for (int i = 0; i < size; i++)
+                    {
+                        // Maps a value in [0, 1) to a code from 65 to 90, which is 'A' to 'Z'.
+                        char ch = Convert.ToChar(Convert.ToInt32(Math.Floor(26 * random.NextDouble() + 65)));
+                        builder.Append(ch);
+                    }
                 }
                 if (lowerCase)
                     return builder.ToString().ToLowerInvariant();
