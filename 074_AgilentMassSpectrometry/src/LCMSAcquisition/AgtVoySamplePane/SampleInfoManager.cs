@@ -391,10 +391,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                             AgtVoyCustomColumn cCol = m_customColList.GetCustomColumn(null, j);
                             if (nameInCache.StartsWith(cCol.Name, StringComparison.OrdinalIgnoreCase))
                             {
-                                // The map is keyed by the name in cache here, but
-                                // FillSampleInfoInDataStore keys it by display name. Adding the
-                                // same key twice throws and is rethrown.
-                                m_customColumnMap.Add(nameInCache, cCol.Name);
+                                // The map is keyed by the name in cache, the column's key that
+                                // the grid and GetHiddenColumns hand to GetCustomColumnName, as in
+                                // FillSampleInfoInDataStore.
+                                m_customColumnMap[nameInCache] = cCol.Name;
                                 break;
                             }
                         }
@@ -1358,9 +1358,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                             AgtVoyCustomColumn cCol = m_customColList.GetCustomColumn(null, j);
                             if (colName.StartsWith(cCol.Name, StringComparison.OrdinalIgnoreCase))
                             {
-                                // This key is the display name. A second field with the same
-                                // display name throws.
-                                m_customColumnMap.Add(displayName, cCol.Name);
+                                // This key is the name in cache, the column's key. A second
+                                // field with the same name throws.
+                                m_customColumnMap.Add(colName, cCol.Name);
                                 break;
                             }
                         }
