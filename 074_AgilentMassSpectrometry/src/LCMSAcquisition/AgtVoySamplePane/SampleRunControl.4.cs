@@ -44,12 +44,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 // Override dropdown.
                 dt.Columns.Add("Key");
 
-                // AddNew on the view adds the row to the table. A second DataRowView.AddNew on the
-                // same view would commit this pending row.
+                // AddNew on the view makes a pending row; EndEdit below adds it to the table.
                 DataRowView newRow = dt.DefaultView.AddNew();
                 // This row is the default that RefreshGrid picks, through Rows[0], when no Balance
                 // Override value is stored.
                 newRow[0] = "No Override";
+                newRow.EndEdit();
                 return dt;
             }
             catch (Exception ex)
