@@ -1015,9 +1015,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                         //Handle Custom Columns
                          if(string.Equals(m_sampleInfoManager.GetColumnFieldType(columnName), "CUSTOM", StringComparison.OrdinalIgnoreCase))
                         {
-                            // The result of the custom check is discarded, so isValid stays true
-                            // for custom columns. Only the row error mark reflects a failure.
-                            ValidateCustomColumns(columnName, columnValue, drv, out value);
+                            // The result of the custom check decides isValid for custom columns,
+                            // and the row error mark also reflects a failure.
+                            isValid = ValidateCustomColumns(columnName, columnValue, drv, out value);
                         }
                         else
                         {
