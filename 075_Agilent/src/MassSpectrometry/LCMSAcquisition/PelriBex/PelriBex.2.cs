@@ -131,7 +131,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
             }
             xmlFile.Load(filePath);
 
-            XmlNode AppSettingsNode = xmlFile.ChildNodes[1].ChildNodes[0];
+            XmlNode AppSettingsNode = GetAppSettingsNode(xmlFile);
 
             if (sKeys != null)
             {
@@ -166,7 +166,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
 
             xmlFile.Load(filePath);
 
-            XmlNode AppSettingsNode = xmlFile.ChildNodes[1].ChildNodes[0];
+            XmlNode AppSettingsNode = GetAppSettingsNode(xmlFile);
 
             if (keys != null)
             {
@@ -219,7 +219,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
             if (File.Exists(filePath))
             {
                 xmlFile.Load(filePath);
-                AppSettingsNode = xmlFile.ChildNodes[1].ChildNodes[0];
+                AppSettingsNode = GetAppSettingsNode(xmlFile);
                 foreach (string key in sKeys)
                 {
                     keyAttribute = String.Format("//add[@key='{0}']", key);
@@ -543,20 +543,33 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
             return attribute;
         }
 
+        private XmlNode GetAppSettingsNode(XmlDocument xmlFile)
+        {
+            XmlNode node = xmlFile.ChildNodes[1].ChildNodes[0];
+            if (node == null)
+            {
+                node = xmlFile.CreateElement(string.Empty, "AppSettings", string.Empty);
+                xmlFile.ChildNodes[1].AppendChild(node);
+            }
+            return node;
+        }
+
         private void SetXmlContents(XmlDocument document, XmlElement parentElement,
                                    string helpXmlPath)
         {
-            StreamWriter textWriter = new StreamWriter(helpXmlPath, false);
-
-            StringBuilder stringBuilder = new StringBuilder();
-            XmlWriterSettings settings = new XmlWriterSettings();
-            settings.Indent = true;
-            XmlWriter xmlWriter = XmlWriter.Create(textWriter, settings);
-
-            document.AppendChild(parentElement);
-            parentElement.WriteTo(xmlWriter);
-            xmlWriter.Flush();
-            xmlWriter.Close();
+            using (StreamWriter textWriter = new StreamWriter(helpXmlPath, false))
+            {
+                StringBuilder stringBuilder = new StringBuilder();
+                XmlWriterSettings settings = new XmlWriterSettings();
+                settings.Indent = true;
+                using (XmlWriter xmlWriter = XmlWriter.Create(textWriter, settings))
+                {
+                    document.AppendChild(parentElement);
+                    parentElement.WriteTo(xmlWriter);
+                    xmlWriter.Flush();
+                    xmlWriter.Close();
+                }
+            }
         }
 
         #endregion
