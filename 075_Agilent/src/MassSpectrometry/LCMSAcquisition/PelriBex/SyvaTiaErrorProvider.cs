@@ -562,6 +562,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
                         m_errorProvider.SetError(control, messageStr);
                     }
                 }
+                else if (notificationType == NotificationType.Change)
+                {
+                    m_changeProvider.SetError(control, messageStr);
+                }
+                else if (notificationType == NotificationType.Warning)
+                {
+                    m_warningProvider.SetError(control, messageStr);
+                }
             }
             catch (Exception ex)
             {
