@@ -273,10 +273,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
                     if (m_childNode != null)
                     {
                         // Recursion starts at the first child control, paired with the first
-                        // ChildControl element. If the control has no children, Current throws.
+                        // ChildControl element. If the control has no children, the entries are skipped.
                         myEnumerator = currentControl.Controls.GetEnumerator();
-                        myEnumerator.MoveNext();
-                        SetHelpID(m_childNode, myEnumerator.Current as Control);
+                        if (myEnumerator.MoveNext())
+                        {
+                            SetHelpID(m_childNode, myEnumerator.Current as Control);
+                        }
                     }
 
                     root = root.NextSibling as XmlElement;
