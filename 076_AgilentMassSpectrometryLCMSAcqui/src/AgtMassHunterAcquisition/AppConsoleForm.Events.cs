@@ -317,6 +317,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                     foreach (string paneTitle in m_paneMgr.PaneControlList.Keys)
                     {
                         IAgtVoyConsolePane pane = m_paneMgr.PaneControlList[paneTitle];
+                        if (pane == null)
+                        {
+                            continue;
+                        }
 
                         IMenuInfo[] menu;
                         pane.GetCurrentMenu(out menu);
