@@ -188,7 +188,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                 if (isComplianceFine == false)
                 {
                     // Returning here skips everything else but still runs the finally block, so
-                    // the splash screen is closed. m_shouldProceed stays true in this case.
+                    // the splash screen is closed. m_shouldProceed is set to false in this case.
+                    m_shouldProceed = false;
                     return;
                 }
 
