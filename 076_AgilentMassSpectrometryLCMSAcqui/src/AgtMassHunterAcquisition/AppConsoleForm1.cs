@@ -109,8 +109,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 					if (commnadState.ExecutionState == ExecutionState.Completed)
 					{
 						// On stop, the running flag is kept while the study engine holds its lock.
-						// Unlike the branch above, m_studyEng is not checked for null here.
-						if (!m_studyEng.Lock)
+						// With no study engine, the running flag is cleared.
+						if (m_studyEng == null || !m_studyEng.Lock)
 						{
 							m_appMenuMgr.IsWklsEngRunning = false;
 						}
