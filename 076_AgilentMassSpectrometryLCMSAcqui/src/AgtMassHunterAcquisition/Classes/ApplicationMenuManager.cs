@@ -1352,9 +1352,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
 
                     // The first recognised part replaces the -999 sentinel and later parts are
                     // OR-ed in. For "CTRL+S", Keys.Control is stored first, then (Keys)'S' is
-                    // OR-ed in to give Ctrl+S. An unrecognised first part leaves -999 in place, so
-                    // later parts are OR-ed with -999 and the result no longer equals the
-                    // sentinel.
+                    // OR-ed in to give Ctrl+S. An unrecognised part makes the whole shortcut
+                    // invalid, and the sentinel is returned.
+                    if ((Keys)(-999) == keyToAdd)
+                    {
+                        return keyToAdd;
+                    }
                     if ((Keys)(-999) != shortCutKey)
                     {
                         //Multiple keys, using bitwise or.
@@ -1441,11 +1444,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
             try
             {
                 TraceMe.Entry(TraceLevel.Warning, className);
-                // Runs on a timer thread, not the UI thread. The timer reference is dropped
-                // without Dispose, so the callback keeps firing until the timer is collected.
+                // Runs on a timer thread, not the UI thread, so the dialog is closed on the UI
+                // thread. The timer is disposed once the process has exited.
                 if (m_proccessSyncronus.HasExited)
                 {
-                    m_runProcess.Close();
+                    m_runProcess.BeginInvoke(new MethodInvoker(m_runProcess.Close));
+                    if (m_timerCheckSyncronus != null)
+                        m_timerCheckSyncronus.Dispose();
                     m_timerCheckSyncronus = null;
                 }
             }
@@ -1563,9 +1568,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                     {
                         run.Kill();
                     }
-                    // Runs on the worker thread. EnableMenu then changes menu items from a thread
-                    // that is not the UI thread.
-                    EnableMenu(objThreadParams.proccessID);
+                    // Runs on the worker thread, so EnableMenu is passed to the UI thread to
+                    // change the menu items.
+                    m_menuStrip.BeginInvoke(new MethodInvoker(delegate { EnableMenu(objThreadParams.proccessID); }));
                     run = null;
                 }
             }
