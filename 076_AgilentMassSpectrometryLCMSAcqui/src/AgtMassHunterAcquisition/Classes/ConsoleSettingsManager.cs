@@ -292,7 +292,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
                     SaveConsoleSettings();
 
                 XmlDocument xDoc = new XmlDocument();
-                xDoc.Load(m_consoleSettingsFile);
+                try
+                {
+                    xDoc.Load(m_consoleSettingsFile);
+                }
+                catch (XmlException)
+                {
+                    File.Delete(m_consoleSettingsFile);
+                    SaveConsoleSettings();
+                    xDoc.Load(m_consoleSettingsFile);
+                }
                 XmlNode appSettingRoot = xDoc.SelectSingleNode("ApplicationSettings");
                 
                 if (appSettingRoot == null)
