@@ -120,7 +120,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition.Clas
 
                 string techFolder = m_systemHelper.GetMSTechnique();
 
-                string contextFile = Path.Combine(sysContextFolder, Path.Combine(techFolder, "contexts.xml"));
+                string contextFile = Path.Combine(sysContextFolder, Path.Combine(techFolder ?? string.Empty, "contexts.xml"));
                 // The technique file is recorded only when it exists. Otherwise m_msContextFile
                 // stays null.
                 if (!string.IsNullOrEmpty(techFolder) && File.Exists(contextFile))
