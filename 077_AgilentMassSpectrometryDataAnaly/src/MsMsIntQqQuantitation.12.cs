@@ -366,8 +366,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                             // The scan walks from the original start toward the apex and keeps the
                             // point whose sigma distance is nearest fw_left. The first time the
                             // distance stops shrinking, the previous best is taken. If the scan
-                            // reaches the apex without any rise, FrtLoc keeps its value from the
-                            // previous peak.
+                            // reaches the apex without any rise, the last point before the apex
+                            // is taken.
                             for (ftemp = Q3peaklist[i].earliestloc; ftemp <= Apexindex - 1; ftemp = checked(ftemp + 1))
                             {
                                 htdiff = 2.355 * (ApexTime - Q3Data[ftemp, 0]) / fwhm_time;
@@ -375,6 +375,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                                 {
                                     mindif = System.Math.Abs(fw_left - htdiff);
                                     mintest = ftemp;  // quite possibly some other data point.... hence 2-stage test below
+                                    FrtLoc = mintest;
+                                    FrtHt = Amp[FrtLoc];
                                 }
                                 else if (mindif <= System.Math.Abs(fw_left - htdiff))
                                 {
@@ -417,6 +419,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                                 {
                                     mindif = System.Math.Abs(fw_right - htdiff);
                                     mintest = ftemp;  // quite possibly some other data point.... hence 2-stage test below
+                                    RearLoc = mintest;
+                                    RearHt = Amp[RearLoc];
                                 }
                                 else if (mindif <= System.Math.Abs(fw_right - htdiff))
                                 {
