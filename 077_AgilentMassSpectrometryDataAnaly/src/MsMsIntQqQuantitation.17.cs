@@ -238,7 +238,6 @@ namespace  Agilent.MassSpectrometry.DataAnalysis
 				if (k >= 1)
 				{
 
-					if (gotdebug)
 					{
 						i = ParabPk_Info[k].front_bl_index;
 
@@ -263,6 +262,8 @@ namespace  Agilent.MassSpectrometry.DataAnalysis
                                 EndBlAmp = bl_region[i].intercept + near_end_bl * bl_region[i].slope;
                             }
                         }
+						if (gotdebug)
+						{
 						tempStr = "\r\nBest fitregion: " + k + " adjacent_pks: " + ParabPk_Info[k].adjacent_peaks + " front_bl_loc: " + near_start_bl + " rear_bl_loc: " + near_end_bl + " front_bl_fit: " + Microsoft.VisualBasic.Strings.Format(FrontBlAmp, "0.0") + " rear_bl_fit: " + Microsoft.VisualBasic.Strings.Format(EndBlAmp, "0.0");
 						DebugWrite(1, tempStr);
 						tempStr = " ";
@@ -274,6 +275,7 @@ namespace  Agilent.MassSpectrometry.DataAnalysis
 							DebugWrite(1, tempStr);
 						}
 						DebugWrite(1);
+						}
 					}
 
 				    Area_Sort(ref j, ref pkht, ref indextoarea);
@@ -361,7 +363,7 @@ namespace  Agilent.MassSpectrometry.DataAnalysis
 									}
 									if (!is_peak)
 									{
-										startval = t;
+										startval = j;
 										q = q + 1;
 										Sampled_Rtn[q] = t;  
 										Sampled_Area[q] = Minval(Y);
@@ -425,6 +427,8 @@ namespace  Agilent.MassSpectrometry.DataAnalysis
 
 									DebugWrite(1, tempStr);
 
+								}
+								{
 									// look for alternative solutions centered on the sampled maximum
 									// This should reduce the chance of a single bad value destroying a good fit
 									i = Maxloc(Sampled_Area);
@@ -494,6 +498,8 @@ namespace  Agilent.MassSpectrometry.DataAnalysis
 													tempStr = "" + (int)System.Math.Round(Sampled_Rtn[i]) + "," + (int)System.Math.Round(Sampled_Area[i]);
 													DebugWrite(1, tempStr);
 												}
+											}
+											{
 												double c, b, a;
 												double xpt, ypt, r;
 												c = best_parab[analysis_pass].xsquared_coef;
@@ -504,7 +510,10 @@ namespace  Agilent.MassSpectrometry.DataAnalysis
 												r = -(b / (2 * c));
 												ypt = a - b * b / (4 * c);
 												tempStr = "\r\n Vertex of parabola near Y = " + (int)System.Math.Round(ypt) + "  X = " + (int)System.Math.Round(r);
-												DebugWrite(1, tempStr);
+												if (gotdebug)
+												{
+													DebugWrite(1, tempStr);
+												}
 												// if there is a hole in the baseline make sure the point added is in the hole
 												if (FrontBlAmp > EndBlAmp)
 												{
