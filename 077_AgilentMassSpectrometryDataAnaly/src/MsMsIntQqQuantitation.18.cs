@@ -549,7 +549,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis {
                             an -= 1;
                         } else if (kk == 2) {
                             reclen = an;
-                            an = m;
+                            an = System.Math.Min(m, reclen);
                         } else if (kk == 3) {
                             an = 1;
                             // Takes the last m points of the first window. Indices below 1 are
@@ -588,7 +588,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis {
                             // range stays -1.
                             if (index1 < 0 & index2 > 0) {
                                 rearstart = (int)System.Math.Round(newx[1]);
-                                rearend = (int)System.Math.Round(newx[m]);
+                                rearend = (int)System.Math.Round(newx[System.Math.Min(m, an)]);
                             } else if (index1 > 0 & index2 < 0) {
                                 frontstart = (int)System.Math.Round(newx[1]);
                                 frontend = (int)System.Math.Round(newx[an]);
