@@ -581,12 +581,12 @@ public partial class MsMsIntQqQuantitation
                     if ( spikecount > 0 )
                     {
                         int loopTo5 = spikecount;
-                        for ( kept_best = 1; kept_best <= loopTo5; kept_best++ )
+                        for ( z = 1; z <= loopTo5; z++ )
                         {
                             // Spikes past maxspikes are not stored for the pass.
-                            if ( kept_best <= maxspikes )
+                            if ( z <= maxspikes )
                             {
-                                PASSNSpikes[analysis_pass, kept_best] = spikelist[kept_best];
+                                PASSNSpikes[analysis_pass, z] = spikelist[z];
                             }
                         }
                     }
@@ -836,7 +836,7 @@ public partial class MsMsIntQqQuantitation
                         spikelist = new MsMsIntSpike[spikecount + 1];
                         for ( z = 1; z <= spikecount; z++ )
                         {
-                            if ( z <= spikecount )
+                            if ( z <= maxspikes )
                             {
                                 spikelist[z] = PASSNSpikes[best_pass, z];
                             }
