@@ -687,8 +687,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         spikelist = new MsMsIntSpike[spikecount + 1];
                         for (k = 1; k <= spikecount; k++)
                         {
-                            // This check always holds inside the loop.
-                            if (k <= spikecount)
+                            // Only spikes up to maxspikes were saved for the pass.
+                            if (k <= maxspikes)
                                 spikelist[k] = PASSNSpikes[pass_best_analysis, k];
                         }
                     }
