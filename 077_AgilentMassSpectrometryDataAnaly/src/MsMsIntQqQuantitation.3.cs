@@ -838,9 +838,9 @@ namespace Agilent.MassSpectrometry.DataAnalysis {
 						}
 					}
 					LSF(ref X, ref Y, ref currentpoint, ref tvy_intercept, ref but, ref rr, ref sdres);
-					// This test reads delta, which still holds the last RT interval computed at
-					// startup, not a value from this fit.
-					if (rr > 0.9 && delta < 1.1 * Amp[ir] && delta > 0.9 * Amp[ir]) {
+					// This test evaluates the fitted line at the apex location and compares it
+					// with the apex height.
+					if (rr > 0.9 && (but * ir + tvy_intercept) < 1.1 * Amp[ir] && (but * ir + tvy_intercept) > 0.9 * Amp[ir]) {
 						lines = "Near linear fit around apex loc: " + Conversions.ToString(ptrcpy[i]) + "    height: " + Conversions.ToString(srtcpy[i]) + "    REJECTED!";
 						srtcpy[i] = 0;
 						ptrcpy[i] = 0;
