@@ -788,7 +788,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                                         {
                                             yvect[i + 1] = bl_region[loc].segBegin + i;
                                         }
-                                        LSF(ref yvect, ref xvect, ref limit1, ref bl_region[loc].intercept, ref bl_region[loc].slope, ref bl_region[loc].rr, ref bl_region[loc].fitstd);
+                                        LSF(ref yvect, ref xvect, ref bl_region[loc].count, ref bl_region[loc].intercept, ref bl_region[loc].slope, ref bl_region[loc].rr, ref bl_region[loc].fitstd);
                                         for (i = bl_region[loc].segBegin; i <= bl_region[loc].segEnd; i++)
                                         {
                                             GC_Baseline[i] = true;
@@ -843,7 +843,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                                             {
                                                 yvect[i + 1] = bl_region[loc].segBegin + i;
                                             }
-                                            LSF(ref yvect, ref xvect, ref limit1, ref bl_region[loc].intercept, ref bl_region[loc].slope, ref bl_region[loc].rr, ref bl_region[loc].fitstd);
+                                            LSF(ref yvect, ref xvect, ref bl_region[loc].count, ref bl_region[loc].intercept, ref bl_region[loc].slope, ref bl_region[loc].rr, ref bl_region[loc].fitstd);
                                             for (i = bl_region[loc].segBegin; i <= bl_region[loc].segEnd; i++)
                                             {
                                                 GC_Baseline[i] = true;
@@ -937,7 +937,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                                         {
                                             yvect[i + 1] = bl_region[loc].segBegin + i;
                                         }
-                                        LSF(ref yvect, ref xvect, ref limit1, ref bl_region[loc].intercept, ref bl_region[loc].slope, ref bl_region[loc].rr, ref bl_region[loc].fitstd);
+                                        LSF(ref yvect, ref xvect, ref bl_region[loc].count, ref bl_region[loc].intercept, ref bl_region[loc].slope, ref bl_region[loc].rr, ref bl_region[loc].fitstd);
                                         for (i = bl_region[loc].segBegin; i <= bl_region[loc].segEnd; i++)
                                         {
                                             GC_Baseline[i] = true;
@@ -1033,7 +1033,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                                         {
                                             yvect[i + 1] = bl_region[loc].segBegin + i;
                                         }
-                                        LSF(ref yvect, ref xvect, ref limit1, ref bl_region[loc].intercept, ref bl_region[loc].slope, ref bl_region[loc].rr, ref bl_region[loc].fitstd);
+                                        LSF(ref yvect, ref xvect, ref bl_region[loc].count, ref bl_region[loc].intercept, ref bl_region[loc].slope, ref bl_region[loc].rr, ref bl_region[loc].fitstd);
                                         for (i = bl_region[loc].segBegin; i <= bl_region[loc].segEnd; i++)
                                         {
                                             GC_Baseline[i] = true;
