@@ -173,7 +173,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                 contig = new MsMsIntQqQuantitation.contigbl[6];
                 int segmentCapacity = 5;
                 int segmentCount = 0;
-                int runStart = hist_offset;
+                int runStart = segment[hist_offset];
                 int runLength = 0;
                 upper = checked(Information.UBound(segment, 1) - 1);
                 // Scan neighbouring pairs. An index step of exactly 1 extends the current run, a
@@ -1821,7 +1821,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         upper = bl_reg_index;
                         for (int t = 1; t <= upper; t = checked(t + 1))
                         {
-                            if (this.gotdebug && !b_QQQ_const_bl)
+                            if (!b_QQQ_const_bl)
                             {
                                 parts = new string[20];
                                 parts[0] = "bl_region";
@@ -1845,17 +1845,22 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                                 parts[18] = " curt: ";
                                 parts[19] = Strings.Format(this.bl_region[t].curt, "0.000");
                                 message = string.Concat(parts);
-                                this.DebugWrite(1, message);
+                                if (this.gotdebug)
+                                {
+                                    this.DebugWrite(1, message);
+                                }
                                 // Only regions with at least 2 * mCx01 points feed the
-                                // count-weighted stddev. This accumulation happens inside the
-                                // debug, non-constant branch, so without gotdebug weightedSd stays
-                                // zero.
+                                // count-weighted stddev. This accumulation happens in the
+                                // non-constant branch, whether or not debug output is on.
                                 if (this.bl_region[t].count >= checked(2 * this.mCx01))
                                 {
                                     countSum += this.bl_region[t].count;
                                     weightedSd += this.bl_region[t].count * this.bl_region[t].stddev;
                                     message = " accumulate sd: " + Strings.Format(this.bl_region[t].stddev, "0.000") + "   counts: " + Conversions.ToString(this.bl_region[t].count);
-                                    this.DebugWrite(1, message);
+                                    if (this.gotdebug)
+                                    {
+                                        this.DebugWrite(1, message);
+                                    }
                                 }
                             }
                             else if (this.gotdebug && b_QQQ_const_bl)
