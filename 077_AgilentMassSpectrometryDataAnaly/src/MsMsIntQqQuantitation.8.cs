@@ -1521,15 +1521,18 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         {
                             msg = "bl_region" + Conversions.ToString(index) + " " + Conversions.ToString(bl_region[index].segBegin) + ":" + Conversions.ToString(bl_region[index].segEnd) + "  min: " + Strings.Format(bl_region[index].minimum, "0") + "  max: " + Strings.Format(bl_region[index].maximum, "0") + "  mean: " + Strings.Format(bl_region[index].mean, "0.0") + "  sd: " + Strings.Format(bl_region[index].stddev, "0.00") + "  %sd: " + Strings.Format(bl_region[index].pctsd, "0.00") + " skew: " + Strings.Format(bl_region[index].skew, "0.000") + " curt: " + Strings.Format(bl_region[index].curt, "0.000");
                             DebugWrite(1, msg);
-                            // Within the debug branch, sd_from_baseline is lowered to a saved
-                            // region's stddev when baseline covers over a fifth of the points and
-                            // that region has at least 2 * mCx01 points.
-                            if (bl_total_count > maxCount / 5d && bl_region[index].count >= 2 * mCx01 && bl_region[index].stddev < sd_from_baseline)
+                        }
+                        // sd_from_baseline is lowered to a saved region's stddev when baseline
+                        // covers over a fifth of the points and that region has at least 2 * mCx01
+                        // points.
+                        if (bl_total_count > maxCount / 5d && bl_region[index].count >= 2 * mCx01 && bl_region[index].stddev < sd_from_baseline)
+                        {
+                            if (gotdebug)
                             {
                                 msg = "Replace sd_from_baseline: " + Strings.Format(sd_from_baseline, "0.000") + "  with stddev from bl_region[ " + Conversions.ToString(index) + " ] = " + Strings.Format(bl_region[index].stddev, "0.000");
                                 DebugWrite(1, msg);
-                                sd_from_baseline = bl_region[index].stddev;
                             }
+                            sd_from_baseline = bl_region[index].stddev;
                         }
                     }
                     if (gotdebug)
