@@ -101,22 +101,22 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         messages = messages + 8;
       }
       // The window must satisfy low < high. Equal limits count as invalid.
-      if ((Q3ALimits[1] >= Q3ALimits[2]))
+      if (Information.UBound(Q3ALimits, 1) >= 2 && (Q3ALimits[1] >= Q3ALimits[2]))
       {
         messages = messages + 16;
       }
-      if ((Q3BLimits[1] >= Q3BLimits[2]))
+      if (Information.UBound(Q3BLimits, 1) >= 2 && (Q3BLimits[1] >= Q3BLimits[2]))
       {
         messages = messages + 32;
       }
       // Limits are in minutes and times in seconds, hence the factor of 60. Both limits must fall
       // between the first point (row 1) and the last point (row count). For example, 2.5 min
       // becomes 150 s and must lie within the sampled range.
-      if ((Q3ALimits[1] * 60 < Q3AData[1, 0] | Q3ALimits[1] * 60 > Q3AData[first_signal_alpha, 0] | Q3ALimits[2] * 60 > Q3AData[first_signal_alpha, 0] | Q3ALimits[2] * 60 < Q3AData[1, 0]))
+      if (Information.UBound(Q3ALimits, 1) >= 2 && (Q3ALimits[1] * 60 < Q3AData[1, 0] | Q3ALimits[1] * 60 > Q3AData[first_signal_alpha, 0] | Q3ALimits[2] * 60 > Q3AData[first_signal_alpha, 0] | Q3ALimits[2] * 60 < Q3AData[1, 0]))
       {
         messages = messages + 64;
       }
-      if ((Q3BLimits[1] * 60 < Q3BData[1, 0] | Q3BLimits[1] * 60 > Q3BData[second_signal_omega, 0] | Q3BLimits[2] * 60 > Q3BData[second_signal_omega, 0] | Q3BLimits[2] * 60 < Q3BData[1, 0]))
+      if (Information.UBound(Q3BLimits, 1) >= 2 && (Q3BLimits[1] * 60 < Q3BData[1, 0] | Q3BLimits[1] * 60 > Q3BData[second_signal_omega, 0] | Q3BLimits[2] * 60 > Q3BData[second_signal_omega, 0] | Q3BLimits[2] * 60 < Q3BData[1, 0]))
       {
         messages = messages + 128;
       }
