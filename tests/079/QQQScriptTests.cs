@@ -96,8 +96,8 @@ namespace Tests.P079
             Assert.Equal("Success: ", Run("SCP_MSDiverterValveToMS"));
             Assert.Equal("Success: ", Run("SCP_MSDiverterValveToWaste"));
             Assert.Equal(new[] { "QQQ_1: <ControlXML><DiverterValveState_MS /></ControlXML>", "QQQ_1: <ControlXML><DiverterValveState_Waste /></ControlXML>" }, engine.Commands);
-            // A step without arguments given some is refused before anything is sent (the plug-in swallows the error).
-            Assert.Equal("Success: ", Run("SCP_MSDiverterValveToMS", "x"));
+            // A step without arguments given some is refused before anything is sent, and the runner records the error.
+            Assert.Equal("Error: Invalid arguments", Run("SCP_MSDiverterValveToMS", "x"));
             Assert.Equal(2, engine.Commands.Count);
         }
 
@@ -138,9 +138,9 @@ namespace Tests.P079
         }
 
         [Fact]
-        public void WaitEndsTheRunnerWhenItsTimeIsUp()
+        public void WaitEndsWhenItsTimeIsUpAndTheRunnerGoesOn()
         {
-            // The wait ends the process itself, so the runner is started as a process of its own, with the registry as set here.
+            // The wait shows a dialog, so the runner is started as a process of its own, with the registry as set here.
             foreach (string key in new[] { BaseKey, AcqKey, QuantKey })
                 using (RegistryKey k = Registry.LocalMachine.OpenSubKey(key, true)) k.Flush();
             WriteRunInfo("SCP_Opt_Wait", "0");
@@ -152,7 +152,7 @@ namespace Tests.P079
                 Assert.True(ended);
                 Assert.Equal(0, p.ExitCode);
             }
-            Assert.False(File.Exists(Path.Combine(folder, "SCP_Results.xml")));
+            Assert.Contains("<Status>Success</Status>", File.ReadAllText(Path.Combine(folder, "SCP_Results.xml")));
         }
 
         [Fact]

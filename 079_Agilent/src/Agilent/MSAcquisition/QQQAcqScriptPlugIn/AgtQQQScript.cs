@@ -53,6 +53,7 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
         private int timerCounter;
         private int totalMinutes;
         private System.Timers.Timer waitTimer;
+        private Form waitParent;
 
         #endregion
 
@@ -374,12 +375,13 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
          
         /// <summary>
         /// Blocks the calling script step until the user answers the dialog or the timer reaches
-        /// iMinutes. Either way the process is ended with exit code 0.
+        /// iMinutes. Either way the wait ends and the script continues with the next step.
         /// </summary>
         private void ShowWaitDialog(int iMinutes)
         {
             // Use the Elapsed event as a rough timer with error being plus or minus 1 second. 
 
+            timerCounter = 0;
             waitTimer = new System.Timers.Timer();
             waitTimer.Interval = 1000;
             waitTimer.Elapsed += new ElapsedEventHandler(waitTimer_Elapsed);
@@ -431,6 +433,7 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
             parent.BringToFront();
             parent.TopMost = true;
             parent.Focus();
+            waitParent = parent;
 
             // ..and show the dialog.
             while (response == DialogResult.Yes)
@@ -443,9 +446,8 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
             if (DialogResult.No == response)
             {
                 waitTimer.Stop();
-                // Answering No also ends the whole process with exit code 0 here, so the wait
-                // never falls through to the next step from this path.
-                Environment.Exit(0);
+                // Answering No ends the wait, so the script goes on to the next step.
+                return;
             }
 
         }
@@ -453,18 +455,27 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
         private void waitTimer_Elapsed(Object sender, ElapsedEventArgs e)
         {
             // Only ticks from the current wait timer are counted; ShowWaitDialog replaces the
-            // field on each call, and timerCounter is never reset here, so a second wait in the
-            // same instance starts from the earlier count.
+            // field and resets timerCounter on each call.
             if (sender == waitTimer)
             {
                 timerCounter++;
                 // The timer ticks once per second, so the limit is minutes times 60; for example a
-                // 90 minute wait stops after 5400 ticks. When the count is reached the process
-                // exits with code 0 while the dialog may still be open.
+                // 90 minute wait stops after 5400 ticks. When the count is reached the dialog
+                // is closed and the wait ends.
                 if (timerCounter >= totalMinutes * 60)
                 {
-                   waitTimer.Stop(); 
-                   Environment.Exit(0);
+                   Form parent = waitParent;
+                   if (parent != null && parent.IsHandleCreated)
+                   {
+                       waitTimer.Stop(); 
+                       // The dialog is closed with its owner (an owned form where the dialog is one).
+                       parent.BeginInvoke(new MethodInvoker(delegate
+                       {
+                           foreach (Form owned in parent.OwnedForms)
+                               owned.Close();
+                           parent.Close();
+                       }));
+                   }
                 }          
             }
         }
@@ -739,8 +750,7 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
         /// <summary>
         /// Steps with no arguments must be called with a null Parameters array, and steps that take
         /// arguments must be given a string array. Every exception raised while dispatching or
-        /// running a step is traced and then swallowed, so the caller never sees a failure from
-        /// this method.
+        /// running a step is traced and then passed on to the caller.
         /// </summary>
         void IAgtScript.RunScript(string SelectedScript, ref System.Array Parameters, ref System.Array ArrSampleInfo)
         {
@@ -811,6 +821,7 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
             catch (Exception )
             {
                 TraceMe.TracePrint(TraceMe.TR_FLOW_PLUGIN_API_CALLS, "", "Error: AgtQQQScript::RunScript"); 
+                throw;
             }
             finally
             {
