@@ -209,18 +209,22 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
 
             TraceMe.TraceInfo(TraceMe.TRACETAG_MAINLINE, "RunOptQuantScript", quantEXEParameter);
 
+            StringBuilder errBuilder = new StringBuilder();
+            procACQMethodOpt.ErrorDataReceived += (sender, e) => { if (e.Data != null) { errBuilder.AppendLine(e.Data); } };
+
             // Start the process.  Run in the background.
             procACQMethodOpt.Start();
             // Get messages from the QuantConsole
 
+            // stderr is collected in the background while stdout is read to end, so neither
+            // pipe can fill up and stall QuantConsole.
+            procACQMethodOpt.BeginErrorReadLine();
             string outputMsg = procACQMethodOpt.StandardOutput.ReadToEnd();
-            // Reading stdout fully before stderr can stall if QuantConsole fills the stderr pipe
-            // first; both streams are read to end before waiting.
-            string errMsg = procACQMethodOpt.StandardError.ReadToEnd();
 
 
             // Wait until process terminates
             procACQMethodOpt.WaitForExit();
+            string errMsg = errBuilder.ToString();
 
             // write info message to Instrument Trace
             TraceMe.TraceInfo(TraceMe.TRACETAG_MAINLINE, "RunOptQuantScript", outputMsg);
