@@ -442,8 +442,8 @@ namespace WinFormGrid
                 return false;
             }
 
-            // Flow types accept decimal input but are truncated to int before the range checks.
-            // For example, start 2.7 and end 3.2 are compared as 2 and 3.
+            // Flow types accept decimal input; the start is truncated and the end rounded up to int
+            // before the range checks. For example, start 2.7 and end 3.2 are compared as 2 and 4.
             if(psInfo.sType.Contains("Flow"))
             {
                 bRes = decimal.TryParse(psInfo.sStartVal, out dStartVal);
@@ -460,8 +460,14 @@ namespace WinFormGrid
                     return false;
                 }
 
+                if (dEndVal < dStartVal)
+                {
+                    errMsg = "End Value should be equal or greater than Start Value. ";
+                    return false;
+                }
+
                 iStartVal = (int)dStartVal;
-                iEndVal = (int)dEndVal;
+                iEndVal = (int)Math.Ceiling(dEndVal);
             }
             else
             {
