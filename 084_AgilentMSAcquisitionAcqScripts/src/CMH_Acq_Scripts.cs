@@ -63,13 +63,14 @@ namespace Agilent.MSAcquisition.AcqScripts
                 xnErrorMsg.InnerText = ex.Message;
                 
                 // On a missing or bad path, a folder is created so the result file can still be
-                // written. If no argument was given, ScriptProcPath is null and this call throws.
-                if (!Directory.Exists(ScriptProcPath))
+                // written. If no argument was given, ScriptProcPath is null and no file is written.
+                if (ScriptProcPath != null && !Directory.Exists(ScriptProcPath))
                 {
                     Directory.CreateDirectory(ScriptProcPath);
                 }
 
-                doc.Save(ScriptProcPath + @"\" + Globals.RESULTFILE);
+                if (ScriptProcPath != null)
+                    doc.Save(ScriptProcPath + @"\" + Globals.RESULTFILE);
 
             }
             catch (Exception)
