@@ -161,10 +161,11 @@ namespace Agilent.MassSpectrometry.Workflow.Interface
                     return false;
                 }
                 new DMRMCalibrationCurveBrowser().ShowDialog();
+                return true;
             }
-            // True is returned even when no job could be built for the given folder, so true does
-            // not mean the curve was updated.
-            return true;
+            // False is returned when no job could be built for the given folder or the worker
+            // refused it.
+            return false;
         }
 
         public bool CalibrateDMRMMethod(IntPtr hParentWindow, string methodPath, ref string methodXml)
