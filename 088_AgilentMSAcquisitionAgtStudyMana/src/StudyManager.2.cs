@@ -224,12 +224,12 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                     UltraGridCell studyCell = studyRow.Cells["Study ID"];
                     m_SelectedStudyID = studyCell.Text;
 
-                    foreach (object selectedRow in pendingStudyUltraGrid.Selected.Rows)
+                    foreach (object selectedRow in pendingStudyUltraGrid.Selected.Rows.Cast<UltraGridRow>().OrderByDescending(r => r.Index).ToList())
                     {
                         UltraGridRow row = selectedRow as UltraGridRow;
                         UltraGridCell studyCellObj = row.Cells["Study ID"];
                         string studyId = studyCellObj.Text;
-                        // Each selected study moves down one position, in selection order.
+                        // Each selected study moves down one position, starting from the lowest row.
                         m_ifcStudyEngine.MoveStudyDown(studyId);
                     }
 
