@@ -581,10 +581,9 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                         this.mnuEditWklstFrmStudy.Enabled = true;
                     }
                     // This block runs after the EditStudy block and sets the same three items. In
-                    // the end those items follow EditStudyBySubmitter alone, and the EditStudy
-                    // result is overwritten. Swapping the order of the two blocks would change
-                    // which flag wins.
-                    if (false == m_EditStudyBySubmitterPrivilege)
+                    // the end those items are enabled when either EditStudy or EditStudyBySubmitter
+                    // is held, and disabled only when neither is.
+                    if (false == m_EditStudyBySubmitterPrivilege && false == m_EditStudyPrivilege)
                     {
                         this.editWklstFrmPendingStudy.Enabled = false;
                         this.editWklstFrmCompletedStudy.Enabled = false;
