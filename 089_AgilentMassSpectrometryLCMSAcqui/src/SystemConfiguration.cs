@@ -748,6 +748,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SystemConfiguration
                 procStrInfo.Arguments = cmdArguments;
                 proc.StartInfo = procStrInfo;
                 proc.Start();
+                proc.WaitForExit();
             }
             catch (Exception ex)
             {
