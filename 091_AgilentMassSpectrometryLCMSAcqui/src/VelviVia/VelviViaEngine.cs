@@ -30,6 +30,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.VelviVia
         private bool m_needToDoDefaultDeviceOrdering = true;
         private SortedList<string, string> m_RCDeviceIDList = new SortedList<string, string>();
         private SortedList<string, object> m_configObjList = new SortedList<string, object>();
+        private List<IVoyModule> m_claimedSavedModules = new List<IVoyModule>();
 
         private IVoyModule[] m_copyOfConfiguredModule = null;
 
@@ -111,6 +112,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.VelviVia
             try
             {
                 m_RCDeviceIDList.Clear();
+                m_claimedSavedModules.Clear();
 
                 //get config interface assembly name
                 IVoyRCModuleType moduletType = currentCluster as IVoyRCModuleType;
@@ -1154,8 +1156,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.VelviVia
             try
             {
                 // This searches the snapshot taken by SetPreviousConfiguredModules, not the live
-                // configuration. Two discovered devices with the same model and serial resolve to
-                // the same saved module object.
+                // configuration. A saved module already taken by a device in this discovery run is
+                // skipped, so each saved module is reused at most once per run.
                 IVoyModule[] tempAry = m_copyOfConfiguredModule;
 
                 //go through tempAry for the matching Module
@@ -1163,6 +1165,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.VelviVia
                 {
                     for (int i = 0; i < tempAry.Length; i++)
                     {
+                        if (m_claimedSavedModules.Any(m => ReferenceEquals(m, tempAry[i])))
+                        {
+                            continue;
+                        }
                         // A module matches on model number first. When the discovered serial
                         // number is empty, the first saved module with that model is taken
                         // whatever its serial. When the serial is not empty, the saved serial must
@@ -1175,6 +1181,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.VelviVia
                                 (serialNum.Equals("")))
                             {
                                 savedVoyModule = tempAry[i];
+                                m_claimedSavedModules.Add(tempAry[i]);
                                 break;
                             }
                         }
