@@ -169,6 +169,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PrivoFen
                         // operator cannot leave a tab with invalid settings.
                         tabPage.Validating += new System.ComponentModel.CancelEventHandler(tabPage_Validating);
                         deviceControl.Height = tabPage.Height - 20;
+                        ((IVoyDeviceConfigControl)deviceControl).ReadOnly = _readonly;
                         tabDevice.TabPages.Add(tabPage);
                     }
                 }
