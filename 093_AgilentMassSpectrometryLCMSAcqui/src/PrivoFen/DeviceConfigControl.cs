@@ -522,7 +522,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PrivoFen
                         // Every key is deleted as it is read, so the data handed back to the
                         // plugin carries nothing to persist; the keys collected here are listed in
                         // the warning shown after the loop.
-                        for (int i = 0; i < indexedProcessing.NumItems; i++)
+                        for (int i = indexedProcessing.NumItems - 1; i >= 0; i--)
                         {
                             request += indexedProcessing.get_ItemKey(i) + ", ";
                             indexedProcessing.DeleteItem(indexedProcessing.get_ItemKey(i));
