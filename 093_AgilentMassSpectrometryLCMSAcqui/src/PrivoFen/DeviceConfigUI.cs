@@ -146,9 +146,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PrivoFen
           throw new DeviceConfigException(Agilent.MassSpectrometry.LCMSAcquisition.PrivoFen.Properties.Resources.ArrayLengthMismatch);
         }
 
-        // The control is always made editable here, whatever value the Readonly property holds.
+        // The control takes whatever value the Readonly property holds.
         uxDeviceConfig.Initialize(modules, moduleTypes);
-        uxDeviceConfig.Readonly = false;
+        uxDeviceConfig.Readonly = _readonly;
       }
       catch (Exception ex)
       {
