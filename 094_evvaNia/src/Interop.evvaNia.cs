@@ -542,11 +542,26 @@ namespace evvaNia
             m_ConnectionPointContainer = (global::System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)pContainer;
         }
         /// <summary>
-        /// Only suppresses finalization; sinks still advised stay connected until their handlers
-        /// are removed.
+        /// Unadvises every sink still advised, releases the connection point and suppresses
+        /// finalization.
         /// </summary>
         public void Dispose()
         {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    int cnt = m_aEventSinkHelpers.Count;
+                    for (int index = 0; index < cnt; index++)
+                    {
+                        __SpectrumPlot_SinkHelper tmp = (__SpectrumPlot_SinkHelper)m_aEventSinkHelpers[index];
+                        m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+                    }
+                    global::System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
             global::System.GC.SuppressFinalize(this);
         }
     }
