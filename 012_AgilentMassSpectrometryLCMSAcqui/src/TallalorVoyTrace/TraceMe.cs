@@ -25,12 +25,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         extern private static bool CTrace_Entry(int lModuleId, int level, string funcName);
 
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z", CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         extern private static bool CTrace_CreateModuleId(ref int pVal);
 
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z", CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         extern private static bool CTrace_SetNameOfModule(int lModuleId, string newVal);
 
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ", CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         extern private static bool CTrace_IsTraceOn();
 
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, EntryPoint = "?CTrace_TracePrint@@YA_NJJPAG0@Z", CallingConvention = CallingConvention.Cdecl)]

@@ -38,16 +38,19 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         // Create a module entry in the trace.ini
         [System.Runtime.InteropServices.DllImport("ctrace01.dll", EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z", CharSet = System.Runtime.InteropServices.CharSet.Unicode,
              CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I1)]
         private static extern System.Boolean CTrace_CreateModuleId(ref System.Int32 pVal);
 
         // Assign the text to the trace module identified by lModuleId
         [System.Runtime.InteropServices.DllImport("ctrace01.dll", EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z", CharSet = System.Runtime.InteropServices.CharSet.Unicode,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I1)]
         private static extern System.Boolean CTrace_SetNameOfModule(System.Int32 lModuleId, System.String newVal);
 
         // Read the globanl trace flag which determines if tracing is enabled or disabled in general
         [System.Runtime.InteropServices.DllImport("ctrace01.dll", EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ", CharSet = System.Runtime.InteropServices.CharSet.Unicode,
             CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I1)]
         private static extern bool CTrace_IsTraceOn();
 
         // Print a text in the appropriate module and fuction with the indentanion

@@ -21,15 +21,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
     /// parameter type on either side breaks the lookup or the stack under Cdecl.
     /// </summary>
     [DllImport("ctrace01.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode, EntryPoint="?CTrace_CreateModuleId@@YA_NPAJ@Z")]
+    [return: MarshalAs(UnmanagedType.I1)]
     static extern private bool
       CTrace_CreateModuleId	(ref int pVal);
 
     [DllImport("ctrace01.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode, EntryPoint="?CTrace_SetNameOfModule@@YA_NJPAG@Z")]
+    [return: MarshalAs(UnmanagedType.I1)]
     static extern private bool
       CTrace_SetNameOfModule	(int lModuleId, 
       string newVal);
 
     [DllImport("ctrace01.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Unicode, EntryPoint="?CTrace_IsTraceOn@@YA_NXZ")]
+    [return: MarshalAs(UnmanagedType.I1)]
     static extern private bool
       CTrace_IsTraceOn();
 

@@ -362,12 +362,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
 
         [DllImport( "ctrace01.dll", EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z",
                 CharSet = CharSet.Unicode, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl )]
+        [return: MarshalAs(UnmanagedType.I1)]
         private extern static bool CTrace_CreateModuleId( ref int pVal );
 
         [DllImport( "ctrace01.dll", EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z", CharSet = CharSet.Unicode, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl )]
+        [return: MarshalAs(UnmanagedType.I1)]
         private extern static bool CTrace_SetNameOfModule( int lModuleId, string newVal );
 
         [DllImport( "ctrace01.dll", EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ", CharSet = CharSet.Unicode, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl )]
+        [return: MarshalAs(UnmanagedType.I1)]
         private extern static bool CTrace_IsTraceOn();
 
         [DllImport( "ctrace01.dll", EntryPoint = "?CTrace_TracePrint@@YA_NJJPAG0@Z", CharSet = CharSet.Unicode, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl )]

@@ -17,10 +17,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SyvaTiaTrace
 		[DllImport("ctrace01.dll", EntryPoint = "?CTrace_Entry@@YA_NJJPAG@Z", CharSet=CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
 		private static extern bool CTrace_Entry(Int32 lModuleId, Int32 level, string funcName);
 		[DllImport("ctrace01.dll", EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z", CharSet=CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+		[return: MarshalAs(UnmanagedType.I1)]
 		private static extern bool CTrace_CreateModuleId(	ref Int32 pVal);
 		[DllImport("ctrace01.dll", EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z", CharSet=CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+		[return: MarshalAs(UnmanagedType.I1)]
 		private static extern bool CTrace_SetNameOfModule(Int32 lModuleId, string newVal);
 		[DllImport("ctrace01.dll", EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ", CharSet=CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+		[return: MarshalAs(UnmanagedType.I1)]
 		private static extern bool CTrace_IsTraceOn();
 		[DllImport("ctrace01.dll", EntryPoint = "?CTrace_TracePrint@@YA_NJJPAG0@Z", CharSet=CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
 		private static extern bool CTrace_TracePrint(Int32 lModuleId, Int32 level, string funcName, string strToTrace);

@@ -57,6 +57,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         /// <param name="pVal">Unique Module Id allocated by CTrace for each module that need tracing.</param>
         /// <returns>Returns true if successful else false.</returns>
         [DllImport( "ctrace01.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z" )]
+        [return: MarshalAs(UnmanagedType.I1)]
         private extern static bool CTrace_CreateModuleId(ref int pVal );
 
         /// <summary>
@@ -67,6 +68,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         /// <param name="newVal">New name to be assigned to module.</param>
         /// <returns>Returns true if successfull else false.</returns>
         [DllImport( "ctrace01.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z" )]
+        [return: MarshalAs(UnmanagedType.I1)]
         private extern static bool CTrace_SetNameOfModule( int lModuleId, string newVal );
 
         /// <summary>
@@ -75,6 +77,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         /// </summary>
         /// <returns>Returns true if trace is on else false.</returns>
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ")]
+        [return: MarshalAs(UnmanagedType.I1)]
         private extern static bool CTrace_IsTraceOn();
 
         /// <summary>

@@ -18,10 +18,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         /// bind or corrupts the stack.
         /// </summary>
         [DllImport(@"ctrace01.dll", EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z", CharSet = CharSet.Unicode, CallingConvention=CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         extern static private bool CTrace_CreateModuleId(ref int pVal); 
         [DllImport(@"ctrace01.dll", EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z", CharSet = CharSet.Unicode, CallingConvention=CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         extern static private bool CTrace_SetNameOfModule(int lModuleId, string newVal); 
         [DllImport(@"ctrace01.dll", EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ", CharSet = CharSet.Unicode, CallingConvention=CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         extern static private bool CTrace_IsTraceOn(); 
         [DllImport(@"ctrace01.dll", EntryPoint = "?CTrace_TracePrint@@YA_NJJPAG0@Z", CharSet = CharSet.Unicode, CallingConvention=CallingConvention.Cdecl)]
         extern static private bool CTrace_TracePrint(int lModuleId, int level, string funcName, string strToTrace); 

@@ -22,6 +22,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         /// </summary>
         /// <param name="pVal"></param>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_CreateModuleId(ref int pVal);
 
         /// <summary>
@@ -30,12 +31,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         /// <param name="lModuleId"></param>
         /// <param name="newVal"></param>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_SetNameOfModule(int lModuleId, string newVal);
 
         /// <summary>
         /// Import ctrace01.dll!CTrace_IsTraceOn
         /// </summary>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_IsTraceOn();
 
         /// <summary>

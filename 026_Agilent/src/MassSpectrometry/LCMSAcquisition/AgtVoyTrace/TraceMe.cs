@@ -14,6 +14,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         static extern private bool CTrace_Entry(Int32 lModuleId, Int32 level, String funcName);
 
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z")]
+        [return: MarshalAs(UnmanagedType.I1)]
         static extern private bool CTrace_CreateModuleId(ref Int32 pVal);
 
         /// <summary>
@@ -23,9 +24,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         /// <param name="newVal">The name of tracing module.</param>
         /// <returns>bool - true on success</returns>
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z")]
+        [return: MarshalAs(UnmanagedType.I1)]
         static extern private bool CTrace_SetNameOfModule(Int32 lModuleId, String newVal);
 
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ")]
+        [return: MarshalAs(UnmanagedType.I1)]
         static extern private bool CTrace_IsTraceOn();
 
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CTrace_TracePrint@@YA_NJJPAG0@Z")]

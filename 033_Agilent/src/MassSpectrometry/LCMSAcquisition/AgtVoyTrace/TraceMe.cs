@@ -28,13 +28,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         static extern bool CTrace_Entry(int lModuleId, int level, string funcName);
 
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z")]
+        [return: MarshalAs(UnmanagedType.I1)]
         static extern bool CTrace_CreateModuleId(ref int pVal);
 
 
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z")]
+        [return: MarshalAs(UnmanagedType.I1)]
         static extern bool CTrace_SetNameOfModule(int lModuleId, string newVal);
 
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ")]
+        [return: MarshalAs(UnmanagedType.I1)]
         static extern bool CTrace_IsTraceOn();
  
         [DllImport("ctrace01.dll", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl, EntryPoint = "?CTrace_TracePrint@@YA_NJJPAG0@Z")]

@@ -29,6 +29,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         /// <param name="pVal">The p val.</param>
         /// <returns></returns>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_CreateModuleId(ref Int32 pVal);
 
         /// <summary>
@@ -39,6 +40,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         /// <param name="newVal">The new val.</param>
         /// <returns></returns>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_SetNameOfModule(Int32 lModuleId, string newVal);
 
         /// <summary>
@@ -47,6 +49,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         /// </summary>
         /// <returns></returns>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_IsTraceOn();
 
         /// <summary>

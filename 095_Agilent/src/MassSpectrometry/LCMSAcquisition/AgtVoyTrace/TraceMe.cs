@@ -21,10 +21,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_Entry@@YA_NJJPAG@Z", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode)]
         static extern bool CTrace_Entry(Int32 lModuleId, Int32 level, [MarshalAs(UnmanagedType.LPWStr)] String funcName);
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode)]
+        [return: MarshalAs(UnmanagedType.I1)]
         static extern bool CTrace_CreateModuleId(ref Int32 pVal);
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode)]
+        [return: MarshalAs(UnmanagedType.I1)]
         static extern bool CTrace_SetNameOfModule(Int32 lModuleId, [MarshalAs(UnmanagedType.LPWStr)] String newVal);
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode)]
+        [return: MarshalAs(UnmanagedType.I1)]
         static extern bool CTrace_IsTraceOn();
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_TracePrint@@YA_NJJPAG0@Z", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode)]
         static extern bool CTrace_TracePrint(Int32 lModuleId, Int32 level, [MarshalAs(UnmanagedType.LPWStr)] String funcName, [MarshalAs(UnmanagedType.LPWStr)]String strToTrace);

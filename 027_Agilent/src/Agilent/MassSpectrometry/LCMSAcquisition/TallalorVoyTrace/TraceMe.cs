@@ -31,6 +31,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace {
         /// <param name="lModuleId"></param>
         /// <returns></returns>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_CreateModuleId(ref int pVal);
 
         /// <summary>
@@ -40,6 +41,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace {
         /// <param name="lModuleId"></param>
         /// <returns></returns>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_SetNameOfModule(int lModuleId, string newVal);
 
         /// <summary>
@@ -47,6 +49,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace {
         /// </summary>
         /// <returns></returns>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_IsTraceOn();
 
         /// <summary>

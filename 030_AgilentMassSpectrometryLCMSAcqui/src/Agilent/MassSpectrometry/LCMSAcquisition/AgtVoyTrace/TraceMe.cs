@@ -29,15 +29,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace
             string funcName);
 
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z", PreserveSig = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_CreateModuleId(
             ref System.Int32 pVal);
 
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z", PreserveSig = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_SetNameOfModule(
             System.Int32 lModuleId,
             string newVal);
 
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ", PreserveSig = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_IsTraceOn();
 
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_TracePrint@@YA_NJJPAG0@Z", PreserveSig = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]

@@ -545,6 +545,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         /// Create a trace module Id.
         /// </summary>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_CreateModuleId@@YA_NPAJ@Z", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)] 
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_CreateModuleId(
           /* [out] */ ref int pVal);
 
@@ -552,6 +553,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         /// Set the name of a trace module.
         /// </summary>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_SetNameOfModule@@YA_NJPAG@Z", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)] 
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_SetNameOfModule(
           /* [in] */ int lModuleId,
           /* [in] */ string newVal);
@@ -561,6 +563,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace
         /// </summary>
         /// <returns>true if trace verbose level is not 0, false otherwise</returns>
         [DllImport("ctrace01.dll", EntryPoint = "?CTrace_IsTraceOn@@YA_NXZ", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)] 
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CTrace_IsTraceOn();
 
         /// <summary>
