@@ -52,8 +52,18 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
         public void JobThreadProc(object data)
         {
             Job job = (Job)data;
-            // The result of Execute goes to Finished on the pool thread.
-            job.Finished(job, job.Execute());      
+            // The result of Execute goes to Finished on the pool thread; an exception from Execute
+            // counts as an unsuccessful job, so Finished still runs.
+            bool bResult = false;
+            try
+            {
+                bResult = job.Execute();
+            }
+            catch (System.Exception)
+            {
+                bResult = false;
+            }
+            job.Finished(job, bResult);
         }
     }
 }
