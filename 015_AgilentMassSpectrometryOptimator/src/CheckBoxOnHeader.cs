@@ -280,6 +280,7 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
 
 
 						// add theElementClick event handler
+						checkBoxUIElement.ElementClick -= new UIElementEventHandler(this.CheckBoxUIElementClick);
 						checkBoxUIElement.ElementClick += new UIElementEventHandler(this.CheckBoxUIElementClick);
 
 						parent.ChildElements.Add(checkBoxUIElement);
