@@ -88,9 +88,12 @@ namespace Agilent.RapidControl.StatusDashboard
             if (e.Property == ExternalResourceDictionariesProperty)
             {
                 ResourceDictionary res = Resources;
-                // Every assignment appends another merged dictionary and earlier ones are not
-                // removed, so setting it twice keeps both.
-                res.MergedDictionaries.Add(ExternalResourceDictionaries);
+                // Each new value replaces the previous one among the merged dictionaries; a null
+                // value only removes the previous one.
+                if (e.OldValue is ResourceDictionary)
+                    res.MergedDictionaries.Remove((ResourceDictionary)e.OldValue);
+                if (ExternalResourceDictionaries != null)
+                    res.MergedDictionaries.Add(ExternalResourceDictionaries);
             }
         }
 
