@@ -247,11 +247,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DrabeNia
             try
             {
 
-                // Each group field must be non-null and implement ICloneable, otherwise the cast
-                // or the Clone call throws.
-                SampleContainerGroup containerGroup = new SampleContainerGroup(((ICloneable)m_containerGroupNumber).Clone() as IAgtVoyField,
-                                                                               ((ICloneable)m_containerGroupType).Clone() as IAgtVoyField,
-                                                                               ((ICloneable)m_containerGroupName).Clone() as IAgtVoyField);
+                // Each non-null group field must implement ICloneable, otherwise the cast or the
+                // Clone call throws; a null field stays null in the copy.
+                SampleContainerGroup containerGroup = new SampleContainerGroup(m_containerGroupNumber == null ? null : ((ICloneable)m_containerGroupNumber).Clone() as IAgtVoyField,
+                                                                               m_containerGroupType == null ? null : ((ICloneable)m_containerGroupType).Clone() as IAgtVoyField,
+                                                                               m_containerGroupName == null ? null : ((ICloneable)m_containerGroupName).Clone() as IAgtVoyField);
 
                 foreach (IAgtVoySampleContainer container in m_sampleContainers)
                 {
