@@ -28,21 +28,23 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 		/// </summary>
 		public override bool Save()
 		{
+			bool locked = false;
 			try
 			{
 				// Deletes run first so a row deleted and re-added with the same id is imported
 				// afresh rather than merged into the old row.
-				if (m_DataAccessObject.LockForSave())
+				locked = m_DataAccessObject.LockForSave();
+				if (locked)
 				{
 					// Get the changes
 					DeleteAdductTableRows();
 					UpdateAdductRows();
 					AddAdductTableRows();
-					// Accepting here clears the pending state so the copy matches what was pushed
-					// to the shared table.
-					m_DataTable.AcceptChanges();
 					// save it
 					m_DataAccessObject.Save();
+					// Accepting here, after the save, clears the pending state so the copy matches
+					// what was pushed to the shared table.
+					m_DataTable.AcceptChanges();
 					return true;
 				}
 				return false;
@@ -61,8 +63,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 			}
 			finally
 			{
-				// Runs even when the lock was not obtained.
-				m_DataAccessObject.ReleaseForSave();
+				// Releases the lock only when this call obtained it.
+				if (locked)
+					m_DataAccessObject.ReleaseForSave();
 			}
 		}
 		public override void ReInitialize(ITallalorFilterClause FilterClause)

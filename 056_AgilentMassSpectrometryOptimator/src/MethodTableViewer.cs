@@ -96,11 +96,13 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 		/// <returns></returns>
 		public override bool Save()
 		{
+			bool locked = false;
 			try
 			{
 				// Nothing is written back unless the shared data access object grants the save
 				// lock; false means the lock was refused.
-				if(m_DataAccessObject.LockForSave())
+				locked = m_DataAccessObject.LockForSave();
+				if(locked)
 				{
 					// Deletes run first, then updates, then additions, all keyed on
 					// ProjectMethodID in the shared "Method" table.
@@ -108,10 +110,10 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 					UpdateMethodRows();
 					AddMethodTableRows();
 
-					// Local changes are accepted only after they are copied into the shared table,
-					// because the three helpers read them through GetChanges.
-					m_DataTable.AcceptChanges();
+					// Local changes are accepted only after they are copied into the shared table
+					// and saved, because the three helpers read them through GetChanges.
 					m_DataAccessObject.Save();
+					m_DataTable.AcceptChanges();
 					return true;
 				}
 				else
@@ -131,8 +133,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 			}
 			finally
 			{
-				// The save lock is released on every path, including when it was never granted.
-				m_DataAccessObject.ReleaseForSave();
+				// The save lock is released only when this call was granted it.
+				if(locked)
+					m_DataAccessObject.ReleaseForSave();
 			}
 		}
 

@@ -24,11 +24,13 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 		/// <returns></returns>
 		public override bool Save()
 		{
+			bool locked = false;
 			try
 			{
 				// Nothing is written back unless the shared data access object grants the save
 				// lock; false means the lock was refused.
-				if(m_DataAccessObject.LockForSave())
+				locked = m_DataAccessObject.LockForSave();
+				if(locked)
 				{				
 
 					// Deletes run before updates and additions so that a re-added name does not
@@ -38,10 +40,11 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 					AddProjectTableRows();
 					
 					// Local changes are accepted only after the helpers have read them through
-					// GetChanges.
-					m_DataTable.AcceptChanges();
+					// GetChanges and the data access Save succeeded.
 					m_DataAccessObject.Save();
+					m_DataTable.AcceptChanges();
 					m_DataAccessObject.ReleaseForSave();
+					locked = false;
 					return true;
 				}
 				else
@@ -60,8 +63,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 			}
 			finally
 			{
-				// The save lock is released here on every path, on success as well.
-				m_DataAccessObject.ReleaseForSave();
+				// The save lock is released here if it is still held.
+				if(locked)
+					m_DataAccessObject.ReleaseForSave();
 			}
 		}
 
