@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Xml;
 using Agilent.MassSpectrometry.DataAnalysis;
@@ -81,10 +82,10 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                     if (_scanSteps == 0)
                     {
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/ms1LowMz");
-                        ndElement.InnerText = selectedPrecursor.ToString();
+                        ndElement.InnerText = selectedPrecursor.ToString(CultureInfo.InvariantCulture);
 
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/ms2LowMz");
-                        ndElement.InnerText = lowMass.ToString();
+                        ndElement.InnerText = lowMass.ToString(CultureInfo.InvariantCulture);
 
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/ms2HighMz");
 
@@ -93,11 +94,11 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                         // precursor is larger, plus the configured delta.
                         if (pCmpdInfo.CompInfo.mz > selectedPrecursor)
                         {
-                            ndElement.InnerText = (pCmpdInfo.CompInfo.mz + Optimizer.pConfig.PIScanHighMassDelta).ToString();
+                            ndElement.InnerText = (pCmpdInfo.CompInfo.mz + Optimizer.pConfig.PIScanHighMassDelta).ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
-                            ndElement.InnerText = (selectedPrecursor + Optimizer.pConfig.PIScanHighMassDelta).ToString();
+                            ndElement.InnerText = (selectedPrecursor + Optimizer.pConfig.PIScanHighMassDelta).ToString(CultureInfo.InvariantCulture);
                         }
 
                         // The scan time equals the width of the scanned fragment range. For
@@ -105,10 +106,10 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                         scanTime =  Math.Abs( Convert.ToSingle( ndElement.InnerText) - lowMass );
 
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/ms2Stepsize");
-                        ndElement.InnerText = Optimizer.pConfig.PIScanStepSize.ToString();
+                        ndElement.InnerText = Optimizer.pConfig.PIScanStepSize.ToString(CultureInfo.InvariantCulture);
 
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/fragmentor");
-                        ndElement.InnerText = selectedFragmentor.ToString();
+                        ndElement.InnerText = selectedFragmentor.ToString(CultureInfo.InvariantCulture);
 
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/cellAccVoltage");
                         if (ndElement != null)
@@ -123,7 +124,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                     }
 
                     ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/collisionEnergy");
-                    ndElement.InnerText = ceSteps[_scanSteps].ToString();
+                    ndElement.InnerText = ceSteps[_scanSteps].ToString(CultureInfo.InvariantCulture);
 
                     
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using Agilent.MassSpectrometry.DataAnalysis;
 using Agilent.MassSpectrometry;
@@ -72,20 +73,20 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                         float highmz = arrIons[_massSteps, Mass_Index] + Optimizer.pConfig.narrowProfileHighMassWindow;
 
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/ms1LowMz");
-                        ndElement.InnerText = selectedPrecursor.ToString();
+                        ndElement.InnerText = selectedPrecursor.ToString(CultureInfo.InvariantCulture);
 
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/ms2LowMz");
-                        ndElement.InnerText = lowmz.ToString();
+                        ndElement.InnerText = lowmz.ToString(CultureInfo.InvariantCulture);
 
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/ms2HighMz");
-                        ndElement.InnerText = highmz.ToString();
+                        ndElement.InnerText = highmz.ToString(CultureInfo.InvariantCulture);
 
                        
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/fragmentor");
-                        ndElement.InnerText = selectedFragmentor.ToString();
+                        ndElement.InnerText = selectedFragmentor.ToString(CultureInfo.InvariantCulture);
 
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/collisionEnergy");
-                        ndElement.InnerText = arrIons[_massSteps, CE_Index].ToString();
+                        ndElement.InnerText = arrIons[_massSteps, CE_Index].ToString(CultureInfo.InvariantCulture);
 
                         ndElement = ndScanSegment.SelectSingleNode("scanElements/scanElement/cellAccVoltage");
                         if (ndElement != null)
