@@ -557,11 +557,11 @@ public partial class MsMsIntQqQuantitation
 					int spikeTotal = spikecount;
 					// Spikes past maxspikes are not stored, so a restored pass can have fewer
 					// spikes than its spikecount.
-					for (peakIndex = 1; peakIndex <= spikeTotal; peakIndex++)
+					for (index = 1; index <= spikeTotal; index++)
 					{
-						if (peakIndex <= maxspikes)
+						if (index <= maxspikes)
 						{
-							PASSNSpikes[analysis_pass, peakIndex] = spikelist[peakIndex];
+							PASSNSpikes[analysis_pass, index] = spikelist[index];
 						}
 					}
 				}
@@ -616,8 +616,8 @@ public partial class MsMsIntQqQuantitation
 								// 200. For example, a ratio of 110 gives 0.5.
 								widthScale = (heightToNoise - 20.0) * 0.0055555556;
 							}
-							// peakIndex still holds the last peak from the spike loop or the
-							// evaluation loop here, not a peak chosen for this test.
+							// peakIndex still holds the last peak from the evaluation loop or the
+							// pass snapshot here, not a peak chosen for this test.
 							if (!(keptHalfWidth / avg_delta < 3.0 && peaklist[peakIndex].totalpts / 3.0 >= 1.5 * (keptHalfWidth / avg_delta) && sd > 1.0 && heightToNoise < 50.0))
 							{
 								if (keptHalfWidth / ((1.0 + widthScale) * avg_delta) < checked(filter_width - 1))
@@ -773,7 +773,7 @@ public partial class MsMsIntQqQuantitation
 					spikelist = new MsMsIntSpike[checked(spikecount + 1)];
 					for (index = 1; index <= spikecount; index++)
 					{
-						if (index <= spikecount)
+						if (index <= maxspikes)
 						{
 							spikelist[index] = PASSNSpikes[bestPass, index];
 						}

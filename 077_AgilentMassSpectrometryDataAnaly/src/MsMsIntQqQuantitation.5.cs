@@ -1150,10 +1150,9 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 										x[loopcounter + 1] = bl_region[max_region_ptr].segBegin + loopcounter;
 									}
 		
-									// The fit uses region_segcount, the number of new points, not
-									// the extended region's full count. Those two counts can
-									// differ.
-									LSF(ref x, ref y, ref region_segcount, ref bl_region[max_region_ptr].intercept, ref bl_region[max_region_ptr].slope, ref bl_region[max_region_ptr].rr, ref bl_region[max_region_ptr].fitstd);
+									// The fit uses the extended region's full count, not
+									// region_segcount, the number of new points.
+									LSF(ref x, ref y, ref bl_region[max_region_ptr].count, ref bl_region[max_region_ptr].intercept, ref bl_region[max_region_ptr].slope, ref bl_region[max_region_ptr].rr, ref bl_region[max_region_ptr].fitstd);
 
 									for (int loopcounter = bl_region[max_region_ptr].segBegin; loopcounter <= bl_region[max_region_ptr].segEnd; loopcounter = loopcounter + 1)
 									{
@@ -1209,7 +1208,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 											x[loopcounter + 1] = bl_region[max_region_ptr].segBegin + loopcounter;
 										}
 			
-										LSF(ref x, ref y, ref region_segcount, ref bl_region[max_region_ptr].intercept, ref bl_region[max_region_ptr].slope, ref bl_region[max_region_ptr].rr, ref bl_region[max_region_ptr].fitstd);
+										LSF(ref x, ref y, ref bl_region[max_region_ptr].count, ref bl_region[max_region_ptr].intercept, ref bl_region[max_region_ptr].slope, ref bl_region[max_region_ptr].rr, ref bl_region[max_region_ptr].fitstd);
 		
 										for (int loopcounter = bl_region[max_region_ptr].segBegin; loopcounter <= bl_region[max_region_ptr].segEnd; loopcounter = loopcounter + 1)
 										{
@@ -1307,7 +1306,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 										x[loopcounter + 1] = bl_region[max_region_ptr].segBegin + loopcounter;
 									}
 		
-									LSF(ref x, ref y, ref region_segcount, ref bl_region[max_region_ptr].intercept, ref bl_region[max_region_ptr].slope, ref bl_region[max_region_ptr].rr, ref bl_region[max_region_ptr].fitstd);
+									LSF(ref x, ref y, ref bl_region[max_region_ptr].count, ref bl_region[max_region_ptr].intercept, ref bl_region[max_region_ptr].slope, ref bl_region[max_region_ptr].rr, ref bl_region[max_region_ptr].fitstd);
 
 									for (int loopcounter = bl_region[max_region_ptr].segBegin; loopcounter <= bl_region[max_region_ptr].segEnd; loopcounter = loopcounter + 1)
 									{
@@ -1407,7 +1406,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 										x[loopcounter + 1] = bl_region[max_region_ptr].segBegin + loopcounter;
 									}
 		
-									LSF(ref x, ref y, ref region_segcount, ref bl_region[max_region_ptr].intercept, ref bl_region[max_region_ptr].slope, ref bl_region[max_region_ptr].rr, ref bl_region[max_region_ptr].fitstd);
+									LSF(ref x, ref y, ref bl_region[max_region_ptr].count, ref bl_region[max_region_ptr].intercept, ref bl_region[max_region_ptr].slope, ref bl_region[max_region_ptr].rr, ref bl_region[max_region_ptr].fitstd);
 
 									for (int loopcounter = bl_region[max_region_ptr].segBegin; loopcounter <= bl_region[max_region_ptr].segEnd; loopcounter = loopcounter + 1)
 									{
