@@ -31,6 +31,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
         /// raised when the device leaves RUN.
         /// </summary>
         private bool _IsRunInProgress = false;
+        private HashSet<int> _runsInProgress = new HashSet<int>();
         /// <summary>
         /// Keyed by device number. SetConfigSettings adds each key once and refuses duplicates.
         /// </summary>
@@ -130,6 +131,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
 
                     if (plugin.StatusBarInformation.DeviceStates.RunState == EDeviceRunStates.RUN)
                     {
+                        _runsInProgress.Add(deviceId);
                         _IsRunInProgress = true;
                         // While running, the total passed is the run time itself. Zero is replaced
                         // by 0.1 so the total is never zero: run time 0 gives total 0.1 with
@@ -141,9 +143,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
                     {
                         // Only the first non-RUN status after a run raises an event, with elapsed
                         // equal to total. Later idle statuses raise nothing.
-                        if (_IsRunInProgress)
+                        if (_runsInProgress.Remove(deviceId))
                         {
-                            _IsRunInProgress = false;
+                            _IsRunInProgress = _runsInProgress.Count > 0;
                             var runtimeChangedEventArgs = new RuntimeChangedEventArgs(RuntimeStateEnum.Progressive, TimeToCompleteModeEnum.UntilDeviceIsAboutToBeDone, runtime, runtime, plugin.DeviceId);
                             plugin.OnPluginRuntimeChangedEvent(runtimeChangedEventArgs);
                         }

@@ -16,9 +16,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ADCDevImg
 		#region Private Members
 
 		/// <summary>
-		/// Shared by every device this provider holds, so runs on two devices share one flag.
+		/// Whether any device this provider holds is running; each device's run is kept in _runsInProgress.
 		/// </summary>
 		bool _IsRunInProgress;
+		HashSet<int> _runsInProgress = new HashSet<int>();
 
 		const string StopTime = "StopTime";
 		const string RunTime = "RunTime";
@@ -121,6 +122,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ADCDevImg
 					if (currentADCPlugin.StatusBarInformation.DeviceStates.RunState == EDeviceRunStates.Running)   // Run() Running 
 					{
 						// Running
+						this._runsInProgress.Add(deviceId);
 						this._IsRunInProgress = true;
 
 						// Total is sent as 0.1 when elapsed is 0, e.g. at run start, so it is
@@ -129,9 +131,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ADCDevImg
 						currentADCPlugin.OnPluginRuntimeChangedEvent(eventargs);
 					}
 
-					else if (this._IsRunInProgress)   // Run() Stopping or Stopped
+					else if (this._runsInProgress.Remove(deviceId))   // Run() Stopping or Stopped
 					{
-						this._IsRunInProgress = false;   // Run() is either Stopping or Stopped
+						this._IsRunInProgress = this._runsInProgress.Count > 0;   // this device's Run() is either Stopping or Stopped
 
 						eventargs = new RuntimeChangedEventArgs(RuntimeStateEnum.NotReady, TimeToCompleteModeEnum.CountUpIndicatesProgress, elapsedRunTime, elapsedRunTime, currentADCPlugin.DeviceId);
 						currentADCPlugin.OnPluginRuntimeChangedEvent(eventargs);
