@@ -401,7 +401,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TallalorMassHunterAcquisition
 				}
 				else
 				{
-					this.Items.AddRange(m_mruList);
+					this.Items.AddRange(m_mruList.Select(s => s ?? string.Empty).ToArray());
 				}
 			}
 			catch (Exception ex)
