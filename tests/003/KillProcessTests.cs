@@ -37,6 +37,24 @@ namespace Tests.P003
         }
 
         [Fact]
+        public void EndsTheProcessWhenTheExtensionIsGivenInUpperCase()
+        {
+            string name = "zzkill" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var process = StartSleeper(TestUtil.TempDir(), name);
+            try
+            {
+                string text = TestUtil.RunMain("Kill_Process.Program, KillProcess", name + ".EXE");
+
+                Assert.True(process.WaitForExit(5000), text);
+                Assert.Contains("Killed: " + name + ".EXE", text);
+            }
+            finally
+            {
+                if (!process.HasExited) process.Kill();
+            }
+        }
+
+        [Fact]
         public void NoArgumentPrintsTheError()
         {
             Assert.Contains("IndexOutOfRangeException", TestUtil.RunMain("Kill_Process.Program, KillProcess"));

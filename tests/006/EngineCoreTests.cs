@@ -204,6 +204,16 @@ namespace Tests.P006
         }
 
         [Fact]
+        public void AnEmptyMetaDataSettingIsSkippedAndTheFollowingDevicesAreStillStored()
+        {
+            string setting = "<MethodMetaData><UseInjectorProgram>1</UseInjectorProgram></MethodMetaData>";
+            Assert.Equal(1, core.OnSetMethodMetaDataSetting(new[] { "MetaA_1", "MetaB_1", "MetaC_1" }, new[] { setting, "", setting }));
+            string[] meta;
+            core.OnGetMethodMetaDataSetting(new[] { "MetaA_1", "MetaB_1", "MetaC_1" }, out meta);
+            Assert.Equal(new[] { setting, string.Empty, setting }, meta);
+        }
+
+        [Fact]
         public void TheSamplersSettingsDownloadedAreUploadedBack()
         {
             string method, pretreatment;

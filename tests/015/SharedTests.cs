@@ -54,6 +54,24 @@ namespace Tests.P015
         }
 
         [Fact]
+        public void ATransitionWithoutVoltageOrTriggerTagsTakesNoneFromTheOneBefore()
+        {
+            string folder = Path.Combine(TestUtil.TempDir(), "T.m");
+            string common = "<ms1LowMz>300</ms1LowMz><ms2LowMz>150</ms2LowMz><fragmentor>120</fragmentor><collisionEnergy>10</collisionEnergy>";
+            TestUtil.Write(Path.Combine(folder, "192_1.xml"), "<QqqMethod><timeSegments><timeSegment><scanSegments><scanSegment><scanType>MRM</scanType><scanElements>"
+                + "<scanElement><compoundName>A</compoundName>" + common + "<cellAccVoltage>7</cellAccVoltage><triggerMRMInfo><triggerDelayTime>0.5</triggerDelayTime></triggerMRMInfo></scanElement>"
+                + "<scanElement><compoundName>B</compoundName>" + common + "</scanElement></scanElements></scanSegment></scanSegments></timeSegment></timeSegments></QqqMethod>");
+            string xml;
+            Assert.Equal(1, new MethodImporter().GetMRMTrasitionsFromMethods(new List<string> { folder }, out xml));
+            var read = new DataSet();
+            read.ReadXml(new StringReader(xml));
+            DataRow b = read.Tables["CompoundInfo"].Rows[1];
+            Assert.Equal("7", read.Tables["CompoundInfo"].Rows[0]["CellAcceleratorVoltage"]);
+            Assert.Equal(DBNull.Value, b["CellAcceleratorVoltage"]);
+            Assert.Equal(string.Empty, b["TriggerDelayTime"]);
+        }
+
+        [Fact]
         public void CalculatesTheMassOfAFormula()
         {
             Assert.Equal(180.06, SharedGlobals.CalculateMass(" C6H12O6 ", 2));

@@ -145,6 +145,26 @@ namespace Tests.P020
         }
 
         [Fact]
+        public void ComparesTheCurrentVersionWithVersionTenNotNine()
+        {
+            // a method saved ten times: the versions are ordered as numbers, so the row above Current is version 10
+            string many = MethodComparatorTests.Method(Path.Combine(methods, "Many.m"), null, "GasTemp", "350");
+            string trail = "";
+            for (int i = 1; i <= 10; i++)
+            {
+                MethodComparatorTests.Method(Path.Combine(many, "Versions", i.ToString()), null, "GasTemp", (200 + i).ToString());
+                trail += Entry(i.ToString(), "2024-03-01T10:00:00Z", "Save " + i);
+            }
+            File.WriteAllText(Path.Combine(many, "Versions", "AuditTrail.xml"), "<MethodAuditTrail>" + trail + Entry("Current", "2024-03-03T12:00:00Z", "Now") + "</MethodAuditTrail>");
+            Show("", v =>
+            {
+                Select(v, "Many.m");
+                ((ToolStripMenuItem)TestUtil.Get(v, "cmpWithPrevVerMenuItem")).PerformClick();
+                Assert.Contains("Changed Gas Temperature from 210 to 350", Compared(v));
+            });
+        }
+
+        [Fact]
         public void ComparesTheSelectedVersionWithAnotherOnePickedInTheGrid()
         {
             Show("", v =>

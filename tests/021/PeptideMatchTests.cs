@@ -111,6 +111,25 @@ namespace Tests.P021
         }
 
         [Fact]
+        public void AMissingOrExtraResidueMovesTheModificationsAfterIt()
+        {
+            SequenceInformation peptide = Sequence(E_SEQUENCE_TYPE.PEPTIDE, "PEPTIDE");
+            SyntheticInformationCollection intact, missing, extra;
+            matcher.GetIntactPeptideInfo(peptide, out intact);
+            // a phosphorylation on the threonine, the fourth residue of chain A
+            intact[0].Modifications.Add(new SequenceModification("Phosphorylation", "A4", false));
+
+            matcher.GetMissingAATargetList(peptide, intact[0], out missing);
+            // without the first proline the threonine is the third residue, and the average mass loses the proline's
+            Assert.Equal("A3", missing[0].Modifications.Single().ModificationPosition);
+            Assert.InRange(intact[0].TheoreticalAvgMass - missing[0].TheoreticalAvgMass, 97.0, 97.2);
+
+            matcher.GetExtraAATargetList(intact[0], out extra);
+            // with the first proline twice the threonine is the fifth residue
+            Assert.Equal("A5", extra[0].Modifications.Single().ModificationPosition);
+        }
+
+        [Fact]
         public void ADigestIsMatchedWithAndWithoutAPredictedModification()
         {
             SequenceInformation protein = Sequence(E_SEQUENCE_TYPE.PROTEIN, "MPEPTIDEKAAGRPLLK", "Trypsin");

@@ -135,6 +135,25 @@ namespace Tests.P037
             }
         }
 
+        [Fact]
+        public void EstimateFromSetpointsReadsTheSamplersInjectionProgram()
+        {
+            Setup();
+            // An autosampler (403) or well-plate sampler (413) injecting by a program of one standard injection (5 ul), its table
+            // rows counted from 1: 4 + 1 + 1 overhead, as with a plain injection.
+            foreach (int type in new[] { 403, 413 })
+            {
+                var sampler = new Setpoint("ObjType", type, "Setpoint.ndr[Overlap]", 0.0, "Setpoint.ndr[Stoptime]", 4.0, "Setpoint.ndr[Posttime]", 1.0,
+                    "setpoint.ndr[UseMasterTime]", 1, "setpoint.ndr[Injectmode]", 1, "setpoint.ndr[InjProgram].tabhdr[NumberOfRows]", 1,
+                    "setpoint.ndr[InjProgram].tabcell[1,FunctionCode]", 1, "setpoint.ndr[InjProgram].tabcell[1,Param1]", 5);
+                using (var estimator = new SampleRunTimeEstimator())
+                {
+                    bool noLimit;
+                    Assert.Equal(6.0, estimator.GetEstSampleRunTimeFromSetpoints(new object[] { sampler }, out noLimit), 6);
+                }
+            }
+        }
+
         static void Method(string path, double estimatedRunTime)
         {
             TestUtil.Write(Path.Combine(path, "info.xml"), "<?xml version=\"1.0\"?><Properties><Version>B.05.00</Version>" +

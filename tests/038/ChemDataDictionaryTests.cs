@@ -127,6 +127,18 @@ namespace Tests.P038
         }
 
         [Fact]
+        public void AModificationReadOnceIsReadAgainByItsNameAndAsChanged()
+        {
+            var dd = new ChemDataDictionary();
+            dd.AddModification(new Modification("Hydroxylation", "", "O", "P", 0, 0, E_ITEMTYPE.E_USER_DEFINE));
+            Assert.Equal("P", dd.GetModification("Hydroxylation").ModificationSpecificity);
+            Assert.Equal("P", dd.GetModification("Hydroxylation ").ModificationSpecificity);
+
+            dd.ModifyModification("Hydroxylation", new Modification("Hydroxylation", "", "O", "PK", 0, 0, E_ITEMTYPE.E_USER_DEFINE));
+            Assert.Equal("PK", dd.GetModification("Hydroxylation").ModificationSpecificity);
+        }
+
+        [Fact]
         public void ThePresetSchemaIsWrittenBesideTheDictionary()
         {
             new ChemDataDictionary().CreatePresetDataDictionary();

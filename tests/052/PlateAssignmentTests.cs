@@ -81,6 +81,17 @@ namespace Tests.P052
         }
 
         [Fact]
+        public void ACatalogueContainerGroupCopies()
+        {
+            Setup("<Config />");
+            var group = new SampleContainerInfoMgr().GetAllContainerGroups()[1];
+            var copy = (SampleContainerGroup)((ICloneable)group).Clone();
+            Assert.NotSame(group, copy);
+            Assert.Equal("PlateTray", copy.ContainerGroupNumber.Value);
+            Assert.Equal(group.SampleContainers.Select(c => c.ContainerName.Value), copy.SampleContainers.Select(c => c.ContainerName.Value));
+        }
+
+        [Fact]
         public void PlateDataAndContainersCopy()
         {
             var plate = new PlateData { Tray = 1, UnitID = "WellPlate96", NumRows = 8, IsWellPlate = true };

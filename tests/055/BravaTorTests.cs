@@ -179,5 +179,19 @@ namespace Tests.P055
             Assert.Single(Directory.GetDirectories(run, "Caffeine_Template_P1.m", SearchOption.AllDirectories));
             executor.Shutdown(out error);
         }
+
+        [Fact]
+        public void StartOptimizationRunsForAClientThatTakesNoEvents()
+        {
+            string home = OptimizerHomes.Create(), error;
+            var executor = new BravaTor();
+            Assert.True(((IBravaTor)executor).Initialize(false, out error), error);
+            string input = WriteStudy(home, OptimizerDatabase.Create(), Caffeine);
+            Assert.True(((IBravaTor)executor).StartOptimization(input, out error), error);
+            // Events are taken from here on only to wait for the run's end.
+            executor.NotifyChanged += msg => { lock (events) events.Add(msg); };
+            for (int i = 0; i < 300 && !events.Exists(e => e.Contains("StudyOperationEnded")); i++) System.Threading.Thread.Sleep(100);
+            ((IBravaTor)executor).Shutdown(out error);
+        }
     }
 }

@@ -97,6 +97,18 @@ namespace Tests.P056
         }
 
         [Fact]
+        public void SummaryEditsAreSavedBack()
+        {
+            string db = OptimizerDatabase.Create();
+            ITallalorDataSourceManager manager = new TallalorDataSourceManager();
+            Assert.True(manager.SetDatabasePath(db));
+            ITallalorDataViewerObject summary = manager.GetCompoundsSummaryResultsView(Filter("ProjectName", OperatorType.EQUAL, "'P1'"));
+            summary.GetDataView().Cast<DataRowView>().Single(r => r["ProductIon"].ToString() == "138")["CollisionEnergy"] = 24;
+            Assert.True(summary.Save());
+            Assert.Contains("<CollisionEnergy>24</CollisionEnergy>", File.ReadAllText(Path.Combine(db, "QQQOptMSMSResults.xml")));
+        }
+
+        [Fact]
         public void FilterClausesNestAndEscape()
         {
             ITallalorFilterClause filter = new TallalorFilterClause();

@@ -147,6 +147,30 @@ namespace Tests.P058
         }
 
         [Fact]
+        public void SettlingDelay_TakesAFractionalGain()
+        {
+            string home = NewHome();
+            File.WriteAllText(home + "instr/default/qqqdevicedriver.xml", "<QQQDeviceDriver><hwParamFile>hw.xml</hwParamFile></QQQDeviceDriver>");
+            Func<string, string> madly = gain => "<QQQHWParams><MADLY>" + string.Concat(new[] { "ms1", "ms2" }.Select(q => "<" + q + ">" +
+                "<upwards><offset>3500</offset><gain>" + gain + "</gain></upwards><downwards><offset>3500</offset><gain>" + gain + "</gain></downwards></" + q + ">")) +
+                "</MADLY></QQQHWParams>";
+            Type qqqMadly = Ui.GetType("Agilent.MassSpectrometry.QQQ.UI.QQQMADLY");
+            File.WriteAllText(home + "instr/default/hw.xml", madly("0.5"));
+            try
+            {
+                qqqMadly.GetMethod("Load").Invoke(null, null);
+                // ms1 goes 100 to 200, ms2 stays: 3500 + 0.5 * 100 microseconds.
+                Assert.Equal(3.55, (double)qqqMadly.GetMethod("Calculate").Invoke(null, new object[] { 100.0, 200.0, 50.0, 50.0 }), 6);
+            }
+            finally
+            {
+                // The coefficients are kept for the process: back to the defaults.
+                File.WriteAllText(home + "instr/default/hw.xml", madly("0"));
+                qqqMadly.GetMethod("Load").Invoke(null, null);
+            }
+        }
+
+        [Fact]
         public void SplitEqually_KeepsHeavyAndLightTogether_AndSavesEachMethod()
         {
             string home = NewHome();

@@ -65,6 +65,28 @@ namespace Tests.P060
         }
 
         [Fact]
+        public void ACompoundGivenByMassAloneBesideOneWithAFormulaIsValid()
+        {
+            OptimizerHomes.AddQQQ(OptimizerHomes.Create());
+            UserControl control;
+            IAgtStudyWizardPage page = Load(out control);
+            try
+            {
+                ((System.Xml.XmlDocument)TestUtil.Get(control, "m_pCompoundListInfo")).LoadXml("<CompoundList>" +
+                    "<Compound><CompoundName>Caffeine</CompoundName><Formula>C8H10N4O2</Formula><NominalMass>194.08</NominalMass></Compound>" +
+                    "<Compound><CompoundName>Theophylline</CompoundName><NominalMass>180.06</NominalMass></Compound></CompoundList>");
+                var args = new object[1];
+                Assert.True((bool)TestUtil.Call(control, "ValidateCompoundList", args));
+                Assert.Empty((System.Collections.Generic.List<string>)args[0]);
+            }
+            finally
+            {
+                page.Release();
+                control.Dispose();
+            }
+        }
+
+        [Fact]
         public void OutputWritesTheStudysOptimizationInputForTheChosenProjectAndMethod()
         {
             string error, db = OptimizerDatabase.Create(), home = OptimizerHomes.Create();

@@ -171,6 +171,16 @@ namespace Tests.P063
         }
 
         [Fact]
+        public void AFragmentorRangeWhoseLastStepFallsShortByLessThanHalfAVoltGetsNoExtraStep()
+        {
+            string home;
+            IOptRunData data = OptimizerHomes.Offline(out home).GetOptimatorRunDataObject();
+            // 80 to 160.3 in five intervals: steps of 16 V; the 0.3 V left over rounds to no further step.
+            data.SetFragmentorRange(80, 160.3f, 20, 0, 0, 0, true);
+            Assert.Equal(new[] { 80f, 96, 112, 128, 144, 160 }, (float[])TestUtil.Get(data, "arrFragmentorSteps"));
+        }
+
+        [Fact]
         public void ValidateScanSegmentsRefusesMoreSegmentsThanTheConfigurationAllows()
         {
             string home, error;

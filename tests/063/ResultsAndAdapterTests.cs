@@ -63,6 +63,33 @@ namespace Tests.P063
         }
 
         [Fact]
+        public void TheEnergiesChosenOnTheIonBreakdownProfileGoToTheResultsAndTheRampsKeepTheirIons()
+        {
+            string home;
+            IOptRunData data = OptimizerHomes.Offline(out home).GetOptimatorRunDataObject();
+            OptimizerResults results = ActiveResults(data);
+            string run = home + "out/run";
+            Directory.CreateDirectory(run + "/LogFiles");
+            Directory.CreateDirectory(run + "/OutputXmls");
+            results.OptimatorRunDataDirectory = run;
+            results.EnableFineCEOptimization = true;
+            float[,] ceSteps = { { 10, 20, 30 }, { 10, 20, 30 } };
+            results.SetParameter(null, null, new float[] { 10, 20, 30 }, ceSteps);
+            TestUtil.Call(results, "SetPhase2Results", new[] { 138.1f, 110.1f }, new[] { 20f, 20f }, new long[] { 450, 90 }, 2);
+            results.tempArrProductIons = new[] { 138.1f, 110.1f };
+            results.tempArrCERamp = new float[,] { { 138.1f, 100, 500, 300 }, { 110.1f, 50, 80, 400 } };
+            results.FindOptimumIons(2, ceSteps, run);
+
+            // As the profile run does: the graph's ions with the energy chosen on it become the results.
+            TestUtil.Call(results, "SetIBPResults", new[] { 138.1f, 110.1f }, new[] { 25f, 25f }, new long[] { 500, 400 });
+            Assert.Equal(new[] { 138.1f, 25, 500, 110.1f, 25, 400 }, ((float[,])TestUtil.Get(results, "arrFinalresults")).Cast<float>().ToArray());
+            string xml;
+            float[,] precursorRamps, productRamps;
+            data.GetResults("M1", "C1", out xml, out precursorRamps, out productRamps);
+            Assert.Equal(new[] { 0, 10, 20, 30, 138.1f, 100, 500, 300, 110.1f, 50, 80, 400 }, productRamps.Cast<float>().ToArray());
+        }
+
+        [Fact]
         public void GenerateReportRegistersTheAddInsAndHasTheSpreadsheetProgramPrintTheReport()
         {
             string home;

@@ -74,5 +74,41 @@ namespace Tests.P064
                 AppDomain.Unload(domain);
             }
         }
+
+        [Fact]
+        public void AfterARestartThatFailedTheMonitorStartsTheServerOnItsNextBeat()
+        {
+            string app = TestUtil.TempDir();
+            foreach (string file in new[] { "Agilent.DataStoreServer.exe", "Agilent.DataStore.dll", "DataStoreEngineWrapper.dll", "AgtVoyCoreCOMDefinitionsLib.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(app, file));
+            new StoreConfig(Path.Combine(app, "Agilent.DataStoreServer.exe.config"), providers: true);
+            string server = Path.Combine(app, "Agilent.DataStoreServer.exe");
+            AppDomain domain = AppDomain.CreateDomain("engine", null, new AppDomainSetup { ApplicationBase = app + "/" });
+            var engine = (EngineRunner)domain.CreateInstanceFromAndUnwrap(typeof(EngineRunner).Assembly.Location, typeof(EngineRunner).FullName);
+            int first = -1, second = -1;
+            try
+            {
+                engine.Initialize();
+                first = engine.Pid();
+                // The server dies while its program is away (being replaced): the restart fails.
+                File.Move(server, server + ".new");
+                using (Process p = Process.GetProcessById(first)) { p.Kill(); p.WaitForExit(); }
+                engine.Monitor();
+                Assert.Equal(-1, engine.Pid());
+
+                // The program is back: the next beat starts the server.
+                File.Move(server + ".new", server);
+                engine.Monitor();
+                second = engine.Pid();
+                Assert.True(second > 0 && second != first);
+            }
+            finally
+            {
+                engine.Shutdown();
+                foreach (int pid in new[] { first, second })
+                    try { using (Process p = Process.GetProcessById(pid)) p.Kill(); } catch (Exception) { }
+                AppDomain.Unload(domain);
+            }
+        }
     }
 }

@@ -40,6 +40,26 @@ namespace Tests.P066
             provider.SetDeviceStatus(2, image.Status("CTCPAL_1", ACQ_ResourceState.ACQ_RESOURCE_STATE_IDLE));
         }
 
+        // Two samplers of one provider: the idle one tells no run end, and the running one tells its own when its run ends.
+        [Fact]
+        public void EachSamplerTellsTheEndOfItsOwnRun()
+        {
+            var provider = new TELBEZOPlugInProvider();
+            var second = image.Plugin<TELBEZODashboardPlugin>(provider, "CTCPAL_1");
+            second.DeviceNumber = 2;
+            ((System.Collections.IDictionary)TestUtil.Get(provider, "_plugins"))[2] = second;
+            var first = image.Plugin<TELBEZODashboardPlugin>(provider, "CTCPAL_1");
+            var told = new List<string>();
+            first.PluginRuntimeChangedEvent += (s, e) => told.Add("1: " + e.RuntimeEventArgs.ElapsedTime);
+            second.PluginRuntimeChangedEvent += (s, e) => told.Add("2: " + e.RuntimeEventArgs.ElapsedTime);
+            provider.EndConfiguration();
+
+            provider.SetDeviceStatus(1, image.Status("CTCPAL_1", ACQ_ResourceState.ACQ_RESOURCE_STATE_RUNNING, "RunTime", "42"));
+            provider.SetDeviceStatus(2, image.Status("CTCPAL_1", ACQ_ResourceState.ACQ_RESOURCE_STATE_IDLE, "RunTime", "0"));
+            provider.SetDeviceStatus(1, image.Status("CTCPAL_1", ACQ_ResourceState.ACQ_RESOURCE_STATE_IDLE, "RunTime", "60"));
+            Assert.Equal(new[] { "1: 42", "1: 60" }, told);
+        }
+
         [Fact]
         public void ResetInjectorAsksTheRunStateAndViewPlateAssignmentShowsTheAnsweredPlates()
         {

@@ -41,6 +41,13 @@ namespace Tests.P072
         }
 
         public void SaveDataFileInfo(string dataFile) { Manager.SaveDataFileInfo(dataFile, "Start"); }
+
+        /// <summary>Where a TCC's column switching valve stands.</summary>
+        public void SetValvePosition(string device, string position)
+        {
+            Array names = new[] { "ColumnSwitchingValve_Position" }, values = new[] { position };
+            AcqEngine.SetDeviceResourceProperty(device, "status", ref names, ref values);
+        }
     }
 
     /// <summary>
@@ -132,6 +139,25 @@ namespace Tests.P072
                 var counts = XDocument.Parse(config.Client().GetData(DataStoreScope.Method, "ColumnSetupConfig")).Root.Elements("ColumnInfo")
                     .Select(c => (string)c.Element("ProductNumber") + "=" + (string)c.Element("NoOfInjections"));
                 Assert.Equal(new[] { "P-100=4", "P-200=1", "P-300=7" }, counts);
+            });
+        }
+
+        // With a second TCC (serial XX9) whose valve stands at position 1, a column of the first TCC listing position 1 is not counted.
+        [Fact]
+        public void AnInjectionIsCountedOnlyForThePositionOfTheColumnsOwnValve()
+        {
+            TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice><VoyModuleList>" +
+                "<VoyModule><DevID>TCC_1</DevID><DevName>TCC</DevName><DisplayName>Column Comp.</DisplayName><SerialNumber>DE1</SerialNumber></VoyModule>" +
+                "<VoyModule><DevID>TCC_2</DevID><DevName>TCC</DevName><DisplayName>Column Comp. 2</DisplayName><SerialNumber>XX9</SerialNumber></VoyModule>" +
+                "<VoyModule><DevID>ALS_1</DevID><DevName>ALS</DevName><DisplayName>Sampler</DisplayName><SerialNumber>DE2</SerialNumber></VoyModule>" +
+                "</VoyModuleList></instrDevice></InstrConfig>");
+            WithStore((config, engine) =>
+            {
+                engine.SetValvePosition("TCC_2", "Position1");
+                engine.CountInjection();
+                var counts = XDocument.Parse(config.Client().GetData(DataStoreScope.Method, "ColumnSetupConfig")).Root.Elements("ColumnInfo")
+                    .Select(c => (string)c.Element("ProductNumber") + "=" + (string)c.Element("NoOfInjections"));
+                Assert.Equal(new[] { "P-100=4", "P-200=1", "P-300=8" }, counts);
             });
         }
 

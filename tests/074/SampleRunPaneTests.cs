@@ -158,6 +158,26 @@ namespace Tests.P074
             Assert.Equal("", Field<TextBox>(pane, "txtSampleDataPath").Text);
         }
 
+        // A custom column's parameter is found under the key the grid and the hidden columns give it (its name in the sample info),
+        // both when just added and when loaded by the next session, so its value is checked against its own custom column.
+        [Fact]
+        public void ACustomColumnIsFoundByItsKeyAddedAndLoaded()
+        {
+            Instrument(false);
+            TestUtil.WriteBoth(home + @"configuration\wklst_column\a.xml", "<WklstColumns><WklstColumn><Name>Lot</Name></WklstColumn><WklstColumn><Name>Batch</Name></WklstColumn></WklstColumns>");
+            var manager = new SampleInfoManager(new PelriBex());
+            manager.Initialize();
+            manager.AddOrUpdateSampleInfoField("Batch", "7", "CUSTOM", "8", false);
+            string key = System.Xml.Linq.XElement.Parse(manager.SampleInfoXml).Elements("Field").Select(f => (string)f.Element("Name")).Single(n => n.StartsWith("Batch") && n != "Batch");
+            Assert.Equal("Batch", manager.GetCustomColumnName(key));
+            manager.SaveSampleInfo();
+
+            var again = new SampleInfoManager(new PelriBex());
+            again.Initialize();
+            Assert.Contains(key, again.GetHiddenColumns());
+            Assert.Equal("Batch", again.GetCustomColumnName(key));
+        }
+
         [Fact]
         public void NoInjectionNeedsTheSamplersLicence()
         {

@@ -145,6 +145,18 @@ namespace Tests.P076
             }
         }
 
+        [Fact]
+        public void ASettingsFileCutShortIsWrittenAgainAtTheStart()
+        {
+            string file = null;
+            using (var host = new H("", false, h => TestUtil.Write(file = h.Customer + "/appstore/_default/Console/AppSettings.xml",
+                "<ApplicationSettings><Version>1.0</Version><Setting Key=\"LockPanes\"><Value>Tr")))
+            {
+                host.WaitFor(Shown);
+                Assert.Equal("1.0", (string)System.Xml.Linq.XElement.Load(file).Element("Version"));
+            }
+        }
+
         static void SetReport() { TestPane.ReportXml = (string)H.Arg; }
         static void AskReport() { H.OnUi(f => f.BeginInvoke(new Action(() => Menu(f, "RTPReport"))) != null); }
         static void ChoosePdf()

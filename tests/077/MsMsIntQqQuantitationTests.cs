@@ -80,6 +80,30 @@ namespace Tests.P077
         }
 
         [Fact]
+        public void MsMsBaseKeepsANarrowPeakAmongRegularSpikes()
+        {
+            // A sharp peak (sigma 1 s) at 250 s, and a one-point spike of +3000 every 10 s away from it.
+            var noise = new Random(1);
+            var data = new double[501, 2];
+            data[0, 0] = 500;
+            for (int i = 1; i <= 500; i++)
+            {
+                data[i, 0] = i;
+                data[i, 1] = 100 + (noise.NextDouble() - 0.5) * 10 + 50000 * Math.Exp(-0.5 * Math.Pow(i - 250, 2));
+                if (i % 10 == 3 && Math.Abs(i - 250) > 20)
+                    data[i, 1] += 3000;
+            }
+            MsMsIntPeak[] peaks = null; MsMsIntSpike[] spikes = null;
+            var summary = new MsMsIntSummary(); string name = "trace"; var error = SordidError.None;
+
+            new MsMsIntQqQuantitation().MsMsBase(ref data, ref peaks, ref summary, ref name, ref spikes, ref error);
+
+            Assert.Equal(SordidError.None, error);
+            Assert.Equal(1, summary.kept);
+            Assert.InRange(peaks[0].retentiontime, 249.5, 250.5);
+        }
+
+        [Fact]
         public void GcMsIntegratorsAndThePlaylandHarness()
         {
             var q = new MsMsIntQqQuantitation();
@@ -125,6 +149,11 @@ namespace Tests.P077
             limitsB = new double[] { 0, 1.5, 0.5 };
             new MsMsIntQqQuantitation().MsMsOneStop(ref a, ref b, ref limitsA, ref limitsB, ref summary, ref nameA, ref nameB, ref learned);
             Assert.Equal(new[] { "msmsOneStop FAILS", "wrongness = 32" }, summary.messages);
+
+            // A window without its upper limit is input check 8.
+            limitsB = new double[] { 0, 0.5 };
+            new MsMsIntQqQuantitation().MsMsOneStop(ref a, ref b, ref limitsA, ref limitsB, ref summary, ref nameA, ref nameB, ref learned);
+            Assert.Equal(new[] { "msmsOneStop FAILS", "wrongness = 8" }, summary.messages);
         }
 
         [Fact]

@@ -98,12 +98,14 @@ namespace Tests.P084
         }
 
         [Fact]
-        public void AFolderWithoutRunInformationOrMissingGetsTheErrorInItsResult()
+        public void AFolderWithoutRunInformationOrMissingGetsTheErrorInItsResultAndNoFolderEndsQuietly()
         {
             Directory.CreateDirectory(folder);
             Assert.Equal("Error: Script execution failed.", Run(null, null));
             Directory.Delete(folder, true);
             Assert.Equal("Error: Script process folder path does not exist.", Run(null, null));
+            // Without a folder argument there is nowhere to write the result: the runner ends quietly.
+            TestUtil.RunMain(Main);
         }
     }
 }

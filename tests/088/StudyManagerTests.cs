@@ -166,10 +166,16 @@ namespace Tests.P088
             grid.Rows[2].Selected = true;
             Field<ToolStripMenuItem>("mnuMoveUp").PerformClick();
             Assert.Equal(new[] { "S1", "S3", "S2" }, Names("pendingStudyUltraGrid"));
+            // Two studies moved down together both go one place down.
+            grid.Selected.Rows.Clear();
+            grid.Rows[0].Selected = true;
+            grid.Rows[1].Selected = true;
+            Field<ToolStripMenuItem>("mnuMoveDown").PerformClick();
+            Assert.Equal(new[] { "S2", "S1", "S3" }, Names("pendingStudyUltraGrid"));
             grid.Selected.Rows.Clear();
             grid.Rows[0].Selected = true;
             Field<ToolStripMenuItem>("mnuDeletePendingStudy").PerformClick();
-            Assert.Equal(new[] { "S3", "S2" }, Names("pendingStudyUltraGrid"));
+            Assert.Equal(new[] { "S1", "S3" }, Names("pendingStudyUltraGrid"));
             Assert.Single(shown);
         }
 
