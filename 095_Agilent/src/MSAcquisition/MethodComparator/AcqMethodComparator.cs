@@ -33,8 +33,8 @@ namespace Agilent.MSAcquisition.MethodComparator
         private List<string> m_onlyInOldDevList = new List<string>();
         private List<string> m_onlyInNewDevList = new List<string>();
         /// <summary>
-        /// Collects every parameter difference of one comparison. Its count decides the SCIC
-        /// result.
+        /// Collects every parameter difference of one comparison. Its count, with the device
+        /// lists, decides the SCIC result.
         /// </summary>
         private ModEntryCollection m_ModEntries = new ModEntryCollection();
         /// <summary>
@@ -810,13 +810,15 @@ namespace Agilent.MSAcquisition.MethodComparator
                 diffXml = null;
 
                 // Exports go to the Temp folder under the customer home. Two methods with the same
-                // folder name share temporary paths.
+                // folder name get a distinct temporary name for the new method.
                 string directory_path = Path.Combine(m_CustomerHome, "Temp");
 
                 string oldMethodName = GetMethodName(oldMethodPath);
                 string oldTempFolderPath = Path.Combine(directory_path, oldMethodName);
                 string oldXmlFilePath = Path.Combine(directory_path, oldMethodName + ".xml");
                 string newMethodName = GetMethodName(newMethodPath);
+                if (string.Equals(newMethodName, oldMethodName, StringComparison.OrdinalIgnoreCase))
+                    newMethodName += "_New";
                 string newTempFolderPath = Path.Combine(directory_path, newMethodName);
                 string newXmlFilePath = Path.Combine(directory_path, newMethodName + ".xml");
 
@@ -835,8 +837,8 @@ namespace Agilent.MSAcquisition.MethodComparator
                 m_IfcMethExport.ExportAcqMethodEx(oldtypeIDs, oldMethodPath, oldTempFolderPath + ".xml", true);
                 m_IfcMethExport.ExportAcqMethodEx(newTypeIDs, newMethodPath, newTempFolderPath + ".xml", true);
 
-                // This fills the instance-level device lists and entries, so one instance handles
-                // one comparison.
+                // This fills the instance-level device lists and entries, which are reset for
+                // each comparison.
                 bool retVal = CompareXmlFiles(oldXmlFilePath, newXmlFilePath, out diffXml);
 
                 if (File.Exists(oldTempFolderPath))
@@ -895,7 +897,7 @@ namespace Agilent.MSAcquisition.MethodComparator
                 if (File.Exists(newXmlFilePath))
                     File.Delete(newXmlFilePath);
 
-                diffXml = makeRCMethodXML(oldRCDevIDs, oldMethodName, newMethodName,
+                diffXml = makeRCMethodXML(oldRCDevIDs.Union(newRCDevIDs).ToArray(), oldMethodName, newMethodName,
                                           oldMethodPath, newMethodPath, oldTempFolderPath);
 
 
@@ -988,13 +990,19 @@ namespace Agilent.MSAcquisition.MethodComparator
                 //Parse the config xml file and get the root node
                 m_configDocument.Load(configFilePath);
 
+                m_deviceNameMap.Clear();
+                m_commonDevList.Clear();
+                m_onlyInOldDevList.Clear();
+                m_onlyInNewDevList.Clear();
+                m_ModEntries = new ModEntryCollection();
+
                 //read the device name map contents
                 XmlNode deviceNameMapNode = m_configDocument.SelectSingleNode("//MethodXmlInfo/DeviceNameMap");
                 foreach (XmlNode node in deviceNameMapNode.ChildNodes)
                 {
                     // Dictionary.Add throws on a duplicate key. Every DeviceNameMap child
-                    // therefore needs distinct text. This map and the device lists are fields that
-                    // are never cleared, so each comparison needs a fresh instance.
+                    // therefore needs distinct text. This map and the device lists are cleared at
+                    // the start of each comparison.
                     m_deviceNameMap.Add(node.InnerText, node.LocalName);
                 }
 
@@ -1090,9 +1098,8 @@ namespace Agilent.MSAcquisition.MethodComparator
 
                 diffXml = modifyDocument.InnerXml;
 
-                // Only parameter differences make this true. Devices present in just one method
-                // still appear in the DeviceList, but do not by themselves give true.
-                return (m_ModEntries.GetCount() > 0) ? true : false;
+                // Parameter differences, or devices present in just one method, make this true.
+                return (m_ModEntries.GetCount() > 0 || m_onlyInOldDevList.Count > 0 || m_onlyInNewDevList.Count > 0) ? true : false;
             }
             catch (Exception ex)
             {
@@ -1878,7 +1885,7 @@ namespace Agilent.MSAcquisition.MethodComparator
                                                     return Operations.Changed;
                                             }
 
-                                            return Operations.UnChanged;
+                                            continue;
                                         }
                                     }
                                     else
@@ -1897,7 +1904,7 @@ namespace Agilent.MSAcquisition.MethodComparator
                                         else if ((oldTmpNode != null) && (newTmpNode == null))
                                             return Operations.Deleted;
                                         else if (oldTmpNode == null)
-                                            return Operations.UnChanged;
+                                            continue;
                                         else
                                         {
                                             // Single-valued fields are compared case-sensitively,
