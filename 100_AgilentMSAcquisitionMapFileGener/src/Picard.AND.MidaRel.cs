@@ -381,7 +381,7 @@ namespace Agilent.MSAcquisition.MapFileGenerator
             try
             {
                 // The culture name, for example "en-US", is used as the help subfolder name.
-                localeDir = CultureInfo.CurrentCulture.Name;              
+                localeDir = CultureInfo.InstalledUICulture.Name;              
                 TraceMe.TracePrint(5, "GetLocaleDirectoryName", "Locale: " + localeDir);
             }
             catch (Exception exc)
