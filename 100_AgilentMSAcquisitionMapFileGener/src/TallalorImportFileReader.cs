@@ -242,12 +242,14 @@ namespace Agilent.MSAcquisition.MapFileGenerator
         {
             TraceMe.Entry(3, "TallalorImportFileReader::GetExcelSheetNamesUsingExcel()");
 
+            Microsoft.Office.Interop.Excel.ApplicationClass excelManager = null;
+            Microsoft.Office.Interop.Excel.Workbook workbook = null;
             try
             {
-                Microsoft.Office.Interop.Excel.ApplicationClass excelManager = new Microsoft.Office.Interop.Excel.ApplicationClass();
+                excelManager = new Microsoft.Office.Interop.Excel.ApplicationClass();
                 List<string> worksheetsList = new List<string>();
 
-                Microsoft.Office.Interop.Excel.Workbook workbook = excelManager.Workbooks.Open(excelFile, Type.Missing, Type.Missing,
+                workbook = excelManager.Workbooks.Open(excelFile, Type.Missing, Type.Missing,
                                             Type.Missing, Type.Missing, Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, Type.Missing,
                                             Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
@@ -257,11 +259,15 @@ namespace Agilent.MSAcquisition.MapFileGenerator
                 {
                     if (WorksheetHasData(worksheet))
                         worksheetsList.Add(worksheet.Name);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(worksheet)) System.Runtime.InteropServices.Marshal.ReleaseComObject(worksheet);
                 }
+                if (System.Runtime.InteropServices.Marshal.IsComObject(sheets)) System.Runtime.InteropServices.Marshal.ReleaseComObject(sheets);
 
                 // The workbook is closed without saving, then the Excel instance is quit and
-                // released. These steps run only when no exception occurs.
+                // released. If an exception occurs first, the finally block does this instead.
                 workbook.Close(false, excelFile, Type.Missing);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(workbook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(workbook);
+                workbook = null;
                 excelManager.UserControl = false;
                 excelManager.Workbooks.Close();
                 excelManager.Quit();
@@ -282,7 +288,37 @@ namespace Agilent.MSAcquisition.MapFileGenerator
             }
             finally
             {
+                if (excelManager != null)
+                    CloseExcel(excelManager, workbook);
                 TraceMe.Exit(3, "TallalorImportFileReader::GetExcelSheetNamesUsingExcel()");
+            }
+        }
+
+        /// <summary>
+        /// Closes the workbook without saving, quits Excel and releases both objects.
+        /// </summary>
+        private static void CloseExcel(Microsoft.Office.Interop.Excel.ApplicationClass excelManager, Microsoft.Office.Interop.Excel.Workbook workbook)
+        {
+            try
+            {
+                if (workbook != null)
+                {
+                    workbook.Close(false, Type.Missing, Type.Missing);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(workbook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(workbook);
+                }
+            }
+            catch (Exception e)
+            {
+                TraceMe.TracePrint(5, "CloseExcel", e.Message);
+            }
+            try
+            {
+                excelManager.Quit();
+                if (System.Runtime.InteropServices.Marshal.IsComObject(excelManager)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelManager);
+            }
+            catch (Exception e)
+            {
+                TraceMe.TracePrint(5, "CloseExcel", e.Message);
             }
         }
 
@@ -350,12 +386,14 @@ namespace Agilent.MSAcquisition.MapFileGenerator
         {
             TraceMe.Entry(3, "TallalorImportFileReader::GetColumnsHeaderFromExcel()");
 
+            Microsoft.Office.Interop.Excel.ApplicationClass excelManager = null;
+            Microsoft.Office.Interop.Excel.Workbook workbook = null;
             try
             {
-                Microsoft.Office.Interop.Excel.ApplicationClass excelManager = new Microsoft.Office.Interop.Excel.ApplicationClass();
+                excelManager = new Microsoft.Office.Interop.Excel.ApplicationClass();
                 List<string> worksheetsList = new List<string>();
 
-                Microsoft.Office.Interop.Excel.Workbook workbook = excelManager.Workbooks.Open(excelFile, Type.Missing, Type.Missing,
+                workbook = excelManager.Workbooks.Open(excelFile, Type.Missing, Type.Missing,
                                             Type.Missing, Type.Missing, Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, Type.Missing,
                                             Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
@@ -406,6 +444,8 @@ namespace Agilent.MSAcquisition.MapFileGenerator
             }
             finally
             {
+                if (excelManager != null)
+                    CloseExcel(excelManager, workbook);
                 TraceMe.Exit(3, "TallalorImportFileReader::GetColumnsHeaderFromExcel()");
             }
         }
@@ -512,7 +552,7 @@ namespace Agilent.MSAcquisition.MapFileGenerator
 
                                         // Marker lines are consumed here and never become headers.
                                         // They set prevLine only where SetFlags assigns it, and
-                                        // only "[Sample Table]" does.
+                                        // only "[Sample Table]" and "[Batch Start]" do.
                                         if (continueWhile)
                                             continue;
 
@@ -582,7 +622,7 @@ namespace Agilent.MSAcquisition.MapFileGenerator
             {
                 switch (strFirstToken)
                 {
-                    // "[Sample Table]" is the only marker written to prevLine. This lets the
+                    // "[Sample Table]" and "[Batch Start]" are the markers written to prevLine. This lets the
                     // caller's blank-or-marker check pass for the line that follows it.
                     case @"[Sample Table]":
                         bConfigurationMapEnded = true;
@@ -600,6 +640,7 @@ namespace Agilent.MSAcquisition.MapFileGenerator
 
                     case @"[Batch Start]":
                         bConfigurationMapEnded = true;
+                        prevLine = strFirstToken;
                         continueWhile = true;
                         break;
 
