@@ -355,10 +355,9 @@ namespace Agilent.Communication
                 {
                     foreach (var mapping in GetCachedProviderMapping())
                     {
-                        // This asks the provider for its services again instead of using the
-                        // cached lists. Services not present in the cache can be started, and null
-                        // entries returned here are not filtered out.
-                        var wcfServices = mapping.Key.GetWCFServices();
+                        // This uses the cached list, which holds only non-null services, so
+                        // only services that StopServices also sees are started.
+                        var wcfServices = mapping.Value;
                         foreach (WCFServiceBase wcfService in wcfServices)
                         {
                             if (wcfService.State == ServiceState.Created)
@@ -566,15 +565,16 @@ namespace Agilent.Communication
                 {
                     Trc.Line("Exception: {0}", ex.Message);
                     // A provider failure while building the cache is rethrown as
-                    // WCFServiceManagerException. _storeHandlers has already been assigned at this
-                    // point, so a later call returns the partly filled dictionary instead of
-                    // rebuilding it.
+                    // WCFServiceManagerException. The partly filled dictionary is dropped, so a
+                    // later call builds it again.
+                    _storeHandlers = null;
                     ThrowHelper.ThrowException<WCFServiceManagerException>(ex, ex.Message);
                     throw;
                 }
                 catch (Exception ex)
                 {
                     Trc.Line("Exception: {0}", ex.Message);
+                    _storeHandlers = null;
                     throw;
                 }
             }
