@@ -367,10 +367,10 @@ namespace Agilent.Config
 
                 DSPathResolvers pathResolvers = null;
 
-                // Each match holds positions in the original string, but Replace works on outPath,
-                // which changes after the first replacement; with several placeholders a later
-                // match's offsets point into the rewritten text.
-                for (; match != null && match.Success; match = match.NextMatch())
+                // Each match holds positions in the current outPath; after a replacement the search
+                // resumes in the rewritten text just after the inserted value, so resolved text is
+                // not scanned again.
+                for (; match != null && match.Success; )
                 {
                     // Configuration is read only once a placeholder is found, so a path without
                     // placeholders is returned unchanged even if no section exists.
@@ -405,7 +405,9 @@ namespace Agilent.Config
                         ThrowHelper.ThrowException<PathResolutionExeption>(resConfig.PathResolver_PathKeyNotDefined, resolverNode.PathResolverName, pathKeyName);
                     }
 
+                    string tail = outPath.Substring(match.Index + match.Length).Trim(new char[] { '\\', '/', ' ' });
                     outPath = ResolvePathCore(row, outPath, match);
+                    match = paramRegex.Match(outPath, outPath.Length - tail.Length);
                 }
 
                 return outPath;
