@@ -213,9 +213,9 @@ namespace Agilent.DataStore {
         }
 
         public override int GetHashCode() {
-            // The hash comes from the case-sensitive Id, so two items that Equals treats as equal
-            // because only their Id case differs can still hash differently.
-            var result = (_id ?? string.Empty).GetHashCode();
+            // The hash comes from the Id with case ignored, as in Equals, so two items that Equals
+            // treats as equal because only their Id case differs hash alike.
+            var result = StringComparer.OrdinalIgnoreCase.GetHashCode(_id ?? string.Empty);
             return (result);
         }
 
