@@ -456,8 +456,8 @@ namespace Agilent.DataStore
                     }
 
                     var comparer = GetStringComparer();
-                    // The field is assigned before it is filled, so if the loop throws, later
-                    // access gets a partly built cache and does not rebuild it.
+                    // The field is assigned before it is filled; if the loop throws, the catch
+                    // below clears it so the next access rebuilds the cache.
                     _dataItemCache = new Dictionary<string, DataItem>(comparer);
                     foreach (var item in items)
                     {
@@ -489,6 +489,7 @@ namespace Agilent.DataStore
                 catch (Exception ex)
                 {
                     TraceMe.TracePrint(TraceLevel.Err, "DataStoreBase.DataItemCache", "Exception: " + ex.Message);
+                    _dataItemCache = null;
                     throw;
                 }
                 finally
