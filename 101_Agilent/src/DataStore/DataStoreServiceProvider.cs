@@ -177,19 +177,20 @@ namespace Agilent.DataStore
           return _storeServices.AsReadOnly();
         }
 
-        // If a store fails partway through the loop, _storeServices stays non-null and only partly
-        // filled. Later calls then return that partial list and do not retry.
-        _storeServices = new List<WCFServiceBase>(2);
+        // The list is filled in a local first and kept only when every store was created, so a
+        // failure partway through the loop leaves nothing cached and a later call tries again.
+        List<WCFServiceBase> services = new List<WCFServiceBase>(2);
 
         DSStoreProviders.DataStoreProviderInfoRow row = GetStoreProvidersRow(GetStoreProvidersDataSet());
         foreach (DSStoreProviders.DataStoreInfoRow storeRow in row.GetDataStoreInfoRows())
         {
-          _storeServices.Add(CreateStoreService(storeRow));
+          services.Add(CreateStoreService(storeRow));
         }
 
         // The list starts with room for two stores. TrimExcess shrinks it to the actual count,
         // which can be zero when the provider lists no stores.
-        _storeServices.TrimExcess();
+        services.TrimExcess();
+        _storeServices = services;
         return _storeServices.AsReadOnly();
       }
       catch (StoreProviderException e)
