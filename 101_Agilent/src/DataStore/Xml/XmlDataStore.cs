@@ -94,10 +94,11 @@ namespace Agilent.DataStore.Xml
                     {
                         // If there is a constraint exception, it means the we have two conflecting data item with same ID.
                         // To fix this, let us disable the enforcement of constraints and read in the data. 
+                        xmlDS.Clear();
                         xmlDS.EnforceConstraints = false;
-                        // The second read goes into a DataSet that may already hold rows from the
-                        // failed first attempt, and with constraints off duplicate ids are all
-                        // kept and all yielded below.
+                        // Rows left by the failed first attempt are cleared before the second
+                        // read; with constraints off, ids repeated in the file are all kept and
+                        // all yielded below.
                         xmlDS.ReadXml(filePath, XmlReadMode.InferSchema);                
                     }
                     foreach (DSXml.DataItemRow dataItemRow in xmlDS.DataItem)
