@@ -250,7 +250,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Actual
                 _resourceIdRW.LoadResourceIDConfigXml();
 
                 // Need to do filter with instrument configuration. only configured modules be added.
-                FensaVan.IVoyModule[] modules = null;
+                FensaVan.IVoyModule[] modules = new FensaVan.IVoyModule[0];
                 string filepath = FensaVan.ConfigHelper.GetDefaultInstrConfigXml();
                 if (System.IO.File.Exists(filepath))
                 {
