@@ -350,12 +350,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelriTra
                                                            .Where(d => string.Equals(d.row.ActualId, d.param.ActualId, StringComparison.Ordinal) && string.Equals(d.row.DeviceId, d.param.DeviceId, StringComparison.Ordinal))
                                                            .Select(d => d.row)
                                                            .ToArray();
-                        // Every saved row that is not in the kept set causes removal of all rows
-                        // that share its ActualId, whatever their device. For example, if actual 7
-                        // is gone for device A, the rows for 7 on other devices are removed too.
+                        // Every saved row that is not in the kept set causes removal of the rows
+                        // that share its ActualId and DeviceId. Rows for the same actual on other
+                        // devices stay.
                         foreach (var roww in _dtActuals.Actuals.Select(m => m).Except(removeRows).ToArray())
                         {
-                            foreach (var obsoleteRow in _dtActuals.Actuals.OfType<DSActuals.ActualsRow>().Where(r => string.Equals(r.ActualId, roww.ActualId, StringComparison.Ordinal)).ToArray())
+                            foreach (var obsoleteRow in _dtActuals.Actuals.OfType<DSActuals.ActualsRow>().Where(r => string.Equals(r.ActualId, roww.ActualId, StringComparison.Ordinal) && string.Equals(r.DeviceId, roww.DeviceId, StringComparison.Ordinal)).ToArray())
                             {
                                 _dtActuals.Actuals.Rows.Remove(obsoleteRow);
                             }
@@ -408,9 +408,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelriTra
 
                         _dtActuals = new DSActuals();
 
-                        // Because of this rethrow, no timer is created for this pane when the file
-                        // fails to load.
-                        throw;
+                        // The grid is bound to the new empty table and loading continues, so the
+                        // timer below is still created when the file fails to load.
+                        selectedView = new DataView(_dtActuals.Actuals, "", "Sort", DataViewRowState.CurrentRows);
+                        gridActuals.DataSource = selectedView;
+                        gridActuals.DataBind();
                     }
 
                     // preload the initial poll to show the current state of the instrument
@@ -763,9 +765,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelriTra
 
                         if (gridActuals.IsHandleCreated && gridActuals.Visible)
                         {
-                            // UpdateActuals touches grid cells from this timer thread without
-                            // Invoke.
-                            UpdateActuals(_dtActuals.Actuals);
+                            // UpdateActuals touches grid cells, so it runs on the grid's thread
+                            // through Invoke.
+                            gridActuals.Invoke(new Action<DSActuals.ActualsDataTable>(UpdateActuals), _dtActuals.Actuals);
                         }
                     }
                     finally
