@@ -182,8 +182,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySubmitter
                 if (keyData == Keys.F1)
                 {
                     string strHelpID = StudySubmitterHelpIDs.STUDY_CREATOR_SELECTOR.ToString();
-                    // The path is built from the home folder, then "help", then the current
-                    // culture name, then acq.chm.
+                    // The path is built from the home folder, then "help", then the installed
+                    // UI culture name, then acq.chm.
                     string strHelpFile = Path.Combine(m_PicardHome, "help\\");
                     strHelpFile = Path.Combine(strHelpFile, GetLocaleDirectoryName());
                     strHelpFile = Path.Combine(strHelpFile, "acq.chm");
@@ -218,7 +218,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtStudySubmitter
             try
             {
                 // use locale's Abbreviated country name+language
-                strLocaleDir =  System.Globalization.CultureInfo.CurrentCulture.Name;
+                strLocaleDir =  System.Globalization.CultureInfo.InstalledUICulture.Name;
             }
             catch {}
             return strLocaleDir;
