@@ -579,6 +579,11 @@ namespace Agilent.MSAcquisition.Compliance
             XmlNode newDomainNode;
             bool bNodeExists = false;
 
+            if (m_sComplianceInfoFile == null)
+            {
+                return;
+            }
+
             try
             {
                 xmlDomDoc = new XmlDocument();
