@@ -64,7 +64,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 if (m_ConfigIFAuxTrace == null)
                 {
                     // A null placeholder keeps the save list aligned with device indices;
-                    // ClearData and SaveData do not skip nulls.
+                    // ClearData and SaveData skip it.
                     m_SaveAuxTraceDataList.Add(null);
                     return false;
                 }
@@ -89,8 +89,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     // Driver trace numbers are 1-based, while local indices are 0-based.
                     m_ConfigIFAuxTrace.GetAuxTraceInfo(detectorIdx + 1, out m_RCTraceInfo);
 
-                    // A skipped trace makes later local trace indices drift from detectorIdx,
-                    // while signal IDs and save slots still use detectorIdx.
+                    // A skipped trace is not registered; CollectTraces gets each registered
+                    // trace's detectorIdx back from its signal ID.
                     if (m_RCTraceInfo != null)
                     {
                         int singalID = GetSignalID(deviceIdx, detectorIdx);
@@ -131,7 +131,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
 
                 for (int deviceIdx = 0; deviceIdx < m_SaveAuxTraceDataList.Count; deviceIdx++)
                 {
-                    m_SaveAuxTraceDataList[deviceIdx].ClearData();
+                    if (m_SaveAuxTraceDataList[deviceIdx] != null)
+                    {
+                        m_SaveAuxTraceDataList[deviceIdx].ClearData();
+                    }
 
                 }
                 return;
@@ -169,7 +172,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     IRCAuxTraceDataInfo theTraceDataInfo = null;
 
                     // Only the aux and test interfaces are read below; a device with just a run
-                    // interface falls through to the test-interface branch with a null reference.
+                    // interface reads no trace data.
                     if ((ControlIFAuxTrace == null) && (ControlIFTrace == null) && (ControlIFRun == null) && (UnifiedControlIFRun == null)
                         && (ControlIFUnifiedAuxTrace == null))
                     {
@@ -185,32 +188,34 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     //loop through all traces
                     for (int traceIdx = 0; traceIdx < m_ModuleTracesCollection[deviceIdx].GetTotTraces(); traceIdx++)
                     {
+                        // driver trace index (detectorIdx) this trace was registered under
+                        int drvIdx = theModuleTraceInfo[traceIdx].UniqueTraceID - GetSignalID(deviceIdx, 0);
                         if (ControlIFAuxTrace != null)
                         {
                             // This plain aux interface takes priority when a device exposes
                             // several interfaces.
-                            ControlIFAuxTrace.GetAuxTraceData(traceIdx + 1, out TimeData, out SignalData, out theTraceDataInfo);
+                            ControlIFAuxTrace.GetAuxTraceData(drvIdx + 1, out TimeData, out SignalData, out theTraceDataInfo);
                         }
                         else if (ControlIFUnifiedAuxTrace != null)
                         {
-                            ControlIFUnifiedAuxTrace.GetAuxTraceData(deviceIdx, traceIdx + 1, out TimeData, out SignalData, out theTraceDataInfo);
+                            ControlIFUnifiedAuxTrace.GetAuxTraceData(deviceIdx, drvIdx + 1, out TimeData, out SignalData, out theTraceDataInfo);
 
                             if (SignalData != null)
                             {
                                 string msg = string.Format("GetTraceData from Driver deviceIdx = {0} traceIdx = {1}: TraceDataInfo.EndOfData= {2}, SignalDataLength = {3}",
-                                    deviceIdx, traceIdx, theTraceDataInfo.EndOfData, SignalData.Length);
+                                    deviceIdx, traceIdx, (theTraceDataInfo != null) && theTraceDataInfo.EndOfData, SignalData.Length);
                                 TallalorVoyTrace.TraceMe.TracePrint((int)TallalorVoyTrace.TraceFlags.PUBLIC, "AuxTraceAcquireEngin::CollectTraces", msg);
                             }
                             else
                             {
                                 string msg = string.Format("GetTraceData from Driver: TraceDataInfo.EndOfData= {0}",
-                                    theTraceDataInfo.EndOfData);
+                                    (theTraceDataInfo != null) && theTraceDataInfo.EndOfData);
                                 TallalorVoyTrace.TraceMe.TracePrint((int)TallalorVoyTrace.TraceFlags.PUBLIC, "AuxTraceAcquireEngin::CollectTraces", msg);
                             }
                         }
-                        else
+                        else if (ControlIFTrace != null)
                         {
-                            ControlIFTrace.GetAuxTraceData(traceIdx + 1, out TimeData, out SignalData, out theTraceDataInfo);
+                            ControlIFTrace.GetAuxTraceData(drvIdx + 1, out TimeData, out SignalData, out theTraceDataInfo);
 
                             //increase auxcall index in driver to read next aux data
                             if (traceIdx == (theModuleTraceInfo.Count - 1))
@@ -235,7 +240,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                             int newTraceID = theModuleTraceInfo[traceIdx].UniqueTraceID;
                             // The raw signal and its multiplier are stored separately, so scaling
                             // happens when the data is saved, not here.
-                            m_SaveAuxTraceDataList[deviceIdx].AddYArrayToList(traceIdx, SignalData, theModuleTraceInfo[traceIdx].YAxisMultiplier);
+                            m_SaveAuxTraceDataList[deviceIdx].AddYArrayToList(drvIdx, SignalData, theModuleTraceInfo[traceIdx].YAxisMultiplier);
                             double xInterval = 0;
                             if (TimeData != null)
                             {
@@ -245,7 +250,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                                 {
                                     xInterval = TimeData[1]-TimeData[0];
                                 }
-                                m_SaveAuxTraceDataList[deviceIdx].AddXData(traceIdx, TimeData[0], xInterval);
+                                m_SaveAuxTraceDataList[deviceIdx].AddXData(drvIdx, TimeData[0], xInterval);
                             }
                         }
                     }//for loop
@@ -267,8 +272,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         }
 
         /// <summary>
-        /// totDevice must not exceed the list length, and every entry must be non-null, or the loop
-        /// throws.
+        /// totDevice must not exceed the list length, or the loop throws.
         /// </summary>
         public override void SaveData(int totDevice, ILCDataWriter lcwriter)
         {
@@ -279,8 +283,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 for (int deviceIdx = 0; deviceIdx < totDevice; deviceIdx++)
                 {
                     // A device without auxiliary traces holds no entry (null), as in the chromatogram engine.
-                    if (m_SaveAuxTraceDataList[deviceIdx] != null)
+                    if (m_SaveAuxTraceDataList[deviceIdx] == null)
+                    {
+                        continue;
+                    }
+                    try
+                    {
                         m_SaveAuxTraceDataList[deviceIdx].SaveToDataFile(lcwriter);
+                    }
+                    catch (Exception ex)
+                    {
+                        TallalorVoyTrace.TraceMe.TracePrint((int)TallalorVoyTrace.TraceFlags.ERROR, "AuxTraceAcquireEngin::SaveData", ex.Message);
+                        string deviceMsg = string.Format(global::SelleDor.Properties.Resources.IDS_FAIL_SAVE_DATA, m_SaveAuxTraceDataList[deviceIdx].DeviceName, ex.Message);
+                        m_OutgoingEvent.OnFireLogErrorEvent(global::SelleDor.Properties.Resources.IDS_TRACE_TIMER_THREAD, deviceMsg);
+                    }
                 }
                 return;
             }
