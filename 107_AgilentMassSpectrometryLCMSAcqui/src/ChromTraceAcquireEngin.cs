@@ -30,6 +30,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         private IRCChromTraceInfo m_RCTraceInfo;
         // internal data structure
         List<SaveChromTraceData> m_SaveChromTraceDataList;
+        // driver trace index of each registered trace, per device
+        List<List<int>> m_DriverTraceIdxList;
 	    #region Implementation
         /// <summary>
         /// Engine for chromatogram traces. It keeps one SaveChromTraceData entry per device, in the
@@ -47,6 +49,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 m_RCTraceInfo = null;
                 m_TraceType = (int)TraceType.ChromTrace;
                 m_SaveChromTraceDataList = new List<SaveChromTraceData>();
+                m_DriverTraceIdxList = new List<List<int>>();
              }
             catch (Exception ex)
             {
@@ -98,6 +101,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 if (m_ConfigIFChromTrace == null)
                 {
                     m_SaveChromTraceDataList.Add(null);
+                    m_DriverTraceIdxList.Add(new List<int>());
                     return false;
                 }
                 
@@ -112,6 +116,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
 
                 // Driver trace numbers are 1-based, so trace i is requested as i + 1. A null trace
                 // info skips registration for that index but does not stop the loop.
+                List<int> driverTraceIdx = new List<int>();
                 for (int i = 0; i < totChromTrace; ++i)
                 {
                     m_ConfigIFChromTrace.GetChromTraceInfo(i + 1, out m_RCTraceInfo);
@@ -123,6 +128,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                         TraceInfo traceInfo = new TraceInfo(signalId, m_RCTraceInfo.DetectorName, m_RCTraceInfo.TraceName, m_RCTraceInfo.YAxisTitle, m_RCTraceInfo.YAxisMult, true);
                         traceInfo.UniqueTraceID = signalId;
                         m_ModuleTracesCollection[deviceIdx].AddTrace(traceInfo);
+                        driverTraceIdx.Add(i);
                         saveChromTraceData.AddSignalInfo(i, m_RCTraceInfo.TraceName, "", m_RCTraceInfo.YAxisTitle);
                         string msg = string.Format("Device: {0}: traceIdx= {1}, detector name= {2}, trace name= {3}",
                             deviceObj.sDeviceName, i, m_RCTraceInfo.DetectorName, m_RCTraceInfo.TraceName);
@@ -130,6 +136,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                    }
                 }
                 m_SaveChromTraceDataList.Add(saveChromTraceData);
+                m_DriverTraceIdxList.Add(driverTraceIdx);
                 return true;
              }
             catch (Exception ex)
@@ -179,36 +186,36 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     
                     List<TraceInfo> traceInfo;
                     m_ModuleTracesCollection[idx].GetTraceInfo(out traceInfo);
-                    // The trace count comes from what AddSignals registered, so traceInfo[i] lines
-                    // up with driver trace number i + 1.
+                    // The trace count comes from what AddSignals registered, and traceInfo[i]
+                    // belongs to the driver trace index recorded for it in m_DriverTraceIdxList.
                     for (int i = 0; i < m_ModuleTracesCollection[idx].GetTotTraces(); ++i)
                     {
+                        int drvIdx = m_DriverTraceIdxList[idx][i];
                         // The plain chromatogram interface is tried first, then the unified one,
-                        // which also needs the device index. The last branch assumes testControlIf
-                        // is set. A device that has only a run interface reaches it with
-                        // testControlIf null.
+                        // which also needs the device index. The last branch is used only when
+                        // testControlIf is set; a device that has only a run interface polls nothing.
                         if (controlIfChrom != null)
-                            controlIfChrom.GetChromTraceData(i + 1, out xArray, out yArray, out traceDataInfo);
+                            controlIfChrom.GetChromTraceData(drvIdx + 1, out xArray, out yArray, out traceDataInfo);
                         else if (ucontrolIfChrom != null)
                         {
-                            ucontrolIfChrom.GetChromTraceData(idx, i+1, out xArray, out yArray, out traceDataInfo);
+                            ucontrolIfChrom.GetChromTraceData(idx, drvIdx + 1, out xArray, out yArray, out traceDataInfo);
                             if (yArray != null)
                             {
                                 string strMsg = string.Format("GetTraceData from Driver deviceIdx = {0} traceIdx = {1}: TraceDataInfo.EndOfData= {2}, SignalDataLength = {3}",
-                                    idx, i, traceDataInfo.EndOfData, yArray.Length);
+                                    idx, i, traceDataInfo != null && traceDataInfo.EndOfData, yArray.Length);
                                 TraceMe.TracePrint(Trace_Level.Level_5, "ChromTraceAcquireEngin::CollectTraces", strMsg);
                             }
                             else
                             {
                                 string strMsg = string.Format("GetTraceData from Driver no signal data devieIdx = {0}, traceIdx = {1}, TraceDataInfo.EndOfData= {2}",
-                                    idx, i, traceDataInfo.EndOfData);
+                                    idx, i, traceDataInfo != null && traceDataInfo.EndOfData);
                                 TraceMe.TracePrint(Trace_Level.Level_5, "ChromTraceAcquireEngin::CollectTraces", strMsg);
                             }
                         }
-                        else
+                        else if (testControlIf != null)
                         {
                             // this testControlIf different from the testControlIf in CollectUVSpectraTraces function.
-                            testControlIf.GetChromTraceData(i + 1, out xArray, out yArray, out traceDataInfo);
+                            testControlIf.GetChromTraceData(drvIdx + 1, out xArray, out yArray, out traceDataInfo);
                             // The test interface is advanced only after the last trace of this
                             // device has been read, so all traces within one poll read the same
                             // call.
@@ -237,7 +244,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                                     throw new Exception(global::SelleDor.Properties.Resources.IDS_PROCESSIF_NULL_POINTER);
                                 }
                                 IRCChromTraceRunInfo traceRunInfo;
-                                processIfChrom.GetChromTraceRunInfo(i + 1, out traceRunInfo);
+                                processIfChrom.GetChromTraceRunInfo(drvIdx + 1, out traceRunInfo);
                                 // Data for traces the run info says not to acquire is dropped
                                 // here, after run completion has already been recorded.
                                 if (traceRunInfo == null || (traceRunInfo != null && !traceRunInfo.Acquire))
@@ -247,12 +254,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                                 // update trace run info.
                                 IRCTraceInfoEx traceRunInfoEx = traceRunInfo as IRCTraceInfoEx;
                                 if (traceRunInfoEx != null)
-                                    m_SaveChromTraceDataList[idx].UpdateSignalInfo(i, traceRunInfoEx);
+                                    m_SaveChromTraceDataList[idx].UpdateSignalInfo(drvIdx, traceRunInfoEx);
                                 getData = true;
                                 int signalID = traceInfo[i].UniqueTraceID;
                                 // The Y values are stored together with the trace's Y axis
                                 // multiplier from the trace info.
-                                m_SaveChromTraceDataList[idx].AddYArrayToList(i, yArray, traceInfo[i].YAxisMultiplier);
+                                m_SaveChromTraceDataList[idx].AddYArrayToList(drvIdx, yArray, traceInfo[i].YAxisMultiplier);
                                 double xStep = 0.0;
                                 // A driver X array gives the start time and the spacing of the
                                 // first two points. For example, X values 0.5 and 0.52 give a step
@@ -263,7 +270,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                                     {
                                         xStep = xArray[1] - xArray[0];
                                     }
-                                    m_SaveChromTraceDataList[idx].AddXData(i, xArray[0], xStep);
+                                    m_SaveChromTraceDataList[idx].AddXData(drvIdx, xArray[0], xStep);
                                 }
                                 else // raw data stream
                                 {
@@ -280,7 +287,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                                         if (traceRunInfo != null)
                                         {
                                             xStep = (double)1.0 / (double)traceRunInfo.SampleFreq;
-                                            m_SaveChromTraceDataList[idx].AddXData(i, 0.0, xStep);
+                                            m_SaveChromTraceDataList[idx].AddXData(drvIdx, 0.0, xStep);
                                         }
                                         else
                                         {
@@ -325,8 +332,19 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
 
                 for (int idx = 0; idx < totDevice; ++idx)
                 {
-                    if (m_SaveChromTraceDataList[idx] != null)
+                    if (m_SaveChromTraceDataList[idx] == null)
+                        continue;
+                    // A device that fails to save is reported, and the others are still saved.
+                    try
+                    {
                         m_SaveChromTraceDataList[idx].SaveToDataFile(lcwriter);
+                    }
+                    catch (Exception ex)
+                    {
+                        TraceMe.TracePrint(Trace_Level.Level_1, "ChromTraceAcquireEngin::SaveData", ex.Message);
+                        string deviceMsg = string.Format(global::SelleDor.Properties.Resources.IDS_FAIL_SAVE_DATA, m_SaveChromTraceDataList[idx].DeviceName, ex.Message);
+                        m_OutgoingEvent.OnFireLogErrorEvent(global::SelleDor.Properties.Resources.IDS_TRACE_TIMER_THREAD, deviceMsg);
+                    }
                 }
             }
             catch (Exception ex)
