@@ -154,8 +154,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     RapidControl.DataInterfaces.IRCUVSpectrumTraceDataInfo DataInfo = null;
 
                     // A module supporting none of these interfaces is skipped. If only a run
-                    // interface matches, ControlTestIFSpec is null when the else branch below is
-                    // reached.
+                    // interface matches, no trace data is read.
                     if ((ControlIFSpec != null) || (ControlTestIFSpec != null) || (ControlIFRun != null) || (UnifiedControlIFRun != null) || (UnifiedControlIFSpec != null))
                     {
                         List<TraceInfo> traceInfos;
@@ -169,9 +168,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                         // index into traceInfos.
                         for (int iTraceIdx = 0; iTraceIdx < m_ModuleTracesCollection[iModuleIdx].GetTotTraces(); ++iTraceIdx)
                         {
+                            // driver trace index this trace was registered under (skipped traces are not registered)
+                            int drvIdx = traceInfos[iTraceIdx].UniqueTraceID - GetSignalID(iModuleIdx, 0);
                             if (ControlIFSpec != null)
                             {
-                                ControlIFSpec.GetUVSpectrumRunTraceData(iTraceIdx + 1, out SpectrumSets, out DataInfo);
+                                ControlIFSpec.GetUVSpectrumRunTraceData(drvIdx + 1, out SpectrumSets, out DataInfo);
                             }
                             else if (UnifiedControlIFSpec != null)
                             {
@@ -184,12 +185,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                                 }
                                 else
                                 {
-                                    UnifiedControlIFSpec.GetUVSpectrumRunTraceData(iModuleIdx, iTraceIdx + 1, out SpectrumSets, out DataInfo);
+                                    UnifiedControlIFSpec.GetUVSpectrumRunTraceData(iModuleIdx, drvIdx + 1, out SpectrumSets, out DataInfo);
                                 }
                             }
-                            else
+                            else if (ControlTestIFSpec != null)
                             {
-                                ControlTestIFSpec.GetUVSpectrumRunTraceData(iTraceIdx + 1, out SpectrumSets, out DataInfo);
+                                ControlTestIFSpec.GetUVSpectrumRunTraceData(drvIdx + 1, out SpectrumSets, out DataInfo);
                                 // Advances the test interface's call index only after the module's
                                 // last trace has been read.
                                 if (iTraceIdx == traceInfos.Count - 1)
@@ -212,17 +213,27 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                                     }
 
                                     RapidControl.DataInterfaces.IRCUVSpectrumTraceRunInfo spectrumTraceRunInfo;
-                                    ProcessIFSpec.GetUVSpectrumTraceRunInfo(iTraceIdx + 1, out spectrumTraceRunInfo);
+                                    ProcessIFSpec.GetUVSpectrumTraceRunInfo(drvIdx + 1, out spectrumTraceRunInfo);
                                     // Traces without run info, or with Acquire off, are skipped.
-                                    // This also skips the EndOfData check below, so those traces
-                                    // are never marked complete here.
+                                    // End of data is still handled for those traces so they are
+                                    // marked complete.
                                     if (spectrumTraceRunInfo == null)
                                     {
+                                        if (DataInfo.EndOfData)
+                                        {
+                                            m_SaveSpectrumTraceDataList[iModuleIdx].EndDevice(lcwriter);
+                                            SetRunComplete(iModuleIdx, iTraceIdx, true);
+                                        }
                                         continue;
                                     }
 
                                     if ((spectrumTraceRunInfo != null) && (spectrumTraceRunInfo.Acquire == false))
                                     {
+                                        if (DataInfo.EndOfData)
+                                        {
+                                            m_SaveSpectrumTraceDataList[iModuleIdx].EndDevice(lcwriter);
+                                            SetRunComplete(iModuleIdx, iTraceIdx, true);
+                                        }
                                         continue;
                                     }
 
@@ -243,7 +254,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                                     {
                                         if (m_SaveSpectrumTraceDataList[iModuleIdx] != null)
                                         {
-                                            m_SaveSpectrumTraceDataList[iModuleIdx].SaveToDataFile(lcwriter, iTraceIdx,
+                                            m_SaveSpectrumTraceDataList[iModuleIdx].SaveToDataFile(lcwriter, drvIdx,
                                                 SpectrumSets);
                                         }
 
