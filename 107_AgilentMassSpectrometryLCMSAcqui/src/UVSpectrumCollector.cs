@@ -213,7 +213,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
 
                 for (int deviceIdx = 0; deviceIdx < m_SaveUVSpecDataList.Count; deviceIdx++)
                 {
-                    m_SaveUVSpecDataList[deviceIdx].ClearData();
+                    if (m_SaveUVSpecDataList[deviceIdx] != null)
+                    {
+                        m_SaveUVSpecDataList[deviceIdx].ClearData();
+                    }
                 }
                 
                 return;
@@ -306,6 +309,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                         long begTime = -1;
                         double[,] wlTM;
                         long  endTime = -1;
+                        spectrumData = null;
+                        wavelengthData = null;
+                        spectrumDataInfo = null;
                        
                         if (theUVSpecCollectorIF != null)
                         {
@@ -407,7 +413,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                 // Relies on the same device count and null rules as the aux SaveData.
                 for (int i = 0; i < totDevice; i++) 
                 {
-                    m_SaveUVSpecDataList[i].SaveToDataFile(lcwriter);
+                    if (m_SaveUVSpecDataList[i] == null)
+                    {
+                        continue;
+                    }
+                    try
+                    {
+                        m_SaveUVSpecDataList[i].SaveToDataFile(lcwriter);
+                    }
+                    catch (Exception ex)
+                    {
+                        TallalorVoyTrace.TraceMe.TracePrint((int)TallalorVoyTrace.TraceFlags.ERROR, "UVSpectrumCollector::SaveData", ex.Message);
+                        string msg = string.Format(global::SelleDor.Properties.Resources.IDS_FAIL_SAVE_DATA, m_SaveUVSpecDataList[i].DeviceName, ex.Message);
+                        m_OutgoingEvent.OnFireLogErrorEvent(global::SelleDor.Properties.Resources.IDS_TRACE_TIMER_THREAD, msg);
+                    }
                 }
                 return;
             }
