@@ -60,10 +60,10 @@ namespace Agilent.LCDrivers.ChipCube.BusinessObjects
             switch (propertyName)
             {
                 case "Comment":
-                    // Length < MAX+1 is the same as Length <= 16. If Comment is null, a null
-                    // reaching Length throws here.
-                    IsCommentValid = DriverBase.DriverLibrary.ValidationHelper.ContainsOnlyASCII(Comment) 
-                        && Comment.Length < (MAX_NUMBER_OF_CHARACTERS+1);
+                    // Length < MAX+1 is the same as Length <= 16. A null Comment is checked as
+                    // an empty string.
+                    IsCommentValid = DriverBase.DriverLibrary.ValidationHelper.ContainsOnlyASCII(Comment ?? string.Empty) 
+                        && (Comment ?? string.Empty).Length < (MAX_NUMBER_OF_CHARACTERS+1);
                     UpdateError();
                     break;
             }
@@ -82,14 +82,14 @@ namespace Agilent.LCDrivers.ChipCube.BusinessObjects
             }
 
             string message = string.Empty;
-			if (!DriverBase.DriverLibrary.ValidationHelper.ContainsOnlyASCII(Comment))
+			if (!DriverBase.DriverLibrary.ValidationHelper.ContainsOnlyASCII(Comment ?? string.Empty))
 			{
                 message = ChipCubeStatusResources.String_OnlyAscIIValuesValidInComment;
 			}
 
 			// This is the same length bound as the validity check, written as > so that exactly 16
 			// characters produce no message.
-			if(Comment.Length > MAX_NUMBER_OF_CHARACTERS)
+			if((Comment ?? string.Empty).Length > MAX_NUMBER_OF_CHARACTERS)
 			{
 				if (!string.IsNullOrEmpty(message))
 				{
