@@ -286,8 +286,8 @@ namespace Agilent.LCDrivers.ChipCube.BusinessObjects
 				if (m_enableCarryOverRedution != value)
 				{
 					m_enableCarryOverRedution = value;
-					// The notification name differs from the property name, so the "Enabled" case
-					// in OnPropertyChanged is not reached by this setter.
+					// The notification name differs from the property name; OnPropertyChanged
+					// handles it together with the "Enabled" case.
 					OnPropertyChanged("EnableCarryOverRedution");
 				}
 			}
@@ -494,6 +494,7 @@ namespace Agilent.LCDrivers.ChipCube.BusinessObjects
 			switch (propertyName)
 			{
 				case "Enabled":
+				case "EnableCarryOverRedution":
 					this.OnPropertyChanged("NumberOfWashCyclesSpecified");
 					this.OnPropertyChanged("SolventCompositionSpecified");
 					break;
