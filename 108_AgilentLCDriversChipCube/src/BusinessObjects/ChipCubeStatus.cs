@@ -256,14 +256,14 @@ namespace Agilent.LCDrivers.ChipCube.BusinessObjects
 		}
 
 		/// <summary>
-		/// The -1 check tests InnerValvePosition, not OuterValvePosition, so an outer position is
-		/// shown as "not used" whenever the inner valve is at -1.
+		/// The -1 check tests OuterValvePosition, so an outer position is shown as "not used"
+		/// whenever the outer valve is at -1.
 		/// </summary>
 		public string OuterValvePositionName
 		{
 			get
 			{
-				if (InnerValvePosition == -1)
+				if (OuterValvePosition == -1)
 				{
 					return ChipCubeStatusResources.String_NotUsed;
 				}
