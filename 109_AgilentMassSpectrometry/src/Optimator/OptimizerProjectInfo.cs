@@ -359,6 +359,7 @@ namespace Agilent.MassSpectrometry.Optimator
             pTargetProjectInfo.SampleIntroductionMethod = pSourceProjectInfo.SampleIntroductionMethod;
             pTargetProjectInfo.TransitionsForMethodCreation = pSourceProjectInfo.TransitionsForMethodCreation;
             pTargetProjectInfo.TransitionsTobeStored = pSourceProjectInfo.TransitionsTobeStored;
+            pTargetProjectInfo.ReOptimizeCompounds = pSourceProjectInfo.ReOptimizeCompounds;
             pTargetProjectInfo.PositiveAdducts = new List<string>(pSourceProjectInfo.PositiveAdducts.ToArray());
 
             return true;
