@@ -577,7 +577,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                         {
                             IDynamicMenu pIDynamicWklsMenu = m_WklUI as IDynamicMenu;
                             SPaneDynMenu SPaneDynMenu = new SPaneDynMenu();
-                            SPaneDynMenu.m_dispName = command;
+                            SPaneDynMenu.m_dispName = GetWklMenuItembyName(command).DisplayName;
                             pIDynamicWklsMenu.SelectPaneDynMenu(ref SPaneDynMenu);
                         }
                         else
@@ -1103,6 +1103,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                                 // The combo is rebuilt from the shortened list before the current
                                 // worklist is moved back to the front.
                                 UpdateMRUWorklistsCombobox();
+                                UpdateMenu();
                                 UpdateMRUWorklists(m_CurrentWklst);
                                 RaiseMRUWorklistUpdateEvent(m_MRUWorklists);
                             }
@@ -3716,6 +3717,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                                     catch (Exception ex)
                                     {
                                         TraceMe.TraceException(1, sModule, ex);
+                                        reason = ex.Message;
                                     }
                                 }
                                 else
@@ -3742,6 +3744,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                             catch (Exception ex)
                             {
                                 TraceMe.TraceException(1, sModule, ex);
+                                reason = ex.Message;
                             }
                             break;
 
