@@ -5,5 +5,6 @@ namespace AGTQQQSHAREDTYPESLib
     {
         CDS_INLET_LC,
         CDS_VALVE_COMMAND_EXECUTING,
+        CDS_VALVE_STATUS_ON,
     }
 }

@@ -341,10 +341,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
                                 break;
                         }
 
-                        // The calibrant check mark is tied to CDS_VALVE_COMMAND_EXECUTING.
+                        // The calibrant check mark is tied to CDS_VALVE_STATUS_ON.
                         // Calibrant_Clicked uses the same test to decide between off and on, so
                         // the check mark and the click action always agree.
-                        if (this._plugin.CalibrantState == CDSValveState.CDS_VALVE_COMMAND_EXECUTING) // this should be VALVE STATE not VALVE COMMAND!
+                        if (this._plugin.CalibrantState == CDSValveState.CDS_VALVE_STATUS_ON)
                         {
                             this.mnuCalibrant.IsChecked = true;
                         }
@@ -631,7 +631,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
                     {
                         // The direction is chosen from the plugin's current calibrant state, not
                         // from the menu check mark. Both are derived from the same comparison.
-                        if (this._plugin.CalibrantState == CDSValveState.CDS_VALVE_COMMAND_EXECUTING) // this should be CDS_VALVE_STATUS_ON
+                        if (this._plugin.CalibrantState == CDSValveState.CDS_VALVE_STATUS_ON)
                         {
                             TraceMe.TraceInfo(traceLevel, methodName, "Turning Off Calibrant");
                             command.Add("MSCalibValveOff", "DUMMY");
