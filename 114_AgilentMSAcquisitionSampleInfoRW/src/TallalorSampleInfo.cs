@@ -423,13 +423,6 @@ namespace Agilent.MSAcquisition.SampleInfoRW
 
                 string sampleInfoFilePath = null;
                 sampleInfoFilePath = Path.Combine(datafilepath, "sample_info.xml");
-                // An existing file is cleared of read-only before deletion, because
-                // CreateSampleXml always marks the file read-only after saving.
-                if (File.Exists(sampleInfoFilePath))
-                {
-                    File.SetAttributes(sampleInfoFilePath, FileAttributes.Normal);
-                    File.Delete(sampleInfoFilePath);
-                }
 
                 CreateSampleXml(
                 sampleInfoFilePath,
@@ -536,7 +529,9 @@ namespace Agilent.MSAcquisition.SampleInfoRW
                         throw new System.ArgumentException(Properties.Resources.IDS_INVALID_ARGUMENT);
                     }
 
-                    bUniqueValues = IsUniqueValues(ref displayNames);
+                    string[] namedDisplayNames = Array.FindAll(displayNames,
+                        delegate(string s) { return !String.IsNullOrEmpty(s); });
+                    bUniqueValues = IsUniqueValues(ref namedDisplayNames);
                     if (bUniqueValues == false)
                     {
                         throw new System.Exception(
@@ -661,9 +656,17 @@ namespace Agilent.MSAcquisition.SampleInfoRW
                     nIndex++;
                 }
 
+                // An existing file is cleared of read-only before deletion, because
+                // the file is always marked read-only after saving.
+                if (File.Exists(sampleFilePath))
+                {
+                    File.SetAttributes(sampleFilePath, FileAttributes.Normal);
+                    File.Delete(sampleFilePath);
+                }
+
                 smpdoc.Save(sampleFilePath);
-                // The saved file is made read-only. SaveSampleInfo resets this attribute before it
-                // overwrites the file.
+                // The saved file is made read-only. The attribute is reset above before an
+                // existing file is overwritten.
                 File.SetAttributes(sampleFilePath, FileAttributes.ReadOnly);
             }
             catch
