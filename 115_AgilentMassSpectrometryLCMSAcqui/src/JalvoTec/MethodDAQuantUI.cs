@@ -619,7 +619,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
                         // The stored UTC time is turned back into local time for display. The
                         // message and the time are joined with no separator.
                         if (string.IsNullOrEmpty(m_MethodCopiedAt) == false)
-                            strDateTime = DateTime.Parse(m_MethodCopiedAt).ToLocalTime().ToString();
+                        {
+                            DateTime dtCopiedAt;
+                            if (DateTime.TryParse(m_MethodCopiedAt, out dtCopiedAt))
+                                strDateTime = dtCopiedAt.ToLocalTime().ToString();
+                            else
+                                strDateTime = m_MethodCopiedAt;
+                        }
                               
                         lblMethodMessage.Text = m_MethodMessage + strDateTime.ToString();
 
@@ -1412,7 +1418,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.JalvoTec
 
                     string strDateTime = string.Empty;
                     if (string.IsNullOrEmpty(strCopiedAt) == false)
-                        strDateTime = DateTime.Parse(strCopiedAt).ToLocalTime().ToString();
+                    {
+                        DateTime dtCopiedAt;
+                        if (DateTime.TryParse(strCopiedAt, out dtCopiedAt))
+                            strDateTime = dtCopiedAt.ToLocalTime().ToString();
+                        else
+                            strDateTime = strCopiedAt;
+                    }
                                         
                     lblMethodMessage.Text = strMethodMessage + strDateTime.ToString();
                 }
