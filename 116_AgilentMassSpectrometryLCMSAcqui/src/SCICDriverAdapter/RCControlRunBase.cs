@@ -1254,7 +1254,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
               string locStr = itemInfo.LocStrForValue;
               object V = m_IChemDataAccess.Get(locStr, DEFAULT_FORMAT, -1);
               string valueStr = string.Empty;
-              Type t = V.GetType();
+              Type t = (V == null) ? null : V.GetType();
               if (t == typeof(double))
               {
                 double doubleValue = (double)V;
