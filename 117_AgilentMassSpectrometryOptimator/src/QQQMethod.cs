@@ -128,9 +128,9 @@ namespace Agilent.MassSpectrometry.Optimator
                             topTempNewFolder = dirs[x];
                         }
 
-                        // topTempNewFolder is already rooted under newLocation, so Path.Combine
-                        // returns it unchanged.
-                        dest = Path.Combine(newLocation, topTempNewFolder);
+                        // topTempNewFolder already starts with newLocation, so it is used as
+                        // is.
+                        dest = topTempNewFolder;
                     }
 
                     Directory.CreateDirectory(dest);
