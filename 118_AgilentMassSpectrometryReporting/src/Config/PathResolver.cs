@@ -283,7 +283,7 @@ namespace Agilent.MassSpectrometry.Reporting.Config
             }
             finally
             {
-                if(Marshal.IsComObject( instance ))
+                if(instance != null && Marshal.IsComObject( instance ))
                 {
                     Marshal.ReleaseComObject( instance );
                 }
@@ -294,6 +294,7 @@ namespace Agilent.MassSpectrometry.Reporting.Config
             {
                 // instance method return null result data path 
                 TraceMe.TracePrint( TraceLevel.Error , "PathResolver.ResolvePathCore" , "#WARNING: PathResolverName: '" + configRow.PathResolverName + "': Type: '" + configRow.ClassName + "': Assembly '" + configRow.AssemblyName + "': Path resolution method '" + method.ToString() + "' has returned null or empty path after path resolution." );
+                resolvedPath = string.Empty;
             }
 
             // match found, replace current path 
@@ -339,8 +340,7 @@ namespace Agilent.MassSpectrometry.Reporting.Config
                 string newPath = fileOrFolderPath;
 
                 DSPathResolvers dsResolvers = null;
-                for (; fileOrFolderPathMatch != null && fileOrFolderPathMatch.Success; fileOrFolderPathMatch =
-                       fileOrFolderPathMatch.NextMatch())
+                for (; fileOrFolderPathMatch != null && fileOrFolderPathMatch.Success; )
                 {
                     // Configuration is read only once the first placeholder is found. A path with
                     // no braces is returned unchanged without touching the configuration file.
@@ -383,7 +383,10 @@ namespace Agilent.MassSpectrometry.Reporting.Config
                     }
 
                     // Resolve specified path key 
+                    // The search resumes in the rewritten path just after the inserted value.
+                    string tail = newPath.Substring( fileOrFolderPathMatch.Index + fileOrFolderPathMatch.Length ).Trim( new char[] { '\\' , '/' , ' ' } );
                     newPath = ResolvePathCore( configRow , newPath , fileOrFolderPathMatch );
+                    fileOrFolderPathMatch = fileOrFolderPathRegex.Match( newPath , newPath.Length - tail.Length );
                 }
 
                 return newPath;
@@ -428,8 +431,7 @@ namespace Agilent.MassSpectrometry.Reporting.Config
                 Match fileOrFolderPathMatch = fileOrFolderPathRegex.Match( fileOrFolderPath );
                 string newPath = fileOrFolderPath;
 
-                for (; fileOrFolderPathMatch != null && fileOrFolderPathMatch.Success; fileOrFolderPathMatch =
-                       fileOrFolderPathMatch.NextMatch())
+                for (; fileOrFolderPathMatch != null && fileOrFolderPathMatch.Success; )
                 {
                     // resolversDS is only read when it is null, so a data set passed in is never
                     // replaced.
@@ -465,7 +467,10 @@ namespace Agilent.MassSpectrometry.Reporting.Config
                     }
 
                     // Resolve specified path key 
+                    // The search resumes in the rewritten path just after the inserted value.
+                    string tail = newPath.Substring( fileOrFolderPathMatch.Index + fileOrFolderPathMatch.Length ).Trim( new char[] { '\\' , '/' , ' ' } );
                     newPath = ResolvePathCore( configRow , newPath , fileOrFolderPathMatch );
+                    fileOrFolderPathMatch = fileOrFolderPathRegex.Match( newPath , newPath.Length - tail.Length );
                 }
 
                 return newPath;
