@@ -129,9 +129,9 @@ namespace Agilent.MassSpectrometry.Reporting
          // Loads at most once: later calls return the same cached instance until Cleanup clears
          // it, after which the file is read again.
          if (_configData != null) { return; }         // Already read in previous call
-         // The field is set before the access check, so a failed read leaves an empty
-         // ReportsConfig cached and the next call returns it without rethrowing.
-         _configData = new ReportsConfig();
+         // The field is set only after a successful read, so a failed read caches nothing
+         // and the next call reads the file again.
+         ReportsConfig configData = new ReportsConfig();
 
          string xmlConfigFilePath = _reportConfigXmlPath;
          if (!Utility.CheckFileAccess(xmlConfigFilePath, false))
@@ -149,7 +149,8 @@ namespace Agilent.MassSpectrometry.Reporting
          }
          // Merges only tables and columns that ReportsConfig already defines; anything else
          // inferred from the XML is dropped because of MissingSchemaAction.Ignore.
-         _configData.Merge(dsConfig, false, MissingSchemaAction.Ignore);
+         configData.Merge(dsConfig, false, MissingSchemaAction.Ignore);
+         _configData = configData;
       }
       #endregion Private methods
     }
