@@ -646,6 +646,8 @@ namespace Agilent.MassSpectrometry.Reporting
 
                         // analyze subreports.
                         XmlDocument docReport = new XmlDocument();
+                        docReport.XmlResolver = null;
+                        docReport.Load(reportFilePath);
 
                         foreach (XmlNode node in docReport.GetElementsByTagName("Subreport"))
                         {
