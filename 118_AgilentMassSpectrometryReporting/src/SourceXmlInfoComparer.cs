@@ -50,10 +50,10 @@ namespace Agilent.MassSpectrometry.Reporting
             if (obj == null)
                 return -1;
 
-            // The string hash here is case-sensitive while Equals ignores case, so two keys that
-            // are equal may land in different hash buckets.
-            int hash1 = obj.XmlSourceFilePath != null ? obj.XmlSourceFilePath.GetHashCode() : -2;
-            int hash2 = obj.XsdFilePath != null ? obj.XsdFilePath.GetHashCode() : -3;
+            // The string hash here ignores case, as Equals does, so two keys that
+            // are equal land in the same hash bucket.
+            int hash1 = obj.XmlSourceFilePath != null ? StringComparer.OrdinalIgnoreCase.GetHashCode(obj.XmlSourceFilePath) : -2;
+            int hash2 = obj.XsdFilePath != null ? StringComparer.OrdinalIgnoreCase.GetHashCode(obj.XsdFilePath) : -3;
             // XOR makes the hash symmetric, so swapping the XML and XSD paths gives the same
             // value.
             return hash1 ^ hash2;
