@@ -225,6 +225,15 @@ namespace Agilent.MassSpectrometry.Reporting
 
                 return false;
             }
+            catch (DirectoryNotFoundException)
+            {
+                if (throwOnError)
+                {
+                    throw;
+                }
+
+                return false;
+            }
             catch (UnauthorizedAccessException)
             {
                 if (throwOnError)
