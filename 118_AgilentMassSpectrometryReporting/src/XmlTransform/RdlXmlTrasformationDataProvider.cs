@@ -79,15 +79,15 @@ namespace Agilent.MassSpectrometry.Reporting.XmlTransform {
         /// Returns the temporary folder path, falling back to a default one when none was set.
         /// </summary>
         public string GetTempFolderPath() {
-            // A fallback temp folder is stored but not created here; only a caller-supplied folder
-            // is created when missing.
+            // A fallback temp folder is stored when none was set; the folder is created when
+            // missing.
             if (string.IsNullOrEmpty(_tempFolderPath)) {
                 var tempPath = Utility.GetDefaultTempPath();
                 // The result is cached in the field, so later calls return the same folder without
                 // touching the default path again.
                 _tempFolderPath = Path.Combine(tempPath, "ConfigXmlDataProvider");
             }
-            else if (!Directory.Exists(_tempFolderPath)) {
+            if (!Directory.Exists(_tempFolderPath)) {
                 Directory.CreateDirectory(_tempFolderPath);
             }
             return _tempFolderPath;
