@@ -698,9 +698,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         m_SCICDeviceMgr.InitializeSCICUIs(module.DevID, out interfaceDeviceUI, out SCICDevToolTip);
 
                         tab.ToolTipText = string.IsNullOrEmpty(SCICDevToolTip) ? tab.Text : SCICDevToolTip;
-                        // Dock is set before the null check, so a null SCIC control throws here
-                        // and the null check below never protects it.
-                        interfaceDeviceUI.Dock = DockStyle.Fill;
                         // The scrolling panel wraps the SCIC control, and ActiveTabChanged expects
                         // exactly this layout: the Panel as the tab's first child and the control
                         // as the Panel's first child.
@@ -709,6 +706,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         controlHandlePanel.AutoScroll = true;
                         if (interfaceDeviceUI != null)
                         {
+                            interfaceDeviceUI.Dock = DockStyle.Fill;
                             controlHandlePanel.Controls.Add(interfaceDeviceUI);
                         }
 
@@ -799,10 +797,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     switch (myResult)
                     {
                         case DialogResult.Yes:
-                            // OnSaveMethod handles its own errors, so ret is true here even if the
-                            // save itself failed.
-                            this.OnSaveMethod(this.m_MethodSettings.LoadedMethod, false);
-                            ret = true;
+                            // A failed or refused save leaves ret false, so the caller stops.
+                            try
+                            {
+                                ret = this.SaveMethod(this.m_MethodSettings.LoadedMethod);
+                            }
+                            catch (Exception ex)
+                            {
+                                TallalorVoyDisplayErrorMessage.Show(this, Resource1.IDS_STR_TITLE, ex);
+                                TallalorVoyTrace.TraceMe.TraceException(7, methodName, ex.ToString());
+                            }
                             break;
                         case DialogResult.No:
                             ret = true;
@@ -1603,17 +1607,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 String defaultMethodDir = this.m_SysHelper.GetDefaultMethodPath();
                 bool versioned = false;
 
-                if (this.m_SysHelper.IsComplianceOn())
-                {
-                    // The existing contents are copied into a version folder before they are
-                    // overwritten; Save As and the default path are excluded.
-                    if (!string.IsNullOrEmpty(methodPath) && methodPath != defaultMethodDir && !m_IsSaveAs)
-                    {
-                        this.SaveMethodVersion(methodPath, errMsg);
-                        versioned = true;
-                    }
-                }
-
                 //The factory default method cannot be overwritten
                 if (String.Compare(defaultMethodDir, methodPath, StringComparison.OrdinalIgnoreCase) == 0)
                 {
@@ -1631,6 +1624,17 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     return false;
                 }
                 
+                if (this.m_SysHelper.IsComplianceOn())
+                {
+                    // The existing contents are copied into a version folder before they are
+                    // overwritten; Save As and the default path are excluded.
+                    if (!string.IsNullOrEmpty(methodPath) && methodPath != defaultMethodDir && !m_IsSaveAs)
+                    {
+                        this.SaveMethodVersion(methodPath, errMsg);
+                        versioned = true;
+                    }
+                }
+
                 // Call Apply first so that the RC pane is set to the method parameter values
                 if (m_initOptions.InstrumentMode == InstrumentMode.Online)
                 {
