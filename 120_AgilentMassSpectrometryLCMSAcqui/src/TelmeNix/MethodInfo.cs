@@ -347,6 +347,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             catch (System.Exception exc)
             {
                 TraceMe.TracePrint(3, "SaveMethodInfo", "Exception:-" + exc.Message);
+                throw;
 
             }
             finally
