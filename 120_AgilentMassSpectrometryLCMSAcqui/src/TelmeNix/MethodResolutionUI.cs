@@ -168,15 +168,16 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 
                                 case MethodType.ePretreatment:
                                     object pretreatInstance = Globals.CreateInstanceFrom(moduleType.PretreatmentUIAsm, moduleType.PretreatmentUIObj);
-                                    // The pretreatment UI is added to the dictionary even when the
-                                    // cast below fails. Accept will then try to validate this
-                                    // entry.
+                                    // The pretreatment UI is added to the dictionary and removed
+                                    // again if the cast below fails, so Accept validates only
+                                    // usable entries.
                                     m_PTMethodUIs.Add(m_DeviceIDs[iDeviceIndex], pretreatInstance);
 
                                     IRCUIPretreatBase curPretreatUI = pretreatInstance as IRCUIPretreatBase;
                                     if (null == curPretreatUI)
                                     {
                                         TraceMe.TracePrint(1, "MethodResolutionUI::Initialize", "#Error: DeviceId:" + m_DeviceIDs[iDeviceIndex] + "- Failed to obtain IRCUIPretreatBase, typecast failed. Attemting to continue.");
+                                        m_PTMethodUIs.Remove(m_DeviceIDs[iDeviceIndex]);
                                     }
                                     else
                                     {
@@ -420,6 +421,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                         Object tempPtMethodUI;
                                         m_PTMethodUIs.TryGetValue(deviceID, out tempPtMethodUI);
                                         IRCUIPretreatBase curPtMethodUI = tempPtMethodUI as IRCUIPretreatBase;
+                                        if (null == curPtMethodUI)
+                                        {
+                                            break;
+                                        }
                                         string ptSetting;
                                         curPtMethodUI.GetPretreatSettings(out ptSetting);
 
