@@ -226,10 +226,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     m_Metadata = "<?xml version=\"1.0\" encoding=\"utf-8\"?><MethodMetaData><PretreatmentSetting><Name>UseInjectorProgram</Name><Value>0</Value></PretreatmentSetting></MethodMetaData>";
 
                 xmlDoc.LoadXml(m_Metadata);
-                XmlNode xmlNode = xmlDoc.SelectSingleNode("//PretreatmentSetting");               
-                // Only a PretreatmentSetting element is edited; if the metadata has no such
-                // element, SelectSingleNode returns null, this loop throws, and the catch below
-                // shows the message box, leaving m_Metadata and the dirty flags unchanged.
+                XmlNode xmlNode = xmlDoc.SelectSingleNode("//PretreatmentSetting[Name='UseInjectorProgram']");
+                if (xmlNode == null)
+                {
+                    xmlNode = xmlDoc.CreateElement("PretreatmentSetting");
+                    XmlNode nameNode = xmlDoc.CreateElement("Name");
+                    nameNode.InnerText = "UseInjectorProgram";
+                    xmlNode.AppendChild(nameNode);
+                    xmlNode.AppendChild(xmlDoc.CreateElement("Value"));
+                    xmlDoc.DocumentElement.AppendChild(xmlNode);
+                }
+                // Only the PretreatmentSetting element named UseInjectorProgram is edited; if the
+                // metadata has no such element, one is appended under the root element.
                 foreach (XmlNode node in xmlNode.ChildNodes)
                 {
                     if (node.InnerText.Equals("UseInjectorProgram"))
