@@ -2459,9 +2459,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
             }
 
         /// <summary>
-        /// The pretreatment counterpart of SetRCMethodUIDirtyState. The cast to
-        /// IRCUIPretreatModifyState is not null-checked, so an inner UI without it throws, and that
-        /// exception propagates to the caller.
+        /// The pretreatment counterpart of SetRCMethodUIDirtyState. An inner UI without
+        /// IRCUIPretreatModifyState is skipped.
         /// </summary>
         private void SetRCPTMethodUIDirtyState()
             {
@@ -2478,7 +2477,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         if (agtVoyPretreatment != null)
                             {
                             IRCUIPretreatBase rcUIBase = agtVoyPretreatment.PretreatmentControl;
-                            if (rcUIBase != null)
+                            if (rcUIBase is IRCUIPretreatModifyState)
                                 {
                                 IRCUIPretreatModifyState ifcPTModifyState = rcUIBase as IRCUIPretreatModifyState;
                                 bool isDirty = ifcPTModifyState.IsDirty();
@@ -2531,6 +2530,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         {
                         TraceMe.TracePrint(TraceMe.TR_LVL_1, "RCDeviceManager::SetDefSPsForManualResRequiredDevs",
                             "#WARNING: Failed to get IVoyRCModuleType from ConfigHelper(InstrConfigRW) for DeviceID- '" + devID + "'.");
+                        count++;
                         continue;
                         }
                     // Get the config XML
@@ -2556,6 +2556,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             IRCProcessIFMethod processIFMeth = o as IRCProcessIFMethod;
                             if (processIFMeth == null)
                                 {
+                                count++;
                                 continue;
                                 }
                             processIFMeth.SetConfigSettings(xmldata);
@@ -2570,6 +2571,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             catch (Exception ex)
                                 {
                                 TraceMe.TracePrint(TraceMe.TR_LVL_5, "SetDefSPsForManualResRequiredDevs", ex.Message);
+                                count++;
                                 continue;
                                 }
                             break;
@@ -2594,6 +2596,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             catch (Exception ex)
                                 {
                                 TraceMe.TracePrint(TraceMe.TR_LVL_5, "SetDefSPsForManualResRequiredDevs", ex.Message);
+                                count++;
                                 continue;
                                 }
                             break;
