@@ -145,8 +145,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
                 }
                 else
                 {
-                    // The name is taken from the device type node, not from DisplayNameXPath;
-                    // "#ERROR" is shown only when the device type came from the IMO type id.
+                    // The name is taken from the DisplayNameXPath node; "#ERROR" is shown when
+                    // that XPath matches nothing.
+                    currentNode = _doc.SelectSingleNode(mapping.DisplayNameXPath);
                     _moduleDisplayName = currentNode != null
                                              ? currentNode.InnerText
                                              : "#ERROR";
