@@ -315,7 +315,10 @@ namespace Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog
                         TreeNode[] node = tvTreeView.Nodes.Find(folder.Title, true);
                         if (node != null && node.Length > 0 && (!((AgtTreeNode)node[0]).IsTopLevel))
                         {
-                            this.Imagelist.Images.RemoveAt(node[0].ImageIndex);
+                            int removedIndex = node[0].ImageIndex;
+                            if (removedIndex >= 0)
+                                ShiftImageIndices(this.tvTreeView.Nodes, removedIndex);
+                            this.Imagelist.Images.RemoveAt(removedIndex);
                             node[0].Remove();
                             TotalNodes--;
                         }
@@ -323,6 +326,22 @@ namespace Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog
                 }
             }
             catch { }
+        }
+
+        /// <summary>
+        /// Lowers every image index above the given one by one, so nodes keep their icons when
+        /// that image leaves the shared list.
+        /// </summary>
+        private void ShiftImageIndices(TreeNodeCollection nodes, int removedIndex)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                if (n.ImageIndex > removedIndex)
+                    n.ImageIndex--;
+                if (n.SelectedImageIndex > removedIndex)
+                    n.SelectedImageIndex--;
+                ShiftImageIndices(n.Nodes, removedIndex);
+            }
         }
 
         /// <summary>
