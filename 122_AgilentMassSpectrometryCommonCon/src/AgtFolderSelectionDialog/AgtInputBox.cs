@@ -44,6 +44,7 @@ namespace Agilent.MassSpectrometry.CommonControls.AgtFolderSelectionDialog
         public static DialogResult InputBox(string prompt, string title, string application, out string folderName)
         {
             AgtInputBox box = new AgtInputBox(prompt, title, application);
+            m_DialogResult = DialogResult.Cancel;
             box.ShowDialog();       
             folderName = box.InputResponse;
             box.Close();
