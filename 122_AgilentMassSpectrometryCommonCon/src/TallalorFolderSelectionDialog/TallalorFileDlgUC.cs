@@ -468,6 +468,7 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                         {
                             MessageBox.Show(Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.Properties.Resources.IDS_STR_INSERTDISK_MSG + " " + info.Name + ".", Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog.Properties.Resources.IDS_STR_INSERT_DISK,
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            cmbTreePath.FireSelectEvent = true;
                             return;
                         }
                     }
