@@ -311,6 +311,7 @@ namespace Agilent.Config
                                     pathResolverFactoryMethod.ToString() + "' has returned null or empty path after path resolution.";
 
                 Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.TracePrint(1, "PathResolver.ResolvePathCore", logString);
+                pathResolverOutVal = string.Empty;
             }
 
             return Replace(fileOrFolderPath, pathResolverOutVal, match);
