@@ -522,11 +522,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
 
                         if (!string.IsNullOrEmpty(m_MethodCopiedAt))
                         {
-                            // DateTime.Parse uses the current culture. The stored text must
-                            // therefore be readable in the culture that wrote it, or this throws
-                            // and the whole save fails.
-                            DateTime dt = DateTime.Parse(m_MethodCopiedAt).ToLocalTime();
-                            methodCopiedAt = dt.ToString();
+                            // The stored text is read in the current culture. Text written in
+                            // another culture that does not parse is shown as stored.
+                            DateTime dt;
+                            if (DateTime.TryParse(m_MethodCopiedAt, out dt))
+                                methodCopiedAt = dt.ToLocalTime().ToString();
+                            else
+                                methodCopiedAt = m_MethodCopiedAt;
                         }
 
                         lblMethodMessage.Text = m_MethodMessage + methodCopiedAt.ToString();
@@ -863,8 +865,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveZo
 
                     if (!string.IsNullOrEmpty(methodCopiedAt))
                     {
-                         DateTime dt = DateTime.Parse(methodCopiedAt).ToLocalTime();
-                         methodCopiedAt2 = dt.ToString();     
+                         DateTime dt;
+                         if (DateTime.TryParse(methodCopiedAt, out dt))
+                             methodCopiedAt2 = dt.ToLocalTime().ToString();
+                         else
+                             methodCopiedAt2 = methodCopiedAt;
                     }
 
 
