@@ -135,8 +135,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                string createSubDirPath = string.Empty;
 					string destSubDirPath = string.Empty;
 					// Strips the template path prefix plus the separator to get the relative
-					// subfolder name. Otherwise the full path is used, and Path.Combine then
-					// resolves to that absolute path.
+					// subfolder name. Otherwise the full path is used as it is.
 					if(currentSubDirPath.Length > this.templateMethodPath.Length && 
 						(string.Compare(currentSubDirPath.Substring(0, this.templateMethodPath.Length), this.templateMethodPath) == 0))
 					{
@@ -147,7 +146,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
 						destSubDirPath = arrSubDirs[i];
 					}
 
-					createSubDirPath = Path.Combine(methodDir, destSubDirPath);
+					createSubDirPath = destSubDirPath;
 					Directory.CreateDirectory(createSubDirPath);
 
                string[] arrFiles = Directory.GetFiles(currentSubDirPath);
