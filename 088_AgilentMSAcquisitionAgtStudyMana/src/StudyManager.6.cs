@@ -271,7 +271,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
             {
                 // If reading the culture fails, an empty string is returned instead of an
                 // exception.
-                retValStr = System.Globalization.CultureInfo.CurrentCulture.Name;
+                retValStr = System.Globalization.CultureInfo.InstalledUICulture.Name;
             }
             catch (Exception ex)
             {
