@@ -65,7 +65,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     m_ConfigIFMonitorTrace.GetMonitorTraceInfo(i + 1, out m_RCTraceInfo);
 
                     // A null trace info skips that index. The collection can then hold fewer
-                    // traces than countTraces, but signal IDs still use the original index i.
+                    // traces than countTraces; signal IDs keep the original index i, and
+                    // CollectTraces gets i back from them.
                     if (m_RCTraceInfo != null)
                     {
                         int signalId = GetSignalID(deviceIdx, i);
@@ -110,13 +111,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
             try
             {
                 TraceMe.Entry((int)TraceLevels.FuncArgs, "MonitorTraceAcquireEngin::StopSignalRun");
-                // The signal ID is rebuilt from (module, position) with GetSignalID, as in
-                // AddSignals. The cast to short assumes the ID fits in 16 bits.
+                // The signal ID is the one AddSignals registered. The cast to short assumes the
+                // ID fits in 16 bits.
                 for (int i = 0; i < m_ModuleTracesCollection.Count; i++)
                 {
-                    for (int j = 0; j < m_ModuleTracesCollection[i].GetTotTraces(); j++)
+                    List<TraceInfo> traces;
+                    m_ModuleTracesCollection[i].GetTraceInfo(out traces);
+                    for (int j = 0; j < traces.Count; j++)
                     {
-                        int signalId = GetSignalID(i, j);
+                        int signalId = traces[j].UniqueTraceID;
                         m_InteractSignalBuffer.StopSignalRun(i, (short)signalId);
                     }
                 }
@@ -161,19 +164,21 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                         m_ModuleTracesCollection[i].GetTraceInfo(out curTraceInfo);
                         for (int j = 0; j < curTraceInfo.Count; j++)
                         {
+                            // driver trace index this trace was registered under (skipped traces are not registered)
+                            int drvIdx = curTraceInfo[j].UniqueTraceID - GetSignalID(i, 0);
                             // The interfaces are checked in a fixed order: the plain monitor
                             // interface first, then the unified one (which also takes the module
                             // index), and the test interface last.
                             if (ifcControlMonitorTrace != null)
-                                ifcControlMonitorTrace.GetMonitorTraceData(j + 1, out info, out traceArray, out timeArray);
+                                ifcControlMonitorTrace.GetMonitorTraceData(drvIdx + 1, out info, out traceArray, out timeArray);
                             else if (ifcUnifiedControlMonitorTrace != null)
                             {
-                                ifcUnifiedControlMonitorTrace.GetMonitorTraceData(i, j + 1, out info, out traceArray, out timeArray);
+                                ifcUnifiedControlMonitorTrace.GetMonitorTraceData(i, drvIdx + 1, out info, out traceArray, out timeArray);
                             }
                             else
                             {
                                 // Random mode, will loop through all the traces calling in GetData.
-                                ifcTestControlTrace.GetMonitorTraceData(j + 1, out info, out traceArray, out timeArray);
+                                ifcTestControlTrace.GetMonitorTraceData(drvIdx + 1, out info, out traceArray, out timeArray);
                                 // The test interface's call index moves forward only after the
                                 // module's last trace, so every trace in one pass reads the same
                                 // call.

@@ -178,10 +178,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                         // previous trace's data.
                         for (int i = 0; i < m_ModuleTracesCollection[idx].GetTotTraces(); ++i)
                         {
+                            // driver trace index this trace was registered under (skipped traces are not registered)
+                            int drvIdx = traceInfo[i].UniqueTraceID - GetSignalID(idx, 0);
                             if (controlIfSpectraTrace != null)
-                                controlIfSpectraTrace.GetSpectraMonitorTraceData(i + 1, out traceDataInfo, out monitoringSpectra);
+                                controlIfSpectraTrace.GetSpectraMonitorTraceData(drvIdx + 1, out traceDataInfo, out monitoringSpectra);
                             else if(ucontrolIfSpectraTrace != null)
-                                ucontrolIfSpectraTrace.GetSpectraMonitorTraceData(idx, i + 1, out traceDataInfo, out monitoringSpectra);
+                                ucontrolIfSpectraTrace.GetSpectraMonitorTraceData(idx, drvIdx + 1, out traceDataInfo, out monitoringSpectra);
                             if (traceDataInfo != null && monitoringSpectra != null && monitoringSpectra.Length > 0)
                             {
                                 getData = true;
