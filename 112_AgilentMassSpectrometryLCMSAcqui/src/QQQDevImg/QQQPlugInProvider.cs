@@ -27,8 +27,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
         private bool _isConfigurationFinalized = false;
         private bool _isConfigurationStarted = false;
         /// <summary>
-        /// Records that RUN was seen on the last status, so exactly one closing runtime event is
-        /// raised when the device leaves RUN.
+        /// Records whether any device was in RUN on its last status; the closing runtime event is
+        /// tracked per device in _runsInProgress.
         /// </summary>
         private bool _IsRunInProgress = false;
         private HashSet<int> _runsInProgress = new HashSet<int>();
