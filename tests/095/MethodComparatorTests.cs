@@ -133,6 +133,15 @@ namespace Tests.P095
         }
 
         [Fact]
+        public void ComparesTwoMethodsOfTheSameNameInDifferentFolders()
+        {
+            string a = Method(Path.Combine(TestUtil.TempDir(), "Run.m"), null, "Polarity", "Positive");
+            string b = Method(Path.Combine(TestUtil.TempDir(), "Run.m"), null, "Polarity", "Negative");
+            XmlDocument diff = Compare(c => { string x; Assert.True(c.CompareMethods(false, a, b, out x)); return x; });
+            Assert.Equal("Changed Polarity from 'Positive' to 'Negative'", Text(diff, "//QTOF/AuditTrailEntryType/AuditTrailText"));
+        }
+
+        [Fact]
         public void OnlineTakesTheDevicesOfTheInstrumentConfiguration()
         {
             string dir = TestUtil.TempDir();

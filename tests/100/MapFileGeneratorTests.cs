@@ -254,6 +254,16 @@ namespace Tests.P100
         }
 
         [Fact]
+        public void ATextFilesHeaderAfterItsBatchParametersIsRead()
+        {
+            string file = Path.Combine(TestUtil.TempDir(), "Batch.csv");
+            TestUtil.Write(file, "[Batch Parameters]\r\nOperator,Ann\r\n[Batch Start]\r\nVial,Name\r\n1,A\r\n");
+            string[] headers;
+            new Agilent.MSAcquisition.MapFileGenerator.TallalorImportFileReader().GetColumnHeaders(file, null, out headers);
+            Assert.Equal(new[] { "Vial", "Name" }, headers);
+        }
+
+        [Fact]
         public void AMappingWithoutItsMapColumnIsNotSaved()
         {
             using (var g = new Generator())

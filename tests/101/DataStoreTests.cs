@@ -93,5 +93,43 @@ namespace Tests.P101
             Assert.Equal("three", new XmlDataStoreService(info).GetData(DataStoreScope.Global, "A"));
             Assert.True(File.Exists(Path.Combine(info.Location, "Global", "GlobalXmlDataStore.xml")));
         }
+
+        [Fact]
+        public void AStoreFileWithAnItemItCannotReadLosesNoItemsOnTheNextStore()
+        {
+            var info = new DataStoreInfo { Name = "S", Scope = DataStoreScope.Global, Location = TestUtil.TempDir() };
+            var store = new XmlDataStoreService(info);
+            store.StoreData(DataStoreScope.Global, "A", "one");
+            store.StoreData(DataStoreScope.Global, "B", "two");
+            string file = Path.Combine(info.Location, "Global", "GlobalXmlDataStore.xml");
+            File.WriteAllText(file, File.ReadAllText(file).Replace(">A</", "></"));
+
+            store = new XmlDataStoreService(info);
+            Assert.Throws<FaultException<DataStoreError>>(() => store.GetData(DataStoreScope.Global, "B"));
+            // The next store may fail too, but it must not write the file back without B.
+            Record.Exception(() => store.StoreData(DataStoreScope.Global, "C", "three"));
+            Assert.Contains("two", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void APathWithTwoPlaceholdersResolvesBoth()
+        {
+            AppDomain domain = new StoreConfig().Domain("paths");
+            try
+            {
+                domain.DoCallBack(ResolveTwoPlaceholders);
+                string temp = Path.GetTempPath().Trim('/', '\\');
+                Assert.Equal("x\\" + temp + "\\a\\" + temp + "\\b", domain.GetData("path"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        static void ResolveTwoPlaceholders()
+        {
+            AppDomain.CurrentDomain.SetData("path", Agilent.Config.PathResolver.ResolvePath("Paths", "x\\{Temp}a\\{Temp}b"));
+        }
     }
 }

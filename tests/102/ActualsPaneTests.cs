@@ -139,6 +139,25 @@ namespace Tests.P102
         }
 
         [Fact]
+        public void AnActualGoneForOneDeviceStaysSelectedForAnother()
+        {
+            // The Q-TOF has no Pressure actual; the pump's Pressure stays in the selection.
+            Save("QTOF_MS_1", "Pressure", null, "Pump_1", "Pressure", null);
+            ActualsPaneControl pane = Pane();
+            TestUtil.Call(pane, "PollActuals", (object)null);
+            Assert.Equal(new[] { "LC Pump: Pressure = 0.0 bar" }, Shown(Grid(pane, "gridActuals")));
+        }
+
+        [Fact]
+        public void AnUnreadableSavedSelectionStartsEmptyAndPolls()
+        {
+            File.WriteAllText(SavedFile, "not a selection");
+            ActualsPaneControl pane = Pane();
+            Assert.Empty(Grid(pane, "gridActuals").Rows);
+            Assert.NotNull(TestUtil.Get(pane, "_tmrValueUpdater"));
+        }
+
+        [Fact]
         public void SetupDialogAddsTheChosenActualsInTheOrderShown()
         {
             ActualsPaneControl pane = Pane();

@@ -134,6 +134,28 @@ namespace Tests.P106
         }
 
         [Fact]
+        public void LoginWithoutACustomerHomeSignsInWithoutAnError()
+        {
+            MakeHome();
+            Type g = typeof(CTallalorSecurity).Assembly.GetType("Agilent.MSAcquisition.Compliance.Globals");
+            TestUtil.SetRegistry((string)g.GetField("AGTPIC_AGILENT_MASSHUNTER").GetValue(null), "CustomerHome", null);
+            Exception thrown = null;
+            ITallalorCompliance compliance = null;
+            // OK is pressed in the timer's tick, so that what the click handler throws is seen here.
+            Answer(f =>
+            {
+                if (f.GetType().Name != "LoginDialog") return false;
+                ((ComboBox)TestUtil.Get(f, "comboUserName")).Text = "root";
+                ((TextBox)TestUtil.Get(f, "txtPassword")).Text = "rootpw";
+                try { ((Button)TestUtil.Get(f, "btnOK")).PerformClick(); }
+                catch (Exception e) { thrown = e; }
+                return true;
+            });
+            Assert.True(((ITallalorSecurity)new CTallalorSecurity()).Login("Acquisition", ref compliance));
+            Assert.Null(thrown);
+        }
+
+        [Fact]
         public void LoginExSignsInSilentlyOnlyWithTheRightPasswordAndARole()
         {
             MakeHome();

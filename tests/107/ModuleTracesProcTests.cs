@@ -61,6 +61,19 @@ namespace Tests.P107
             public double SampleFreq { get { return 2.0; } }
         }
 
+        /// <summary>The detector with two chromatogram traces, the first of which the driver gives no info for; trace n reads 20 * n.</summary>
+        class TwoTraceDetector : Detector, IRCConfigIFChromTrace, IRCControlChromTraces
+        {
+            public new int GetTotalNumberOfChromTraces() { return 2; }
+            public new void GetChromTraceInfo(int traceNumber, out IRCChromTraceInfo traceConfig) { traceConfig = traceNumber == 1 ? null : this; }
+            public new void GetChromTraceData(int traceNumber, out double[] timeData, out double[] signalData, out IRCChromTraceDataInfo traceDataInfo)
+            {
+                timeData = new[] { 0.0, 0.5 };
+                signalData = new[] { 20.0 * traceNumber, 20.0 * traceNumber };
+                traceDataInfo = this;
+            }
+        }
+
         public ModuleTracesProcTests()
         {
             TestUtil.SetRegistry(AcqKey, "Home", home);
@@ -152,6 +165,24 @@ namespace Tests.P107
             // The test device's first block: ten points 5 s apart, (10 * i) % 100, scaled by the trace's multiplier.
             string[] signal = File.ReadAllLines(Path.Combine(dataFile, LCDataWriter.FileName))[1].Split('\t');
             Assert.Equal("0 20 40 60 80 100 120 140 160 180", signal[6]);
+        }
+
+        [Fact]
+        public void AChromatogramAfterATraceWithoutInfoIsReadFromItsOwnTrace()
+        {
+            var dad = new TwoTraceDetector();
+            proc.IInit(new List<DeviceObj> { new DeviceObj { sDeviceName = "DAD", sResourceName = "G1315_1", IsRCDevice = true, ConfigIF = dad, ControlIF = dad, ProcessIF = dad, OrderNumber = 1 } });
+            var done = new ManualResetEvent(false);
+            proc.OnRunComplete += (s, e) => done.Set();
+            string dataFile = Path.Combine(home, "two.d");
+            var writer = new LCDataWriter();
+            writer.Open(dataFile);
+            proc.SetDataFilePath(dataFile);
+            proc.IStartRun(writer);
+            Assert.True(done.WaitOne(20000));
+            writer.Close();
+            // The second trace's values (40), scaled by its multiplier of 2.
+            Assert.Equal(new[] { "80 80" }, File.ReadAllLines(Path.Combine(dataFile, LCDataWriter.FileName)).Where(l => l.StartsWith("SIGNAL")).Select(l => l.Split('\t')[6]));
         }
 
         [Fact]

@@ -117,6 +117,8 @@ namespace Tests.P108
             status.TipPositionOffset.X = -3;
             status.InnerValvePosition = 1;
             Assert.Equal("Analysis", status.InnerValvePositionName);
+            status.OuterValvePosition = -1;
+            Assert.Equal("Not used", status.OuterValvePositionName);
 
             var copyBO = (ChipCubeStatusBO)((IStatusBOService)Services.Service).Create(configBO);
             copyBO.Deserialize(statusBO.Serialize());
@@ -142,6 +144,8 @@ namespace Tests.P108
             comment.Comment = "a comment over sixteen characters";
             Assert.False(comment.IsCommentValid);
             Assert.Contains("16", comment["Comment"]);
+            comment.Comment = null;
+            Assert.True(comment.IsCommentValid);
             Assert.IsType<ChipCubeCommand_ResetChipCube>(commandBO.CreateCommand(commandBO.SerializeCommand(new ChipCubeCommand_ResetChipCube(configBO.Config))));
         }
 

@@ -65,9 +65,11 @@ namespace Tests.P109
             info.Compounds = new DataTable();
             info.Compounds.Columns.Add("CompoundName");
             info.Compounds.Rows.Add("Caffeine");
+            info.ReOptimizeCompounds = true;
             IOptimizerProjectInfo copy = new OptimizerProjectInfo("P9", db);
             Assert.True(OptimizerProjectInfo.Copy(ref info, ref copy, true));
             Assert.Equal("P9", copy.ProjectName);
+            Assert.True(copy.ReOptimizeCompounds);
             Assert.Equal(new[] { "+H" }, copy.PositiveAdducts);
             Assert.Equal(0, copy.Methods.Rows.Count);
             Assert.Equal(info.Methods.Columns.Count, copy.Methods.Columns.Count);

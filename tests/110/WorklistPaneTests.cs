@@ -245,6 +245,12 @@ namespace Tests.P110
                 p.Command("SaveWorklist", file);
                 Assert.Equal("Blank 1", (string)XDocument.Load(file).Root.Element("Sample").Element("SampleName"));
                 Assert.Equal(file, TestUtil.Get(p.Control, "m_CurrentWklst"));
+
+                // A save that fails tells the requester why.
+                ((DataGridView)TestUtil.Get(p.Editor, "grid")).Rows[0].Cells["SampleName"].Value = "Blank 2";
+                string reason;
+                ((IVoyCommand)p.Control).Execute(new CommandInfo { CommandID = "WorklistPane.SaveWorklist", Parameters = new object[] { Path.Combine(p.Home, "missing", "saved.wkl") } }, false, out reason);
+                Assert.NotEmpty(reason);
             }
         }
 

@@ -29,5 +29,24 @@ namespace Tests.P114
             Assert.Equal(new[] { "Blank 2", "8" }, v);
             Assert.Equal(new[] { 8, 8 }, t);
         }
+
+        [Fact]
+        public void EmptyDisplayNamesTakeDefaultsAndAFailedSaveKeepsTheSavedFile()
+        {
+            string d = Path.Combine(TestUtil.TempDir(), "r2.d");
+            Directory.CreateDirectory(Path.Combine(d, "AcqData"));
+            ITallalorSampleInfoWriter writer = new TallalorSampleInfo();
+            string[] names = { "Sample Name", "Vial" }, display = { "", null }, values = { "Blank 1", "7" }, units = null;
+            int[] types = null;
+            writer.SaveSampleInfo(d, "AcqData", ref names, ref display, ref values, ref types, ref units);
+            string[] same = { "Vial", "Vial" };
+            Assert.ThrowsAny<Exception>(() => writer.SaveSampleInfo(d, "AcqData", ref same, ref display, ref values, ref types, ref units));
+
+            string[] n, dn, v, u;
+            int[] t;
+            ((ITallalorSampleInfoReader)new TallalorSampleInfo()).GetSampleInfo(d, "", out n, out dn, out v, out t, out u);
+            Assert.Equal(new[] { "Blank 1", "7" }, v);
+            Assert.Equal("Vial", dn[1]);
+        }
     }
 }

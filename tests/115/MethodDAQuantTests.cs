@@ -76,6 +76,32 @@ namespace Tests.P115
         }
 
         [Fact]
+        public void ACopiedMethodWhoseTimeWasWrittenInAnotherDateFormatStillLoads()
+        {
+            string method = Path.Combine(TestUtil.TempDir(), "Copied.m");
+            TestUtil.Write(Path.Combine(method, "DaMethod", "Quant", "method.xml"), "<MethodInfo><MethodOption>Copy</MethodOption><ChangeToMethod></ChangeToMethod>" +
+                "<MethodMessage>Copied at </MethodMessage><MethodCopiedAt>25/12/2023 10:00:00</MethodCopiedAt><GenerateReport>0</GenerateReport><TemplateFile></TemplateFile>" +
+                "<Print>0</Print><Publish>0</Publish><PublishOption>PDF</PublishOption></MethodInfo>");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            try
+            {
+                using (var ui = new MethodDAQuantUI())
+                {
+                    ITallalorMethodDAUI tab = ui;
+                    tab.Init();
+                    tab.LoadMethodInfo(method);
+                    Assert.True(Field<RadioButton>(ui, "rdbCopyOption").Checked);
+                    Assert.Equal("Copied at 25/12/2023 10:00:00", Field<TextBox>(ui, "lblMethodMessage").Text);
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void SaveCopiesTheChosenQuantMethodIntoTheAcquisitionMethod()
         {
             string dir = TestUtil.TempDir();

@@ -84,6 +84,16 @@ namespace Tests.P117
         }
 
         [Fact]
+        public void CopiesTheTemplateSubfoldersIntoARelativeOutputPath()
+        {
+            string dir = TestUtil.TempDir(), template = Template(dir, "MRM"), cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try { QQQMethodFactory.CreateQQQMethod(QQQMethodType.MRM, template, "Out.m", Transitions()); }
+            finally { Environment.CurrentDirectory = cwd; }
+            Assert.Equal("acquisition", File.ReadAllText(Path.Combine(dir, "Out.m", "AcqData", "info.txt")));
+        }
+
+        [Fact]
         public void RefusesBadPathsAndOtherMethodTypes()
         {
             string dir = TestUtil.TempDir(), template = Template(dir, "MRM");

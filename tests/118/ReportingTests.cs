@@ -252,6 +252,23 @@ namespace Tests.P118
             Assert.Contains("must take a string", Assert.Throws<PathResolutionExeption>(() => new ReportOptionsProvider().CreateOptionsFromConfig("Chromatogram", config)).Message);
         }
 
+        /// <summary>Path keys of the output folder test: a drive folder, a run folder and a key with no value.</summary>
+        public static string Output(string key) { return key == "Drive" ? @"D:\Reports" : key == "Run" ? "Run1" : null; }
+
+        [Theory]
+        [InlineData(@"{Drive}\{Run}\Pdf", @"D:\Reports\Run1\Pdf")]
+        [InlineData(@"{Drive}\{Run}\{None}", @"D:\Reports\Run1\")]
+        public void OutputFolderWithSeveralKeysResolvesEachKeyInPlace(string folder, string expected)
+        {
+            string keys = "";
+            foreach (string key in new[] { "Drive", "Run", "None" })
+                keys += "<PathKey><PathResolverName>RDLReportPathResolver</PathResolverName><PathKeyName>" + key + "</PathKeyName><AssemblyName>Tests</AssemblyName>" +
+                    "<ClassName>Tests.P118.ReportingTests</ClassName><MethodName>Output</MethodName></PathKey>";
+            string config = Setup("<DefaultReportOutputFolder>" + folder + "</DefaultReportOutputFolder>");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("<RdlReport>", keys + "<RdlReport>"));
+            Assert.Equal(expected, new ReportOptionsProvider().CreateOptionsFromConfig("Chromatogram", config).AssociatedReport.DefaultReportOutputFolder);
+        }
+
         [Fact]
         public void ConfigTransformerMapsDeviceXmlToSectionRows()
         {

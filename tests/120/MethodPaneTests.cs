@@ -391,6 +391,25 @@ namespace Tests.P120
         }
 
         [Fact]
+        public void AnEditWhoseSaveFailsStaysWhenTheUserOpensAnotherMethod()
+        {
+            Assert.Equal("True;2", P037.RunTimeEstimatorTests.InHostProgram(EditOpenSaveFails, IsoMethod("3")));
+        }
+
+        static void EditOpenSaveFails()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                EditFlow(pane, "2");
+                // Save the edits first? Yes; the new method's save dialog is then closed, so nothing is saved: the edit stays.
+                using (Answer(form, box => box.DialogResult = DialogResult.Yes, box => box.DialogResult = DialogResult.Cancel))
+                    Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + Flow(pane));
+            }
+        }
+
+        [Fact]
         public void ResetPutsBackTheLoadedSettingsAfterAnUnsavedEdit()
         {
             string method = IsoMethod("3");
@@ -743,6 +762,30 @@ namespace Tests.P120
                 AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + FakePretreatUI.Last.Settings);
                 Run(pane, "MethodPane.LoadMethod", methods[1]);
                 AppDomain.CurrentDomain.SetData("out", AppDomain.CurrentDomain.GetData("out") + "[" + FakePretreatUI.Last.Settings + "]");
+            }
+        }
+
+        [Fact]
+        public void ClearingUseInjectorProgramIsSavedWhenAnotherSettingComesFirst()
+        {
+            InjectorProgramEditor();
+            string method = IsoMethod("3");
+            TestUtil.Write(Path.Combine(method, "Pump_1_Pretreatment.xml"), "<Pretreatment><Step>draw</Step></Pretreatment>");
+            TestUtil.Write(Path.Combine(method, "Pump_1_MethodMetaData.xml"), "<MethodMetaData><PretreatmentSetting><Name>Other</Name><Value>1</Value></PretreatmentSetting>" +
+                "<PretreatmentSetting><Name>UseInjectorProgram</Name><Value>1</Value></PretreatmentSetting></MethodMetaData>");
+            Assert.Equal("True;True;", P037.RunTimeEstimatorTests.InHostProgram(ClearInjectorProgram, method));
+            Assert.Equal("0", System.Xml.Linq.XElement.Load(Path.Combine(method, "Pump_1_MethodMetaData.xml")).Elements("PretreatmentSetting")
+                .Single(e => e.Element("Name").Value == "UseInjectorProgram").Element("Value").Value);
+        }
+
+        static void ClearInjectorProgram()
+        {
+            using (var form = new Form())
+            {
+                var pane = Show(form);
+                Run(pane, "MethodPane.LoadMethod", AppDomain.CurrentDomain.GetData("in"));
+                ((CheckBox)((Control)pane).Controls.Find("chkUseInjProgram", true)[0]).Checked = false;
+                Run(pane, "SaveAcquisitionMethod", AppDomain.CurrentDomain.GetData("in"));
             }
         }
     }
