@@ -960,24 +960,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         string strCustomerHome = ChemDataDictionary.CustomerHomePath;
         Debug.Assert(null != strCustomerHome);
 
-        AssemblyInformationalVersionAttribute assemblyInfoAttribute =
-            Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), false)[0] as AssemblyInformationalVersionAttribute;
         // The save path uses the same version folder that LoadDataDictionary reads from.
-        string strDataSetCustom;
-        DirectoryInfo versionfolder = new DirectoryInfo(strCustomerHome + presetDDPath + "B.06.00");
-        DirectoryInfo versionfolder2 = new DirectoryInfo(strCustomerHome + presetDDPath + "B.05.00");
-        if (versionfolder.Exists)
-        {
-          strDataSetCustom = strCustomerHome + customDDPath + "B.06.00" + Path.DirectorySeparatorChar + customDDFile;
-        }
-        else if (versionfolder2.Exists)
-        {
-          strDataSetCustom = strCustomerHome + customDDPath + "B.05.00" + Path.DirectorySeparatorChar + customDDFile;
-        }
-        else
-        {
-          strDataSetCustom = strCustomerHome + customDDPath + assemblyInfoAttribute.InformationalVersion + Path.DirectorySeparatorChar + customDDFile;
-        }
+        string strDataSetCustom = strCustomerHome + customDDPath + CustomVersionFolder() + Path.DirectorySeparatorChar + customDDFile;
 
         #region write custom.xsd and custom.xml
         string strSchemaCustom = strDataSetCustom + ".xsd";
@@ -4074,14 +4058,22 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     /// </summary>
     public static DateTime GetLatestDictionaryWriteTime()
     {
-      AssemblyInformationalVersionAttribute assemblyInfoAttribute =
-      Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), false)[0] as AssemblyInformationalVersionAttribute;
       // Reads the custom file's timestamp in the version folder that load and save use. A missing
       // file yields the default time that File.GetLastWriteTime returns.
-      string version = Directory.Exists(CustomerHomePath + @"ChemicalDataDictionary\preset\B.06.00") ? "B.06.00" :
-        Directory.Exists(CustomerHomePath + @"ChemicalDataDictionary\preset\B.05.00") ? "B.05.00" : assemblyInfoAttribute.InformationalVersion;
-      string custFile = CustomerHomePath + @"ChemicalDataDictionary\custom\" + version + Path.DirectorySeparatorChar + @"datadictionarycustom_peptide.xml";
+      string custFile = CustomerHomePath + @"ChemicalDataDictionary\custom\" + CustomVersionFolder() + Path.DirectorySeparatorChar + @"datadictionarycustom_peptide.xml";
       return File.GetLastWriteTime(custFile);
+    }
+
+    /// <summary>
+    /// The custom dictionary's version folder, as LoadDataDictionary picks it: B.06.00 or B.05.00
+    /// where that preset folder exists, else the assembly's informational version.
+    /// </summary>
+    static string CustomVersionFolder()
+    {
+      AssemblyInformationalVersionAttribute assemblyInfoAttribute =
+      Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), false)[0] as AssemblyInformationalVersionAttribute;
+      return Directory.Exists(CustomerHomePath + @"ChemicalDataDictionary\preset\B.06.00") ? "B.06.00" :
+        Directory.Exists(CustomerHomePath + @"ChemicalDataDictionary\preset\B.05.00") ? "B.05.00" : assemblyInfoAttribute.InformationalVersion;
     }
     #endregion
 
