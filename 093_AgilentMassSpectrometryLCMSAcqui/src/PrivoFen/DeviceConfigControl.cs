@@ -266,22 +266,22 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PrivoFen
                 string path = Path.GetDirectoryName(controlAssembly.Location);
                  // The file named by ConfigIFAsm is loaded, while the error trace below names
                  // ConfigUIAsm; keep both in mind when changing either setting.
-                 Assembly a = Assembly.LoadFrom(Path.Combine(path, voyModuleType.ConfigIFAsm));
+                 Assembly driverAssembly = Assembly.LoadFrom(Path.Combine(path, voyModuleType.ConfigIFAsm));
 
-                if ( a == null)
+                if ( driverAssembly == null)
                 {
                     TraceMe.TraceError(TraceCategory.LOADER, "DeviceConfigControl.Initialize", "Unable to load assembly : " + voyModuleType.ConfigUIAsm);
                      throw new DeviceConfigException(string.Format(Resources.IVoyModuleTypeNotSupported, moduleType.DisplayName));
                 }
                 // create an instance of the assembly
-                object o = a.CreateInstance(voyModuleType.ConfigUIObj);
-                if (o == null )
+                object configUI = driverAssembly.CreateInstance(voyModuleType.ConfigUIObj);
+                if (configUI == null )
                 {
                     TraceMe.TraceError(TraceCategory.LOADER, "DeviceConfigControl.Initialize", "unable to create instance of  " + voyModuleType.ConfigUIObj);
                     throw new DeviceConfigException(string.Format("unable to create instance of '{0}' for device '{1}'", moduleType.DisplayName, voyModuleType.ConfigUIObj));
                 }
                 //cast the version String as a type
-                IRCDriverDataEventsIF DataEvents = o as IRCDriverDataEventsIF;
+                IRCDriverDataEventsIF DataEvents = configUI as IRCDriverDataEventsIF;
 
                 // Driver data events are only wired when the plugin implements them; the storage
                 // object exists only in that case, and the three handlers below rely on it.
@@ -294,7 +294,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PrivoFen
                 }
                 
                 //cast the version String as a type
-                IRCUIConfigControl ctrl = o as IRCUIConfigControl;
+                IRCUIConfigControl ctrl = configUI as IRCUIConfigControl;
                 if( ctrl == null )
                 {
                     TraceMe.TraceError(TraceCategory.LOADER, "DeviceConfigControl.Initialize", "Unable to cast {0} to IRCUIConfigControl " + voyModuleType.ConfigUIObj);
@@ -303,7 +303,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PrivoFen
 
                 // A plugin without modify state is still accepted; it is traced and simply cannot
                 // be put into read-only mode.
-                IRCUIConfigModifyState modifyState = o as IRCUIConfigModifyState;
+                IRCUIConfigModifyState modifyState = configUI as IRCUIConfigModifyState;
                 if( modifyState == null )
                 {
                     TraceMe.TraceError(TraceCategory.LOADER, "DeviceConfigControl.Initialize", "unable to cast {0} to IRCUIConfigModifyState " + voyModuleType.ConfigUIObj);
@@ -318,7 +318,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PrivoFen
                 // here leaves the panel empty.
                 ctrl.SetConfigSettings(module.ConfigXML);
                 
-                UserControl uiCtrl = o as System.Windows.Forms.UserControl;
+                UserControl uiCtrl = configUI as System.Windows.Forms.UserControl;
                 if (uiCtrl == null)
                 {
                     TraceMe.TraceError(TraceCategory.LOADER, "DeviceConfigControl.Initialize", "{0} is not UI Control  " + voyModuleType.ConfigUIObj);
