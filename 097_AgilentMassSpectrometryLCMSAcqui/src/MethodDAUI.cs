@@ -141,9 +141,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.VelmeVel
                         // ReadConfigurationFile, and the configured class is created with its
                         // parameterless constructor. Tabs are added in the same order as m_DATabs,
                         // so tab index and list index match.
-                        object obj = System.Activator.CreateInstanceFrom(tabInfo.AssemblyName, tabInfo.ClassName).Unwrap();
+                        object tabInstance = System.Activator.CreateInstanceFrom(tabInfo.AssemblyName, tabInfo.ClassName).Unwrap();
 
-                        UserControl userControl = obj as UserControl;
+                        UserControl userControl = tabInstance as UserControl;
 
                         this.daMethodTab.Tabs.Add();
                         this.daMethodTab.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
