@@ -427,7 +427,7 @@ namespace Agilent.MSAcquisition.MapFileGenerator
         /// the list of Input columns.
         /// </summary>
         /// <param name="map"></param>
-        private void SetColumnMapValueLists(string map, UltraGrid grid, bool falg)
+        private void SetColumnMapValueLists(string map, UltraGrid grid, bool keepFieldType)
         {
             TraceMe.Entry(TraceFlags.MapGenerator, "MidaRel::SetColumnMapValueLists()");
             try
@@ -445,9 +445,9 @@ namespace Agilent.MSAcquisition.MapFileGenerator
                     {
                         row.Cells["FieldType"].Style = ColumnStyle.DropDownList;
                         row.Cells["FieldType"].ValueList = m_FieldTypeDropDown;
-                        // With falg false, a new SampleList row starts with the first entry of
+                        // With keepFieldType false, a new SampleList row starts with the first entry of
                         // m_FieldTypeDropDown, which therefore has to hold at least one row.
-                        if (!falg)
+                        if (!keepFieldType)
                             row.Cells["FieldType"].Value = m_FieldTypeDropDown.Rows[0].Cells[0].Value;
                     }
                     if (null == row.Cells["Worksheet"].ValueList)
@@ -704,15 +704,15 @@ namespace Agilent.MSAcquisition.MapFileGenerator
                                             break;
 
                                         case "MapColumn":
-                                            string str = dr[info.ColumnName].ToString();
+                                            string mapColumn = dr[info.ColumnName].ToString();
                                             if ((colMap.MapCategory.Equals("CompoundList", StringComparison.OrdinalIgnoreCase)))
                                             {
                                                 string displayName = string.Empty;
-                                                // When str is not a key of mapColMapping,
+                                                // When mapColumn is not a key of mapColMapping,
                                                 // TryGetValue sets displayName to null, so the entry
                                                 // gets a null MapColumnName rather than an empty
                                                 // one.
-                                                this.mapColMapping.TryGetValue(str, out displayName);
+                                                this.mapColMapping.TryGetValue(mapColumn, out displayName);
                                                 colMap.MapColumnName = displayName;
                                             }
                                             else
@@ -730,13 +730,13 @@ namespace Agilent.MSAcquisition.MapFileGenerator
                                                     // Only rows whose FieldType is "System" (any case)
                                                     // are renamed. All other field types keep the stored
                                                     // column name.
-                                                    str = DataProvider.GetHeaderNameOfSystemColumn(str, true);
+                                                    mapColumn = DataProvider.GetHeaderNameOfSystemColumn(mapColumn, true);
                                                 }
                                                 // 
                                                 // End Workaround
                                                 //
 
-                                                colMap.MapColumnName = str;
+                                                colMap.MapColumnName = mapColumn;
                                             }
                                             break;
 
