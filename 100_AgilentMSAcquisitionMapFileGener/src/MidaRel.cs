@@ -140,23 +140,19 @@ namespace Agilent.MSAcquisition.MapFileGenerator
 
 
                 m_SystemColDropDown = new UltraDropDown();
-                string[] arrayColumns = DataProvider.GetSystemColumns();
-                m_SystemColDropDown.DataSource = arrayColumns;
+                m_SystemColDropDown.DataSource = DataProvider.GetSystemColumns();
                 m_SystemColDropDown.DisplayLayout.Bands[0].ColHeadersVisible = false;
 
                 m_CustomColDropDown = new UltraDropDown();
-                string[] customArrayColumns = DataProvider.GetCustomColumns();
-                m_CustomColDropDown.DataSource = customArrayColumns;
+                m_CustomColDropDown.DataSource = DataProvider.GetCustomColumns();
                 m_CustomColDropDown.DisplayLayout.Bands[0].ColHeadersVisible = false;
 
                 m_StudyColDropDown = new UltraDropDown();
-                string[] studyArrayColumns = DataProvider.GetStudyColumns();
-                m_StudyColDropDown.DataSource = studyArrayColumns;
+                m_StudyColDropDown.DataSource = DataProvider.GetStudyColumns();
                 m_StudyColDropDown.DisplayLayout.Bands[0].ColHeadersVisible = false;
 
                 m_MSColDropDown = new UltraDropDown();
-                string[] msArrayColumns = DataProvider.GetMassColumns();
-                m_MSColDropDown.DataSource = msArrayColumns;
+                m_MSColDropDown.DataSource = DataProvider.GetMassColumns();
                 m_MSColDropDown.DisplayLayout.Bands[0].ColHeadersVisible = false;
 
                 m_InputColumnDropDown = new UltraDropDown();

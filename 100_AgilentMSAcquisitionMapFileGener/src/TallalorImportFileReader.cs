@@ -347,7 +347,7 @@ namespace Agilent.MSAcquisition.MapFileGenerator
                 {
                     for (int colIndex = 1; colIndex <= iCol; colIndex++)
                     {
-                        object cell = (object)worksheet.Cells[rowindex, colIndex];
+                        object cell = worksheet.Cells[rowindex, colIndex];
                         Microsoft.Office.Interop.Excel.Range xlRange = cell as Microsoft.Office.Interop.Excel.Range; 
 
                         // Range.Text is the formatted display text. A cell holding a value that
@@ -411,7 +411,7 @@ namespace Agilent.MSAcquisition.MapFileGenerator
                 int RowValue = m_SkipNLines + 1;
                 for (int colIndex = 1; colIndex <= iCol; colIndex++)
                 {
-                    object cell = (object)worksheet.Cells[RowValue, colIndex]; 
+                    object cell = worksheet.Cells[RowValue, colIndex]; 
                     Microsoft.Office.Interop.Excel.Range xlRange = cell as Microsoft.Office.Interop.Excel.Range; 
 
                     // Empty cells are left out, so the positions in the returned headers do not
