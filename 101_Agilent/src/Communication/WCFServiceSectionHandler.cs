@@ -27,8 +27,7 @@ namespace Agilent.Communication
 		{
 			// The whole section element, including its own tag, is handed over as text so it can
 			// be read as XML into a DataSet.
-			DSWCFServiceProviders wcfServiceProviders = GetRegisteredWCFServiceProviders(section.OuterXml);
-			return wcfServiceProviders;
+			return GetRegisteredWCFServiceProviders(section.OuterXml);
 		}
 
 		#endregion IConfigurationSectionHandler Members

@@ -327,8 +327,7 @@ namespace Agilent.Config
         /// <returns>Returns <see cref="PathResolver"/> value representing the config settings.</returns>
         public static PathResolver GetPathResolver()
         {
-            PathResolver configSettings = ConfigurationManager.GetSection("PathResolvers") as PathResolver;
-            return configSettings;
+            return ConfigurationManager.GetSection("PathResolvers") as PathResolver;
         }
 
         /// <summary>

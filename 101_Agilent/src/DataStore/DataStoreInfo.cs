@@ -94,8 +94,7 @@ namespace Agilent.DataStore
         {
             // A shallow copy; all fields are strings or an enum, so the clone shares no state that
             // can be changed.
-            DataStoreInfo clonedInfo = this.MemberwiseClone() as DataStoreInfo;
-            return clonedInfo;
+            return this.MemberwiseClone() as DataStoreInfo;
         }
         #endregion
     }
