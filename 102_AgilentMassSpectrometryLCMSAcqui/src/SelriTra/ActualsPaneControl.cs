@@ -595,8 +595,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelriTra
             catch (Exception ex)
             {
                 TraceMe.TraceException(TraceLevelError, "ActualsPaneControl.tsBtnSelectActuals_Click", ex);
-                string msg = string.Format(Resources.SelectionOfActualsFailedBecauseOfException, ex.Message);
-                MessageBox.Show(this, msg, Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(this, string.Format(Resources.SelectionOfActualsFailedBecauseOfException, ex.Message), Resources.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             finally
             {
