@@ -274,8 +274,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo
             {
                 TraceMe.Entry(TraceLevels.Detailed, "TallalorVoyScriptDialog::IsValidScript()");
                 bool ret = false;
-                int x = cmbScript.Items.IndexOf(script);
-                if (-1 != x)
+                int scriptIndex = cmbScript.Items.IndexOf(script);
+                if (-1 != scriptIndex)
                 {
                     ret = true;
                 }
@@ -546,8 +546,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalvoRo
                 {
                     // This must stay in the same format as UpdateDisplayString, because the stored
                     // DisplayString is what the caller shows.
-                    string sDisplayString = cmbScript.Text + "(" + txtParameters.Text + "){" + cmbProject.Text + "}";
-                    m_ScriptInfo.DisplayString = sDisplayString;
+                    m_ScriptInfo.DisplayString = cmbScript.Text + "(" + txtParameters.Text + "){" + cmbProject.Text + "}";
                     m_ScriptInfo.EngineName = "";
                     m_ScriptInfo.InParameter = txtParameters.Text;
                     m_ScriptInfo.ModuleName = "";
