@@ -207,9 +207,9 @@ namespace Agilent.MSAcquisition.Compliance
                         this.grpboxReason.Visible = false;
                         string message = Agilent.MSAcquisition.Compliance.Properties.Resources.IDS_APPLICATION_LOCKED;
                         message += "\n\n";
-                        string temp = Agilent.MSAcquisition.Compliance.Properties.Resources.IDS_APPLICATION_UNLOCK_MESSAGE;
-                        temp = temp.Replace(Agilent.MSAcquisition.Compliance.Properties.Resources.IDS_REPLACEABLE, Domain + "\\" + UserName);
-                        this.lblUnlockMessage.Text = message + temp;
+                        string unlockMessage = Agilent.MSAcquisition.Compliance.Properties.Resources.IDS_APPLICATION_UNLOCK_MESSAGE;
+                        unlockMessage = unlockMessage.Replace(Agilent.MSAcquisition.Compliance.Properties.Resources.IDS_REPLACEABLE, Domain + "\\" + UserName);
+                        this.lblUnlockMessage.Text = message + unlockMessage;
                         this.m_sAppUnlockMessage = Agilent.MSAcquisition.Compliance.Properties.Resources.IDS_APPLICATION_UNLOCK_ERROR_MESSAGE;
                         this.m_sAppUnlockMessage = this.m_sAppUnlockMessage.Replace(Agilent.MSAcquisition.Compliance.Properties.Resources.IDS_REPLACEABLE, Domain + "\\" + UserName);
                         // The user name row is placed 17 pixels below the wrapped unlock message.
