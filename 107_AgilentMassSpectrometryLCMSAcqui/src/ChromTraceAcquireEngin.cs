@@ -286,7 +286,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                                         // branch is not reached.
                                         if (traceRunInfo != null)
                                         {
-                                            xStep = (double)1.0 / (double)traceRunInfo.SampleFreq;
+                                            xStep = 1.0 / traceRunInfo.SampleFreq;
                                             m_SaveChromTraceDataList[idx].AddXData(drvIdx, 0.0, xStep);
                                         }
                                         else

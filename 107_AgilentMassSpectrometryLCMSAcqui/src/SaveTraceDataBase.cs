@@ -164,7 +164,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                         // gives "A" and index 2 gives "C". Index 26 and above gives characters
                         // after 'Z'.
                         char ch = 'A';
-                        int ich = (int)Convert.ToInt32(ch);
+                        int ich = Convert.ToInt32(ch);
                         ich += signalIdx;
                         char converted = Convert.ToChar(ich);
                         newName = String.Format("{0}", converted);

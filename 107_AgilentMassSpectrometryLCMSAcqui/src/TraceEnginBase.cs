@@ -225,13 +225,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     // sent.
                     if (runStartIdx > 0)             //data before run start
                     {
-                        m_InteractSignalBuffer.AddSignalXYData((int)sigIDCnt, (Int16)signalID, tmpTimeData1, tmpSiganlData1);
+                        m_InteractSignalBuffer.AddSignalXYData(sigIDCnt, (Int16)signalID, tmpTimeData1, tmpSiganlData1);
                     }
                     //Start a run at time after the cumulative injection time 
-                    m_InteractSignalBuffer.StartSignalRun((int)sigIDCnt, (Int16)signalID, 0);
+                    m_InteractSignalBuffer.StartSignalRun(sigIDCnt, (Int16)signalID, 0);
 
                     // Sent after StartSignalRun so these points count as run data.
-                    m_InteractSignalBuffer.AddSignalXYData((int)sigIDCnt, (Int16)signalID, tmpTimeData2, tmpSiganlData2);
+                    m_InteractSignalBuffer.AddSignalXYData(sigIDCnt, (Int16)signalID, tmpTimeData2, tmpSiganlData2);
                 }
                 else
                 {
@@ -247,14 +247,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     {
                         TimeData[i] /= 60.0;  //convert time into minutes
                     }
-                    m_InteractSignalBuffer.AddSignalXYData((int)sigIDCnt, (Int16)signalID, TimeData, SignalData);
+                    m_InteractSignalBuffer.AddSignalXYData(sigIDCnt, (Int16)signalID, TimeData, SignalData);
                 }
 
                 // The stop can arrive in the same block as the start or in a later one; only its
                 // sign is used, not its position.
                 if (stopRunIdx >= 0)
                 {
-                    m_InteractSignalBuffer.StopSignalRun((int)sigIDCnt, (Int16)signalID);
+                    m_InteractSignalBuffer.StopSignalRun(sigIDCnt, (Int16)signalID);
                 }
  
                 return true;
