@@ -609,9 +609,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                TraceMe.TraceException(7, MethodName, ex1);
+                TraceMe.TraceException(7, MethodName, ex);
             }
             finally
             {
@@ -658,9 +658,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
                 }
 
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                TraceMe.TraceException(7, MethodName, ex1);
+                TraceMe.TraceException(7, MethodName, ex);
             }
             finally
             {

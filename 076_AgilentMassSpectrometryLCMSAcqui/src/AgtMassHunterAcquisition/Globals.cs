@@ -31,8 +31,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
             // Throws if the file or type cannot be found; there is no fallback here.
             ObjectHandle objHandle = Activator.CreateInstanceFrom(assemblyPath, typeName);
             //Unwrap() returns the "real" object that ObjectHandle encapsulates.
-            object obj = objHandle.Unwrap();
-            return obj;
+            return objHandle.Unwrap();
         }
 
         #endregion

@@ -346,15 +346,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 
                 // Change status bar
                 statusToolStrip.Visible = m_settingsManager.StatusBar;
-                m_appMenuMgr.StatusBar = (bool)m_settingsManager.StatusBar;
+                m_appMenuMgr.StatusBar = m_settingsManager.StatusBar;
 
                 m_appMenuMgr.SetCheckedStatusForNoEventMessages(m_settingsManager.NoEventMessages);
                 NotifyChangedSetting("NoEventMessages", m_settingsManager.NoEventMessages); 
 
                 m_layoutManager.LockPanes(m_settingsManager.LockPanes);
-                m_appMenuMgr.LockPanes = (bool)m_settingsManager.LockPanes;
+                m_appMenuMgr.LockPanes = m_settingsManager.LockPanes;
 
-                m_appMenuMgr.DisableViewMenu((bool)m_settingsManager.LockPanes);
+                m_appMenuMgr.DisableViewMenu(m_settingsManager.LockPanes);
             }
             catch (Exception ex)
             {

@@ -826,7 +826,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 			TraceMe.Entry(TraceEventType.Information, strLogMarker);
 			try
 			{
-				//WI:106180 - Issue while loading Layout for the first time
 				//When the project is loaded, m_settingsManager.Context is not set for SetLayoutComboBox()
 				//method, thus not retaining the current context.
 				SaveLastUsedLayout(m_contextManager.CurrentContext.Name, m_contextManager.CurrentContextLayout);
@@ -850,7 +849,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtMassHunterAcquisition
 			}
 			finally
 			{
-				//Bug: 62744 - Load Layout doesn't need to trigger the IsLayoutDirty flag.
+				//Load Layout doesn't need to trigger the IsLayoutDirty flag.
 				m_IsLayoutDirty = false;
 				TraceMe.Exit(TraceEventType.Information, strLogMarker);
 			}
