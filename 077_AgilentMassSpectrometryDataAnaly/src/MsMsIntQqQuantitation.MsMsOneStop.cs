@@ -89,7 +89,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
       }
       else
       {
-        second_signal_omega = (int)(Math.Round((double) Q3BData[0, 0]));
+        second_signal_omega = (int)(Math.Round(Q3BData[0, 0]));
       }
       // UBound below 2 means the array has no index 2, so there is no upper limit to read.
       if ((Information.UBound(Q3ALimits, 1) < 2))
