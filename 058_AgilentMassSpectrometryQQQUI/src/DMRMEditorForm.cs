@@ -258,7 +258,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                     // Flattens time-segment and scan-segment indexes into one ID, with 200 slots
                     // per time segment. Scan segment 5 of time segment 3 becomes 5 + 200 * 2 =
                     // 405. CombineXML starts a new time segment after every 200 scan segments.
-                    scanSegmentIndex += 200 * (timeSegmentIndex - 1);
+                    scanSegmentIndex += MSEnvironment.SCANSEGMENTS_PER_TIMESEGMENT * (timeSegmentIndex - 1);
 
                     string polarity = scanSegmentNode.SelectSingleNode("ionPolarity").InnerText;
                     double scheduledTime = Convert.ToDouble(scanSegmentNode.SelectSingleNode("scheduledTime").InnerText);
@@ -541,10 +541,10 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                     foreach (List<DMRMTransition> dt in dTables)
                     {
                         //Note: multiple time ranges
-                        stepPlotControl.AddPoint((double)dt[0].timeStart / 60.0, (double)dt.Count);
+                        stepPlotControl.AddPoint(dt[0].timeStart / 60.0, (double)dt.Count);
                         // Times are divided by 60 so the x axis matches the retention-time scale
                         // used by click selection.
-                        stepPlotControl.AddPoint((double)dt[0].timeStop / 60.0, (double)dt.Count);
+                        stepPlotControl.AddPoint(dt[0].timeStop / 60.0, (double)dt.Count);
                     }
                     AddHighlightMRMPeak();
                     break;
@@ -556,8 +556,8 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                         List<DMRMTransition> dmrmTransitions = dmrmScheduler.GetScheduledMRMs(FIXED_TIMESEGMENTID, scansegID);
                         foreach (DMRMTransition dt in dmrmTransitions)
                         {
-                            stepPlotControl.AddPoint((double)dt.timeStart / 60.0, (double)dt.dwell);
-                            stepPlotControl.AddPoint((double)dt.timeStop / 60.0, (double)dt.dwell);
+                            stepPlotControl.AddPoint(dt.timeStart / 60.0, dt.dwell);
+                            stepPlotControl.AddPoint(dt.timeStop / 60.0, dt.dwell);
                         }
                     }
                     break;
@@ -566,8 +566,8 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                     foreach (List<DMRMTransition> dt in dwTables)
                     {
                         //Note: multiple time ranges
-                        stepPlotControl.AddPoint((double)dt[0].timeStart / 60.0, (double)dt[0].dwell);
-                        stepPlotControl.AddPoint((double)dt[0].timeStop / 60.0, (double)dt[0].dwell);
+                        stepPlotControl.AddPoint(dt[0].timeStart / 60.0, dt[0].dwell);
+                        stepPlotControl.AddPoint(dt[0].timeStop / 60.0, dt[0].dwell);
                     }
                     break;
             }
@@ -1011,7 +1011,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                 scanSegmentIndex++;
                 // At most 200 scan segments go in one time segment. The 201st becomes index 1 of
                 // time segment 2, matching the 200-slot flattening used when loading.
-                if (scanSegmentIndex > 200)
+                if (scanSegmentIndex > MSEnvironment.SCANSEGMENTS_PER_TIMESEGMENT)
                 {
                     scanSegmentIndex = 1;
                     timeSegmentIndex++;
@@ -1049,7 +1049,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                     scanSegmentResultNode.AppendChild(xmlResult.ImportNode(scanSegmentNode2, true));
 
                     scanSegmentIndex++;
-                    if (scanSegmentIndex > 200)
+                    if (scanSegmentIndex > MSEnvironment.SCANSEGMENTS_PER_TIMESEGMENT)
                     {
                         scanSegmentIndex = 1;
                         timeSegmentIndex++;
@@ -1828,7 +1828,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                 // that was not scheduled gets no marker.
                 DMRMTransition mrm = dmrmScheduler.GetScheduledMRM(FIXED_TIMESEGMENTID, scansegID);
                 if (mrm != null)
-                    stepPlotControl.UpdatePeaks((double)mrm.timeStart / 60.0, (double)mrm.timeStop / 60.0);
+                    stepPlotControl.UpdatePeaks(mrm.timeStart / 60.0, mrm.timeStop / 60.0);
             }
         }
 

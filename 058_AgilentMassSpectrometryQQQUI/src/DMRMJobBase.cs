@@ -152,9 +152,9 @@ namespace Agilent.MassSpectrometry.QQQ.UI
             foreach(XmlNode n in nodes){
                 try {
                     double v = XmlHelper.GetNodeDouble(n,"../ms1LowMz");
-                    if(Math.Abs(v-ms1)>=0.05) continue;
+                    if(Math.Abs(v-ms1)>=MSEnvironment.MASS_RESOLUTION) continue;
                     v = XmlHelper.GetNodeDouble(n,"../ms2LowMz");
-                    if(Math.Abs(v-ms2)>=0.05) continue;
+                    if(Math.Abs(v-ms2)>=MSEnvironment.MASS_RESOLUTION) continue;
                 } catch{
                     continue;
                 }
@@ -215,16 +215,16 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                     // A single MRM segment met here is switched in place, and the three scheduling
                     // nodes are inserted right after scanType in this order.
                     nodeType.InnerText = "DynamicMRM";
-                    XmlNode node2 = nodeType.ParentNode;
+                    XmlNode segmentNode = nodeType.ParentNode;
                     XmlElement nodeRT = newMethodXml.CreateElement("scheduledTime");
                     nodeRT.AppendChild(newMethodXml.CreateTextNode(retTime.ToString("###0.##0")));
-                    node2.InsertAfter(nodeRT, nodeType);
+                    segmentNode.InsertAfter(nodeRT, nodeType);
                     XmlElement nodeRTW = newMethodXml.CreateElement("timeWindow");
                     nodeRTW.AppendChild(newMethodXml.CreateTextNode(retTimeWindow.ToString("###0.##0")));
-                    node2.InsertAfter(nodeRTW, nodeRT);
+                    segmentNode.InsertAfter(nodeRTW, nodeRT);
                     XmlElement scheduledSetting = newMethodXml.CreateElement("scheduledSetting");
                     scheduledSetting.AppendChild(newMethodXml.CreateTextNode("MinCycleTime="+Options.CycleTime.ToString()));
-                    node2.InsertAfter(scheduledSetting, nodeRTW);
+                    segmentNode.InsertAfter(scheduledSetting, nodeRTW);
                 } catch (Exception e) {
                     Logging("Error during MRM -> DMRM: " + e.Message);
                     return false;
@@ -365,7 +365,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                 }
             }
 
-            int i1 = 1;
+            int segmentIndex = 1;
             // Selected again so the list includes the clones just appended.
             children = method.SelectNodes(xpathScanSegments);
             string polarity = String.Empty;
@@ -377,8 +377,8 @@ namespace Agilent.MassSpectrometry.QQQ.UI
                 if(cur<jobPercentMax) JobPercentage = (int)cur;
 
                 try {
-                    n.SelectSingleNode("index").InnerXml = i1.ToString();
-                    i1++;
+                    n.SelectSingleNode("index").InnerXml = segmentIndex.ToString();
+                    segmentIndex++;
                     XmlNode typeNode = n.SelectSingleNode("scanType");
                     // The first segment sets the polarity; later segments with another polarity
                     // are dropped from the method.
@@ -561,13 +561,13 @@ namespace Agilent.MassSpectrometry.QQQ.UI
             } // end of for each compound
 
             // fix scanTypeSegment index
-            int i1 = 1;
+            int segmentIndex = 1;
             // Segments added or dropped above leave gaps in the numbering, so index is rewritten
             // as 1, 2, 3 in document order.
             XmlNodeList children = methodDoc.SelectNodes(xpathScanSegments);
             foreach (XmlNode n in children) {
-                n["index"].InnerText = i1.ToString();
-                i1++;
+                n["index"].InnerText = segmentIndex.ToString();
+                segmentIndex++;
             }
 
             return _smartSaveXML(methodDoc, method);
