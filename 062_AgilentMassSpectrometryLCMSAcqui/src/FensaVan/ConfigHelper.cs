@@ -137,22 +137,19 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
         {
             // For example, a Home value of D:\Acq gives
             // D:\Acq\Configuration\System\AllRCDeviceModuleTypes.xml.
-            string sPath = Path.Combine(Path.Combine(ConfigHelper.GetAllDeviceXMLDir(), m_AllDeviceXMLDir), m_sRCDeviceXML);
-            return sPath;
+            return Path.Combine(Path.Combine(ConfigHelper.GetAllDeviceXMLDir(), m_AllDeviceXMLDir), m_sRCDeviceXML);
         }
 
         public static string GetAllSCICCDeviceXML()
         {
-            string sPath = Path.Combine(Path.Combine(ConfigHelper.GetAllDeviceXMLDir(), m_AllDeviceXMLDir), m_sSCICDeviceXML);
-            return sPath;
+            return Path.Combine(Path.Combine(ConfigHelper.GetAllDeviceXMLDir(), m_AllDeviceXMLDir), m_sSCICDeviceXML);
         }
         
         // Config XML
         public static string GetDefaultInstrConfigXml()
         {
             // This builds the same path that the one-argument Save writes to.
-            string sPath = Path.Combine(Path.Combine(ConfigHelper.GetRootDeviceXMLDir(), m_sConfigXMLDir), m_AutoConfigXML);
-            return sPath;
+            return Path.Combine(Path.Combine(ConfigHelper.GetRootDeviceXMLDir(), m_sConfigXMLDir), m_AutoConfigXML);
         }
 
         #region Properties

@@ -518,7 +518,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
                     string sMsg = String.Format("{0} {1}", GetResString("IDS_ERR_NO_CONFIG_FILE"), sDeviceXML);
 
                     throw new TallalorVoyException(new TallalorVoyUserMessage(UserMessageType.Error, sMsg), 
-                        -2147217500);
+                        TallalorVoyComErrorCodes.ComErrorCodes.Error_Specific_User_No_Instr_Config);
                 }
 
                 // Both device-type catalogs are loaded with the configuration, because the type
