@@ -242,8 +242,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
             {
                 return null;
             }
-            string methodID = GetMethodID(methodIndex);
-            return GetMethodInfo(methodID);
+            return GetMethodInfo(GetMethodID(methodIndex));
         }
 
         /// <summary>

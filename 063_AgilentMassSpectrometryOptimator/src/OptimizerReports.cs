@@ -483,16 +483,16 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                                     //Seperate node for each Product Ion that can be selected
                                     XmlNode node = pRunList.Item(j);
                                     pTempNode = pFragIonNode.SelectSingleNode("mz");
-                                    XmlNode node2 = node.SelectSingleNode("ProductIon");
-                                    pTempNode.InnerText = node2.InnerText;
+                                    XmlNode runValueNode = node.SelectSingleNode("ProductIon");
+                                    pTempNode.InnerText = runValueNode.InnerText;
 
                                     pTempNode = pFragIonNode.SelectSingleNode("CollisionEnergy");
-                                    node2 = node.SelectSingleNode("CollisionEnergy");
-                                    pTempNode.InnerText = node2.InnerText;
+                                    runValueNode = node.SelectSingleNode("CollisionEnergy");
+                                    pTempNode.InnerText = runValueNode.InnerText;
 
                                     pTempNode = pFragIonNode.SelectSingleNode("Abundance");
-                                    node2 = node.SelectSingleNode("Abundance");
-                                    pTempNode.InnerText = node2.InnerText;
+                                    runValueNode = node.SelectSingleNode("Abundance");
+                                    pTempNode.InnerText = runValueNode.InnerText;
 
 
                                     pTempNode = pFragIonNode.SelectSingleNode("Selected");

@@ -1195,10 +1195,10 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
             pDevInfo = pDriver as AGTQQQDEVICEINFOLib.IAgtQqQInfo;
             m_instMassRange = GetInstrumentMassRange();
 
-            object obj = null;
-            m_engLauncher.GetEngine("WklsEng", ref obj);
-            m_wklEngine = obj as AgtVoyWklsEngLib.IAgtVoyWklsEng;
-            m_WCM = obj as AgtVoyWklsEngLib.AgtVoyWklsEng;
+            object engine = null;
+            m_engLauncher.GetEngine("WklsEng", ref engine);
+            m_wklEngine = engine as AgtVoyWklsEngLib.IAgtVoyWklsEng;
+            m_WCM = engine as AgtVoyWklsEngLib.AgtVoyWklsEng;
             m_WCM.OnExecutionComplete += m_WCM_OnExecutionComplete;
             bEnginesRunning = true;
         }
