@@ -32,9 +32,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
 
         public CTCGUI()
         {
-            string sch = "CTCGUI.CTCGUI";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "CTCGUI.CTCGUI";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 // Must run before anything touches the named menu items or text blocks, since
@@ -46,12 +46,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e)
             {
-                TraceMe.TraceException(TC_, sch, e.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
@@ -60,9 +60,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// </summary>
         public void UpdateGUIControlsStatus()
         {
-            string sch = "CTCGUI.UpdateGUIControlsStatus";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "CTCGUI.UpdateGUIControlsStatus";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 if (_plugin != null)
@@ -94,12 +94,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e)
             {
-                TraceMe.TraceException(TC_, sch, e.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
@@ -115,9 +115,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// </summary>
         private void CTCGUI_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            string sch = "CTCGUI.CTCGUI_DataContextChanged";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "CTCGUI.CTCGUI_DataContextChanged";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 // The same context being set again would otherwise unsubscribe and resubscribe for
@@ -155,12 +155,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e1)
             {
-                TraceMe.TraceException(TC_, sch, e1.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e1.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
@@ -170,9 +170,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// </summary>
         private void Plugin_NotifyGUI(object sender, NotifyGUIEventArgs e)
         {
-            string sch = "CTCGUI.Plugin_NotifyGUI";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "CTCGUI.Plugin_NotifyGUI";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 if (e.CommandName == "UpdateGUIControlsStatus")
@@ -197,12 +197,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e1)
             {
-                TraceMe.TraceException(TC_, sch, e1.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e1.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
@@ -217,9 +217,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// </summary>
         private void UpdatePlateAssignment_Clicked(object sender, EventArgs e)
         {
-            string sch = "CTCGUI.UpdatePlateAssignment_Clicked";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "CTCGUI.UpdatePlateAssignment_Clicked";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 if (_plugin != null)
@@ -236,27 +236,27 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
                         }
                         catch (Exception e2)
                         {
-                            TraceMe.TraceException(TC_, sch, e2.ToString());
+                            TraceMe.TraceException(traceLevel, methodName, e2.ToString());
                         }
                     }), null);
                 }
             }
             catch (Exception e1)
             {
-                TraceMe.TraceException(TC_, sch, e1.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e1.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
         private void ResetInjector_Clicked(object sender, EventArgs e)
         {
-            string sch = "CTCGUI.ResetInjector_Clicked";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "CTCGUI.ResetInjector_Clicked";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 if (_plugin != null)
@@ -268,12 +268,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e1)
             {
-                TraceMe.TraceException(TC_, sch, e1.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e1.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
@@ -302,9 +302,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// <param name="e"></param>
         private void EditCycle_Clicked(object sender, EventArgs e)
         {
-            string sch = "CTCGUI.EditCycle_Clicked";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "CTCGUI.EditCycle_Clicked";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 if (_plugin != null)
@@ -317,12 +317,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e1)
             {
-                TraceMe.TraceException(TC_, sch, e1.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e1.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
@@ -374,9 +374,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// </summary>
         public TELBEZODashboardPlugin()
         {
-            string sch = "TELBEZODashboardPlugin.QTOFDashboardPlugin";
-            int TC_ = 2;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "TELBEZODashboardPlugin.QTOFDashboardPlugin";
+            int traceLevel = 2;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 // Resources and device identity are set before the config parser is built, because
@@ -395,12 +395,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e)
             {
-                TraceMe.TraceException(TC_, sch, e.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
         #endregion
@@ -507,9 +507,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
 
         public override void TurnOn()
         {
-            string sch = "TELBEZODashboardPlugin.TurnOn";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "TELBEZODashboardPlugin.TurnOn";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 this._currContextMenuCmd = "ResetInjector";
@@ -517,12 +517,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e)
             {
-                TraceMe.TraceException(TC_, sch, e.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
          
@@ -531,57 +531,57 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         #region Private Methods
         internal void ProcessViewPlateAssignment()
         {
-            string sch = "TELBEZODashboardPlugin.ProcessViewPlateAssignment";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "TELBEZODashboardPlugin.ProcessViewPlateAssignment";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 OnNotifyProvider_UnifiedRequestResponse(DeviceNumber, SCICDriverAdapter.RequestCommandTable.TELBEZO_VIEW_PLATE_ASSIGNEMTN);
             }
             catch (Exception e)
             {
-                TraceMe.TraceException(TC_, sch, e.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
         internal void ProcessEditCycle()
         {
-            string sch = "TELBEZODashboardPlugin.ProcessEditCycle";
-            int TC_ = 3;
+            string methodName = "TELBEZODashboardPlugin.ProcessEditCycle";
+            int traceLevel = 3;
             // The version read under keyName1 selects the install-data subkey. For version "X" the
             // path becomes ...\Instrument Control Suite\X\Install Data.
             string keyName1 = @"HKEY_LOCAL_MACHINE\SOFTWARE\TELBEZO Analytics AG\Instrument Control Suite";
             string keyName2 = @"HKEY_LOCAL_MACHINE\SOFTWARE\TELBEZO Analytics AG\Instrument Control Suite\";
             string keyName3 = @"\Install Data";
-            object emaykey = null;
+            object installPathValue = null;
             string path = null;
-            object value1 = null;
+            object versionValue = null;
             string version = null;
 
-            TraceMe.Entry(TC_, sch);
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
-                value1 = Microsoft.Win32.Registry.GetValue(keyName1, "version", null);
-                if (value1 != null)
+                versionValue = Microsoft.Win32.Registry.GetValue(keyName1, "version", null);
+                if (versionValue != null)
                 {
-                    version = value1.ToString();
+                    version = versionValue.ToString();
                 }
 
                 // A missing version leaves the segment empty ("...Suite\\Install Data"), so the
                 // next lookup fails and path stays null.
                 keyName2 = string.Format("{0}{1}{2}", keyName2, version, keyName3);
 
-                emaykey = Microsoft.Win32.Registry.GetValue(keyName2, "Latest Install Path", null);
-                if (emaykey != null)
+                installPathValue = Microsoft.Win32.Registry.GetValue(keyName2, "Latest Install Path", null);
+                if (installPathValue != null)
                 {
-                    path = emaykey.ToString();
+                    path = installPathValue.ToString();
                     path = string.Format(@"{0}\CycleEditor.exe", path);
-                    TraceMe.TraceInfo(TC_, sch, path);
+                    TraceMe.TraceInfo(traceLevel, methodName, path);
                 }
 
                 // File.Exists returns false for a null path, so a missing registry value ends here
@@ -590,7 +590,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
                 {
                     string s = "Cycle Editor application is either not installed, OR, if installed, is not in the same location as the TELBEZO " +
                         "Instrument Control Components Software.";
-                    TraceMe.TraceInfo(TC_, sch, s);
+                    TraceMe.TraceInfo(traceLevel, methodName, s);
                     MessageBox.Show(s);
                     return;
                 }
@@ -604,12 +604,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e)
             {
-                TraceMe.TraceException(TC_, sch, e.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
@@ -618,9 +618,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// </summary>
         internal void QueryAcqEngine(object param)
         {
-            string sch = "TELBEZODashboardPlugin.QueryAcqEngine";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "TELBEZODashboardPlugin.QueryAcqEngine";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 // Only the run state is requested; the command itself waits for the answer in
@@ -629,12 +629,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e)
             {
-                TraceMe.TraceException(TC_, sch, e.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
@@ -646,9 +646,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// </summary>
         internal void ProcessContextMenuCommand(XmlNode categoryNode)
         {
-            string sch = "TELBEZODashboardPlugin.ProcessContextMenuCommand";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "TELBEZODashboardPlugin.ProcessContextMenuCommand";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 string xmlResult = string.Empty;
@@ -666,18 +666,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
                             // The value is a placeholder; only the key names the control action.
                             cmdList.Add("ResetInjector", "DUMMY");
                             cmds = DeviceImageConfigXMLParser.BuildControlActionString(cmdList);
-                            TraceMe.TraceInfo(TC_, sch, "About to fire directControl for Reset Injector");
+                            TraceMe.TraceInfo(traceLevel, methodName, "About to fire directControl for Reset Injector");
                             OnNotifyProvider_UnifiedDirectControl(DeviceNumber, cmds);
                             break;
                         case "UpdatePlateAssignment":
                             cmdList.Add("UpdatePlateAssignment", "DUMMY");
                             cmds = DeviceImageConfigXMLParser.BuildControlActionString(cmdList);
-                            TraceMe.TraceInfo(TC_, sch, "About to fire directControl for Update Plate Assignment.");
+                            TraceMe.TraceInfo(traceLevel, methodName, "About to fire directControl for Update Plate Assignment.");
                             OnNotifyProvider_UnifiedDirectControl(DeviceNumber, cmds);
                             break;
                         
                         case "EditCycle":
-                            TraceMe.TraceInfo(TC_, sch, "About to execute editcycle");
+                            TraceMe.TraceInfo(traceLevel, methodName, "About to execute editcycle");
                             ProcessEditCycle();
                             break;
 
@@ -695,12 +695,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e)
             {
-                Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(TC_, sch, e.ToString());
+                Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.TraceException(traceLevel, methodName, e.ToString());
                 throw;
             }
             finally
             {
-                Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(TC_, sch);
+                Agilent.MassSpectrometry.LCMSAcquisition.TallalorVoyTrace.TraceMe.Exit(traceLevel, methodName);
             }
 
         }
@@ -710,9 +710,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// </summary>
         internal void UpdateGUIControlsStatus()
         {
-            string sch = "TELBEZODashboardPlugin.UpdateGUIControlsStatus";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "TELBEZODashboardPlugin.UpdateGUIControlsStatus";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 NotifyGUIEventArgs e = new NotifyGUIEventArgs("UpdateGUIControlsStatus", null);
@@ -720,12 +720,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e1)
             {
-                TraceMe.TraceException(TC_, sch, e1.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e1.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
@@ -740,34 +740,34 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// <param name="statusXml"></param>
         public override void UpdateActual(string statusXml)
         {
-            string sch = "TELBEZODashboardPlugin.UpdateActual";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "TELBEZODashboardPlugin.UpdateActual";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 // Each field is read separately from the same status XML. A null result becomes an
                 // empty string through the concatenation, so the bindings never receive null.
                 string strResult = ParseStatusXMLString("actual.ndr[Plate]", statusXml);
                 TELBEZOPlate = strResult + string.Empty;
-                TraceMe.TraceInfo(TC_, sch, "Plate");
+                TraceMe.TraceInfo(traceLevel, methodName, "Plate");
 
                 strResult = ParseStatusXMLString("actual.ndr[Tray]", statusXml);
                 TELBEZOTray = strResult + string.Empty;
-                TraceMe.TraceInfo(TC_, sch, "Tray");
+                TraceMe.TraceInfo(traceLevel, methodName, "Tray");
 
                 strResult = ParseStatusXMLString("actual.ndr[InjectionVolume]", statusXml);
                 // The unit is always appended, so a missing volume shows "µL" alone.
                 TELBEZOInjectionVolume = strResult + "µL";
-                TraceMe.TraceInfo(TC_, sch, "InjectionVol");
+                TraceMe.TraceInfo(traceLevel, methodName, "InjectionVol");
             }
             catch (Exception e)
             {
-                TraceMe.TraceException(TC_, sch, e.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
@@ -777,12 +777,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// <param name="responseXML"></param>
         public void ProcessReturnedRequestResponse(string responseXML)
         {
-            string sch = "TELBEZODashboardPlugin.ProcessReturnedRequestResponse";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "TELBEZODashboardPlugin.ProcessReturnedRequestResponse";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try {
                 string s = string.Format("responseXML = {0}", responseXML);
-                TraceMe.TraceInfo(TC_, sch, s);
+                TraceMe.TraceInfo(traceLevel, methodName, s);
 
                 XmlDocument doc = new XmlDocument();
                 // A null resolver prevents external DTDs or entities from being fetched while the
@@ -794,7 +794,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
                 XmlNode firstNode = doc.FirstChild;
                 string category = firstNode.Name;
                 s = string.Format("category={0}", category);
-                TraceMe.TraceInfo(TC_, sch, s);
+                TraceMe.TraceInfo(traceLevel, methodName, s);
 
                 if (category.Equals(SCICDriverAdapter.RequestCommandTable.TELBEZO_VIEW_PLATE_ASSIGNEMTN))
                 {
@@ -808,12 +808,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e)
             {
-                TraceMe.TraceException(TC_, sch, e.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
 
@@ -822,9 +822,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
         /// </summary>
         internal void ProcessViewPlateAssignment(XmlNode categoryNode)
         {
-            string sch = "TELBEZODashboardPlugin.ProcessViewPlateAssignment";
-            int TC_ = 3;
-            TraceMe.Entry(TC_, sch);
+            string methodName = "TELBEZODashboardPlugin.ProcessViewPlateAssignment";
+            int traceLevel = 3;
+            TraceMe.Entry(traceLevel, methodName);
             try
             {
                 DataSource newDataSourceObj = new DataSource();
@@ -834,7 +834,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
                     List<string> tempList = new List<string>();
                     foreach (XmlNode cell in row.ChildNodes)
                     {
-                        TraceMe.TraceInfo(TC_, sch, cell.InnerText);
+                        TraceMe.TraceInfo(traceLevel, methodName, cell.InnerText);
                         tempList.Add(cell.InnerText);
                     }
 
@@ -856,12 +856,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
             }
             catch (Exception e)
             {
-                TraceMe.TraceException(TC_, sch, e.ToString());
+                TraceMe.TraceException(traceLevel, methodName, e.ToString());
                 throw;
             }
             finally
             {
-                TraceMe.Exit(TC_, sch);
+                TraceMe.Exit(traceLevel, methodName);
             }
         }
         #endregion
@@ -883,8 +883,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
 
         public void ShowHelp()
         {
-            string sch = "TELBEZODashboardPlugin.ShowHelp";
-            TraceMe.Entry(1, sch);
+            string methodName = "TELBEZODashboardPlugin.ShowHelp";
+            TraceMe.Entry(1, methodName);
             try
             {
                 // The topic id is passed as an object, as the TopicId navigator requires.
@@ -894,8 +894,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TELBEZODevImg
 
             }
             catch (Exception e)
-            { TraceMe.TraceException(1, sch, e.ToString()); throw; }
-            finally { TraceMe.Exit(1, sch); }
+            { TraceMe.TraceException(1, methodName, e.ToString()); throw; }
+            finally { TraceMe.Exit(1, methodName); }
         }
         #endregion
     }
