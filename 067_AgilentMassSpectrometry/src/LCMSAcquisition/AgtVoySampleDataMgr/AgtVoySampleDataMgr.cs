@@ -2153,7 +2153,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
             System.Xml.XmlDocument xmlDoc = null;
             System.Xml.XmlElement rootElem = null;
             System.Xml.XmlNode node = null;
-            System.Xml.XmlNode node1 = null;
+            System.Xml.XmlNode runDurationNode = null;
             string FUNC_NAME = "AgtVoySampleDataMgr.SetAcquisitionStatus";
             const int TR_MASK = 3;
             try
@@ -2185,7 +2185,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                 if (rootElem != null)
                 {
                     node = rootElem.SelectSingleNode("//AcqStatus");
-                    node1 = rootElem.SelectSingleNode("//TotalRunDuration");                  
+                    runDurationNode = rootElem.SelectSingleNode("//TotalRunDuration");                  
 
                     if (node != null)
                     {
@@ -2207,14 +2207,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
 
                         if ( 1 == previousState && 2 == acqState )
                         {
-                            if (node1 != null)
+                            if (runDurationNode != null)
                             {
                                 //  Stop timer
                                 m_RunDuration = System.DateTime.Now.Ticks - m_RunDuration;
                                 System.TimeSpan runDuration = new TimeSpan(m_RunDuration);
                                 //  Get durtion in second with 2 digits in decimal.
                                 
-                                node1.InnerText = runDuration.TotalSeconds.ToString("#.##");
+                                runDurationNode.InnerText = runDuration.TotalSeconds.ToString("#.##");
                             }
                         }
                         else
@@ -3063,8 +3063,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySampleDataMgr
                 // is returned. The caller then reads Home from the base key.
                 if (retVal == "Qual")
                 {
-                    string A = string.Empty;
-                    return A;
+                    return string.Empty;
                 }
             }
             finally
