@@ -56,7 +56,7 @@ namespace DalneRix {
             // g. A failing HRESULT becomes an exception, which leaves m_ConnectionPoint null, so
             // the next add tries again.
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            m_ConnectionPoint = pCP;
             // Init always starts with an empty list. The list was only set to null once its last
             // helper had been removed.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
