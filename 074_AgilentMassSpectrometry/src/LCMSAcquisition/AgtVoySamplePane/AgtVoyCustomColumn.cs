@@ -154,7 +154,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                     {
                         // Input longer than 5000 characters is rejected without reaching the
                         // validation object.
-                        if (input.Length > 5000)
+                        if (input.Length > GlobalConstants.MAX_CUSTOM_COL_VAL_LIMIT)
                         {
                             bRetVal = false;
                         }

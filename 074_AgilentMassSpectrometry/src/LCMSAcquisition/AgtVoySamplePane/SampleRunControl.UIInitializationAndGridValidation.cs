@@ -920,12 +920,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                     //so don't allow to send again to configured device.
                     string strColumnValue = (columnValue ?? string.Empty).Trim();
 
-                    bool value1;
+                    bool isUserColumn;
                     // Because of operator precedence, this is true when the value is blank, or
                     // when it is a CE column whose out flag is false and its value equals the
                     // as-method text. Either case is accepted without device validation, and value
                     // stays empty.
-                    if (m_sampleInfoManager.IsCEDeviceColumn(columnName, out value1) && ((value1 == false) &&
+                    if (m_sampleInfoManager.IsCEDeviceColumn(columnName, out isUserColumn) && ((isUserColumn == false) &&
                                string.Equals(strColumnValue, Resources.DefaultValue_AsMethod, StringComparison.OrdinalIgnoreCase)) || (string.IsNullOrEmpty(strColumnValue)))
                     {
                         if (drv != null)
