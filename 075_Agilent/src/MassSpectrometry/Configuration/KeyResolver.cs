@@ -464,8 +464,7 @@ namespace Agilent.MassSpectrometry.Configuration
 			var resolvers = this.GetKeyResolverDataSet();
 			var data = resolvers.ResolverInfo.FindByKeyName(keyName);
 			ThrowHelper.ThrowArgumentExceptionIf(data == null, "keyName", "Key '{0}' whose value needs to be obtained is not defined in application configuration file.", keyName);
-			var keyValue = GetKeyValue(data);
-			return keyValue;
+			return GetKeyValue(data);
 		}
 		#endregion
 	}

@@ -634,7 +634,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
                 using (System.IO.FileStream stream = new System.IO.FileStream(keysFile, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite, System.IO.FileShare.Read))
                 {
                     //
-                    // To fix the defect 287320, set the length to 0 after we open the
+                    // Set the length to 0 after we open the
                     // stream with OpenOrCreate (0 length if it doesnt exist). Otherwise, it will 
                     // append the xml contents to the previous content in the file.
                     //

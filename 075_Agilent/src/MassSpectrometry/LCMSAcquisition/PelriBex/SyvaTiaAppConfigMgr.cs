@@ -274,11 +274,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
                 // PlugInName for the same ID is never read.
                 foreach( XmlNode node in childNodes )
                 {
-                    XmlNode node1 = node.SelectSingleNode( "PlugInName" );
+                    XmlNode plugInNameNode = node.SelectSingleNode( "PlugInName" );
                     // Comment nodes and whitespace text children of AppPlugIns also land here,
                     // since SelectSingleNode on them finds no PlugInName. Each one is traced and
                     // skipped.
-                    if( ( node1 == null ) || string.IsNullOrEmpty( node1.InnerText ) )
+                    if( ( plugInNameNode == null ) || string.IsNullOrEmpty( plugInNameNode.InnerText ) )
                     {
                         TraceMe.TraceError( TraceMe.Level1, strFunctionName, "App config file '{0}' contains invalid plugin node which has either missing 'PlugInName' node or it does not have inner text. Ignoring this node.", configurationFile );
                         continue;
@@ -286,7 +286,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelriBex
 
                     // Plugin IDs are matched ordinally and case-insensitively, so "MyPlugin"
                     // matches "MYPLUGIN".
-                    if( string.Equals( plugInID, node1.InnerText, StringComparison.OrdinalIgnoreCase ) )
+                    if( string.Equals( plugInID, plugInNameNode.InnerText, StringComparison.OrdinalIgnoreCase ) )
                     {
                         // Get the child nodes and value
                         XmlNode childNode1 = node.SelectSingleNode( "ProgID" );
