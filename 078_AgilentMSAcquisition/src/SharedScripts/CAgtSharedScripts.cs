@@ -643,11 +643,11 @@ namespace Agilent.MSAcquisition.SharedScripts
                 if (!string.IsNullOrEmpty(command))
                 {
                     TraceMe.TraceInfo(TraceLevel.Info, TracePrefix, "DeviceID: '{0}' - received input command: '{1}' for execution.", deviceID, command);
-                    ArrayList al = new ArrayList();
-                    al.Add(command);
+                    ArrayList commandList = new ArrayList();
+                    commandList.Add(command);
                     // The command goes in as a one-item list under the SendModule key; this is the
                     // shape handed to BuildControlActionString.
-                    xmlCommandDictionary.Add("SendModule", al); 
+                    xmlCommandDictionary.Add("SendModule", commandList); 
                 }
                 else
                 {
