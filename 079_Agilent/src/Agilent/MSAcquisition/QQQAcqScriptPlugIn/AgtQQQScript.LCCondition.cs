@@ -46,13 +46,13 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
                 SortedList ctrlActionList = new SortedList();
                 ctrlActionList.Add(DeviceImageConfigXMLParser.KEY_EXTENDED_CMD_RUN_SINGLE_SAMPLE,
                     new ArrayList { sampleDoc.DocumentElement.OuterXml, execParams, daExecParams });
-                string str = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
+                string directCommand = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
 
                 m_IsExecutionComplete = false;
                 m_AcqEngine.NotifyMsgChanges += mAcqEngine_NotifyMsgChanges;
                 try
                 {
-                    m_AcqEngine.DoDirectCommand(string.Empty, str);
+                    m_AcqEngine.DoDirectCommand(string.Empty, directCommand);
                     while (!m_IsExecutionComplete)
                         Thread.Sleep(500);
                 }

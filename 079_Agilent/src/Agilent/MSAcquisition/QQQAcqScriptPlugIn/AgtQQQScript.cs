@@ -180,10 +180,10 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
                             SortedList ctrlActionList = new SortedList();
                             ctrlActionList.Add("DiverterValveState_MS", "DUMMY");
 
-                            string str = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
+                            string directCommand = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
 
                             // call AgtAcqEngine_DoDirectCommand(item.DevID, xmlstr)
-                            m_AcqEngine.DoDirectCommand(item.DevID, str);
+                            m_AcqEngine.DoDirectCommand(item.DevID, directCommand);
                         }
                     }
                 }
@@ -224,10 +224,10 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
                             SortedList ctrlActionList = new SortedList();
                             ctrlActionList.Add("DiverterValveState_Waste", "DUMMY");
 
-                            string str = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
+                            string directCommand = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
 
                             // call AgtAcqEngine_DoDirectCommand(item.DevID, xmlstr)
-                            m_AcqEngine.DoDirectCommand(item.DevID, str);
+                            m_AcqEngine.DoDirectCommand(item.DevID, directCommand);
                         }
                     }
                 }
@@ -293,10 +293,10 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
                             ctrlActionList.Add("MSCalibValveOff", "DUMMY");
                             }
 
-                            string str = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
+                            string directCommand = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
                                 
                              // call AgtAcqEngine_DoDirectCommand(item.DevID, xmlstr)
-                             m_AcqEngine.DoDirectCommand(item.DevID, str);
+                             m_AcqEngine.DoDirectCommand(item.DevID, directCommand);
                          }
 
                      }//for each (IVoyModule item in ...)
@@ -332,25 +332,25 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
                     ctrlActionList.Add("Standby", "DUMMY");
 
                     //Create the string..
-                    string str1 = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
+                    string standbyCommand = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
 
                     // The sorted list is reused, so it must be cleared first; otherwise the second
                     // string would carry both actions.
                     ctrlActionList.Clear();
                     ctrlActionList.Add("MSCalibValveOff", "DUMMY");
-                    string str2 = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
+                    string calibValveOffCommand = m_DevImgConfigXmlParser.BuildControlActionString(ctrlActionList);
                     foreach (IVoyModule item in m_InstrConfigRW.GetConfiguredModule())
                     {
                         if ("MSQQQ" == item.DevName)
                         {
-                            m_AcqEngine.DoDirectCommand(item.DevID, str2);
+                            m_AcqEngine.DoDirectCommand(item.DevID, calibValveOffCommand);
                         } 
                         else if (string.Equals(item.DevName, "BINPUMP", StringComparison.OrdinalIgnoreCase) ||
                             string.Equals(item.DevName, "ISOPUMP", StringComparison.OrdinalIgnoreCase) ||
                             string.Equals(item.DevName, "QUATPUMP", StringComparison.OrdinalIgnoreCase) ||
                             string.Equals(item.DevName, "CAPPUMP", StringComparison.OrdinalIgnoreCase))
                         {
-                            m_AcqEngine.DoDirectCommand(item.DevID, str1);
+                            m_AcqEngine.DoDirectCommand(item.DevID, standbyCommand);
                         }
                     }
                 }
@@ -402,7 +402,7 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
             if (iMinutes >= 60)
             {
                 hoursToWait = (int)System.Math.Floor(totalMinutes / 60d);
-                minsToWait = (int)totalMinutes - (hoursToWait * 60);
+                minsToWait = totalMinutes - (hoursToWait * 60);
             }
             else if (iMinutes < 60 && iMinutes >= 1)
             {
@@ -413,8 +413,7 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
             string sWaitStart = startWaitTime.ToString();
 
             // Build the 'end' string.
-            TimeSpan sSpan = new TimeSpan(hoursToWait, minsToWait, 0);
-            DateTime sWaitEnd = startWaitTime.Add(sSpan);
+            DateTime sWaitEnd = startWaitTime.Add(new TimeSpan(hoursToWait, minsToWait, 0));
             string sEndWait = sWaitEnd.ToString();
 
             // Build the message...
@@ -527,18 +526,18 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
 
             TraceMe.Entry(TraceMe.TR_FLOW_TRACE, "AgtQQQScript::SCP_Quant(...)");
 
-            string str = arrParams[0].ToString();
+            string dataFolder = arrParams[0].ToString();
             try
             {
                 // The first parameter must be an existing folder; this check runs before the quant
                 // script is started.
-                if (!System.IO.Directory.Exists(str))
+                if (!System.IO.Directory.Exists(dataFolder))
                 {
-                    throw new Exception("Data file folder not found at " + str);
+                    throw new Exception("Data file folder not found at " + dataFolder);
                 }
 
                 QuantScript q = new QuantScript();
-                q.RunQuantScript(m_SystemHelper, str);
+                q.RunQuantScript(m_SystemHelper, dataFolder);
             }
             catch (Exception ex)
             {

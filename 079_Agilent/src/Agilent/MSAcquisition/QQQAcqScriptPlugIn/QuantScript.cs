@@ -159,8 +159,7 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
             {
                 // DeleteDirectory also accepts a file: it clears attributes and deletes it without
                 // recursing.
-                System.IO.FileInfo AnalyzeStatusPathFile = new System.IO.FileInfo(analyzeStatusPathFile);
-                DeleteDirectory(AnalyzeStatusPathFile);
+                DeleteDirectory(new System.IO.FileInfo(analyzeStatusPathFile));
             }
 
             // Remove old files from directory
@@ -180,8 +179,7 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
                 System.IO.File.Exists(generatedQuantMethodFile) ||
                 System.IO.File.Exists(excelFile))
             {
-                    System.IO.DirectoryInfo quantReultDir = new System.IO.DirectoryInfo(strQuantResultDir);
-                    DeleteDirectory(quantReultDir);
+                    DeleteDirectory(new System.IO.DirectoryInfo(strQuantResultDir));
             }
 
             // Checked after the folder deletion, so it only matters when the folder survived
@@ -191,8 +189,7 @@ namespace Agilent.MSAcquisition.QQQAcqScriptPlugIn
 
             if (System.IO.File.Exists(auditFile))
             {
-                System.IO.FileInfo auditFileInfo = new System.IO.FileInfo(auditFile);
-                DeleteDirectory(auditFileInfo);
+                DeleteDirectory(new System.IO.FileInfo(auditFile));
             }
 
             // Create the process invoking QuantConsole.exe

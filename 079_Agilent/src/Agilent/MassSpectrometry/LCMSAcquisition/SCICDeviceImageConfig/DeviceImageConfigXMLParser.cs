@@ -201,8 +201,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDeviceImageConfig
 						return deviceChildNode;
 
                 //At this point we could not find the child node and hence throw
-                string exceptionMessage = String.Format(ResourcesInclude.NO_CHILD_NODE, targetChildNodeName, parentNode);
-                throw new Exception(exceptionMessage);
+                throw new Exception(String.Format(ResourcesInclude.NO_CHILD_NODE, targetChildNodeName, parentNode));
 			}
 			catch (Exception pEx)
 			{
