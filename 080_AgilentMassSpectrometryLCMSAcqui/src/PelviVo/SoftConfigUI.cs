@@ -92,7 +92,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
 
                 // Keeps only non-null RC devices whose module type names both a plugin assembly
                 // and a type name. Any other module gets no tab.
-                DeviceInfo[] devices = modules.Where(m => m != null && m.isRCDevice == true).Select(m => new { m = m, t = rw.GetModuleType(m.DevID) as IVoyRCModuleType }).Where(be => be.t != null && string.IsNullOrEmpty(be.t.OnlineConfigUIAsm) == false && string.IsNullOrEmpty(be.t.OnlineConfigUIObj) == false).Select(bf => new DeviceInfo() { Module = bf.m, ModuleType = bf.t }).ToArray();
+                DeviceInfo[] devices = modules.Where(m => m != null && m.isRCDevice == true).Select(m => new { m = m, t = rw.GetModuleType(m.DevID) as IVoyRCModuleType }).Where(pair => pair.t != null && string.IsNullOrEmpty(pair.t.OnlineConfigUIAsm) == false && string.IsNullOrEmpty(pair.t.OnlineConfigUIObj) == false).Select(pair => new DeviceInfo() { Module = pair.m, ModuleType = pair.t }).ToArray();
 
                 if (devices.Length < 1)
                 {
@@ -146,15 +146,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
                         continue;
                     }
 
-                    IRCUIConfigBase i = objSoftConfigUI as IRCUIConfigBase;
-                    if (i == null)
+                    IRCUIConfigBase configUI = objSoftConfigUI as IRCUIConfigBase;
+                    if (configUI == null)
                     {
                         TraceMe.TraceWarning(TraceLevels.Level1, "SoftConfigUI.SoftConfigUI_Load", String.Format("DeviceID: {0}\u00A0 Soft config UI does not implement interface IRCUIConfigBase", d.Module.DevID));
                         warning += String.Format(Properties.Resources.FAIL_TO_TYPECASTE, "IRCUIConfigBase", d.Module.DisplayName);
                         continue;
                     }
 
-                    System.Windows.Forms.Control c = i as System.Windows.Forms.Control;
+                    System.Windows.Forms.Control c = configUI as System.Windows.Forms.Control;
                     if (c == null)
                     {
                         TraceMe.TraceWarning(TraceLevels.Level1, "SoftConfigUI.SoftConfigUI_Load", "Unable to typecast as Control Interface for Device ID = " + d.Module.DevID);
@@ -164,14 +164,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
 
                     // Plugins without the events interface never set _isDirty, so for them OK
                     // relies on GetDirtyDevices polling.
-                    IRCUIConfigModifyStateEvents iEvents = i as IRCUIConfigModifyStateEvents;
+                    IRCUIConfigModifyStateEvents iEvents = configUI as IRCUIConfigModifyStateEvents;
                     if (iEvents != null)
                     {
                         iEvents.DirtyEvent += new Agilent.RapidControl.Types.DirtyEventHandler(uiEvents_DirtyEvent);
                         TraceMe.TraceInfo(TraceLevels.Level1, "SoftConfigUI.SoftConfigUI_Load", "DirtyEvent is attached for Device ID = " + d.Module.DevID);
                     }
 
-                    IRCUIConfigControl iControl = i as IRCUIConfigControl;
+                    IRCUIConfigControl iControl = configUI as IRCUIConfigControl;
                     if (iControl == null)
                     {
                         TraceMe.TraceWarning(TraceLevels.Level1, "SoftConfigUI.SoftConfigUI_Load", String.Format("DeviceID: {0}\u00A0 Soft config UI does not implement interface IRCUIConfigControl", d.Module.DevID));
@@ -182,7 +182,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
                     // editable, but OK still sends nothing.
                     if (_isReadOnly)
                     {
-                        var iModifyState = i as IRCUIConfigModifyState;
+                        var iModifyState = configUI as IRCUIConfigModifyState;
                         if (iModifyState == null)
                         {
                             TraceMe.TraceWarning(TraceLevels.Level1, "SoftConfigUI.SoftConfigUI_Load", String.Format("DeviceID: {0}\u00A0 Soft config UI does not implement interface IRCUIConfigModifyState", d.Module.DevID));
@@ -197,7 +197,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
                     //custom code to enabled F1 on User UI level
                     c.HelpRequested += new HelpEventHandler(SoftConfigUI_HelpRequested);
 
-                    d.SoftConfigUI = i;
+                    d.SoftConfigUI = configUI;
                     Panel pnl = new Panel();
                     pnl.HelpRequested += new HelpEventHandler(SoftConfigUI_HelpRequested);
                     pnl.Name = "pnl" + d.Module.DevID;
@@ -228,7 +228,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
                     {
                         // If loading the current settings fails, the tab is kept but disabled
                         // rather than dropped.
-                        i.SetConfigSettings(d.Module.ConfigXML);
+                        configUI.SetConfigSettings(d.Module.ConfigXML);
                     }
                     catch (Exception ex)
                     {
@@ -280,10 +280,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
                         return;
                     }
 
-                    IRCUIConfigControl i = pnl.Controls[0] as IRCUIConfigControl;
-                    if (i != null)
+                    IRCUIConfigControl configControl = pnl.Controls[0] as IRCUIConfigControl;
+                    if (configControl != null)
                     {
-                        i.ShowHelp();
+                        configControl.ShowHelp();
                     }
                 }
             }
@@ -314,8 +314,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
                         return;
                     }
 
-                    IRCUIConfigControl i = pnl.Controls[0] as IRCUIConfigControl;
-                    if (i != null && i.ValidateConfigSettings() == false)
+                    IRCUIConfigControl configControl = pnl.Controls[0] as IRCUIConfigControl;
+                    if (configControl != null && configControl.ValidateConfigSettings() == false)
                     {
                         e.Cancel = true;
                     }
@@ -418,7 +418,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.PelviVo
                 // the DevID, using ordinal comparison. An ID with no matching tab is dropped, and
                 // each tab's Tag holds the DeviceInfo it was created with. For example, 3 tabs and
                 // 2 IDs give 6 pairs, and at most 2 survive.
-                DeviceInfo[] dirtyDevices = tabDevices.TabPages.OfType<TabPage>().SelectMany(t => dirtyDeviceIds, (t, dirtyDevId) => new { t = t, dirtyDevId = dirtyDevId }).Where(ax => string.Equals(ax.dirtyDevId, ax.t.Name, StringComparison.Ordinal)).Select(ay => ay.t.Tag as DeviceInfo).ToArray();
+                DeviceInfo[] dirtyDevices = tabDevices.TabPages.OfType<TabPage>().SelectMany(t => dirtyDeviceIds, (t, dirtyDevId) => new { t = t, dirtyDevId = dirtyDevId }).Where(pair => string.Equals(pair.dirtyDevId, pair.t.Name, StringComparison.Ordinal)).Select(pair => pair.t.Tag as DeviceInfo).ToArray();
 
                 List<string> configList = new List<string>(dirtyDevices.Length);
                 List<string> deviceIdList = new List<string>(dirtyDevices.Length);
