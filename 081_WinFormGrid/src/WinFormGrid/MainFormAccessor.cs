@@ -287,8 +287,7 @@ namespace WinFormGrid
                     writer = new StreamWriter(sLastSettingFileName, false);
                     foreach (KeyValuePair<string, string> iValue in iSetting)
                     {
-                        string settingLine = string.Format("{0},{1}", iValue.Key, iValue.Value);
-                        writer.WriteLine(settingLine);
+                        writer.WriteLine(string.Format("{0},{1}", iValue.Key, iValue.Value));
                     }
                 }
             }

@@ -124,8 +124,7 @@ namespace WinFormGrid
             }
             else
             {
-                string sError = string.Format("File {0} doesn't exist", sFullName);
-                throw new Exception(sError);
+                throw new Exception(string.Format("File {0} doesn't exist", sFullName));
             }
         }
 

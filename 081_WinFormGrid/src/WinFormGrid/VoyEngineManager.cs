@@ -80,8 +80,7 @@ namespace WinFormGrid
                 TraceMe.Entry(7, "VoyEngineManager::SetWorklistWDM");
                 try
                 {
-                    object o = m_WklsEng.GetWorklistDataManager();
-                    m_WDM = o as AGTPICWORKLISTLib.AgtPicWklDataManager;
+                    m_WDM = m_WklsEng.GetWorklistDataManager() as AGTPICWORKLISTLib.AgtPicWklDataManager;
                     m_WDM.Initialize();
                 }
                 catch (Exception e)

@@ -36,7 +36,7 @@ namespace WinFormGrid
 
         private static bool bStudyLaunched = false;
         private static bool bInitialized = false;
-        private static int num = 0;
+        private static int eventCount = 0;
 	    private String studyDir = string.Empty;
         private String sPlateLocation = string.Empty;
 
@@ -61,8 +61,8 @@ namespace WinFormGrid
         /// </summary>
         private void m_studyEng_NotifyChanged(string bstrStatusXML)
         {
-            num++;
-            string evPath3 = String.Format(@"c:\temp\Event{0}.xml", num.ToString());
+            eventCount++;
+            string eventPath = String.Format(@"c:\temp\Event{0}.xml", eventCount.ToString());
             
             XmlDocument xmlDoc = null;
             try
@@ -74,7 +74,7 @@ namespace WinFormGrid
                 if (presentationNode == null) return;
                 string sEventType = presentationNode.InnerText;
                 
-                xmlDoc.Save(evPath3);
+                xmlDoc.Save(eventPath);
            }
             catch(Exception ex)
             {
@@ -109,8 +109,7 @@ namespace WinFormGrid
             }
             catch(Exception e)
             {
-                string s = "UpdateOperationInSampleInfoRW: ";
-                throw new Exception(s + e.Message);
+                throw new Exception("UpdateOperationInSampleInfoRW: " + e.Message);
             }
         }
 
@@ -157,7 +156,7 @@ namespace WinFormGrid
 
                     TraceMe.TraceException(7, caller, exSRTEx.Message);
 
-                    string sMode = (string)System.Configuration.ConfigurationManager.AppSettings["IsSimilatorMode"];
+                    string sMode = System.Configuration.ConfigurationManager.AppSettings["IsSimilatorMode"];
                     if (!string.IsNullOrEmpty(sMode))
                     {
                         if (0 == string.Compare(sMode, "No", true))
