@@ -165,13 +165,11 @@ namespace Agilent.MSAcquisition.AcqScripts
                           if (strAssemblyFullname != null)
                           {
                               Assembly Assemb = Assembly.Load(strAssemblyFullname);
-                              Type AssType = Assemb.GetType(strFullname);
-                              oScr = Activator.CreateInstance(AssType);
+                              oScr = Activator.CreateInstance(Assemb.GetType(strFullname));
                           }
                           else
                           {
-                              Type oScrType = Type.GetTypeFromProgID(strFullname);
-                              oScr = Activator.CreateInstance(oScrType);
+                              oScr = Activator.CreateInstance(Type.GetTypeFromProgID(strFullname));
                           }
                       }
                       catch (Exception)
@@ -277,7 +275,7 @@ namespace Agilent.MSAcquisition.AcqScripts
             try
             {
                 List<string> pList = new List<string>();
-                String[] strParArray, splitText;
+                String[] splitText;
                 int count = -1;
 
                 if (strParam == null)
@@ -415,8 +413,7 @@ namespace Agilent.MSAcquisition.AcqScripts
                     throw new Exception(Resources.IDS_ERR_ERRORDOUBLEQUOTES);
                 }
 
-                strParArray = pList.ToArray();
-                return strParArray;
+                return pList.ToArray();
             }
             catch
             {
@@ -427,8 +424,7 @@ namespace Agilent.MSAcquisition.AcqScripts
 
         private Int32 CountCharacter(String Parameters, String character)
         {
-            int count = Parameters.Length - Parameters.Replace(character, String.Empty).Length;
-            return count;
+            return Parameters.Length - Parameters.Replace(character, String.Empty).Length;
         }
 
 
