@@ -21,11 +21,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DalriVik
 				// gets the same mutex object.
 				m_Mutex = new Mutex(false, "SingletonMigrationApp Mutex");
 
-				bool blnResult = false;
 				// A zero timeout makes this a non-blocking test: true only if no other process
 				// owns the mutex.
-				blnResult = m_Mutex.WaitOne(TimeSpan.Zero, false);
-				return blnResult;
+				return m_Mutex.WaitOne(TimeSpan.Zero, false);
 			}
 
 			private static void OnExit(object sender, EventArgs args)
