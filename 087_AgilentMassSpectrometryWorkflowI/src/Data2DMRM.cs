@@ -57,49 +57,49 @@ namespace Agilent.MassSpectrometry.Workflow.Interface
 
         private DMRMJobBase UpdateMethod(IntPtr hParentWindow, string dataOrQuant, string methodXml, bool bLog, bool bStatusWindowShow)
         {
-            DMRMJobBase dMRMJobBase = null;
+            DMRMJobBase job = null;
             if (Directory.Exists(dataOrQuant + "\\AcqData"))
             {
-                dMRMJobBase = new Data2DMRMJob(dataOrQuant, methodXml);
+                job = new Data2DMRMJob(dataOrQuant, methodXml);
             }
             // A quant-report marker checked after the AcqData check wins, so a folder holding both
             // yields a QuantReport2DMRMJob.
             if (File.Exists(dataOrQuant + "\\report.results.xml"))
             {
-                dMRMJobBase = new QuantReport2DMRMJob(dataOrQuant, methodXml);
+                job = new QuantReport2DMRMJob(dataOrQuant, methodXml);
             }
             if (File.Exists(dataOrQuant + "\\updatedmrm.quantmethod.xml"))
             {
-                dMRMJobBase = new QuantReport2DMRMJob(dataOrQuant, methodXml);
+                job = new QuantReport2DMRMJob(dataOrQuant, methodXml);
             }
-            if (dMRMJobBase != null)
+            if (job != null)
             {
                 new WindowWrapper(hParentWindow);
-                dMRMJobBase.Options = _options;
+                job.Options = _options;
                 // The handler list is copied as it stands now; handlers added to this object later
                 // do not reach an already created job.
-                dMRMJobBase.CurrentJobEvent += _currentJobEvent;
-                dMRMJobBase.ParentWindow = hParentWindow;
-                dMRMJobBase.LogChanges = bLog;
-                dMRMJobBase.StatusWindowShow = bStatusWindowShow;
+                job.CurrentJobEvent += _currentJobEvent;
+                job.ParentWindow = hParentWindow;
+                job.LogChanges = bLog;
+                job.StatusWindowShow = bStatusWindowShow;
                 // When AddJob refuses the job, null is returned, and every public caller treats
                 // null as failure.
-                if (!SingleWorker.Instance.AddJob(dMRMJobBase))
+                if (!SingleWorker.Instance.AddJob(job))
                 {
-                    dMRMJobBase = null;
+                    job = null;
                 }
             }
-            return dMRMJobBase;
+            return job;
         }
 
         public bool UpdateMethod(IntPtr hParentWindow, string dataOrQuant, ref string methodXml)
         {
-            DMRMJobBase dMRMJobBase = UpdateMethod(hParentWindow, dataOrQuant, methodXml, false, true);
-            if (dMRMJobBase != null)
+            DMRMJobBase job = UpdateMethod(hParentWindow, dataOrQuant, methodXml, false, true);
+            if (job != null)
             {
                 // The job's result replaces the caller's XML even when it is empty, so on a false
                 // return the ref argument may already be cleared.
-                methodXml = dMRMJobBase.MethodPathOrXML;
+                methodXml = job.MethodPathOrXML;
                 if (methodXml.Length <= 0)
                 {
                     return false;
@@ -111,32 +111,32 @@ namespace Agilent.MassSpectrometry.Workflow.Interface
 
         public bool UpdateMethod(IntPtr hParentWindow, ref string methodXml)
         {
-            DMRMUpdateOptions dMRMUpdateOptions = new DMRMUpdateOptions();
-            if (dMRMUpdateOptions.ShowDialog(new WindowWrapper(hParentWindow)) == DialogResult.OK)
+            DMRMUpdateOptions updateDialog = new DMRMUpdateOptions();
+            if (updateDialog.ShowDialog(new WindowWrapper(hParentWindow)) == DialogResult.OK)
             {
                 // Options are replaced only when the dialog returns OK; a cancel leaves earlier
                 // options for later calls, including ConvertMRM2DMRM.
                 _options = null;
-                _options = new Data2DMRMOptions(dMRMUpdateOptions.Options);
-                return UpdateMethod(hParentWindow, dMRMUpdateOptions.DataFileOrQuantReport, ref methodXml);
+                _options = new Data2DMRMOptions(updateDialog.Options);
+                return UpdateMethod(hParentWindow, updateDialog.DataFileOrQuantReport, ref methodXml);
             }
             return false;
         }
 
         public bool ConvertMRM2DMRM(IntPtr hParentWindow, ref string methodXml)
         {
-            MRM2DMRMJob mRM2DMRMJob = new MRM2DMRMJob(methodXml);
+            MRM2DMRMJob job = new MRM2DMRMJob(methodXml);
             // _options stays null until the update dialog has been accepted once, so a conversion
             // before that runs with null options.
-            mRM2DMRMJob.Options = _options;
-            mRM2DMRMJob.CurrentJobEvent += _currentJobEvent;
-            mRM2DMRMJob.ParentWindow = hParentWindow;
-            mRM2DMRMJob.StatusWindowShow = true;
-            if (!SingleWorker.Instance.AddJob(mRM2DMRMJob))
+            job.Options = _options;
+            job.CurrentJobEvent += _currentJobEvent;
+            job.ParentWindow = hParentWindow;
+            job.StatusWindowShow = true;
+            if (!SingleWorker.Instance.AddJob(job))
             {
                 return false;
             }
-            methodXml = mRM2DMRMJob.MethodPathOrXML;
+            methodXml = job.MethodPathOrXML;
             if (methodXml.Length <= 0)
             {
                 return false;
@@ -148,11 +148,11 @@ namespace Agilent.MassSpectrometry.Workflow.Interface
         {
             // Here the method path goes in where XML is expected, with change logging on and no
             // status window, because only the compound changes are used afterwards.
-            DMRMJobBase dMRMJobBase = UpdateMethod(hParentWindow, dataOrQuant, methodPath, true, false);
-            if (dMRMJobBase != null)
+            DMRMJobBase job = UpdateMethod(hParentWindow, dataOrQuant, methodPath, true, false);
+            if (job != null)
             {
                 CalibrationCurveJob calibrationCurveJob = new CalibrationCurveJob();
-                calibrationCurveJob.CompoundChanges = dMRMJobBase.CompoundChanges;
+                calibrationCurveJob.CompoundChanges = job.CompoundChanges;
                 calibrationCurveJob.MethodName = Path.GetFileName(methodPath);
                 // The curve job is queued without waiting, so the browser dialog opens while the
                 // job may still be running.
@@ -187,9 +187,9 @@ namespace Agilent.MassSpectrometry.Workflow.Interface
 
         public bool ManualCalibrateDMRMMethods(IntPtr hParentWindow, string methodPath)
         {
-            DMRMCalibration dMRMCalibration = new DMRMCalibration();
-            dMRMCalibration.CalibrationMethod = methodPath;
-            dMRMCalibration.ShowDialog(new WindowWrapper(hParentWindow));
+            DMRMCalibration calibrationDialog = new DMRMCalibration();
+            calibrationDialog.CalibrationMethod = methodPath;
+            calibrationDialog.ShowDialog(new WindowWrapper(hParentWindow));
             // Always true, whatever result the calibration dialog closes with.
             return true;
         }
