@@ -151,9 +151,9 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                 m_wklstControl.Parent = splitContainer1.Panel1;
 
                 m_wklstControl.EndInit();
-                object obj = m_wklstControl.GetOcx();
+                object ocx = m_wklstControl.GetOcx();
                 //AgtPicWKLUI
-                agtPicWklUI = obj as IAgtPicWorklistUI;
+                agtPicWklUI = ocx as IAgtPicWorklistUI;
                 // Offline init with the acquisition engine happens before any template is loaded
                 // or worklist opened.
                 agtPicWklUI.OfflineInit(m_pAcqEng);
@@ -165,7 +165,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                 agtPicWklUI.Activate(true);
 
                 //Get Context;
-                agtPicCntxt = obj as IAgtPicContext;
+                agtPicCntxt = ocx as IAgtPicContext;
                 // The context supplies the list of UI actions the control may offer, as built in
                 // Context.initialize.
                 pContextInso = new Context();
@@ -174,7 +174,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
 
 
                 //Layout
-                agtPicLayout = obj as IAgtPicLayout;
+                agtPicLayout = ocx as IAgtPicLayout;
                 agtPicLayout.LoadLayout("");
             }
             catch (Exception ex)
@@ -288,8 +288,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                 {
                     foreach (object bNum in batches)
                     {
-                        int bEnum = (int)bNum;
-                        nSampleCount += CountSamples(bEnum, wdm);
+                        nSampleCount += CountSamples((int)bNum, wdm);
                     }
                 }
 

@@ -360,7 +360,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                 {
                     if (!isReStart)
                     {
-                        bool isRan = (bool)wdm.get_JobRunStatus(batchID, jobId);
+                        bool isRan = wdm.get_JobRunStatus(batchID, jobId);
                         if (isRan)
                         {
                             sampleCount++;

@@ -415,8 +415,7 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                                 //clear the study directory, so that old contents will be cleared.
                                 if (!IsStudyClear(studyPath))
                                 {
-                                    DirectoryInfo di = new DirectoryInfo(studyPath);
-                                    ClearStudyDirectory(di);
+                                    ClearStudyDirectory(new DirectoryInfo(studyPath));
                                 }
                                
                                 // Adjust estimated run time to remove any preview time.

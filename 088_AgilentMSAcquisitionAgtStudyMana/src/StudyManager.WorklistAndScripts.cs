@@ -21,6 +21,7 @@ using AGTPICWORKLISTLib;
 
 using AgtPicLayout;
 using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyTrace;
+using Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyComErrorCodes;
 
 
 using Agilent.MassSpectrometry.LCMSAcquisition.FenroMex;
@@ -547,14 +548,14 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                 if (HSKey != null)
                 {
                     // check the platform version
-                    object obj = HSKey.GetValue("PLATFORM");
-                    if (obj != null)
-                        msVersion = obj.ToString();
+                    object versionValue = HSKey.GetValue("PLATFORM");
+                    if (versionValue != null)
+                        msVersion = versionValue.ToString();
 
                     // check the acq version
-                    obj = HSKey.GetValue("RELEASE");
-                    if (obj != null)
-                        acqVersion = obj.ToString();
+                    versionValue = HSKey.GetValue("RELEASE");
+                    if (versionValue != null)
+                        acqVersion = versionValue.ToString();
                 }
             }
             catch (Exception ex)
@@ -598,14 +599,14 @@ namespace Agilent.MSAcquisition.AgtStudyManager
                 switch (errorCode)
                 {
                     // instrument connection failed
-                    case -2147217501:
+                    case ComErrorCodes.Error_Specific_User_Instr_Connect_Fail:
                         // Connection failures also point the user to the logbook, through a second
                         // resource line.
                         MessageBox.Show(Properties.Resources.IDS_ERR_INSTRUMENT_CONNECTION_FAILED + System.Environment.NewLine + Properties.Resources.IDS_STR_CHECK_LOGBOOK, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         break;
 
                     // instrument not configured
-                    case -2147217500:
+                    case ComErrorCodes.Error_Specific_User_No_Instr_Config:
                         MessageBox.Show(Properties.Resources.IDS_ERR_INSTRUMENT_NOT_CONFIGURED, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         break;
 
