@@ -488,8 +488,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SystemConfiguration
         {
             // The check uses the process token. Without elevation under UAC, an administrator
             // account can still fail this test.
-            WindowsIdentity identity = WindowsIdentity.GetCurrent();
-            WindowsPrincipal principal = new WindowsPrincipal(identity);
+            WindowsPrincipal principal = new WindowsPrincipal(WindowsIdentity.GetCurrent());
             return principal.IsInRole(WindowsBuiltInRole.Administrator);
         }
 
