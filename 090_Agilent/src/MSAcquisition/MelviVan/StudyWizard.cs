@@ -166,20 +166,20 @@ namespace Agilent.MSAcquisition.MelviVan
 
                 for (int i = m_StudyWizardPages.GetLowerBound(0); i <= m_StudyWizardPages.GetUpperBound(0); i++)
                 {
-                    object obj = Activator.CreateInstanceFrom(m_StudyWizardPages[i].m_WizardPageAssemlbyName,
+                    object wizardPage = Activator.CreateInstanceFrom(m_StudyWizardPages[i].m_WizardPageAssemlbyName,
                         m_StudyWizardPages[i].m_WizardPageClassName).Unwrap();
 
-                    control = obj as UserControl;
+                    control = wizardPage as UserControl;
                     control.Dock = DockStyle.Fill;
 
-                    m_pStudyWizardPage = obj as IAgtStudyWizardPage;
+                    m_pStudyWizardPage = wizardPage as IAgtStudyWizardPage;
                     IAgtPicComplianceSupport pCompliance;
 
                     // Compliance objects reach a page only if SetComplianceObjects was called with
                     // both objects before Start.
                     if (m_Compliance != null && m_Security != null)
                     {
-                        pCompliance = obj as IAgtPicComplianceSupport;
+                        pCompliance = wizardPage as IAgtPicComplianceSupport;
                         if (pCompliance != null)
                         {
                             pCompliance.SetComplianceObjects(ref m_Compliance, ref m_Security);
