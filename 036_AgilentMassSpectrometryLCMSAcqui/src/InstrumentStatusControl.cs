@@ -1073,8 +1073,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel
                         throw new Exception(Resources.IDS_FAILED_TO_CREATE_LAUNCHER);
                     }
 
-                    ((ITallalorVoyEngLauncher)objLauncher).StartupEngines();
-                    ((ITallalorVoyEngLauncher)objLauncher).GetEngine("WklsEng", ref objWorklist);
+                    objLauncher.StartupEngines();
+                    objLauncher.GetEngine("WklsEng", ref objWorklist);
 
                     TallalorVoyWklsEng objWklistEng = objWorklist as TallalorVoyWklsEng;
 

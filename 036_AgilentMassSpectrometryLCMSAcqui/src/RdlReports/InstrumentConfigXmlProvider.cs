@@ -496,8 +496,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.WellaVel.RdlReports
             if (deviceID.Contains("_"))
             {
                 int lastIndexOfSeperator = deviceID.LastIndexOf('_');
-                string devicename = deviceID.Substring(0, lastIndexOfSeperator);
-                return devicename;
+                return deviceID.Substring(0, lastIndexOfSeperator);
             }
 
             return deviceID;
