@@ -6,18 +6,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SampleRunTimeEstimator
     public class StartThreadProc
     {
         public ManualResetEvent eventX;
-        private object obj;
+        private object actionObj;
 
         public void SetActionObj(object oob)
         {
-            obj = oob;
+            actionObj = oob;
         }
 
         public void DoAction()
         {
             // Both the cast and the call below throw if SetActionObj was not given an
             // IAgtVoyEngLauncher first, and the event is then never set.
-            IAgtVoyEngLauncher objELCon = obj as IAgtVoyEngLauncher;
+            IAgtVoyEngLauncher objELCon = actionObj as IAgtVoyEngLauncher;
             // blocks until cmonserv and other engines are ready to use.
             objELCon.StartupEngines();
 
