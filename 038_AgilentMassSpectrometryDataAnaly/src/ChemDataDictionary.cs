@@ -132,22 +132,22 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 
         presetDataSet = source.presetDataSet.Copy() as DataSet;
 
-        mergedIsotopeTable = (DataTable)mergedDataSet.Tables["IsotopeTable"];
-        mergedElementTable = (DataTable)mergedDataSet.Tables["ElementTable"];
-        mergedAminoAcidTable = (DataTable)mergedDataSet.Tables["AminoAcidTable"];
-        mergedModAATable = (DataTable)mergedDataSet.Tables["ModAATable"];
-        mergedModificationTable = (DataTable)mergedDataSet.Tables["ModificationTable"];
-        mergedLinkTable = (DataTable)mergedDataSet.Tables["LinkTable"];
-        mergedReagentTable = (DataTable)mergedDataSet.Tables["ReagentTable"];
-        mergedAdductTable = (DataTable)mergedDataSet.Tables["AdductTable"];
-        mergedFmocTable = (DataTable)mergedDataSet.Tables["FmocProtectingGroupTable"];
-        mergedTbocTable = (DataTable)mergedDataSet.Tables["tBocProtectingGroupTable"];
-        mergedDNAMutationTable = (DataTable)mergedDataSet.Tables["DNAMutationTable"];
-        mergedSampleArtifactsTable = (DataTable)mergedDataSet.Tables["SampleArtifactsTable"];
-        mergedProteinModificationTable = (DataTable)mergedDataSet.Tables["IntactProteinModificationTable"];
-        mergedPredictedModificationMaxLimitTable = (DataTable)mergedDataSet.Tables["mergedPredictedModificationMaxLimitTable"];
-        mergedNucleotideTable = (DataTable)mergedDataSet.Tables["NucleotideTable"];
-        mergedRNANucleotideTable = (DataTable)mergedDataSet.Tables["RNANucleotideTable"];
+        mergedIsotopeTable = mergedDataSet.Tables["IsotopeTable"];
+        mergedElementTable = mergedDataSet.Tables["ElementTable"];
+        mergedAminoAcidTable = mergedDataSet.Tables["AminoAcidTable"];
+        mergedModAATable = mergedDataSet.Tables["ModAATable"];
+        mergedModificationTable = mergedDataSet.Tables["ModificationTable"];
+        mergedLinkTable = mergedDataSet.Tables["LinkTable"];
+        mergedReagentTable = mergedDataSet.Tables["ReagentTable"];
+        mergedAdductTable = mergedDataSet.Tables["AdductTable"];
+        mergedFmocTable = mergedDataSet.Tables["FmocProtectingGroupTable"];
+        mergedTbocTable = mergedDataSet.Tables["tBocProtectingGroupTable"];
+        mergedDNAMutationTable = mergedDataSet.Tables["DNAMutationTable"];
+        mergedSampleArtifactsTable = mergedDataSet.Tables["SampleArtifactsTable"];
+        mergedProteinModificationTable = mergedDataSet.Tables["IntactProteinModificationTable"];
+        mergedPredictedModificationMaxLimitTable = mergedDataSet.Tables["mergedPredictedModificationMaxLimitTable"];
+        mergedNucleotideTable = mergedDataSet.Tables["NucleotideTable"];
+        mergedRNANucleotideTable = mergedDataSet.Tables["RNANucleotideTable"];
       }
       catch
       {
@@ -172,9 +172,9 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       get
       {
-        string str = CoreUtilities.GetCustomerHomePath();
-        str += Path.DirectorySeparatorChar;
-        return str;
+        string homePath = CoreUtilities.GetCustomerHomePath();
+        homePath += Path.DirectorySeparatorChar;
+        return homePath;
       }
     }
 
@@ -819,22 +819,22 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         mergedDataSet = presetDataSet.Copy() as DataSet;
         mergedDataSet.Merge(customDataSet, false, MissingSchemaAction.Ignore);
 
-        mergedIsotopeTable = (DataTable)mergedDataSet.Tables["IsotopeTable"];
-        mergedElementTable = (DataTable)mergedDataSet.Tables["ElementTable"];
-        mergedAminoAcidTable = (DataTable)mergedDataSet.Tables["AminoAcidTable"];
-        mergedModAATable = (DataTable)mergedDataSet.Tables["ModAATable"];
-        mergedModificationTable = (DataTable)mergedDataSet.Tables["ModificationTable"];
-        mergedLinkTable = (DataTable)mergedDataSet.Tables["LinkTable"];
-        mergedReagentTable = (DataTable)mergedDataSet.Tables["ReagentTable"];
-        mergedAdductTable = (DataTable)mergedDataSet.Tables["AdductTable"];
-        mergedFmocTable = (DataTable)mergedDataSet.Tables["FmocProtectingGroupTable"];
-        mergedTbocTable = (DataTable)mergedDataSet.Tables["tBocProtectingGroupTable"];
-        mergedDNAMutationTable = (DataTable)mergedDataSet.Tables["DNAMutationTable"];
-        mergedSampleArtifactsTable = (DataTable)mergedDataSet.Tables["SampleArtifactsTable"];
-        mergedProteinModificationTable = (DataTable)mergedDataSet.Tables["IntactProteinModificationTable"];
-        mergedPredictedModificationMaxLimitTable = (DataTable)mergedDataSet.Tables["mergedPredictedModificationMaxLimitTable"];
-        mergedNucleotideTable = (DataTable)mergedDataSet.Tables["NucleotideTable"];
-        mergedRNANucleotideTable = (DataTable)mergedDataSet.Tables["RNANucleotideTable"];
+        mergedIsotopeTable = mergedDataSet.Tables["IsotopeTable"];
+        mergedElementTable = mergedDataSet.Tables["ElementTable"];
+        mergedAminoAcidTable = mergedDataSet.Tables["AminoAcidTable"];
+        mergedModAATable = mergedDataSet.Tables["ModAATable"];
+        mergedModificationTable = mergedDataSet.Tables["ModificationTable"];
+        mergedLinkTable = mergedDataSet.Tables["LinkTable"];
+        mergedReagentTable = mergedDataSet.Tables["ReagentTable"];
+        mergedAdductTable = mergedDataSet.Tables["AdductTable"];
+        mergedFmocTable = mergedDataSet.Tables["FmocProtectingGroupTable"];
+        mergedTbocTable = mergedDataSet.Tables["tBocProtectingGroupTable"];
+        mergedDNAMutationTable = mergedDataSet.Tables["DNAMutationTable"];
+        mergedSampleArtifactsTable = mergedDataSet.Tables["SampleArtifactsTable"];
+        mergedProteinModificationTable = mergedDataSet.Tables["IntactProteinModificationTable"];
+        mergedPredictedModificationMaxLimitTable = mergedDataSet.Tables["mergedPredictedModificationMaxLimitTable"];
+        mergedNucleotideTable = mergedDataSet.Tables["NucleotideTable"];
+        mergedRNANucleotideTable = mergedDataSet.Tables["RNANucleotideTable"];
 
         Trace.WriteLineIf(ts.TraceVerbose, "Merge preset and custom DD succeeded.");
 
@@ -978,22 +978,22 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         customDataSet.AcceptChanges();
         mergedDataSet.AcceptChanges();
 
-        mergedIsotopeTable = (DataTable)mergedDataSet.Tables["IsotopeTable"];
-        mergedElementTable = (DataTable)mergedDataSet.Tables["ElementTable"];
-        mergedAminoAcidTable = (DataTable)mergedDataSet.Tables["AminoAcidTable"];
-        mergedModAATable = (DataTable)mergedDataSet.Tables["ModAATable"];
-        mergedModificationTable = (DataTable)mergedDataSet.Tables["ModificationTable"];
-        mergedLinkTable = (DataTable)mergedDataSet.Tables["LinkTable"];
-        mergedReagentTable = (DataTable)mergedDataSet.Tables["ReagentTable"];
-        mergedAdductTable = (DataTable)mergedDataSet.Tables["AdductTable"];
-        mergedFmocTable = (DataTable)mergedDataSet.Tables["FmocProtectingGroupTable"];
-        mergedTbocTable = (DataTable)mergedDataSet.Tables["tBocProtectingGroupTable"];
-        mergedDNAMutationTable = (DataTable)mergedDataSet.Tables["DNAMutationTable"];
-        mergedSampleArtifactsTable = (DataTable)mergedDataSet.Tables["SampleArtifactsTable"];
-        mergedProteinModificationTable = (DataTable)mergedDataSet.Tables["IntactProteinModificationTable"];
-        mergedPredictedModificationMaxLimitTable = (DataTable)mergedDataSet.Tables["mergedPredictedModificationMaxLimitTable"];
-        mergedNucleotideTable = (DataTable)mergedDataSet.Tables["NucleotideTable"];
-        mergedRNANucleotideTable = (DataTable)mergedDataSet.Tables["RNANucleotideTable"];
+        mergedIsotopeTable = mergedDataSet.Tables["IsotopeTable"];
+        mergedElementTable = mergedDataSet.Tables["ElementTable"];
+        mergedAminoAcidTable = mergedDataSet.Tables["AminoAcidTable"];
+        mergedModAATable = mergedDataSet.Tables["ModAATable"];
+        mergedModificationTable = mergedDataSet.Tables["ModificationTable"];
+        mergedLinkTable = mergedDataSet.Tables["LinkTable"];
+        mergedReagentTable = mergedDataSet.Tables["ReagentTable"];
+        mergedAdductTable = mergedDataSet.Tables["AdductTable"];
+        mergedFmocTable = mergedDataSet.Tables["FmocProtectingGroupTable"];
+        mergedTbocTable = mergedDataSet.Tables["tBocProtectingGroupTable"];
+        mergedDNAMutationTable = mergedDataSet.Tables["DNAMutationTable"];
+        mergedSampleArtifactsTable = mergedDataSet.Tables["SampleArtifactsTable"];
+        mergedProteinModificationTable = mergedDataSet.Tables["IntactProteinModificationTable"];
+        mergedPredictedModificationMaxLimitTable = mergedDataSet.Tables["mergedPredictedModificationMaxLimitTable"];
+        mergedNucleotideTable = mergedDataSet.Tables["NucleotideTable"];
+        mergedRNANucleotideTable = mergedDataSet.Tables["RNANucleotideTable"];
       }
       catch
       {
@@ -1241,7 +1241,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedElementTable = (DataTable)mergedDataSet.Tables["ElementTable"];
+      mergedElementTable = mergedDataSet.Tables["ElementTable"];
       if (mergedElementTable == null)
       {
         Trace.WriteLineIf(ts.TraceError, "Error - mergedDataSet is null.");
@@ -1254,20 +1254,20 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         for (int i = 0; i < count; i++)
         {
           DataRow element = mergedElementTable.Rows[i];
-          elements[(int)i] = new Element();
-          elements[(int)i].ElementName = (String)element["ElementName"];
-          elements[(int)i].ElementSymbol = (String)element["ElementSymbol"];
-          elements[(int)i].ElemetType = (E_ITEMTYPE)element["Type"];
+          elements[i] = new Element();
+          elements[i].ElementName = (String)element["ElementName"];
+          elements[i].ElementSymbol = (String)element["ElementSymbol"];
+          elements[i].ElemetType = (E_ITEMTYPE)element["Type"];
 
           double monoMass = 0;
           double avgMass = 0;
           double apexMass = 0;
 
-          CalculateElementMass(elements[(int)i].ElementSymbol, out monoMass, out avgMass, out apexMass);
+          CalculateElementMass(elements[i].ElementSymbol, out monoMass, out avgMass, out apexMass);
 
-          elements[(int)i].ElementMonoMass = monoMass;
-          elements[(int)i].ElementAvgMass = avgMass;
-          elements[(int)i].ElementApexMass = apexMass;
+          elements[i].ElementMonoMass = monoMass;
+          elements[i].ElementAvgMass = avgMass;
+          elements[i].ElementApexMass = apexMass;
         }
         return elements;
       }
@@ -1331,7 +1331,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedAminoAcidTable = (DataTable)mergedDataSet.Tables["AminoAcidTable"];
+      mergedAminoAcidTable = mergedDataSet.Tables["AminoAcidTable"];
       if (mergedAminoAcidTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedAminoAcidTable is null.");
@@ -1344,12 +1344,12 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         for (int i = 0; i < count; i++)
         {
           DataRow aminoAcid = mergedAminoAcidTable.Rows[i];
-          aa[(int)i] = new AminoAcid();
-          aa[(int)i].AminoAcidName = (String)aminoAcid["AAName"];
-          aa[(int)i].AminoAcidSingleLetterSymbol = (String)aminoAcid["SymbolSingleLetter"];
-          aa[(int)i].AminoAcidThreeLetterSymbol = (String)aminoAcid["SymbolThreeLetter"];
-          aa[(int)i].AminoAcidFormula = (String)aminoAcid["ResFormula"];
-          aa[(int)i].AminoAcidType = (E_ITEMTYPE)aminoAcid["Type"];
+          aa[i] = new AminoAcid();
+          aa[i].AminoAcidName = (String)aminoAcid["AAName"];
+          aa[i].AminoAcidSingleLetterSymbol = (String)aminoAcid["SymbolSingleLetter"];
+          aa[i].AminoAcidThreeLetterSymbol = (String)aminoAcid["SymbolThreeLetter"];
+          aa[i].AminoAcidFormula = (String)aminoAcid["ResFormula"];
+          aa[i].AminoAcidType = (E_ITEMTYPE)aminoAcid["Type"];
         }
 
         return aa;
@@ -1371,7 +1371,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedAminoAcidTable = (DataTable)mergedDataSet.Tables["AminoAcidTable"];
+      mergedAminoAcidTable = mergedDataSet.Tables["AminoAcidTable"];
       if (mergedAminoAcidTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedAminoAcidTable is null.");
@@ -1429,7 +1429,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         return null;
       }
 
-      mergedModAATable = (DataTable)mergedDataSet.Tables["ModAATable"];
+      mergedModAATable = mergedDataSet.Tables["ModAATable"];
       if (mergedModAATable == null) return null;
 
       string message = String.Format("Input param: {0}.", modName);
@@ -1508,8 +1508,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     public IModification GetVarModForOligoNTerm()
     {
       // This is built fresh on every call and is never cached or stored in the tables.
-      Modification varMod = new Modification("5'-OH", "HPO3", "", "^", 0, 0, E_ITEMTYPE.E_SYSTEM_DEFINE);
-      return varMod;
+      return new Modification("5'-OH", "HPO3", "", "^", 0, 0, E_ITEMTYPE.E_SYSTEM_DEFINE);
     }
 
     /// <summary>
@@ -1525,11 +1524,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
       {
         if (mergedDataSet == null) return null;
 
-        mergedModificationTable = (DataTable)mergedDataSet.Tables["ModificationTable"];
+        mergedModificationTable = mergedDataSet.Tables["ModificationTable"];
         if (mergedModificationTable == null) return null;
 
         // retrieve the ModAA spec from the ModAATable
-        mergedModAATable = (DataTable)mergedDataSet.Tables["ModAATable"];
+        mergedModAATable = mergedDataSet.Tables["ModAATable"];
         if (mergedModAATable == null) return null;
 
         int count = mergedModificationTable.Rows.Count;
@@ -1650,7 +1649,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedDataSet is null.");
         return null;
       }
-      mergedLinkTable = (DataTable)mergedDataSet.Tables["LinkTable"];
+      mergedLinkTable = mergedDataSet.Tables["LinkTable"];
       if (mergedLinkTable == null) return null;
       int count = mergedLinkTable.Rows.Count;
       Link[] links = new Link[count];
@@ -1741,7 +1740,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedReagentTable = (DataTable)mergedDataSet.Tables["ReagentTable"];
+      mergedReagentTable = mergedDataSet.Tables["ReagentTable"];
       if (mergedReagentTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedReagentTable is null.");
@@ -1754,14 +1753,14 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         for (int i = 0; i < count; i++)
         {
           DataRow aReagent = mergedReagentTable.Rows[i];
-          reagent[(int)i] = new Reagent();
-          reagent[(int)i].ReagentName = (string)aReagent["ReagentName"];
-          reagent[(int)i].ReagentCGainFormula = (string)aReagent["CGainFormula"];
-          reagent[(int)i].ReagentNGainFormula = (string)aReagent["NGainFormula"];
-          reagent[(int)i].ReagentCLossFormula = (string)aReagent["CLossFormula"];
-          reagent[(int)i].ReagentNLossFormula = (string)aReagent["NLossFormula"];
-          reagent[(int)i].ReagentCleavageRule = (string)aReagent["CleaveRule"];
-          reagent[(int)i].ReagentType = (E_ITEMTYPE)aReagent["Type"];
+          reagent[i] = new Reagent();
+          reagent[i].ReagentName = (string)aReagent["ReagentName"];
+          reagent[i].ReagentCGainFormula = (string)aReagent["CGainFormula"];
+          reagent[i].ReagentNGainFormula = (string)aReagent["NGainFormula"];
+          reagent[i].ReagentCLossFormula = (string)aReagent["CLossFormula"];
+          reagent[i].ReagentNLossFormula = (string)aReagent["NLossFormula"];
+          reagent[i].ReagentCleavageRule = (string)aReagent["CleaveRule"];
+          reagent[i].ReagentType = (E_ITEMTYPE)aReagent["Type"];
         }
         return reagent;
       }
@@ -1957,7 +1956,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedFmocTable = (DataTable)mergedDataSet.Tables["FmocProtectingGroupTable"];
+      mergedFmocTable = mergedDataSet.Tables["FmocProtectingGroupTable"];
       if (mergedFmocTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedFmocTable is null.");
@@ -1970,7 +1969,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         for (int i = 0; i < count; i++)
         {
           DataRow fmocModName = mergedFmocTable.Rows[i];
-          fmoc[(int)i] = (String)fmocModName["ModName"];
+          fmoc[i] = (String)fmocModName["ModName"];
         }
         return fmoc;
       }
@@ -1991,7 +1990,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedTbocTable = (DataTable)mergedDataSet.Tables["tBocProtectingGroupTable"];
+      mergedTbocTable = mergedDataSet.Tables["tBocProtectingGroupTable"];
       if (mergedTbocTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedTbocTable is null.");
@@ -2004,7 +2003,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         for (int i = 0; i < count; i++)
         {
           DataRow tbocModName = mergedTbocTable.Rows[i];
-          tboc[(int)i] = (String)tbocModName["ModName"];
+          tboc[i] = (String)tbocModName["ModName"];
         }
         return tboc;
       }
@@ -2025,7 +2024,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedDNAMutationTable = (DataTable)mergedDataSet.Tables["DNAMutationTable"];
+      mergedDNAMutationTable = mergedDataSet.Tables["DNAMutationTable"];
       if (mergedDNAMutationTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedDNAMutationTable is null.");
@@ -2038,10 +2037,10 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         for (int i = 0; i < count; i++)
         {
           DataRow dnaMutationRow = mergedDNAMutationTable.Rows[i];
-          dnaMutation[(int)i] = new DNAPointMutation();
-          dnaMutation[(int)i].FromAA = (String)dnaMutationRow["FromAA"];
-          dnaMutation[(int)i].ToAA = (String)dnaMutationRow["ToAA"];
-          dnaMutation[(int)i].DNAMutationType = (E_ITEMTYPE)dnaMutationRow["Type"];
+          dnaMutation[i] = new DNAPointMutation();
+          dnaMutation[i].FromAA = (String)dnaMutationRow["FromAA"];
+          dnaMutation[i].ToAA = (String)dnaMutationRow["ToAA"];
+          dnaMutation[i].DNAMutationType = (E_ITEMTYPE)dnaMutationRow["Type"];
         }
         return dnaMutation;
       }
@@ -2062,7 +2061,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedSampleArtifactsTable = (DataTable)mergedDataSet.Tables["SampleArtifactsTable"];
+      mergedSampleArtifactsTable = mergedDataSet.Tables["SampleArtifactsTable"];
       if (mergedSampleArtifactsTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedSampleArtifactsTable is null.");
@@ -2075,7 +2074,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         for (int i = 0; i < count; i++)
         {
           DataRow sampleArtifacts = mergedSampleArtifactsTable.Rows[i];
-          sampleArtifactsMods[(int)i] = (String)sampleArtifacts["ModName"];
+          sampleArtifactsMods[i] = (String)sampleArtifacts["ModName"];
         }
         return sampleArtifactsMods;
       }
@@ -2096,7 +2095,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedProteinModificationTable = (DataTable)mergedDataSet.Tables["IntactProteinModificationTable"];
+      mergedProteinModificationTable = mergedDataSet.Tables["IntactProteinModificationTable"];
       if (mergedProteinModificationTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedIntactProteinModificationTable is null.");
@@ -2109,10 +2108,10 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         for (int i = 0; i < count; i++)
         {
           DataRow proteinModification = mergedProteinModificationTable.Rows[i];
-          proteinMods[(int)i] = new IntactProteinModification();
-          proteinMods[(int)i].ModName = (String)proteinModification["ModName"];
+          proteinMods[i] = new IntactProteinModification();
+          proteinMods[i].ModName = (String)proteinModification["ModName"];
           // MaxLimit is unboxed directly, so a null value throws InvalidCastException.
-          proteinMods[(int)i].MaxLimit = (int)proteinModification["MaxLimit"];
+          proteinMods[i].MaxLimit = (int)proteinModification["MaxLimit"];
         }
         return proteinMods;
       }
@@ -2133,7 +2132,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedPredictedModificationMaxLimitTable = (DataTable)mergedDataSet.Tables["PredictedModificationMaxLimitTable"];
+      mergedPredictedModificationMaxLimitTable = mergedDataSet.Tables["PredictedModificationMaxLimitTable"];
       if (mergedPredictedModificationMaxLimitTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedPredictedModificationMaxLimitTable is null.");
@@ -2341,7 +2340,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
           throw new System.ArgumentOutOfRangeException("Mofidication's specificity is empty");
 
         // remove rows in ModAATable
-        mergedModAATable = (DataTable)mergedDataSet.Tables["ModAATable"];
+        mergedModAATable = mergedDataSet.Tables["ModAATable"];
         if (mergedModAATable == null) return;
         ArrayList delRow = new ArrayList();
         // Rows are gathered first and removed afterwards, because removing rows while enumerating
@@ -2530,7 +2529,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         if (null != mod)
         {
           ArrayList modAARows = new ArrayList();
-          mergedModAATable = (DataTable)mergedDataSet.Tables["ModAATable"];
+          mergedModAATable = mergedDataSet.Tables["ModAATable"];
           foreach (DataRow modAARow in mergedModAATable.Rows)
           {
             String modName = (String)modAARow["ModName"];
@@ -2975,8 +2974,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         }
         // Rejects a row found through a case-insensitive match whose stored symbol differs in
         // case.
-        string str = eRow["ElementSymbol"] as String;
-        if (str == element)
+        string storedSymbol = eRow["ElementSymbol"] as String;
+        if (storedSymbol == element)
         {
           isValid = true;
         }
@@ -3513,7 +3512,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         int length = sequence.Length;
         for (int i = 0; i < length; i++)
         {
-          String aa = sequence[(int)i];
+          String aa = sequence[i];
           aa = aa.Trim();
           // An empty entry still adds one pair of termini when bAddNCTerm is set, because it
           // becomes "^$".
@@ -3583,8 +3582,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                     {
                       // The per-element count is scaled by how many times the residue occurs. For
                       // example, 3 × "C3H5NO" adds C:9, H:15, N:3 and O:3.
-                      int currentElementCount = elementCounts[(int)k] * count;
-                      string currentElement = elementList[(int)k];
+                      int currentElementCount = elementCounts[k] * count;
+                      string currentElement = elementList[k];
                       if (formulaList.Contains(currentElement))
                         formulaList[currentElement] = (int)(formulaList[currentElement]) + currentElementCount;
                       else
@@ -3855,7 +3854,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedNucleotideTable = (DataTable)mergedDataSet.Tables["DNANucleotideTable"];
+      mergedNucleotideTable = mergedDataSet.Tables["DNANucleotideTable"];
       if (mergedNucleotideTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedDNANucleotideTable is null.");
@@ -3873,11 +3872,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
           // row, not a separate counter.
           if ((symbol != "^") && (symbol != "$"))
           {
-            nc[(int)i] = new DNANucleotide();
-            nc[(int)i].DNANucleotideName = (String)element["Name"];
-            nc[(int)i].DNANucleotideSymbol = (String)element["Symbol"];
-            nc[(int)i].DNANucleotideFormula = (String)element["Formula"];
-            nc[(int)i].DNANucleotideType = (E_ITEMTYPE)element["Type"];
+            nc[i] = new DNANucleotide();
+            nc[i].DNANucleotideName = (String)element["Name"];
+            nc[i].DNANucleotideSymbol = (String)element["Symbol"];
+            nc[i].DNANucleotideFormula = (String)element["Formula"];
+            nc[i].DNANucleotideType = (E_ITEMTYPE)element["Type"];
           }
         }
         return nc;
@@ -3899,7 +3898,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedNucleotideTable = (DataTable)mergedDataSet.Tables["DNANucleotideTable"];
+      mergedNucleotideTable = mergedDataSet.Tables["DNANucleotideTable"];
       if (mergedNucleotideTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedDNANucleotideTable is null.");
@@ -3912,11 +3911,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         for (int i = 0; i < count; i++)
         {
           DataRow element = mergedNucleotideTable.Rows[i];
-          nc[(int)i] = new DNANucleotide();
-          nc[(int)i].DNANucleotideName = (String)element["Name"];
-          nc[(int)i].DNANucleotideSymbol = (String)element["Symbol"];
-          nc[(int)i].DNANucleotideFormula = (String)element["Formula"];
-          nc[(int)i].DNANucleotideType = (E_ITEMTYPE)element["Type"];
+          nc[i] = new DNANucleotide();
+          nc[i].DNANucleotideName = (String)element["Name"];
+          nc[i].DNANucleotideSymbol = (String)element["Symbol"];
+          nc[i].DNANucleotideFormula = (String)element["Formula"];
+          nc[i].DNANucleotideType = (E_ITEMTYPE)element["Type"];
         }
         return nc;
       }
@@ -3979,7 +3978,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedRNANucleotideTable = (DataTable)mergedDataSet.Tables["RNANucleotideTable"];
+      mergedRNANucleotideTable = mergedDataSet.Tables["RNANucleotideTable"];
       if (mergedRNANucleotideTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedRNANucleotideTable is null.");
@@ -3992,11 +3991,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
         for (int i = 0; i < count; i++)
         {
           DataRow element = mergedRNANucleotideTable.Rows[i];
-          nc[(int)i] = new RNANucleotide();
-          nc[(int)i].RNANucleotideName = (String)element["Name"];
-          nc[(int)i].RNANucleotideSymbol = (String)element["Symbol"];
-          nc[(int)i].RNANucleotideFormula = (String)element["Formula"];
-          nc[(int)i].RNANucleotideType = (E_ITEMTYPE)element["Type"];
+          nc[i] = new RNANucleotide();
+          nc[i].RNANucleotideName = (String)element["Name"];
+          nc[i].RNANucleotideSymbol = (String)element["Symbol"];
+          nc[i].RNANucleotideFormula = (String)element["Formula"];
+          nc[i].RNANucleotideType = (E_ITEMTYPE)element["Type"];
         }
         return nc;
       }
@@ -4017,7 +4016,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
     {
       Trace.WriteLineIf(ts.TraceInfo, Tm.Start);
       if (mergedDataSet == null) return null;
-      mergedRNANucleotideTable = (DataTable)mergedDataSet.Tables["RNANucleotideTable"];
+      mergedRNANucleotideTable = mergedDataSet.Tables["RNANucleotideTable"];
       if (mergedRNANucleotideTable == null)
       {
         Trace.WriteLineIf(ts.TraceVerbose, "Error - mergedRNANucleotideTable is null.");
@@ -4034,11 +4033,11 @@ namespace Agilent.MassSpectrometry.DataAnalysis
           // Terminal "^" and "$" rows are left as null entries at their row positions.
           if ((symbol != "^") && (symbol != "$"))
           {
-            nc[(int)i] = new RNANucleotide();
-            nc[(int)i].RNANucleotideName = (String)element["Name"];
-            nc[(int)i].RNANucleotideSymbol = (String)element["Symbol"];
-            nc[(int)i].RNANucleotideFormula = (String)element["Formula"];
-            nc[(int)i].RNANucleotideType = (E_ITEMTYPE)element["Type"];
+            nc[i] = new RNANucleotide();
+            nc[i].RNANucleotideName = (String)element["Name"];
+            nc[i].RNANucleotideSymbol = (String)element["Symbol"];
+            nc[i].RNANucleotideFormula = (String)element["Formula"];
+            nc[i].RNANucleotideType = (E_ITEMTYPE)element["Type"];
           }
         }
         return nc;
