@@ -409,8 +409,7 @@ namespace CompositionCalculatorEngine
             // tightening.
             var isotopeProfileLimiterChoice = (parameters.FormulaGenerationRules == FormulaGenerationRules.Off)?RelationshipTightener.IsotopeConstraintChoice.Weak: RelationshipTightener.IsotopeConstraintChoice.Profile;
             ElementBoundsTightener tightener = new ElementBoundsTightener(neutralMass, massChoice, massAccuracy,  peakHeights, multimerNumer, relativeIntensityAccuracy, species, parameters.FormulaGenerationRules, isotopeProfileLimiterChoice);
-            var bounds = tightener.Tighten(parameters.ElementBounds, m_tracker);
-            return bounds;
+            return tightener.Tighten(parameters.ElementBounds, m_tracker);
         }
         private static List<IComposition> InSearchAndPostSearchProcess(double neutralMass, 
             MassIsotopeChoice massChoice, float massAccuracy, UserParameters parameters, ElementBounds[] constituentElementBounds,

@@ -68,8 +68,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             !symbol.EndsWith("]")) return false;
 
          Molecule m = Molecule.Parse(symbol);
-         bool result = (m != null && m.AtomCount == 1);
-         return result;
+         return (m != null && m.AtomCount == 1);
       }
 
       /// <summary>
@@ -257,8 +256,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
          IsotopePatternCalculator.IIsotopePattern result =
             new IsotopePatternCalculator.IsotopePatternCalculatorAlgebra(molecule,
             (Int16)ionSpecies.Z, parameters);
-         IsotopePattern patternResult = new IsotopePattern(result);
-         return patternResult;
+         return new IsotopePattern(result);
       }
       #endregion [Methods]
 
