@@ -650,8 +650,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
             DataTable compoundTable = TallalorDataAccessManager.Instance().GetDataAccess("Compound").GetDataSet().Tables[0];
             // GroupName cells may hold several values separated by ';'. They are split into one
             // list entry per value.
-            List<string> retList = SharedGlobals.SplitValues(compoundTable, "GroupName", ';', true);
-            return retList;
+            return SharedGlobals.SplitValues(compoundTable, "GroupName", ';', true);
         }
 
         private static List<string> GetModelList()
@@ -659,8 +658,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
             DataTable compoundTable = TallalorDataAccessManager.Instance().GetDataAccess("CompoundResult").GetDataSet().Tables[0];
             // InstrumentModel comes from the result table, not the compound table, and is split on
             // ';' the same way.
-            List<string> retList = SharedGlobals.SplitValues(compoundTable, "InstrumentModel", ';', true);
-            return retList;
+            return SharedGlobals.SplitValues(compoundTable, "InstrumentModel", ';', true);
         }
 
         /// <summary>
@@ -714,7 +712,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                             {
                                                 optCompoundRecord = dataView.AddNew();
 
-                                                compoundGridRow = (UltraGridRow)lineCompoundRow;
+                                                compoundGridRow = lineCompoundRow;
                                                 CopyCompoundInfoToOptCompoundRecord(ref optCompoundRecord, ref compoundGridRow, ref arrGridColumnOutput);
 
                                                 compoundGridRow = (UltraGridRow)methodRow;
@@ -738,7 +736,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                             {
                                 optCompoundRecord = dataView.AddNew();
 
-                                compoundGridRow = (UltraGridRow)lineCompoundRow;
+                                compoundGridRow = lineCompoundRow;
                                 CopyCompoundInfoToOptCompoundRecord(ref optCompoundRecord, ref compoundGridRow, ref arrGridColumnOutput);
                                 
                                 compoundGridRow = (UltraGridRow)methodRow;
@@ -751,7 +749,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     else if (lineCompoundRow.Cells["RowSelector"].Value.ToString() == bool.TrueString)
                     {
                         optCompoundRecord = dataView.AddNew();
-                        compoundGridRow = (UltraGridRow)lineCompoundRow;
+                        compoundGridRow = lineCompoundRow;
                         CopyCompoundInfoToOptCompoundRecord(ref optCompoundRecord, ref compoundGridRow, ref arrGridColumnOutput);
                     }
                 }
@@ -763,8 +761,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                 {
                     StringWriter sw = new StringWriter();
                     dataView.ToTable().WriteXml(sw);
-                    string optCompoundSet = sw.ToString();
-                    return optCompoundSet;
+                    return sw.ToString();
                 }
             }
             catch (Exception exceptionObj)

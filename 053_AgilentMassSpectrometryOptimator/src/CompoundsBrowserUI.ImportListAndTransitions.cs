@@ -67,8 +67,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 
                 StringWriter xml = new StringWriter();
                 (dataView.ToTable()).WriteXml(xml);
-                string returnxml = xml.ToString();
-                return returnxml;
+                return xml.ToString();
             }
             catch (Exception ex)
             {
@@ -115,8 +114,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 
                 StringWriter xml = new StringWriter();
                 (dataView.ToTable()).WriteXml(xml);
-                string returnxml = xml.ToString();
-                return returnxml;
+                return xml.ToString();
             }
             catch (Exception ex)
             {
@@ -540,10 +538,10 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
         {
             try
             {
-                int num = 0;
+                int topN = 0;
                 // Nothing runs unless the text parses as a positive integer. The TextChanged
                 // handler only colours invalid input and does not block it.
-                if (int.TryParse(this.txtSetTopNAsPrimary.Text, out num) && (num > 0))
+                if (int.TryParse(this.txtSetTopNAsPrimary.Text, out topN) && (topN > 0))
                 {
                     //// build dictionary
                     string rankingCriteria = this.GetRankingCriteria();
@@ -581,42 +579,42 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                         { return second.Value.CompareTo(first.Value); });
                         if (item.Value.Count > 0)
                         {
-                            int num2 = 0;
-                            int num3 = 0;
-                            float num4 = item.Value[0].Value;
+                            int rowIndex = 0;
+                            int rankCount = 0;
+                            float lowestValue = item.Value[0].Value;
                             // Walk the rows in descending rank order and mark them primary until N
                             // distinct ranking values have been counted. Tied values add rows but
                             // do not advance the count, so with N=2 and values 9, 7, 7, 5, the
                             // first three rows are marked primary.
-                            while ((num2 < item.Value.Count) && ((num3 < num) || ((item.Value[num2].Value == -1f))))
+                            while ((rowIndex < item.Value.Count) && ((rankCount < topN) || ((item.Value[rowIndex].Value == -1f))))
                             {
-                                if (num2 == 0)
+                                if (rowIndex == 0)
                                 {
                                     // Only the first row, the one with the highest ranking value,
                                     // becomes the trigger. Every other row inside the top N has
                                     // its trigger flag cleared.
-                                    item.Value[num2].Key.Cells[OPTCMPINFO_ISTRIGGERMRM].SetValue(true, false);
+                                    item.Value[rowIndex].Key.Cells[OPTCMPINFO_ISTRIGGERMRM].SetValue(true, false);
                                 }
                                 else
                                 {
-                                    item.Value[num2].Key.Cells[OPTCMPINFO_ISTRIGGERMRM].SetValue(false, false);
+                                    item.Value[rowIndex].Key.Cells[OPTCMPINFO_ISTRIGGERMRM].SetValue(false, false);
                                 }
-                                item.Value[num2].Key.Cells[OPTCMPINFO_ISPRIMARYMRM].SetValue(true, false);
-                                if (num4 >= item.Value[num2].Value)
+                                item.Value[rowIndex].Key.Cells[OPTCMPINFO_ISPRIMARYMRM].SetValue(true, false);
+                                if (lowestValue >= item.Value[rowIndex].Value)
                                 {
-                                    num4 = item.Value[num2].Value;
-                                    num3++;
+                                    lowestValue = item.Value[rowIndex].Value;
+                                    rankCount++;
                                 }
-                                num2 = num2 + 1;
+                                rowIndex = rowIndex + 1;
                             }
                             
                             // Rows beyond the top N have both flags cleared, so rerunning with a
                             // smaller N leaves no stale primary or trigger marks behind.
-                            while (num2 < item.Value.Count)
+                            while (rowIndex < item.Value.Count)
                             {
-                                item.Value[num2].Key.Cells[OPTCMPINFO_ISPRIMARYMRM].SetValue(false, false);
-                                item.Value[num2].Key.Cells[OPTCMPINFO_ISTRIGGERMRM].SetValue(false, false);
-                                num2 = num2 + 1;
+                                item.Value[rowIndex].Key.Cells[OPTCMPINFO_ISPRIMARYMRM].SetValue(false, false);
+                                item.Value[rowIndex].Key.Cells[OPTCMPINFO_ISTRIGGERMRM].SetValue(false, false);
+                                rowIndex = rowIndex + 1;
                             }
 
                             // After the flags change, the merged precursor checkbox is refreshed
@@ -759,29 +757,29 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                         { return second.Value.CompareTo(first.Value); });
                         if (item.Value.Count > 0)
                         {
-                            int num3 = 0;
-                            int num4 = 0;
-                            float num5 = item.Value[0].Value;
+                            int rowIndex = 0;
+                            int rankCount = 0;
+                            float lowestValue = item.Value[0].Value;
                             // This uses the same distinct-value counting as
                             // setTopNAsPrimaryAndTrigger. With topN=1 and values 8, 8, 3, both
                             // rows with 8 are selected, and the row with 3 is deselected.
-                            while ((num3 < item.Value.Count) && ((num4 < topN) || ((item.Value[num3].Value == -1f))))
+                            while ((rowIndex < item.Value.Count) && ((rankCount < topN) || ((item.Value[rowIndex].Value == -1f))))
                             {
-                                item.Value[num3].Key.Cells["ProdIonRowSelector"].SetValue(true, false);
-                                if (num5 >= item.Value[num3].Value)
+                                item.Value[rowIndex].Key.Cells["ProdIonRowSelector"].SetValue(true, false);
+                                if (lowestValue >= item.Value[rowIndex].Value)
                                 {
-                                    num5 = item.Value[num3].Value;
-                                    num4++;
+                                    lowestValue = item.Value[rowIndex].Value;
+                                    rankCount++;
                                 }
-                                num3++;
+                                rowIndex++;
                             }
                             
                             // Rows outside the top N are deselected explicitly, so an earlier
                             // selection does not survive a new choice of N.
-                            while (num3 < item.Value.Count)
+                            while (rowIndex < item.Value.Count)
                             {
-                                item.Value[num3].Key.Cells["ProdIonRowSelector"].SetValue(false, false);
-                                num3++;
+                                item.Value[rowIndex].Key.Cells["ProdIonRowSelector"].SetValue(false, false);
+                                rowIndex++;
                             }
 
                             this.RefreshMergedPrecursorCellsCheckbox(item.Value[0].Key.Cells["ProdIonRowSelector"]);
@@ -817,10 +815,10 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
         }
         private void txtTopNTransitions_TextChanged(object sender, EventArgs e)
         {
-            int num;
+            int topN;
             // An empty box counts as valid for colouring, but selectTopNTransitions still ignores
             // empty input.
-            if (string.IsNullOrEmpty(this.txtTopNTransitions.Text) || (int.TryParse(this.txtTopNTransitions.Text, out num) && (num > 0)))
+            if (string.IsNullOrEmpty(this.txtTopNTransitions.Text) || (int.TryParse(this.txtTopNTransitions.Text, out topN) && (topN > 0)))
             {
                 this.txtTopNTransitions.BackColor = Color.White;
             }
@@ -831,8 +829,8 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
         }
         private void txtSetTopNAsPrimary_TextChanged(object sender, EventArgs e)
         {
-            int num;
-            if (string.IsNullOrEmpty(this.txtSetTopNAsPrimary.Text) || (int.TryParse(this.txtSetTopNAsPrimary.Text, out num) && (num > 0)))
+            int topN;
+            if (string.IsNullOrEmpty(this.txtSetTopNAsPrimary.Text) || (int.TryParse(this.txtSetTopNAsPrimary.Text, out topN) && (topN > 0)))
             {
                 this.txtSetTopNAsPrimary.BackColor = Color.White;
             }

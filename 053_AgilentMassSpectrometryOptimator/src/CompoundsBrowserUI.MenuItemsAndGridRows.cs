@@ -64,17 +64,17 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
         {
             try
             {
-                List<string> list = new List<string>();
-                list.Add("MethodName");
-                m_mapDuplicateGridRowValidationFieldList.Add(BAND.BAND_1, list);
+                List<string> methodNameFields = new List<string>();
+                methodNameFields.Add("MethodName");
+                m_mapDuplicateGridRowValidationFieldList.Add(BAND.BAND_1, methodNameFields);
 
-                List<string> list2 = new List<string>();
-                list2.Add(OPTCMPINFO_PRECURSORION);
-                m_mapDuplicateGridRowValidationFieldList.Add(BAND.BAND_2, list2);
+                List<string> precursorIonFields = new List<string>();
+                precursorIonFields.Add(OPTCMPINFO_PRECURSORION);
+                m_mapDuplicateGridRowValidationFieldList.Add(BAND.BAND_2, precursorIonFields);
 
-                List<string> list3 = new List<string>();
-                list3.Add(OPTCMPINFO_PRODUCTION);
-                m_mapDuplicateGridRowValidationFieldList.Add(BAND.BAND_3, list3);
+                List<string> productIonFields = new List<string>();
+                productIonFields.Add(OPTCMPINFO_PRODUCTION);
+                m_mapDuplicateGridRowValidationFieldList.Add(BAND.BAND_3, productIonFields);
             }
             catch (System.Exception)
             {

@@ -249,9 +249,9 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                     DataView svProj = prj.GetDataView();
                                     tableSummaryView = svProj.Table;
 
-                                    // i1 follows the foreach position, so it indexes the same row
+                                    // projectRowIndex follows the foreach position, so it indexes the same row
                                     // in svProj.Table, which is the table being enumerated.
-                                    int i1 = 0;
+                                    int projectRowIndex = 0;
                                     foreach (DataRow r in tableSummaryView.Rows)
                                     {
                                         foreach (DataRow rr in tempDeletedRows.Rows)
@@ -266,7 +266,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                                     // empty entries are dropped. Removing "7" from
                                                     // "3,7,9" gives "3,9". Removing "3" gives "7,9".
                                                     string comStr = RemoveCompoundIdFromList(r["CompoundList"].ToString(), deletedCompound);
-                                                    svProj.Table.Rows[i1]["CompoundList"] = comStr;
+                                                    svProj.Table.Rows[projectRowIndex]["CompoundList"] = comStr;
                                                 }
 
                                                 // SelectedCompoundList is edited only when it also
@@ -275,11 +275,11 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                                 if (ListContainsCompoundId(r["SelectedCompoundList"].ToString(), deletedCompound))
                                                 {
                                                     string selcomStr = RemoveCompoundIdFromList(r["SelectedCompoundList"].ToString(), deletedCompound);
-                                                    svProj.Table.Rows[i1]["SelectedCompoundList"] = selcomStr;
+                                                    svProj.Table.Rows[projectRowIndex]["SelectedCompoundList"] = selcomStr;
                                                 }
                                             }
                                         }
-                                        i1 += 1;
+                                        projectRowIndex += 1;
                                     }
 
                                     //save project changes
