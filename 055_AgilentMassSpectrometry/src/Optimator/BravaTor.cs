@@ -1449,11 +1449,11 @@ namespace Agilent.MassSpectrometry.Optimator
                 long lTemp = 0;
                 if (long.TryParse(dataSet.Tables["OptParams"].Rows[0]["MinimumPrecursorAbundance"].ToString(), out lTemp))
                 {
-                    returnValue.PrecursorMinIonAbundance = (long)lTemp;
+                    returnValue.PrecursorMinIonAbundance = lTemp;
                 }
                 if (long.TryParse(dataSet.Tables["OptParams"].Rows[0]["MinimumProductAbundance"].ToString(), out lTemp))
                 {
-                    returnValue.ProductMinIonAbundance = (long)lTemp;
+                    returnValue.ProductMinIonAbundance = lTemp;
                 }
 
                 returnValue.NeutralLosses = SharedGlobals.SplitString(dataSet.Tables["OptParams"].Rows[0]["NeutralLosses"].ToString(), ',', true);
@@ -1465,12 +1465,12 @@ namespace Agilent.MassSpectrometry.Optimator
                 // percent, and neither one is an invalid field.
                 if (float.TryParse(dataSet.Tables["OptParams"].Rows[0]["MinimumScanMassAbsolute"].ToString(), out flTemp) && flTemp > 0)
                 {
-                    returnValue.MinimumScanMassAbsolute = (float)flTemp;
+                    returnValue.MinimumScanMassAbsolute = flTemp;
                     returnValue.LowMassCutOffChecked = 0;
                 }
                 else if (int.TryParse(dataSet.Tables["OptParams"].Rows[0]["MinimumScanMassPercent"].ToString(), out iTemp) && iTemp > 0)
                 {
-                    returnValue.MinimumScanMassPercent = (int)iTemp;
+                    returnValue.MinimumScanMassPercent = iTemp;
                     returnValue.LowMassCutOffChecked = 1;
                 }
                 else
@@ -3187,8 +3187,7 @@ namespace Agilent.MassSpectrometry.Optimator
 
         private string GetEventString(Optimizer.OPTIMATOR_STATUS_TYPE optStatus)
         {
-            string eventString = string.Empty;
-            return eventString;
+            return string.Empty;
         }
 
         private void StartMethodCreation()
