@@ -134,8 +134,8 @@ internal sealed class TallalorUtility
     {
         StringBuilder returnStr = new StringBuilder();
         int count=0;
-        string strVar1 = "";
-        string strVar2 = "";
+        string fieldName = "";
+        string fieldValue = "";
         OperatorType oType = OperatorType.NONE;
         ClauseCombinationOperator ccType = ClauseCombinationOperator.NONE;
 		
@@ -147,7 +147,7 @@ internal sealed class TallalorUtility
         else
         {
             filterClause.StartFromFirstFilterClause();
-            while (filterClause.GetNextFilterClause(ref strVar1,ref oType,ref strVar2,ref ccType))
+            while (filterClause.GetNextFilterClause(ref fieldName,ref oType,ref fieldValue,ref ccType))
             {
                 // The combiner is written before every clause except the first, so each clause's
                 // combiner joins it to the one before.
@@ -161,13 +161,13 @@ internal sealed class TallalorUtility
                     Regex reg = new Regex(" +");
                     // The value is split on runs of spaces and the first and third parts are used.
                     // Example: "5 AND 10" gives Field >= 5 AND Field <= 10.
-                    string[] arr = reg.Split(strVar2);
-                    returnStr.Append(strVar1 + GetOperatorType(OperatorType.GREATERTHAN_EQUAL) + arr[0] + GetCluaseCombinationOper(ClauseCombinationOperator.AND));
-                    returnStr.Append(strVar1 + GetOperatorType(OperatorType.LESSTHAN_EQUAL) + arr[2]);
+                    string[] arr = reg.Split(fieldValue);
+                    returnStr.Append(fieldName + GetOperatorType(OperatorType.GREATERTHAN_EQUAL) + arr[0] + GetCluaseCombinationOper(ClauseCombinationOperator.AND));
+                    returnStr.Append(fieldName + GetOperatorType(OperatorType.LESSTHAN_EQUAL) + arr[2]);
                 }
                 else
                 {
-                    returnStr.Append(strVar1 + GetOperatorType(oType) +strVar2);
+                    returnStr.Append(fieldName + GetOperatorType(oType) +fieldValue);
                 }
                 count++;
             }
@@ -188,31 +188,30 @@ internal sealed class TallalorUtility
             return string.Empty;
 
 		
-        string strVar1 = String.Empty;
-        string strVar2 = String.Empty;
+        string fieldName = String.Empty;
+        string fieldValue = String.Empty;
         OperatorType oType = OperatorType.NONE;
         ClauseCombinationOperator ccType = ClauseCombinationOperator.NONE;
         ITallalorFilterClause returnClObj = new TallalorFilterClause();
-        bool flag = true;
+        bool firstClause = true;
         filterClause.StartFromFirstFilterClause();
-        while ( filterClause.GetNextFilterClause(ref strVar1,ref oType,ref strVar2,ref ccType) )
+        while ( filterClause.GetNextFilterClause(ref fieldName,ref oType,ref fieldValue,ref ccType) )
         {
             // Only clauses on the listed fields are kept, and the rest are dropped.
-            if(filterFields.Contains(strVar1))
+            if(filterFields.Contains(fieldName))
             {
-                if( flag )
+                if( firstClause )
                 {
                     // The first kept clause loses its combiner so the result never starts with AND
                     // or OR.
                     ccType = ClauseCombinationOperator.NONE;
-                    flag = false;
+                    firstClause = false;
                 }
 				
-                returnClObj.AddFilter( strVar1, oType, strVar2, ccType);
+                returnClObj.AddFilter( fieldName, oType, fieldValue, ccType);
             }
         }
-        string retString = returnClObj.GetFilterString();	
-        return retString;
+        return returnClObj.GetFilterString();
     }
 	
     /// <summary>
