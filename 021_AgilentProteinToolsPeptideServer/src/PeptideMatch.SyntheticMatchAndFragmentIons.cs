@@ -452,7 +452,7 @@ namespace Agilent.ProteinTools.PeptideServer
                 FragmentIonInformationCollection tempArrFragmentIonInfo = new FragmentIonInformationCollection();
                 foreach (double dblIonMass in immoniumIonMasses)
                 {
-                    double dblMass = (double)dblIonMass;
+                    double dblMass = dblIonMass;
                     FragmentIonInformation tempFragmentIonInfo = new FragmentIonInformation();
                     tempFragmentIonInfo.AAonCTerm = "";
                     tempFragmentIonInfo.AAonNTerm = "";

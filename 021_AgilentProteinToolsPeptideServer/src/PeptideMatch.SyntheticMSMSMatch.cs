@@ -69,11 +69,11 @@ namespace Agilent.ProteinTools.PeptideServer
 					// Only PosIons are considered now
 					string protonFormula = "H";
 
-					double tmp1 = 0;
-					double tmp2 = 0;
-					double tmp3 = 0;
+					double protonMonoMass = 0;
+					double protonAvgMass = 0;
+					double protonApexMass = 0;
 					IChemDataDictionary dd = _dataDictionary;
-					dd.GetFormulaMass(protonFormula, out tmp1, out tmp2, out tmp3);
+					dd.GetFormulaMass(protonFormula, out protonMonoMass, out protonAvgMass, out protonApexMass);
 					#endregion
 
 					int Count = tempSyntheticMatch.cpdMSMSSpectra.Count;
@@ -92,10 +92,10 @@ namespace Agilent.ProteinTools.PeptideServer
 						double precursorMZ;
 						if (TempSpectraChargeState != 0)
 						{
-							// Precursor m/z for positive ions is (M + z·H) / |z|, with tmp1 as the
+							// Precursor m/z for positive ions is (M + z·H) / |z|, with protonMonoMass as the
 							// mono mass of "H". Example: M = 1000.0, z = 2, H ≈ 1.0078 gives
 							// (1000.0 + 2.0156) / 2 ≈ 501.008.
-							precursorMZ = (tmpSeqInfoforMass.SequenceMonoMass + TempSpectraChargeState * tmp1) / Math.Abs(TempSpectraChargeState); ;
+							precursorMZ = (tmpSeqInfoforMass.SequenceMonoMass + TempSpectraChargeState * protonMonoMass) / Math.Abs(TempSpectraChargeState); ;
 						}
 						else
 						{

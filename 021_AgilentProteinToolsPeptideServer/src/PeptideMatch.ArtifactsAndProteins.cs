@@ -465,8 +465,8 @@ namespace Agilent.ProteinTools.PeptideServer
                 int len = arrMWs.Length;
                 for (int i = 0; i < len; i++)
                 {
-                    double currMW = (double)arrMWs[i];
-                    double currMonoMW = (double)arrMWs[i];
+                    double currMW = arrMWs[i];
+                    double currMonoMW = arrMWs[i];
                     double currentWindow = 0;
                     double currentAvgWindow = 0;
                     // In AMU mode the window is a fixed half-width in daltons. In PPM mode it
