@@ -89,8 +89,7 @@ namespace Agilent.RapidControl.StatusDashboard
             {
                 // Reformats the XML on every read and throws if StatusXml is null or not
                 // well-formed.
-                string wellFormedXmlString = FormatXml(StatusXml, false);
-                return wellFormedXmlString;
+                return FormatXml(StatusXml, false);
             }
 
             set
@@ -175,8 +174,7 @@ namespace Agilent.RapidControl.StatusDashboard
             // throws.
             if (Application.Current != null && Application.Current.Properties.Count > 0 && Application.Current.Properties.Contains("IsTestApplication"))
             {
-                object tmp = Application.Current.Properties["IsTestApplication"];
-                bool isTestApplication = (bool)tmp;
+                bool isTestApplication = (bool)Application.Current.Properties["IsTestApplication"];
                 if (isTestApplication)
                 {
                     return true;
