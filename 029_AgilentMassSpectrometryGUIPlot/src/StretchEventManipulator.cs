@@ -171,7 +171,7 @@ namespace Agilent.MassSpectrometry.GUI.Plot
               return;
           }
         }
-        m_axis.MaxValue = (double)newMax;
+        m_axis.MaxValue = newMax;
         control.Update();
       }
       catch ( Exception ex ) {
