@@ -48,8 +48,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Extensions
         /// </summary>
         public bool TryCreateValue(string stringValue, out RapidControl.KeyValueInterfaces.IRCKeyValue value, out string errorMessage)
         {
-            var ret = Helper.TryCreateValue(this.KeyIdentification, stringValue, out value, out errorMessage);
-            return ret;
+            return Helper.TryCreateValue(this.KeyIdentification, stringValue, out value, out errorMessage);
         }
 
         #endregion

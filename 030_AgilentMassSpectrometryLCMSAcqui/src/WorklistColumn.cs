@@ -116,8 +116,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Extensions
         {
             // Name is checked non-empty in the constructor and has no setter, so the error text is
             // only reached if that rule is bypassed.
-            var currentInstanceName = (this.Name != null ? this.Name : ("<#Error: " + base.ToString() + ">"));
-            return currentInstanceName;
+            return (this.Name != null ? this.Name : ("<#Error: " + base.ToString() + ">"));
         }
 
         #endregion
