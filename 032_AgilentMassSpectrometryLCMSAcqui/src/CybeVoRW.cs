@@ -925,7 +925,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.CybeVo
             IChemDataAccess cda = null;
             try
             {
-                cda = iChemDataAccess as IChemDataAccess;
+                cda = iChemDataAccess;
                 key = "reg[configuration].obj[1].ndr[ComponentModel]";
                 theVariant = cda.Get(key, "VARIANT", 0);
 
