@@ -31,12 +31,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
             // The type IDs listed here make this return false and every other type returns true,
             // the opposite of what the trace text and the method name suggest. Keep the return
             // values as they are unless all callers are changed too.
-            if (nType == 407 ||
-                nType == 427 ||
-                nType == 442 ||
-                nType == 443 ||
-                nType == 402 ||
-                nType == 446)
+            if (nType == imo_type_id.LC1100_CLUSTER_DD ||
+                nType == imo_type_id.TOF_DD ||
+                nType == imo_type_id.QTOF_DD ||
+                nType == imo_type_id.QQQ_DD ||
+                nType == imo_type_id.ADC35900E_DD ||
+                nType == imo_type_id.TELBEZO_PAL_DD)
             {
 
                 TraceMe.TracePrint(TraceMe.TR_FUNCTION, "", "Device is supported device");

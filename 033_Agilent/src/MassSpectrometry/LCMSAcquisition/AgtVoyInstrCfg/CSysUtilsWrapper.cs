@@ -30,13 +30,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
             {
                 ExceptionStr = "";
 
-                if (type_id == 427)
+                if (type_id == imo_type_id.TOF_DD)
                 {
                     // COMCreateObject returns null if the ProgID is not registered. In that case
                     // ExceptionStr stays "", so callers must check the object for null as well.
                     pDeviceDriverIMO = COMCreateObject("Agtqtofdrv.AgtQTofDrv");
                 }
-                else if (type_id == 442)
+                else if (type_id == imo_type_id.QTOF_DD)
                 {
                     pDeviceDriverIMO = COMCreateObject("Agtqtofdrv.AgtQTofDrv");
                 }

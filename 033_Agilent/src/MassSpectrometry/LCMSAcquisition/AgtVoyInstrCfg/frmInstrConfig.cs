@@ -751,8 +751,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                 Dictionary<string, CDevice>.Enumerator enu1 = m_CollDevices.GetEnumerator();
                 while (enu1.MoveNext())
                 {
-                    object o1 = enu1.Current.Value;
-                    CDevice dev = o1 as CDevice;
+                    CDevice dev = enu1.Current.Value;
                     if (dev != null)
                     {
                         dev.DataAccess = null;
@@ -864,9 +863,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                 device.DevID = device.DevName + "_" + 1.ToString(); 
                 device.isClusterController = false; 
                 device.OrdinalNumber = 1;
-                // 446 is the same id that SetLCDeviceInfo and InitializeUI use as SCIC_TELBEZO_446 for
-                // this device.
-                device.TypeID = 446;
+                device.TypeID = (int)AgtVoyTypeID.SCIC_TELBEZO_446;
                 // The first Configured = false above is overwritten here. The record is always
                 // written so that an unselected TELBEZO still keeps its COM port.
                 device.Configured = checkBoxTELBEZO.Checked;
@@ -878,7 +875,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                     string ErrorGetDDMessage;
                     string LocStr;
                     string strInstrLocation = GetInstrumentLocation();
-                    objDD = AddNonDiscoverableDeviceToConfig(446, out ErrorGetDDMessage);
+                    objDD = AddNonDiscoverableDeviceToConfig((long)AgtVoyTypeID.SCIC_TELBEZO_446, out ErrorGetDDMessage);
                     
                     
                     // The COM port was checked to be a whole number from 1 to 16 by
@@ -931,7 +928,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
 
                     // The configured flag is set by type id, separately from the record written
                     // above.
-                    m_InstrConfigRW.SetDevConfigured(446, true);                    
+                    m_InstrConfigRW.SetDevConfigured((int)AgtVoyTypeID.SCIC_TELBEZO_446, true);                    
 
                     SetLicAndTechniqueInfoToDD(objDD);
                     objCTCDD = objDD;
@@ -940,7 +937,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                 }
                 else
                 {
-                    m_InstrConfigRW.SetDevConfigured(446, false);
+                    m_InstrConfigRW.SetDevConfigured((int)AgtVoyTypeID.SCIC_TELBEZO_446, false);
                     return true;
                 }
             }
@@ -988,7 +985,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                 {
                     string ErrorGetDDMessage;
                     string LocStr;
-                    objDD = AddNonDiscoverableDeviceToConfig(402, out ErrorGetDDMessage);                    
+                    objDD = AddNonDiscoverableDeviceToConfig((long)AgtVoyTypeID.SCIC_ADC_402, out ErrorGetDDMessage);                    
                     LocStr = "reg[configuration].obj[1].ndr[LinkAddress]";
                     // The ADC reaches its converter over TCP/IP, so the same address is written as
                     // both LinkAddress and BootpHost. Only a LinkAddress failure aborts.
@@ -1088,7 +1085,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                 // The type id from the module table is overwritten right after with the fixed LC
                 // id, so LC always gets 407.
                 SetTypeIDAndModelNumber(device);
-                device.TypeID = 407;
+                device.TypeID = (int)AgtVoyTypeID.SCIC_LC_407;
                 // The LC or CE entry is configured only when the cluster box is checked and its
                 // own radio is selected. Both entries are always written, and the unselected one
                 // is stored as not configured.
@@ -1119,7 +1116,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                 device.DevID = "CECluster_" + 1.ToString();
                 device.isClusterController = true;
                 device.OrdinalNumber = 1;
-                device.TypeID = 408;
+                device.TypeID = (int)AgtVoyTypeID.SCIC_CECLUSTER_408;
                 device.Configured = radioButtonCE.Checked && checkBoxLC_CE.Checked;
                 m_InstrConfigRW.SetInstrDevices(device);
                 return true;
@@ -2832,7 +2829,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                     // file defines gives -1.
                     if (bRetVal && availableTechnique == techName)
                     {
-                        return (long)enu1.Current;
+                        return enu1.Current;
                     }                    
                 }
                 return techID;
