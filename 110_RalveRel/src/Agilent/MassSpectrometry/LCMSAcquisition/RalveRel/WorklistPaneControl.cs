@@ -2457,7 +2457,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                 // No tray index, check the tray name.
                 if (vTrayIndex == null)
                 {
-                    return !string.IsNullOrEmpty(vTrayName as string);
+                    return !string.IsNullOrEmpty(vTrayName);
                 }
 
                 // Current sample run is in Status Running, running but paused, or vial equilibrating.
@@ -3666,13 +3666,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                             string sWorklist = null;
                             try
                             {
-                                // The Parameters property is cast to object[]; anything else there
-                                // throws.
-                                if ((object[])commandInfo.Parameters != null)
+                                if (commandInfo.Parameters != null)
                                 {
-                                    if (((object[])commandInfo.Parameters).Length > 0)
+                                    if (commandInfo.Parameters.Length > 0)
                                     {
-                                        sWorklist = ((object[])commandInfo.Parameters)[0].ToString();
+                                        sWorklist = commandInfo.Parameters[0].ToString();
                                     }
                                 }
                                 else
@@ -3697,11 +3695,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                                     string sSaveWklist = null;
                                     try
                                     {
-                                        if ((object[])commandInfo.Parameters != null)
+                                        if (commandInfo.Parameters != null)
                                         {
-                                            if (((object[])commandInfo.Parameters).Length > 0)
+                                            if (commandInfo.Parameters.Length > 0)
                                             {
-                                                sSaveWklist = ((object[])commandInfo.Parameters)[0].ToString();
+                                                sSaveWklist = commandInfo.Parameters[0].ToString();
                                             }
                                         }
                                         else if (!String.IsNullOrEmpty(m_CurrentWklst))
@@ -3804,15 +3802,15 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.RalveRel
                             this.GenerateReport();
                             break;
                         case "Console.LockedMode":
-                            if (((object[])commandInfo.Parameters != null) && (((object[])commandInfo.Parameters).Length > 0))
+                            if ((commandInfo.Parameters != null) && (commandInfo.Parameters.Length > 0))
                             {
-                                this.m_LockedModeFlag = (bool)((object[])commandInfo.Parameters)[0];
+                                this.m_LockedModeFlag = (bool)commandInfo.Parameters[0];
                             }
                             break;
                         case "NoEventMessages":
-                            if (((object[])commandInfo.Parameters != null) && (((object[])commandInfo.Parameters).Length > 0))
+                            if ((commandInfo.Parameters != null) && (commandInfo.Parameters.Length > 0))
                             {
-                                this.m_noEventMessages = (bool)((object[])commandInfo.Parameters)[0];
+                                this.m_noEventMessages = (bool)commandInfo.Parameters[0];
                             }
                             break;
                         case "WKLP.AddMultipleSamples":
