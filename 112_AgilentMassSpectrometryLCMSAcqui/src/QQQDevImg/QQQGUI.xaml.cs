@@ -812,10 +812,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QQQDevImg
                     if (null != this._plugin)
                     {
                         // The vent command is sent only after the user explicitly chooses Yes. The
-                        // dialog title includes the module's display name, taken by casting the
-                        // header's module description to IRCConfigModuleDescription.
+                        // dialog title includes the module's display name, taken from the
+                        // header's module description.
                         MessageBoxResult result = MessageBox.Show(Properties.Resources.VentWarning1 + Environment.NewLine + Properties.Resources.VentWarning2 + Environment.NewLine + Properties.Resources.VentWarning3,
-                            string.Format(Properties.Resources.MessageTitle, ((IRCConfigModuleDescription)this._plugin.DeviceHeaderInformation.ModuleDescription).ModuleDisplayName), MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Exclamation);
+                            string.Format(Properties.Resources.MessageTitle, this._plugin.DeviceHeaderInformation.ModuleDescription.ModuleDisplayName), MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Exclamation);
 
                         if (MessageBoxResult.Yes == result)
                         {
