@@ -39,7 +39,7 @@ namespace DrasaRix
             // provider does not touch the native connection point; Init must run before any sink
             // is advised or unadvised.
             m_ConnectionPointContainer.FindConnectionPoint(ref temp, out pCP);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pCP;
+            this.m_ConnectionPoint = pCP;
             // The sink list is created only in Init; until Init runs it stays null, so any code
             // that walks it must run after Init.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
@@ -83,7 +83,7 @@ namespace DrasaRix
             // interface, and the lookup depends on them matching exactly.
             System.Guid temp = new System.Guid(new byte[] { 226, 12, 55, 180, 50, 250, 114, 69, 157, 239, 67, 150, 184, 216, 5, 12 });
             m_ConnectionPointContainer.FindConnectionPoint(ref temp, out pCP);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pCP;
+            this.m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
@@ -120,7 +120,7 @@ namespace DrasaRix
             // ComSourceInterfaces; this value and that name must refer to the same interface.
             System.Guid temp = new System.Guid(new byte[] { 222, 221, 103, 155, 235, 115, 71, 68, 135, 8, 31, 81, 92, 153, 27, 79 });
             m_ConnectionPointContainer.FindConnectionPoint(ref temp, out pCP);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pCP;
+            this.m_ConnectionPoint = pCP;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 

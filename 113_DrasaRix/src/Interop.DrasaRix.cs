@@ -1,7 +1,7 @@
 namespace DrasaRix {
     using System;
     using System.Runtime.InteropServices;
-    // The tune parameter set's coclass interface, named by its class in Interop.DrasaRix.2.cs.
+    // The tune parameter set's coclass interface, named by its class in Interop.DrasaRix.CoClassAndEventInterfaces.cs.
     using TallalorQqQTuneParamSet = AgtQqQTuneParamSet;
     
     
