@@ -348,11 +348,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
                     // The check is strictly greater than, so the timeout fires on the 601st poll,
                     // after about 60.1 seconds of sleeping. The reported figure is 60000 / 1000 =
                     // 60 seconds.
-                    if (count > 60000)
+                    if (count > RCControlRunBase.ADC_TIMEOUT)
                     {
                         TraceMe.TraceInfo(TraceLevel.DATAACQUISITION_ADAPTERS_API, "EventConverter::CheckLoadSetpointIsDone",
-                            "No response from ADC in {0} seconds", (60000 / 1000));
-                        string errorMessage = String.Format(ResourceName.IDS_ADC_TIMEOUT, (60000 / 1000));
+                            "No response from ADC in {0} seconds", (RCControlRunBase.ADC_TIMEOUT / 1000));
+                        string errorMessage = String.Format(ResourceName.IDS_ADC_TIMEOUT, (RCControlRunBase.ADC_TIMEOUT / 1000));
                         if (LogError != null)
                             LogError((Agilent.RapidControl.Types.ELogErrorCodes)(int)(HRESULTS.AGILENT_S_TIMEOUT), errorMessage, errorMessage);
                         // The wait handle is left unset on timeout. A caller waiting on it only
@@ -418,8 +418,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
         public string GetCurrRunStateValueStr()
         {
             int s = m_CurrACQResourceState;
-            string scicState = string.Format("{0}", s);
-            return scicState;
+            return string.Format("{0}", s);
         }
 
         /// <summary>

@@ -1012,9 +1012,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SCICDriverAdapter
               TraceMe.TracePrint((int)SCICTraceLevel.Info, "IRCControlRunBase::AppendOptimParamToSCD", "After calling set for ParmValue");
             }
 
-            object test = SCDImo.Get("obj[1].ndr[MSOptimParm].tabhdr[NumberOfRows]", DEFAULT_FORMAT, -1);
+            object numberOfRows = SCDImo.Get("obj[1].ndr[MSOptimParm].tabhdr[NumberOfRows]", DEFAULT_FORMAT, -1);
 
-            string col1val = string.Format("Total row in MSOptimParam is: {0}", test);
+            string col1val = string.Format("Total row in MSOptimParam is: {0}", numberOfRows);
             TraceMe.TracePrint((int)SCICTraceLevel.Info, "IRCControlRunBase::AppendOptimParamToSCD", col1val);
           }
         }
