@@ -851,8 +851,7 @@ namespace Agilent.MassSpectrometry.Reporting
         /// <returns>Title.</returns>
         private String GetReportTitle()
         {
-            var reportTitle = String.IsNullOrEmpty(this._reportOptions.AssociatedReport.DisplayTitle) ? this._reportOptions.AssociatedReport.Name : this._reportOptions.AssociatedReport.DisplayTitle;
-            return reportTitle;
+            return String.IsNullOrEmpty(this._reportOptions.AssociatedReport.DisplayTitle) ? this._reportOptions.AssociatedReport.Name : this._reportOptions.AssociatedReport.DisplayTitle;
         }
 
         /// <summary>

@@ -162,8 +162,7 @@ namespace Agilent.MassSpectrometry.Reporting
 				{
 					// The order of the returned keys is the dictionary's enumeration order, which
 					// is not guaranteed to match the order they were set in.
-					var kvArray = _souceXmlInfoMap.Keys.ToArray();
-					return kvArray;
+					return _souceXmlInfoMap.Keys.ToArray();
 				}
 
 				return new ISourceXmlInfo[] { };

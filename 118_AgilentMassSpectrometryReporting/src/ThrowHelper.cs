@@ -132,8 +132,7 @@ namespace Agilent.MassSpectrometry.Reporting
         {
             // With no arguments the message is returned unformatted, so literal braces in it do
             // not break string.Format.
-            string formattedMessage = arguments == null || arguments.Length < 1 ? message : string.Format(CultureInfo.CurrentCulture, message, arguments);
-            return formattedMessage;
+            return arguments == null || arguments.Length < 1 ? message : string.Format(CultureInfo.CurrentCulture, message, arguments);
         }
     }
 }

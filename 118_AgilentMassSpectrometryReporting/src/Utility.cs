@@ -396,8 +396,7 @@ namespace Agilent.MassSpectrometry.Reporting
         {
             // The match ignores case and namespace prefix; the first match wins and null is
             // returned when none match.
-            var node = (from XmlNode w in nodeList where string.Equals(w.LocalName, nodeLocalName, StringComparison.OrdinalIgnoreCase) select w).FirstOrDefault();
-            return node;
+            return (from XmlNode w in nodeList where string.Equals(w.LocalName, nodeLocalName, StringComparison.OrdinalIgnoreCase) select w).FirstOrDefault();
         }
 
         /// <summary>
@@ -415,8 +414,7 @@ namespace Agilent.MassSpectrometry.Reporting
         internal static XmlNode GetChild(this XmlNode parent, string childLocalName)
         {
             // Only direct children are searched, not deeper descendants.
-            var node = (from XmlNode w in parent.ChildNodes where string.Equals(w.LocalName, childLocalName, StringComparison.OrdinalIgnoreCase) select w).FirstOrDefault();
-            return node;
+            return (from XmlNode w in parent.ChildNodes where string.Equals(w.LocalName, childLocalName, StringComparison.OrdinalIgnoreCase) select w).FirstOrDefault();
         }
 
         /// <summary>

@@ -313,8 +313,7 @@ namespace Agilent.MassSpectrometry.Reporting.Config
         {
             // The configuration system builds this object through Create. The result is null when
             // the section is absent or handled by another type.
-            PathResolver resolver = SysConfigMgr.GetSection( "PathResolvers" ) as PathResolver;
-            return resolver;
+            return SysConfigMgr.GetSection( "PathResolvers" ) as PathResolver;
         }
 
 

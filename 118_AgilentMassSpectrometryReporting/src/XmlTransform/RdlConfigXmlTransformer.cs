@@ -790,8 +790,7 @@ namespace Agilent.MassSpectrometry.Reporting.XmlTransform
             _tempFolderPath = tempFolderPath;
             XmlDocument aqXmlDoc = new XmlDocument();
             aqXmlDoc.LoadXml(xmlString);
-            DataSet rdlXmlDataSet = ProcessXmlCore(aqXmlDoc);
-            return rdlXmlDataSet;
+            return ProcessXmlCore(aqXmlDoc);
         }
         #endregion // IRdlXmlTransformer Members
         #region Nested NodeInfo Class
@@ -1025,8 +1024,7 @@ namespace Agilent.MassSpectrometry.Reporting.XmlTransform
             }
             public override string ToString()
             {
-                string stringVal = SubSectionType + ": {" + RdlReportId + "}";
-                return stringVal;
+                return SubSectionType + ": {" + RdlReportId + "}";
             }
             public virtual string ResolveKey(string keyString)
             {

@@ -96,8 +96,7 @@ namespace Agilent.MassSpectrometry.Reporting.XmlTransform {
         public override string ToString() {
             // The constructors reject an empty config path, so the invalid text can only show if
             // the field is cleared some other way.
-            var result = string.IsNullOrEmpty(_configXmlFilePath) ? "[Invalid RdlXmlTrasformationDataProvider object]" : _configXmlFilePath;
-            return result;
+            return string.IsNullOrEmpty(_configXmlFilePath) ? "[Invalid RdlXmlTrasformationDataProvider object]" : _configXmlFilePath;
         }
     }
 }

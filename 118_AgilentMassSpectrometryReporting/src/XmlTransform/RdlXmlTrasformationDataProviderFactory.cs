@@ -16,24 +16,21 @@ namespace Agilent.MassSpectrometry.Reporting.XmlTransform {
         /// folder.
         /// </summary>
         public IRdlXmlTrasformationDataProvider Create(string configXmlPath, string inputXmlPath) {
-            var result = new RdlXmlTrasformationDataProvider(configXmlPath, inputXmlPath, null, null);
-            return result;
+            return new RdlXmlTrasformationDataProvider(configXmlPath, inputXmlPath, null, null);
         }
 
         /// <summary>
         /// Throws ArgumentException when outputXmlPath is null or empty, unlike Create.
         /// </summary>
         public IRdlXmlTrasformationDataProvider Create2(string configXmlPath, string inputXmlPath, string outputXmlPath) {
-            var result = new RdlXmlTrasformationDataProvider(configXmlPath, inputXmlPath, outputXmlPath);
-            return result;
+            return new RdlXmlTrasformationDataProvider(configXmlPath, inputXmlPath, outputXmlPath);
         }
 
         /// <summary>
         /// Temp folder may be null, in which case the default folder is used.
         /// </summary>
         public IRdlXmlTrasformationDataProvider Create3(string configXmlPath, string inputXmlPath, string outputXmlPath, string tempFolderPath) {
-            var result = new RdlXmlTrasformationDataProvider(configXmlPath, inputXmlPath, outputXmlPath, tempFolderPath);
-            return result;
+            return new RdlXmlTrasformationDataProvider(configXmlPath, inputXmlPath, outputXmlPath, tempFolderPath);
         }
     }
 }
