@@ -1255,7 +1255,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     // array it was given.
                     foreach (IDeviceObj deviceObj in deviceObjectList)
                     {
-                        IDeviceObj devObj = deviceObj as IDeviceObj;
+                        IDeviceObj devObj = deviceObj;
 
                         if (devObj == null)
                         {

@@ -312,7 +312,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                     {
                         m_MRUMethods.RemoveAt(index);
                     }
-                    else if (m_MRUMethods.Count >= 6)
+                    else if (m_MRUMethods.Count >= Globals.MRUMETHODSLIMIT)
                     {
                         // Remove the last item to make room for the new one.
                         m_MRUMethods.RemoveAt(5);

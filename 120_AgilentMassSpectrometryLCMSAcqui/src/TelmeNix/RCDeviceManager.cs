@@ -48,7 +48,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
         /// Method and pretreatment processIFs are create for a device when the user
         /// double clicks on it from the graphical instrument configuration in AcqMethoPane.
         /// This collection caches the method and pretreatment processIFs obtained for a device.
-        /// Isue#- [Issue#84370]
         /// This collection is required when user opens a graphical Sub- pane (AcqMethodPane) and
         /// tries to establish connection using left pane tabs.
         /// In order to fix this issue this collection caches the already created process IFs
@@ -59,7 +58,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
 
         /// <summary>
         /// This collection has pair <DeviceId, Method UI Settings as XML string>
-        /// Fix for issue - 183604
         /// </summary>
         private Dictionary<string, string> m_ResetCacheForMethodXMLSettings = new Dictionary<string, string>(StringComparer.Ordinal);
 
@@ -551,7 +549,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         return;
                         }
 
-                    // *********** Fix: #97456
                     bool mtx_acquired = false;
                     try
                         {
@@ -569,7 +566,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             Globals.ReleaseLock(methodUI);
                             }
                         }
-                    // *********** End: Fix: #97456
                     TraceMe.TracePrint(TraceMe.TR_LVL_3, strMethodName, "Finished updating config settings on method UI for device: " + configObj.DeviceId);
                     }
 
@@ -586,7 +582,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         return;
                         }
 
-                    // *********** Fix: #97456
                     bool mtx_acquired = false;
                     try
                         {
@@ -604,7 +599,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             Globals.ReleaseLock(ptUI);
                             }
                         }
-                    // *********** End: Fix: #97456
                     TraceMe.TracePrint(TraceMe.TR_LVL_3, strMethodName, "Finished updating config settings on Pretreatment UI for device: " + configObj.DeviceId);
                     }
 
@@ -684,7 +678,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 // those devices.
                 if (isStartUp)
                     {
-                    // This is part of focused Fix for Issue #132904				
 					int index = 0;
                     string startupConfliceDeviceName = string.Empty;
                     foreach (string deviceid in deviceIDs)
@@ -694,7 +687,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         // inconsistent entries, a pump method and an oven pretreatment, the text
                         // reads "Pump, Oven_Pretreatment".
                         EConsistentMethod status = (EConsistentMethod)inconsistencyRes.GetValue(index);
-                        if ((EConsistentMethod)EConsistentMethod.INCONSISTENT == status)
+                        if (EConsistentMethod.INCONSISTENT == status)
                             {
                             if(!string.IsNullOrEmpty(startupConfliceDeviceName))
                                 {
@@ -1403,7 +1396,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                 if (!string.IsNullOrEmpty(settingXml))
                                     {
                                     processIFMeth.SetMethodSettings(settingXml);
-                                    // Fix for issue - 183604
                                     AddOrUpdateResetCacheForMethodXMLSettings(deviceId, settingXml);
                                     }
                             }
@@ -1425,7 +1417,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             if (!string.IsNullOrEmpty(settingXml))
                             {
                                 processIFPT.SetPretreatSettings(settingXml);
-                                // Fix for issue - 183604
                                 AddOrUpdateResetCacheForMethodXMLSettings(deviceId + "_Pretreatment", settingXml);
                             }
                         break;
@@ -2371,7 +2362,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                 break;
                                 }
                             methodBase.SetMethodSettings(methSettings[count]);
-                            // Fix for issue - 183604
                             AddOrUpdateResetCacheForMethodXMLSettings(devID, methSettings[count]);
                             TraceMe.TracePrint(TraceMe.TR_LVL_7, strMethodName, "Device Id: " + devID + "and Method Settings after configuration update: " + methSettings[count]);
 
@@ -2392,7 +2382,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                 break;
                                 }
                             ptBase.SetPretreatSettings(methSettings[count]);
-                            // Fix for issue - 183604
                             AddOrUpdateResetCacheForMethodXMLSettings(devID + "_Pretreatment", methSettings[count]);
                             TraceMe.TracePrint(TraceMe.TR_LVL_7, strMethodName, "Device Id: " + devID + "and Pretreatment Settings after configuration update: " + methSettings[count]);
 
@@ -2655,7 +2644,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             return;
                             }
 
-                        // *********** Fix: #97456
                         try
                             {
                             TraceMe.TraceInfo(TraceMe.TR_LVL_5, strMethodName, "DeviceID:" + deviceID +
@@ -2683,9 +2671,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                 Globals.ReleaseLock(methodUI);
                                 }
                             }
-                        // *********** End: Fix: #97456
 
-                        // Fix for issue - 183604
                         AddOrUpdateResetCacheForMethodXMLSettings(deviceID, settings);
                         break;
                     case MethodType.ePretreatment:
@@ -2711,7 +2697,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                             return;
                             }
 
-                        // *********** Fix: #97456
                         try
                             {
                             TraceMe.TraceInfo(TraceMe.TR_LVL_5, strMethodName, "DeviceID:" + deviceID +
@@ -2737,9 +2722,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                                 Globals.ReleaseLock(ptMethodUI);
                                 }
                             }
-                        // *********** End: Fix: #97456
 
-                        // Fix for issue - 183604
                         AddOrUpdateResetCacheForMethodXMLSettings(deviceID + "_Pretreatment", settings);
                         // Metadata is cached from the control as it is now. It is then overwritten
                         // below by engine metadata when online, or by metadataString when offline.

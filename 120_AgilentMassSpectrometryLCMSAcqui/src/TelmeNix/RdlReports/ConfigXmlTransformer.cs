@@ -833,8 +833,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix.RdlReports
 
             public override string ToString()
             {
-                string str = SubSectionType + ": {" + RdlReportId + "}";
-                return str;
+                return SubSectionType + ": {" + RdlReportId + "}";
             }
         }
 
