@@ -196,7 +196,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
             {
                 TraceMe.Entry(TraceMe.EntryPoint.Interface, "VoyMethodFile::AddToMethodListPretreatList");
 
-                //Fix for SDO00027752 - SDO00210327. Use the correct module name recorded in ResourceInformation.db
+                //Use the correct module name recorded in ResourceInformation.db
                 //  instead of parsing the file name for the module name
 
                 IRCConfigOptions rcCnfgOpts = devObj.ConfigOption as IRCConfigOptions;
@@ -769,7 +769,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
 
 
         /// <summary>
-        /// SDO00027752 - Load methods for scic modules
+        /// Load methods for scic modules
         /// </summary>
         /// <param name="sPath"></param>
         /// <param name="devList"></param>
@@ -1159,7 +1159,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.QuareTra
                 if (callerAPI == CommonEnum.APIType.eLoadMethod)
                 {
                     //===========================scic method =========================
-                    //Redmine bug 5110: need to load scic methods to the methods list for api session persistence
+                    //Need to load scic methods to the methods list for api session persistence
                     DoSCICLoadMethodFromFile(sPath, deviceObjs, methodsList, bAllowDefaultsSettings, out bMissingSCICMethod);
 
                     //decide the returning settings
