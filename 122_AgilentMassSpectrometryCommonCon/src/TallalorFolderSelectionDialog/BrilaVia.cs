@@ -108,8 +108,8 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
     {
       // The sub-item indices match the column constants; the base constructor creates four empty
       // sub-items so these indices always exist.
-      get { return this.SubItems[1].Text; }
-      set { this.SubItems[1].Text = value; }
+      get { return this.SubItems[SizeColumnIndex].Text; }
+      set { this.SubItems[SizeColumnIndex].Text = value; }
     }
 
     /// <summary>
@@ -118,8 +118,8 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
     [Browsable(false)]
     public string SubItemName
     {
-      get { return this.SubItems[0].Text; }
-      set { this.SubItems[0].Text = value; }
+      get { return this.SubItems[NameColumnIndex].Text; }
+      set { this.SubItems[NameColumnIndex].Text = value; }
     }
 
     /// <summary>
@@ -128,14 +128,14 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
     [Browsable(false)]
     public string SubItemModifiedDate
     {
-      get { return this.SubItems[3].Text; }
-      set { this.SubItems[3].Text = value; }
+      get { return this.SubItems[DateColumnIndex].Text; }
+      set { this.SubItems[DateColumnIndex].Text = value; }
     }
 
     public string SubItemType
     {
-      get { return SubItems[2].Text; }
-      set { SubItems[2].Text = value; }
+      get { return SubItems[TypeColumnIndex].Text; }
+      set { SubItems[TypeColumnIndex].Text = value; }
     }
 
     public FolderItem FolderItem

@@ -147,23 +147,23 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 return;
             }
 
-            FileDirListViewItemBase item1 = (FileDirListViewItemBase)selectedItems[0];
-            Folder selectedFolder1 = null;
-            if (item1 != null && item1.FolderItem != null)
+            FileDirListViewItemBase selectedItem = (FileDirListViewItemBase)selectedItems[0];
+            Folder selectedFolder = null;
+            if (selectedItem != null && selectedItem.FolderItem != null)
             {
-                selectedFolder1 = item1.FolderItem.GetFolder as Folder;
+                selectedFolder = selectedItem.FolderItem.GetFolder as Folder;
             }
 
-            if (selectedFolder1 == null)
+            if (selectedFolder == null)
             {
                 m_FilteredFilePathArray = null;
                 return;
             }
 
             m_BaseDirPath = String.Empty;
-            if (!m_folderManager.IsSpecialFolder(selectedFolder1))
+            if (!m_folderManager.IsSpecialFolder(selectedFolder))
             {
-                m_BaseDirPath = GetBasePath(selectedFolder1);
+                m_BaseDirPath = GetBasePath(selectedFolder);
             }
 
             if (!string.IsNullOrEmpty(m_BaseDirPath))
@@ -697,8 +697,8 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
         /// </summary>
         private void TallalorFileDirListViewUC_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            ListViewItem item1 = this.GetItemAt(e.X, e.Y);
-            if (item1 != null)
+            ListViewItem clickedItem = this.GetItemAt(e.X, e.Y);
+            if (clickedItem != null)
             {
                 this.OnFileClick();
             }
@@ -708,8 +708,8 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
         {
             if (this.FileClicked != null && this.SelectedItems != null && this.SelectedItems.Count > 0)
             {
-                FileDirListViewItemBase base1 = (FileDirListViewItemBase)this.SelectedItems[0];
-                this.FileClicked(this, new FileSelectEventArgs(base1.Text, base1.FolderItem.Path));
+                FileDirListViewItemBase selectedItem = (FileDirListViewItemBase)this.SelectedItems[0];
+                this.FileClicked(this, new FileSelectEventArgs(selectedItem.Text, selectedItem.FolderItem.Path));
             }
         }
 
@@ -1018,8 +1018,7 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
         /// </summary>
         private static int GetReturnValue(SortOrder sortingOrder, int ascendingCompareValue)
         {
-            int retVal = (sortingOrder == SortOrder.Ascending ? ascendingCompareValue : ascendingCompareValue * -1);
-            return retVal;
+            return (sortingOrder == SortOrder.Ascending ? ascendingCompareValue : ascendingCompareValue * -1);
         }   
     }
 }

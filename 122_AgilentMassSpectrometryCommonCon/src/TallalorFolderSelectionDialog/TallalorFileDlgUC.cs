@@ -578,28 +578,28 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                 {
                     tallalorFileDirListViewUC1.ShowLinks = true;
                     tallalorFileDirListViewUC1.SetListViewItems(Win32API.ShellFolder.NetworkNeighborhood);
-                    Icon myCompIcon1 = Win32API.GetSpecialFolderIcons((int)Win32API.ShellFolder.NetworkComputers, true);
-                    if (myCompIcon1 != null)
+                    Icon networkIcon = Win32API.GetSpecialFolderIcons((int)Win32API.ShellFolder.NetworkComputers, true);
+                    if (networkIcon != null)
                     {
-                        PicBox.Image = myCompIcon1.ToBitmap();
+                        PicBox.Image = networkIcon.ToBitmap();
                     }
                 }
                 else if (((TallalorTreeNode)btn.Tag).PlaceID == (int)Win32API.ShellFolder.Desktop)
                 {
                     tallalorFileDirListViewUC1.SetListViewItems(Win32API.ShellFolder.Desktop);
-                    Icon myCompIcon1 = Win32API.GetSpecialFolderIcons((int)Win32API.ShellFolder.Desktop, true);
-                    if (myCompIcon1 != null)
+                    Icon desktopIcon = Win32API.GetSpecialFolderIcons((int)Win32API.ShellFolder.Desktop, true);
+                    if (desktopIcon != null)
                     {
-                        PicBox.Image = myCompIcon1.ToBitmap();
+                        PicBox.Image = desktopIcon.ToBitmap();
                     }
                 }
                 else if (((TallalorTreeNode)btn.Tag).PlaceID == (int)Win32API.ShellFolder.MyDocuments)
                 {
                     tallalorFileDirListViewUC1.SetListViewItems(Win32API.ShellFolder.MyDocuments);
-                    Icon myCompIcon1 = Win32API.GetSpecialFolderIcons((int)Win32API.ShellFolder.MyDocuments, true);
-                    if (myCompIcon1 != null)
+                    Icon myDocumentsIcon = Win32API.GetSpecialFolderIcons((int)Win32API.ShellFolder.MyDocuments, true);
+                    if (myDocumentsIcon != null)
                     {
-                        PicBox.Image = myCompIcon1.ToBitmap();
+                        PicBox.Image = myDocumentsIcon.ToBitmap();
                     }
                 }
                 else
@@ -607,10 +607,10 @@ namespace Agilent.MassSpectrometry.CommonControls.TallalorFolderSelectionDialog
                     // Any place id not matched above lists recent files; only the Recent button
                     // reaches this branch.
                     tallalorFileDirListViewUC1.SetListViewItems(Win32API.ShellFolder.RecentFiles);
-                    Icon myCompIcon1 = Win32API.GetSpecialFolderIcons((int)Win32API.ShellFolder.RecentFiles, true);
-                    if (myCompIcon1 != null)
+                    Icon recentFilesIcon = Win32API.GetSpecialFolderIcons((int)Win32API.ShellFolder.RecentFiles, true);
+                    if (recentFilesIcon != null)
                     {
-                        PicBox.Image = myCompIcon1.ToBitmap();
+                        PicBox.Image = recentFilesIcon.ToBitmap();
                     }
                 }
 
