@@ -138,7 +138,7 @@ namespace REALTIMEPLOTLib
 			// Init runs under the caller's lock and only while m_ConnectionPoint is null, so the
 			// container is asked at most once per live connection.
 			this.m_ConnectionPointContainer.FindConnectionPoint(ref gUID, out connectionPoint);
-			this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)connectionPoint;
+			this.m_ConnectionPoint = connectionPoint;
 			// Making a new list here drops any old helpers. This happens only after the last
 			// remove has set the list to null, so nothing still advised is lost.
 			this.m_aEventSinkHelpers = new System.Collections.ArrayList();
