@@ -789,7 +789,7 @@ namespace Agilent.MSAcquisition.MethodExporter
                 // Parameters are taken one per recursion level. Each level appends every value of
                 // its parameter, so all combinations are produced. For values {1} and {A,B} the
                 // leaves are "loc[1,A]" and "loc[1,B]".
-                _objIChemParam = iLocKeyword[paramNum] as IChemParamDesc;
+                _objIChemParam = iLocKeyword[paramNum];
                 
                 if (paramNum < iLocKeyword.Count)
                 {
