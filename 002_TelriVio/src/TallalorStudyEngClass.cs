@@ -65,7 +65,7 @@ namespace TelriVio
 			// attached.
 			Guid g = new Guid(new byte[]{250,156,209,222,104,199,153,74,191,32,86,211,236,203,61,167});
 			m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pCP;
+			m_ConnectionPoint = pCP;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
