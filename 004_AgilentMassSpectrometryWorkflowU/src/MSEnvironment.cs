@@ -67,8 +67,7 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
             }
             // subVersion must stay below 1024 and version below 16384, or the fields overlap and
             // ordering between releases breaks.
-            int releaseValue = (latter << 24) + (version << 10)  + subVersion;
-            return  releaseValue;
+            return (latter << 24) + (version << 10)  + subVersion;
         }
 
         /// <summary>
@@ -230,8 +229,7 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
                     // falls through to the fallback below.
                     if (elementsRelease.Length == 3)
                     {
-                        int releaseValue = VersionLongValue(elementsRelease[0], Convert.ToInt32(elementsRelease[1]), Convert.ToInt32(elementsRelease[2]));
-                        return releaseValue;
+                        return VersionLongValue(elementsRelease[0], Convert.ToInt32(elementsRelease[1]), Convert.ToInt32(elementsRelease[2]));
                     }
                 }
                 catch
