@@ -41,7 +41,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                  * the arguments should be passed are LogType, Log Message, EventSource, EventCategory,
                  * Help ID, and Operator.
                  */
-                IAgtPicLogbookWrite logWriter = (IAgtPicLogbookWrite)m_logPtr;
+                IAgtPicLogbookWrite logWriter = m_logPtr;
                 logWriter.AppendSystemLog(m_logObj.logType, m_logObj.Msg, m_logObj.logSource, m_logObj.logCateg, m_logObj.helpID, m_logObj.eventUser);
             }
             catch (Exception e)

@@ -306,7 +306,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
                             // handler.
                             SCICObj = obj as HpChemIfc.IChemDataAccess;
                             HpChemIfc.IChemDataAccess icCDA = SCICObj as HpChemIfc.IChemDataAccess;
-                            object vt = icCDA.Get("objtype", "VARIANT", (int)0);
+                            object vt = icCDA.Get("objtype", "VARIANT", 0);
                             CordID = vt;
                             logicalCotrl.DoOperation(sResource_ID, CommonEnum.OpCode.O_GetSetPoint,
                                                      ref SCICObj, ref CordID, ref outParam, ref retVal);
