@@ -70,11 +70,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MethodReportPlugin
                 // display name, or its DevID if the display name is empty.
                 if (_module == null)
                 {
-                    string name = String.IsNullOrEmpty(_moduleType.DisplayName) ? _moduleType.Description : _moduleType.DisplayName;
-                    return name;
+                    return String.IsNullOrEmpty(_moduleType.DisplayName) ? _moduleType.Description : _moduleType.DisplayName;
                 }
-                string moduleName = string.IsNullOrEmpty(_module.DisplayName) ? _module.DevID : _module.DisplayName;
-                return moduleName;                                
+                return string.IsNullOrEmpty(_module.DisplayName) ? _module.DevID : _module.DisplayName;
             }
         }
 

@@ -137,8 +137,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.MethodReportPlugin
             string acqFolder = Path.Combine(dataFilePath, "AcqData");
             // For example, a data folder "C:\Data\Run1.d" gives
             // "C:\Data\Run1.d\AcqData\AcqMethod.xml".
-            string methodXmlPath = Path.Combine(acqFolder, "AcqMethod.xml");
-            return methodXmlPath;
+            return Path.Combine(acqFolder, "AcqMethod.xml");
         }
     }
 }
