@@ -575,8 +575,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 cboDataFileItem2.Items.Clear();
                 cboDataFileItem3.Items.Clear();
 
-                int lowerSArr = (int)sArrDFNOptions.GetLowerBound(0);
-                int upperSArr = (int)sArrDFNOptions.GetUpperBound(0);
+                int lowerSArr = sArrDFNOptions.GetLowerBound(0);
+                int upperSArr = sArrDFNOptions.GetUpperBound(0);
 
                 if (tmpPlaces < 2)
                 {

@@ -2078,9 +2078,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                     string sISTDFlag = string.Empty;
                     bool isISTD = false;
 
-                    compoundName = (pRowInfo.SelectSingleNode("CompoundName") as XmlNode).InnerText;
-                    compoundGroup = (pRowInfo.SelectSingleNode("CompoundGroup") as XmlNode).InnerText;
-                    XmlNode isIstdNode = (pRowInfo.SelectSingleNode("ISTDFlag") as XmlNode);
+                    compoundName = pRowInfo.SelectSingleNode("CompoundName").InnerText;
+                    compoundGroup = pRowInfo.SelectSingleNode("CompoundGroup").InnerText;
+                    XmlNode isIstdNode = pRowInfo.SelectSingleNode("ISTDFlag");
 
                     if (isIstdNode != null)
                         sISTDFlag = isIstdNode.InnerText;

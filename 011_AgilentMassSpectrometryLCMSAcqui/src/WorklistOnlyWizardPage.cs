@@ -1803,7 +1803,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                                     if (data.m_enumJobType == AGTPICWORKLISTLib.EnumJobType.ENUM_JOB_TYPE__ACQUISITION)
                                     {
                                         AGTPICWORKLISTLib.SWkl_SampleInfo[] arrSI = (AGTPICWORKLISTLib.SWkl_SampleInfo[])data.m_pSampleInfo;
-                                        string position = arrSI[0].m_bstrSamplePosition as string;
+                                        string position = arrSI[0].m_bstrSamplePosition;
                                         // A position that starts with P or p is taken as
                                         // plate-based. The plate is the text before the first '-',
                                         // e.g. "P1-A-01" gives "P1". A P position with no '-'
