@@ -326,8 +326,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo
                             }
                         }
 
-                        // ArrayList.ToArray() returns object[], so this cast always succeeds.
-                        object[] items_array = items.ToArray() as object[];
+                        object[] items_array = items.ToArray();
                         nameValueItems = new ITallalorVoyNameValueItem[items_array.Length];
                         for (int i = 0; i < items_array.Length; i++)
                             nameValueItems[i] = (ITallalorVoyNameValueItem)items_array[i];
@@ -419,7 +418,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo
                 {
                     groupName.Add(name);
                 }
-                object[] objs = groupName.ToArray() as object[];
+                object[] objs = groupName.ToArray();
                 groups = new string[groupName.Count];
                 for (int i = 0; i < groups.Length; i++)
                 {
@@ -464,7 +463,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DalvoZo
                         // NullReferenceException on the next statement.
                         nameArr.Add(item.Name);
                     }
-                    object[] objs = nameArr.ToArray() as object[];
+                    object[] objs = nameArr.ToArray();
                     names = new string[nameArr.Count];
                     if (names != null)
                     {
