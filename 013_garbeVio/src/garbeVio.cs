@@ -46,7 +46,7 @@ namespace garbeVio {
             System.Guid g = new System.Guid("8F1C3BA2-D06F-4786-A0A5-27FCD2409BD2");
 
             this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            this.m_ConnectionPoint = pCP;
 
             // Init always makes a new list. It runs only while m_ConnectionPoint is null, and that
             // happens only before the first add or after the last remove.
