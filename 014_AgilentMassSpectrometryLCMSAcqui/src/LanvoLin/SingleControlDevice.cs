@@ -220,21 +220,21 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
             TraceMe.Entry(5, "SingleControlDevice::Teminate");
             try
             {
-                IRCControlRun obj1 = m_DeviceObj as IRCControlRun;
-                if (obj1 != null)
+                IRCControlRun controlRun = m_DeviceObj as IRCControlRun;
+                if (controlRun != null)
                 {
-                    obj1.TerminateDevice();
-                    IRCControlRun obj = m_DeviceObj as IRCControlRun;
-                    if (obj != null)
+                    controlRun.TerminateDevice();
+                    IRCControlRun runEvents = m_DeviceObj as IRCControlRun;
+                    if (runEvents != null)
                     {
                         // Removing a new delegate works because delegate equality compares target
                         // and method, so it matches the one added in the constructor.
-                        obj.SetDeviceRunState -= new RunStateEventHandler(this.SetDeviceRunState);
-                        obj.SetDeviceReadyState -= new ReadyStateEventHandler(this.SetDeviceReadyState);
-                        obj.SetDeviceErrorState -= new ErrorStateEventHandler(this.SetErrorState);
-                        obj.SetDeviceConnectionState -= new ConnectionStateEventHandler(this.SetDeviceConnectionState);
-                        obj.DeviceNotification -= new DeviceNotificationEventHandler(this.ProcessDeviceNotification);
-                        obj.LogError -= new LogErrorEventHandler(this.LogError);
+                        runEvents.SetDeviceRunState -= new RunStateEventHandler(this.SetDeviceRunState);
+                        runEvents.SetDeviceReadyState -= new ReadyStateEventHandler(this.SetDeviceReadyState);
+                        runEvents.SetDeviceErrorState -= new ErrorStateEventHandler(this.SetErrorState);
+                        runEvents.SetDeviceConnectionState -= new ConnectionStateEventHandler(this.SetDeviceConnectionState);
+                        runEvents.DeviceNotification -= new DeviceNotificationEventHandler(this.ProcessDeviceNotification);
+                        runEvents.LogError -= new LogErrorEventHandler(this.LogError);
                     }
                     // Disposal only happens inside the IRCControlRun branch. A driver that
                     // implements IDisposable but not IRCControlRun is never disposed here.

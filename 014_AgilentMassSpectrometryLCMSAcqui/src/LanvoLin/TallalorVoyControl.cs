@@ -1489,7 +1489,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                     // index 32 maps back onto bit 0. For example, index 3 gives 1 << 3 = 0x8.
                     UInt32 val = 1;
                     UInt32 tmp = val << idxInArray;
-                    m_ControlIFEnableBits = (uint) (m_ControlIFEnableBits | tmp);
+                    m_ControlIFEnableBits = m_ControlIFEnableBits | tmp;
                 }
             }
             catch (Exception ex)
@@ -1599,7 +1599,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                 {
                     UInt32 val = 1;
                     UInt32 tmp = val << idxInArray;
-                    m_UnifiedControlIFEnableBits = (uint) (m_UnifiedControlIFEnableBits | tmp);
+                    m_UnifiedControlIFEnableBits = m_UnifiedControlIFEnableBits | tmp;
                 }
                 TraceMe.TraceInfo(TraceProcSets.LCMSAcquisition.LogicalInstrument, string.Empty, "m_UnifiedControlIFEnableBits = {0}", 
                     m_UnifiedControlIFEnableBits);
@@ -1915,8 +1915,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                     {
                         string key = MSParam.Keys[index];
                         string value = MSParam[key];
-                        string str1 = string.Format("MSParameter: key:{0} value:{1}\n", (object) key, (object) value);
-                        m_LogHandler.Trace(str1);
+                        m_LogHandler.Trace(string.Format("MSParameter: key:{0} value:{1}\n", (object) key, (object) value));
                     }
                 }
 
