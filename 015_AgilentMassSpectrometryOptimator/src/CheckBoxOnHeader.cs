@@ -151,7 +151,7 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
 				// code can read it from the header.
 				header.Tag = checkBoxUIElement.CheckState;
 
-				HeaderUIElement headerUIElement = ((HeaderUIElement)checkBoxUIElement.GetAncestor(typeof(HeaderUIElement)) as HeaderUIElement);
+				HeaderUIElement headerUIElement = (HeaderUIElement)checkBoxUIElement.GetAncestor(typeof(HeaderUIElement));
 				// These are the rows of the band this header belongs to. Only those rows are
 				// changed.
 				RowsCollection rows = (headerUIElement.GetContext(typeof (RowsCollection)) as RowsCollection);
@@ -197,7 +197,7 @@ namespace Agilent.MassSpectrometry.Optimator.Shared
 							checkBoxUIElement = new CheckBoxUIElement(parent);					
 						}
                         
-						HeaderUIElement headerUIElementParent = ((HeaderUIElement)checkBoxUIElement.GetAncestor(typeof(HeaderUIElement)) as HeaderUIElement);
+						HeaderUIElement headerUIElementParent = (HeaderUIElement)checkBoxUIElement.GetAncestor(typeof(HeaderUIElement));
 						RowsCollection rows = (headerUIElementParent.GetContext(typeof (RowsCollection)) as RowsCollection);
 
 						bool AllSelected = true;
