@@ -202,7 +202,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
             TraceMe.Entry(TR_LEG.LOW, "DravoViaRW.IsMethodInfoFileValid");
             try
             {
-                switch ((EnumMethodType)methodType)
+                switch (methodType)
                 {
                     case EnumMethodType.MU_MTYPE_ACQ:
                         XmlDocument xDocObj = new XmlDocument();
@@ -720,8 +720,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.DravoVia
                     // Versions that sort before "B.05.00" are raised to it. Equal or later
                     // versions are left as they are. CompareTo is a culture-aware string
                     // comparison, not a numeric one.
-                    int temp = version_string.CompareTo("B.05.00");
-                    if (temp < 0)
+                    int comparison = version_string.CompareTo("B.05.00");
+                    if (comparison < 0)
                     {
                         xNodeVersion.InnerText = "B.05.00";
                     }
