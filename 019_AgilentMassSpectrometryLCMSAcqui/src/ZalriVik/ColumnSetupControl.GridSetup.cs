@@ -225,7 +225,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
                 e.StayInEditMode = false;
                 e.RestoreOriginalValue = false;
 
-                //This issue is coming from Infragistics, refer their thread id - 81336
+                //This issue is coming from Infragistics
                 ugNonTaggedColumns.PerformAction(UltraGridAction.ExitEditMode);
             }
             catch (Exception ex)
