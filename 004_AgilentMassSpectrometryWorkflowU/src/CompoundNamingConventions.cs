@@ -65,10 +65,9 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
             public static string Remove(string compoundName, string tag)
             {
                 int nStart, nEnd;
-                // When the tag is absent or has no closing ">", the result is an empty string, not
-                // the unchanged name.
+                // When the tag is absent or has no closing ">", the name is returned unchanged.
                 if (!getStartEnd(compoundName, tag, out nStart, out nEnd))
-                    return string.Empty;
+                    return compoundName;
 
                 // Only the value text is cut and "<tag:" and ">" remain. So "X<istd:Y>" becomes
                 // "X<istd:>", and Get then returns an empty string.

@@ -101,7 +101,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
 
 			/// <summary>
 			/// This cuts out only the value and keeps "&lt;tag:&gt;", so Get then returns empty.
-			/// When the tag is missing, the result is empty, not the original name.
+			/// When the tag is missing, the name is returned unchanged.
 			/// </summary>
 			public static string Remove( string compoundName, string tag )
 			{
@@ -109,7 +109,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
 				int nEnd;
 				if( !getStartEnd( compoundName, tag, out nStart, out nEnd ) )
 				{
-					return string.Empty;
+					return compoundName;
 				}
 				return compoundName.Remove(nStart, nEnd-nStart);
 			}

@@ -158,6 +158,13 @@ namespace Tests.P004
         }
 
         [Fact]
+        public void CompoundName_RemovingAnAbsentTag_KeepsTheName()
+        {
+            Assert.Equal("Codeine<g:Opiates>", CompoundNamingConventions.ISTD.Remove("Codeine<g:Opiates>"));
+            Assert.Equal("Codeine<istd:D3-Codeine>", CompoundNamingConventions.Group.Remove("Codeine<istd:D3-Codeine>"));
+        }
+
+        [Fact]
         public void UpdateOptions_AreSavedAndLoadedThroughXmlSetting()
         {
             QqqMethodFiles.NewCustomerHome();
