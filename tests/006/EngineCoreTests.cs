@@ -409,6 +409,63 @@ namespace Tests.P006
         }
 
         [Fact]
+        public void EachSamplesRunParametersAreKeptApart()
+        {
+            string exec = "<ExecInfo><Param><Name>OperatorName</Name><Value>user</Value></Param></ExecInfo>";
+            var first = CommRunParamHelper.GetRunParams("<SampleInfo>" + Field("Sample Name", "s1") + "</SampleInfo>", exec, ENUM_RUN_MODE.SINGLESAMPLE_RUN);
+            var second = CommRunParamHelper.GetRunParams("<SampleInfo>" + Field("Sample Name", "s2") + "</SampleInfo>", exec, ENUM_RUN_MODE.SINGLESAMPLE_RUN);
+            // The first sample's parameters, still held, are not overwritten by the second's.
+            Assert.Equal("s1", first["Sample Name"]);
+            Assert.Equal("s2", second["Sample Name"]);
+        }
+
+        /// <summary>A logical instrument whose stop is held until it is let go, and then fails; it takes an abort at once.</summary>
+        class FailingStop : Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin.IOpcodeParser
+        {
+            public readonly ManualResetEvent Stopping = new ManualResetEvent(false), Release = new ManualResetEvent(false);
+
+            public int DoOperation(string resourceName, CommonEnum.OpCode opcode, ref object param1, ref object param2, ref object param3, ref object param4)
+            {
+                if (opcode == CommonEnum.OpCode.STOP_RUN)
+                {
+                    Stopping.Set();
+                    Release.WaitOne(10000);
+                    throw new InvalidOperationException("the stop failed");
+                }
+                return 0;
+            }
+
+            public Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin.OutGoingEvent GetOutGoingEventObj() { return null; }
+        }
+
+        [Fact]
+        public void AnAbortWhileTheUsersStopIsUnderWayLeavesTheStopItsOwnEndAndError()
+        {
+            var field = typeof(AgtVoyAcgEngCore).GetField("logicalCotrl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            object logical = field.GetValue(core);
+            var failing = new FailingStop();
+            field.SetValue(core, failing);
+            try
+            {
+                var stop = System.Threading.Tasks.Task.Run(() => core.StopRun());
+                Assert.True(failing.Stopping.WaitOne(10000));
+                // Meanwhile a run abortion reported by the instrument makes the core abort, from the event's thread (not under the command lock).
+                ((AgtVoyAcgEngCore)core).AbortMain(false);
+                Assert.False(stop.IsCompleted);
+                failing.Release.Set();
+                // The stop ends only with its own operation, and reports that operation's failure.
+                var error = Assert.Throws<AggregateException>(() => stop.Wait(10000));
+                Assert.Contains("the stop failed", error.InnerException.Message);
+            }
+            finally
+            {
+                failing.Release.Set();
+                field.SetValue(core, logical);
+                BrameVanRunner.Instance.SetLogicalCtrl((Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin.IOpcodeParser)logical);
+            }
+        }
+
+        [Fact]
         public void ReadsTheActualsOfADeviceCommandsItAndAbortsTheRun()
         {
             object temperature = "37.5";

@@ -516,15 +516,17 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan {
 
                 if (logicalCotrl != null) {
                     bool optSuccess = false;
-                    threadException = null;
+                    // Not under the command lock, the abort keeps its done event and error on its
+                    // own item, leaving those of a command that waits meanwhile untouched.
+                    Exception abortException = null;
                     BrameVanRunner runObj = BrameVanRunner.Instance;
                     // The sysAbort value goes in the last argument of the runner item, where the
                     // other commands pass null.
                     RunnerItemObj runObj0 = new RunnerItemObj(CommonEnum.OpCode.ABORT, "", "", "", sysAbort);
                     runObj.SetLogicalCtrl(logicalCotrl);
                     ManualResetEvent doneEvent = new ManualResetEvent(false);
-                    runObj.doneEvent = doneEvent;
-                    runObj0.OnRunnerException += new RunnerExceptionEventHandler(runObj_OnRunnerException);
+                    runObj0.itemDoneEvent = doneEvent;
+                    runObj0.OnRunnerException += delegate(object obj, int status) { abortException = obj as Exception; };
                     optSuccess = ThreadPool.QueueUserWorkItem(new WaitCallback(runObj.ThreadItemProc), runObj0);     // We use separte working thread for Abort().
 
 
@@ -546,9 +548,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan {
 
                     doneEvent.WaitOne(Timeout.Infinite, true);
 
-                    if (threadException != null) {
+                    if (abortException != null) {
                         m_abortInProgress = false;
-                        string errMsg = Properties.Resources.IDS_ABORT_RUN_FAIL + threadException.Message;
+                        string errMsg = Properties.Resources.IDS_ABORT_RUN_FAIL + abortException.Message;
                         Trace.TracePrint(TraceLevel.FUNC_INTERFACE, "AgtVoyAcgEngCore::AbortMain", errMsg);
                         throw new Exception(errMsg);
                     }

@@ -1283,8 +1283,8 @@ using Agilent.LCDrivers.RapidControl.DataHelper;
 
 		/// <summary>
 		/// Worker-thread entry for one queued RunnerItemObj. Exceptions from the operation go to
-		/// item.FireException and are not rethrown. doneEvent is set in the finally block whatever
-		/// the outcome.
+		/// item.FireException and are not rethrown. The item's done event (doneEvent, unless the
+		/// item brings its own) is set in the finally block whatever the outcome.
 		/// </summary>
 		public void ThreadItemProc(object obj)
 		{
@@ -1294,8 +1294,8 @@ using Agilent.LCDrivers.RapidControl.DataHelper;
 				RunnerItemObj item = (RunnerItemObj)obj;
 				TraceMe.TracePrint(TraceMe.ENTRY_ACG, "BrameVanRunner::ThreadItemProc", item.sSampleInfo);
 				TraceMe.TracePrint(TraceMe.ENTRY_ACG, "BrameVanRunner::ThreadItemProc", item.sParams);
-				item.itemDoneEvent = doneEvent;
-				// Items with an EOPCODE of zero or less do nothing and do not signal doneEvent.
+				item.itemDoneEvent = item.itemDoneEvent ?? doneEvent;
+				// Items with an EOPCODE of zero or less do nothing and do not signal their event.
 				if (item != null && item.EOPCODE > 0)
 				{
 					try
@@ -1343,7 +1343,7 @@ using Agilent.LCDrivers.RapidControl.DataHelper;
 					{
 						TraceMe.TracePrint(3, "", string.Format("Finished thread on {0}", item.EOPCODE.ToString()));
 						TraceMe.Exit(3, "BrameVanRunner::ThreadItemProc");
-						doneEvent.Set();
+						item.itemDoneEvent.Set();
 					}
 				}
 			}

@@ -17,15 +17,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
     public class CommRunParamHelper
     {
         /// <summary>
-        /// This list is shared across all calls and cleared on each one. Each caller gets the same
-        /// instance back, so a later call overwrites the result of an earlier one, and concurrent
-        /// calls interfere with each other.
-        /// </summary>
-        private static SortedList<string, string> sortList = null;
-
-        private static string sValue;   //For temp
-
-        /// <summary>
         /// Builds the run parameters from a fixed set of sample info columns plus five
         /// execution-info keys. Columns that are not listed are ignored.
         /// </summary>
@@ -41,14 +32,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 
             int counter = 0;
 
-            if (sortList == null)
-            {
-                sortList = new SortedList<string, string>();
-            }
-            else
-            {
-                sortList.Clear();
-            }
+            // Each call fills a list of its own, so a caller keeps its result whatever later or
+            // concurrent calls do.
+            SortedList<string, string> sortList = new SortedList<string, string>();
+            string sValue;   //For temp
 
             IAgtSampleInfoXMLStringMgr sampleInfoMgr = new AgtSampleInfo();
             IAgtVoySystemHelper systemHelper = new PelriBex.PelriBex();
@@ -134,9 +121,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.BrameVan
 
             //get the values for sExecInfo
             systemHelper.GetValueFromXmlString(sExecInfo, "OperatorName", out sValue);
-            // sValue is a static field reused for every key, so a lookup that leaves it unchanged
-            // repeats the previous key's value. These keys are added after the sample columns and
-            // must not match any of them.
+            // These keys are added after the sample columns and must not match any of them.
             sortList.Add("OperatorName", sValue);
 
             systemHelper.GetValueFromXmlString(sExecInfo, "RunType", out sValue);
