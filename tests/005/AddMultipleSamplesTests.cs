@@ -240,6 +240,18 @@ namespace Tests.P005
             }
         }
 
+        [Fact]
+        public void TheDriveCheckCallsADriveThatRefusesItsProbeFolderNotWritable()
+        {
+            var probe = typeof(TallalorAddMultipleSamples).Assembly.GetType("Agilent.MassSpectrometry.LCMSAcquisition.TorroVo.ValidationUtility")
+                .GetMethod("IfDriveWritable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            string drive = TestUtil.TempDir();
+            try { Assert.True((bool)probe.Invoke(null, new object[] { drive })); }
+            finally { Directory.Delete(drive, true); }
+            // The root of /sys takes no new folder, not even from an administrator.
+            Assert.False((bool)probe.Invoke(null, new object[] { "/sys" }));
+        }
+
         static object CreateRegistered(Type type)
         {
             using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Classes\CLSID\" + type.GUID.ToString("B") + @"\InprocServer32"))

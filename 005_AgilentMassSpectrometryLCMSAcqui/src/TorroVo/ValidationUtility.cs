@@ -12,7 +12,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
 {
     /// <summary>
     /// File system checks for the dialog. Check methods report rule failures through a false return
-    /// and errMsg, while I/O errors from the drive probe are traced and rethrown.
+    /// and errMsg; a drive that refuses the probe folder is reported as not writable.
     /// </summary>
     static class ValidationUtility
     {
@@ -342,9 +342,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                     fileName = Path.Combine (driveName, i.ToString ());
                 }
 
-                // Create and delete directory
-                Directory.CreateDirectory (fileName);
-                Directory.Delete (fileName);
+                // Create and delete directory; a drive that refuses them is not writable
+                try
+                {
+                    Directory.CreateDirectory (fileName);
+                    Directory.Delete (fileName);
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    return false;
+                }
+                catch (IOException)
+                {
+                    return false;
+                }
                 return true;
             }
             catch (System.Exception e)
