@@ -580,10 +580,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
 
                 if (false == m_readOnlyMode)
                 {
-                    // The permission result is ignored; stop is marked allowed whenever the pane
-                    // is not read-only.
-                    context.IsAllowedAction("SampleRunPane.Stop");
-                    m_isStopAllowed = true;
+                    // Stop is allowed only when the context allows the stop action.
+                    m_isStopAllowed = context.IsAllowedAction("SampleRunPane.Stop");
                 }
 
                 // handle the locked conditions when worklist is running.
