@@ -147,6 +147,11 @@ namespace Tests.P062
             Assert.Equal(2, rw.GetRCOrdinalNumber(3));
             rw.ReOrderDevice(false);
             Assert.Equal(new[] { "ALS_1", "Pump_1", "QTOF_MS_1", "Pump_2" }, Ids(rw));
+            // A second sampler, as discovery adds it, then the reorder 033 runs: every bumped priority that is taken moves on.
+            rw.GetRCConfigDeviceInfo("ALS_1", out xml);
+            rw.AddRCConfigDevice(xml, out id);
+            rw.ReOrderDevice(true);
+            Assert.Equal(new[] { "ALS_1", "ALS_2", "Pump_1", "Pump_2", "QTOF_MS_1" }, Ids(rw));
             Assert.StartsWith("1144:", Assert.ThrowsAny<Exception>(() => rw.SetSCICOrdinalNumber(9, 1)).Message);
         }
 

@@ -1829,9 +1829,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
 
         /// <summary>
         /// Rebuilds the module list in Priority order. Each module's type Priority is the sort key;
-        /// on a clash, sortTheGroupIDOnly adds 1, otherwise it adds OrdinalNumber*100. Example: two
-        /// pumps of priority 3 with ordinals 1 and 2 give keys 3 and 203. If a shifted key is
-        /// itself already present, SortedList.Add throws and the list stays cleared.
+        /// on a clash, sortTheGroupIDOnly adds 1, otherwise it adds OrdinalNumber*100, until the key
+        /// is free. Example: two pumps of priority 3 with ordinals 1 and 2 give keys 3 and 203.
         /// </summary>
         public void ReOrderDevice(bool sortTheGroupIDOnly)
         {
@@ -1863,13 +1862,13 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
 
                     bool priorityInList = sortedOrder.ContainsKey(priority);
 
-                    if (priorityInList)
+                    while (sortedOrder.ContainsKey(priority))
                     {
                         // increase the "priority" number
                         if (sortTheGroupIDOnly)
                         {
-                            // Only 1 is added, so a third module with the same priority collides
-                            // with the second and throws on Add.
+                            // 1 is added while the key is taken, so a third module with the same
+                            // priority sorts after the second.
                             priority = priority = priority + 1;
                         }
                         else
