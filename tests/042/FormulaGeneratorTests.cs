@@ -81,6 +81,21 @@ namespace Tests.P042
         }
 
         [Fact]
+        public void AResidueCandidateGivesBackTheMassMeasured()
+        {
+            // Ala-Gly-Gly (C7H13N3O4, 203.0906) as the engine builds an amino-acid candidate, scored against a mass measured
+            // 1 mDa high: its lowest isotope mass from the data is the measured one.
+            var engine = typeof(FormulaGenerator).Assembly;
+            object residues = Activator.CreateInstance(engine.GetType("CompositionCalculatorEngine.AminoAcidAtoms"), true);
+            var candidate = (IComposition)Activator.CreateInstance(engine.GetType("CompositionCalculatorEngine.PolymerComposition"),
+                new object[] { new SortedList<string, int> { { "A", 1 }, { "G", 2 } }, residues });
+            TestUtil.Call(candidate, "SetErrors", (float)(candidate.MonoisotopicMass - 203.0916), float.NaN, float.NaN, float.NaN);
+
+            Assert.Equal("AG2", candidate.Formula);
+            Assert.Equal(203.0916, candidate.LowestIsotopeMassFromData, 4);
+        }
+
+        [Fact]
         public void TheCompatibilityTestAnswersWhetherTheBoundsAllowAFormula()
         {
             SpectralPeak[] cluster = Cluster("C6H12O6", 3);

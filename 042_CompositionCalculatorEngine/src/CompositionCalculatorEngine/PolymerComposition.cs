@@ -120,8 +120,8 @@ namespace CompositionCalculatorEngine
         {
             get
             {
-                // 0x7fffffff is int.MaxValue and is used as the charge factor.
-                int lowestIsotopePatternCharge = 0x7fffffff;
+                // A candidate of residues has no isotope-pattern ion species, so the charge is taken as 1.
+                int lowestIsotopePatternCharge = 1;
                 return (this.m_lowestIsotopeMass - (this.m_mzError * lowestIsotopePatternCharge));
             }
         }
