@@ -170,8 +170,8 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 										}
 										else if (decimal.TryParse(searchValue, out numericValue))
 										{
-											// Numeric columns match the whole unit around the rounded search value.
-											decimal lowerBound = decimal.Round(numericValue, 0, MidpointRounding.AwayFromZero);
+											// Numeric columns match the whole unit that holds the search value, as the search filter does.
+											decimal lowerBound = decimal.Floor(numericValue);
 											decimal upperBound = lowerBound + 1;
 
 											ITallalorFilterClause rangeFilter = new TallalorFilterClause();

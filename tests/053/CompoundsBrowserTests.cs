@@ -238,6 +238,28 @@ namespace Tests.P053
         }
 
         [Fact]
+        public void ANumberSearchedMatchesTheRowsOfItsWholeUnit()
+        {
+            // The precursor ion (195.1) searched as 195.5: the rows are shown, and the term is not marked as not found.
+            string settings = home + "configuration/Optimizer/OptCompoundBrowserConfig.xml";
+            File.WriteAllText(settings, File.ReadAllText(settings).Replace("<GridSearchColumn>", "<GridSearchColumn>PrecursorIon,")
+                .Replace("<SelectedSearchColumns />", "<SelectedSearchColumns>PrecursorIon</SelectedSearchColumns>"));
+            string found = null;
+            System.Drawing.Color marked = System.Drawing.Color.Empty;
+            WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
+            {
+                RichTextBox search = Control<RichTextBox>(form, "txtSearchText");
+                search.Text = "195.5";
+                TestUtil.Call(form, "btnRefresh_Click", null, EventArgs.Empty);
+                found = string.Join(",", Names(Grid(form, "ultraGridSummaryView")));
+                search.Select(0, search.Text.Length);
+                marked = search.SelectionColor;
+            });
+            Assert.Equal("Caffeine 138,Caffeine 110", found);
+            Assert.Equal(System.Drawing.Color.Black.ToArgb(), marked.ToArgb());
+        }
+
+        [Fact]
         public void TheImportListHandsBackTheCompoundsCollected()
         {
             int listed = 0;
