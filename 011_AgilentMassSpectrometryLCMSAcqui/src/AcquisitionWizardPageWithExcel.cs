@@ -1546,6 +1546,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 appfilefordoc.Load(appstorefilename);
 
                 XmlNodeList xmlNodeList = appfilefordoc.SelectNodes("//Field");
+                string methodName = String.Empty;
                 foreach (XmlNode xmlNodeof in xmlNodeList)
                 {
                     string elementName;
@@ -1560,14 +1561,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                     switch (elementName)
                     {
                         case "Method":
-                            // The saved method is applied only if the combo already lists it. At
-                            // this point the combo reflects the path set before this loop, because
-                            // the Method entry precedes Method Path in files written by
-                            // SaveAppFileSettings.
-                            if (cboAcqMethod.Items.Contains(elementValue))
-                            {
-                                cboAcqMethod.Text = elementValue;
-                            }
+                            // The saved method is applied after the loop, as the Method entry
+                            // precedes Method Path in files written by SaveAppFileSettings.
+                            methodName = elementValue;
                             break;
                         case "Method Path":
                             // Setting the path raises TextChanged, which revalidates the path and
@@ -1738,6 +1734,12 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                             txtSeparator.Text = elementValue;
                             break;
                     }
+                }
+
+                // The saved method is applied only if the combo lists it for the path now set.
+                if (cboAcqMethod.Items.Contains(methodName))
+                {
+                    cboAcqMethod.Text = methodName;
                 }
 
                 appfilefordoc = null;

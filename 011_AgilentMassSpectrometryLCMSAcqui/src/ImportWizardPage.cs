@@ -2913,6 +2913,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
         xmldoc.XmlResolver = null;
         xmldoc.Load(appstorefilename);
         XmlNodeList worklistchildnodelist = xmldoc.SelectNodes("//Field");
+        string mapfile = string.Empty;
 
         foreach (XmlNode childnode in worklistchildnodelist)
         {
@@ -3008,13 +3009,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
               txtStudyFilePath.Text = node1.InnerText;
               break;
             case "MapFile":
-              {
-                // A remembered map file is restored only when it still exists in the current list.
-                if (cboMapFile.Items.Contains(node1.InnerText))
-                {
-                  cboMapFile.Text = node1.InnerText;
-                }
-              }
+              // Restored after the loop, as MapFilePath, which refills the list, comes after it.
+              mapfile = node1.InnerText;
               break;
             case "MapFilePath":
               txtMapFilePath.Text = node1.InnerText;
@@ -3036,6 +3032,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
               }
               break;
           }
+        }
+        // A remembered map file is restored only when it still exists in the current list.
+        if (cboMapFile.Items.Contains(mapfile))
+        {
+          cboMapFile.Text = mapfile;
         }
         xmldoc = null;
       }

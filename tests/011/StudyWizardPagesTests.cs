@@ -233,10 +233,10 @@ namespace Tests.P011
         }
 
         /// <summary>Starts the wizard and goes past its import page with a sample list of two samples (through the map given, else one made by hand).</summary>
-        Form Import(string map = null)
+        Form Import(string map = null, string mapFile = "map.xml")
         {
             TestUtil.Write(Path.Combine(dir, "Input", "samples.csv"), "Name,File,Vial,Method,~peaknam1,~peakcon1\r\nBlank 1,b1.d,P1-A-01,,Caffeine,1\r\nStd 2,s2.d,P1-A-02,,Caffeine,1\r\n");
-            TestUtil.Write(Path.Combine(dir, "Maps", "map.xml"), map ?? "<MapInfo><SampleList><ColumnMappings>" +
+            TestUtil.Write(Path.Combine(dir, "Maps", mapFile), map ?? "<MapInfo><SampleList><ColumnMappings>" +
                 "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>Name</InputColumn><MapColumnName>Sample Name</MapColumnName><MapColumnDisplayName>Name</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
                 "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>File</InputColumn><MapColumnName>Data File</MapColumnName><MapColumnDisplayName>Data File</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
                 "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>Vial</InputColumn><MapColumnName>Sample Position</MapColumnName><MapColumnDisplayName>Position</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
@@ -244,7 +244,7 @@ namespace Tests.P011
                 "</ColumnMappings></SampleList></MapInfo>");
             Directory.CreateDirectory(Path.Combine(dir, "Studies"));
             Form form = Start(Entry("Study Wizard"));
-            Fill(form, 0, "txtImportFilePath", Path.Combine(dir, "Input"), "cboImportFile", "samples.csv", "txtMapFilePath", Path.Combine(dir, "Maps"), "cboMapFile", "map.xml",
+            Fill(form, 0, "txtImportFilePath", Path.Combine(dir, "Input"), "cboImportFile", "samples.csv", "txtMapFilePath", Path.Combine(dir, "Maps"), "cboMapFile", mapFile,
                 "txtStudyFilePath", Path.Combine(dir, "Studies"), "cboStudyNameItem1", "Date", "STUDYNAME_ITEM1_ID", "DAT", "STUDYNAME_ITEM2_ID", "BLK", "cboSubmitter", "analyst");
             string message = Press(form, "btnNext");
             Assert.True(message == null, message);
@@ -267,6 +267,35 @@ namespace Tests.P011
             Assert.Equal(2, methods.Length);
             Assert.All(methods, m => Assert.EndsWith("methods\\Caffeine.m", m));
             Assert.True(File.Exists(Path.Combine(methods[0], "info.xml")), methods[0]);
+        }
+
+        /// <summary>The next study's wizard offers again the map and the method picked for the last study in folders of the user's, not the first of each folder.</summary>
+        [Fact]
+        public void TheNextStudyOffersTheMapAndMethodLastPicked()
+        {
+            foreach (string name in new[] { "A.m", "B.m" }) TestUtil.Write(Path.Combine(dir, "Methods", name, "info.xml"), "<MethodInfo />");
+            foreach (string name in new[] { "a.xml", "b.xml" }) TestUtil.Write(Path.Combine(dir, "Maps", name), "<MapInfo />");
+            Directory.CreateDirectory(Path.Combine(dir, "Reference.d"));
+            // The second of the folder's maps, as the import page lists them, becomes the map.
+            string map = new DirectoryInfo(Path.Combine(dir, "Maps")).GetFiles("*.xml")[1].Name;
+            Form form = Import(MapAs100Makes(), map);
+            Func<Form, int, string, ComboBox> combo = (f, page, name) => (ComboBox)TestUtil.Get(((UserControl[])TestUtil.Get(f, "m_WizardPages"))[page], name);
+            Fill(form, 1, "txtAcqMethodPath", Path.Combine(dir, "Methods"));
+            string method = On(form, () => (string)combo(form, 1, "cboAcqMethod").Items[1]);
+            Fill(form, 1, "cboAcqMethod", method);
+            Assert.Null(Press(form, "btnNext"));
+            Fill(form, 2, "chkGenLIMSOutput", "False", "rdbRefDataFile", "True", "txtRefDataFile", Path.Combine(dir, "Reference.d"));
+            Assert.Null(Press(form, "btnNext"));
+            Assert.Null(Press(form, "btnFinish"));
+            ui.Join(10000);
+            Assert.Equal(StudyCreatorDlgResult.StudyCreatorDlgResult_OK, result);
+            this.form = null;
+
+            form = Start(Entry("Study Wizard"));
+            Assert.Equal(map, On(form, () => combo(form, 0, "cboMapFile").Text));
+            Fill(form, 0, "STUDYNAME_ITEM1_ID", "CTM", "cboStudyNameItem1", "Next");
+            Assert.Null(Press(form, "btnNext"));
+            Assert.Equal(method, On(form, () => combo(form, 1, "cboAcqMethod").Text));
         }
 
         /// <summary>Through a map made as 100 makes it, the quantitation page turns the samples' compound columns into calibration levels, and on Finish the
