@@ -91,6 +91,18 @@ namespace Tests.P014
             Assert.NotNull(combined);
         }
 
+        /// <summary>A connected instrument whose modules report no run state yet is preparing, and is named so, not offline.</summary>
+        [Fact]
+        public void AConnectedInstrumentThatIsPreparingIsNamedSo()
+        {
+            Init();
+            object combined = null;
+            Do(OpCode.LI_GET_COMBINEDINSTRUMENT_STATUS, ref combined);
+            var status = (ICombinedInstrumentStatus)combined;
+            Assert.Equal(CombinedInstrumentStatus.Preparing, status.StatusID);
+            Assert.Equal("Preparing", status.StatusName);
+        }
+
         [Fact]
         public void DirectControlReachesTheModule()
         {

@@ -68,9 +68,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                     return global::LanvoLin.Properties.Resources.Error;
                 case CombinedInstrumentStatus.NotReady:
                     return global::LanvoLin.Properties.Resources.Not_Ready;
-                // Preparing shows the Offline text although its colour differs from Offline.
                 case CombinedInstrumentStatus.Preparing:
-                    return global::LanvoLin.Properties.Resources.Offline;
+                    return global::LanvoLin.Properties.Resources.Preparing;
                 case CombinedInstrumentStatus.Prerun:
                     return global::LanvoLin.Properties.Resources.Prerun;
                 case CombinedInstrumentStatus.Injecting:

@@ -275,6 +275,12 @@ namespace LanvoLin.Properties {
             }
         }
         
+        internal static string Preparing {
+            get {
+                return ResourceManager.GetString("Preparing", resourceCulture);
+            }
+        }
+        
         internal static string Prerun {
             get {
                 return ResourceManager.GetString("Prerun", resourceCulture);
