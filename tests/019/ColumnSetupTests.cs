@@ -112,7 +112,16 @@ namespace Tests.P019
                             ((Button)form.Controls["btnOk"]).PerformClick();
                             return;
                         }
-                        if (action == "hide")
+                        if (action == "tag")
+                        {
+                            // The Tagged cell picked in each grid: the TCC's RF tagged column set to No, the user column set to Yes.
+                            UltraGridCell rf = Grid(form, "ugTaggedColumns").Rows.Cast<UltraGridRow>().Single(r => (string)r.Cells["ProductNumber"].Value == "P-900").Cells["Tagged"];
+                            rf.Value = false;
+                            UltraGridCell user = Grid(form, "ugNonTaggedColumns").Rows[0].Cells["Tagged"];
+                            user.Value = true;
+                            rows = new[] { rf.Text + ":" + (rf.Appearance.BackColor == System.Drawing.Color.Red), user.Text + ":" + (user.Appearance.BackColor == System.Drawing.Color.Red) };
+                        }
+                        else if (action == "hide")
                         {
                             // Show/Hide Columns: Hide All, then OK in the column chooser; only the columns it does not offer stay.
                             new Thread(() =>
@@ -209,6 +218,16 @@ namespace Tests.P019
             {
                 console.TagColumn();
                 Assert.Equal(new[] { "P-900/RF-1/True;P-100/11/False", "P-200/22/False" }, console.ColumnSetup("list"));
+            });
+        }
+
+        [Fact]
+        public void ATaggedCellIsRedOnlyWhenAColumnIsMarkedAsTaggedByHand()
+        {
+            WithStore((config, console) =>
+            {
+                console.TagColumn();
+                Assert.Equal(new[] { "No:False", "Yes:True" }, console.ColumnSetup("tag"));
             });
         }
 

@@ -479,7 +479,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
 
         /// <summary>
         /// Validates the tagged column
-        /// turns the cell RED and flags an error whenever the cell holds a boolean value.
+        /// turns the cell RED and flags an error when a column is marked as tagged by hand: only the
+        /// RF tags the engine reports are tagged.
         /// </summary>
         /// <param name="e"></param>
         private void ValidateTaggedColumn(CellEventArgs e)
@@ -491,7 +492,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
                 // The cell value must be a Boolean. A null or any other type throws on this cast
                 // and is only traced, leaving the cell color and m_isError unchanged.
                 Boolean CellValue = (Boolean)e.Cell.Value;
-                if (CellValue || !CellValue)
+                if (CellValue)
                 {
                     e.Cell.Appearance.BackColor = Color.Red;
                     m_isError = true;
