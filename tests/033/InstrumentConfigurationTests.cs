@@ -78,5 +78,31 @@ namespace Tests.P033
             Assert.Equal("1", values["reg[configuration].obj[1].ndr[Dirty]"]);
             Assert.Equal("LCMS", values["reg[configuration].obj[1].ndr[InstrumentTechnique]"]);
         }
+
+        [Fact]
+        public void ADamagedConfigurationFailsTheLoadAndTheFormStillCloses()
+        {
+            // A cut-off InstrConfig.xml: the form's Load throws before it creates its data store engine (the window's
+            // framework hands the error on), and the form is then closed with no engine to dispose.
+            TestUtil.WriteBoth(ConfigHelper.GetDefaultInstrConfigXml(), "<InstrConfig><instrDevice>");
+            Exception loadError = null;
+            System.Threading.ThreadExceptionEventHandler handed = (s, e) => loadError = e.Exception;
+            Application.ThreadException += handed;
+            try
+            {
+                using (var form = new frmInstrConfig(new string[0]))
+                {
+                    form.Show();
+                    form.Close();
+                    Assert.NotNull(loadError);
+                    Assert.True(form.IsDisposed);
+                    Assert.Null(TestUtil.Get(form, "dataStoreEngine"));
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= handed;
+            }
+        }
     }
 }

@@ -14,9 +14,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
         public IChemDataAccess DataAccess;
         public string strTriple = "";
         /// <summary>
-        /// Private, so no instance can be built with new outside this class.
+        /// The caller fills DataAccess and strTriple after creating the wrapper.
         /// </summary>
-        private  CDevice()
+        public  CDevice()
         {
             TraceMe.TR_SET_MODULE(INSTR_CONFIG_TRACEKEY);
             TraceMe.TracePrint(TraceMe.TR_FUNCTION, "", "CDevice::CDevice");

@@ -159,12 +159,14 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
                     textBoxIPTOF.Enabled = true;
                 }
                 
-                // A failure has already been shown to the user by InitializeUI. Close here still
-                // lets the data store engine below be created, and FormClosing disposes it.
+                // A failure has already been shown to the user by InitializeUI. Close runs
+                // FormClosing at once, so the data store engine below is not created for the
+                // closed form.
                 bool blnOK = InitializeUI();
                 if (blnOK == false)
                 {
                     this.Close();
+                    return;
                 }
 
                 // DataStoreEngine is set to Single threaded Apartment State.
@@ -290,8 +292,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
         {
             CloseInstCfg();
             // The data store engine is disposed after the dialog state is released, on every close
-            // path, including Cancel and a failed load.
-            dataStoreEngine.Dispose();
+            // path; a failed load closes the form before the engine is created.
+            if (dataStoreEngine != null)
+            {
+                dataStoreEngine.Dispose();
+            }
         }
 
         private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
