@@ -142,9 +142,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
         }
 		/// <summary>
 		/// Monitor engines stop their signal run and every engine's completion flag is cleared
-		/// before the run timer starts. The run timer is enabled before the data file path is
-		/// checked, so an empty or null path throws with polling already active and Start not
-		/// fired.
+		/// before the run timer starts. The run timer is enabled only after the data file path is
+		/// checked, so an empty or null path throws without starting a run.
 		/// </summary>
 		public bool  IStartRun(Acquisition.ILCDataWriter LCDataWriter)
 		{
@@ -164,8 +163,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     }
                 }
 
-                this.m_TraceTimer.Enabled = true;
-
                 // An empty string counts as no path, the same as null.
                 if (this.m_DataFilePath == null || this.m_DataFilePath.Equals(""))
                 {
@@ -174,6 +171,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
                     ExceptionHandler.TallalorVoyException exp = new ExceptionHandler.TallalorVoyException(UserLogMessage);
                     throw exp;
                 }
+                this.m_TraceTimer.Enabled = true;
                 this.m_OutgoingEvent.OnFireRawDataEvent(CommonEnum.RawDataStates.eRawDataPending);
                 return true;
             }

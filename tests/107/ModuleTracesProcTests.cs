@@ -189,7 +189,11 @@ namespace Tests.P107
         public void AStartWithoutADataFileIsRefused()
         {
             proc.IInit(new List<DeviceObj>());
+            var ended = new ManualResetEvent(false);
+            proc.OnRunComplete += (s, e) => ended.Set();
             Assert.ThrowsAny<Exception>(() => proc.IStartRun(new LCDataWriter()));
+            // The refused run is not polled, so it never ends.
+            Assert.False(ended.WaitOne(3000));
         }
     }
 }
