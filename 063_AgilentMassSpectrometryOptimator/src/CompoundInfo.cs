@@ -183,9 +183,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 tmpNode = xmlnodeComp.SelectSingleNode("Abundance");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    // Parsed as an integer, so a decimal abundance value throws here, even though
-                    // the list holds floats.
-                    m_CmpInfo.abundances.Add(Convert.ToInt32(tmpNode.InnerText));
+                    m_CmpInfo.abundances.Add(Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture));
                 }
 
                 tmpNode = xmlnodeComp.SelectSingleNode("Polarity");
@@ -322,7 +320,7 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
                 tmpNode = xmlnodeComp.SelectSingleNode("Abundance");
                 if (tmpNode != null && !string.IsNullOrEmpty(tmpNode.InnerText))
                 {
-                    m_CmpInfo.abundances.Add(Convert.ToInt32(tmpNode.InnerText));
+                    m_CmpInfo.abundances.Add(Convert.ToSingle(tmpNode.InnerText, CultureInfo.InvariantCulture));
                 }
             }
             catch (Exception)

@@ -168,6 +168,12 @@ namespace Tests.P063
                 OptimizerHomes.Methods(home));
             data.GetFragCycleTime(home + "methods/Template.m", out segments);
             Assert.Equal(0, segments);
+
+            // A fractional abundance (the results write floats) is read with its compound.
+            data.SetCompoundsInfo("<Compounds>" + OptimizerHomes.Compound("C1", "Caffeine", "C8H10N4O2", "194.08").Replace("<Abundance />", "<Abundance>1500.5</Abundance>")
+                + "</Compounds>", OptimizerHomes.Methods(home));
+            data.GetFragCycleTime(home + "methods/Template.m", out segments);
+            Assert.Equal(12, segments);
         }
 
         [Fact]
