@@ -154,8 +154,6 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 						{
 							soiledLimit = approxHalf / 5.0;
 						}
-						// The early return sits inside the gotdebug block. Without debug output a
-						// soiled peak still goes on to the merge search.
 						if (frontSum + rearSum > soiledLimit)
 						{
 							peaklist[this.peakcount].soiled = true;
@@ -179,8 +177,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 								this.DebugWrite(1);
 								this.DebugWrite(1, str);
 								this.DebugWrite(1);
-								return;
 							}
+							return;
 						}
 					}
 					if (tooNarrow)
@@ -424,8 +422,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
 					}
 				}
 				// More than 16 merges is treated as noise. The peak is flagged both soiled and
-				// spiky and nothing is cleaved. As above, the return only happens when gotdebug is
-				// set.
+				// spiky and nothing is cleaved. The return only happens when gotdebug is set, but
+				// the cleaving sits in the else below either way.
 				if (lm_count + rm_count > 16)
 				{
 					peaklist[this.peakcount].soiled = true;

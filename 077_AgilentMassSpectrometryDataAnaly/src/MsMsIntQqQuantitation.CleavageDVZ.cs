@@ -172,8 +172,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                         return;
                     }
                     // A smaller spike total, above the larger of 6 sd and half/5, marks the peak
-                    // soiled. The return sits inside the gotdebug branch, so without debug output
-                    // the shoulder search still runs.
+                    // soiled, and a soiled peak is not split either.
                     if (spike_lt + spike_rt > 1)
                     {
                         if (6 * sd > half / 5.0)
@@ -200,8 +199,8 @@ namespace Agilent.MassSpectrometry.DataAnalysis
                                 DebugWrite(1);
                                 DebugWrite(1, toPrint);
                                 DebugWrite(1);
-                                return;
                             }
+                            return;
                         }
                     }
                     if (peakseam)

@@ -51,6 +51,24 @@ namespace Tests.P077
         }
 
         [Fact]
+        public void ASoiledPeakIsNotSplitIntoShoulders()
+        {
+            // A broad peak (sigma 4 s) at 60 s with a shoulder at 72 s, and one-point dips of 1500 at 54 and 57 s.
+            var data = Chromatogram(150, 1, 72, 1500);
+            for (int i = 1; i <= 150; i++)
+                data[i, 1] += 5000 * Math.Exp(-0.5 * Math.Pow((i - 60) / 4.0, 2)) - (i == 54 || i == 57 ? 1500 : 0);
+            MsMsIntPeak[] peaks = null; MsMsIntSpike[] spikes = null;
+            var summary = new MsMsIntSummary(); string name = "trace"; var error = SordidError.None;
+
+            new MsMsIntQqQuantitation().MsMsInt(ref data, ref peaks, ref summary, ref name, ref spikes, ref error);
+
+            Assert.True(peaks[0].soiled);
+            Assert.Equal(0, peaks[0].merged);
+            Assert.Equal(82, peaks[0].latestloc);
+            Assert.Equal(1, summary.kept);
+        }
+
+        [Fact]
         public void FewerThan64PointsHaltWithoutAPeakList()
         {
             var data = Chromatogram(63, 1, 30, 5000);
