@@ -105,17 +105,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.Worklist.Extensions
             if (keyInfo is IRCKeyIdentificationInt)
             {
                 int intValue;
+                // The invariant culture takes a plain integer only. NumberStyles.Number then lets
+                // through the UI culture's thousands separators and decimal point, but int.TryParse
+                // still rejects a non-zero fraction, so "1,000" gives 1000 and "1.5" fails with a
+                // dot decimal, and "1.000" gives 1000 and "1,5" fails with a comma decimal.
+                NumberStyles intStyle = NumberStyles.Integer;
                 foreach (var info in cultures)
                 {
-                    // NumberStyles.Number lets through thousands separators and a decimal point,
-                    // but int.TryParse still rejects a non-zero fraction, so "1,000" gives 1000
-                    // and "1.5" fails.
-                    if (int.TryParse(stringValue, NumberStyles.Number, info, out intValue))
+                    if (int.TryParse(stringValue, intStyle, info, out intValue))
                     {
                         value = new IntValue() { ID = keyInfo.ID, Value = intValue }; 
                         isValidValue = true;
                         break;
                     }
+                    intStyle = NumberStyles.Number;
                 }
 
                 if (!isValidValue)

@@ -97,6 +97,29 @@ namespace Tests.P030
             Assert.Throws<ArgumentException>(() => m.ValidateColumnValue("Sample Name", "1", out error));
         }
 
+        class CountKey : Agilent.RapidControl.KeyValueIdentificationInterfaces.IRCKeyIdentificationInt { public string ID { get { return "Count"; } } public string Name { get { return null; } } }
+
+        [Fact]
+        public void AnIntegerColumnReadsTheUsersCommaDecimal()
+        {
+            var column = new DeviceColumn("Pump_1", "Pump_1:Count", "Count", ColumnDataType.Numeric);
+            typeof(DeviceColumn).GetProperty("KeyIdentification").SetValue(column, new CountKey());
+            var ui = System.Threading.Thread.CurrentThread.CurrentUICulture;
+            System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Agilent.RapidControl.KeyValueInterfaces.IRCKeyValue value;
+                string error;
+                Assert.True(column.TryCreateValue("1.000", out value, out error));
+                Assert.Equal(1000, ((Agilent.RapidControl.KeyValueInterfaces.IRCKeyValueInt)value).Value);
+                Assert.False(column.TryCreateValue("1,5", out value, out error));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentUICulture = ui;
+            }
+        }
+
         /// <summary>A module driver with one string sample key ("Note"), noting the values it is asked to validate.</summary>
         public class NoteDriver : Agilent.RapidControl.ConfigInterfaces.IRCConfigIFBase, Agilent.RapidControl.SampleExtensionInterfaces.IRCConfigIFSampleExtension,
             Agilent.RapidControl.ProcessInterfaces.IRCProcessIFBase, Agilent.RapidControl.SampleExtensionInterfaces.IRCProcessIFSampleExtension,
