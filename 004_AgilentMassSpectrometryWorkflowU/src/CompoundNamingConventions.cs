@@ -69,9 +69,9 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
                 if (!getStartEnd(compoundName, tag, out nStart, out nEnd))
                     return compoundName;
 
-                // Only the value text is cut and "<tag:" and ">" remain. So "X<istd:Y>" becomes
-                // "X<istd:>", and Get then returns an empty string.
-                return compoundName.Remove(nStart, nEnd - nStart);
+                // The whole tag is cut, from "<tag:" to ">". So "X<istd:Y>" becomes "X".
+                int nTagStart = nStart - (COMPOUNDNAME_TAG_START + tag + COMPOUNDNAME_TAG_SEP).Length;
+                return compoundName.Remove(nTagStart, nEnd + COMPOUNDNAME_TAG_CLOSE.Length - nTagStart);
             }
         }
 

@@ -16,8 +16,8 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
             JobDescription = "Update Dynamic MRM method using quant report file.";
         }
         /// <summary>
-        /// Any exception from the update is swallowed. Success means only that MethodPathOrXML is
-        /// non-empty afterwards, and JobPercentage stays 0 when the update throws.
+        /// An exception from the update counts as failure. Otherwise success means that
+        /// MethodPathOrXML is non-empty afterwards.
         /// </summary>
         public override bool Execute()
         {
@@ -27,7 +27,7 @@ namespace Agilent.MassSpectrometry.Workflow.Utility
                 MethodPathOrXML = UpdateDMRMMethod(MethodPathOrXML, _quantReportPath);
                 JobPercentage = 100;
             }
-            catch { }
+            catch { return false; }
 
             return (MethodPathOrXML.Length > 0);
         }

@@ -74,6 +74,16 @@ namespace Tests.P004
         }
 
         [Fact]
+        public void QuantReport2DMRMJob_FailsWhenTheReportCannotBeRead()
+        {
+            QqqMethodFiles.NewCustomerHome();
+            string report = QqqMethodFiles.NewQuantReport();
+            // The report still held open by the program writing it.
+            using (new FileStream(report + "\\report.results.xml", FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                Assert.False(SingleWorker.Instance.AddJob(new QuantReport2DMRMJob(report, QqqMethodFiles.MrmMethod)));
+        }
+
+        [Fact]
         public void CalibrationCurveJob_StoresCurve_ThatTheBrowserShows()
         {
             string home = QqqMethodFiles.NewCustomerHome();
@@ -158,8 +168,9 @@ namespace Tests.P004
         }
 
         [Fact]
-        public void CompoundName_RemovingAnAbsentTag_KeepsTheName()
+        public void CompoundName_RemovingATag_CutsThatWholeTagAndKeepsANameWithoutIt()
         {
+            Assert.Equal("Codeine<g:Opiates>", CompoundNamingConventions.ISTD.Remove("Codeine<istd:D3-Codeine><g:Opiates>"));
             Assert.Equal("Codeine<g:Opiates>", CompoundNamingConventions.ISTD.Remove("Codeine<g:Opiates>"));
             Assert.Equal("Codeine<istd:D3-Codeine>", CompoundNamingConventions.Group.Remove("Codeine<istd:D3-Codeine>"));
         }
