@@ -100,7 +100,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
 			}
 
 			/// <summary>
-			/// This cuts out only the value and keeps "&lt;tag:&gt;", so Get then returns empty.
+			/// The whole tag is cut out, with its prefix and the closing bracket.
 			/// When the tag is missing, the name is returned unchanged.
 			/// </summary>
 			public static string Remove( string compoundName, string tag )
@@ -111,7 +111,8 @@ namespace Agilent.MassSpectrometry.QQQ.UI
 				{
 					return compoundName;
 				}
-				return compoundName.Remove(nStart, nEnd-nStart);
+				int tagStart = nStart - (COMPOUNDNAME_TAG_START + tag + COMPOUNDNAME_TAG_SEP).Length;
+				return compoundName.Remove(tagStart, nEnd - tagStart + COMPOUNDNAME_TAG_CLOSE.Length);
 			}
 		}
 

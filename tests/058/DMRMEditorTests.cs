@@ -311,10 +311,11 @@ namespace Tests.P058
         }
 
         [Fact]
-        public void CompoundName_RemovingAnAbsentTag_KeepsTheName()
+        public void CompoundName_RemovingATag_CutsThatWholeTagAndKeepsANameWithoutIt()
         {
             Func<string, string, string> remove = (cls, name) => (string)Ui.GetType("Agilent.MassSpectrometry.QQQ.UI.CompoundNamingConventions+" + cls).GetMethod("Remove").Invoke(null, new object[] { name });
 
+            Assert.Equal("Codeine<g:Opiates>", remove("ISTD", "Codeine<istd:D3-Codeine><g:Opiates>"));
             Assert.Equal("Codeine<g:Opiates>", remove("ISTD", "Codeine<g:Opiates>"));
             Assert.Equal("Codeine<istd:D3-Codeine>", remove("Group", "Codeine<istd:D3-Codeine>"));
         }
