@@ -252,6 +252,17 @@ namespace Tests.P005
             Assert.False((bool)probe.Invoke(null, new object[] { "/sys" }));
         }
 
+        [Fact]
+        public void ANewDataFolderPathWithAnIllegalCharacterGetsTheCheckMessageNotAnException()
+        {
+            var check = typeof(TallalorAddMultipleSamples).Assembly.GetType("Agilent.MassSpectrometry.LCMSAcquisition.TorroVo.ValidationUtility")
+                .GetMethod("ValidateToCreateDirectory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            // NUL is the character this system's paths refuse.
+            var args = new object[] { Path.GetTempPath() + "a\0b", null };
+            Assert.False((bool)check.Invoke(null, args));
+            Assert.StartsWith("File name is invalid", (string)args[1]);
+        }
+
         static object CreateRegistered(Type type)
         {
             using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Classes\CLSID\" + type.GUID.ToString("B") + @"\InprocServer32"))

@@ -227,18 +227,18 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TorroVo
                     return false;
                 }
 
+                // Check for valid path
+                if (HasInvalidPathCharacters (path))
+                {
+                    errMsg = Resources.ID_INVALID_CHARS_IN_FILENAME;
+                    return false;
+                }
+
                 // Check for the drive
                 string driveName = Directory.GetDirectoryRoot (path);
                 if (!DriveExists (driveName))
                 {
                     errMsg = string.Format (Resources.IDS_DRIVE_NOT_FOUND, driveName);
-                    return false;
-                }
-
-                // Check for valid path
-                if (HasInvalidPathCharacters (path))
-                {
-                    errMsg = Resources.ID_INVALID_CHARS_IN_FILENAME;
                     return false;
                 }
 
