@@ -239,6 +239,16 @@ namespace Tests.P049
                 Assert.StartsWith("Run ended: ", u.Editor.RunStatus);
                 Assert.False(u.Grid.ReadOnly);
                 Assert.True(u.Button("toolStripButtonRun").Enabled && !u.Button("toolStripButtonStop").Enabled);
+
+                // A run's start told from the engine's own thread changes the toolbar on the window's thread only.
+                var changedOn = new List<int>();
+                u.Button("toolStripButtonRun").EnabledChanged += (s, e) => changedOn.Add(Thread.CurrentThread.ManagedThreadId);
+                var engine = new Thread(() => TestUtil.Call(u.Form, "agtVoyWklsEng_OnRunStart", 1));
+                engine.Start();
+                engine.Join();
+                for (int i = 0; i < 50 && changedOn.Count == 0; i++, Thread.Sleep(10))
+                    Application.DoEvents();
+                Assert.Equal(new[] { Thread.CurrentThread.ManagedThreadId }, changedOn);
             }
         }
 

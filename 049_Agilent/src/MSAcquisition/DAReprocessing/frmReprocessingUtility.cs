@@ -98,16 +98,6 @@ namespace Agilent.MSAcquisition.DAReprocessing
             try
             {
                 {
-                    toolStripButtonRun.Enabled = false;
-                    toolStripButtonNew.Enabled = false;
-                    toolStripButtonOpen.Enabled = false;
-                    toolStripButtonStop.Enabled = true;
-                    toolStripButtonPause.Enabled = true;
-
-                    // While a run is active, choosing a recent worklist is blocked together with
-                    // New and Open.
-                    tsMRUWorklistsCombo.Enabled = false; 
-
                     //Using ASync BeginInvoke instead of Synchronous Invoke. Since call to this method is already made in main application thread, 
                     // any sync method execution will block main application.
                     if (this.InvokeRequired)
@@ -118,6 +108,16 @@ namespace Agilent.MSAcquisition.DAReprocessing
                         this.BeginInvoke(new Action<object>(agtVoyWklsEng_OnRunStart), new object[] { lWklBatchID }); 
                         return;
                     }
+
+                    toolStripButtonRun.Enabled = false;
+                    toolStripButtonNew.Enabled = false;
+                    toolStripButtonOpen.Enabled = false;
+                    toolStripButtonStop.Enabled = true;
+                    toolStripButtonPause.Enabled = true;
+
+                    // While a run is active, choosing a recent worklist is blocked together with
+                    // New and Open.
+                    tsMRUWorklistsCombo.Enabled = false; 
                    
                    
                     Array paramArray = new object[] { lWklBatchID }; //On run start 
