@@ -96,8 +96,6 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 								{
 									searchColKey = rw.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text;
 
-									// Multi-value columns never switch combineOperator to Or, so a
-									// later column's clause still uses the operator set before it.
 									if (m_arrMultiValueColumns.Contains(searchColKey))
 									{
 										// Every value of a multi value search text has to be found in the column.
@@ -148,6 +146,9 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 												valueCount++;
 											}
 										}
+
+										// A later column is ORed, as after a single-value column.
+										combineOperator = ClauseCombinationOperator.OR;
 									}
 									else
 									{

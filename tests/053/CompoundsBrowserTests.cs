@@ -161,7 +161,7 @@ namespace Tests.P053
                 ticked = string.Join(",", summary.Rows.Select(r => r.Cells["ProdIonRowSelector"].Text));
                 TestUtil.Call(form, "btnImport_Click", null, EventArgs.Empty);
             });
-            Assert.Equal("True,True,false", ticked);
+            Assert.Equal("True,True,False", ticked);
             Assert.Equal(new[] { "Caffeine 138", "Caffeine 110" }, System.Xml.Linq.XDocument.Parse(xml).Root.Elements("Compound").Select(r => r.Element("CompoundName").Value + " " + r.Element("ProductIon").Value));
         }
 
@@ -257,6 +257,23 @@ namespace Tests.P053
             });
             Assert.Equal("Caffeine 138,Caffeine 110", found);
             Assert.Equal(System.Drawing.Color.Black.ToArgb(), marked.ToArgb());
+        }
+
+        [Fact]
+        public void WithAMultiValueColumnSearchedFirstOnlyTheTermNotFoundIsMarked()
+        {
+            // The group name (a multi-value column, listed before it) and the method name searched for a method and a term no row holds.
+            string settings = home + "configuration/Optimizer/OptCompoundBrowserConfig.xml";
+            File.WriteAllText(settings, File.ReadAllText(settings).Replace("<SelectedSearchColumns />", "<SelectedSearchColumns>GroupName,MethodName</SelectedSearchColumns>"));
+            int[] marked = null;
+            WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
+            {
+                RichTextBox search = Control<RichTextBox>(form, "txtSearchText");
+                search.Text = "ESI\nNothing";
+                TestUtil.Call(form, "btnRefresh_Click", null, EventArgs.Empty);
+                marked = new[] { 0, 4 }.Select(i => { search.Select(i, 2); return search.SelectionColor.ToArgb(); }).ToArray();
+            });
+            Assert.Equal(new[] { System.Drawing.Color.Black.ToArgb(), System.Drawing.Color.Red.ToArgb() }, marked);
         }
 
         [Fact]

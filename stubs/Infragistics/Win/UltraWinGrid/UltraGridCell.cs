@@ -22,10 +22,10 @@ namespace Infragistics.Win.UltraWinGrid
         object unbound;
 
         /// <summary>The row's value of the column's field; a column bound to none (added by code) keeps the cell's own value,
-        /// its DefaultCellValue until one is set.</summary>
+        /// its DefaultCellValue (as the column's DataType) until one is set.</summary>
         public object Value
         {
-            get { return Column.Property == null ? unbound ?? Column.DefaultCellValue : Column.Property.GetValue(Row.ListObject); }
+            get { return Column.Property == null ? unbound ?? (Column.DataType == null || Column.DefaultCellValue == null ? Column.DefaultCellValue : System.Convert.ChangeType(Column.DefaultCellValue, Column.DataType)) : Column.Property.GetValue(Row.ListObject); }
             set
             {
                 if (!Row.Grid.OnBeforeCellUpdate(this, value))
