@@ -192,6 +192,21 @@ namespace Tests.P074
             Assert.Equal("The sampler has no valid licence for running without injection.", errors.GetError(NotificationType.Error, position));
         }
 
+        // A manual run kept from the last session: the next pane does not check the sample position typed in.
+        [Fact]
+        public void AStoredManualRunLeavesTheSamplePositionUnchecked()
+        {
+            Instrument(true);
+            var manager = new SampleInfoManager(new PelriBex());
+            manager.Initialize();
+            manager.UpdateColumnValue("RunType", "1");
+            manager.SaveRunExecInfo();
+            var pane = Pane(true);
+            var position = Field<ComboBox>(pane, "cbSamplePosition");
+            position.Text = "Z9";
+            Assert.DoesNotContain("Z9", Field<ITallalorVoyErrorProvider>(pane, "m_agtVoyErrorProvider").GetError(NotificationType.Error, position));
+        }
+
         [Fact]
         public void ConsoleCommandsAndMenuReachThePane()
         {

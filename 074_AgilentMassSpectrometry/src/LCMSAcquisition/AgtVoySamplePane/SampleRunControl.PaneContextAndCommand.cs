@@ -158,11 +158,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 }
 
                 string runType = m_sampleInfoManager.GetColumnValue(InfoType.RunExecInfo, "RunType");
-                // The run type is read back only when the stored value equals the literal
-                // "RunType"; that value is never "0" or "3", so whenever this branch is entered
-                // the position text handler is detached and position validation is switched off
-                // for the rest of the pane's life.
-                if (string.Equals(runType, "RunType", StringComparison.OrdinalIgnoreCase) == true)
+                // A stored run type other than a standard (0) or LC only (3) run, such as a manual
+                // or external run, detaches the position text handler and switches position
+                // validation off, as choosing that run type in the grid does.
+                if (string.IsNullOrEmpty(runType) == false)
                 {
                     if (("0" != runType) && "3" != runType)
                     {
