@@ -401,6 +401,25 @@ namespace Tests.P076
             })));
         }
 
+        // A layout that fails to load: the panes are put back as they were, the one the context does not support hidden.
+        [Fact]
+        public void ALayoutThatFailsToLoadPutsThePanesBack()
+        {
+            using (var form = new Form())
+            {
+                var layout = new Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio.LayoutManager(form);
+                var other = new UserControl();
+                layout.AddPane(new Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio.LayoutInfo { PaneID = "WorklistPane", PaneControl = new UserControl(), PaneDockedLocation = DockedLocation.DockedLeft });
+                layout.AddPane(new Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio.LayoutInfo { PaneID = "OtherPane", PaneControl = other, PaneDockedLocation = DockedLocation.DockedRight });
+                form.Show();
+                Assert.True(other.Visible);
+                string file = Path.Combine(TestUtil.TempDir(), "Bad.lyt");
+                File.WriteAllText(file, "<DockLayout xmlns:a1=\"http://schemas.microsoft.com/clr/nsassem/Infragistics.Win.UltraWinDock/Infragistics2.Win.UltraWinDock.v1.0\"><Pane Key=\"OtherPane\" Location=\"Nowhere\" /></DockLayout>");
+                Assert.False(layout.LoadLayout(file, new Tests.P110.Context()));
+                Assert.False(other.Visible);
+            }
+        }
+
         [Fact]
         public void LayoutSavedUnderANewNameIsLoadedAgainByLoadLayoutAndAtTheNextStart()
         {

@@ -225,6 +225,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
                 // not painted while they move around. It is turned back on in finally, even when
                 // the load fails.
                 SuspendDrawing(m_Parent);
+                // Backup dock manger's control panes before load the layout...
+                oldDockableControlPanes = m_UltraDockManager.ControlPanes;
                 // Handle Infragistrics layout loading issues. (runtime exception is thrown)
                 bool isTemplateMigrated;
                 string tempXmlPath;
@@ -245,8 +247,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
                         File.Delete(tempXmlPath);
                     }
 
-                    // Taken after LoadFromXML, so this holds the panes of the restored layout.
-                    oldDockableControlPanes = m_UltraDockManager.ControlPanes;
                     DockOrphanControls(oldDockableControlPanes, contextInfo);
 
                     status = true;
@@ -264,9 +264,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ObvoVio
                 // Attempt to put back all docked viewers on failure...
                 try
                 {
-                    // oldDockableControlPanes is still null if the load failed before it was
-                    // assigned, so this call can throw. The empty catch keeps that from hiding the
-                    // original error, and the method returns false.
+                    // The empty catch keeps a failure here from hiding the original error, and
+                    // the method returns false.
                     DockOrphanControls(oldDockableControlPanes, contextInfo);
                 }
                 catch
