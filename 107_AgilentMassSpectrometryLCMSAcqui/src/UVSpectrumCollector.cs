@@ -365,7 +365,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SelleDor
 
                         ///////////////
                         //process spectrum data
-                        if ((spectrumData != null) && (spectrumData.GetLength(1) > 0) && spectrumDataInfo != null && (!spectrumDataInfo.EndOfData))  //!spectrumDataInfo.EndOfData force to run-complete
+                        if ((spectrumData != null) && (spectrumData.GetLength(1) > 0) && ((theUVSpecCollectorIF != null) || (spectrumDataInfo != null && (!spectrumDataInfo.EndOfData))))  //!spectrumDataInfo.EndOfData force to run-complete; the unified IF gives no data info
                         {
                             isHaveData = true;
 
