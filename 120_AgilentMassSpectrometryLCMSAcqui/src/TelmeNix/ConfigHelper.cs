@@ -87,6 +87,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                 else
                     TraceMe.TracePrint(TraceMe.LVL_FUNCENTRY, "", "Exception:- " + Resource1.IDS_INSTRCONFIG_FILENOTFOUND);
 
+                // Each call starts the caches anew, also after CleanUp dropped them.
+                m_ModuleTypes = new Dictionary<string, IVoyRCModuleType>(StringComparer.Ordinal);
+                m_SCICModuleTypes = new Dictionary<string, IVoySCICModuleType>(StringComparer.Ordinal);
+                m_DevConfigXMLCollection = new Dictionary<string, XmlDocument>(StringComparer.Ordinal);
+
                 // Reached when the configuration file is missing and no reader was built earlier.
                 // The method then returns without an error and the dictionaries stay empty. Every
                 // other member that uses the reader throws NullReferenceException until a reader
@@ -116,8 +121,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.TelmeNix
                         // rethrown below, and devices added before the failure stay in the
                         // dictionaries.
                         devXml.LoadXml(deviceConfigXML);
-                        // Dictionary.Add throws if the device ID is already a key, so a second
-                        // call on the same instance throws on the first device. Keys compare
+                        // Dictionary.Add throws if the device ID is listed twice. Keys compare
                         // ordinally, so IDs that differ only in case are stored as separate
                         // devices.
                         m_DevConfigXMLCollection.Add(deviceIDs[i], devXml);
