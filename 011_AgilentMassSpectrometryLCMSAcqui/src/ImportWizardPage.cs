@@ -1111,19 +1111,20 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
     }
 
     private string GetMappedColumnValue(string worksheetName, string
-      inputColumnValue)
+      inputColumnName, string inputColumnValue)
     {
       try
       {
         TraceMe.Entry((int)TryMe.TraceLevel.ID_HIGH_LEVEL,
           "ImportWizardPage::GetMappedColumnValue");
         // A value with no matching mapping is returned unchanged. The category is compared with
-        // the literal passed in, such as "SampleList".
+        // the literal passed in, such as "SampleList", and the input column with the value's own.
         string mappedColumnValue = inputColumnValue;
         foreach (DataValueMappingInfo dataValueMapping in
           m_arrDataValueMapping)
         {
           if (dataValueMapping.MapCategory.Equals(worksheetName) &&
+            dataValueMapping.InputColumn.Equals(inputColumnName) &&
             dataValueMapping.ImportDataString.Equals(inputColumnValue))
           {
             mappedColumnValue = dataValueMapping.MappedString;
@@ -1925,7 +1926,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                           // Sample cell values pass through the SampleList data value mappings
                           // before defaults are applied, so a mapping to an empty string can still
                           // fall back to the default.
-                          sFieldValue = GetMappedColumnValue(@"SampleList", sFieldValue);
+                          sFieldValue = GetMappedColumnValue(@"SampleList", fieldNamesInOrder[index], sFieldValue);
                           if (string.IsNullOrEmpty(sFieldValue) && !string.IsNullOrEmpty(sColumnDefaultValue))
                           {
                             sFieldValue = sColumnDefaultValue;
@@ -2014,7 +2015,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                                 // flagged row; a second flagged row for the same group is reported
                                 // as a duplicate.
                                 if (iQuantRefFlagColIdx != -1 &&
-                                  !string.IsNullOrEmpty(GetMappedColumnValue(@"SampleList", dr.ItemArray[iQuantRefFlagColIdx].ToString())))
+                                  !string.IsNullOrEmpty(GetMappedColumnValue(@"SampleList", fieldNamesInOrder[iQuantRefFlagColIdx], dr.ItemArray[iQuantRefFlagColIdx].ToString())))
                                 {
                                   //Only a filled quant reference flag registers the group
                                   //for further validation.
@@ -2024,7 +2025,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                                   }
                                   if (!htSampleGrpAndCorrespoingValue.ContainsKey(sSampleGrp))
                                   {
-                                    string strMappedQuantRefFlag = GetMappedColumnValue(@"SampleList", dr.ItemArray[iQuantRefFlagColIdx].ToString());
+                                    string strMappedQuantRefFlag = GetMappedColumnValue(@"SampleList", fieldNamesInOrder[iQuantRefFlagColIdx], dr.ItemArray[iQuantRefFlagColIdx].ToString());
                                     htSampleGrpAndCorrespoingValue.Add(sSampleGrp, strMappedQuantRefFlag);
                                   }
                                   else
@@ -2301,7 +2302,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                         sColumnDisplayName = string.Empty;
                         sColumnDefaultValue = string.Empty;
                         string indexStrMappedColumnName = GetMappedColumnName(m_SampleListWorksheetName, sStrMappedColumnName, out sColumnDisplayName, out sColumnDefaultValue);
-                        string sStrColumnValue = GetMappedColumnValue(@"SampleList", sFieldValue);
+                        string sStrColumnValue = GetMappedColumnValue(@"SampleList", sStrMappedColumnName, sFieldValue);
 
                         UpdateSampleInfoXMLString(indexStrMappedColumnName, sColumnDisplayName, sStrColumnValue, ref sFirstPageInformationNodes);
                       }

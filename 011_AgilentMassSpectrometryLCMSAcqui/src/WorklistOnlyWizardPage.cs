@@ -517,7 +517,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                                             if (!string.IsNullOrEmpty(mappedName))
                                             {
                                                 // check the value mapping if any then assign that value
-                                                string mappedValue = GetMappedColumnValue("SampleList", importDataValeu);
+                                                string mappedValue = GetMappedColumnValue("SampleList", strInputColumnName, importDataValeu);
 
                                                 // Method checking runs on the value after value
                                                 // mapping. A relative method is rewritten to an
@@ -961,10 +961,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
 
         /// <summary>
         /// Returns the input unchanged when no mapping matches. The match is exact and
-        /// case-sensitive on both category and import string. The InputColumn of a value mapping is
-        /// not considered, so one mapping applies to every column.
+        /// case-sensitive on category, input column and import string.
         /// </summary>
-        private string GetMappedColumnValue(string worksheetName, string inputColumnValue)
+        private string GetMappedColumnValue(string worksheetName, string inputColumnName, string inputColumnValue)
         {
             try
             {
@@ -972,7 +971,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.SolveRia
                 string mappedColumnValue = inputColumnValue;
                 foreach (DataValueMappingInfo info in m_arrDataValueMapping)
                 {
-                    if (info.MapCategory.Equals(worksheetName) && info.ImportDataString.Equals(inputColumnValue))
+                    if (info.MapCategory.Equals(worksheetName) && info.InputColumn.Equals(inputColumnName) && info.ImportDataString.Equals(inputColumnValue))
                     {
                         mappedColumnValue = info.MappedString;
                         break;

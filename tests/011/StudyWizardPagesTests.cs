@@ -77,14 +77,17 @@ namespace Tests.P011
         static readonly string WklsColumns = Path.Combine(Root(), "100_AgilentMSAcquisitionMapFileGener", "config", "configuration", "system", "default", "WklsColumns.xml");
 
         /// <summary>A map of the sample list's Name, Vial and File to the worklist's Sample Name, Sample Position and Data File as 100 saves it: a system
-        /// column by its Name in the shipped WklsColumns.xml, the column 100 shows by that display name.</summary>
-        static string MapAs100Makes()
+        /// column by its Name in the shipped WklsColumns.xml, the column 100 shows by that display name; with the value mapping given (input column,
+        /// import string, map to).</summary>
+        static string MapAs100Makes(params string[] value)
         {
             var columns = System.Xml.Linq.XDocument.Load(WklsColumns).Descendants("StaticColumn");
             Func<string, string, string> map = (input, shown) => "<ColumnMapping><Worksheet>&lt;CSV&gt;</Worksheet><InputColumn>" + input + "</InputColumn><MapColumnName>" +
                 (string)columns.Single(c => (string)c.Element("DisplayName") == shown).Element("Name") + "</MapColumnName><MapColumnDisplayName>" + shown +
                 "</MapColumnDisplayName><MapColumnDataType>8</MapColumnDataType><MapColumnUnits /><MapColumnFieldType>System</MapColumnFieldType><MapColumnDefaultValue /></ColumnMapping>";
-            return "<MapInfo><SampleList><ColumnMappings>" + map("Name", "Sample Name") + map("Vial", "Sample Position") + map("File", "Data File") + "</ColumnMappings></SampleList></MapInfo>";
+            return "<MapInfo><SampleList><ColumnMappings>" + map("Name", "Sample Name") + map("Vial", "Sample Position") + map("File", "Data File") + "</ColumnMappings>" +
+                (value.Length == 0 ? "" : "<DataValueMappings><DataValueMapping><MapCategory>SampleList</MapCategory><InputColumn>" + value[0] + "</InputColumn><ImportDataString>" +
+                value[1] + "</ImportDataString><MapTo>" + value[2] + "</MapTo></DataValueMapping></DataValueMappings>") + "</SampleList></MapInfo>";
         }
 
         /// <summary>The checkout, above the test's folder or this source file.</summary>
@@ -233,9 +236,9 @@ namespace Tests.P011
         }
 
         /// <summary>Starts the wizard and goes past its import page with a sample list of two samples (through the map given, else one made by hand).</summary>
-        Form Import(string map = null, string mapFile = "map.xml")
+        Form Import(string map = null, string mapFile = "map.xml", string sampleList = "Blank 1,b1.d,P1-A-01")
         {
-            TestUtil.Write(Path.Combine(dir, "Input", "samples.csv"), "Name,File,Vial,Method,~peaknam1,~peakcon1\r\nBlank 1,b1.d,P1-A-01,,Caffeine,1\r\nStd 2,s2.d,P1-A-02,,Caffeine,1\r\n");
+            TestUtil.Write(Path.Combine(dir, "Input", "samples.csv"), "Name,File,Vial,Method,~peaknam1,~peakcon1\r\n" + sampleList + ",,Caffeine,1\r\nStd 2,s2.d,P1-A-02,,Caffeine,1\r\n");
             TestUtil.Write(Path.Combine(dir, "Maps", mapFile), map ?? "<MapInfo><SampleList><ColumnMappings>" +
                 "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>Name</InputColumn><MapColumnName>Sample Name</MapColumnName><MapColumnDisplayName>Name</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
                 "<ColumnMapping><Worksheet>Sample List</Worksheet><InputColumn>File</InputColumn><MapColumnName>Data File</MapColumnName><MapColumnDisplayName>Data File</MapColumnDisplayName><MapColumnDefaultValue /></ColumnMapping>" +
@@ -249,6 +252,15 @@ namespace Tests.P011
             string message = Press(form, "btnNext");
             Assert.True(message == null, message);
             return form;
+        }
+
+        /// <summary>A value mapping of the map changes the value in its own input column alone: vial 1 becomes P1-A-01, sample 1 keeps its name.</summary>
+        [Fact]
+        public void ImportPageMapsAValueOnlyInItsInputColumn()
+        {
+            string samples = Data(Import(MapAs100Makes("Vial", "1", "P1-A-01"), sampleList: "1,b1.d,1"), "StudySampleList");
+            Assert.Equal(new[] { "1", "Std 2" }, Field(samples, "Sample Name"));
+            Assert.Equal(new[] { "P1-A-01", "P1-A-02" }, Field(samples, "Sample Position"));
         }
 
         /// <summary>The acquisition page names the study's acquisition method for each sample.</summary>
@@ -371,15 +383,7 @@ namespace Tests.P011
         [Fact]
         public void TheWorklistImportEntryMakesTheWorklistOfTheSampleList()
         {
-            TestUtil.Write(Path.Combine(dir, "Input", "samples.csv"), "Name,Vial,File\r\nBlank 1,P1-A-01,b1.d\r\nStd 2,P1-A-02,s2.d\r\n");
-            TestUtil.Write(Path.Combine(dir, "Maps", "map.xml"), MapAs100Makes());
-            Directory.CreateDirectory(Path.Combine(dir, "Studies"));
-            // The acquisition page hides its method group for an import, yet still takes the first method of <CustomerHome>/methods.
-            TestUtil.Write(Path.Combine(Home, "methods", "default.m", "info.xml"), "<MethodInfo />");
-            Form form = Start(Entry("Worklist Import Study Wizard"));
-            Fill(form, 0, "txtWorklistFilePath", Path.Combine(dir, "Input"), "cboWorklists", "samples.csv", "txtMapFilePath", Path.Combine(dir, "Maps"), "cboMapFile", "map.xml",
-                "txtStudyFilePath", Path.Combine(dir, "Studies"), "STUDYNAME_ITEM1_ID", "CTM", "cboStudyNameItem1", "Run", "STUDYNAME_ITEM2_ID", "BLK", "cboSubmitter", "analyst");
-            Assert.Null(Press(form, "btnNext"));
+            Form form = ImportWorklist("Blank 1,P1-A-01", MapAs100Makes());
             form.Invoke(new Action(() => ((System.Data.DataTable)TestUtil.Get(((UserControl[])TestUtil.Get(form, "m_WizardPages"))[1], "m_PlateAssignmentDataTable")).Rows[0][1] = "P2"));
             Assert.Null(Press(form, "btnNext"));
             Assert.Null(Press(form, "btnNext"));
@@ -389,6 +393,30 @@ namespace Tests.P011
             Assert.Equal(StudyCreatorDlgResult.StudyCreatorDlgResult_OK, result);
             var samples = System.Xml.Linq.XDocument.Load(Path.Combine(studyPath, "system", "worklist.wkl")).Root.Elements("Sample");
             Assert.Equal(new[] { "Blank 1 P2-A-01", "Std 2 P2-A-02" }, samples.Select(e => (string)e.Element("Sample_x0020_Name") + " " + (string)e.Element("Sample_x0020_Position")));
+        }
+
+        /// <summary>Starts the shipped worklist import entry and goes past its first page with a sample list (the first sample given, then Std 2) read through the map.</summary>
+        Form ImportWorklist(string firstSample, string map)
+        {
+            TestUtil.Write(Path.Combine(dir, "Input", "samples.csv"), "Name,Vial,File\r\n" + firstSample + ",b1.d\r\nStd 2,P1-A-02,s2.d\r\n");
+            TestUtil.Write(Path.Combine(dir, "Maps", "map.xml"), map);
+            Directory.CreateDirectory(Path.Combine(dir, "Studies"));
+            // The acquisition page hides its method group for an import, yet still takes the first method of <CustomerHome>/methods.
+            TestUtil.Write(Path.Combine(Home, "methods", "default.m", "info.xml"), "<MethodInfo />");
+            Form form = Start(Entry("Worklist Import Study Wizard"));
+            Fill(form, 0, "txtWorklistFilePath", Path.Combine(dir, "Input"), "cboWorklists", "samples.csv", "txtMapFilePath", Path.Combine(dir, "Maps"), "cboMapFile", "map.xml",
+                "txtStudyFilePath", Path.Combine(dir, "Studies"), "STUDYNAME_ITEM1_ID", "CTM", "cboStudyNameItem1", "Run", "STUDYNAME_ITEM2_ID", "BLK", "cboSubmitter", "analyst");
+            Assert.Null(Press(form, "btnNext"));
+            return form;
+        }
+
+        /// <summary>The worklist import page, too, maps a value only in the value mapping's own input column.</summary>
+        [Fact]
+        public void TheWorklistImportEntryMapsAValueOnlyInItsInputColumn()
+        {
+            string samples = Data(ImportWorklist("1,1", MapAs100Makes("Vial", "1", "P1-A-01")), "StudySampleList");
+            Assert.Equal(new[] { "1", "Std 2" }, Field(samples, "Sample Name"));
+            Assert.Equal(new[] { "P1-A-01", "P1-A-02" }, Field(samples, "Sample Position"));
         }
     }
 }
