@@ -315,8 +315,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             i = k_maybe_first_label_start;
             for (; i <= n_maybe_first_label_start; i++)
             {
-              if ((Q3ALimits[1] < Q3AData[i, 0] / 60 + 0.005)
-                    & (Q3ALimits[1] > Q3AData[i, 0] / 60 - 0.005))
+              if ((Q3ALimits[1] < Q3AData[i, 0] / 60 + 0.005))
               {
                 first_label_start_mi = i;
                 break;
@@ -328,7 +327,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             i = maybe_first_label_start;
             for (; i >= 1; i += -1)
             {
-              if ((Q3ALimits[1] < Q3AData[i, 0] / 60 + 0.005) & (Q3ALimits[1] > Q3AData[i, 0] / 60 - 0.005))
+              if ((Q3ALimits[1] > Q3AData[i, 0] / 60 - 0.005))
               {
                 first_label_start_mi = i;
                 break;
@@ -348,7 +347,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             i = k_maybe_first_label_end;
             for (; i <= n_maybe_first_label_end; i++)
             {
-              if ((Q3ALimits[2] < Q3AData[i, 0] / 60 + 0.005) && (Q3ALimits[2] > Q3AData[i, 0] / 60 - 0.005))
+              if ((Q3ALimits[2] < Q3AData[i, 0] / 60 + 0.005))
               {
                 first_label_end_mi = i;
                 break;
@@ -362,7 +361,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             i = k_maybe_first_label_end;
             for (; i <= n_maybe_first_label_end; i++)
             {
-              if ((Q3ALimits[2] < Q3AData[i, 0] / 60 + 0.005) && (Q3ALimits[2] > Q3AData[i, 0] / 60 - 0.005))
+              if ((Q3ALimits[2] < Q3AData[i, 0] / 60 + 0.005))
               {
                 first_label_end_mi = i;
                 break;
@@ -451,8 +450,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             i = k_maybe_second_label_start;
             for (; i <= n_maybe_second_label_start; i++)
             {
-              if ((Q3BLimits[1] < Q3BData[i, 0] / 60 + 0.005)
-                    & (Q3BLimits[1] > Q3BData[i, 0] / 60 - 0.005))
+              if ((Q3BLimits[1] < Q3BData[i, 0] / 60 + 0.005))
               {
                 second_label_start_mi = i;
                 break;
@@ -464,7 +462,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             i = maybe_second_label_start;
             for (; i >= 1; i += -1)
             {
-              if ((Q3BLimits[1] < Q3BData[i, 0] / 60 + 0.005) & (Q3BLimits[1] > Q3BData[i, 0] / 60 - 0.005))
+              if ((Q3BLimits[1] > Q3BData[i, 0] / 60 - 0.005))
               {
                 second_label_start_mi = i;
                 break;
@@ -482,7 +480,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             i = k_maybe_second_label_end;
             for (; i <= n_maybe_second_label_end; i++)
             {
-              if ((Q3BLimits[2] < Q3BData[i, 0] / 60 + 0.005) && (Q3BLimits[2] > Q3BData[i, 0] / 60 - 0.005))
+              if ((Q3BLimits[2] < Q3BData[i, 0] / 60 + 0.005))
               {
                 second_label_end_mi = i;
                 break;
@@ -496,7 +494,7 @@ namespace Agilent.MassSpectrometry.DataAnalysis
             i = k_maybe_second_label_end;
             for (; i <= n_maybe_second_label_end; i++)
             {
-              if ((Q3BLimits[2] < Q3BData[i, 0] / 60 + 0.005) && (Q3BLimits[2] > Q3BData[i, 0] / 60 - 0.005))
+              if ((Q3BLimits[2] < Q3BData[i, 0] / 60 + 0.005))
               {
                 second_label_end_mi = i;
                 break;

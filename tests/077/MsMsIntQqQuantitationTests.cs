@@ -163,6 +163,12 @@ namespace Tests.P077
             Assert.InRange(learned.hi_correctedht, 4800, 5200);
             Assert.InRange(learned.lo_correctedht, 2800, 3200);
 
+            // Limits between the points, one a second: each label lands on the first point that reaches its limit.
+            limitsA = new double[] { 0, 0.86, 1.51 };
+            limitsB = new double[] { 0, 0.51, 1.09 };
+            new MsMsIntQqQuantitation().MsMsOneStop(ref a, ref b, ref limitsA, ref limitsB, ref summary, ref nameA, ref nameB, ref learned);
+            Assert.Equal(new double[] { 52, 91, 30, 66 }, new[] { learned.hi_startingtime, learned.hi_endingtime, learned.lo_startingtime, learned.lo_endingtime });
+
             // An inverted window for trace B is input check 32.
             limitsB = new double[] { 0, 1.5, 0.5 };
             new MsMsIntQqQuantitation().MsMsOneStop(ref a, ref b, ref limitsA, ref limitsB, ref summary, ref nameA, ref nameB, ref learned);
