@@ -152,6 +152,11 @@ namespace Tests.P062
             rw.AddRCConfigDevice(xml, out id);
             rw.ReOrderDevice(true);
             Assert.Equal(new[] { "ALS_1", "ALS_2", "Pump_1", "Pump_2", "QTOF_MS_1" }, Ids(rw));
+            // With the first pump removed, a new pump takes its free ordinal, not the second pump's.
+            rw.RemoveConfiguredModule("Pump_1");
+            rw.GetRCConfigDeviceInfo("Pump_2", out xml);
+            rw.AddRCConfigDevice(xml, out id);
+            Assert.Equal("Pump_1", id);
             Assert.StartsWith("1144:", Assert.ThrowsAny<Exception>(() => rw.SetSCICOrdinalNumber(9, 1)).Message);
         }
 
@@ -198,7 +203,6 @@ namespace Tests.P062
             File.WriteAllText(list, "PUMP\n");
             try
             {
-                Directory.CreateDirectory(Path.Combine(dir, "c:", "temp")); // the code's debug copy goes to c:\temp
                 Environment.CurrentDirectory = dir;
 
                 var rw = FensaVanRW.GetFensaVan();

@@ -695,7 +695,9 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
                         First.InsertAfter(xmlElement,xmlNode);
                     }
                 }
-                xmlDoc.Save(@"c:\temp\tester.xml");
+                // The debug copy is written only where a c:\temp folder is there for it.
+                if (Directory.Exists(@"c:\temp"))
+                    xmlDoc.Save(@"c:\temp\tester.xml");
                 m_AutoConfigSettings = xmlDoc.InnerXml;
             }
 
@@ -1565,11 +1567,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
             {
                 if (bRC)
                 {
-                    foreach (VoyModule module in m_InstrConfig.instrDevice.VoyModuleList)
+                    for (int i = 1; i <= m_InstrConfig.instrDevice.VoyModuleList.Count; i++)
                     {
-                        for (int i = 1; i <= m_InstrConfig.instrDevice.VoyModuleList.Count; i++)
+                        foreach (VoyModule module in m_InstrConfig.instrDevice.VoyModuleList)
                         {
-                            string rcStr = str + i.ToString();
+                            string rcStr = str + ordinalNumber.ToString();
                             if (module.DevID == rcStr)
                             {
                                 ordinalNumber++;
@@ -1579,11 +1581,11 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
                 }
                 else
                 {
-                    foreach (VoyModule module in m_InstrConfig.instrDevice.VoyModuleList)
+                    for (int i = 1; i <= m_InstrConfig.instrDevice.VoyModuleList.Count; i++)
                     {
-                        for (int i = 1; i <= m_InstrConfig.instrDevice.VoyModuleList.Count; i++)
+                        foreach (VoyModule module in m_InstrConfig.instrDevice.VoyModuleList)
                         {
-                            string rcStr = str + i.ToString();
+                            string rcStr = str + ordinalNumber.ToString();
                             if (module.DevID == rcStr)
                             {
                                 ordinalNumber++;
