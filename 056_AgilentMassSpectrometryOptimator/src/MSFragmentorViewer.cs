@@ -132,9 +132,10 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 					delKey[1] = dRow["ProjectMethodID",DataRowVersion.Original];
 					delKey[2] = dRow["PrecursorIon",DataRowVersion.Original];
 					delKey[3] = dRow["Fragmentor",DataRowVersion.Original];
-					// Find returns null if the shared row no longer exists, and Delete then
-					// throws.
-					m_DataAccessObject.GetDataSet().Tables["MSFragmentor"].Rows.Find(delKey).Delete();
+					// A shared row that another viewer removed already is left as it is.
+					DataRow sharedRow = m_DataAccessObject.GetDataSet().Tables["MSFragmentor"].Rows.Find(delKey);
+					if(sharedRow != null)
+						sharedRow.Delete();
 				}
 			}
 		}
@@ -160,6 +161,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 					// edited.
 					dKey[3] = dr["Fragmentor", DataRowVersion.Original];
 					dRow = m_DataAccessObject.GetDataSet().Tables["MSFragmentor"].Rows.Find(dKey);
+					// A shared row that another viewer removed or re-keyed has no place for the edit.
+					if(dRow == null)
+						continue;
 	
 					foreach(DataColumn dCol in dTable.Columns)
 					{	

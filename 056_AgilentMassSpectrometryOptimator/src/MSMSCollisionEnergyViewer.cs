@@ -128,9 +128,10 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 					delKey[2] = dRow["PrecursorIon",DataRowVersion.Original];
 					delKey[3] = dRow["ProductIon",DataRowVersion.Original];
 					delKey[4] = dRow["CollisionEnergy", DataRowVersion.Original];
-					// Find returns null if the shared row no longer exists, and Delete then
-					// throws.
-					m_DataAccessObject.GetDataSet().Tables["MSMSCollisionEnergy"].Rows.Find(delKey).Delete();
+					// A shared row that another viewer removed already is left as it is.
+					DataRow sharedRow = m_DataAccessObject.GetDataSet().Tables["MSMSCollisionEnergy"].Rows.Find(delKey);
+					if(sharedRow != null)
+						sharedRow.Delete();
 				}
 			}
 		}
@@ -156,6 +157,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 					// the original value.
 					dKey[4] = dr["CollisionEnergy", DataRowVersion.Original];
 					dRow = m_DataAccessObject.GetDataSet().Tables["MSMSCollisionEnergy"].Rows.Find(dKey);
+					// A shared row that another viewer removed or re-keyed has no place for the edit.
+					if(dRow == null)
+						continue;
 	
 					foreach(DataColumn dCol in dTable.Columns)
 					{	

@@ -75,6 +75,31 @@ namespace Tests.P056
         }
 
         [Fact]
+        public void RampRowsAnotherViewRemovedAreSkippedOnSave()
+        {
+            foreach (string[] t in new[] { new[] { "MSFragmentor", "", "Fragmentor" }, new[] { "MSMSCollisionEnergy", "<ProductIon>138</ProductIon>", "CollisionEnergy" } })
+            {
+                string db = OptimizerDatabase.Create();
+                File.WriteAllText(Path.Combine(db, "QQQOpt" + t[0] + ".xml"), "<QQQOpt" + t[0] + ">" + string.Concat(new[] { 10, 20 }.Select(v => string.Format(
+                    "<{0}><CompoundID>C1</CompoundID><ProjectMethodID>M1</ProjectMethodID><PrecursorIon>195.1</PrecursorIon>{1}<{2}>{3}</{2}><Abundance>5</Abundance></{0}>", t[0], t[1], t[2], v))) + "</QQQOpt" + t[0] + ">");
+                ITallalorDataSourceManager mine = new TallalorDataSourceManager(), other = new TallalorDataSourceManager();
+                Assert.True(mine.SetDatabasePath(db) && other.SetDatabasePath(db));
+                System.Func<ITallalorDataSourceManager, ITallalorDataViewerObject> open = m => t[0] == "MSFragmentor"
+                    ? m.GetFragmentorRampView(new TallalorFilterClause()) : m.GetCollisionEnergyRampView(new TallalorFilterClause());
+                ITallalorDataViewerObject view = open(mine), otherView = open(other);
+
+                // Another view removes both rows and saves; this one then edits the first and deletes the second.
+                otherView.GetDataView()[1].Delete();
+                otherView.GetDataView()[0].Delete();
+                Assert.True(otherView.Save());
+                view.GetDataView()[0]["Abundance"] = 7.0;
+                view.GetDataView()[1].Delete();
+                Assert.True(view.Save());
+                Assert.DoesNotContain("<Abundance>", File.ReadAllText(Path.Combine(db, "QQQOpt" + t[0] + ".xml")));
+            }
+        }
+
+        [Fact]
         public void SummaryJoinsCompoundsMethodsAndResults()
         {
             string db = OptimizerDatabase.Create();
