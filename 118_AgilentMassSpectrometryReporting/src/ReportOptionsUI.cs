@@ -731,9 +731,16 @@ namespace Agilent.MassSpectrometry.Reporting
 
             if (!string.IsNullOrEmpty(txt.Text))
             {
-                // Path.GetFullPath resolves a relative entry against the current directory and
-                // throws on invalid path characters.
-                string fullPath = Path.GetFullPath(txt.Text);
+                // Path.GetFullPath resolves a relative entry against the current directory.
+                string fullPath = null;
+                try
+                {
+                    fullPath = Path.GetFullPath(txt.Text);
+                }
+                catch (Exception ex) when (ex is ArgumentException || ex is NotSupportedException)
+                {
+                    // An entry that is no legal path opens the dialog in the personal folder.
+                }
                 saveFileDialog.InitialDirectory = !string.IsNullOrEmpty(fullPath) ?
                     Path.GetDirectoryName(fullPath) : Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 string fileName = Path.GetFileName(fullPath);

@@ -153,13 +153,28 @@ namespace Tests.P118
             bool pdfChecked = false;
             string pdfText = null;
 
+            // Browse with no legal path in the box (only spaces) opens the file dialog, which is then cancelled.
+            Form browsed = null;
+            var closer = new System.Windows.Forms.Timer { Interval = 100 };
+            closer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !(f is ReportOptionsUI));
+                if (box == null) return;
+                browsed = box;
+                box.Close();
+            };
             Drive(dlg =>
             {
                 ((RadioButton)TestUtil.Get(dlg, "rdoPdfFile")).Checked = true;
+                ((TextBox)TestUtil.Get(dlg, "txtPdfFile")).Text = "   ";
+                closer.Start();
+                try { ((Button)TestUtil.Get(dlg, "btnBrowsePdf")).PerformClick(); }
+                finally { closer.Stop(); }
                 ((TextBox)TestUtil.Get(dlg, "txtPdfFile")).Text = pdfPath;
             });
             IReportOptions options;
             Assert.True(manager.ShowOptions("Chromatogram", out options));
+            Assert.NotNull(browsed);
             Assert.Equal(new object[] { ReportOutput.Pdf, pdfPath, "Chromatogram.rdlc" }, new object[] { options.ReportOutputOption, options.DestinationFilePath, options.SelectedReportTemplate.FileName });
 
             // The second dialog starts from the persisted choices; OK generates the report from the configured source provider.
@@ -279,16 +294,24 @@ namespace Tests.P118
                 "<TableInfo><TableInfoId>4</TableInfoId><ParentId>1</ParentId><ParentTable>Section</ParentTable><XPath>Step</XPath><DisplayName>Timetable</DisplayName></TableInfo>" +
                 "<ColumnInfo><ColumnInfoId>5</ColumnInfoId><TableInfoId>4</TableInfoId><ColumnXPath>Time</ColumnXPath><DisplayName>Time</DisplayName><DataType>System.Double</DataType><VisibleIndex>1</VisibleIndex></ColumnInfo>" +
                 "<ColumnInfo><ColumnInfoId>6</ColumnInfoId><TableInfoId>4</TableInfoId><ColumnXPath>{{EXP}replace(string(Flow), ',', '.')}</ColumnXPath><DisplayName>Flow</DisplayName><VisibleIndex>2</VisibleIndex></ColumnInfo>" +
+                "<ColumnInfo><ColumnInfoId>7</ColumnInfoId><TableInfoId>4</TableInfoId><ColumnXPath>{{EXP}translate(Flow, ',', '.') * 1.5}</ColumnXPath><DisplayName>Rate</DisplayName><DataType>System.Double</DataType><VisibleIndex>3</VisibleIndex></ColumnInfo>" +
+                "<TableInfo><TableInfoId>8</TableInfoId><ParentId>1</ParentId><ParentTable>Section</ParentTable><XPath>Event</XPath><DisplayName>Events</DisplayName><ShowAlways>true</ShowAlways></TableInfo>" +
+                "<ColumnInfo><ColumnInfoId>9</ColumnInfoId><TableInfoId>8</TableInfoId><ColumnXPath>Time</ColumnXPath><ShowAlways>true</ShowAlways></ColumnInfo>" +
+                "<ColumnInfo><ColumnInfoId>10</ColumnInfoId><TableInfoId>8</TableInfoId><ColumnXPath>Kind</ColumnXPath><ShowAlways>true</ShowAlways></ColumnInfo>" +
                 "<KeyInfo><Key>1</Key><Value>Isocratic</Value></KeyInfo></ReportXmlConfig>");
             string input = Source("<Device model=\"G7\"><Name>A</Name><Mode>1</Mode><Step><Time>1.50E+00</Time><Flow>0,5</Flow></Step><Step><Time>3</Time><Flow>1,0</Flow></Step></Device>");
             string output = Path.Combine(dir, "rdl.xml");
 
-            new RdlUnifiedXmlTransformer().TrasformXmlToRdlFormat(new IRdlXmlTrasformationDataProvider[] { new RdlXmlTrasformationDataProviderFactory().Create(config, input) }, output);
+            // A machine whose decimal separator is a comma.
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { new RdlUnifiedXmlTransformer().TrasformXmlToRdlFormat(new IRdlXmlTrasformationDataProvider[] { new RdlXmlTrasformationDataProviderFactory().Create(config, input) }, output); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
             var report = new DSRdlReport();
             report.ReadXml(output);
-            Assert.Equal(new[] { "Model=G7", "Pump A=", "Mode=Isocratic", "Timetable=", "Time=1.5", "Flow=0.5", "Time=3", "Flow=1.0" },
+            Assert.Equal(new[] { "Model=G7", "Pump A=", "Mode=Isocratic", "Timetable=", "Time=1.5", "Flow=0.5", "Rate=0.75", "Time=3", "Flow=1.0", "Rate=1.5", "Events=", "Time=", "Kind=" },
                 report.SectionInfo.Select(r => r.Name + "=" + r.Value));
-            Assert.Equal(new long[] { 0, 0, 1, 1 }, report.SectionInfo.Where(r => r.SectionType == "Column").Select(r => r.RowIndex));
+            Assert.Equal(new long[] { 0, 0, 0, 1, 1, 1, 0, 0 }, report.SectionInfo.Where(r => r.SectionType == "Column").Select(r => r.RowIndex));
         }
 
         [Fact]

@@ -365,7 +365,7 @@ namespace Agilent.MassSpectrometry.Reporting.XmlTransform
                 foreach (ReportXmlConfig.ColumnInfoRow columnRow in columnRows)
                 {
                     columnIndex++;
-                    rowCounter++;
+                    rowCounter = 0;
                     sectionRow = _report.SectionInfo.NewSectionInfoRow();
                     PopulateRepeaterInfo(nodeDetail, sectionRow);
                     string columnRdlId = sectionRow.ID = columnRow.ColumnXPath;
@@ -1044,11 +1044,11 @@ namespace Agilent.MassSpectrometry.Reporting.XmlTransform
                 }
                 Type type = value.GetType();
 
-                // Numbers and booleans from XPath are formatted with the current culture, so a
-                // double can print with a comma in some locales.
+                // Numbers and booleans from XPath are formatted invariantly, as the document's own
+                // text is, so a double prints with a point in every locale.
                 if (type.IsValueType)
                 {
-                    return value.ToString();
+                    return Convert.ToString(value, CultureInfo.InvariantCulture);
                 }
                 if (type.Equals(typeof(String)))
                 {
