@@ -8,6 +8,8 @@ using Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin;
 using Agilent.LCDrivers.RapidControl.DataHelper;
 using Agilent.LCDrivers.RapidControl.Sampler;
 using Agilent.RapidControl.DataInterfaces;
+using Agilent.RapidControl.Types;
+using Agilent.RapidControl.UnifiedControlInterfaces;
 using Xunit;
 using Driver = SCICDeviceDriver.SCICDeviceDriver;
 using OpCode = Agilent.MassSpectrometry.LCMSAcquisition.BralaLix.CommonEnum.OpCode;
@@ -160,6 +162,56 @@ namespace Tests.P014
             object uploaded = null;
             Do(OpCode.LI_UPLOAD_METHOD, ref uploaded, 1);
             Assert.Equal("<Method Volume=\"2\"/>", uploaded);
+        }
+
+        /// <summary>An LC driver shared by several modules: connected, ready at once; records the injections it is told.</summary>
+        class UnifiedDriver : IRCUnifiedControlRun, IRCUnifiedControlAutosampler
+        {
+            public readonly List<string> Injections = new List<string>();
+#pragma warning disable 67
+            public event UnifiedRunStateEventHandler SetDeviceRunState;
+            public event UnifiedReadyStateEventHandler SetDeviceReadyState;
+            public event UnifiedErrorStateEventHandler SetDeviceErrorState;
+            public event UnifiedConnectionStateEventHandler SetDeviceConnectionState;
+            public event UnifiedDeviceNotificationEventHandler DeviceNotification;
+            public event UnifiedLogErrorEventHandler LogError;
+#pragma warning restore 67
+            public bool IsDeviceRunComplete() { return true; }
+            public void TerminateDevice() { }
+            public void InitializeDevice() { }
+            public void InitializeDeviceForRun(IRCInitializeDeviceFlags flags) { }
+            public bool IsDeviceInitializedForRun() { return true; }
+            public EDeviceReadyForInjection IsDeviceReadyForInjection() { return EDeviceReadyForInjection.dfiYes; }
+            public void SystemIsReadyForRun() { }
+            public void StartRun() { }
+            public void AbortRun() { }
+            public void DownloadSettings(int deviceNum, string method, IRCDownloadInfo downloadInfo) { }
+            public void PerformInjection(IRCInjectionInfo injectionInfo) { lock (Injections) Injections.Add(injectionInfo.Injectors[0].Injection.InjectionVial); }
+            public void PerformPretreatInjection(IRCInjectionInfo injectionInfo) { }
+            public void DownloadPretreatSettings(int deviceNum, string pretreatment) { }
+        }
+
+        /// <summary>Of two multi-channel LC drivers, the one the priority list names (the second) injects.</summary>
+        [Fact]
+        public void TheListedMultiChannelModuleInjects()
+        {
+            UnifiedDriver pump = new UnifiedDriver(), sampler = new UnifiedDriver();
+            Init(new DeviceObj { sDeviceName = "Pump", sResourceName = "G1312_1", IsRCDevice = true, UnifiedControlIF = pump },
+                new DeviceObj { sDeviceName = "ALS", sResourceName = "G1329_1", IsRCDevice = true, UnifiedControlIF = sampler });
+            object path = Path.Combine(home, "run1.d");
+            Do(OpCode.LI_SET_DATA_FILE_PATH, ref path);
+            object runParameters = new SortedList<string, string> { { "RunType", "0" }, { "ReadyTimeOut", "0.5" } }, p3 = new SortedList<string, string> { { "Sample Name", "s1" } }, p4 = null;
+            object msParameters = new SortedList<string, string>();
+            parser.DoOperation(string.Empty, OpCode.LI_DO_RUN_PARAMETER, ref runParameters, ref msParameters, ref p3, ref p4);
+            object injection = new InjectionInfoHelper { Injectors = new IRCInjectorType[] { new InjectorType { Injection = new InjectionType { InjectionVial = "P1-A1" } } } };
+            Do(OpCode.LI_STARTRUN_WITH_INJECTION_INFO, ref injection, false);
+            object run = new InstrumentMethod(), none = null;
+            Do(OpCode.LI_PREPARERUN, ref run);
+            Do(OpCode.LI_STARTRUN, ref none);
+            for (int waited = 0; waited < 10000 && sampler.Injections.Count + pump.Injections.Count == 0; waited += 100)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal(new[] { "P1-A1" }, sampler.Injections);
+            Assert.Empty(pump.Injections);
         }
 
         [Fact]

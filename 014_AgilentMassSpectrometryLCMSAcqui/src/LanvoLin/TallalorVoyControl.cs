@@ -1233,7 +1233,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                             {
                                 TraceMe.TracePrint(TraceSetGeneral, "TallalorVoyControl::PerformInjection", "ProcessIFInjector is null");
                             }
-                            m_UnifiedControlDeviceList[0].PerformInjection(injectionInfo);
+                            m_UnifiedControlDeviceList[j].PerformInjection(injectionInfo);
 
                             isFound = true;
                             break;
@@ -1372,7 +1372,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.LanvoLin
                                 TraceMe.TracePrint(TraceSetGeneral, "TallalorVoyControl::PerformPretreatInjection", "ProcessIFInjector is null");
                             }
 
-                            m_UnifiedControlDeviceList[0].PerformPretreatInjection(injectionInfo);
+                            m_UnifiedControlDeviceList[j].PerformPretreatInjection(injectionInfo);
 
                             isFound = true;
                             break;
