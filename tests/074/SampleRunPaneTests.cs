@@ -207,6 +207,14 @@ namespace Tests.P074
             Assert.DoesNotContain("Z9", Field<ITallalorVoyErrorProvider>(pane, "m_agtVoyErrorProvider").GetError(NotificationType.Error, position));
         }
 
+        // Without an instrument configuration Init fails, and tells the console so.
+        [Fact]
+        public void AFailedInitReachesTheConsole()
+        {
+            using (var pane = new SampleRunControl())
+                Assert.ThrowsAny<Exception>(() => ((ITallalorVoyConsolePane)pane).Init(new InitOptions { InstrumentMode = InstrumentMode.Online, ApplicationId = "Console" }));
+        }
+
         [Fact]
         public void ConsoleCommandsAndMenuReachThePane()
         {

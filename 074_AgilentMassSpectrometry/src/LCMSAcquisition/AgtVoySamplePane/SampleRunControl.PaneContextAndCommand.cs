@@ -184,7 +184,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
                 }
 
                 // Columns are added on every Init; a repeated Init on the same table throws on the
-                // duplicate column name and is swallowed by the catch.
+                // duplicate column name.
                 m_dtMainGrid.Columns.Add("Parameter Name");
                 m_dtMainGrid.Columns.Add("Parameter Value");
                 m_dtMainGrid.Columns.Add("Name");
@@ -244,9 +244,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoySamplePane
             }
             catch (Exception ex)
             {
-                // Init swallows every exception after tracing it, so the console gets no failure
-                // signal and the pane may stay partly initialised.
                 TraceMe.TraceException(EvriTra.SampleRunEvent, "SampleRunControl.Init", ex);
+                throw;
             }
             finally
             {
