@@ -120,6 +120,11 @@ namespace Tests.P095
 
             // Identical methods: no difference and no XML.
             Compare(c => { string x; Assert.False(c.CompareMethods(false, a, a, out x)); Assert.Equal("", x); return "<none/>"; });
+
+            // A pump settings file that cannot be read fails the comparison; it does not read as no difference.
+            string broken = Method(Path.Combine(dir, "C.m"), "0.5", "Polarity", "Positive", "GasTemp", "300");
+            File.WriteAllText(Path.Combine(broken, "Pump_1.xml"), "<PumpMethod><Flow>0.5");
+            Assert.ThrowsAny<Exception>(() => Compare(c => { string x; c.CompareMethods(false, a, broken, out x); return "<none/>"; }));
         }
 
         [Fact]

@@ -2541,7 +2541,8 @@ namespace Agilent.MSAcquisition.MethodComparator
                             configRW.GetRCConfigXML(deviceID, out deviceConfig);
                             // The device configuration is applied before comparing, and the
                             // pretreatment comparison below reuses the same configuration string.
-                            process.SetConfigSettings(deviceConfig);
+                            if (process != null)
+                                process.SetConfigSettings(deviceConfig);
 
                             string fileName = Path.Combine(firstMethodPath, deviceIDFileName);
                             TextReader tr = File.OpenText(fileName);
@@ -2665,6 +2666,7 @@ namespace Agilent.MSAcquisition.MethodComparator
                         catch (Exception ex)
                         {
                             TraceMe.TracePrint(5, "AcqMethodComparator::makeRCMethodXML", "#Waring: Error for Device Id = " + deviceID + ", " + ex.Message);
+                            throw;
                         }
                     }
                 }
