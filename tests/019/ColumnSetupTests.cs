@@ -162,6 +162,17 @@ namespace Tests.P019
         }
 
         static UltraGrid Grid(Form form, string name) { return (UltraGrid)form.Controls[name]; }
+
+        /// <summary>Saves a user column through the dialog's provider, as OK does; returns "saved" or the error's type.</summary>
+        public string Save(string product)
+        {
+            DSColumnInfo.ColumnInfoDataTable columns = new DSColumnInfo().ColumnInfo;
+            DSColumnInfo.ColumnInfoRow row = columns.NewColumnInfoRow();
+            row.ProductNumber = product;
+            columns.AddColumnInfoRow(row);
+            try { new ColumnInfoProvider().SaveColumnsDetails(columns); return "saved"; }
+            catch (Exception ex) { return ex.GetType().ToString(); }
+        }
     }
 
     [Collection("Registry")]
@@ -263,6 +274,22 @@ namespace Tests.P019
                 Assert.Equal("250", (string)saved.Element("ColumnLength"));
                 Assert.Equal("77", (string)saved.Element("SerialNumber"));
                 Assert.Equal("3", (string)saved.Element("IncrementCounter"));
+            });
+        }
+
+        [Fact]
+        public void ASaveTheStoreCannotWriteFailsAndLeavesTheColumnsFreeForTheNextSave()
+        {
+            WithStore((config, console) =>
+            {
+                // The store's file replaced by a folder: the store cannot write it, until the folder is gone.
+                string file = config.ScopeFile(DataStoreScope.Method);
+                File.Delete(file);
+                Directory.CreateDirectory(file);
+                Assert.EndsWith("RCDataStoreException", console.Save("P-300"));
+                Directory.Delete(file);
+                Assert.Equal("saved", console.Save("P-400"));
+                Assert.Contains("P-400", File.ReadAllText(file));
             });
         }
     }

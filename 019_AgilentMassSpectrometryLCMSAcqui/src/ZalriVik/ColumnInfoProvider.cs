@@ -105,8 +105,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
 
 
                 RCDataStore dataStoreAccess = new RCDataStore();
-                // A lock error uses up one of 5 attempts. Once all 5 are used, the loop ends
-                // without saving and without throwing.
+                // A lock error uses up one of 5 attempts. Once all 5 are used, the last lock error
+                // is thrown and nothing is saved.
                 int maxRetryCount = 5;
                 int? lockId = null;
 
@@ -138,6 +138,8 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
                             TraceMe.TraceWarning(1, MethodName,
                                 "DataItemLockError error for key : " +
                                 ColumnSetupDSKey);
+                            if (maxRetryCount == 0)
+                                throw;
                             continue;
                         }
 
@@ -159,21 +161,23 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.ZalriVik
 
                         dataStoreAccess.StoreData(DataStoreScope.Global,
                                 ColumnSetupDSKey, xmlData, lockId.Value);
-
-                        // The lock is released only when the store call succeeds. If an exception
-                        // is thrown before this point, the lock is not released here.
-                        dataStoreAccess.ReleaseLock(DataStoreScope.Global,
-                            ColumnSetupDSKey, lockId.Value);
                         break;
                     }
                     catch (FaultException<DataStoreError>)
                     {
-                        // A data store fault ends the retry loop and is traced instead of
-                        // rethrown, so the caller is not told that the save did not happen.
+                        // A data store fault ends the retry loop and is rethrown, so the caller
+                        // is told that the save did not happen.
                         TraceMe.TraceInfo(1, MethodName,
                             "Ignoring DataItemNotFound error for key" +
                             ColumnSetupDSKey);
-                        break;
+                        throw;
+                    }
+                    finally
+                    {
+                        // The lock, once acquired, is released whether or not the save succeeded.
+                        if (lockId.HasValue)
+                            dataStoreAccess.ReleaseLock(DataStoreScope.Global,
+                                ColumnSetupDSKey, lockId.Value);
                     }
                 }
                 
