@@ -37,9 +37,9 @@ namespace Tests.P033
         static T Field<T>(object form, string name) { return (T)TestUtil.Get(form, name); }
 
         /// <summary>The form as its Load leaves it (its data store host left out): the saved configuration read and shown.</summary>
-        static frmInstrConfig Open()
+        static frmInstrConfig Open(params string[] args)
         {
-            var form = new frmInstrConfig(new string[0]);
+            var form = new frmInstrConfig(args);
             var rw = new FensaVanRW();
             rw.LoadInstrConfig(ConfigHelper.GetDefaultInstrConfigXml());
             Type type(string name) => typeof(frmInstrConfig).Assembly.GetType("Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg." + name);
@@ -100,6 +100,13 @@ namespace Tests.P033
                 Assert.True(Field<RadioButton>(form, "radioButtonQqQ").Checked && !Field<RadioButton>(form, "radioButtonQTOF").Checked);
             var rw = new FensaVanRW(ConfigHelper.GetDefaultInstrConfigXml());
             Assert.Equal(new[] { "443" }, rw.GetConfiguredModule().Where(m => !m.isRCDevice).Select(m => ((IVoySCICModuleType)rw.GetModuleType(m.DevID)).DeviceDriverIMOTypeID));
+        }
+
+        [Fact]
+        public void TheDisableMsSelectionSwitchLeavesTheMsBoxDisabled()
+        {
+            using (var form = Open("/disabledMSselection"))
+                Assert.False(Field<CheckBox>(form, "checkBoxMassSpec").Enabled);
         }
 
         [Fact]

@@ -79,6 +79,7 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.AgtVoyInstrCfg
             try
             {
                 InitializeComponent();
+                ParseCommandLine(args);
                 m_systemHelper = new PelriBex.PelriBex();
                 HelpEventHandler hndrHelpEvent = new HelpEventHandler(HelpRequestedEventHandler);
                 // Help ids are assigned only when the embedded help XML has a //Pane/Control node.
