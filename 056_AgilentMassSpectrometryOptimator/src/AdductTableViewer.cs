@@ -104,9 +104,8 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 		}
 		#region private methods
 		/// <summary>
-		/// Rows.Find uses the shared table's primary key, so AdductId must be that key; an id no
-		/// longer in the shared table makes Find return null and Delete throws, rolling back the
-		/// save.
+		/// Rows.Find uses the shared table's primary key, so AdductId must be that key; an id that
+		/// another viewer removed from the shared table already is skipped.
 		/// </summary>
 		private void DeleteAdductTableRows()
 		{
@@ -119,7 +118,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 				foreach(DataRow changedRow in changedRows)
 				{
 					object DeletedID = changedRow["AdductId", DataRowVersion.Original];
-					m_DataAccessObject.GetDataSet().Tables["Adduct"].Rows.Find(DeletedID).Delete();
+					DataRow sharedRow = m_DataAccessObject.GetDataSet().Tables["Adduct"].Rows.Find(DeletedID);
+					if(sharedRow != null)
+						sharedRow.Delete();
 				}
 			}
 		}
@@ -133,6 +134,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 				{
 					object AdductID			= ModifiedRow["AdductId"	, DataRowVersion.Original];
 					DataRow oAdductRow		= m_DataAccessObject.GetDataSet().Tables["Adduct"].Rows.Find(AdductID);
+					// A shared row that another viewer removed or re-keyed has no place for the edit.
+					if(oAdductRow == null)
+						continue;
 					foreach(DataColumn dColumn in modifiedAdducttable.Columns)
 					{
 						// Only columns whose value changed are copied, so untouched columns in the

@@ -49,9 +49,12 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
                         //Get Primary Key;
                         Object keyField = dr["ExclusionID", DataRowVersion.Original];
                         // Find depends on the central Exclusion table having ExclusionID as its
-                        // primary key; a key that is missing there makes Find return null and the
-                        // Delete call throw.
-                        m_DataAccessObject.GetDataSet().Tables["Exclusion"].Rows.Find(keyField).Delete();
+                        // primary key; a key that another viewer removed there already is skipped.
+                        DataRow delRow = m_DataAccessObject.GetDataSet().Tables["Exclusion"].Rows.Find(keyField);
+                        if (null != delRow)
+                        {
+                            delRow.Delete();
+                        }
                     }
                 }
                 if (null != modifiedTable)
@@ -73,6 +76,11 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
                         //Find Row
                         DataRow currRow;
                         currRow = m_DataAccessObject.GetDataSet().Tables["Exclusion"].Rows.Find(keyField);
+                        // A central row that another viewer removed or re-keyed has no place for the edit.
+                        if (null == currRow)
+                        {
+                            continue;
+                        }
                         //Update all the columns
                         foreach (DataColumn dc in modifiedTable.Columns)
                         {

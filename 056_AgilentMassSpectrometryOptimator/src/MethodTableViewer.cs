@@ -200,9 +200,10 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 				foreach(DataRow dRow in dRows)
 				{
 					delKey = dRow["ProjectMethodID",DataRowVersion.Original];
-					// Find returns null if the row is already gone from the shared table, and
-					// Delete then throws.
-					m_DataAccessObject.GetDataSet().Tables["Method"].Rows.Find(delKey).Delete();
+					// A shared row that another viewer removed already is left as it is.
+					DataRow sharedRow = m_DataAccessObject.GetDataSet().Tables["Method"].Rows.Find(delKey);
+					if(sharedRow != null)
+						sharedRow.Delete();
 				}
 			}
 		}
@@ -224,6 +225,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 					// still found in the shared table.
 					dKey = dr["ProjectMethodID", DataRowVersion.Original];
 					dRow = m_DataAccessObject.GetDataSet().Tables["Method"].Rows.Find(dKey);
+					// A shared row that another viewer removed or re-keyed has no place for the edit.
+					if(dRow == null)
+						continue;
 	
 					foreach(DataColumn dCol in dTable.Columns)
 					{	

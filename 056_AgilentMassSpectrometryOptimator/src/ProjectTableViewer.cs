@@ -126,9 +126,11 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 				foreach(DataRow dRow in proDRs)
 				{
 					// A project is found by its original name, which also covers a deleted row
-					// whose name had been edited.
+					// whose name had been edited; one another viewer removed already is skipped.
 					proDelKey = dRow["ProjectName",DataRowVersion.Original];
-					m_DataAccessObject.GetDataSet().Tables["Project"].Rows.Find(proDelKey).Delete();
+					DataRow proDelRow = m_DataAccessObject.GetDataSet().Tables["Project"].Rows.Find(proDelKey);
+					if(proDelRow != null)
+						proDelRow.Delete();
 				}
 			}
 		}
@@ -149,6 +151,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
 					// A renamed project is still located through its original name.
 					proModtKey = proDr["ProjectName", DataRowVersion.Original];
 					proMDRow = m_DataAccessObject.GetDataSet().Tables["Project"].Rows.Find(proModtKey);
+					// A shared row that another viewer removed or re-keyed has no place for the edit.
+					if(proMDRow == null)
+						continue;
 	
 					foreach(DataColumn dCol in proDt.Columns)
 					{	

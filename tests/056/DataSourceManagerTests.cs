@@ -75,27 +75,32 @@ namespace Tests.P056
         }
 
         [Fact]
-        public void RampRowsAnotherViewRemovedAreSkippedOnSave()
+        public void RowsAnotherViewRemovedAreSkippedOnSave()
         {
-            foreach (string[] t in new[] { new[] { "MSFragmentor", "", "Fragmentor" }, new[] { "MSMSCollisionEnergy", "<ProductIon>138</ProductIon>", "CollisionEnergy" } })
+            foreach (string[] t in new[] { new[] { "MSFragmentor", "", "Fragmentor" }, new[] { "MSMSCollisionEnergy", "<ProductIon>138</ProductIon>", "CollisionEnergy" },
+                new[] { "Adducts", "AdductName" }, new[] { "Exclusions", "ExclusionName" }, new[] { "Method", "MethodName" }, new[] { "Project", "ProjectType" } })
             {
                 string db = OptimizerDatabase.Create();
-                File.WriteAllText(Path.Combine(db, "QQQOpt" + t[0] + ".xml"), "<QQQOpt" + t[0] + ">" + string.Concat(new[] { 10, 20 }.Select(v => string.Format(
-                    "<{0}><CompoundID>C1</CompoundID><ProjectMethodID>M1</ProjectMethodID><PrecursorIon>195.1</PrecursorIon>{1}<{2}>{3}</{2}><Abundance>5</Abundance></{0}>", t[0], t[1], t[2], v))) + "</QQQOpt" + t[0] + ">");
+                if (t[0] == "Method")
+                    File.WriteAllText(Path.Combine(db, "QQQOptMethod.xml"), OptimizerDatabase.Methods.Replace("</QQQOptMethod>", "<Method><ProjectMethodID>M2</ProjectMethodID></Method></QQQOptMethod>"));
+                if (t.Length == 3)
+                    File.WriteAllText(Path.Combine(db, "QQQOpt" + t[0] + ".xml"), "<QQQOpt" + t[0] + ">" + string.Concat(new[] { 10, 20 }.Select(v => string.Format(
+                        "<{0}><CompoundID>C1</CompoundID><ProjectMethodID>M1</ProjectMethodID><PrecursorIon>195.1</PrecursorIon>{1}<{2}>{3}</{2}><Abundance>5</Abundance></{0}>", t[0], t[1], t[2], v))) + "</QQQOpt" + t[0] + ">");
                 ITallalorDataSourceManager mine = new TallalorDataSourceManager(), other = new TallalorDataSourceManager();
                 Assert.True(mine.SetDatabasePath(db) && other.SetDatabasePath(db));
-                System.Func<ITallalorDataSourceManager, ITallalorDataViewerObject> open = m => t[0] == "MSFragmentor"
-                    ? m.GetFragmentorRampView(new TallalorFilterClause()) : m.GetCollisionEnergyRampView(new TallalorFilterClause());
+                ITallalorFilterClause f = new TallalorFilterClause();
+                System.Func<ITallalorDataSourceManager, ITallalorDataViewerObject> open = m => t[0] == "MSFragmentor" ? m.GetFragmentorRampView(f) : t[0] == "MSMSCollisionEnergy"
+                    ? m.GetCollisionEnergyRampView(f) : t[0] == "Adducts" ? m.GetAdductsView(f) : t[0] == "Exclusions" ? m.GetExclusionView(f) : t[0] == "Method" ? m.GetMethodView(f) : m.GetProjectView(f);
                 ITallalorDataViewerObject view = open(mine), otherView = open(other);
 
-                // Another view removes both rows and saves; this one then edits the first and deletes the second.
+                // Another view removes the first two rows and saves; this one then edits the first and deletes the second.
                 otherView.GetDataView()[1].Delete();
                 otherView.GetDataView()[0].Delete();
                 Assert.True(otherView.Save());
-                view.GetDataView()[0]["Abundance"] = 7.0;
+                view.GetDataView()[0][t.Length == 3 ? "Abundance" : t[1]] = 7.0;
                 view.GetDataView()[1].Delete();
                 Assert.True(view.Save());
-                Assert.DoesNotContain("<Abundance>", File.ReadAllText(Path.Combine(db, "QQQOpt" + t[0] + ".xml")));
+                Assert.DoesNotContain(t.Length == 3 ? "<Abundance>" : ">7<", File.ReadAllText(Path.Combine(db, "QQQOpt" + t[0] + ".xml")));
             }
         }
 
