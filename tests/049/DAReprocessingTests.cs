@@ -92,8 +92,8 @@ namespace Tests.P049
 
             public void Click(string handler) { TestUtil.Call(Form, handler, Form, EventArgs.Empty); }
 
-            /// <summary>Runs the action and answers OK to the message box it shows; returns the box's text (null for none).</summary>
-            public string Answer(Action action)
+            /// <summary>Runs the action and answers OK (or the reply given) to each message box it shows; returns the last box's text (null for none).</summary>
+            public string Answer(Action action, DialogResult reply = DialogResult.OK)
             {
                 string text = null;
                 using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -104,7 +104,7 @@ namespace Tests.P049
                         if (box == null)
                             return;
                         text = (string)TestUtil.Get(box, "msgbox_text");
-                        box.DialogResult = DialogResult.OK;
+                        box.DialogResult = reply;
                     };
                     timer.Start();
                     action();
@@ -211,6 +211,12 @@ namespace Tests.P049
                 u.Click("saveWorklistToolStripMenuItem_Click");
                 Assert.False(u.Editor.IsDirty());
                 Assert.Contains("<SampleName>Edited</SampleName>", File.ReadAllText(worklist));
+
+                // A new worklist's edit that its save (Yes on New) cannot write, its sample naming no data file, is kept.
+                u.Click("toolStripButtonNew_Click");
+                u.Grid.Rows[0].Cells["SampleName"].Value = "Unsaved";
+                u.Answer(() => u.Click("toolStripButtonNew_Click"), DialogResult.Yes);
+                Assert.Equal("Unsaved", u.Editor.Samples.Rows[0]["SampleName"]);
             }
         }
 

@@ -758,9 +758,10 @@ namespace Agilent.MSAcquisition.DAReprocessing
                         if (DialogResult.Yes == retVal)
                         {
                             //User selected to save the changes.
+                            // The flag is cleared first, so only a save made here counts: one left
+                            // from an earlier Save or Save As does not.
+                            _worklistSaved = false;
                             saveDialog();
-                            // The flag is reset after use, so the next check begins from false and
-                            // needs a fresh successful save.
                             if (_worklistSaved == true)
                             {
                                 _worklistSaved = false;
