@@ -358,10 +358,8 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     return true;
                 }
         
-                // A failed save is swallowed inside SaveCurrentDatabase, so this still returns
-                // true.
-                SaveCurrentDatabase();
-                return true;
+                // A failed save returns false, so the caller stops and the changes are kept.
+                return SaveCurrentDatabase();
             }
             catch (Exception)
             {
@@ -372,7 +370,7 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
         /// <summary>
         /// It saves the deleted summary view of the table.
         /// </summary>
-        private void SaveCurrentDatabase()
+        private bool SaveCurrentDatabase()
         {
             try
             {
@@ -395,13 +393,16 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                     m_DeletedRecordsInXmlFormat = String.Empty;
 
                 // The summary view is saved even when no rows were deleted, and the Save entries
-                // are disabled after it.
-                m_compoundInfo.SaveSummaryView();
+                // are disabled only once it is saved.
+                if (!m_compoundInfo.SaveSummaryView())
+                    return false;
                 m_mapMainMenuItems[CONTEXT_MENU_ITEMS.SAVE_DATABASE.ToString()].Enabled = false;
                 m_mapToolbarItems[CONTEXT_MENU_ITEMS.SAVE_DATABASE.ToString()].SharedProps.Enabled = false;
+                return true;
             }
             catch (Exception)
             {
+                return false;
             }
         }
         #endregion //Database Operation

@@ -381,7 +381,8 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
                                     }
                                     else
                                     {
-                                        searchClause.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text, OperatorType.LIKE, "'%" + arrListSerchText[j].Trim().Replace("'", "''") + "%'", enumSelectedClauseBetweenClauses);
+                                        // LIKE takes text only: a bool or date column is made text by adding ''.
+                                        searchClause.AddFilter(coulumn.Cells[SEARCHCOLUMNLIST_COLUMNKEY].Text + (coulumn.Cells[SEARCHCOLUMNLIST_COLUMNDATATYPE].Text == typeof(string).ToString() ? "" : " + ''"), OperatorType.LIKE, "'%" + arrListSerchText[j].Trim().Replace("'", "''") + "%'", enumSelectedClauseBetweenClauses);
                                     }
                                 }
                                 else if (decimal.TryParse(arrListSerchText[j].Trim(), out decimal result))

@@ -166,7 +166,8 @@ namespace Agilent.MassSpectrometry.Optimator.CompoundsBrowser
 											}
 											else
 											{
-												filter.AddFilter(searchColKey, OperatorType.LIKE, "'%" + searchValue.Replace("'", "''") + "%'", combineOperator);
+												// LIKE takes text only: a bool or date column is made text by adding ''.
+												filter.AddFilter(columnDatatype == typeof(string).ToString() ? searchColKey : searchColKey + " + ''", OperatorType.LIKE, "'%" + searchValue.Replace("'", "''") + "%'", combineOperator);
 											}
 										}
 										else if (decimal.TryParse(searchValue, out numericValue))

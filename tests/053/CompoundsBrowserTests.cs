@@ -277,6 +277,30 @@ namespace Tests.P053
         }
 
         [Fact]
+        public void ATermSearchedInATrueOrFalseColumnTooFindsItsRowsAndIsMarkedWhenNotFound()
+        {
+            string settings = home + "configuration/Optimizer/OptCompoundBrowserConfig.xml";
+            File.WriteAllText(settings, File.ReadAllText(settings).Replace("<GridSearchColumn>", "<GridSearchColumn>IsPrimaryMRM,")
+                .Replace("<SelectedSearchColumns />", "<SelectedSearchColumns>CompoundName,IsPrimaryMRM</SelectedSearchColumns>"));
+            string found = null;
+            int marked = 0;
+            WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READONLY).ImportRecords(), form =>
+            {
+                // Caffeine's rows are primary transitions (IsPrimaryMRM true); Theophylline's row has no value there.
+                RichTextBox search = Control<RichTextBox>(form, "txtSearchText");
+                search.Text = "Theophylline";
+                TestUtil.Call(form, "btnRefresh_Click", null, EventArgs.Empty);
+                found = string.Join(",", Names(Grid(form, "ultraGridSummaryView")));
+                search.Text = "Caffeine\nNothing";
+                TestUtil.Call(form, "btnRefresh_Click", null, EventArgs.Empty);
+                search.Select(9, 7);
+                marked = search.SelectionColor.ToArgb();
+            });
+            Assert.Equal("Theophylline ", found);
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), marked);
+        }
+
+        [Fact]
         public void TheImportListHandsBackTheCompoundsCollected()
         {
             int listed = 0;
@@ -311,6 +335,23 @@ namespace Tests.P053
             string saved = File.ReadAllText(home + "Databases/Optimizer/QQQOptMSMSResults.xml");
             Assert.Contains("<ProductIon>138</ProductIon>", saved);
             Assert.DoesNotContain("<ProductIon>110</ProductIon>", saved);
+        }
+
+        [Fact]
+        public void AFailedSaveOnClosingKeepsTheBrowserOpen()
+        {
+            string db = home + "Databases/Optimizer";
+            bool closes = true;
+            WhileBrowser(() => Browser(COMPOUNDS_BROWSER_MODE.READWRITE).ImportRecords(), form =>
+            {
+                Grid(form, "ultraGridSummaryView").Rows[1].Selected = true;
+                TestUtil.Call(form, "DeleteSummaryTableRows");
+                // The database's folder out of reach while the deletion is saved.
+                Directory.Move(db, db + ".away");
+                try { closes = (bool)TestUtil.Call(form, "CloseApp"); }
+                finally { Directory.Move(db + ".away", db); }
+            });
+            Assert.False(closes);
         }
 
         [Fact]
