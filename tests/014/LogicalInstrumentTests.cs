@@ -191,13 +191,9 @@ namespace Tests.P014
             public void DownloadPretreatSettings(int deviceNum, string pretreatment) { }
         }
 
-        /// <summary>Of two multi-channel LC drivers, the one the priority list names (the second) injects.</summary>
-        [Fact]
-        public void TheListedMultiChannelModuleInjects()
+        /// <summary>Starts a run of sample s1 into run1.d with an injection from P1-A1, as the engine does; returns the data file path.</summary>
+        string StartRun()
         {
-            UnifiedDriver pump = new UnifiedDriver(), sampler = new UnifiedDriver();
-            Init(new DeviceObj { sDeviceName = "Pump", sResourceName = "G1312_1", IsRCDevice = true, UnifiedControlIF = pump },
-                new DeviceObj { sDeviceName = "ALS", sResourceName = "G1329_1", IsRCDevice = true, UnifiedControlIF = sampler });
             object path = Path.Combine(home, "run1.d");
             Do(OpCode.LI_SET_DATA_FILE_PATH, ref path);
             object runParameters = new SortedList<string, string> { { "RunType", "0" }, { "ReadyTimeOut", "0.5" } }, p3 = new SortedList<string, string> { { "Sample Name", "s1" } }, p4 = null;
@@ -208,6 +204,17 @@ namespace Tests.P014
             object run = new InstrumentMethod(), none = null;
             Do(OpCode.LI_PREPARERUN, ref run);
             Do(OpCode.LI_STARTRUN, ref none);
+            return (string)path;
+        }
+
+        /// <summary>Of two multi-channel LC drivers, the one the priority list names (the second) injects.</summary>
+        [Fact]
+        public void TheListedMultiChannelModuleInjects()
+        {
+            UnifiedDriver pump = new UnifiedDriver(), sampler = new UnifiedDriver();
+            Init(new DeviceObj { sDeviceName = "Pump", sResourceName = "G1312_1", IsRCDevice = true, UnifiedControlIF = pump },
+                new DeviceObj { sDeviceName = "ALS", sResourceName = "G1329_1", IsRCDevice = true, UnifiedControlIF = sampler });
+            StartRun();
             for (int waited = 0; waited < 10000 && sampler.Injections.Count + pump.Injections.Count == 0; waited += 100)
                 System.Threading.Thread.Sleep(100);
             Assert.Equal(new[] { "P1-A1" }, sampler.Injections);
@@ -219,16 +226,7 @@ namespace Tests.P014
         {
             var adc = new Driver();
             Init(new DeviceObj { sDeviceName = "ADC", sResourceName = "ADC_1", typeID = 402, OrderNumber = 2, IsRCDevice = false, IChemDastaAccess = adc });
-            object path = Path.Combine(home, "run1.d");
-            Do(OpCode.LI_SET_DATA_FILE_PATH, ref path);
-            object runParameters = new SortedList<string, string> { { "RunType", "0" }, { "ReadyTimeOut", "0.5" } }, p3 = new SortedList<string, string> { { "Sample Name", "s1" } }, p4 = null;
-            object msParameters = new SortedList<string, string>();
-            parser.DoOperation(string.Empty, OpCode.LI_DO_RUN_PARAMETER, ref runParameters, ref msParameters, ref p3, ref p4);
-            object injection = new InjectionInfoHelper { Injectors = new IRCInjectorType[] { new InjectorType { Injection = new InjectionType { InjectionVial = "P1-A1" } } } };
-            Do(OpCode.LI_STARTRUN_WITH_INJECTION_INFO, ref injection, false);
-            object run = new InstrumentMethod(), none = null;
-            Do(OpCode.LI_PREPARERUN, ref run);
-            Do(OpCode.LI_STARTRUN, ref none);
+            string path = StartRun();
             Tests.P116.SCICDriverAdapterTests.Acquire(adc);
             // The modules run and acquire, then their raw data ends.
             foreach (var state in new[] { new object[] { "runstate", 7 }, new object[] { "rawdatastate", 2 }, new object[] { "rawdatastate", 0 } })
@@ -237,7 +235,7 @@ namespace Tests.P014
                     object v = state[1];
                     d.Set(0, "actual.ndr[" + state[0] + "]", "VARIANT", 0, ref v);
                 }
-            string data = Path.Combine((string)path, "LCData.txt");
+            string data = Path.Combine(path, "LCData.txt");
             for (int waited = 0; waited < 10000 && !(File.Exists(data) && File.ReadAllText(data).Contains("END")); waited += 100)
                 System.Threading.Thread.Sleep(100);
             Assert.Equal(Tests.P116.SCICDriverAdapterTests.AdcData, File.ReadAllLines(data).Where(l => !l.StartsWith("CHROMATOGRAM")));
