@@ -421,8 +421,9 @@ namespace Agilent.MassSpectrometry.Optimator.DataSourceManager
             }
             catch (Exception ex)
             {
+                // Any failure while building the string is passed on to the caller.
                 Console.WriteLine(ex.Message);
-                return string.Empty;
+                throw;
             }
 
         }

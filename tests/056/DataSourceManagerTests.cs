@@ -160,6 +160,10 @@ namespace Tests.P056
             Assert.Equal(new[] { "a*bc", "O'Neil" }, table.Select(filter.GetFilterString()).Select(r => r["Name"]));
             filter.ClearFilter();
             Assert.Equal(4, table.Select(filter.GetFilterString()).Length);
+
+            // A BETWEEN value without its upper bound fails the column-restricted string too, not reads as "no filter".
+            filter.AddFilter("Mass", OperatorType.BETWEEN, "100", ClauseCombinationOperator.NONE);
+            Assert.Throws<System.IndexOutOfRangeException>(() => ((TallalorFilterClause)filter).GetFilterString(new System.Collections.Generic.List<string> { "MASS" }));
         }
     }
 }
