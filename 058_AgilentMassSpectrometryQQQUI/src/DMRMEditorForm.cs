@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
@@ -1217,7 +1218,7 @@ namespace Agilent.MassSpectrometry.QQQ.UI
 
             // Precursors within 0.05 of the given value count as the same, with both bounds
             // exclusive. 300.12 matches values strictly between 300.07 and 300.17.
-            DataSet.DynamicMRMMethodRow[] preIonRows = (DataSet.DynamicMRMMethodRow[])dataSet.DynamicMRMMethod.Select("precursorIon > " + (precursorIon - 0.05).ToString() + " AND precursorIon < " + (precursorIon + 0.05).ToString());
+            DataSet.DynamicMRMMethodRow[] preIonRows = (DataSet.DynamicMRMMethodRow[])dataSet.DynamicMRMMethod.Select("precursorIon > " + (precursorIon - 0.05).ToString(CultureInfo.InvariantCulture) + " AND precursorIon < " + (precursorIon + 0.05).ToString(CultureInfo.InvariantCulture));
             foreach (DataSet.DynamicMRMMethodRow row in preIonRows)
             {
                 if (row.MethodID != methodID)

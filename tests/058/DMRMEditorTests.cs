@@ -201,6 +201,25 @@ namespace Tests.P058
             second.Load(Path.Combine(output, "M_Split_Method_002.m", "192_1.xml"));
             Assert.Equal("X", second.SelectSingleNode("//compoundName").InnerText);
             Assert.Equal(4, File.ReadAllText(Path.Combine(output, "M_Split_Method_001.m", "192_1.xml")).Split(new[] { "<compoundName>" }, StringSplitOptions.None).Length - 1);
+
+            // The same split on a system whose decimal separator is a comma.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                using (Form editor = NewEditor())
+                {
+                    Option(editor, "IsSplitMethod", true);
+                    Option(editor, "SplitType", "splitType_EquallyTo");
+                    Option(editor, "NumberofNewMethods", 2);
+                    Call(editor, "PopulateTable", method);
+                    Assert.Equal(new[] { "X" }, Data(editor).DynamicMRMMethod.Rows.Cast<EditorData.DynamicMRMMethodRow>().Where(r => r.MethodID == 2).Select(r => r.CompoundName));
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
