@@ -158,6 +158,11 @@ namespace Tests.P062
             rw.AddRCConfigDevice(xml, out id);
             Assert.Equal("Pump_1", id);
             Assert.StartsWith("1144:", Assert.ThrowsAny<Exception>(() => rw.SetSCICOrdinalNumber(9, 1)).Message);
+            // A module of a type no catalog knows fails the reorder, and every module stays configured.
+            rw.SetConfiguredModule(new VoyModule { DevID = "Oven_1", DevName = "Oven" });
+            var before = Ids(rw);
+            Assert.Throws<NullReferenceException>(() => rw.ReOrderDevice(true));
+            Assert.Equal(before, Ids(rw));
         }
 
         [Fact]

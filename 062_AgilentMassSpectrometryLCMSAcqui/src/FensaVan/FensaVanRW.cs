@@ -1841,10 +1841,6 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
                 TraceMe.Entry(TraceMe.GENERAL_INFO, "FensaVanRW::ReOrderDevice");
                 IVoyModule[] copyCurrentIVoyModules = null;
                 CopyConfiguredModules(ref copyCurrentIVoyModules);
-                // The copy has to be taken before the list is cleared, because the modules are
-                // re-added from it. Between this call and the final SetConfiguredModule the
-                // configuration holds no modules.
-                RemoveAllConfiguredModules();
 
                 int iModuleCount = copyCurrentIVoyModules.Length;
                 //get the order
@@ -1882,6 +1878,10 @@ namespace Agilent.MassSpectrometry.LCMSAcquisition.FensaVan
                     }
                     sortedOrder.Add(priority, i);
                 }
+                // The list is cleared only once the order is worked out, so a module type that
+                // fails above leaves the configuration as it was. The modules are re-added from
+                // the copy taken before.
+                RemoveAllConfiguredModules();
 
                 //put it in order back
                 IList<int> keys = sortedOrder.Keys;
