@@ -765,13 +765,15 @@ namespace Agilent.MassSpectrometry.Optimator.Optimizer
         public void SetCompoundsInfo(string xmlCompoundInfo, string xmlMethodInfo)
         {
             // Compound lists are cleared before the method list so no compounds are left attached
-            // to dropped methods. The success result of GenerateCompoundInfo is ignored here.
+            // to dropped methods. A compound list that fails to parse throws, so no run goes on
+            // with no or part of the compounds.
             for (int i = Methods.Count - 1; i >= 0; i--)
             {
                 Methods.GetMethodInfo(i).Compounds.Clear();
             }
             Methods.Clear();
-            GenerateCompoundInfo(xmlCompoundInfo, xmlMethodInfo);
+            if (!GenerateCompoundInfo(xmlCompoundInfo, xmlMethodInfo))
+                throw new OptimizerException("SetCompoundsInfo failed");
         }
 
         internal int GetSIMScanSegmentCount(CompoundInfo pCmpdInfo, bool bFineFragmentor)

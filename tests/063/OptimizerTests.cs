@@ -162,12 +162,14 @@ namespace Tests.P063
             Assert.True(data.GetFragCycleTime(home + "methods/Template.m", out segments) > 0);
             Assert.Equal(12, segments);
 
-            // A known precursor and fragmentor need no fragmentor segments; a compound of no method is in none.
-            data.SetCompoundsInfo("<Compounds>" + OptimizerHomes.Compound("C1", "Caffeine", "C8H10N4O2", "194.08", "195.09", "120")
-                + OptimizerHomes.Compound("C2", "Theophylline", "C7H8N4O2", "180.06").Replace("<ProjectMethodID>M1", "<ProjectMethodID>M2") + "</Compounds>",
-                OptimizerHomes.Methods(home));
+            // A known precursor and fragmentor need no fragmentor segments.
+            string known = OptimizerHomes.Compound("C1", "Caffeine", "C8H10N4O2", "194.08", "195.09", "120");
+            data.SetCompoundsInfo("<Compounds>" + known + "</Compounds>", OptimizerHomes.Methods(home));
             data.GetFragCycleTime(home + "methods/Template.m", out segments);
             Assert.Equal(0, segments);
+            // A compound of no method fails the list: no run goes on with part of it.
+            Assert.Throws<OptimizerException>(() => data.SetCompoundsInfo("<Compounds>" + known + OptimizerHomes.Compound("C2", "Theophylline", "C7H8N4O2", "180.06")
+                .Replace("<ProjectMethodID>M1", "<ProjectMethodID>M2") + "</Compounds>", OptimizerHomes.Methods(home)));
 
             // A fractional abundance (the results write floats) is read with its compound.
             data.SetCompoundsInfo("<Compounds>" + OptimizerHomes.Compound("C1", "Caffeine", "C8H10N4O2", "194.08").Replace("<Abundance />", "<Abundance>1500.5</Abundance>")
